@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Help panel with no logic of its own.
+/// </summary>
+public class DlgAdventureHelp : DlgPanel
+{
+
+}

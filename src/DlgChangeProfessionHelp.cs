@@ -1,0 +1,8 @@
+using GameClient;
+
+/// <summary>
+/// Panel with no behaviour beyond DlgPanel.
+/// </summary>
+public class DlgChangeProfessionHelp : DlgPanel
+{ 
+}

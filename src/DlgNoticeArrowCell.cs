@@ -1,0 +1,12 @@
+using UnityEngine;
+using UEngineConstDefine;
+
+
+/// <summary>
+/// Single direction arrow cell showing one sprite.
+/// </summary>
+public class DlgNoticeArrowCell : DlgChild
+{
+    public UISprite _arrow;
+
+}

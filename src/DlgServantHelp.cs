@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Help panel with no behaviour beyond DlgPanel.
+/// </summary>
+public class DlgServantHelp : DlgPanel
+{
+}

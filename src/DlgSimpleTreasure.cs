@@ -1,0 +1,127 @@
+using UnityEngine;
+
+using DataElement = DataMan.DataElement;
+using DataTable = DataMan.DataTable;
+using BelraVex = UELogicEngine.UELogicEngine;
+using UECommon = UELogicEngine.UECommon;
+using UEInput = UELogicEngine.UEInput;
+using UEUI = UELogicEngine.UEUI;
+using UEUIManager = UELogicEngine.UEUIManager;
+using UELog = UELogicEngine.LogLevel;
+using UEDefine = UELogicEngine.UEDefine;
+using UECutoffAsyn = UELogicEngine.UECutoffAsyn;
+using UELog_s = UELogicEngine.UELogClient_s;
+using BelraVex_s = UELogicEngine.UELogicEngine_s;
+using UECommon_s = UELogicEngine.UECommon_s;
+using UEInput_s = UELogicEngine.UEInput_s;
+using UEUI_s = UELogicEngine.UEUI_s;
+using UEUIManager_s = UELogicEngine.UEUIManager_s;
+using UEDefine_s = UELogicEngine.UEDefine_s;
+using UECutoffAsyn_s = UELogicEngine.UECutoffAsyn_s;
+
+/// <summary>
+/// Premium currency display with a top-up button; refreshes every 500 ms.
+/// </summary>
+public class DlgSimpleTreasure : DlgChild
+{
+    public UISprite CashSp;
+    public UILabel CashLabel;
+    public DlgButton AddBtn;
+
+    UEHostTreasure mHostTreasure = null;
+
+    private UECounter mCntFreshInfo;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+
+        mCntFreshInfo = new UECounter();
+        mCntFreshInfo.period = 500;
+        mCntFreshInfo.Reset(false);
+
+        if (AddBtn != null)
+        {
+            AddBtn.SetOnClickCallback(AddBtnOnClickHandler);
+        }
+
+        mHostTreasure = UEGlobal.GetHostTreasure();
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        Refresh();
+    }
+
+    protected override void Tick()
+    {
+        base.Tick();
+
+        if (mCntFreshInfo != null)
+        {
+            // Frame time in whole milliseconds, as the counter's period is in ms.
+            int deltaTime = (int)(Time.deltaTime * 1000);
+
+            if (mCntFreshInfo.IncCounter((uint)deltaTime))
+            {
+                Refresh();
+                mCntFreshInfo.Reset(false);
+            }
+        }
+    }
+    
+    private void Refresh()
+    {
+        if (mHostTreasure == null)
+        {
+            mHostTreasure = UEGlobal.GetHostTreasure();
+        }
+
+        if (mHostTreasure != null)
+        {
+            // Any bound currency takes precedence: the blue icon and bound amount show; only at
+            // zero the gold icon and normal amount show.
+            if (mHostTreasure.BindCash > 0)
+            {
+                if (CashSp != null)
+                {
+                    UEUITools.SetSpriteName(CashSp, "common_ico_diamond_blue", UEUITools.SpriteSetType.None);
+                }
+
+                if (CashLabel != null)
+                {
+                    CashLabel.text = mHostTreasure.GetBindCashStr();
+                }
+            }
+            else
+            {
+                if (CashSp != null)
+                {
+                    UEUITools.SetSpriteName(CashSp, "common_ico_diamond_gold", UEUITools.SpriteSetType.None);
+                }
+
+                if (CashLabel != null)
+                {
+                    CashLabel.text = mHostTreasure.GetCashStr();
+                }
+            }
+        }        
+    }
+
+    private void AddBtnOnClickHandler()
+    {
+        // Top-up opens only while the charge function switch is on.
+        if (!UEFunctionSwtich.Get().CheckFuncSwitch(UEFunctionSwtich.FUNC_TYPE.FUNC_OPEN_CHARGE))
+        {
+            return;
+        }
+
+        DlgChargeMain dlgChargeMain = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>(false);
+        if (dlgChargeMain != null)
+        {
+            dlgChargeMain.ClickTab(DlgChargeMain.ChargeTab.CHARGE, null);
+        }
+
+    }
+}

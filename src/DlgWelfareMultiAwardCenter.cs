@@ -1,0 +1,5 @@
+// Welfare5 官方活动
+public class DlgWelfareMultiAwardCenter : DlgWelfareMultiAward
+{
+
+}

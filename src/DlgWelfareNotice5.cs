@@ -1,0 +1,6 @@
+/// <summary>
+/// Notice screen; all behaviour comes from DlgWelfareBase.
+/// </summary>
+public class DlgWelfareNotice5 : DlgWelfareBase
+{
+}

@@ -1,0 +1,5 @@
+// 开服基金购买界面
+public class DlgWelfareOpenSvrFundBuy : DlgWelfareCashBuy
+{
+
+}

@@ -1,0 +1,57 @@
+using GNET.Common;
+
+namespace GNET
+{
+    /// <summary>
+    /// 获取王国申请列表
+    /// </summary>
+    public class GetLeagueApplyList : Protocol
+	{
+		/// <summary>
+		/// Paged request for a kingdom's applications; page_num picks the page.
+		/// </summary>
+		public long roleid;
+		public uint uclient_sid;
+		public uint page_num;
+		public const int PROTOCOL_TYPE = 939;
+
+		public GetLeagueApplyList() : base(939)
+		{
+			roleid = 0L;
+			uclient_sid = 0u;
+			page_num = 0u;
+		}
+
+		public override object Clone()
+		{
+			GetLeagueApplyList temp = new GetLeagueApplyList();
+			temp.roleid = roleid;
+			temp.uclient_sid = uclient_sid;
+			temp.page_num = page_num;
+			return temp;
+		}
+
+		public override OctetsStream marshal(OctetsStream os)
+		{
+			// Order must match unmarshal.
+			os.marshal(roleid);
+			os.marshal(uclient_sid);
+			os.marshal(page_num);
+			return os;
+		}
+
+		public override OctetsStream unmarshal(OctetsStream os)
+		{
+			os.unmarshal(ref roleid);
+			os.unmarshal(ref uclient_sid);
+			os.unmarshal(ref page_num);
+			return os;
+		}
+
+		internal override bool SizePolicy(int size)
+		{
+			// Three fixed fields fit in 128 bytes.
+			return size <= 128;
+		}
+	}
+}

@@ -1,0 +1,82 @@
+namespace GNET
+{
+    //此文件由工具自动生成，请勿直接修改。
+    using System; // for Int32,Byte
+    using GNET.Common;
+    using GNET.Rpcdata;
+    
+    /// <summary>
+    /// Reply to a rank appointment. retcode comes first, followed by an echo of the request's
+    /// fields.
+    /// </summary>
+    public class LeagueCommission_Re : Protocol
+    {
+        public uint retcode;     
+        public long roleid;     
+        public uint uclient_sid;     // 角色的sid，用于定位玩家
+        /// <summary>
+        /// The target and caste are echoed so the receiver knows which appointment this result
+        /// belongs to.
+        /// </summary>
+        public long target_player_id;     // 传任对象
+        public byte caste;     // 传任阶层识别号
+        
+        public const int PROTOCOL_TYPE = 923;
+
+        public LeagueCommission_Re() : base(923)
+        {
+            retcode = 0;
+            roleid = 0;
+            uclient_sid = 0;
+            target_player_id = 0;
+            caste = 0;
+        }
+        
+        #region Clone
+        public override object Clone()
+        {
+            // All fields are value types, so this is a complete copy.
+            LeagueCommission_Re _o_ = new LeagueCommission_Re();
+            _o_.retcode = retcode;
+            _o_.roleid = roleid;
+            _o_.uclient_sid = uclient_sid;
+            _o_.target_player_id = target_player_id;
+            _o_.caste = caste;
+            return _o_;
+        }
+        #endregion
+        #region marshal,unmarshal,SizePolicy
+        public override GNET.Common.OctetsStream marshal(GNET.Common.OctetsStream _os_)
+        {
+            // retcode leads, so every later field is offset by its four bytes compared with the
+            // request layout.
+            _os_.marshal(retcode);
+            _os_.marshal(roleid);
+            _os_.marshal(uclient_sid);
+            _os_.marshal(target_player_id);
+            _os_.marshal(caste);
+
+            return _os_;
+        }
+
+        public override GNET.Common.OctetsStream unmarshal(GNET.Common.OctetsStream _os_)
+        {
+            _os_.unmarshal(ref retcode);
+            _os_.unmarshal(ref roleid);
+            _os_.unmarshal(ref uclient_sid);
+            _os_.unmarshal(ref target_player_id);
+            _os_.unmarshal(ref caste);
+
+            return _os_;
+        }
+    
+        /// <summary>
+        /// A 128-byte cap covers the fixed layout of five scalar fields.
+        /// </summary>
+        internal override bool SizePolicy(int size)
+        {
+            return size <= 128;
+        }
+        #endregion
+    }
+}

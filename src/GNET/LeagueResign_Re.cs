@@ -1,0 +1,41 @@
+namespace GNET {
+    /// <summary>
+    /// Reply to type 918. Here retcode is uint, so a value written as a signed int elsewhere would
+    /// read differently.
+    /// </summary>
+    public class LeagueResign_Re : Protocol {
+        public uint retcode;
+        public long roleid;
+        public uint uclient_sid;
+        public const int PROTOCOL_TYPE = 919;
+        public LeagueResign_Re() : base(919) {
+            retcode = 0u;
+            roleid = 0L;
+            uclient_sid = 0u;
+        }
+        public override object Clone() {
+            return new LeagueResign_Re(){retcode = retcode, roleid = roleid, uclient_sid = uclient_sid};
+        }
+        /// <summary>
+        /// Order retcode, roleid, uclient_sid must match unmarshal.
+        /// </summary>
+        public override GNET.Common.OctetsStream marshal(GNET.Common.OctetsStream os) {
+            os.marshal(retcode);
+            os.marshal(roleid);
+            os.marshal(uclient_sid);
+            return os;
+        }
+        public override GNET.Common.OctetsStream unmarshal(GNET.Common.OctetsStream os) {
+            os.unmarshal(ref retcode);
+            os.unmarshal(ref roleid);
+            os.unmarshal(ref uclient_sid);
+            return os;
+        }
+        /// <summary>
+        /// Accepts sizes up to 128 inclusive and any negative size.
+        /// </summary>
+        internal override bool SizePolicy(int size) {
+            return size < 0 || !(size > 128);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+namespace GNET {
+    /// <summary>
+    /// Reply to type 960 with type 961. retcode is uint.
+    /// </summary>
+    public class ModifyLeagueAnnounce_Re : Protocol {
+        public uint retcode;
+        public long roleid;
+        public uint uclient_sid;
+        public const int PROTOCOL_TYPE = 961;
+        public ModifyLeagueAnnounce_Re() : base(961) {
+            retcode = 0u;
+            roleid = 0L;
+            uclient_sid = 0u;
+        }
+        public override object Clone() {
+            return new ModifyLeagueAnnounce_Re(){retcode = retcode, roleid = roleid, uclient_sid = uclient_sid};
+        }
+        /// <summary>
+        /// Order retcode, roleid, uclient_sid must mirror unmarshal.
+        /// </summary>
+        public override GNET.Common.OctetsStream marshal(GNET.Common.OctetsStream os) {
+            os.marshal(retcode);
+            os.marshal(roleid);
+            os.marshal(uclient_sid);
+            return os;
+        }
+        public override GNET.Common.OctetsStream unmarshal(GNET.Common.OctetsStream os) {
+            os.unmarshal(ref retcode);
+            os.unmarshal(ref roleid);
+            os.unmarshal(ref uclient_sid);
+            return os;
+        }
+        /// <summary>
+        /// Accepts 0 to 128 inclusive and any negative size.
+        /// </summary>
+        internal override bool SizePolicy(int size) {
+            return size < 0 || !(size > 128);
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using LANRAREL.Common;
+
+namespace LANRAREL
+{
+   /// <summary>
+   /// Reply to CreateRole with a result code and the new role's network info.
+   /// </summary>
+   public class CreateRole_Re : Protocol
+	{
+		public const int PROTOCOL_TYPE = 26;
+
+		public int result;
+		public long roleid;
+		public uint uclient_sid;
+		public LANRAREL.Rpcdata.NetRoleInfo roleinfo;
+
+		public CreateRole_Re() : base(26)
+		{
+			result = 0;
+			roleid = 0;
+			uclient_sid = 0;
+			roleinfo = new LANRAREL.Rpcdata.NetRoleInfo();
+		}
+
+		/// <summary>
+		/// roleinfo is cloned so the copy can be changed without touching this reply.
+		/// </summary>
+		public override object Clone()
+		{
+			return new CreateRole_Re
+			{
+				result = result,
+				roleid = roleid,
+				uclient_sid = uclient_sid,
+				roleinfo = (LANRAREL.Rpcdata.NetRoleInfo)roleinfo.Clone()
+			};
+		}
+
+		public override OctetsStream marshal(OctetsStream os)
+		{
+			os.marshal(result);
+			os.marshal(roleid);
+			os.marshal(uclient_sid);
+			os.marshal(roleinfo);
+			return os;
+		}
+
+		public override OctetsStream unmarshal(OctetsStream os)
+		{
+			os.unmarshal(ref result);
+			os.unmarshal(ref roleid);
+			os.unmarshal(ref uclient_sid);
+			os.unmarshal(roleinfo);
+			return os;
+		}
+
+		/// <summary>
+		/// Allows up to 1048576 bytes for a full roleinfo.
+		/// </summary>
+		internal override bool SizePolicy(int size)
+		{
+			return size <= (1048576);
+		}
+	}
+}

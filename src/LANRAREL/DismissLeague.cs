@@ -1,0 +1,55 @@
+using LANRAREL.Common;
+
+namespace LANRAREL
+{
+   /// <summary>
+   /// Request by the given role to dismiss its league.
+   /// </summary>
+   public class DismissLeague : Protocol
+	{
+		public const int PROTOCOL_TYPE = 908;
+
+		public long roleid;
+		public uint uclient_sid;
+
+		public DismissLeague() : base(908)
+		{
+			roleid = 0;
+			uclient_sid = 0;
+		}
+
+		public override object Clone()
+		{
+			return new DismissLeague
+			{
+				roleid = roleid,
+				uclient_sid = uclient_sid
+			};
+		}
+
+		public override OctetsStream marshal(OctetsStream os)
+		{
+			os.marshal(roleid);
+			os.marshal(uclient_sid);
+			return os;
+		}
+
+		/// <summary>
+		/// Reads roleid before the session id, matching marshal.
+		/// </summary>
+		public override OctetsStream unmarshal(OctetsStream os)
+		{
+			os.unmarshal(ref roleid);
+			os.unmarshal(ref uclient_sid);
+			return os;
+		}
+
+		/// <summary>
+		/// Holds fixed-width fields only, under 128 bytes.
+		/// </summary>
+		internal override bool SizePolicy(int size)
+		{
+			return size <= (128);
+		}
+	}
+}
