@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
-using UEngineUI;
 using System.Text;
-using UEngineData;
-using UEngineAudio;
 using UEngine;
 
 /// <summary>

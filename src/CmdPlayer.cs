@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GNET.Common;
 using GNET;
-using cmd;
 
 #region 家园装修
 /// <summary>

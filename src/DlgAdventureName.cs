@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Network.Packet.ClientServerCommon;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Network.Packet.ClientServerCommon;
 using UnityEngine;
 using Object = System.Object;
 

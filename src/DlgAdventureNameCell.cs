@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network.Error;
 
 /// <summary>
 /// One title row: its name and/or image, equipped and recommended marks, a lock mask and an effect.

@@ -1,7 +1,4 @@
 using System;
-using ProtoBuf;
-using USpeedUI;
-using USpeedUI.UEffect;
 using UnityEngine;
 /// <summary>
 /// Detail panel for one title: shows its name or icon, property lines, unlock and time-limit text,

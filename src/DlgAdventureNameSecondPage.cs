@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Tab page that opens one child dialog per tab and closes the others.

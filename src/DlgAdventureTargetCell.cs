@@ -1,5 +1,3 @@
-using ProtoBuf;
-using USpeedUI;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,3 @@
-using GFClient;
-using GFDataAccessLayer;
-using GFLogicDataCenterModule;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using UncleEngine;
-using kProtocol;
 
 /// <summary>
 /// Rename dialog. It uses a rename card when one is held and falls back to premium currency

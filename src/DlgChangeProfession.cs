@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using UncleEngine;
-using kProtocol;
 
 /// <summary>
 /// Lists the professions the player can switch to, excluding the current one. The cells are

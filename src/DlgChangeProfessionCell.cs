@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using GameClient;
 using ProtoTable;
-using Games.GlobalDefine;
 
 /// <summary>
 /// Grid cell for one target profession. It shows the profession name, two branch tabs, gender tabs

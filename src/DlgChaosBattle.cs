@@ -1,8 +1,5 @@
 using UnityEngine;
 using GameClient;
-using Games.GlobalDefine;
-using Games.ChatHistory;
-using UIWidgets;
 using ProtoTable;
 using System;
 

@@ -1,5 +1,3 @@
-using Manager;
-using UI;
 using UnityEngine;
 
 /// <summary>

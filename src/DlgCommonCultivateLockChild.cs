@@ -1,5 +1,3 @@
-using Common.Packets;
-using Manager;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,12 +1,7 @@
-using GameData;
 using UnityEngine;
 using System;
 
 using System.Collections.Generic;
-using Deprecated;
-using DataCenter;
-using GCGame;
-using GCGame.Table;
 
 
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using GF;
-using GF.ProtoBuf;
 
 /// <summary>
 /// Hub for the equipment screen: one tab per ChildPanelEnum value, each tab opening its own

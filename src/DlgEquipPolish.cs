@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GF;
 
 /// <summary>
 /// Polishing panel: the player picks a worn or carried equip, chooses one of its refine attributes

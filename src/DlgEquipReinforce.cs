@@ -1,6 +1,5 @@
 using UnityEngine;
 using Protocol;
-using Utility;
 
 /// <summary>
 /// Equipment upgrade panel. The left grid lists equipped slots. The centre shows stars, current and

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GF_FOUNDATION;
-using GF_CLIENTCOMMON;
 using System;
-using cmd_equipment;
-using KKSG;
 
 /// <summary>
 /// Window for reinforcing equipment souls. The soul list holds souls inlaid in worn equipment

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GF_FOUNDATION;
-using GF_CLIENTCOMMON;
 using System;
-using cmd_equipment;
 
 /// <summary>
 /// Popup shown after a milestone upgrade that compares a soul's props before and after.

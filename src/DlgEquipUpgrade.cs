@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using ItemCmd;
 
 /// <summary>
 ///     装备强化界面

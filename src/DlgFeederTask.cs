@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UEngine;
-using Cross;
-using UEngine.Data;
 using UnityEngine.UI;
-using UEngine.Game.Scripts.Logic;
-using NetV2;
 
 /// <summary>
 /// Quest list dialog: the main quest first, then side quests whose reward can be claimed, then the

@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
 using UEngine;
-using Cross;
-using UEngine.Data;
 using UnityEngine.UI;
-using UEngine.Game.Scripts.Logic;
 
 public class DlgFeederTaskCell : DlgScrollCell
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Cross;
 using UEngine;
 using UnityEngine;
-using UEngine.Data;
-using UEngine.Game.Scripts.Logic;
 
 /// <summary>
 /// Power-boost dialog: tasks grouped as main category, optional subcategory, then task, filtered by

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using XTable;
 
 /// <summary>
 /// Shows one gem category: its name, its icon and a grid of the gems the host player's level

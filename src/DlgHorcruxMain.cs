@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GameCmd;
 using UnityEngine;
 
 public class DlgHorcruxMain : DlgPanel

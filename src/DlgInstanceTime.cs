@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Linq;
 using Protocol;
 using GameClient;
-using Knights;
 
 public class DlgInstanceTime : DlgChild
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UELib;
 using UEUtils = UELib.Utils;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>

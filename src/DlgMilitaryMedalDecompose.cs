@@ -1,6 +1,5 @@
 using System.Text;
 using System.Collections.Generic;
-using DataCenter;
 
 /// <summary>
 /// Dialog that lets the player pick medals and break them down into merit points; only the first

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using UEngineConstDefine;
-using UEngineEntityDefine;
-using UDBDataStruct;
-using UEngineCSScriptDataStruct;
 
 /// <summary>
 /// Talk dialog that renders the speaker's 3D model into a portrait texture and shows the text with

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UEngineConstDefine;
 
 /// <summary>
 /// Panel holding the arrow prefabs for target, enemy, boss and teammate markers.

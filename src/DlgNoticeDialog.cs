@@ -1,7 +1,4 @@
 using UnityEngine;
-using UEngineConstDefine;
-using UEngineEntityDefine;
-using UEngineCSScriptDataStruct;
 
 /// <summary>
 /// Announcement panel with two layouts; each Show method turns on its own root and turns off the

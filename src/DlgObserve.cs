@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using UEngineConstDefine;
-using UEngineEntityDefine;
 
 /// <summary>
 /// Panel showing another player's equipment, stats, guild and military rank, all read from the

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using UEngineEntityDefine;
-using UEngineConstDefine;
-using UEngineCSScriptDataStruct;
 
 /// <summary>
 /// Model view of the observed player, built from the observe manager's demo info.

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using UDBDataStruct;
-using UEngineConstDefine;
-using UEngineEntityDefine;
 
 
 /// <summary>

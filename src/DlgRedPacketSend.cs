@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using GNET;
-using USpeedUI;
-using UEngineU;
 
 /// <summary>
 /// Send dialog for world or guild gift packets. Each tick recomputes the displayed cost and decides

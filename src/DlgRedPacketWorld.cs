@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using GNET;
-using USpeedUI;
-using UEngineU;
 
 
 /// <summary>

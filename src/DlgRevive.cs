@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UEngineU;
 
 /// <summary>
 /// Death dialog. Free revive unlocks after a countdown. Paid revive uses an item when there are

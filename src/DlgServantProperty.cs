@@ -1,19 +1,3 @@
-using TelneTro.Data.BattleSchoolProfOrder;
-using TelneTro.Data.GlobalConfig;
-using TelneTro.Data.Profession;
-using TelneTro.Data.ServantCollection;
-using TelneTro.Data.ServantEquipment;
-using TelneTro.Data.ServantEquipStr;
-using TelneTro.Data.ServantGrow;
-using TelneTro.Data.ServantProperty;
-using TelneTro.Data.ServantSkill;
-using TelneTro.Data.ServantSkillCombine;
-using TelneTro.Data.ServerArray;
-using TelneTro.Data.VIPFunc;
-using TelneTro.Data.VIPRight;
-using TelneTro.Data.BattleSchoolChar;
-using TelneTro.Data.MainPageView;
-using TelneTro.Data.MedicineTool;
 using UnityEngine;
 
 /// <summary>

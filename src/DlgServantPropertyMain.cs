@@ -1,21 +1,3 @@
-using TelneTro.Data.BattleSchoolStudentLevelUp;
-using TelneTro.Data.ServantShareEXP;
-using TelneTro.Data.ServantShareLevelUp;
-using TelneTro.Data.ServantSkillActiveCond;
-using TelneTro.Data.ServantSkillCombine;
-using TelneTro.Data.ServitorType;
-using TelneTro.Data.Profession;
-using TelneTro.Data.ServantProperty;
-using TelneTro.Data.ServantSkill;
-using TelneTro.Data.ServantGrow;
-using TelneTro.Data.BattleSchoolChar;
-using TelneTro.Data.BattleSchoolConstAddition;
-using TelneTro.Data.SchoolRoomAddition;
-using TelneTro.Data.SchoolExtraRoomAddition;
-using TelneTro.Data.LoginLotteryServer;
-using TelneTro.Data.LoginLotteryLocal;
-using TelneTro.Data.ActionDrop;
-using TelneTro.Data.MatAction;
 using UnityEngine;
 
 /// <summary>

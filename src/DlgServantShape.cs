@@ -1,20 +1,6 @@
-using TelneTro.Data.BattleSchoolStudentLevelUp;
 using TelneTro.Data.ServantGrow; using System;
-using TelneTro.Data.ServantSkillActiveCond;
-using TelneTro.Data.ServantSkillCombine;
-using TelneTro.Data.ServitorType;
-using TelneTro.Data.MedicineTool;
-using TelneTro.Data.ServantEquipStr;
-using TelneTro.Data.ServantProperty;
-using TelneTro.Data.BattleSchoolChar;
-using TelneTro.Data.MainPageView;
 using UnityEngine;
 using System.Collections.Generic;
-using TelneTro.Data.AwakeLucky;
-using TelneTro.Data.ServantShareEXP;
-using TelneTro.Data.ServantShareLevelUp;
-using TelneTro.Data.Profession;
-using TelneTro.Data.ServantSkill;
 
 /// <summary>
 /// Scrollable list of the appearances for the host's profession; selecting one updates the model

@@ -1,14 +1,4 @@
 using UnityEngine;
-using TelneTro.Data.BattleSchoolStudentLevelUp;
-using TelneTro.Data.ServantSkillActiveCond;
-using TelneTro.Data.ServantSkillCombine;
-using TelneTro.Data.ServitorType;
-using TelneTro.Data.MedicineTool;
-using TelneTro.Data.ServantEquipStr;
-using TelneTro.Data.ServantProperty;
-using TelneTro.Data.BattleSchoolChar;
-using TelneTro.Data.MainPageView;
-using TelneTro.Data.AwakeLucky;
 
 /// <summary>
 /// One appearance entry; it keeps its data and config rows so the detail panel can read them from

@@ -1,20 +1,5 @@
 using System;
 using UnityEngine;
-using TelneTro.Data.BattleSchoolStudentLevelUp;
-using TelneTro.Data.ServantSkillActiveCond;
-using TelneTro.Data.ServantSkillCombine;
-using TelneTro.Data.ServitorType;
-using TelneTro.Data.MedicineTool;
-using TelneTro.Data.ServantEquipStr;
-using TelneTro.Data.ServantProperty;
-using TelneTro.Data.BattleSchoolChar;
-using TelneTro.Data.MainPageView;
-using TelneTro.Data.AwakeLucky;
-using TelneTro.Data.ServantShareEXP;
-using TelneTro.Data.ServantShareLevelUp;
-using TelneTro.Data.Profession;
-using TelneTro.Data.ServantGrow;
-using TelneTro.Data.ServantSkill;
 
 /// <summary>
 /// Detail panel for the selected appearance: unlock requirements and progress, the skills it

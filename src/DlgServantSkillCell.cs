@@ -1,5 +1,4 @@
 using UnityEngine;
-using TelneTro.Data.ServantGrow;
 
 /// <summary>
 /// Row for one companion skill; it can be filled from a summoned-skill entry or from a raw skill id

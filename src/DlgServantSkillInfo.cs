@@ -1,4 +1,3 @@
-using TelneTro.Data.UIDataObject;
 using System.Collections.Generic;
 using UnityEngine;
 using TelneTro.Data.ServantGrow; using System;

@@ -4,22 +4,6 @@ using System;
 
 using DataElement = DataMan.DataElement;
 using DataTable = DataMan.DataTable;
-using BelraVex = UELogicEngine.UELogicEngine;
-using UECommon = UELogicEngine.UECommon;
-using UEInput = UELogicEngine.UEInput;
-using UEUI = UELogicEngine.UEUI;
-using UEUIManager = UELogicEngine.UEUIManager;
-using UELog = UELogicEngine.LogLevel;
-using UEDefine = UELogicEngine.UEDefine;
-using UECutoffAsyn = UELogicEngine.UECutoffAsyn;
-using UELog_s = UELogicEngine.UELogClient_s;
-using BelraVex_s = UELogicEngine.UELogicEngine_s;
-using UECommon_s = UELogicEngine.UECommon_s;
-using UEInput_s = UELogicEngine.UEInput_s;
-using UEUI_s = UELogicEngine.UEUI_s;
-using UEUIManager_s = UELogicEngine.UEUIManager_s;
-using UEDefine_s = UELogicEngine.UEDefine_s;
-using UECutoffAsyn_s = UELogicEngine.UECutoffAsyn_s;
 
 /// <summary>
 /// Panel listing activated companions with a sort menu; selecting one summons it into a free slot

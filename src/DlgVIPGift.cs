@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Network.Packets;
-using Network.Packets.MessageCommon;
 
 /// <summary>
 /// Lists one gift pack per VIP level, starting at level 1; level 0 of the config has no pack.

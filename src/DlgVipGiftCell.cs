@@ -1,5 +1,3 @@
-using Config;
-using Network.Packets.MessageCommon;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using BelraVex;
-using UEConfig;
 
 
 public class DlgWeaponPreivew : Dlg3DViewPort

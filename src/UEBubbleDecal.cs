@@ -1,6 +1,4 @@
 using System;
-using GFDataAccessLayer;
-using GFLogicDataCenterModule;
 using UnityEngine;
 
 public class UEBubbleDecal

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GFDataAccessLayer;
-using GFLogicDataCenterModule;
 using UnityEngine;
 
 public class UEBubbleDecalList

@@ -1,5 +1,3 @@
-using GFDataAccessLayer;
-using GFLogicDataCenterModule;
 using UnityEngine;
 
 /// <summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Text;
 using UEngine;
-using UEngine.Engine;
-using UEngine.Script;
 using UnityEngine;
 
 /// <summary>

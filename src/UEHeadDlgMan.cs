@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using AppDTO;
-using AppEntity;
 using BelraVex;
 
 /// <summary>

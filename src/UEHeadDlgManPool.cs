@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using AppDTO;
-using AppEntity;
 using UnityEngine;
 using System;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using AppDTO;
-using AppEntity;
 
 /// <summary>
 /// Name row, a single-line label with optional side icons and a military rank icon.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using AppDTO;
-using AppEntity;
 
 /// <summary>
 /// Title row shown as text (type 0), image (type 1) or both (type 2) from the title config, plus an

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UEngine;
-using UEngine.Logic.Net;
-using UEngine.UI;
-using UEngine.UI.UIData;
 
 /// <summary>
 /// 主角随从模块

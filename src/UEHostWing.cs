@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UEngine;
-using UEGSPro;
 
 public enum WING_UI_TYPE
 {

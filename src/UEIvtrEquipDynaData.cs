@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using UEPropDefine;
 
 public class UEIvtrEquipDynaData
 {

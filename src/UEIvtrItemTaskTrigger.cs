@@ -1,6 +1,5 @@
 using UnityEngine;
 using UEngineTask;
-using UEngineData;
 
 /// <summary>
 /// Item with ClassID ICID_ITEM_TASKTRIGGER, built from the quick use item config.

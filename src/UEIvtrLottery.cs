@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Security.Cryptography;
-using UEngineData;
 
 // 彩票类
 public class UEIvtrLottery : UEIvtrItem

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Security.Cryptography;
-using UEngineData;
 using UEngineTask;
 
 public class UEIvtrServantStone : UEIvtrItem

@@ -1,8 +1,6 @@
 using UEDGameSystem;
 
 using UnityEngine;
-using FlurryLib;
-using Rocks.Plugin;
 
 /// <summary>
 /// UE日本用の定数

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UEDataApi;
 
 /// <summary>
 /// Plays pop-up tips one at a time in arrival order. The head of the queue is the tip playing now;

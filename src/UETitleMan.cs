@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using UEDataApi;
-using UETitleUtil;
 using BelraVex;
-using UEProp;
 
 //称号信息
 public class UETitleInfo

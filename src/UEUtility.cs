@@ -1,9 +1,5 @@
 using UnityEngine;
 using System;
-using GameLogic;
-using Games.GlobeDefine;
-using Games.GameModes;
-using Games.Roles;
 
 
 public class UEUtility

@@ -1,4 +1,3 @@
-using Mono.Xml;
 using UnityEngine;
 /// <summary>
 /// 3v3 arena title row with icon, star level and rank text.

@@ -1,4 +1,3 @@
-using Mono.Xml;
 using UnityEngine;
 /// <summary>
 /// 3v3 main award row pairing a left and a right tid.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Proto;
 public class UIDataWelfareTaskActivity : UIDataBase
 {
     public string name;

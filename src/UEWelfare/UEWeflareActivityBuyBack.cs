@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UEngine;
 using BelraVex;
-using UEMessage;
 
 namespace UEWelfare
 {
