@@ -1,0 +1,124 @@
+// Stands in for the Unity engine: the blank placeholder a prefab with no file loads as (see DESIGN.md).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class PrefabPlaceholder
+    {
+        const int kMaxDepth = 4;
+        static readonly Dictionary<string, Type> sTypes = new Dictionary<string, Type>();
+
+        // The MonoBehaviour class named by the last segment of an asset path ('/', '\\' or '&' separated).
+        internal static Type FindBehaviourType(string path)
+        {
+            string[] parts = path.Split('/', '\\', '&');
+            string last = parts[parts.Length - 1];
+            int dot = last.LastIndexOf('.');
+            if (dot > 0) last = last.Substring(0, dot);
+            if (last.Length == 0) return null;
+            Type found;
+            if (sTypes.TryGetValue(last, out found)) return found;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a.IsDynamic) continue;
+                Type[] types;
+                try
+                {
+                    types = a.GetTypes();
+                }
+                catch (ReflectionTypeLoadException ex)
+                {
+                    types = Array.FindAll(ex.Types, t => t != null);
+                }
+                foreach (Type t in types)
+                {
+                    if (t.Name == last && !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(MonoBehaviour).IsAssignableFrom(t))
+                    {
+                        found = t;
+                        break;
+                    }
+                }
+                if (found != null) break;
+            }
+            if (found != null) sTypes[last] = found;
+            return found;
+        }
+
+        // A GameObject asset carrying that class, its serialized object fields filled; null when no class has the name.
+        internal static GameObject Build(string path)
+        {
+            Type t = FindBehaviourType(path);
+            if (t == null) return null;
+            GameObject go = new GameObject(t.Name, true);
+            Component c = go.AddComponent(t);
+            Fill(c, go, 1);
+            return go;
+        }
+
+        static void Fill(object owner, GameObject holder, int depth)
+        {
+            foreach (FieldInfo f in Cloner.SerializedFields(owner.GetType()))
+            {
+                Type ft = f.FieldType;
+                object cur = f.GetValue(owner);
+                if (ft == typeof(string))
+                {
+                    if (cur == null) f.SetValue(owner, "");
+                    continue;
+                }
+                if (ft.IsArray)
+                {
+                    if (cur == null) f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0));
+                    continue;
+                }
+                if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    if (cur == null) f.SetValue(owner, Activator.CreateInstance(ft));
+                    continue;
+                }
+                if (depth > kMaxDepth) continue;
+                if (ft == typeof(GameObject))
+                {
+                    if (cur == null) f.SetValue(owner, Child(holder, f.Name));
+                    continue;
+                }
+                if (typeof(Component).IsAssignableFrom(ft))
+                {
+                    if (cur != null || ft.IsAbstract || ft.IsGenericTypeDefinition) continue;
+                    GameObject child = Child(holder, f.Name);
+                    Component comp = child.AddComponent(ft);
+                    f.SetValue(owner, comp);
+                    if (comp is MonoBehaviour) Fill(comp, child, depth + 1);
+                    continue;
+                }
+                if (IsSerializableClass(ft))
+                {
+                    if (cur == null)
+                    {
+                        if (ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) continue;
+                        cur = Activator.CreateInstance(ft, true);
+                        f.SetValue(owner, cur);
+                    }
+                    Fill(cur, Child(holder, f.Name), depth + 1);
+                }
+            }
+        }
+
+        static bool IsSerializableClass(Type t)
+        {
+            return t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                && !typeof(IEnumerable).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name, true);
+            go.mTransform.mParent = parent.mTransform;
+            parent.mTransform.mChildren.Add(go.mTransform);
+            return go;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+// Stands in for the Unity engine: UnityEngine.SceneManagement (scenes hold no objects here; loading one clears the old scene).
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode
+    {
+        Single = 0,
+        Additive = 1
+    }
+
+    public struct Scene
+    {
+        internal string mName;
+
+        public string name { get { return mName ?? ""; } }
+        public bool isLoaded { get { return true; } }
+        public bool IsValid() { return mName != null; }
+    }
+
+    public static class SceneManager
+    {
+        static string sActive = "";
+
+        public static Scene GetActiveScene() { return new Scene { mName = sActive }; }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            AsyncOperation op = new AsyncOperation();
+            EngineLoop.AddPending(op, () =>
+            {
+                if (mode == LoadSceneMode.Single) Engine.UnloadScene();
+                sActive = sceneName;
+                Time.levelLoadTime = Time.time;
+            });
+            return op;
+        }
+
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            if (mode == LoadSceneMode.Single) Engine.UnloadScene();
+            sActive = sceneName;
+            Time.levelLoadTime = Time.time;
+        }
+    }
+}
