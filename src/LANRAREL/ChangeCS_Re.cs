@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Reply to a cluster change request. Fields travel in declaration order, and the peer reads

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Notice of charge rewards, with the cash added and a vector of award entries.
@@ -13,7 +13,7 @@ namespace LANRAREL
 		public long roleid;
 		public uint uclient_sid;
 		public int cash_add;
-		public RpcDataVector<LANRAREL.Rpcdata.ChargeAwardInfo> award;
+		public RpcDataVector<GNET.Rpcdata.ChargeAwardInfo> award;
 
 		public ChargeAwardNotify() : base(225)
 		{
@@ -21,7 +21,7 @@ namespace LANRAREL
 			roleid = 0;
 			uclient_sid = 0;
 			cash_add = 0;
-			award = new RpcDataVector<LANRAREL.Rpcdata.ChargeAwardInfo>();
+			award = new RpcDataVector<GNET.Rpcdata.ChargeAwardInfo>();
 		}
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace LANRAREL
 				roleid = roleid,
 				uclient_sid = uclient_sid,
 				cash_add = cash_add,
-				award = (RpcDataVector<LANRAREL.Rpcdata.ChargeAwardInfo>)award.Clone()
+				award = (RpcDataVector<GNET.Rpcdata.ChargeAwardInfo>)award.Clone()
 			};
 		}
 

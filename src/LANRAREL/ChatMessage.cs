@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Chat line carrying a channel, an emotion, the sender's vip byte and id, and two byte

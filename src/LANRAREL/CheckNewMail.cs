@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Asks whether the given role has new mail; it carries only fixed-width fields.

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Sends a blob of client log data for a role.

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Reply to CreateLeague; retcode here is unsigned, unlike the int retcodes in other replies.
@@ -12,14 +12,14 @@ namespace LANRAREL
 		public uint retcode;
 		public long roleid;
 		public uint uclient_sid;
-		public LANRAREL.Rpcdata.LeagueInfo league_info;
+		public GNET.Rpcdata.LeagueInfo league_info;
 
 		public CreateLeague_Re() : base(901)
 		{
 			retcode = 0;
 			roleid = 0;
 			uclient_sid = 0;
-			league_info = new LANRAREL.Rpcdata.LeagueInfo();
+			league_info = new GNET.Rpcdata.LeagueInfo();
 		}
 
 		/// <summary>
@@ -32,7 +32,7 @@ namespace LANRAREL
 				retcode = retcode,
 				roleid = roleid,
 				uclient_sid = uclient_sid,
-				league_info = (LANRAREL.Rpcdata.LeagueInfo)league_info.Clone()
+				league_info = (GNET.Rpcdata.LeagueInfo)league_info.Clone()
 			};
 		}
 

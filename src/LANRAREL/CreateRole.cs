@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Request to create a role for an account, with the role details in roleinfo.
@@ -11,13 +11,13 @@ namespace LANRAREL
 
 		public Octets accountid;
 		public uint uclient_sid;
-		public LANRAREL.Rpcdata.CreateRoleInfo roleinfo;
+		public GNET.Rpcdata.CreateRoleInfo roleinfo;
 
 		public CreateRole() : base(25)
 		{
 			accountid = new Octets();
 			uclient_sid = 0;
-			roleinfo = new LANRAREL.Rpcdata.CreateRoleInfo();
+			roleinfo = new GNET.Rpcdata.CreateRoleInfo();
 		}
 
 		public override object Clone()
@@ -26,7 +26,7 @@ namespace LANRAREL
 			{
 				accountid = (Octets)accountid.Clone(),
 				uclient_sid = uclient_sid,
-				roleinfo = (LANRAREL.Rpcdata.CreateRoleInfo)roleinfo.Clone()
+				roleinfo = (GNET.Rpcdata.CreateRoleInfo)roleinfo.Clone()
 			};
 		}
 

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Reply to CreateRole with a result code and the new role's network info.
@@ -12,14 +12,14 @@ namespace LANRAREL
 		public int result;
 		public long roleid;
 		public uint uclient_sid;
-		public LANRAREL.Rpcdata.NetRoleInfo roleinfo;
+		public GNET.Rpcdata.NetRoleInfo roleinfo;
 
 		public CreateRole_Re() : base(26)
 		{
 			result = 0;
 			roleid = 0;
 			uclient_sid = 0;
-			roleinfo = new LANRAREL.Rpcdata.NetRoleInfo();
+			roleinfo = new GNET.Rpcdata.NetRoleInfo();
 		}
 
 		/// <summary>
@@ -32,7 +32,7 @@ namespace LANRAREL
 				result = result,
 				roleid = roleid,
 				uclient_sid = uclient_sid,
-				roleinfo = (LANRAREL.Rpcdata.NetRoleInfo)roleinfo.Clone()
+				roleinfo = (GNET.Rpcdata.NetRoleInfo)roleinfo.Clone()
 			};
 		}
 

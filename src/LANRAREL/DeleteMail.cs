@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Deletes one mail of a role; mail_id is a ushort, so ids range from 0 to 65535.

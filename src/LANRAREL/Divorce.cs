@@ -1,6 +1,6 @@
-using LANRAREL.Common;
+using GNET.Common;
 
-namespace LANRAREL
+namespace GNET
 {
    /// <summary>
    /// Divorce request; flag here is a 4-byte int, not a byte as in ChangeCS_Re.

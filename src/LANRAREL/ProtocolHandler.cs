@@ -3,7 +3,7 @@ using System.Security.Cryptography;
 using UEngineControl;
 using System.Collections.Generic;
 
-namespace LANRAREL
+namespace GNET
 {
     // 协议处理
 
@@ -56,10 +56,10 @@ namespace LANRAREL
     /// </summary>
     public class ProtocolHandler
     {
-        private static LANRAREL.Common.Octets identity_oct = new LANRAREL.Common.Octets("demo_user");  
-        private static LANRAREL.Common.Octets passwd_oct = new LANRAREL.Common.Octets("PASSWORD_PLACEHOLDER");    
+        private static GNET.Common.Octets identity_oct = new GNET.Common.Octets("demo_user");  
+        private static GNET.Common.Octets passwd_oct = new GNET.Common.Octets("PASSWORD_PLACEHOLDER");    
         private static long roleid = 0;
-        private static LANRAREL.Common.Octets m_nonce = new LANRAREL.Common.Octets();
+        private static GNET.Common.Octets m_nonce = new GNET.Common.Octets();
 
         private HandlerStub mPrtclHandlerStub = null;
         private Dictionary<int, HandlerStub> mPrtclHandlerMap = new Dictionary<int, HandlerStub>();
@@ -72,9 +72,9 @@ namespace LANRAREL
         /// <summary>
         /// The key is an HMAC-MD5 of the nonce, using the password as the HMAC key.
         /// </summary>
-        private static LANRAREL.Common.Octets GenerateKey(LANRAREL.Common.Octets password, LANRAREL.Common.Octets nonce, LANRAREL.Common.Octets key)
+        private static GNET.Common.Octets GenerateKey(GNET.Common.Octets password, GNET.Common.Octets nonce, GNET.Common.Octets key)
         {
-            LANRAREL.Common.Security.HMAC_MD5Hash hmac_md5 = new LANRAREL.Common.Security.HMAC_MD5Hash();
+            GNET.Common.Security.HMAC_MD5Hash hmac_md5 = new GNET.Common.Security.HMAC_MD5Hash();
             hmac_md5.SetParameter(password);
             hmac_md5.Update(nonce);
             return hmac_md5.Final(key);

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
-using LANRAREL.Rpcdata;
-namespace LANRAREL
+using GNET.Common;
+using GNET.Rpcdata;
+namespace GNET
 {
     /// <summary>
     /// Request message sent under PROTOCOL_TYPE 440, answered by QueryNewNotify_Re (441). Fields go

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
-using LANRAREL.Rpcdata;
-namespace LANRAREL
+using GNET.Common;
+using GNET.Rpcdata;
+namespace GNET
 {
     /// <summary>
     /// Reply to QueryNewNotify, carrying the same roleid and uclient_sid back with an added int

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
-using LANRAREL.Rpcdata;
-namespace LANRAREL
+using GNET.Common;
+using GNET.Rpcdata;
+namespace GNET
 {
     /// <summary>
     /// Asks for red-packet briefs of one role, filtered by a single packet_type byte. Answered by

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
-using LANRAREL.Rpcdata;
-namespace LANRAREL
+using GNET.Common;
+using GNET.Rpcdata;
+namespace GNET
 {
     /// <summary>
     /// Reply listing red-packet briefs for the role. The list is cloned deeply, so changing a copy

@@ -1,6 +1,6 @@
-using LANRAREL.Common;
-using LANRAREL.Rpcdata;
-namespace LANRAREL
+using GNET.Common;
+using GNET.Rpcdata;
+namespace GNET
 {
     /// <summary>
     /// Requests full detail of one red packet by packet_id for the given role; paired with
