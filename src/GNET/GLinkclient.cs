@@ -354,6 +354,9 @@ namespace GNET
         public const int EVENT_ABORTSESSION = 3;
         public const int EVENT_PINGRETURN = 4;
         public const int EVENT_DISCONNECT = 5;
+        public const int EVENT_TIMEOUT = 6;
+        public const int EVENT_CONNFAIL = 7;
+        public const int EVENT_ERROR = 8;
         public const int HANDLE_BEGIN = -1;
         public const int HANDLE_END = -1;
         public const int SID_INVALID = 0;

@@ -1,6 +1,5 @@
 using System;
 using System.Security.Cryptography;
-using UEngineControl;
 using System.Collections.Generic;
 
 namespace GNET
@@ -31,6 +30,9 @@ namespace GNET
     /// </summary>
     public class HandlerStub
     {
+        // The handler state mask most game protocols register with.
+        public static class ProcessStage { public const int DEFAULT = PrtclState.GAME; }
+
         public HandlerStub(PrtclHandler h, int state)
         {
             this.Handler = h;

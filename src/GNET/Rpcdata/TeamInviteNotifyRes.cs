@@ -1,0 +1,32 @@
+using GNET.Common;
+
+namespace GNET.Rpcdata
+{
+    /// <summary>
+    /// Answer to a team invite notice.
+    /// </summary>
+    public class TeamInviteNotifyRes : MarshalData
+    {
+        public int retcode;
+
+        public override object Clone()
+        {
+            return new TeamInviteNotifyRes
+            {
+                retcode = retcode
+            };
+        }
+
+        public override OctetsStream marshal(OctetsStream os)
+        {
+            os.marshal(retcode);
+            return os;
+        }
+
+        public override OctetsStream unmarshal(OctetsStream os)
+        {
+            os.unmarshal(ref retcode);
+            return os;
+        }
+    }
+}
