@@ -2,6 +2,41 @@ using BelraVex;
 
 public class UENetDef
 {
+	// No role: the role id of system chat lines.
+	public const long INVALIDE_ROLE_ID = -1L;
+
+	// Link protocols handled outside the protocol handler table.
+	public enum ProtocolTypes
+	{
+		GAME_DATA_SEND = GNET.LineData.PROTOCOL_TYPE
+	}
+
+	public enum TeamLeaveReasonIndex
+	{
+		TLRI_MemberLeave,
+		TLRI_TeamLeaderKickOff,
+		TLRI_TeamDiss,
+		TLRI_TeamGone
+	}
+
+	public enum TeamNotifyType
+	{
+		TNT_already_in_team,
+		TNT_team_is_full,
+		TNT_host_reply
+	}
+
+	public enum PlayerBindMode
+	{
+		None
+	}
+
+	// Fatigue levels from which fatigue is cleared automatically.
+	public enum PlayerFatigueLevel
+	{
+		ONESECOND = 1
+	}
+
 	/// <summary>
 	/// Object ids carry their kind in bits 56–62 (see OBJECTFLAG_ALL); a player id has all of those
 	/// bits clear.
@@ -393,7 +428,8 @@ public class UENetDef
 	{
 		NORMAL,
 		DOCTOR_STOP,
-		DYING_PLAYER_DEAD
+		DYING_PLAYER_DEAD,
+		ENOUGH_TIMEUP
 	}
 	public enum REVIVE_TYPE
 	{

@@ -1,0 +1,39 @@
+namespace GNET
+{
+    /// <summary>
+    /// Protocol ids of the team, team platform, red packet and welfare protocols, as their classes register them.
+    /// </summary>
+    public enum ProtocolType
+    {
+        PRID_TEAMAPPLY_Re = 602,
+        PRID_TEAMINVITE_Re = 604,
+        PRID_TEAMAPPLYREQST = 605,
+        PRID_TEAMINVITEREQST = 606,
+        PRID_TEAMINVITE_NOTIFY = 607,
+        PRID_TEAMLINE_NOTIFY = 608,
+        PRID_TEAM_LISTNOTIFY = 609,
+        PRID_TEAMJOIN_MEMBER = 610,
+        PRID_TEAMLEAVE_Re = 612,
+        PRID_TEAMINSTANCERESET_Re = 614,
+        PRID_TEAMABDICATE_Re = 620,
+        PRID_TEAMMEMBER_INFONOTIFY = 622,
+        PRID_TEAMMEMBERNOTIFY = 623,
+        PRID_TEAMPICKUP = 624,
+        PRID_TEAMMESSAGE_NOTIFY = 626,
+        PRID_STRENGTHPOINT_TEAMADDVITAL_NOTIFY = 629,
+        PRID_INSTANCE_TEAMRESET_NOTIFY = 630,
+        PT_ARENA_ENTER_CHALLENING_RE = 665,
+        PT_PLATFORM_REGISTER_RE = 702,
+        PT_PLATFORM_CANCEL_RE = 706,
+        PT_PLATFORM_REGISTER_INFO_RE = 708,
+        PT_PLATFORM_TEAM_INVITE = 709,
+        PT_PLATFORM_TEAM_STATUS_NOTIFY = 711,
+        PT_PLATFORM_TEAM_INVITE_REJECT_NOTIFY = 712,
+        PT_CHANGECS_RE = 755,
+        PRID_QUERYREDPACKETBRIEF = 3008,
+        PRID_QUERYREDPACKETDETAIL = 3010,
+        PRID_REFRESHREDPACKET = 3011,
+        PT_PLAYERBINDPARTNER_Re = 3056,
+        PT_GETROLEBIND_Re = 3068
+    }
+}
