@@ -87,8 +87,8 @@ namespace GNET
         /// <summary>
         /// Reads the next frame. Returns null, with the position unchanged, while the frame is not
         /// complete. A frame of an unregistered type is skipped (logged) and the next one is read.
-        /// Throws MarshalException for a frame that breaks its SizePolicy or whose body does not
-        /// unmarshal.
+        /// Throws MarshalException for a frame whose size breaks its SizePolicy or whose body does
+        /// not unmarshal.
         /// </summary>
         public static Protocol Decode(OctetsStream os)
         {
@@ -107,21 +107,25 @@ namespace GNET
                     os.Rollback();
                     return null;
                 }
-                if (size < 0 || os.remain() < size)
+                if (size < 0)
+                    throw new MarshalException("Protocol " + type + " size out of range");
+                Protocol p = Create(type);
+                // The size is checked before waiting for the body, so a frame claiming too much
+                // fails at once instead of stalling the link.
+                if (p != null && !p.SizePolicy(size))
+                    throw new MarshalException("Protocol " + type + " size " + size + " out of policy");
+                if (os.remain() < size)
                 {
                     os.Rollback();
                     return null;
                 }
                 Octets body = new Octets(os.buffer, os.position(), size);
                 os.position(os.position() + size);
-                Protocol p = Create(type);
                 if (p == null)
                 {
                     BelraVex.UELogMan.LogWarning("Protocol type " + type + " not registered, frame skipped", BelraVex.LoggerFile.LF_DEFAULT);
                     continue;
                 }
-                if (!p.SizePolicy(size))
-                    throw new MarshalException("Protocol " + type + " size " + size + " out of policy");
                 p.unmarshal(new OctetsStream(body));
                 return p;
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GNET.Common;
-using GNET.Common.Util;
 
 namespace GNET.IO
 {
@@ -50,17 +49,19 @@ namespace GNET.IO
             List<Protocol> received = new List<Protocol>();
             lock (ilock)
             {
-                Octets data = Input();
-                OctetsStream os = OctetsStream.wrap(data);
+                Octets data = isecbuf;
                 try
                 {
+                    data = Input();
+                    OctetsStream os = OctetsStream.wrap(data);
                     Protocol p;
                     while ((p = Protocol.Decode(os)) != null)
                         received.Add(p);
                     data.erase(0, os.position());
                 }
-                catch (MarshalException e)
+                catch (Exception e)
                 {
+                    // MarshalException: malformed frame; anything else from a body is as fatal.
                     BelraVex.UELogMan.LogError("Session " + Identification() + " malformed frame: " + e.Message, BelraVex.LoggerFile.LF_DEFAULT);
                     data.clear();
                     Close();
