@@ -38,10 +38,13 @@ namespace GNET.Common
             Protocol.Register(97, new GNET.KeepAlive());
             Protocol.Register(100, new GNET.LineData());
             Protocol.Register(111, new GNET.PrivateChat());
+            Protocol.Register(112, new GNET.WorldChat());
             Protocol.Register(113, new GNET.ChatMessage());
             Protocol.Register(114, new GNET.PublicChat());
             Protocol.Register(116, new GNET.PingCounter());
             Protocol.Register(117, new GNET.PublicChat_Re());
+            Protocol.Register(118, new GNET.WorldChatReport());
+            Protocol.Register(119, new GNET.WorldChatReport_Re());
             Protocol.Register(129, new GNET.GetPlayerBaseInfo());
             Protocol.Register(130, new GNET.GetPlayerBaseInfo_Re());
             Protocol.Register(131, new GNET.GetPlayerBaseInfoCRC());
@@ -176,6 +179,7 @@ namespace GNET.Common
             Protocol.Register(914, new GNET.LeagueAuditApply());
             Protocol.Register(915, new GNET.LeagueAuditApply_Re());
             Protocol.Register(916, new GNET.WithdrawLeague());
+            Protocol.Register(917, new GNET.WithdrawLeague_Re());
             Protocol.Register(918, new GNET.LeagueResign());
             Protocol.Register(919, new GNET.LeagueResign_Re());
             Protocol.Register(920, new GNET.LeagueDemise());

@@ -3,13 +3,15 @@ using GNET.Common;
 namespace GNET.Rpcdata
 {
     /// <summary>
-    /// A role of a referral group.
+    /// A role of a referral group: award_status has a bit per claimed award tier; timeout is the server time the link ends.
     /// </summary>
     public class SpreadMember : MarshalData
     {
         public long roleid;
         public Octets name;
         public byte level;
+        public int award_status;
+        public int timeout;
 
         public SpreadMember()
         {
@@ -22,7 +24,9 @@ namespace GNET.Rpcdata
             {
                 roleid = roleid,
                 name = (Octets)name.Clone(),
-                level = level
+                level = level,
+                award_status = award_status,
+                timeout = timeout
             };
         }
 
@@ -31,6 +35,8 @@ namespace GNET.Rpcdata
             os.marshal(roleid);
             os.marshal(name);
             os.marshal(level);
+            os.marshal(award_status);
+            os.marshal(timeout);
             return os;
         }
 
@@ -39,6 +45,8 @@ namespace GNET.Rpcdata
             os.unmarshal(ref roleid);
             os.unmarshal(name);
             os.unmarshal(ref level);
+            os.unmarshal(ref award_status);
+            os.unmarshal(ref timeout);
             return os;
         }
     }
