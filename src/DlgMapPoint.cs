@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class DlgMapPoint : DlgBase
 {
+    public enum DotState { Transport = 0, Npc = 1 }
+
     public UISprite _pointSp;
 
     public UILabel _nameLabel;
