@@ -1,0 +1,6 @@
+/// <summary>
+/// The cell of a DlgFitContentScrollView.
+/// </summary>
+public class DlgFitContentScrollCell : DlgGridCell
+{
+}
