@@ -452,7 +452,7 @@ public class DlgEquipReinforce : DlgPanel
 
         int needsNumInPack = bagPack.GetItemTotalNum(_curEquipItem.EquipProp.reinforceNeedTid);
         int itemNum = (int)(_curEquipItem.EquipProp.reinforceNeedCount);
-        string needsItemName = UEGlobal.GetDataMan().GetNameByID(Protocol.ID_SPACE.ID_SPACE_ESSENCE, _curEquipItem.EquipProp.reinforceNeedTid);
+        string needsItemName = UEGlobal.GetDataMan().GetNameByID(ID_SPACE.ID_SPACE_ESSENCE, _curEquipItem.EquipProp.reinforceNeedTid);
 
         // At max level, the loop finds the first config index whose limit exceeds the current max.
         // If that index is at or below the player level cap, the message names it as the unlock

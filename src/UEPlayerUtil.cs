@@ -298,7 +298,7 @@ public class UEPlayerUtil
         {
             for (int i = 0; i < mazeConfig.Layers.Length; ++i)
             {
-                CHAOSMAZE_CONFIG.ChaosMazeLayer_Config layerConfig = mazeConfig.Layers[i];
+                CHAOSMAZE_CONFIG.LayerInfo layerConfig = mazeConfig.Layers[i];
                 if (null != layerConfig && 0 == layerConfig.type && layerConfig.tid == instanceId)
                 {
                     return true;
@@ -322,7 +322,7 @@ public class UEPlayerUtil
         {
             for (int i = 0; i < mazeConfig.Layers.Length; ++i)
             {
-                CHAOSMAZE_CONFIG.ChaosMazeLayer_Config layerConfig = mazeConfig.Layers[i];
+                CHAOSMAZE_CONFIG.LayerInfo layerConfig = mazeConfig.Layers[i];
                 if (null != layerConfig && 1 == layerConfig.type && layerConfig.tid == instanceId)
                 {
                     return true;
@@ -343,7 +343,7 @@ public class UEPlayerUtil
         {
             for (int i = 0; i < mazeConfig.Layers.Length; ++i)
             {
-                CHAOSMAZE_CONFIG.ChaosMazeLayer_Config layerConfig = mazeConfig.Layers[i];
+                CHAOSMAZE_CONFIG.LayerInfo layerConfig = mazeConfig.Layers[i];
                 if (null != layerConfig && layerConfig.tid == instanceId)
                 {
                     return true;
