@@ -53,7 +53,7 @@ public class DlgLocalInfo : DlgChild
         if (null != PingStrenth)
         {
             float value = 0.0f;
-            PING_STATE st = info.GetPingPercent(out value);
+            PING_STATE st = info.GetPingPercent(ref value);
             PingStrenth.value = value;
         }
         if (null != PowerStrenth)

@@ -1,0 +1,7 @@
+namespace UEPlatform
+{
+    public enum PLATFORM_TYPE
+    {
+        PLATFORM_ANDROID = 0,
+    }
+}
