@@ -63,7 +63,7 @@ public class ShadowBlurCamera : MonoBehaviour {
         {
             return;
         }
-        if (_shadowManager.GetShadowLv() == ShadowLv.MIN)
+        if (_shadowManager.GetShadowLv() == UEShadowManager.ShadowLv.CIRCLE_ALL)
         {
             return;
         }
@@ -90,7 +90,7 @@ public class ShadowBlurCamera : MonoBehaviour {
                 }
             }
         }
-        if (_shadowManager.GetShadowLv() != ShadowLv.MIN && _shadowManager._shadowData.Count>0)//阴影质量不为低才设置
+        if (_shadowManager.GetShadowLv() != UEShadowManager.ShadowLv.CIRCLE_ALL && _shadowManager._shadowData.Count>0)//阴影质量不为低才设置
         {
             // The bias matrix maps clip space to texture coordinates, so receivers can sample the
             // shadow texture at a world position.

@@ -1,0 +1,10 @@
+namespace BelraVex
+{
+    /// <summary>
+    /// Render layers of the engine objects.
+    /// </summary>
+    public enum GameLayer
+    {
+        LayerEffect = 14,
+    }
+}

@@ -1,0 +1,10 @@
+namespace BelraVex
+{
+    /// <summary>
+    /// Shape of an NPC generation area of the scene data.
+    /// </summary>
+    public enum NpcGenAreaType
+    {
+        Circles = 0,
+    }
+}

@@ -1,0 +1,10 @@
+namespace BelraVex
+{
+    /// <summary>
+    /// Which skins of a model a skin call concerns.
+    /// </summary>
+    public enum SkinModelType
+    {
+        All = 0,
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Shows the touch gestures being recognised.
+/// </summary>
+public class UEGestureProfiler : UEProfilerBase
+{
+    public override void OnGUI()
+    {
+        throw new System.NotImplementedException();
+    }
+}
