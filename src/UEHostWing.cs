@@ -1014,7 +1014,7 @@ public class UEHostWing
 			}
 			else
 			{
-				BelraVex.UELogMan.LogError("Wrong QuenchingPoint Index: " + pointIndex + " for Wing: " + wingTid, UEngine.LoggerFile.LF_DEFAULT);
+				BelraVex.UELogMan.LogError("Wrong QuenchingPoint Index: " + pointIndex + " for Wing: " + wingTid, BelraVex.LoggerFile.LF_DEFAULT);
 				return;
 			}
 		}
