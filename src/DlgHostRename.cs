@@ -19,7 +19,7 @@ public class DlgHostRename : DlgPanel
 
     public override void OnInit()
     {
-        SDK.SDKMan.GetInstance().LineSequentialEvent("NICKNAME_S", "INFLOW_SEQUENTIAL");
+        SDKMan.GetInstance().LineSequentialEvent("NICKNAME_S", "INFLOW_SEQUENTIAL");
         base.OnInit();
 
         if (_btnOK != null)

@@ -80,7 +80,7 @@ namespace UEPlatform
             if (downloadProgressCallback != null)
             {
                 HttpProc.DownloadArgs args = new HttpProc.DownloadArgs();
-                args.state = BelraVex.HttpProc.WORK_STATE.WORKING;
+                args.state = HttpProc.WORK_STATE.WORKING;
                 args.curReceivedBytes = cur;
                 downloadProgressCallback(args);
                 UELogMan.LogError("DownloadProgressCallBack finish", LoggerFile.LF_DEFAULT);

@@ -1,0 +1,67 @@
+// Replaces NGUI's TweenPosition: tweens the local (or world) position.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+    public bool worldSpace = false;
+
+    private Transform mTrans;
+
+    public Transform cachedTransform
+    {
+        get
+        {
+            if (mTrans == null)
+            {
+                mTrans = transform;
+            }
+            return mTrans;
+        }
+    }
+
+    public Vector3 value
+    {
+        get { return worldSpace ? cachedTransform.position : cachedTransform.localPosition; }
+        set
+        {
+            if (worldSpace)
+            {
+                cachedTransform.position = value;
+            }
+            else
+            {
+                cachedTransform.localPosition = value;
+            }
+        }
+    }
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        value = from * (1f - factor) + to * factor;
+    }
+
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    {
+        return Begin(go, duration, pos, false);
+    }
+
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos, bool worldSpace)
+    {
+        TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
+        comp.worldSpace = worldSpace;
+        comp.from = comp.value;
+        comp.to = pos;
+        if (duration <= 0f)
+        {
+            comp.Sample(1f, true);
+            comp.enabled = false;
+        }
+        return comp;
+    }
+
+    public override void SetStartToCurrentValue() { from = value; }
+
+    public override void SetEndToCurrentValue() { to = value; }
+}

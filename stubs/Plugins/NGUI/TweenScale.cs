@@ -1,0 +1,50 @@
+// Replaces NGUI's TweenScale: tweens the local scale.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    private Transform mTrans;
+
+    public Transform cachedTransform
+    {
+        get
+        {
+            if (mTrans == null)
+            {
+                mTrans = transform;
+            }
+            return mTrans;
+        }
+    }
+
+    public Vector3 value
+    {
+        get { return cachedTransform.localScale; }
+        set { cachedTransform.localScale = value; }
+    }
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        value = from * (1f - factor) + to * factor;
+    }
+
+    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
+    {
+        TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
+        comp.from = comp.value;
+        comp.to = scale;
+        if (duration <= 0f)
+        {
+            comp.Sample(1f, true);
+            comp.enabled = false;
+        }
+        return comp;
+    }
+
+    public override void SetStartToCurrentValue() { from = value; }
+
+    public override void SetEndToCurrentValue() { to = value; }
+}

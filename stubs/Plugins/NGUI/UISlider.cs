@@ -1,0 +1,4 @@
+// Replaces NGUI's UISlider: a progress bar the player can drag.
+public class UISlider : UIProgressBar
+{
+}
