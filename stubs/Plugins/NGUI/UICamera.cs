@@ -120,7 +120,7 @@ public class UICamera : MonoBehaviour
         }
     }
 
-    void Awake()
+    void OnEnable()
     {
         if (!list.Contains(this))
         {
@@ -136,7 +136,7 @@ public class UICamera : MonoBehaviour
         }
     }
 
-    void OnDestroy()
+    void OnDisable()
     {
         list.Remove(this);
         if (current == this)

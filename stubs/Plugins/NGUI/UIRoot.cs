@@ -92,7 +92,7 @@ public class UIRoot : MonoBehaviour
         return root != null ? root.pixelSizeAdjustment : 1f;
     }
 
-    protected virtual void Awake()
+    protected virtual void OnEnable()
     {
         if (!list.Contains(this))
         {
@@ -100,7 +100,7 @@ public class UIRoot : MonoBehaviour
         }
     }
 
-    protected virtual void OnDestroy()
+    protected virtual void OnDisable()
     {
         list.Remove(this);
     }
