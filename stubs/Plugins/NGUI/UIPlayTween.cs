@@ -124,10 +124,9 @@ public class UIPlayTween : MonoBehaviour
         mTweens = tweens.ToArray();
         if (tweens.Count == 0)
         {
-            if (disableWhenFinished != DisableCondition.DoNotDisable)
-            {
-                NGUITools.SetActive(go, false);
-            }
+            // Nothing to wait for: the group has finished at once.
+            mActive = 1;
+            OnFinished();
             return;
         }
         for (int i = 0; i < tweens.Count; i++)
