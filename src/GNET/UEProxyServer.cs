@@ -150,7 +150,7 @@ namespace GNET
         {
             try
             {
-                AndroidJavaClass MainChatUnityActivityCsharp = SDKMan.GetInstance().GetJavaObject();
+                AndroidJavaClass MainChatUnityActivityCsharp = (AndroidJavaClass)SDKMan.GetInstance().GetJavaObject();
                 MainChatUnityActivityCsharp.CallStatic("YvDirFlowInitWithAppId", "YOUR_YUNVA_APP_ID", "SDKMan");
             }
             catch (Exception e)
