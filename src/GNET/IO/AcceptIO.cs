@@ -20,7 +20,11 @@ namespace GNET.IO
 
         public static AcceptIO Open(NetSession session, string host, int port)
         {
-            IPAddress addr = string.IsNullOrEmpty(host) ? IPAddress.Loopback : IPAddress.Parse(host);
+            IPAddress addr;
+            if (string.IsNullOrEmpty(host))
+                addr = IPAddress.Loopback;
+            else if (!IPAddress.TryParse(host, out addr))
+                addr = Dns.GetHostAddresses(host)[0];
             Socket sc = new Socket(addr.AddressFamily, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
             sc.Bind(new IPEndPoint(addr, port));
             sc.Listen(16);
