@@ -83,6 +83,10 @@ public class GnetTests
         re.roleinfo.name = Octets.wrap("Hero", "UNICODE");
         re.roleinfo.posx = 1.5f;
         re.roleinfo.forbid.Add(new RoleForbid());
+        // Larger than one socket read, so the frame arrives in pieces.
+        byte[] config = new byte[40000];
+        new System.Random(7).NextBytes(config);
+        re.roleinfo.game_config = new Octets(config);
         Assert.True(server.Send(ss, re));
         RoleList_Re got = (RoleList_Re)Take(client.Received);
         Assert.Equal(1234567890123L, got.roleinfo.id);
@@ -91,6 +95,7 @@ public class GnetTests
         Assert.Equal(-1, got.handle);
         Assert.Single(got.roleinfo.forbid);
         Assert.True(re.accountid.ContentEquals(got.accountid));
+        Assert.True(re.roleinfo.game_config.ContentEquals(got.roleinfo.game_config));
 
         Response rsp = new Response();
         rsp.accountname = new Octets("player");
