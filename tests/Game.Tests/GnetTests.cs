@@ -94,15 +94,15 @@ public class GnetTests
         Assert.Equal(1.5f, got.roleinfo.posx);
         Assert.Equal(-1, got.handle);
         Assert.Single(got.roleinfo.forbid);
-        Assert.True(re.accountid.ContentEquals(got.accountid));
-        Assert.True(re.roleinfo.game_config.ContentEquals(got.roleinfo.game_config));
+        Assert.Equal(re.accountid.getBytes(), got.accountid.getBytes());
+        Assert.Equal(re.roleinfo.game_config.getBytes(), got.roleinfo.game_config.getBytes());
 
         Response rsp = new Response();
         rsp.accountname = new Octets("player");
         rsp.response = new Octets(new byte[] { 1, 2, 3, 250 });
         Assert.True(client.Send(cs, rsp));
         Response back = (Response)Take(server.Received);
-        Assert.True(rsp.response.ContentEquals(back.response));
+        Assert.Equal(rsp.response.getBytes(), back.response.getBytes());
         Assert.Equal("player", back.accountname.getString());
 
         client.CloseSession(cs);

@@ -127,8 +127,6 @@ namespace GNET.Common
             return this;
         }
 
-        public Octets insert(int pos, byte[] data) { return insert(pos, data, 0, data.Length); }
-
         public Octets insert(int pos, Octets data) { return insert(pos, data.buffer, 0, data.count); }
 
         public Octets erase(int from, int to)
@@ -160,15 +158,6 @@ namespace GNET.Common
             return this;
         }
 
-        public Octets replace(Octets o) { return replace(o.buffer, 0, o.count); }
-
-        public Octets swap(Octets o)
-        {
-            byte[] b = buffer; buffer = o.buffer; o.buffer = b;
-            int c = count; count = o.count; o.count = c;
-            return this;
-        }
-
         /// <summary>
         /// A copy of the content bytes.
         /// </summary>
@@ -194,16 +183,6 @@ namespace GNET.Common
         public override string ToString()
         {
             return BitConverter.ToString(buffer, 0, count);
-        }
-
-        public bool ContentEquals(Octets o)
-        {
-            if (o == null || o.count != count)
-                return false;
-            for (int i = 0; i < count; i++)
-                if (buffer[i] != o.buffer[i])
-                    return false;
-            return true;
         }
 
         public virtual object Clone() { return new Octets(this); }

@@ -16,10 +16,6 @@ namespace GNET.Common
         {
         }
 
-        public OctetsStream(int capacity) : base(capacity)
-        {
-        }
-
         public OctetsStream(Octets o) : base(o)
         {
         }

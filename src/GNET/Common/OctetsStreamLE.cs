@@ -27,8 +27,6 @@ namespace GNET.Common
             return os;
         }
 
-        public bool eos() { return pos == count; }
-
         public int position() { return pos; }
 
         public OctetsStreamLE position(int p) { pos = p; return this; }

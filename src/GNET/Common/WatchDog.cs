@@ -32,14 +32,6 @@ namespace GNET.Common
             }
         }
 
-        public static void Detach(Manager manager)
-        {
-            lock (sManagers)
-            {
-                sManagers.Remove(manager);
-            }
-        }
-
         private static void Run()
         {
             while (true)

@@ -19,8 +19,6 @@ namespace GNET.IO
             mState = StateDef.State_LoginClient;
         }
 
-        public Manager GetManager() { return mManager; }
-
         public State GetCurState() { return mState; }
 
         internal void SetState(State state) { mState = state; }

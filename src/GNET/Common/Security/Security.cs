@@ -37,12 +37,6 @@ namespace GNET.Common.Security
                     return new CompressARCFourSecurity();
                 case "DECOMPRESSARCFOURSECURITY":
                     return new DecompressARCFourSecurity();
-                case "MD5HASH":
-                    return new MD5Hash();
-                case "HMAC_MD5HASH":
-                    return new HMAC_MD5Hash();
-                case "RANDOM":
-                    return new Random();
                 default:
                     throw new ArgumentException("unknown security type " + type);
             }
