@@ -83,6 +83,10 @@ public class GnetTests
         re.roleinfo.name = Octets.wrap("Hero", "UNICODE");
         re.roleinfo.posx = 1.5f;
         re.roleinfo.forbid.Add(new RoleForbid());
+        // Larger than one socket read, so the frame arrives in pieces.
+        byte[] config = new byte[40000];
+        new System.Random(7).NextBytes(config);
+        re.roleinfo.game_config = new Octets(config);
         Assert.True(server.Send(ss, re));
         RoleList_Re got = (RoleList_Re)Take(client.Received);
         Assert.Equal(1234567890123L, got.roleinfo.id);
@@ -90,14 +94,15 @@ public class GnetTests
         Assert.Equal(1.5f, got.roleinfo.posx);
         Assert.Equal(-1, got.handle);
         Assert.Single(got.roleinfo.forbid);
-        Assert.True(re.accountid.ContentEquals(got.accountid));
+        Assert.Equal(re.accountid.getBytes(), got.accountid.getBytes());
+        Assert.Equal(re.roleinfo.game_config.getBytes(), got.roleinfo.game_config.getBytes());
 
         Response rsp = new Response();
         rsp.accountname = new Octets("player");
         rsp.response = new Octets(new byte[] { 1, 2, 3, 250 });
         Assert.True(client.Send(cs, rsp));
         Response back = (Response)Take(server.Received);
-        Assert.True(rsp.response.ContentEquals(back.response));
+        Assert.Equal(rsp.response.getBytes(), back.response.getBytes());
         Assert.Equal("player", back.accountname.getString());
 
         client.CloseSession(cs);
