@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -25,7 +24,6 @@ public class DlgObject : MonoBehaviour
 
     protected DlgPanel mParentPanel;
     protected bool mIsGray = false;
-    private Dictionary<UIWidget, Color> mGrayColors;
 
     public DlgPanel ParentPanel
     {
@@ -180,42 +178,18 @@ public class DlgObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Grays every widget below the object (except the no-gray ones) and restores their colours
-    /// when ungrayed.
+    /// Grays every widget below the object except the no-gray ones, or ungrays them.
     /// </summary>
     public virtual void SetGray(bool isGray)
     {
-        if (mIsGray == isGray)
-        {
-            return;
-        }
         mIsGray = isGray;
         UIWidget[] widgets = UEMonoTools.GetComponentsInChildren<UIWidget>(gameObject, true, true);
-        if (isGray)
+        for (int i = 0; i < widgets.Length; i++)
         {
-            mGrayColors = new Dictionary<UIWidget, Color>();
-            for (int i = 0; i < widgets.Length; i++)
+            if (widgets[i] != null && !NoGrayContains(widgets[i]))
             {
-                if (widgets[i] == null || NoGrayContains(widgets[i]))
-                {
-                    continue;
-                }
-                Color c = widgets[i].color;
-                mGrayColors[widgets[i]] = c;
-                float g = c.r * 0.299f + c.g * 0.587f + c.b * 0.114f;
-                widgets[i].color = new Color(g, g, g, c.a);
+                widgets[i].SetGray(isGray);
             }
-        }
-        else if (mGrayColors != null)
-        {
-            foreach (KeyValuePair<UIWidget, Color> pair in mGrayColors)
-            {
-                if (pair.Key != null)
-                {
-                    pair.Key.color = pair.Value;
-                }
-            }
-            mGrayColors = null;
         }
     }
 }

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Game-side UI helpers: item hovers, equipment slot lookups, time and progress texts.
+/// </summary>
+public static class UIUtility
+{
+    /// <summary>
+    /// Kinds of "$&lt;...&gt;" tokens that ParseText replaces.
+    /// </summary>
+    public enum TextType
+    {
+        TITLE_COUPLES_NAME = 0,
+    }
+
+    /// <summary>
+    /// When set, labels that show a template get its id appended (for testers).
+    /// </summary>
+    public static bool ShowDebugID = false;
+
+    public static void AppendDebugID(UILabel label, long id)
+    {
+        if (ShowDebugID && label != null)
+        {
+            label.text = label.text + "(" + id + ")";
+        }
+    }
+
+    #region Item hovers and equipment
+
+    /// <summary>
+    /// Shows the hover of an item template by id.
+    /// </summary>
+    public static void ShowIvtrItemHover(uint tid, DlgEquipHover.From from = DlgEquipHover.From.Other)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Shows the hover for the item: the equipment hover for equipment, the item hover otherwise.
+    /// </summary>
+    public static void ShowIvtrItemHover(UEIvtrItem item, DlgEquipHover.From from = DlgEquipHover.From.Other, EQUIPMENT_SLOT slot = EQUIPMENT_SLOT.INVALID, int packIndex = -1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static void CheckBetterEquip()
+    {
+        throw new NotImplementedException();
+    }
+
+    public static UEIvtrEquip GetDestEquip(UEIvtrEquip equip)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static bool IsEquipBetter(UEIvtrEquip equip)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static List<UEIvtrEquip> GetEquipsBySlot(int slot)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static int GetEquipIndexByPackIndex(int packIndex, int slot)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static int GetPackIndexByEquipIndex(int equipIndex, int slot)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static string GetEquipDefaultIcon(uint partMask)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static string GetSpNameById(uint id)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static Texture LoadDungeonSprite(string bgName)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static void ShowOrHideMainUI(bool show)
+    {
+        throw new NotImplementedException();
+    }
+
+    #endregion
+
+    #region Texts
+
+    /// <summary>
+    /// The sprite name in an icon path: its last segment without extension, e.g.
+    /// "Icon&amp;Item&amp;sword_01.png" gives "sword_01".
+    /// </summary>
+    public static string GetIconName(string iconPath)
+    {
+        if (string.IsNullOrEmpty(iconPath))
+        {
+            return string.Empty;
+        }
+        int cut = Math.Max(iconPath.LastIndexOf('&'), Math.Max(iconPath.LastIndexOf('/'), iconPath.LastIndexOf('\\')));
+        string name = cut >= 0 ? iconPath.Substring(cut + 1) : iconPath;
+        int dot = name.LastIndexOf('.');
+        return dot > 0 ? name.Substring(0, dot) : name;
+    }
+
+    public static string FormatVipText(string text)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Replaces the tokens "begin...end" of the given kind in str; false when there is none.
+    /// </summary>
+    public static bool ParseText(ref string str, string begin, string end, TextType type)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static string ParseText(string text)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static bool CheckPlayerLevel(int level, bool showTip)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static void SetLabelRed(UILabel label, bool isRed)
+    {
+        if (label != null)
+        {
+            label.color = isRed ? Color.red : Color.white;
+        }
+    }
+
+    /// <summary>
+    /// "cur/max", e.g. "3/10".
+    /// </summary>
+    public static string GetProgressText(long cur, long max)
+    {
+        return cur + "/" + max;
+    }
+
+    public static string GetLevelText(int level)
+    {
+        return "Lv." + level;
+    }
+
+    public static string GetExpText(long exp)
+    {
+        return "+" + exp;
+    }
+
+    /// <summary>
+    /// Seconds as "HH:MM:SS", e.g. 3725 gives "01:02:05".
+    /// </summary>
+    public static string TimeToString(long seconds)
+    {
+        if (seconds < 0)
+        {
+            seconds = 0;
+        }
+        return string.Format("{0:D2}:{1:D2}:{2:D2}", seconds / 3600, seconds % 3600 / 60, seconds % 60);
+    }
+
+    /// <summary>
+    /// Seconds as "MM:SS" under an hour, "HH:MM:SS" otherwise; colorful wraps it in green.
+    /// </summary>
+    public static string TimeToString2(long seconds, bool colorful = false)
+    {
+        if (seconds < 0)
+        {
+            seconds = 0;
+        }
+        string s = seconds >= 3600 ? TimeToString(seconds) : string.Format("{0:D2}:{1:D2}", seconds / 60, seconds % 60);
+        return colorful ? "[00ff00]" + s + "[-]" : s;
+    }
+
+    /// <summary>
+    /// Seconds as "Nd HH:MM:SS" from a day on, "HH:MM:SS" otherwise.
+    /// </summary>
+    public static string TimeToStringDays(long seconds, bool colorful = false)
+    {
+        if (seconds < 0)
+        {
+            seconds = 0;
+        }
+        string s = seconds >= 86400 ? (seconds / 86400) + "d " + TimeToString(seconds % 86400) : TimeToString(seconds);
+        return colorful ? "[00ff00]" + s + "[-]" : s;
+    }
+
+    public static string TimeLengthToString(long seconds)
+    {
+        return TimeToString(seconds);
+    }
+
+    /// <summary>
+    /// A counter as "MM:SS" (minSeconds is the floor it never shows below).
+    /// </summary>
+    public static string FormatCounterTime(int seconds, int minSeconds)
+    {
+        return TimeToString2(Math.Max(seconds, minSeconds));
+    }
+
+    #endregion
+}
