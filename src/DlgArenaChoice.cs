@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgArenaChoice: the members the code calls on it.
+/// </summary>
+public class DlgArenaChoice : DlgPanel
+{
+    public DlgActivityCell GetActivityCellByID(object activityId)
+    {
+        throw new NotImplementedException();
+    }
+
+    public object ActivityView;
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgArenaCombatLog: the members the code calls on it.
+/// </summary>
+public class DlgArenaCombatLog : DlgPanel
+{
+    public void RefreshUI(GNET.GetPvpladderRecord_Re pRe)
+    {
+        throw new NotImplementedException();
+    }
+}

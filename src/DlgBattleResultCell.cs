@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgBattleResultCell: the members the code calls on it.
+/// </summary>
+public class DlgBattleResultCell : DlgGridCell
+{
+    public void InitPlayerTransform(object arg0, int index)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgCampResult: the members the code calls on it.
+/// </summary>
+public class DlgCampResult : DlgPanel
+{
+    public void SetWinCamp(UECampBattleMan.CAMP_ENUM cAMP_A)
+    {
+        throw new NotImplementedException();
+    }
+}

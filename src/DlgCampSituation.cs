@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgCampSituation: the members the code calls on it.
+/// </summary>
+public class DlgCampSituation : DlgPanel
+{
+    public void SetEndTime(int war_end_tm)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetPvpPoint(object campAPoint, object campBPoint)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetCampScore(object campAScore, object campBScore)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void RefreshSceneVarData()
+    {
+        throw new NotImplementedException();
+    }
+}

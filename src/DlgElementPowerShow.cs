@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgElementPowerShow: the members the code calls on it.
+/// </summary>
+public class DlgElementPowerShow : DlgChild
+{
+    public void InitResData(object profession, object branch)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgEquipItemSlot: the members the code calls on it.
+/// </summary>
+public class DlgEquipItemSlot : DlgGridCell
+{
+    public void SetGem(int arg0)
+    {
+        throw new NotImplementedException();
+    }
+}

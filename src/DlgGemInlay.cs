@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgGemInlay: the members the code calls on it.
+/// </summary>
+public class DlgGemInlay : DlgPanel
+{
+    public void SelectEquip(int slotEquipment)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static bool CheckInlayCondition(object arg0, object arg1, bool arg2)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void InlayResult(int index, int gem_Index, object slot)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void UnlayResult(int index, int slot, int packSlot)
+    {
+        throw new NotImplementedException();
+    }
+}

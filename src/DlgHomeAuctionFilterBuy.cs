@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using GNET;
+
+/// <summary>
+/// DlgHomeAuctionFilterBuy: the members the code calls on it.
+/// </summary>
+public class DlgHomeAuctionFilterBuy : DlgPanel
+{
+    public void SetHomeAllHouseData(UEGSS2CHomeGetAllHouseInfoRe cmd)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ReFresh()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgHomeDecoration: the members the code calls on it.
+/// </summary>
+public class DlgHomeDecoration : DlgPanel
+{
+    public object shopBtn;
+
+    public object storeBtn;
+}

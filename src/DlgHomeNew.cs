@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgHomeNew: the members the code calls on it.
+/// </summary>
+public class DlgHomeNew : DlgPanel
+{
+    public void OnHouseInfoReceive(UEGSS2CHomeGetHouseInfoRE cmd)
+    {
+        throw new NotImplementedException();
+    }
+
+    public object OnQueryMsgReceive;
+}

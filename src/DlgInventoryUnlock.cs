@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgInventoryUnlock: the members the code calls on it.
+/// </summary>
+public class DlgInventoryUnlock : DlgPanel
+{
+    public void InitData(int nCurSize)
+    {
+        throw new NotImplementedException();
+    }
+
+    public IVTR_TYPE CurPackType;
+
+    public void setBuyCount(int unlockNum)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgLeagueApplyList: the members the code calls on it.
+/// </summary>
+public class DlgLeagueApplyList : DlgPanel
+{
+    public void SetData()
+    {
+        throw new NotImplementedException();
+    }
+
+    public object Page;
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgLeagueBoss: the members the code calls on it.
+/// </summary>
+public class DlgLeagueBoss : DlgPanel
+{
+}

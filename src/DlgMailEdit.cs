@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgMailEdit: the members the code calls on it.
+/// </summary>
+public class DlgMailEdit : DlgPanel
+{
+    public bool AddIvtrItemInfo(object ivtrItem, int newIndex, IVTR_TYPE curPackType)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetReceiver(long mRoleID, string mPlayerName)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgMapChild: the members the code calls on it.
+/// </summary>
+public class DlgMapChild : DlgChild
+{
+    public void ReSetSpecailPoint(object id, string icon, object empty)
+    {
+        throw new NotImplementedException();
+    }
+}

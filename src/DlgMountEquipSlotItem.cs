@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgMountEquipSlotItem: the members the code calls on it.
+/// </summary>
+public class DlgMountEquipSlotItem : DlgGridCell
+{
+    public void PlayEffect()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetGemId(uint arg0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetInlayFlag(object mCurSelMountID)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetUnlayClickHandler(System.Action<int> unlayHandler)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgMountStarCell: the members the code calls on it.
+/// </summary>
+public class DlgMountStarCell : DlgGridCell
+{
+    public bool Data;
+
+    public void FreeEffect()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void FireStarEffect()
+    {
+        throw new NotImplementedException();
+    }
+}

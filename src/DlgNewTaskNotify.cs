@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgNewTaskNotify: the members the code calls on it.
+/// </summary>
+public class DlgNewTaskNotify : DlgPanel
+{
+    public void AddNewTask(uint freewar_buff_task_id)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgPKWatch: the members the code calls on it.
+/// </summary>
+public class DlgPKWatch : DlgChild
+{
+    public void UpdateTeamList(UEPKWatch.PK_TEAM team)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void RefreshMember(UEPKWatch.PK_TEAM team, long roleid)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Clear()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgPassiveSkillCell: the members the code calls on it.
+/// </summary>
+public class DlgPassiveSkillCell : DlgGridCell
+{
+    public UESkillPassive SkillData;
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgRankWingFightPoint: the members the code calls on it.
+/// </summary>
+public class DlgRankWingFightPoint : DlgPanel
+{
+    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
+    {
+        throw new NotImplementedException();
+    }
+}

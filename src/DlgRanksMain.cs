@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgRanksMain: the members the code calls on it.
+/// </summary>
+public class DlgRanksMain : DlgPanel
+{
+    public object TabView;
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgServantCollectionCell: the members the code calls on it.
+/// </summary>
+public class DlgServantCollectionCell : DlgGridCell
+{
+    public void ShowCanSummon()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool Item;
+
+    public bool CanSummon()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgTiemr: the members the code calls on it.
+/// </summary>
+public class DlgTiemr : DlgChild
+{
+    public static uint ONE_THOUSAND_MSEC;
+
+    public static uint FIVE_HUNDRED_MSEC;
+}
