@@ -1,0 +1,39 @@
+using System.IO;
+
+namespace SkillExpTypes
+{
+    /// <summary>
+    /// A skill: its kind (3 = passive), cool-down, learn record and the processes it plays in
+    /// order.
+    /// </summary>
+    public class SKILL_ESSENCE : SKILL_DATA_BASE
+    {
+        public int type;
+        public int cooldown_id;
+        public uint learn_id;
+        public float fight_value;
+        public uint[] process_id;
+
+        public override void ReadData(BinaryReader br)
+        {
+            base.ReadData(br);
+            type = br.ReadInt32();
+            cooldown_id = br.ReadInt32();
+            learn_id = br.ReadUInt32();
+            fight_value = br.ReadSingle();
+            process_id = new uint[br.ReadInt32()];
+            for (int i = 0; i < process_id.Length; ++i)
+            {
+                process_id[i] = br.ReadUInt32();
+            }
+        }
+
+        /// <summary>
+        /// Fight power of one skill level.
+        /// </summary>
+        public float GetFightValue()
+        {
+            return fight_value;
+        }
+    }
+}
