@@ -1,0 +1,17 @@
+/// <summary>
+/// One line of a scripted talk: the talk it belongs to, the talk text ids of its content and
+/// speaker name, and the speaker model (path id) with its side.
+/// </summary>
+public class TALK_PROC
+{
+    public enum ModelDirType
+    {
+        TYPE_LEFT = 0,
+    }
+
+    public uint id_talk;
+    public uint text;
+    public uint text_name;
+    public int modelID;
+    public ModelDirType modelDir;
+}
