@@ -12,6 +12,9 @@ using UEPlatform;
 /// </summary>
 public class SDKMan : MonoBehaviour
 {
+    // sign-in platforms of the north America build, as its login types number them
+    public enum ENorthAmericaType { GPLogin = 1, FBLogin = 2, GCLogin = 3 }
+
     protected string channelId;
 
     protected string gameId;
@@ -406,7 +409,7 @@ public class SDKMan : MonoBehaviour
     }
 
     #region NEW SDK API
-    public virtual void DataBreakPoint(string type, string extension)
+    public virtual void DataBreakPoint(string type, string extension = "")
     {
 
     }
@@ -592,7 +595,7 @@ public class SDKMan : MonoBehaviour
 
     }
 
-    public virtual void NorthAmeriacOperation(int platform, int operation)
+    public virtual void NorthAmeriacOperation(int platform, int operation = 0)
     {
         return;
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UEngineQQ;
 
 public class UEManager {
 	

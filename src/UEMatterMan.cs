@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using UEngineQQ;
 
 /// <summary>
 /// Owns all matters (items, money, mines, dynamic objects) keyed by mid, plus the in-range list and
@@ -118,7 +117,7 @@ public class UEMatterMan : UEManager {
 
 		// Nothing updates until the host model resources and config exist, so visibility and map
 		// indexes keep their last values.
-		if (hostPlayer == null || !hostPlayer.IsResReady(UEngineQQ.BelraVex.UEMODEL_TYPE.ENTITY) || config == null)
+		if (hostPlayer == null || !hostPlayer.IsResReady(BelraVex.UEMODEL_TYPE.ENTITY) || config == null)
 			return;
         
 		// The map list is rebuilt each tick and MapIndex reassigned, so indexes are valid only

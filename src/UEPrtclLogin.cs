@@ -209,7 +209,7 @@ public class UEPrtclLogin
         if (reconnect && game.OnlineType != SyraTix.OnlineMode.OFFLINE)
         {
             session.NetManager.SetOutKeyExchange();
-            UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, (int)game.reconnectInfo.flag);
+            UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, (byte)game.reconnectInfo.flag);
         }
         else
         {
@@ -344,7 +344,7 @@ public class UEPrtclLogin
                     // 由于异地登录会改变回话状态，导致这里无法继续有效的交互。只能走重连流程。
                     if (game.OnlineType == SyraTix.OnlineMode.OFFLINE)
                     {
-                        UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, (int)game.reconnectInfo.flag);
+                        UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, (byte)game.reconnectInfo.flag);
                     }
                 }
                 else

@@ -1,0 +1,13 @@
+/// <summary>
+/// Result codes shared by the game's checks.
+/// </summary>
+public static class UE
+{
+    /// <summary>
+    /// Whether a mine can be gathered now.
+    /// </summary>
+    public enum GATHER_CHECK
+    {
+        _GC_SUCCESS = 0,
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using UnityEngine;
+using BelraVex;
+
+/// <summary>
+/// A player model shown in a dialog (role preview, observed player, equipment preview), built from
+/// a DemoPlayerInfo and not part of the world.
+/// </summary>
+public class UEDemoPlayer : UEObject
+{
+    // equipment slots shown; the weapon is slot 0
+    public const int EQUIP_SLOT_COUNT = 1;
+
+    public UEDemoPlayer(DemoPlayerInfo info)
+    {
+        Info = info;
+        Equips = new uint[EQUIP_SLOT_COUNT];
+        Equips[0] = info.weaponId;
+    }
+
+    public DemoPlayerInfo Info { get; private set; }
+    public uint[] Equips { get; private set; }
+    public UEActorEntity PlayerEntity { get; private set; }
+
+    public bool Visible
+    {
+        get { return ObjTransform != null && ObjTransform.gameObject.activeSelf; }
+        set
+        {
+            if (ObjTransform != null)
+            {
+                ObjTransform.gameObject.SetActive(value);
+            }
+        }
+    }
+
+    public void SetParent(Transform parent)
+    {
+        ObjTransform.parent = parent;
+    }
+
+    public bool IsResReady(UEMODEL_TYPE type)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Every part of the model has loaded.
+    /// </summary>
+    public bool IsResComplete()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetNewSkin(uint skinId)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void PlayAction(UEPlayerDef.PLAYER_ACTION action, bool restart, bool queue, float fadeTime, float speed)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void PlayPreviewSkillAction(string actName, bool restart, int time, SkillATTParam att)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using UnityEngine;
+using BelraVex;
+
+/// <summary>
+/// A player other than the host, as the server describes it while it is in sight.
+/// </summary>
+public class UEElsePlayer : UEPlayer
+{
+    /// <summary>
+    /// The player's place in a team, as the team commands send it.
+    /// </summary>
+    public enum ELSEPLAYER_TEAMSTATE
+    {
+        NONE = 0,
+        MEMBER,
+        LEADER,
+    }
+
+    public UEElsePlayer(UEPlayerMan man)
+    {
+        PlayerMan = man;
+        FSM = new UEObjFSM();
+    }
+
+    public override bool IsElsePlayer() { return true; }
+
+    public UEPlayerMan PlayerMan { get; private set; }
+    public UEObjFSM FSM { get; private set; }
+
+    public bool BaseInfoReady { get; set; }
+    public bool EquipInfoReady { get; set; }
+    public bool Fighting { get; set; }
+    public int CurHP { get; set; }
+    public int MaxHP { get; set; }
+    public int CurMP { get; set; }
+    public int MaxMP { get; set; }
+    public int RenameTime { get; set; }
+    public ELSEPLAYER_TEAMSTATE TeamState { get; set; }
+    public UENPCStateMove MoveInfo { get; private set; }
+    public UEActorEntity MountEntity { get; private set; }
+
+    public void SetPlayerBaseInfo(GNET.Rpcdata.ElsePlayerBaseInfo info)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ChangeEquipments(bool reset, int effectLvl, int crc, ulong mask, int count, int[] data)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetPathMoveNextSeg(int pathTid, int segment)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void StartHug(long hugger, long hugged)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Killed(long idKiller)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Revive(UEGSS2CPlayerRevive cmd)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Healed(long healer, int life)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnGSCmdStopSkill(UEGSS2CObjectStopSkill cmd)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Money dropped in the world.
+/// </summary>
+public class UEMatterMoney : UEMatter
+{
+    public UEMatterMoney(UEMatterMan man) : base(man)
+    {
+    }
+
+    public override bool IsMoney() { return true; }
+}

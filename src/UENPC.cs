@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using BelraVex;
+
+/// <summary>
+/// An NPC in the world: a monster or a service NPC, as the server describes it while it is in
+/// sight, with the model that shows it.
+/// </summary>
+public class UENPC : UEObject
+{
+    protected UEActorEntity mEntity = null;
+
+    public UENPC(UENPCMan man)
+    {
+        NPCMan = man;
+        FSM = new UEObjFSM();
+        Name = string.Empty;
+    }
+
+    public override bool IsNPC() { return true; }
+
+    public UENPCMan NPCMan { get; private set; }
+    public UEObjFSM FSM { get; private set; }
+
+    public long NID { get; set; }
+    public uint TID { get; set; }
+    public string Name { get; set; }
+    public int CurHP { get; set; }
+    public int MaxHP { get; set; }
+    // NPC state bits
+    public ulong States { get; set; }
+    public MONSTER_CONFIG MonDataConf { get; protected set; }
+    public float DistToHost { get; set; }
+    public bool Visible { get; set; }
+
+    // the model has loaded
+    public bool ResReady
+    {
+        get { return mEntity != null && mEntity.IsLoaded(); }
+    }
+
+    public bool DoHaveState(ulong state)
+    {
+        return (States & state) != 0;
+    }
+
+    public UEActorEntity GetActiveEntity(bool includeMount = true)
+    {
+        return mEntity;
+    }
+
+    public bool IsResReady(UEMODEL_TYPE type)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsDiappearing()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void LoadNPCModel(string path, LOADPRIORITY priority, bool async)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void PlayAction(UENPCDef.NPC_ACTION action, bool restart = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetNPCInfo0(UEGSS2CNPCInfo0 cmd)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnGSCmdStopSkill(UEGSS2CObjectStopSkill cmd)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Owns the NPCs of the world, by id.
+/// </summary>
+public class UENPCMan : UEManager
+{
+    private Dictionary<long, UENPC> mDictNPC = new Dictionary<long, UENPC>();
+
+    public UENPCMan(UEWorld world) : base(world)
+    {
+        idManger = MAN_TYPE.MAN_NPC;
+        ManObj = UEMonoTools.NewGameObject("NPCs");
+        UnityEngine.Object.DontDestroyOnLoad(ManObj);
+    }
+
+    /// <summary>
+    /// The NPC nid; with a born stamp, only that life of it; with onlyAlive, not a dead one.
+    /// </summary>
+    public UENPC GetNPC(long nid, uint bornStamp = 0u, bool onlyAlive = false)
+    {
+        UENPC npc;
+        if (!mDictNPC.TryGetValue(nid, out npc))
+            return null;
+
+        if (onlyAlive && npc.CurHP <= 0)
+            return null;
+
+        return npc;
+    }
+
+    /// <summary>
+    /// The NPC nid if it is in sight; the server is asked about an unknown one.
+    /// </summary>
+    public UENPC SeekOutNPC(long nid)
+    {
+        UENPC npc = GetNPC(nid);
+        if (npc == null)
+        {
+            throw new NotImplementedException();
+        }
+        return npc;
+    }
+
+    /// <summary>
+    /// The nearest NPC of one of the templates tids: monsters or service NPCs, alive or not.
+    /// </summary>
+    public UENPC FindNearestNPC(List<uint> tids, bool monster, bool onlyAlive, bool server, bool attackable)
+    {
+        UENPC nearest = null;
+        float dist = float.MaxValue;
+        foreach (KeyValuePair<long, UENPC> p in mDictNPC)
+        {
+            UENPC npc = p.Value;
+            if (npc == null || !tids.Contains(npc.TID))
+                continue;
+            if ((monster && !npc.IsMonsterNPC()) || (server && !(npc is UENPCServer)))
+                continue;
+            if (onlyAlive && npc.CurHP <= 0)
+                continue;
+            if (npc.DistToHost < dist)
+            {
+                dist = npc.DistToHost;
+                nearest = npc;
+            }
+        }
+        return nearest;
+    }
+
+    /// <summary>
+    /// A living monster within range metres of the host.
+    /// </summary>
+    public bool HaveEnemyNPCAround(float range)
+    {
+        foreach (KeyValuePair<long, UENPC> p in mDictNPC)
+        {
+            UENPC npc = p.Value;
+            if (npc != null && npc.IsMonsterNPC() && npc.CurHP > 0 && npc.DistToHost <= range)
+                return true;
+        }
+        return false;
+    }
+
+    public override void Tick(uint deltime)
+    {
+        foreach (KeyValuePair<long, UENPC> p in mDictNPC)
+        {
+            if (p.Value != null)
+            {
+                p.Value.Tick(deltime);
+            }
+        }
+    }
+
+    public override bool OnLeaveWorld()
+    {
+        foreach (KeyValuePair<long, UENPC> p in mDictNPC)
+        {
+            if (p.Value != null)
+            {
+                p.Value.Release();
+            }
+        }
+        mDictNPC.Clear();
+        return base.OnLeaveWorld();
+    }
+}

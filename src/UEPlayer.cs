@@ -1,0 +1,205 @@
+using System;
+using UnityEngine;
+using BelraVex;
+
+/// <summary>
+/// A player in the world, the host or another one: who it is (id, name, profession, level), its
+/// fight figures, league, team, title, duel, marriage and mount, and the models that show it.
+/// </summary>
+public class UEPlayer : UEObject
+{
+    /// <summary>
+    /// The duel the player is in.
+    /// </summary>
+    public class DUEL_INFO
+    {
+        public enum DUEL_STATE
+        {
+            STATE_NONE = 0,
+            STATE_PREPARE,
+            STATE_IN_DUEL,
+        }
+
+        public DUEL_STATE DuelState = DUEL_STATE.STATE_NONE;
+        public long DuelTarget = 0;
+        // milliseconds left before the duel starts
+        public int DuelTimeCnt = 0;
+    }
+
+    /// <summary>
+    /// What the player says over its head in a duel.
+    /// </summary>
+    public enum DUEL_SPEAK_TYPE
+    {
+        DUEL_REQUEST = 0,
+        DUEL_ACCEPT,
+        DUEL_WIN,
+        DUEL_LOSE,
+        DUEL_DRAW,
+    }
+
+    /// <summary>
+    /// A dying player being cured, or curing another.
+    /// </summary>
+    public class CURE_PARAM
+    {
+        public long idDoctorPlayer = 0;
+        public long idDyingPlayer = 0;
+        public bool isBeingCured = false;
+        public bool isCuring = false;
+        public uint useTime = 0;
+    }
+
+    public UEPlayer()
+    {
+        DuelInfo = new DUEL_INFO();
+        CureParam = new CURE_PARAM();
+        CntOutOfFighting = new UECounter();
+        Name = string.Empty;
+    }
+
+    public override bool IsPlayer() { return true; }
+
+    public long CID { get; set; }
+    public string Name { get; set; }
+    public int Profession { get; set; }
+    public int Gender { get; set; }
+    public int Level { get; set; }
+    public uint SkinID { get; set; }
+    public int FightPower { get; set; }
+    public int Achievement { get; set; }
+    public bool isFirstAchievementSyn { get; set; }
+
+    public uint CampMask { get; set; }
+    // player state bits, UEPlayerDef.PLAYER_STATES
+    public ulong States { get; set; }
+    public int CurRage { get; set; }
+    public int MaxRage { get; set; }
+    public bool IsInRageState { get; set; }
+    public int PKLevel { get; set; }
+    public int PKValue { get; set; }
+
+    // runs while out of fighting; the player leaves the fighting state when it ends
+    public UECounter CntOutOfFighting { get; private set; }
+    public CURE_PARAM CureParam { get; private set; }
+    public DUEL_INFO DuelInfo { get; private set; }
+
+    public LEAGUE_CASTES LeagueCaste { get; set; }
+    public UETeam Team { get; set; }
+    public UETitleInfo mTitleInfo { get; set; }
+    public int MilitaryTitleBigLevel { get; set; }
+    public int MilitaryTitleSmallLevel { get; set; }
+    public UEPlayerDef.MARRIAGE_STATE MarriageState { get; set; }
+    public long SpouseId { get; set; }
+
+    public uint MountID { get; protected set; }
+    public long MultiMountLeader { get; set; }
+    public int MultiMountPos { get; set; }
+    // the shape the player is changed into, null when in its own
+    public PLAYER_TRANSFORM_CONFIG ChangedShapeConf { get; protected set; }
+
+    public UEActorEntity PlayerEntity { get; protected set; }
+    public bool IsPlayerEntitySet
+    {
+        get { return PlayerEntity != null; }
+    }
+
+    public UEFollowing Following { get; protected set; }
+    public UEServant Servant { get; protected set; }
+
+    public bool DoHaveState(ulong state)
+    {
+        return (States & state) != 0;
+    }
+
+    public virtual void PlayAction(UEPlayerDef.PLAYER_ACTION action, bool restart = false, bool queue = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void PlayAction(string action, bool restart = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void SetNewSkin(uint skinId)
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void SetWing(uint wingId, PLAYER_TRANSFORM_CONFIG shape)
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void MountPet(uint mountId, bool active)
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void SetFollowing(uint followingId)
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void SetLeague(UELeague league)
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void UpdateHeadTeamFlag()
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void SetServerEffectLv(int effectLv)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void PopDuelSpeakInfo(DUEL_SPEAK_TYPE type, string name)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetBeingCured(long doctorPlayerId, uint useTime)
+    {
+        CureParam.idDoctorPlayer = doctorPlayerId;
+        CureParam.useTime = useTime;
+        CureParam.isBeingCured = true;
+    }
+
+    public void StopBeingCured()
+    {
+        CureParam.isBeingCured = false;
+        CureParam.idDoctorPlayer = 0;
+    }
+
+    public void SetCuringDying(long dyingPlayerId, uint useTime)
+    {
+        CureParam.idDyingPlayer = dyingPlayerId;
+        CureParam.useTime = useTime;
+        CureParam.isCuring = true;
+    }
+
+    public void StopCuringDying()
+    {
+        CureParam.isCuring = false;
+        CureParam.idDyingPlayer = 0;
+    }
+
+    public virtual void StartGatherOperation(long mid, uint useTime)
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void StopGatherOperation()
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual void EndGatherOperation()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Owns the other players in sight, by id; the host player is asked of the game run.
+/// </summary>
+public class UEPlayerMan : UEManager
+{
+    private Dictionary<long, UEElsePlayer> mDictPlayer = new Dictionary<long, UEElsePlayer>();
+
+    public UEPlayerMan(UEWorld world) : base(world)
+    {
+        idManger = MAN_TYPE.MAN_PLAYER;
+        ManObj = UEMonoTools.NewGameObject("Players");
+        UnityEngine.Object.DontDestroyOnLoad(ManObj);
+    }
+
+    /// <summary>
+    /// The host player or another player cid.
+    /// </summary>
+    public UEPlayer GetPlayer(long cid, uint bornStamp = 0u, bool onlyAlive = false)
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && host.CID == cid)
+            return host;
+
+        return GetElsePlayer(cid, bornStamp, onlyAlive);
+    }
+
+    public UEElsePlayer GetElsePlayer(long cid, uint bornStamp = 0u, bool onlyAlive = false)
+    {
+        UEElsePlayer player;
+        if (!mDictPlayer.TryGetValue(cid, out player))
+            return null;
+
+        if (onlyAlive && player.CurHP <= 0)
+            return null;
+
+        return player;
+    }
+
+    /// <summary>
+    /// The player cid if it is in sight; the server is asked about an unknown one.
+    /// </summary>
+    public UEElsePlayer SeekOutElsePlayer(long cid)
+    {
+        UEElsePlayer player = GetElsePlayer(cid);
+        if (player == null)
+        {
+            throw new NotImplementedException();
+        }
+        return player;
+    }
+
+    public override void Tick(uint deltime)
+    {
+        foreach (KeyValuePair<long, UEElsePlayer> p in mDictPlayer)
+        {
+            if (p.Value != null)
+            {
+                p.Value.Tick(deltime);
+            }
+        }
+    }
+
+    public override bool OnLeaveWorld()
+    {
+        foreach (KeyValuePair<long, UEElsePlayer> p in mDictPlayer)
+        {
+            if (p.Value != null)
+            {
+                p.Value.Release();
+            }
+        }
+        mDictPlayer.Clear();
+        return base.OnLeaveWorld();
+    }
+}
