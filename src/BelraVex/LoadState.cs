@@ -1,15 +1,15 @@
 namespace BelraVex
 {
     /// <summary>
-    /// Steps of a bundle or file load: waiting, loading, done, failed (dead), to be deleted.
+    /// State of a bundle or file download/load (UEBundleLoading, UEDownLoading).
     /// </summary>
     public enum LoadState
     {
         None = 0,
-        Wait,
-        Loading,
-        Done,
-        Dead,
-        Delete,
+        Wait = 1,
+        Loading = 2,
+        Done = 3,
+        Dead = 4,
+        Delete = 5,
     }
 }
