@@ -194,7 +194,7 @@ public class SDKNorthAmerica : SDKMan
         IsFBBind = (isLoginFB == 1);
 
         string userName = arr[6];
-        gameId = ((int)BelraVex.UEPlatform.Platform.GameID).ToString();
+        gameId = ((int)UEPlatform.Platform.GameID).ToString();
     }
 
     public override void LoginFailCallBack(string msg)
@@ -377,7 +377,7 @@ public class SDKNorthAmerica : SDKMan
 
         try
         {
-            gameID = ((int)BelraVex.UEPlatform.Platform.GameID).ToString();
+            gameID = ((int)UEPlatform.Platform.GameID).ToString();
             BelraVex.UELogMan.LogWarning("SDK GET GAME ID ! already init over = " + isSDKInitOver + " GAME ID = " + gameID , BelraVex.LoggerFile.LF_DEFAULT);
         }
         catch (System.Exception e)

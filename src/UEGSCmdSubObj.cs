@@ -10,7 +10,7 @@ public class UEGSCmdSubObj
     {
         UEGSS2CSubObjInfoList cmd = gsCmd as UEGSS2CSubObjInfoList;
 
-        UESubObj.UESubObjMan man = UEGlobal.GetSubObjMan();
+        UESubObjMan man = UEGlobal.GetSubObjMan();
         // One timestamp is shared by the whole batch so every object in the list gets the same
         // enter time.
         float curTime = Time.realtimeSinceStartup;
@@ -32,7 +32,7 @@ public class UEGSCmdSubObj
     {
         UEGSS2CSubObjEnterWorld cmd = gsCmd as UEGSS2CSubObjEnterWorld;
 
-        UESubObj.UESubObjMan man = UEGlobal.GetSubObjMan();
+        UESubObjMan man = UEGlobal.GetSubObjMan();
 
         if (man != null)
         {
@@ -46,7 +46,7 @@ public class UEGSCmdSubObj
     {
         UEGSS2CSubObjEnterSlice cmd = gsCmd as UEGSS2CSubObjEnterSlice;
 
-        UESubObj.UESubObjMan man = UEGlobal.GetSubObjMan();
+        UESubObjMan man = UEGlobal.GetSubObjMan();
 
         if (man != null)
         {
@@ -60,7 +60,7 @@ public class UEGSCmdSubObj
     {
         UEGSS2CSubObjTakeEffect cmd = gsCmd as UEGSS2CSubObjTakeEffect;
 
-        UESubObj.UESubObj obj = UEGlobal.GetSubObj(cmd.idSubObj);
+        UESubObj obj = UEGlobal.GetSubObj(cmd.idSubObj);
 
         // An effect for an unknown or already removed sub-object is dropped.
         if (null != obj)

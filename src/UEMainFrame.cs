@@ -36,9 +36,18 @@ public class UEMainFrame : MonoBehaviour
 
     private static UEngine.ResLoadLevel msResLoadLevel = UEngine.ResLoadLevel.Low;
 
+    // what the frame waits for
+    private enum FRAME_STATE
+    {
+        START = 0,
+        WAIT_RESOURCE,  // the engine prepares the resources
+        RUN,            // the game runs
+        FAILED,         // the game could not start
+    }
+
+    private FRAME_STATE mState = FRAME_STATE.START;
     private SyraTix mGame = null;
     private UECheckVersion mCheckVersion = null;
-    private bool mStarted = false;
     private float mLastRealTime = 0f;
 
     public static UEMainFrame Get()
@@ -89,7 +98,8 @@ public class UEMainFrame : MonoBehaviour
         Application.runInBackground = true;
 
         // engine root and its resource manager
-        BelraVexRoot.Init(gameObject);
+        BelraVexRoot.Init();
+        BelraVexRoot.ResMgr.InitResourceMan();
         msResLoadLevel = (UEngine.ResLoadLevel)UEPlatform.Platform.CalcGeneralSettingLevel();
 
         // the platform SDK receiver
@@ -100,39 +110,71 @@ public class UEMainFrame : MonoBehaviour
         mCheckVersion = new UECheckVersion();
         mCheckVersion.Start(OnCheckVersionEnd);
 
-        // the game object: config, data, UI data, skills, tasks, session and the game run
+        mLastRealTime = Time.realtimeSinceStartup;
+        mState = FRAME_STATE.WAIT_RESOURCE;
+    }
+
+    /// <summary>
+    /// The resources are ready: the game object (config, data, UI data, skills, tasks, session and
+    /// the game run) and then the login state.
+    /// </summary>
+    private bool StartLogin()
+    {
+        if (!BelraVexRoot.ResMgr.InitGameData())
+        {
+            UELogMan.LogError("UEMainFrame, failed to init the game data!", LoggerFile.LF_DEFAULT);
+            return false;
+        }
+
         mGame = new SyraTix();
         if (!mGame.Init())
         {
-            UELogMan.LogError("UEMainFrame.Start, failed to init the game!", LoggerFile.LF_DEFAULT);
-            return;
+            UELogMan.LogError("UEMainFrame, failed to init the game!", LoggerFile.LF_DEFAULT);
+            return false;
         }
 
-        // the login state: UI root, server list and login screen
         ClientState = CLIENT_STATE.GAMELOGIN;
         UELogin.Get().Init();
         UELogin.Get().SetLoginState(UELogin.LOG_STATE.LOGIN_INIT);
-
-        mLastRealTime = Time.realtimeSinceStartup;
-        mStarted = true;
+        return true;
     }
 
     void Update()
     {
-        if (!mStarted)
-            return;
-
         float now = Time.realtimeSinceStartup;
         uint realDelta = (uint)Mathf.Max(0f, (now - mLastRealTime) * 1000f);
         mLastRealTime = now;
         uint delta = (uint)(Time.deltaTime * 1000f);
 
+        BelraVexRoot.Update();
         if (mCheckVersion != null)
         {
             mCheckVersion.Tick();
         }
 
-        // network first, so the handlers of this frame see the newest data
+        switch (mState)
+        {
+            case FRAME_STATE.WAIT_RESOURCE:
+                if (BelraVexRoot.ResMgr.IsGameDataInit())
+                {
+                    mState = StartLogin() ? FRAME_STATE.RUN : FRAME_STATE.FAILED;
+                }
+                break;
+
+            case FRAME_STATE.RUN:
+                Tick(delta, realDelta);
+                break;
+        }
+    }
+
+    void LateUpdate()
+    {
+        BelraVexRoot.LateUpdate();
+    }
+
+    // network first, so the handlers of this frame see the newest data; then the game and login
+    private void Tick(uint delta, uint realDelta)
+    {
         UESession session = mGame.GameSession;
         if (session != null)
         {
@@ -146,8 +188,6 @@ public class UEMainFrame : MonoBehaviour
         {
             UELogin.Get().Tick(realDelta);
         }
-
-        UIManager.Instance.Tick();
     }
 
     void OnApplicationPause(bool pause)
@@ -167,6 +207,7 @@ public class UEMainFrame : MonoBehaviour
             mGame.Release();
             mGame = null;
         }
+        BelraVexRoot.Release();
         msInstance = null;
     }
 

@@ -41,6 +41,34 @@ public class UEObjFSM
         return EVENT_RET.PROCESSED;
     }
 
+    public UENPCStateMove GetCurStateAs_Move()
+    {
+        return curState as UENPCStateMove;
+    }
+
+    public UEObjStateWeddingParade GetCurStateAs_WeddingParade()
+    {
+        return curState as UEObjStateWeddingParade;
+    }
+
+    /// <summary>
+    /// The owner's dying bit changed: the machine goes to the state that fits it.
+    /// </summary>
+    public void OnDyingStateChanged()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void OnFloatingStateChanged()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void OnFighingStateChanged()
+    {
+        throw new System.NotImplementedException();
+    }
+
     public bool Tick(uint deltime)
     {
         return curState != null && curState.Tick(deltime);

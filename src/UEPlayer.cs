@@ -24,6 +24,13 @@ public class UEPlayer : UEObject
         public long DuelTarget = 0;
         // milliseconds left before the duel starts
         public int DuelTimeCnt = 0;
+
+        public void Reset()
+        {
+            DuelState = DUEL_STATE.STATE_NONE;
+            DuelTarget = 0;
+            DuelTimeCnt = 0;
+        }
     }
 
     /// <summary>
