@@ -60,6 +60,10 @@ public class SyraTix
     public const string GS_ERROR_STRING_PATH = "Config&Language&gs_error";
     public const string BAD_NAMES_PATH = "Config&Language&bad_names";
     public const string BAD_WORDS_PATH = "Config&Language&bad_words";
+    // UI tables: UIData&<type>, their texts UIData&Text&...
+    public const string UI_DATA_PATH = "UIData";
+    public const string UI_DATA_TEXT_PATH = "UIData&Text&";
+    public const string UI_DATA_GLOBAL_TEXT = "uidata_text_global";
 
     public SyraTixRun GameRun { get; private set; }
     public UESession GameSession { get; private set; }
@@ -153,7 +157,15 @@ public class SyraTix
     private bool InitData()
     {
         DataMan = new DataMan();
+        if (!DataMan.LoadData(DataMan.DATA_PATH))
+        {
+            UELogMan.LogError("SyraTix.Init, template data failed: " + DataMan.DATA_PATH, LoggerFile.LF_DEFAULT);
+            return false;
+        }
+
         UIDataMan = new UIDataMan();
+        UIDataMan.Init(UI_DATA_PATH, UI_DATA_TEXT_PATH, UI_DATA_GLOBAL_TEXT);
+
         SkillDataMan = new SkillsMan();
         if (!SkillDataMan.LoadData(SkillsMan.DATA_PATH))
         {
