@@ -1,13 +1,13 @@
 namespace UEPlatform
 {
     /// <summary>
-    /// Which build of the game this is. SPECIAL is the in-house build: no channel SDK, the package's
-    /// own server list and no update check. Builds from LaunchGameID.UE1_GAME on sign in through the
-    /// channel SDK.
+    /// Which build of the game this is. Builds from LaunchGameID.UE1_GAME on sign in through the
+    /// channel SDK (unless the settings force it off). SPECIAL is the in-house build: it reads the
+    /// package's own server list and skips the update check and the skip-grab file.
     /// </summary>
     public enum GAME_ID
     {
-        SPECIAL = 0,
         NORTHAMERICA_ANDROID = 1,
+        SPECIAL = 2,
     }
 }
