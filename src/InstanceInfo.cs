@@ -43,6 +43,8 @@ public class InstanceInfo
     public string NameEn;
     public int needLv;
     public string BackMusic;
+    // the map's scene, e.g. Scene&town.unity
+    public string scenePath;
     public bool ForbidRide;
     public bool showPlayerName;
 

@@ -12,6 +12,11 @@ public class SyraTixRun
     /// <summary>
     /// What the main screen asks of the player's input.
     /// </summary>
+    // scene of a world whose instance names none: Scene&<world id>.unity
+    private const string DEFAULT_SCENE_PATH = "Scene&";
+    // seconds the loading screen stays over the loaded world
+    private const float LOADING_CLOSE_DELAY = 0.5f;
+
     public class UEInputHandler
     {
         // the joystick is ignored until the main screen clears it
@@ -48,11 +53,67 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// Enters the world worldTid with the selected role standing at pos.
+    /// Enters the world worldTid with the selected role standing at pos: the host user and player
+    /// are made, the loading screen shows while the world's scene loads, then the server is asked
+    /// to let the host in (EnterWorld; SelfInfo answers).
     /// </summary>
     public void StartGame(int worldTid, Vector3 pos)
     {
-        throw new NotImplementedException();
+        EndGame();
+
+        HostUser = new UEHostUser();
+        HostUser.Init();
+
+        HostPlayer = new UEHostPlayer();
+        if (SelRoleInfo != null)
+        {
+            HostPlayer.CID = SelRoleInfo.id;
+        }
+        HostPlayer.SetPos(pos);
+        HostPlayer.SetServerPos(pos);
+
+        LoadWorld(worldTid, pos);
+    }
+
+    /// <summary>
+    /// Drops the world the host is in (if any) and loads worldTid, with the loading screen over it.
+    /// </summary>
+    private void LoadWorld(int worldTid, Vector3 pos)
+    {
+        if (GameWorld != null)
+        {
+            GameWorld.Release();
+        }
+        GameWorld = new UEWorld(worldTid);
+        UEGlobal.GetUIMan().OpenDialog<DlgLoading>(false);
+
+        string scene = GameWorld.InstInfo != null && !string.IsNullOrEmpty(GameWorld.InstInfo.scenePath)
+            ? GameWorld.InstInfo.scenePath : DEFAULT_SCENE_PATH + worldTid + BelraVexFileUtil.UnityExt;
+        if (!BelraVexRoot.ResMgr.GetScene(scene, OnWorldLoaded))
+        {
+            UELogMan.LogError("LoadWorld, no scene " + scene + " for world " + worldTid, LoggerFile.LF_DEFAULT);
+        }
+    }
+
+    /// <summary>
+    /// The scene is there (or could not be had; the world then has no scene): the main screen
+    /// opens, the loading screen closes, and the host goes into the world.
+    /// </summary>
+    private void OnWorldLoaded()
+    {
+        if (GameWorld == null)
+            return;
+
+        GameWorld.WorldLoaded = true;
+        UEC2SDlv.StartGame();
+
+        UIManager uiMan = UEGlobal.GetUIMan();
+        uiMan.OpenDialog<DlgMain>();
+        DlgLoading loading = uiMan.GetDialog<DlgLoading>();
+        if (loading != null)
+        {
+            loading.DelayClose(LOADING_CLOSE_DELAY);
+        }
     }
 
     /// <summary>
@@ -70,13 +131,21 @@ public class SyraTixRun
             HostUser.Release();
             HostUser = null;
         }
-        HostPlayer = null;
+        if (HostPlayer != null)
+        {
+            HostPlayer.Release();
+            HostPlayer = null;
+        }
         MapIDLeagugeOccupationID.Clear();
         InputHandler.NeverMove = false;
     }
 
     public void Tick(uint deltaTime)
     {
+        if (HostPlayer != null)
+        {
+            HostPlayer.Tick(deltaTime);
+        }
         if (GameWorld != null)
         {
             GameWorld.Tick(deltaTime);

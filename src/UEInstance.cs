@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The instance (map) configuration:
-/// &lt;InstanceConf&gt;&lt;Instance id name nameen needlv music forbidride showname mappath mapscale
+/// &lt;InstanceConf&gt;&lt;Instance id name nameen needlv scene music forbidride showname mappath mapscale
 /// mapwidth mapheight ld lu ru&gt; with &lt;MapPoint hometid name img pos/&gt;,
 /// &lt;TransPoint id pos radius/&gt; and &lt;PathMovePoint id pos tpos/&gt; children.
 /// </summary>
@@ -36,6 +36,7 @@ public class UEInstance : UEXmlConfigBase
             info.NameEn = UEXmlTools.GetStr(e, "nameen");
             info.needLv = UEXmlTools.GetInt(e, "needlv");
             info.BackMusic = UEXmlTools.GetStr(e, "music");
+            info.scenePath = UEXmlTools.GetStr(e, "scene");
             info.ForbidRide = UEXmlTools.GetBool(e, "forbidride");
             info.showPlayerName = UEXmlTools.GetBool(e, "showname");
             info.mapPath = UEXmlTools.GetStr(e, "mappath");

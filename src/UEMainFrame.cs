@@ -120,7 +120,8 @@ public class UEMainFrame : MonoBehaviour
     /// </summary>
     private bool StartLogin()
     {
-        if (!BelraVexRoot.ResMgr.InitGameData())
+        // the bundles' loading settings (the Resources folder has none)
+        if (BelraVexRoot.LoadFromBundle && !BelraVexRoot.ResMgr.InitGameData())
         {
             UELogMan.LogError("UEMainFrame, failed to init the game data!", LoggerFile.LF_DEFAULT);
             return false;
