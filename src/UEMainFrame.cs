@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using BelraVex;
 
@@ -249,6 +250,7 @@ public class UEMainFrame : MonoBehaviour
 
             case LOGOUT_TYPE.RESELROLE:
                 mGame.GameRun.EndGame();
+                UEGlobal.GetUIMan().CloseAllDialogBut(new List<string>());
                 ClientState = CLIENT_STATE.GAMELOGIN;
                 mGame.reconnectInfo.roleId = 0;
                 UELogin.Get().Init();
@@ -264,6 +266,7 @@ public class UEMainFrame : MonoBehaviour
                     mGame.GameSession.Close();
                 }
                 mGame.GameRun.EndGame();
+                UEGlobal.GetUIMan().CloseAllDialogBut(new List<string>());
                 ClientState = CLIENT_STATE.GAMELOGIN;
                 mGame.reconnectInfo.roleId = 0;
                 mGame.OnlineType = SyraTix.ONLINE_TYPE.NORMAL_LOCAL;
