@@ -787,7 +787,7 @@ public class UEGlobal
     }
 
     //取得技能快捷栏中的技能
-    public static UESkill GetActiveSkillID(int btnID, int skillSetType = 0)
+    public static UESkill GetActiveSkillID(int btnID = 0, int skillSetType = 0)
     {
         UESkill result = null;
         UEShortcutSet uEShortcutSet = null;
@@ -980,7 +980,7 @@ public class UEGlobal
     }
 
     //根据角色ID获取角色名
-    public static string GetPlayerName(long cid, bool autoGen)
+    public static string GetPlayerName(long cid, bool autoGen = false)
     {
         if (cid == UEGlobal.GetHostPlayerID())
         {
