@@ -101,10 +101,10 @@ public class UEMainFrame : MonoBehaviour
         // engine root and its resource manager
         BelraVexRoot.Init();
         BelraVexRoot.ResMgr.InitResourceMan();
-        msResLoadLevel = (UEngine.ResLoadLevel)UEPlatform.Platform.CalcGeneralSettingLevel();
 
-        // the platform SDK receiver
+        // the platform SDK receiver; the device's grade asks it for the CPU
         SDKMan.CreateInstance();
+        msResLoadLevel = (UEngine.ResLoadLevel)UEPlatform.Platform.CalcGeneralSettingLevel();
 
         // the skip-grab file decides whether the server list comes from the package
         UESkipGrabCtrl.Get().StartLoadSkipGrabFile();
