@@ -23,6 +23,9 @@ public class SyraTixRun
         public bool NeverMove = false;
     }
 
+    // the next loaded world is the first entry: EnterWorld goes out when it is there
+    private bool mEnterOnLoad = false;
+
     // the role chosen in the role list (or just created)
     public GNET.Rpcdata.NetRoleInfo SelRoleInfo { get; set; }
 
@@ -72,14 +75,16 @@ public class SyraTixRun
         HostPlayer.SetPos(pos);
         HostPlayer.SetServerPos(pos);
 
-        LoadWorld(worldTid, pos);
+        LoadWorld(worldTid, true);
     }
 
     /// <summary>
     /// Drops the world the host is in (if any) and loads worldTid, with the loading screen over it.
+    /// On the first entry (enter) the server is asked to let the host in once the scene is there.
     /// </summary>
-    private void LoadWorld(int worldTid, Vector3 pos)
+    private void LoadWorld(int worldTid, bool enter)
     {
+        mEnterOnLoad = enter;
         if (GameWorld != null)
         {
             GameWorld.Release();
@@ -91,7 +96,9 @@ public class SyraTixRun
             ? GameWorld.InstInfo.scenePath : DEFAULT_SCENE_PATH + worldTid + BelraVexFileUtil.UnityExt;
         if (!BelraVexRoot.ResMgr.GetScene(scene, OnWorldLoaded))
         {
+            // the world goes on without its scene (objects, host and dialogs need none)
             UELogMan.LogError("LoadWorld, no scene " + scene + " for world " + worldTid, LoggerFile.LF_DEFAULT);
+            OnWorldLoaded();
         }
     }
 
@@ -101,14 +108,19 @@ public class SyraTixRun
     /// </summary>
     private void OnWorldLoaded()
     {
-        if (GameWorld == null)
+        if (GameWorld == null || GameWorld.WorldLoaded)
             return;
 
         GameWorld.WorldLoaded = true;
-        UEC2SDlv.StartGame();
+        UEGlobal.GetGame().LoadType = SyraTix.LOADING_TYPE.NORMAL;
 
         UIManager uiMan = UEGlobal.GetUIMan();
-        uiMan.OpenDialog<DlgMain>();
+        if (mEnterOnLoad)
+        {
+            mEnterOnLoad = false;
+            UEC2SDlv.StartGame();
+            uiMan.OpenDialog<DlgMain>();
+        }
         DlgLoading loading = uiMan.GetDialog<DlgLoading>();
         if (loading != null)
         {
@@ -157,11 +169,12 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// Moves the host to another instance (change of line or map): the world is loaded again.
+    /// Moves the host to another instance (change of line or map): the world is loaded again; the
+    /// host stays in the game and is placed by the caller.
     /// </summary>
     public void JumpToInstance(int worldTid)
     {
-        throw new NotImplementedException();
+        LoadWorld(worldTid, false);
     }
 
     /// <summary>
