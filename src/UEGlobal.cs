@@ -20,6 +20,8 @@ public class UEGlobal
     //used to check bounty task is fake 任务缓存
     static List<UIDataBountyTaskFake> bountyFakeData = null;
     public const float INVALID_POSVALUE = 9000000f;
+    // line id of a player who is on no line (offline); -1 as the server list's ChangeLineID
+    public const int INVALID_LINE_ID = -1;
     public const bool g_bAppActive = true;
 
     private const string TEXTURES_PATH = "Interface&Atlas&Textures";
