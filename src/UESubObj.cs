@@ -16,4 +16,12 @@ public class UESubObj : UEObject
 
     // the life of the object: one found again by its id must have the same stamp
     public uint BornStamp { get; set; }
+
+    /// <summary>
+    /// The server says the object hit: its effect plays.
+    /// </summary>
+    public void TakeEffect(UEGSS2CSubObjTakeEffect cmd)
+    {
+        throw new System.NotImplementedException();
+    }
 }
