@@ -1,4 +1,4 @@
-using System;
+using BelraVex;
 
 /// <summary>
 /// Background music of the game: the current map's own music by default.
@@ -6,10 +6,15 @@ using System;
 public class UEMusicMan
 {
     /// <summary>
-    /// Back to the music of the map the host is in.
+    /// Back to the music of the map the host is in (none when the map has none).
     /// </summary>
     public void PlayDefaultMusic()
     {
-        throw new NotImplementedException();
+        UEWorld world = UEGlobal.GetCurWorld();
+        InstanceInfo info = world != null ? world.InstInfo : null;
+        if (info == null || string.IsNullOrEmpty(info.BackMusic) || BelraVexRoot.SoundMan == null)
+            return;
+
+        BelraVexRoot.SoundMan.PlayMusic(info.BackMusic);
     }
 }
