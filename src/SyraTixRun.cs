@@ -112,7 +112,9 @@ public class SyraTixRun
             return;
 
         GameWorld.WorldLoaded = true;
-        UEGlobal.GetGame().LoadType = SyraTix.LOADING_TYPE.NORMAL;
+        SyraTix game = UEGlobal.GetGame();
+        game.LoadType = SyraTix.LOADING_TYPE.NORMAL;
+        game.MusicMan.PlayDefaultMusic();
 
         UIManager uiMan = UEGlobal.GetUIMan();
         if (mEnterOnLoad)
