@@ -102,9 +102,8 @@ public class UEMainFrame : MonoBehaviour
         BelraVexRoot.Init();
         BelraVexRoot.ResMgr.InitResourceMan();
 
-        // the platform SDK receiver; the device's grade asks it for the CPU
+        // the platform SDK receiver
         SDKMan.CreateInstance();
-        msResLoadLevel = (UEngine.ResLoadLevel)UEPlatform.Platform.CalcGeneralSettingLevel();
 
         // the skip-grab file decides whether the server list comes from the package
         UESkipGrabCtrl.Get().StartLoadSkipGrabFile();
@@ -134,6 +133,8 @@ public class UEMainFrame : MonoBehaviour
             UELogMan.LogError("UEMainFrame, failed to init the game!", LoggerFile.LF_DEFAULT);
             return false;
         }
+        // the device's grade, as the settings keep it
+        msResLoadLevel = (UEngine.ResLoadLevel)mGame.Config.SysSet.GeneralLevel;
 
         ClientState = CLIENT_STATE.GAMELOGIN;
         UELogin.Get().Init();
