@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using BelraVex;
 using UEPlatform;
 
@@ -12,6 +11,9 @@ using UEPlatform;
 /// </summary>
 public class SDKMan : MonoBehaviour
 {
+    // sign-in platforms of the north America build, as its login types number them
+    public enum ENorthAmericaType { GPLogin = 1, FBLogin = 2, GCLogin = 3 }
+
     protected string channelId;
 
     protected string gameId;
@@ -406,7 +408,7 @@ public class SDKMan : MonoBehaviour
     }
 
     #region NEW SDK API
-    public virtual void DataBreakPoint(string type, string extension)
+    public virtual void DataBreakPoint(string type, string extension = "")
     {
 
     }
@@ -592,7 +594,7 @@ public class SDKMan : MonoBehaviour
 
     }
 
-    public virtual void NorthAmeriacOperation(int platform, int operation)
+    public virtual void NorthAmeriacOperation(int platform, int operation = 0)
     {
         return;
     }
