@@ -10,6 +10,14 @@ public class UEGSCmdHandler
 {
     public delegate int GSCmdHandler(UEGSCmd gsCmd);
 
+    // Handler results as the duel module names them: BREAK is handled (0); RETURN leaves the
+    // command to be handled again once the player's brief info has arrived (2, as UEGSCmdRet.ERR_QUEUE).
+    public enum E_HANDLE_RESULT
+    {
+        HANDLE_BREAK = 0,
+        HANDLE_RETURN = 2,
+    }
+
     /// <summary>
     /// Every module registers its handlers here. Because the first registration of an id wins, a
     /// later module cannot override an id an earlier one claimed.
@@ -59,6 +67,12 @@ public class UEGSCmdHandler
         }
 
         _cmdHandlerMap[idCmd] = cmdHandler;
+    }
+
+    // Most modules register with (uint) ids.
+    public void RegisterCmdHandler(uint idCmd, GSCmdHandler cmdHandler)
+    {
+        RegisterCmdHandler((int)idCmd, cmdHandler);
     }
 
     public int ProcessCmd(UEGSCmd gsCmd)

@@ -7,7 +7,7 @@ using GNET.Common;
 /// code held here, and Marshal and UnMarshal are the virtual hooks they override to write and read
 /// those fields.
 /// </summary>
-public class UEGSCmd
+public partial class UEGSCmd
 {
 	/// <summary>
 	/// Command code that identifies the message type on the wire. Client-to-server codes and

@@ -1,6 +1,6 @@
 using BelraVex;
 
-public class UENetDef
+public partial class UENetDef
 {
 	/// <summary>
 	/// Object ids carry their kind in bits 56–62 (see OBJECTFLAG_ALL); a player id has all of those

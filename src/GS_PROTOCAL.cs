@@ -1,0 +1,23 @@
+/// <summary>
+/// Game command codes the info and item modules register under. Values are the codes of UENetDef.S2CProtocol.
+/// </summary>
+public enum GS_PROTOCAL
+{
+    PLAYER_REINFORCE_RESULT = (int)UENetDef.S2CProtocol.S2C_CMD_PLAYER_REINFORCE_RESULT,
+    UPGRADE_EQUIP_RE = (int)UENetDef.S2CProtocol.S2C_CMD_UPGRADE_EQUIP_RE,
+    CASTING_EQUIP_RE = (int)UENetDef.S2CProtocol.S2C_CMD_CASTING_EQUIP_RE,
+    MERGE_EQUIPMENT_RESULT = (int)UENetDef.S2CProtocol.S2C_CMD_MERGE_EQUIPMENT_RESULT,
+    EQUIP_TRAIN_RE = (int)UENetDef.S2CProtocol.S2C_CMD_EQUIP_TRAIN_RE,
+    EQUIP_ADVANCE_RE = (int)UENetDef.S2CProtocol.S2C_CMD_EQUIP_ADVANCE_RE,
+    PLAYER_INFO = (int)UENetDef.S2CProtocol.S2C_CMD_PLAYER_INFO,
+    PLAYER_INFO_LIST = (int)UENetDef.S2CProtocol.S2C_CMD_PLAYER_INFO_LIST,
+    SELF_INFO = (int)UENetDef.S2CProtocol.S2C_CMD_SELF_INFO,
+    PLAYER_ENTER_SLICE = (int)UENetDef.S2CProtocol.S2C_CMD_PLAYER_ENTER_SLICE,
+    PLAYER_ENTER_WORLD = (int)UENetDef.S2CProtocol.S2C_CMD_PLAYER_ENTER_WORLD,
+    PLAYER_INFO_00 = (int)UENetDef.S2CProtocol.S2C_CMD_PLAYER_INFO_00,
+    NPC_INFO_00 = (int)UENetDef.S2CProtocol.S2C_CMD_NPC_INFO_00,
+    SELF_INFO_00 = (int)UENetDef.S2CProtocol.S2C_CMD_SELF_INFO_00,
+    GET_HOST_MONEY = (int)UENetDef.S2CProtocol.S2C_CMD_GET_HOST_MONEY,
+    HOST_EXP = (int)UENetDef.S2CProtocol.S2C_CMD_HOST_EXP,
+    SERVER_STAGE_CHATNGE = (int)UENetDef.S2CProtocol.S2C_CMD_SERVER_STAGE_CHATNGE,
+}

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 189. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CArenaKillInfo : UEGSCmd
+{
+    public KillerInfoInfo killerInfo;
+    public VictimInfoInfo victimInfo;
+
+    public UEGSS2CArenaKillInfo() : base(189) { }
+
+    public class KillerInfoInfo
+    {
+        public int gender;
+        public string name;
+        public int prof;
+        public long roleId;
+        public int faction;
+
+        public void UnMarshal(OctetsStreamLE os)
+        {
+            gender = os.unmarshal_int();
+            name = UEGSCmdCodec.ReadString(os);
+            prof = os.unmarshal_int();
+            roleId = os.unmarshal_long();
+            faction = os.unmarshal_int();
+        }
+
+        public void Marshal(OctetsStreamLE os)
+        {
+            os.marshal(gender);
+            UEGSCmdCodec.WriteString(os, name);
+            os.marshal(prof);
+            os.marshal(roleId);
+            os.marshal(faction);
+        }
+    }
+
+    public class VictimInfoInfo
+    {
+        public int gender;
+        public string name;
+        public int prof;
+        public long roleId;
+        public int faction;
+
+        public void UnMarshal(OctetsStreamLE os)
+        {
+            gender = os.unmarshal_int();
+            name = UEGSCmdCodec.ReadString(os);
+            prof = os.unmarshal_int();
+            roleId = os.unmarshal_long();
+            faction = os.unmarshal_int();
+        }
+
+        public void Marshal(OctetsStreamLE os)
+        {
+            os.marshal(gender);
+            UEGSCmdCodec.WriteString(os, name);
+            os.marshal(prof);
+            os.marshal(roleId);
+            os.marshal(faction);
+        }
+    }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        killerInfo.Marshal(os);
+        victimInfo.Marshal(os);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        killerInfo = new KillerInfoInfo();
+        killerInfo.UnMarshal(os);
+        victimInfo = new VictimInfoInfo();
+        victimInfo.UnMarshal(os);
+    }
+}

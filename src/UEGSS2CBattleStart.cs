@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 175. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CBattleStart : UEGSCmd
+{
+    public int count_down;
+
+    public UEGSS2CBattleStart() : base(175) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(count_down);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        count_down = os.unmarshal_int();
+    }
+}

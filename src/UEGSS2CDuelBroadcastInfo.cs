@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 198. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CDuelBroadcastInfo : UEGSCmd
+{
+    public long player_id_1;
+    public long player_id_2;
+    public int type;
+
+    public UEGSS2CDuelBroadcastInfo() : base(198) { }
+
+    public class STATE
+    {
+
+        public void UnMarshal(OctetsStreamLE os)
+        {
+        }
+
+        public void Marshal(OctetsStreamLE os)
+        {
+        }
+    }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(player_id_1);
+        os.marshal(player_id_2);
+        os.marshal(type);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        player_id_1 = os.unmarshal_long();
+        player_id_2 = os.unmarshal_long();
+        type = os.unmarshal_int();
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 194. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CDuelCancel : UEGSCmd
+{
+    public long player_id;
+
+    public UEGSS2CDuelCancel() : base(194) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(player_id);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        player_id = os.unmarshal_long();
+    }
+}

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 41. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CHostLearnSkill : UEGSCmd
+{
+    public int ret;
+    public int skill_id;
+    public int real_level;
+    public int base_level;
+
+    public UEGSS2CHostLearnSkill() : base(41) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(ret);
+        os.marshal(skill_id);
+        os.marshal(real_level);
+        os.marshal(base_level);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        ret = os.unmarshal_int();
+        skill_id = os.unmarshal_int();
+        real_level = os.unmarshal_int();
+        base_level = os.unmarshal_int();
+    }
+}

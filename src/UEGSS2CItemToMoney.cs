@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 157. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CItemToMoney : UEGSCmd
+{
+    public int money;
+    public int tid;
+    public int count;
+
+    public UEGSS2CItemToMoney() : base(157) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(money);
+        os.marshal(tid);
+        os.marshal(count);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        money = os.unmarshal_int();
+        tid = os.unmarshal_int();
+        count = os.unmarshal_int();
+    }
+}

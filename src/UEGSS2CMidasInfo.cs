@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 230. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CMidasInfo : UEGSCmd
+{
+    public int times_today;
+
+    public UEGSS2CMidasInfo() : base(230) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(times_today);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        times_today = os.unmarshal_int();
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 138. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CPlayerReputation : UEGSCmd
+{
+    public int reputation;
+    public int flag;
+
+    public UEGSS2CPlayerReputation() : base(138) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(reputation);
+        os.marshal(flag);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        reputation = os.unmarshal_int();
+        flag = os.unmarshal_int();
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 139. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CPlayerReputationChange : UEGSCmd
+{
+    public uint new_reputation;
+    public uint index;
+
+    public UEGSS2CPlayerReputationChange() : base(139) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(new_reputation);
+        os.marshal(index);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        new_reputation = os.unmarshal_uint();
+        index = os.unmarshal_uint();
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 208. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CPlayerUnlockSkin : UEGSCmd
+{
+    public int skin_id;
+    public int end_time;
+
+    public UEGSS2CPlayerUnlockSkin() : base(208) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(skin_id);
+        os.marshal(end_time);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        skin_id = os.unmarshal_int();
+        end_time = os.unmarshal_int();
+    }
+}

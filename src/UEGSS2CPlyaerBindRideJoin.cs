@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 277. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CPlyaerBindRideJoin : UEGSCmd
+{
+    public long leader;
+    public long member_id;
+    public int bind_pos;
+
+    public UEGSS2CPlyaerBindRideJoin() : base(277) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(leader);
+        os.marshal(member_id);
+        os.marshal(bind_pos);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        leader = os.unmarshal_long();
+        member_id = os.unmarshal_long();
+        bind_pos = os.unmarshal_int();
+    }
+}

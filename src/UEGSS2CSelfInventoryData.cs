@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 75. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CSelfInventoryData : UEGSCmd
+{
+    public int location;
+    public int effectLvl;
+    public int max_active_effectLvl;
+    public int max_effectLvl;
+    public int inv_size;
+    public int content;
+
+    public UEGSS2CSelfInventoryData() : base(75) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(location);
+        os.marshal(effectLvl);
+        os.marshal(max_active_effectLvl);
+        os.marshal(max_effectLvl);
+        os.marshal(inv_size);
+        os.marshal(content);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        location = os.unmarshal_int();
+        effectLvl = os.unmarshal_int();
+        max_active_effectLvl = os.unmarshal_int();
+        max_effectLvl = os.unmarshal_int();
+        inv_size = os.unmarshal_int();
+        content = os.unmarshal_int();
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 57. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CSubObjEnterWorld : UEGSCmd
+{
+    public int info;
+
+    public UEGSS2CSubObjEnterWorld() : base(57) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(info);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        info = os.unmarshal_int();
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 223. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CVIPInfo : UEGSCmd
+{
+    public int viplevel;
+    public int cash_add;
+    public int vip_gift_received;
+
+    public UEGSS2CVIPInfo() : base(223) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(viplevel);
+        os.marshal(cash_add);
+        os.marshal(vip_gift_received);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        viplevel = os.unmarshal_int();
+        cash_add = os.unmarshal_int();
+        vip_gift_received = os.unmarshal_int();
+    }
+}

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GNET.Common;
+
+/// <summary>
+/// Server-to-client game command 245. Fields are marshalled in the order the handlers use them.
+/// </summary>
+public class UEGSS2CWingInfo : UEGSCmd
+{
+    public int wingID;
+    public int go_ahead;
+    public int num;
+    public InfoInfo[] Info;
+    public int purpose;
+
+    public UEGSS2CWingInfo() : base(245) { }
+
+    public class InfoInfo
+    {
+        public int tid;
+        public int stage;
+        public int sub_level;
+        public int bless;
+        public int item_index;
+        public int quench_point_conut;
+        public int quenchingInfos;
+
+        public void UnMarshal(OctetsStreamLE os)
+        {
+            tid = os.unmarshal_int();
+            stage = os.unmarshal_int();
+            sub_level = os.unmarshal_int();
+            bless = os.unmarshal_int();
+            item_index = os.unmarshal_int();
+            quench_point_conut = os.unmarshal_int();
+            quenchingInfos = os.unmarshal_int();
+        }
+
+        public void Marshal(OctetsStreamLE os)
+        {
+            os.marshal(tid);
+            os.marshal(stage);
+            os.marshal(sub_level);
+            os.marshal(bless);
+            os.marshal(item_index);
+            os.marshal(quench_point_conut);
+            os.marshal(quenchingInfos);
+        }
+    }
+
+    public class QuenchInfo
+    {
+        public int type;
+        public int value;
+
+        public void UnMarshal(OctetsStreamLE os)
+        {
+            type = os.unmarshal_int();
+            value = os.unmarshal_int();
+        }
+
+        public void Marshal(OctetsStreamLE os)
+        {
+            os.marshal(type);
+            os.marshal(value);
+        }
+    }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(wingID);
+        os.marshal(go_ahead);
+        os.marshal(num);
+        for (int i = 0; i < Info.Length; i++)
+            Info[i].Marshal(os);
+        os.marshal(purpose);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        wingID = os.unmarshal_int();
+        go_ahead = os.unmarshal_int();
+        num = os.unmarshal_int();
+        Info = new InfoInfo[(int)num];
+        for (int i = 0; i < Info.Length; i++)
+        {
+            Info[i] = new InfoInfo();
+            Info[i].UnMarshal(os);
+        }
+        purpose = os.unmarshal_int();
+    }
+}
