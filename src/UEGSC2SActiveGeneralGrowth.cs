@@ -3,9 +3,22 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 242. It carries no fields beyond the command code.
+/// Client-to-server game command 242. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SActiveGeneralGrowth : UEGSCmd
 {
+    public int storage_id;
+    public int cultivate_id;
+    public bool active;
+
     public UEGSC2SActiveGeneralGrowth() : base(242) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(storage_id);
+        os.marshal(cultivate_id);
+        os.marshal(active);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 129. It carries no fields beyond the command code.
+/// Client-to-server game command 129. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SActiveServantSkill : UEGSCmd
 {
+    public int shape_tid;
+
     public UEGSC2SActiveServantSkill() : base(129) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(shape_tid);
+        return os;
+    }
 }

@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 133. It carries no fields beyond the command code.
+/// Client-to-server game command 133. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SBindItem : UEGSCmd
 {
+    public byte pack_type;
+    public ushort pack_index;
+
     public UEGSC2SBindItem() : base(133) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(pack_type);
+        os.marshal(pack_index);
+        return os;
+    }
 }

@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 84. It carries no fields beyond the command code.
+/// Client-to-server game command 84. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SBindSpreadCode : UEGSCmd
 {
+    public byte[] code;
+
     public UEGSC2SBindSpreadCode() : base(84) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(code.Length);
+        for (int i = 0; i < code.Length; i++)
+            os.marshal(code[i]);
+        return os;
+    }
 }

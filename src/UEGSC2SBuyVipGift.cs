@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 82. It carries no fields beyond the command code.
+/// Client-to-server game command 82. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SBuyVipGift : UEGSCmd
 {
+    public byte level;
+
     public UEGSC2SBuyVipGift() : base(82) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(level);
+        return os;
+    }
 }

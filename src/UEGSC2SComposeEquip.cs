@@ -3,9 +3,22 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 24. It carries no fields beyond the command code.
+/// Client-to-server game command 24. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SComposeEquip : UEGSCmd
 {
+    public int essence_id;
+    public uint[] material_tids;
+
     public UEGSC2SComposeEquip() : base(24) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(essence_id);
+        os.marshal(material_tids.Length);
+        for (int i = 0; i < material_tids.Length; i++)
+            os.marshal(material_tids[i]);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 40. It carries no fields beyond the command code.
+/// Client-to-server game command 40. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SCreateInstance : UEGSCmd
 {
+    public int instance_id;
+
     public UEGSC2SCreateInstance() : base(40) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(instance_id);
+        return os;
+    }
 }

@@ -3,10 +3,12 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 25. It carries no fields beyond the command code.
+/// Client-to-server game command 25. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SDecomposeEquip : UEGSCmd
 {
+    public UEGSC2SDecomposeEquip.EQUIP[] equips;
+
     public UEGSC2SDecomposeEquip() : base(25) { }
 
     public class EQUIP
@@ -25,5 +27,14 @@ public class UEGSC2SDecomposeEquip : UEGSCmd
             os.marshal(tid);
             os.marshal(index);
         }
+    }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(equips.Length);
+        for (int i = 0; i < equips.Length; i++)
+            equips[i].Marshal(os);
+        return os;
     }
 }

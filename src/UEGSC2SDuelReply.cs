@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 90. It carries no fields beyond the command code.
+/// Client-to-server game command 90. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SDuelReply : UEGSCmd
 {
+    public long who;
+    public bool agree;
+
     public UEGSC2SDuelReply() : base(90) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(who);
+        os.marshal(agree);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 135. It carries no fields beyond the command code.
+/// Client-to-server game command 135. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SEngaged : UEGSCmd
 {
+    public long who;
+
     public UEGSC2SEngaged() : base(135) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(who);
+        return os;
+    }
 }

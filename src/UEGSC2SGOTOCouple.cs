@@ -3,9 +3,16 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 139. It carries no fields beyond the command code.
+/// Client-to-server game command 139. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SGOTOCouple : UEGSCmd
 {
+
     public UEGSC2SGOTOCouple() : base(139) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        return os;
+    }
 }

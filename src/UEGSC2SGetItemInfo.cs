@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 20. It carries no fields beyond the command code.
+/// Client-to-server game command 20. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SGetItemInfo : UEGSCmd
 {
+    public byte pack_type;
+    public short slot;
+
     public UEGSC2SGetItemInfo() : base(20) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(pack_type);
+        os.marshal(slot);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 49. It carries no fields beyond the command code.
+/// Client-to-server game command 49. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SGetPlayerEquipDetail : UEGSCmd
 {
+    public long role_id;
+
     public UEGSC2SGetPlayerEquipDetail() : base(49) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(role_id);
+        return os;
+    }
 }

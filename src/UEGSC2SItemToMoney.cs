@@ -3,9 +3,24 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 31. It carries no fields beyond the command code.
+/// Client-to-server game command 31. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SItemToMoney : UEGSCmd
 {
+    public byte pack_type;
+    public short slot;
+    public uint tid;
+    public int count;
+
     public UEGSC2SItemToMoney() : base(31) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(pack_type);
+        os.marshal(slot);
+        os.marshal(tid);
+        os.marshal(count);
+        return os;
+    }
 }

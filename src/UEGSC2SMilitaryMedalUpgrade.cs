@@ -3,9 +3,22 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 229. It carries no fields beyond the command code.
+/// Client-to-server game command 229. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SMilitaryMedalUpgrade : UEGSCmd
 {
+    public int big_level;
+    public int index;
+    public int medal_tid;
+
     public UEGSC2SMilitaryMedalUpgrade() : base(229) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(big_level);
+        os.marshal(index);
+        os.marshal(medal_tid);
+        return os;
+    }
 }

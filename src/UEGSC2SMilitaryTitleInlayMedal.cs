@@ -3,9 +3,22 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 227. It carries no fields beyond the command code.
+/// Client-to-server game command 227. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SMilitaryTitleInlayMedal : UEGSCmd
 {
+    public int medal_index;
+    public int military_slot;
+    public int medal_slot;
+
     public UEGSC2SMilitaryTitleInlayMedal() : base(227) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(medal_index);
+        os.marshal(military_slot);
+        os.marshal(medal_slot);
+        return os;
+    }
 }

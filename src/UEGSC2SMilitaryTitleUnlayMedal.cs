@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 228. It carries no fields beyond the command code.
+/// Client-to-server game command 228. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SMilitaryTitleUnlayMedal : UEGSCmd
 {
+    public int military_slot;
+    public int medal_slot;
+
     public UEGSC2SMilitaryTitleUnlayMedal() : base(228) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(military_slot);
+        os.marshal(medal_slot);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 117. It carries no fields beyond the command code.
+/// Client-to-server game command 117. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SMountTimeLimitActive : UEGSCmd
 {
+    public uint mount_id;
+
     public UEGSC2SMountTimeLimitActive() : base(117) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(mount_id);
+        return os;
+    }
 }

@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 141. It carries no fields beyond the command code.
+/// Client-to-server game command 141. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SMountUnloadEquip : UEGSCmd
 {
+    public int mount_id;
+    public int slot;
+
     public UEGSC2SMountUnloadEquip() : base(141) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(mount_id);
+        os.marshal(slot);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 108. It carries no fields beyond the command code.
+/// Client-to-server game command 108. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SMountUpgrade : UEGSCmd
 {
+    public int mount_id;
+
     public UEGSC2SMountUpgrade() : base(108) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(mount_id);
+        return os;
+    }
 }

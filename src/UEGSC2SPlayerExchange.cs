@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 123. It carries no fields beyond the command code.
+/// Client-to-server game command 123. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SPlayerExchange : UEGSCmd
 {
+    public int store_id;
+    public int exchange_id;
+
     public UEGSC2SPlayerExchange() : base(123) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(store_id);
+        os.marshal(exchange_id);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 70. It carries no fields beyond the command code.
+/// Client-to-server game command 70. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SPlayerSwitchEffectLv : UEGSCmd
 {
+    public int level;
+
     public UEGSC2SPlayerSwitchEffectLv() : base(70) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(level);
+        return os;
+    }
 }

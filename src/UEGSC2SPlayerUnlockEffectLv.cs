@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 69. It carries no fields beyond the command code.
+/// Client-to-server game command 69. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SPlayerUnlockEffectLv : UEGSCmd
 {
+    public int level;
+
     public UEGSC2SPlayerUnlockEffectLv() : base(69) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(level);
+        return os;
+    }
 }

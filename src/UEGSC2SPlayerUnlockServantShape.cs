@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 103. It carries no fields beyond the command code.
+/// Client-to-server game command 103. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SPlayerUnlockServantShape : UEGSCmd
 {
+    public ushort shape_tid;
+
     public UEGSC2SPlayerUnlockServantShape() : base(103) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(shape_tid);
+        return os;
+    }
 }

@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 121. It carries no fields beyond the command code.
+/// Client-to-server game command 121. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SPlayerWing : UEGSCmd
 {
+    public int wing_id;
+    public int ride;
+
     public UEGSC2SPlayerWing() : base(121) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(wing_id);
+        os.marshal(ride);
+        return os;
+    }
 }

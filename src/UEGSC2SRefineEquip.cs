@@ -3,9 +3,24 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 125. It carries no fields beyond the command code.
+/// Client-to-server game command 125. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SRefineEquip : UEGSCmd
 {
+    public byte pack_type;
+    public short slot;
+    public int addon_index;
+    public int count;
+
     public UEGSC2SRefineEquip() : base(125) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(pack_type);
+        os.marshal(slot);
+        os.marshal(addon_index);
+        os.marshal(count);
+        return os;
+    }
 }

@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 26. It carries no fields beyond the command code.
+/// Client-to-server game command 26. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SReinforce : UEGSCmd
 {
+    public ushort slot;
+    public int equip_tid;
+
     public UEGSC2SReinforce() : base(26) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(slot);
+        os.marshal(equip_tid);
+        return os;
+    }
 }

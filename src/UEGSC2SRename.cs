@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 57. It carries no fields beyond the command code.
+/// Client-to-server game command 57. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SRename : UEGSCmd
 {
+    public string name;
+    public bool use_random_name;
+
     public UEGSC2SRename() : base(57) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        UEGSCmdCodec.WriteString(os, name);
+        os.marshal(use_random_name);
+        return os;
+    }
 }

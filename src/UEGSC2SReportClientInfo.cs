@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 231. It carries no fields beyond the command code.
+/// Client-to-server game command 231. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SReportClientInfo : UEGSCmd
 {
+    public int type;
+
     public UEGSC2SReportClientInfo() : base(231) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(type);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 54. It carries no fields beyond the command code.
+/// Client-to-server game command 54. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SResetInstanceTimes : UEGSCmd
 {
+    public uint instance_id;
+
     public UEGSC2SResetInstanceTimes() : base(54) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(instance_id);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 56. It carries no fields beyond the command code.
+/// Client-to-server game command 56. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SResurrect : UEGSCmd
 {
+    public int type;
+
     public UEGSC2SResurrect() : base(56) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(type);
+        return os;
+    }
 }

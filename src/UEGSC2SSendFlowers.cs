@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 126. It carries no fields beyond the command code.
+/// Client-to-server game command 126. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SSendFlowers : UEGSCmd
 {
+    public long who;
+    public int count;
+
     public UEGSC2SSendFlowers() : base(126) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(who);
+        os.marshal(count);
+        return os;
+    }
 }

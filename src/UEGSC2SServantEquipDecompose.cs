@@ -3,9 +3,22 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 234. It carries no fields beyond the command code.
+/// Client-to-server game command 234. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SServantEquipDecompose : UEGSCmd
 {
+    public int count;
+    public ushort[] slots;
+
     public UEGSC2SServantEquipDecompose() : base(234) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(count);
+        os.marshal(slots.Length);
+        for (int i = 0; i < slots.Length; i++)
+            os.marshal(slots[i]);
+        return os;
+    }
 }

@@ -3,9 +3,28 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 233. It carries no fields beyond the command code.
+/// Client-to-server game command 233. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SServantEquipOp : UEGSCmd
 {
+    public int op;
+    public int servant_id;
+    public int slot;
+    public int param;
+    public bool use_protect;
+    public int bless_item_num;
+
     public UEGSC2SServantEquipOp() : base(233) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(op);
+        os.marshal(servant_id);
+        os.marshal(slot);
+        os.marshal(param);
+        os.marshal(use_protect);
+        os.marshal(bless_item_num);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 111. It carries no fields beyond the command code.
+/// Client-to-server game command 111. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SSetPVPModel : UEGSCmd
 {
+    public int model;
+
     public UEGSC2SSetPVPModel() : base(111) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(model);
+        return os;
+    }
 }

@@ -3,10 +3,12 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 104. It carries no fields beyond the command code.
+/// Client-to-server game command 104. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SSummonServant : UEGSCmd
 {
+    public UEGSC2SSummonServant.SUMMON_INFO[] summons;
+
     public UEGSC2SSummonServant() : base(104) { }
 
     public class SUMMON_INFO
@@ -25,5 +27,14 @@ public class UEGSC2SSummonServant : UEGSCmd
             os.marshal(tid);
             os.marshal(location);
         }
+    }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(summons.Length);
+        for (int i = 0; i < summons.Length; i++)
+            summons[i].Marshal(os);
+        return os;
     }
 }

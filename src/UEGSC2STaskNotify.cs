@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 55. It carries no fields beyond the command code.
+/// Client-to-server game command 55. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2STaskNotify : UEGSCmd
 {
+    public byte notify_type;
+    public uint task_id;
+
     public UEGSC2STaskNotify() : base(55) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(notify_type);
+        os.marshal(task_id);
+        return os;
+    }
 }

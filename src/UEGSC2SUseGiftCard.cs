@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 80. It carries no fields beyond the command code.
+/// Client-to-server game command 80. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SUseGiftCard : UEGSCmd
 {
+    public byte[] code;
+
     public UEGSC2SUseGiftCard() : base(80) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(code.Length);
+        for (int i = 0; i < code.Length; i++)
+            os.marshal(code[i]);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 122. It carries no fields beyond the command code.
+/// Client-to-server game command 122. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SWingTimeLimitActive : UEGSCmd
 {
+    public uint wing_id;
+
     public UEGSC2SWingTimeLimitActive() : base(122) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(wing_id);
+        return os;
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 118. It carries no fields beyond the command code.
+/// Client-to-server game command 118. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SWingUnlock : UEGSCmd
 {
+    public uint wing_id;
+
     public UEGSC2SWingUnlock() : base(118) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(wing_id);
+        return os;
+    }
 }

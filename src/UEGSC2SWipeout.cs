@@ -3,9 +3,20 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 46. It carries no fields beyond the command code.
+/// Client-to-server game command 46. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SWipeout : UEGSCmd
 {
+    public int wipeout_id;
+    public int times;
+
     public UEGSC2SWipeout() : base(46) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(wipeout_id);
+        os.marshal(times);
+        return os;
+    }
 }
