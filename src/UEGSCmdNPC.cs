@@ -1,0 +1,70 @@
+/// <summary>
+/// Registers the NPC game commands. Apart from what a handler below hands on, the first
+/// commit holds no code that acts on these commands (the managers that would are missing), so
+/// their handlers accept them and change nothing.
+/// </summary>
+public static class UEGSCmdNPC
+{
+    // UEGSS2CNPCInfoList (4)
+    public static int On_GSCmd_NPCInfoList(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CNPCEnterSlice (6)
+    public static int On_GSCmd_NPCEnterSlice(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CNPCEnterWorld (11)
+    public static int On_GSCmd_NPCEnterWorld(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CNPCDied (15)
+    public static int On_GSCmd_NPCDied(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CNpcInfoChange (63)
+    public static int On_GSCmd_NpcInfoChange(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CNpcInfoChange2 (64)
+    public static int On_GSCmd_NpcInfoChange2(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CNpcStrongFactorChange (65)
+    public static int On_GSCmd_NpcStrongFactorChange(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CBossBreakNotify (203)
+    public static int On_GSCmd_BossBreakNotify(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    public static void RegistGSCmdNPC(UEGSCmdHandler handler)
+    {
+        if (handler == null)
+            return;
+
+        handler.RegisterCmdHandler(4, On_GSCmd_NPCInfoList);
+        handler.RegisterCmdHandler(6, On_GSCmd_NPCEnterSlice);
+        handler.RegisterCmdHandler(11, On_GSCmd_NPCEnterWorld);
+        handler.RegisterCmdHandler(15, On_GSCmd_NPCDied);
+        handler.RegisterCmdHandler(63, On_GSCmd_NpcInfoChange);
+        handler.RegisterCmdHandler(64, On_GSCmd_NpcInfoChange2);
+        handler.RegisterCmdHandler(65, On_GSCmd_NpcStrongFactorChange);
+        handler.RegisterCmdHandler(203, On_GSCmd_BossBreakNotify);
+    }
+}

@@ -1,0 +1,161 @@
+/// <summary>
+/// Registers the Object game commands. Apart from what a handler below hands on, the first
+/// commit holds no code that acts on these commands (the managers that would are missing), so
+/// their handlers accept them and change nothing.
+/// </summary>
+public static class UEGSCmdObject
+{
+    // UEGSS2CWorldStatus (1)
+    public static int On_GSCmd_WorldStatus(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CLeaveSlice (8)
+    public static int On_GSCmd_LeaveSlice(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectMove (10)
+    public static int On_GSCmd_ObjectMove(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectLeaveWorld (14)
+    public static int On_GSCmd_ObjectLeaveWorld(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectDisappear (16)
+    public static int On_GSCmd_ObjectDisappear(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectStartAttack (17)
+    public static int On_GSCmd_ObjectStartAttack(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CAggressiveNotify (19)
+    public static int On_GSCmd_AggressiveNotify(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectSneak (26)
+    public static int On_GSCmd_ObjectSneak(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2COutofSightList (29)
+    public static int On_GSCmd_OutofSightList(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectStopMove (30)
+    public static int On_GSCmd_ObjectStopMove(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectChangeShape (38)
+    public static int On_GSCmd_ObjectChangeShape(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjPerformSkill (42)
+    public static int On_GSCmd_ObjPerformSkill(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjBeAttacked (45)
+    public static int On_GSCmd_ObjBeAttacked(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjetSealChange (60)
+    public static int On_GSCmd_ObjetSealChange(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CUpdateBuffVisualState (61)
+    public static int On_GSCmd_UpdateBuffVisualState(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CDynRegionInfo (95)
+    public static int On_GSCmd_DynRegionInfo(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CDynRegionChgInfo (96)
+    public static int On_GSCmd_DynRegionChgInfo(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectBuffNotify (50)
+    public static int On_GSCmd_ObjectBuffNotify(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectBuffTakeEffect (51)
+    public static int On_GSCmd_ObjectBuffTakeEffect(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectFightBubbleNotify (202)
+    public static int On_GSCmd_ObjectFightBubbleNotify(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    // UEGSS2CObjectBeHurt (46)
+    public static int On_GSCmd_ObjectBeHurt(UEGSCmd gsCmd)
+    {
+        return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    public static void RegistGSCmdObject(UEGSCmdHandler handler)
+    {
+        if (handler == null)
+            return;
+
+        handler.RegisterCmdHandler(1, On_GSCmd_WorldStatus);
+        handler.RegisterCmdHandler(8, On_GSCmd_LeaveSlice);
+        handler.RegisterCmdHandler(10, On_GSCmd_ObjectMove);
+        handler.RegisterCmdHandler(14, On_GSCmd_ObjectLeaveWorld);
+        handler.RegisterCmdHandler(16, On_GSCmd_ObjectDisappear);
+        handler.RegisterCmdHandler(17, On_GSCmd_ObjectStartAttack);
+        handler.RegisterCmdHandler(19, On_GSCmd_AggressiveNotify);
+        handler.RegisterCmdHandler(26, On_GSCmd_ObjectSneak);
+        handler.RegisterCmdHandler(29, On_GSCmd_OutofSightList);
+        handler.RegisterCmdHandler(30, On_GSCmd_ObjectStopMove);
+        handler.RegisterCmdHandler(38, On_GSCmd_ObjectChangeShape);
+        handler.RegisterCmdHandler(42, On_GSCmd_ObjPerformSkill);
+        handler.RegisterCmdHandler(45, On_GSCmd_ObjBeAttacked);
+        handler.RegisterCmdHandler(60, On_GSCmd_ObjetSealChange);
+        handler.RegisterCmdHandler(61, On_GSCmd_UpdateBuffVisualState);
+        handler.RegisterCmdHandler(95, On_GSCmd_DynRegionInfo);
+        handler.RegisterCmdHandler(96, On_GSCmd_DynRegionChgInfo);
+        handler.RegisterCmdHandler(50, On_GSCmd_ObjectBuffNotify);
+        handler.RegisterCmdHandler(51, On_GSCmd_ObjectBuffTakeEffect);
+        handler.RegisterCmdHandler(202, On_GSCmd_ObjectFightBubbleNotify);
+        handler.RegisterCmdHandler(46, On_GSCmd_ObjectBeHurt);
+    }
+}
