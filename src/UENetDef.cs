@@ -1,6 +1,6 @@
 using BelraVex;
 
-public class UENetDef
+public partial class UENetDef
 {
 	// No role: the role id of system chat lines.
 	public const long INVALIDE_ROLE_ID = -1L;
