@@ -69,8 +69,9 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Creates the root and its resource manager (once). Outside bundle mode the resource
-        /// manager serves assets from the Resources folder, uncompressed.
+        /// Creates the root and its resource manager (once), which the start needs first for the
+        /// configs and the interface. Outside bundle mode the resource manager serves assets from
+        /// the Resources folder, uncompressed.
         /// </summary>
         public static BelraVexRoot Init()
         {
@@ -86,12 +87,23 @@ namespace BelraVex
                 ResMgrImp.CompressedLoad = false;
             }
             ResMgrImp.SetLoadingLevel(RESOURCE_LOADING_LEVEL.NORMAL);
+            return Root;
+        }
+
+        /// <summary>
+        /// Creates the scene side (once): scene, effects, attack actions, sound and camera.
+        /// </summary>
+        public static void InitScene()
+        {
+            if (SceneImp != null)
+            {
+                return;
+            }
             SceneImp = new UEScene();
             EffectMan = new UEEffectMan();
             UEAttackActionMan = new UEAttackActionMan();
             SoundMan = new UEAudioMan();
             UECamera = new UECamera();
-            return Root;
         }
 
         /// <summary>

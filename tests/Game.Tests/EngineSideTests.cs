@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using BelraVex;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The engine side's resource manager (BelraVexRoot.ResMgr) in the Resources mode, over files
+    /// under a scratch Assets folder.
+    /// </summary>
+    [Collection("Engine")]
+    public class EngineSideTests : IDisposable
+    {
+        readonly string mRoot;
+        readonly List<string> mErrors = new List<string>();
+
+        public EngineSideTests()
+        {
+            mRoot = Path.Combine(Path.GetTempPath(), "EngineSideTests", Guid.NewGuid().ToString("N"));
+            string resources = Path.Combine(mRoot, "Assets", "Resources", "Config");
+            Directory.CreateDirectory(resources);
+            File.WriteAllText(Path.Combine(resources, "engine_a.txt"), "a");
+            File.WriteAllText(Path.Combine(resources, "engine_b.txt"), "b");
+            EngineLoop.Initialize(Path.Combine(mRoot, "Assets"), Path.Combine(mRoot, "persistent"));
+            Application.logMessageReceived += OnLog;
+            UEPlatform.Platform.CurResLoadType = RES_LOAD_TYPE.RESLOAD_FROM_RESOURCES;
+            BelraVexRoot.Init();
+        }
+
+        public void Dispose()
+        {
+            BelraVexRoot.Release();
+            Application.logMessageReceived -= OnLog;
+            UEPlatform.Platform.CurResLoadType = RES_LOAD_TYPE.RESLOAD_FROM_BUNDLE;
+            Directory.Delete(mRoot, true);
+        }
+
+        void OnLog(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Error)
+            {
+                mErrors.Add(condition);
+            }
+        }
+
+        [Fact]
+        public void AssetByNameIsLoadedCachedAndReleasedAsItsStayTypeSays()
+        {
+            UEResourceMan res = BelraVexRoot.ResMgr;
+            TextAsset first = res.GetAsset("Config&engine_a") as TextAsset;
+            Assert.NotNull(first);
+            Assert.Equal("a", first.text);
+
+            object again = null;
+            Assert.True(res.GetAsset("Config&engine_a", (name, obj) => again = obj, LOADPRIORITY.NORMAL, ASSET_STAY_TYPE.USE_LIFE));
+            Assert.Same(first, again);
+            Assert.True(res.GetAsset("Config&engine_b", (name, obj) => { }, LOADPRIORITY.NORMAL, ASSET_STAY_TYPE.GAME_LIFE));
+
+            // Still referenced once: a forced clean-up keeps it.
+            res.ReleaseAsset("Config&engine_a");
+            BelraVexRoot.Root.CleaningUpMemory(true);
+            Assert.True(res.DLCMan.AssetMan.HasAssetLoaded("Config&engine_a"));
+
+            // No reference left: USE_LIFE goes, GAME_LIFE stays.
+            res.ReleaseAsset("Config&engine_a");
+            res.ReleaseAsset("Config&engine_b");
+            BelraVexRoot.Root.CleaningUpMemory(true);
+            Assert.False(res.DLCMan.AssetMan.HasAssetLoaded("Config&engine_a"));
+            Assert.True(res.DLCMan.AssetMan.HasAssetLoaded("Config&engine_b"));
+            Assert.Empty(mErrors);
+        }
+
+        [Fact]
+        public void MissingAssetCallsBackWithNullAndLogsItsName()
+        {
+            UEResourceMan res = BelraVexRoot.ResMgr;
+            string gotName = null;
+            object gotObj = "not called";
+            bool loaded = res.GetAsset("Config&no_such_asset", (name, obj) => { gotName = name; gotObj = obj; }, LOADPRIORITY.NORMAL, ASSET_STAY_TYPE.USE_LIFE);
+
+            Assert.False(loaded);
+            Assert.Equal("Config&no_such_asset", gotName);
+            Assert.Null(gotObj);
+            Assert.Null(res.GetAsset("Config&no_such_asset"));
+            Assert.Contains(mErrors, e => e.Contains("cant find asset of name: Config&no_such_asset"));
+            Assert.False(res.DLCMan.AssetMan.HasAssetLoaded("Config&no_such_asset"));
+        }
+
+        [Fact]
+        public void EmptyNameIsRefusedWithoutCallingBack()
+        {
+            bool called = false;
+            Assert.False(BelraVexRoot.ResMgr.GetAsset(string.Empty, (name, obj) => called = true, LOADPRIORITY.NORMAL, ASSET_STAY_TYPE.USE_LIFE));
+            Assert.False(called);
+        }
+    }
+}
