@@ -4,10 +4,11 @@ using UnityEngine;
 namespace BelraVex
 {
     /// <summary>
-    /// Root of the engine layer: one instance (Root) owns the resource manager, the scene, the
-    /// camera, the sound and effect managers, and the game reaches them through the static members.
+    /// Root of the engine layer: one component (Root, on the start's object) owns the resource
+    /// manager, the scene, the camera, the sound and effect managers, and drives them each frame;
+    /// the game reaches them through the static members.
     /// </summary>
-    public class BelraVexRoot
+    public class BelraVexRoot : MonoBehaviour
     {
         static UERealTime msRealTime = new UERealTime();
 
@@ -73,13 +74,18 @@ namespace BelraVex
         /// configs and the interface. Outside bundle mode the resource manager serves assets from
         /// the Resources folder, uncompressed.
         /// </summary>
-        public static BelraVexRoot Init()
+        public static BelraVexRoot Init(GameObject owner = null)
         {
             if (Root != null)
             {
                 return Root;
             }
-            Root = new BelraVexRoot();
+            if (owner == null)
+            {
+                owner = new GameObject("BelraVexRoot");
+                DontDestroyOnLoad(owner);
+            }
+            Root = owner.AddComponent<BelraVexRoot>();
             ResMgrImp = new UEResourceMan();
             ResMgrImp.Start();
             if (!LoadFromBundle)
@@ -109,7 +115,7 @@ namespace BelraVex
         /// <summary>
         /// Per-frame work of the engine layer.
         /// </summary>
-        public static void Update()
+        void Update()
         {
             msRealTime.Tick();
             if (ResMgrImp != null)
@@ -137,7 +143,7 @@ namespace BelraVex
         /// <summary>
         /// Per-frame work after every Update.
         /// </summary>
-        public static void LateUpdate()
+        void LateUpdate()
         {
             if (SceneImp != null)
             {
@@ -171,6 +177,10 @@ namespace BelraVex
             {
                 ResMgrImp.Release();
                 ResMgrImp = null;
+            }
+            if (Root != null)
+            {
+                Destroy(Root);
             }
             Root = null;
         }
