@@ -70,8 +70,9 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Creates the root and its resource manager (once), which the start needs first for the
-        /// configs and the interface. Outside bundle mode the resource manager serves assets from
+        /// Creates the root and the engine's managers (once): the resource manager first, which
+        /// the start needs for the configs and the interface, then the scene, effects, attack
+        /// actions, sound and camera. Outside bundle mode the resource manager serves assets from
         /// the Resources folder, uncompressed.
         /// </summary>
         public static BelraVexRoot Init(GameObject owner = null)
@@ -93,23 +94,16 @@ namespace BelraVex
                 ResMgrImp.CompressedLoad = false;
             }
             ResMgrImp.SetLoadingLevel(RESOURCE_LOADING_LEVEL.NORMAL);
-            return Root;
-        }
+            // In bundle mode this starts reading the bundle map (an error reaches
+            // UEMainFrame.OnInitDLCError); otherwise the resources are ready at once.
+            ResMgrImp.InitResourceMan();
 
-        /// <summary>
-        /// Creates the scene side (once): scene, effects, attack actions, sound and camera.
-        /// </summary>
-        public static void InitScene()
-        {
-            if (SceneImp != null)
-            {
-                return;
-            }
             SceneImp = new UEScene();
             EffectMan = new UEEffectMan();
             UEAttackActionMan = new UEAttackActionMan();
             SoundMan = new UEAudioMan();
             UECamera = new UECamera();
+            return Root;
         }
 
         /// <summary>
