@@ -9,6 +9,8 @@ namespace BelraVex
     public class UEActionMan
     {
         Dictionary<UEACTIONLAYER, UEActionChannel> mDicChannel = new Dictionary<UEACTIONLAYER, UEActionChannel>();
+        // the actions the model data defines, by name, with their channel
+        Dictionary<string, UEACTIONLAYER> mDicActionLayer = new Dictionary<string, UEACTIONLAYER>();
 
         public Dictionary<UEACTIONLAYER, UEActionChannel> GetActionChannelMap()
         {
@@ -57,26 +59,52 @@ namespace BelraVex
 
         public bool PlayAction(UEActionParam param)
         {
+            // Only actions the model data defines can play.
+            if (param == null || string.IsNullOrEmpty(param.actName) || !mDicActionLayer.ContainsKey(param.actName))
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool QueueAction(UEActionParam param)
         {
+            // Only actions the model data defines can play.
+            if (param == null || string.IsNullOrEmpty(param.actName) || !mDicActionLayer.ContainsKey(param.actName))
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool PreLoad(string actionname)
         {
+            if (string.IsNullOrEmpty(actionname) || !mDicActionLayer.ContainsKey(actionname))
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool PreLoadByBranch(int branch, LOADPRIORITY priority = LOADPRIORITY.NORMAL, ASSET_STAY_TYPE staytype = ASSET_STAY_TYPE.USE_LIFE)
         {
+            if (mDicActionLayer.Count == 0)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
+        /// <summary>
+        /// Plays the channel's action again from its start.
+        /// </summary>
         public void RecoverChannelActionForce(UEACTIONLAYER layer)
         {
+            UEActionChannel channel;
+            if (!mDicChannel.TryGetValue(layer, out channel) || channel.ActiveAct == null)
+            {
+                return;
+            }
             throw new System.NotImplementedException();
         }
 

@@ -4,7 +4,9 @@ using UnityEngine;
 namespace BelraVex
 {
     /// <summary>
-    /// A model (".mod" data) of an actor: skeleton, skins, attachments and actions.
+    /// A model (".mod" data) of an actor: skeleton, skins, attachments and actions. Until its
+    /// data has loaded the model has no bones, skins or attachments to work on, so those calls
+    /// report failure (or nothing) instead of acting.
     /// </summary>
     public class UEModel : UEBaseComponent
     {
@@ -23,6 +25,11 @@ namespace BelraVex
         public float Scale { get; set; }
 
         public bool HasDefaultSkin { get; private set; }
+
+        /// <summary>
+        /// True once the model data has been read.
+        /// </summary>
+        public bool IsLoaded { get; private set; }
 
         /// <summary>
         /// Reads the model data from the ".mod" asset.
@@ -57,96 +64,173 @@ namespace BelraVex
 
         public Transform GetSkeletonTransform(string name)
         {
+            if (!IsLoaded)
+            {
+                return null;
+            }
             throw new System.NotImplementedException();
         }
 
         public Transform GetNearestBJHangPoint(Vector3 curPos)
         {
+            if (!IsLoaded)
+            {
+                return null;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool GetModelAABB(ref AABB aabb)
         {
+            if (!IsLoaded)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public List<Renderer> GetActiveRenderer()
         {
+            if (!IsLoaded)
+            {
+                return new List<Renderer>();
+            }
             throw new System.NotImplementedException();
         }
 
         public bool AddEntityAttacher(string hanger, UEEntity entity, string hh, string cc)
         {
+            if (!IsLoaded)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool AddObjectAttacher(string hanger, string file, string hh, string cc)
         {
+            if (!IsLoaded)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool EquipAttacher(string hanger, string file, string hh, string cc)
         {
+            if (!IsLoaded)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public void ChangeAttacherHangPoint(string hanger, string newhh, string newcc, ATTACH_FOLLOW_TYPE type)
         {
+            if (!IsLoaded)
+            {
+                return;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool DettachEntityHanger(string hanger)
         {
+            if (!IsLoaded)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public object GetAttacher(string hanger)
         {
+            if (!IsLoaded)
+            {
+                return null;
+            }
             throw new System.NotImplementedException();
         }
 
         public void RemoveAttacher(string hanger)
         {
+            if (!IsLoaded)
+            {
+                return;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool SetDefaultAttacher()
         {
+            if (!IsLoaded)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public void RemoveDefaultAttacher()
         {
+            if (!IsLoaded)
+            {
+                return;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool SetDefaultSkin(SkinModelType type)
         {
+            if (!IsLoaded)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public bool SetModelSkin(string name, SkinModelType type)
         {
+            if (!IsLoaded)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
         public void RemoveSkin(SkinModelType type)
         {
+            if (!IsLoaded)
+            {
+                return;
+            }
             throw new System.NotImplementedException();
         }
 
         public void SetIsHideWeapon(bool hide)
         {
+            if (!IsLoaded)
+            {
+                return;
+            }
             throw new System.NotImplementedException();
         }
 
         public void SetRenderLayer(int layer, string excepthang)
         {
+            if (!IsLoaded)
+            {
+                return;
+            }
             throw new System.NotImplementedException();
         }
 
         public void LateUpdate()
         {
+            if (!IsLoaded)
+            {
+                return;
+            }
+            throw new System.NotImplementedException();
         }
     }
 }
