@@ -1,4 +1,3 @@
-using UEngineControl;
 
 /// <summary>
 /// Handlers for skill learning, rune activation and talent branch messages; each returns 0 once the

@@ -1,4 +1,3 @@
-using UEngineControl;
 using UnityEngine;
 
 /// <summary>

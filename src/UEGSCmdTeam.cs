@@ -1,4 +1,3 @@
-using UEngineControl;
 
 /// <summary>
 /// Handlers for other players' team status; position and pickup messages are accepted but not acted

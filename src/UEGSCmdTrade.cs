@@ -1,4 +1,3 @@
-using UEngineControl;
 
 /// <summary>
 /// Money changes from pickups and spending, given as deltas, not totals.

@@ -1,4 +1,3 @@
-using UEngineControl;
 
 /// <summary>
 /// Handlers for VIP info and for the money exchange screen.
