@@ -32,7 +32,7 @@ public class UEMonoTools
     /// Destroys every direct child of the parent, and the parent itself when includeParent is true;
     /// a null parent does nothing.
     /// </summary>
-    public static void DestroyAllChildren(GameObject parent, bool includeParent)
+    public static void DestroyAllChildren(GameObject parent, bool includeParent = false)
     {
         if (parent == null)
             return;
