@@ -111,20 +111,8 @@ namespace UnityEngine
         }
     }
 
-    public sealed class AnimationEvent
-    {
-        public string functionName { get; set; }
-        public float time { get; set; }
-        public string stringParameter { get; set; }
-        public float floatParameter { get; set; }
-        public int intParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
-    }
-
     public class AnimationClip : Object
     {
-        readonly List<AnimationEvent> mEvents = new List<AnimationEvent>();
-
         public AnimationClip() { name = ""; }
 
         public float length { get; set; }
@@ -132,9 +120,6 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public bool legacy { get; set; }
         public Bounds localBounds { get; set; }
-        public AnimationEvent[] events { get { return mEvents.ToArray(); } set { mEvents.Clear(); mEvents.AddRange(value); } }
-
-        public void AddEvent(AnimationEvent evt) { mEvents.Add(evt); }
         public void SampleAnimation(GameObject go, float time) { }
     }
 
@@ -201,7 +186,6 @@ namespace UnityEngine
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; }
 
         public AnimationState this[string name] { get { return GetState(name); } }
 
@@ -258,8 +242,6 @@ namespace UnityEngine
         public void CrossFade(string animation) { Play(animation); }
         public void CrossFade(string animation, float fadeLength) { Play(animation); }
         public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-        public AnimationState PlayQueued(string animation) { Play(animation); return GetState(animation); }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { Play(animation); return GetState(animation); }
 
         public void Stop()
         {
@@ -288,17 +270,6 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return mStates.ToArray().GetEnumerator(); }
     }
 
-    public enum AnimationCullingType
-    {
-        AlwaysAnimate = 0,
-        BasedOnRenderers = 1
-    }
-
-    public class RuntimeAnimatorController : Object
-    {
-        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
-    }
-
     public struct AnimatorStateInfo
     {
         internal int mNameHash;
@@ -317,13 +288,6 @@ namespace UnityEngine
         public bool IsTag(string tag) { return false; }
     }
 
-    public enum AnimatorCullingMode
-    {
-        AlwaysAnimate = 0,
-        CullUpdateTransforms = 1,
-        CullCompletely = 2
-    }
-
     // Animator: keeps its parameters and the playing state; a state with no clip data lasts one second.
     public class Animator : Behaviour
     {
@@ -334,9 +298,7 @@ namespace UnityEngine
         float mStateStart;
 
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
         public bool keepAnimatorControllerStateOnDisable { get; set; }
         public bool isInitialized { get { return true; } }
 

@@ -24,17 +24,6 @@ namespace UnityEngine
         High = 4
     }
 
-    public enum SystemLanguage
-    {
-        Chinese = 6,
-        English = 10,
-        Japanese = 22,
-        Korean = 23,
-        ChineseSimplified = 40,
-        ChineseTraditional = 41,
-        Unknown = 42
-    }
-
     public enum NetworkReachability
     {
         NotReachable = 0,
@@ -91,12 +80,10 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
         public static string version { get; internal set; } = "1.0";
-        public static string unityVersion { get { return "5.6.0f1"; } }
         public static string productName { get; internal set; } = "Game";
         public static string companyName { get; internal set; } = "";
         public static string identifier { get; internal set; } = "";
         public static string bundleIdentifier { get { return identifier; } }
-        public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";

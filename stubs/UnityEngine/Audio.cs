@@ -1,21 +1,6 @@
 // Stands in for the Unity engine: audio sources, clips and the listener (play state and clocks kept; no sound).
 namespace UnityEngine
 {
-    public enum AudioRolloffMode
-    {
-        Logarithmic = 0,
-        Linear = 1,
-        Custom = 2
-    }
-
-    public enum AudioDataLoadState
-    {
-        Unloaded = 0,
-        Loading = 1,
-        Loaded = 2,
-        Failed = 3
-    }
-
     public class AudioClip : Object
     {
         public AudioClip() { name = ""; }
@@ -24,21 +9,6 @@ namespace UnityEngine
         public int samples { get; internal set; }
         public int channels { get; internal set; } = 1;
         public int frequency { get; internal set; } = 44100;
-        public AudioDataLoadState loadState { get; internal set; } = AudioDataLoadState.Loaded;
-        public bool preloadAudioData { get { return true; } }
-
-        public bool LoadAudioData()
-        {
-            loadState = AudioDataLoadState.Loaded;
-            return true;
-        }
-
-        public bool UnloadAudioData()
-        {
-            loadState = AudioDataLoadState.Unloaded;
-            return true;
-        }
-
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             AudioClip c = new AudioClip();
@@ -70,7 +40,6 @@ namespace UnityEngine
         public float spatialBlend { get; set; }
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
-        public AudioRolloffMode rolloffMode { get; set; }
         public int priority { get; set; } = 128;
         public bool ignoreListenerPause { get; set; }
         public bool ignoreListenerVolume { get; set; }

@@ -32,30 +32,6 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float mUntil;
-
-        public WaitForSecondsRealtime(float time) { mUntil = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < mUntil; } }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> mPredicate;
-
-        public WaitUntil(Func<bool> predicate) { mPredicate = predicate; }
-        public override bool keepWaiting { get { return !mPredicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> mPredicate;
-
-        public WaitWhile(Func<bool> predicate) { mPredicate = predicate; }
-        public override bool keepWaiting { get { return mPredicate(); } }
-    }
-
     // A running coroutine: a stack of enumerators (nested IEnumerators run inside) and what it waits on.
     public sealed class Coroutine : YieldInstruction
     {

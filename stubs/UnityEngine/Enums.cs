@@ -80,19 +80,6 @@ namespace UnityEngine
         R8 = 16
     }
 
-    public enum FilterMode
-    {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat = 0,
-        Clamp = 1
-    }
-
     public enum PlayMode
     {
         StopSameLayer = 0,
@@ -107,27 +94,6 @@ namespace UnityEngine
         Default = 0,
         ClampForever = 8,
         Clamp = 1
-    }
-
-    public enum QueueMode
-    {
-        CompleteOthers = 0,
-        PlayNow = 5
-    }
-
-    public enum ForceMode
-    {
-        Force = 0,
-        Acceleration = 5,
-        Impulse = 1,
-        VelocityChange = 2
-    }
-
-    public enum CollisionDetectionMode
-    {
-        Discrete = 0,
-        Continuous = 1,
-        ContinuousDynamic = 2
     }
 
     public enum NetworkConnectionError
@@ -150,22 +116,4 @@ namespace UnityEngine
         HostListReceived = 4
     }
 
-    public enum LightType
-    {
-        Spot = 0,
-        Directional = 1,
-        Point = 2,
-        Area = 3
-    }
-
-    public enum ScreenOrientation
-    {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5,
-        Landscape = 3
-    }
 }

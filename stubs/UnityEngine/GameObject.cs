@@ -387,12 +387,6 @@ namespace UnityEngine
         public MissingReferenceException(string message) : base(message) { }
     }
 
-    public class MissingComponentException : Exception
-    {
-        public MissingComponentException() { }
-        public MissingComponentException(string message) : base(message) { }
-    }
-
     public class UnityException : Exception
     {
         public UnityException() { }

@@ -12,19 +12,11 @@ namespace UnityEngine
         public static void BlitMultiTap(Texture source, RenderTexture dest, Material mat, params Vector2[] offsets) { }
     }
 
-    public enum FogMode
-    {
-        Linear = 1,
-        Exponential = 2,
-        ExponentialSquared = 3
-    }
-
     public static class RenderSettings
     {
         public static bool fog { get; set; }
         public static Color fogColor { get; set; } = Color.gray;
         public static float fogDensity { get; set; } = 0.01f;
-        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
         public static float fogStartDistance { get; set; }
         public static float fogEndDistance { get; set; } = 300f;
         public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
@@ -41,31 +33,9 @@ namespace UnityEngine
         public Texture2D lightmapNear { get { return lightmapDir; } set { lightmapDir = value; } }
     }
 
-    public enum LightmapsMode
-    {
-        NonDirectional = 0,
-        CombinedDirectional = 1
-    }
-
     public static class LightmapSettings
     {
         public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
-        public static LightmapsMode lightmapsMode { get; set; }
-    }
-
-    public static class QualitySettings
-    {
-        public static int vSyncCount { get; set; }
-        public static int antiAliasing { get; set; }
-        public static float shadowDistance { get; set; } = 150f;
-        public static int pixelLightCount { get; set; } = 4;
-        public static int masterTextureLimit { get; set; }
-        public static float lodBias { get; set; } = 1f;
-        public static int maximumLODLevel { get; set; }
-        public static string[] names { get { return new[] { "Default" }; } }
-        public static int GetQualityLevel() { return 0; }
-        public static void SetQualityLevel(int index) { }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
     }
 
     public class GUIStyleState
@@ -99,15 +69,6 @@ namespace UnityEngine
         public GUIStyleState active { get; set; } = new GUIStyleState();
     }
 
-    public class GUIContent
-    {
-        public GUIContent() { text = ""; }
-        public GUIContent(string text) { this.text = text; }
-        public string text { get; set; }
-        public Texture image { get; set; }
-        public string tooltip { get; set; }
-    }
-
     // Immediate-mode GUI: OnGUI is not called by the stand-in's frame loop, and nothing is drawn.
     public static class GUI
     {
@@ -119,8 +80,6 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
-        public static void Label(Rect position, GUIContent content) { }
-        public static void Label(Rect position, GUIContent content, GUIStyle style) { }
         public static void DrawTexture(Rect position, Texture image) { }
         public static void Box(Rect position, string text) { }
 

@@ -61,13 +61,6 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    public enum IMECompositionMode
-    {
-        Auto = 0,
-        On = 1,
-        Off = 2
-    }
-
     public static class Input
     {
         public static Vector3 mousePosition { get; internal set; }
@@ -81,7 +74,6 @@ namespace UnityEngine
         public static bool anyKeyDown { get { return false; } }
         public static string inputString { get { return ""; } }
         public static string compositionString { get { return ""; } }
-        public static IMECompositionMode imeCompositionMode { get; set; }
         public static Vector2 compositionCursorPos { get; set; }
         public static Vector3 acceleration { get { return Vector3.zero; } }
         public static bool simulateMouseWithTouches { get; set; }

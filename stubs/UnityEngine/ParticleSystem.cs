@@ -21,7 +21,6 @@ namespace UnityEngine
         public float emissionRate { get; set; } = 10f;
         public bool enableEmission { get; set; } = true;
         public int maxParticles { get; set; } = 1000;
-        public ParticleSystemSimulationSpace simulationSpace { get; set; }
         public uint randomSeed { get; set; }
         public bool useAutoRandomSeed { get; set; } = true;
 
@@ -91,31 +90,12 @@ namespace UnityEngine
         }
     }
 
-    public enum ParticleSystemSimulationSpace
-    {
-        Local = 0,
-        World = 1
-    }
-
-    public class ParticleSystemRenderer : Renderer
-    {
-    }
-
-    public enum LightShadows
-    {
-        None = 0,
-        Hard = 1,
-        Soft = 2
-    }
-
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
         public float spotAngle { get; set; } = 30f;
-        public LightShadows shadows { get; set; }
         public float shadowStrength { get; set; } = 1f;
         public int cullingMask { get; set; } = -1;
     }

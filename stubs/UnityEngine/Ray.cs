@@ -25,42 +25,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.GetComponent<Rigidbody>() : null; } }
     }
 
-    public struct Plane
-    {
-        Vector3 mNormal;
-        float mDistance;
-
-        public Plane(Vector3 inNormal, Vector3 inPoint)
-        {
-            mNormal = inNormal.normalized;
-            mDistance = -Vector3.Dot(mNormal, inPoint);
-        }
-
-        public Plane(Vector3 inNormal, float d)
-        {
-            mNormal = inNormal.normalized;
-            mDistance = d;
-        }
-
-        public Vector3 normal { get { return mNormal; } set { mNormal = value; } }
-        public float distance { get { return mDistance; } set { mDistance = value; } }
-        public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(mNormal, point) + mDistance; }
-        public bool GetSide(Vector3 point) { return GetDistanceToPoint(point) > 0f; }
-
-        public bool Raycast(Ray ray, out float enter)
-        {
-            float a = Vector3.Dot(ray.direction, mNormal);
-            float num = -Vector3.Dot(ray.origin, mNormal) - mDistance;
-            if (Mathf.Approximately(a, 0f))
-            {
-                enter = 0f;
-                return false;
-            }
-            enter = num / a;
-            return enter > 0f;
-        }
-    }
 }

@@ -7,20 +7,9 @@ namespace UnityEngine.SceneManagement
         Additive = 1
     }
 
-    public struct Scene
-    {
-        internal string mName;
-
-        public string name { get { return mName ?? ""; } }
-        public bool isLoaded { get { return true; } }
-        public bool IsValid() { return mName != null; }
-    }
-
     public static class SceneManager
     {
         static string sActive = "";
-
-        public static Scene GetActiveScene() { return new Scene { mName = sActive }; }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 

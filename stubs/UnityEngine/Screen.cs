@@ -15,12 +15,6 @@ namespace UnityEngine
         public static int height { get; internal set; } = 720;
         public static float dpi { get; internal set; } = 96f;
         public static bool fullScreen { get; set; }
-        public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
 
         public static Resolution currentResolution
         {
@@ -35,12 +29,6 @@ namespace UnityEngine
             height = h;
             fullScreen = fullscreen;
         }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo

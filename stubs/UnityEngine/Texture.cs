@@ -11,11 +11,6 @@ namespace UnityEngine
 
         public virtual int width { get { return mWidth; } set { mWidth = value; } }
         public virtual int height { get { return mHeight; } set { mHeight = value; } }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
-        public Vector2 texelSize { get { return new Vector2(mWidth > 0 ? 1f / mWidth : 0f, mHeight > 0 ? 1f / mHeight : 0f); } }
     }
 
     public class Texture2D : Texture

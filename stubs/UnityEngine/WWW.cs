@@ -15,7 +15,6 @@ namespace UnityEngine
         AssetBundle mBundle;
 
         public WWW(string url) : this(url, (byte[])null) { }
-        public WWW(string url, WWWForm form) : this(url, form != null ? form.data : null) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
@@ -108,23 +107,4 @@ namespace UnityEngine
         public void Dispose() { mBytes = null; }
     }
 
-    public class WWWForm
-    {
-        readonly StringBuilder mBody = new StringBuilder();
-
-        public void AddField(string fieldName, string value)
-        {
-            if (mBody.Length > 0) mBody.Append('&');
-            mBody.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
-        }
-
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-        public byte[] data { get { return Encoding.UTF8.GetBytes(mBody.ToString()); } }
-
-        public Dictionary<string, string> headers
-        {
-            get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
-        }
-    }
 }
