@@ -20,6 +20,8 @@ public class UEGlobal
     //used to check bounty task is fake 任务缓存
     static List<UIDataBountyTaskFake> bountyFakeData = null;
     public const float INVALID_POSVALUE = 9000000f;
+    // line id of a player who is on no line (offline); -1 as the server list's ChangeLineID
+    public const int INVALID_LINE_ID = -1;
     public const bool g_bAppActive = true;
 
     private const string TEXTURES_PATH = "Interface&Atlas&Textures";
@@ -787,7 +789,7 @@ public class UEGlobal
     }
 
     //取得技能快捷栏中的技能
-    public static UESkill GetActiveSkillID(int btnID, int skillSetType = 0)
+    public static UESkill GetActiveSkillID(int btnID = 0, int skillSetType = 0)
     {
         UESkill result = null;
         UEShortcutSet uEShortcutSet = null;
@@ -980,7 +982,7 @@ public class UEGlobal
     }
 
     //根据角色ID获取角色名
-    public static string GetPlayerName(long cid, bool autoGen)
+    public static string GetPlayerName(long cid, bool autoGen = false)
     {
         if (cid == UEGlobal.GetHostPlayerID())
         {

@@ -4,10 +4,11 @@ using UnityEngine;
 namespace BelraVex
 {
     /// <summary>
-    /// Root of the engine layer: one instance (Root) owns the resource manager, the scene, the
-    /// camera, the sound and effect managers, and the game reaches them through the static members.
+    /// Root of the engine layer: one component (Root, on the start's object) owns the resource
+    /// manager, the scene, the camera, the sound and effect managers, and drives them each frame;
+    /// the game reaches them through the static members.
     /// </summary>
-    public class BelraVexRoot
+    public class BelraVexRoot : MonoBehaviour
     {
         static UERealTime msRealTime = new UERealTime();
 
@@ -69,16 +70,23 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Creates the root and its resource manager (once). Outside bundle mode the resource
-        /// manager serves assets from the Resources folder, uncompressed.
+        /// Creates the root and the engine's managers (once): the resource manager first, which
+        /// the start needs for the configs and the interface, then the scene, effects, attack
+        /// actions, sound and camera. Outside bundle mode the resource manager serves assets from
+        /// the Resources folder, uncompressed.
         /// </summary>
-        public static BelraVexRoot Init()
+        public static BelraVexRoot Init(GameObject owner = null)
         {
             if (Root != null)
             {
                 return Root;
             }
-            Root = new BelraVexRoot();
+            if (owner == null)
+            {
+                owner = new GameObject("BelraVexRoot");
+                DontDestroyOnLoad(owner);
+            }
+            Root = owner.AddComponent<BelraVexRoot>();
             ResMgrImp = new UEResourceMan();
             ResMgrImp.Start();
             if (!LoadFromBundle)
@@ -86,6 +94,10 @@ namespace BelraVex
                 ResMgrImp.CompressedLoad = false;
             }
             ResMgrImp.SetLoadingLevel(RESOURCE_LOADING_LEVEL.NORMAL);
+            // In bundle mode this starts reading the bundle map (an error reaches
+            // UEMainFrame.OnInitDLCError); otherwise the resources are ready at once.
+            ResMgrImp.InitResourceMan();
+
             SceneImp = new UEScene();
             EffectMan = new UEEffectMan();
             UEAttackActionMan = new UEAttackActionMan();
@@ -97,7 +109,7 @@ namespace BelraVex
         /// <summary>
         /// Per-frame work of the engine layer.
         /// </summary>
-        public static void Update()
+        void Update()
         {
             msRealTime.Tick();
             if (ResMgrImp != null)
@@ -125,7 +137,7 @@ namespace BelraVex
         /// <summary>
         /// Per-frame work after every Update.
         /// </summary>
-        public static void LateUpdate()
+        void LateUpdate()
         {
             if (SceneImp != null)
             {
@@ -159,6 +171,10 @@ namespace BelraVex
             {
                 ResMgrImp.Release();
                 ResMgrImp = null;
+            }
+            if (Root != null)
+            {
+                Destroy(Root);
             }
             Root = null;
         }
