@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Quest list dialog: the main quest first, then side quests whose reward can be claimed, then the

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UEngine;
-using UnityEngine.UI;
 
 public class DlgFeederTaskCell : DlgScrollCell
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Grid cell that forwards clicks and long presses to its parent view by Index, staggers its entry

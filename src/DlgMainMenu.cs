@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UELib;
 using UEUtils = UELib.Utils;
-using UnityEngine.UI;
 
 /// <summary>
 /// class DlgMainMenu

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Marks chosen widgets so that NGUIMath content bounds leave them out, keeping them from changing
