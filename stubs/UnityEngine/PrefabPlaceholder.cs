@@ -9,7 +9,8 @@ namespace UnityEngine
     internal static class PrefabPlaceholder
     {
         const int kMaxDepth = 4;
-        static readonly Dictionary<string, Type> sTypes = new Dictionary<string, Type>();
+        static Dictionary<string, Type> sTypes;
+        static int sAssemblyCount;
 
         // The MonoBehaviour class named by the last segment of an asset path ('/', '\\' or '&' separated).
         internal static Type FindBehaviourType(string path)
@@ -18,10 +19,17 @@ namespace UnityEngine
             string last = parts[parts.Length - 1];
             int dot = last.LastIndexOf('.');
             if (dot > 0) last = last.Substring(0, dot);
-            if (last.Length == 0) return null;
             Type found;
-            if (sTypes.TryGetValue(last, out found)) return found;
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            return Index().TryGetValue(last, out found) ? found : null;
+        }
+
+        // MonoBehaviour classes of the loaded assemblies by name (the first one found wins).
+        static Dictionary<string, Type> Index()
+        {
+            Assembly[] all = AppDomain.CurrentDomain.GetAssemblies();
+            if (sTypes != null && all.Length == sAssemblyCount) return sTypes;
+            Dictionary<string, Type> index = new Dictionary<string, Type>();
+            foreach (Assembly a in all)
             {
                 if (a.IsDynamic) continue;
                 Type[] types;
@@ -35,16 +43,15 @@ namespace UnityEngine
                 }
                 foreach (Type t in types)
                 {
-                    if (t.Name == last && !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(MonoBehaviour).IsAssignableFrom(t))
+                    if (!t.IsAbstract && !t.IsGenericTypeDefinition && typeof(MonoBehaviour).IsAssignableFrom(t) && !index.ContainsKey(t.Name))
                     {
-                        found = t;
-                        break;
+                        index[t.Name] = t;
                     }
                 }
-                if (found != null) break;
             }
-            if (found != null) sTypes[last] = found;
-            return found;
+            sTypes = index;
+            sAssemblyCount = all.Length;
+            return index;
         }
 
         // A GameObject asset carrying that class, its serialized object fields filled; null when no class has the name.

@@ -175,14 +175,11 @@ namespace UnityEngine
             {
                 o = new AnimationClip();
             }
-            else if (ext == ".prefab")
-            {
-                o = PrefabPlaceholder.Build(name);
-                if (o == null) o = new GameObject(name, true);
-            }
             else
             {
-                o = new TextAsset(File.ReadAllBytes(file));
+                // A prefab (or other object file): its layout is not read, the placeholder stands for it.
+                o = PrefabPlaceholder.Build(name);
+                if (o == null) o = new GameObject(name, true);
             }
             if (o == null) return null;
             o.name = name;
