@@ -60,10 +60,15 @@ namespace UnityEngine
             bool wasActive = mGameObject.activeInHierarchy;
             if (mParent != null) mParent.mChildren.Remove(this);
             mParent = p;
+            bool joined = false;
             if (p != null)
             {
                 p.mChildren.Add(this);
-                if (p.mGameObject.mIsAsset != mGameObject.mIsAsset && !p.mGameObject.mIsAsset) Engine.MoveIntoScene(mGameObject);
+                if (mGameObject.mIsAsset && !p.mGameObject.mIsAsset)
+                {
+                    Engine.MoveIntoScene(mGameObject);
+                    joined = true;
+                }
             }
             if (worldPositionStays)
             {
@@ -74,7 +79,15 @@ namespace UnityEngine
             }
             hasChanged = true;
             bool nowActive = mGameObject.activeInHierarchy;
-            if (wasActive != nowActive) Engine.HierarchyActiveChanged(mGameObject, nowActive);
+            // An asset object put under a scene object joins the scene and wakes up there.
+            if (joined)
+            {
+                if (nowActive) Engine.HierarchyActiveChanged(mGameObject, true);
+            }
+            else if (wasActive != nowActive)
+            {
+                Engine.HierarchyActiveChanged(mGameObject, nowActive);
+            }
         }
 
         static float SafeDiv(float a, float b) { return b == 0f ? a : a / b; }
