@@ -1,30 +1,86 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgChatOutputCell: the members the code calls on it.
+/// One chat line: the player's own messages in the self label, others' in the other label, each
+/// prefixed with the channel name.
 /// </summary>
 public class DlgChatOutputCell : DlgGridCell
 {
-    public BgLabelOther BgLabelOther;
+    public DlgBgLabel BgLabelSelf;
+    public DlgBgLabel BgLabelOther;
 
-    public bool mMsg;
+    protected ChatMsg mMsg;
+    protected string mChannelName;
 
-    public object mChannelName;
-
-    public object GetSelfName()
+    public ChatMsg GetMsg()
     {
-        throw new NotImplementedException();
+        return mMsg;
     }
 
-    public BgLabelSelf BgLabelSelf;
+    public virtual void Init(ChatMsg msg)
+    {
+        mMsg = msg;
+        if (msg == null)
+        {
+            return;
+        }
+        mChannelName = UEChatMan.GetChannelName(msg.channel);
+        if (BgLabelSelf != null)
+        {
+            BgLabelSelf.Show(msg.isFromSelf);
+        }
+        if (BgLabelOther != null)
+        {
+            BgLabelOther.Show(!msg.isFromSelf);
+        }
+        if (msg.isFromSelf)
+        {
+            SetSelfContent();
+        }
+        else
+        {
+            SetOtherContent();
+        }
+    }
 
-    public object SetOtherContent;
+    protected virtual string GetSelfName()
+    {
+        return mMsg != null ? mMsg.GetShowPlayerName(false, true) : null;
+    }
 
-    public object SetSelfContent;
+    protected virtual void SetSelfContent()
+    {
+        if (mMsg != null && BgLabelSelf != null)
+        {
+            BgLabelSelf.SetText(mChannelName + GetSelfName() + ":" + mMsg.msg);
+        }
+    }
 
-    public object OnClickPlayerNameLink;
+    protected virtual void SetOtherContent()
+    {
+        if (mMsg != null && BgLabelOther != null)
+        {
+            BgLabelOther.SetText(mChannelName + mMsg.playerName + ":" + mMsg.msg);
+        }
+    }
 
-    public object OnClickNoLinkArea;
+    /// <summary>
+    /// A click on the sender's name.
+    /// </summary>
+    protected virtual void OnClickPlayerNameLink()
+    {
+    }
+
+    /// <summary>
+    /// A click on the line outside any link.
+    /// </summary>
+    protected virtual void OnClickNoLinkArea()
+    {
+    }
+
+    public override void OnClickCell()
+    {
+        base.OnClickCell();
+        OnClickNoLinkArea();
+    }
 }

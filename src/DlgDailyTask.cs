@@ -1,14 +1,11 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
-/// DlgDailyTask: the members the code calls on it.
+/// The daily task dialog.
 /// </summary>
-public class DlgDailyTask : DlgPanel
+public class DlgDailyTask : DlgDatelyTaskBase
 {
-    public void RefreshData(UETaskUIMan.TASK_DATELY_TYPE daily = default)
+    public override void OnShow()
     {
-        throw new NotImplementedException();
+        base.OnShow();
+        RefreshData(UETaskUIMan.TASK_DATELY_TYPE.Daily);
     }
 }

@@ -1,13 +1,33 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
+using GNET;
+using GNET.Rpcdata;
 
 /// <summary>
-/// DlgRankCell: the members the code calls on it.
+/// A ranking row: rank number and name; the list sets the alternating backgrounds Back1/Back2.
 /// </summary>
 public class DlgRankCell : DlgGridCell
 {
-    public object Back1;
+    public UILabel rankLabel;
+    public UILabel nameLabel;
+    public UnityEngine.GameObject Back1;
+    public UnityEngine.GameObject Back2;
 
-    public object Back2;
+    protected TopItem mData;
+    protected int mRank;
+
+    /// <summary>
+    /// Shows the row's rank (1-based) and name.
+    /// </summary>
+    public virtual void Init(TopItem data, int rank)
+    {
+        mData = data;
+        mRank = rank;
+        if (rankLabel != null)
+        {
+            rankLabel.text = rank.ToString();
+        }
+        if (nameLabel != null && data != null)
+        {
+            nameLabel.text = UEDataUtil.UnmarshalString(data.name);
+        }
+    }
 }

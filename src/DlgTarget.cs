@@ -1,35 +1,98 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgTarget: the members the code calls on it.
+/// The selected target's frame: HP bar, break (shield) bar and the target's skill casting bar.
 /// </summary>
-public class DlgTarget : DlgPanel
+public class DlgTarget : DlgChild
 {
-    public object _hpBar;
+    public DlgHPProgress _hpBar;
+    public UISlider _breakValue;
+    public UISlider _skillProgress;
+    public UILabel _skillName;
 
+    /// <summary>
+    /// Set while the frame switches to another target (the HP tween is then not played).
+    /// </summary>
     public bool ChangeTarget;
 
-    public bool _breakValue;
+    private bool mSkillForward;
+    private float mSkillTotal;
+    private float mSkillCurrent;
+    private bool mSkillRunning;
 
-    public void ShowSkillProgress(bool forward, float totalTime, float currentTime, string skillName)
+    /// <summary>
+    /// Shows the casting bar: it fills (forward) or empties over totalTime, currentTime already
+    /// gone.
+    /// </summary>
+    public virtual void ShowSkillProgress(bool forward, float totalTime, float currentTime, string skillName)
+    {
+        mSkillForward = forward;
+        mSkillTotal = totalTime;
+        mSkillCurrent = currentTime;
+        mSkillRunning = true;
+        if (_skillName != null)
+        {
+            _skillName.text = skillName;
+        }
+        if (_skillProgress != null)
+        {
+            _skillProgress.gameObject.SetActive(true);
+        }
+        UpdateSkillProgress();
+    }
+
+    public virtual void HideSkillProgress()
+    {
+        mSkillRunning = false;
+        if (_skillProgress != null)
+        {
+            _skillProgress.gameObject.SetActive(false);
+        }
+    }
+
+    public virtual void InterruptSkill()
+    {
+        HideSkillProgress();
+    }
+
+    public float GetSkillProgress()
+    {
+        if (mSkillTotal <= 0f)
+        {
+            return 1f;
+        }
+        float f = Mathf.Clamp01(mSkillCurrent / mSkillTotal);
+        return mSkillForward ? f : 1f - f;
+    }
+
+    private void UpdateSkillProgress()
+    {
+        if (_skillProgress != null)
+        {
+            _skillProgress.value = GetSkillProgress();
+        }
+    }
+
+    /// <summary>
+    /// Refreshes the frame from the target NPC's current state.
+    /// </summary>
+    protected virtual void UpdateTargetNpc(long iTargetID)
     {
         throw new NotImplementedException();
     }
 
-    public void HideSkillProgress()
+    protected override void Tick()
     {
-        throw new NotImplementedException();
-    }
-
-    public void InterruptSkill()
-    {
-        throw new NotImplementedException();
-    }
-
-    public void UpdateTargetNpc(long iTargetID)
-    {
-        throw new NotImplementedException();
+        base.Tick();
+        if (mSkillRunning)
+        {
+            mSkillCurrent += Time.deltaTime;
+            UpdateSkillProgress();
+            if (mSkillCurrent >= mSkillTotal)
+            {
+                HideSkillProgress();
+            }
+        }
     }
 }

@@ -1,14 +1,18 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
-/// DlgTargetMain: the members the code calls on it.
+/// Holds the target frames (normal and boss); the shown one is the current target's.
 /// </summary>
 public class DlgTargetMain : DlgPanel
 {
     public DlgTarget GetCurTarget()
     {
-        throw new NotImplementedException();
+        DlgTarget[] targets = UEMonoTools.GetComponentsInChildren<DlgTarget>(gameObject, true, false);
+        for (int i = 0; i < targets.Length; i++)
+        {
+            if (targets[i] != null && targets[i].IsShow())
+            {
+                return targets[i];
+            }
+        }
+        return null;
     }
 }
