@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 //洗练或者涂抹常规属性的选择cell
 public class DlgEquipPolishCell : DlgTabCell

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Equipment upgrade panel. The left grid lists equipped slots. The centre shows stars, current and

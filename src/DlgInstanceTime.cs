@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Linq;
-using Protocol;
 using GameClient;
 
 public class DlgInstanceTime : DlgChild
