@@ -9,14 +9,14 @@ public class RESURRECT_TIME_CONFIG : DATA_CONFIG
     public float resurrect_free_hp_recover;
     public class Resurrect
     {
-        public int resurrect_item_tid;
+        public uint resurrect_item_tid;
         public int resurrect_item_num;
         public int resurrect_cash_price;
         public float resurrect_hp_recover;
 
         public void load_data(BinaryReader br)
         {
-            resurrect_item_tid = br.ReadInt32();
+            resurrect_item_tid = br.ReadUInt32();
             resurrect_item_num = br.ReadInt32();
             resurrect_cash_price = br.ReadInt32();
             resurrect_hp_recover = br.ReadSingle();
