@@ -14,6 +14,14 @@ namespace SkillExpTypes
         public float fight_value;
         public uint[] process_id;
 
+        /// <summary>
+        /// Number of processes the skill plays.
+        /// </summary>
+        public int process_num
+        {
+            get { return process_id != null ? process_id.Length : 0; }
+        }
+
         public override void ReadData(BinaryReader br)
         {
             base.ReadData(br);
