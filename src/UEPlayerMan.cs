@@ -53,6 +53,29 @@ public class UEPlayerMan : UEManager
         return player;
     }
 
+    /// <summary>
+    /// A player came into sight (born: it entered the world here, not just the host's sight).
+    /// </summary>
+    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfo.InfoInfo info)
+    {
+        throw new NotImplementedException();
+    }
+
+    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfoList.InfoListInfo info)
+    {
+        throw new NotImplementedException();
+    }
+
+    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerEnterSlice.InfoInfo info)
+    {
+        throw new NotImplementedException();
+    }
+
+    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerEnterWorld.PlayerInfoInfo info, bool born)
+    {
+        throw new NotImplementedException();
+    }
+
     public override void Tick(uint deltime)
     {
         foreach (KeyValuePair<long, UEElsePlayer> p in mDictPlayer)

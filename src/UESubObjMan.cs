@@ -30,6 +30,14 @@ public class UESubObjMan : UEManager
         return obj;
     }
 
+    /// <summary>
+    /// A sub-object came into sight (born: it was just made) at the real time enterTime.
+    /// </summary>
+    public void SubObjEnter(int info, bool born, float enterTime)
+    {
+        throw new System.NotImplementedException();
+    }
+
     public override void Tick(uint deltime)
     {
         foreach (KeyValuePair<long, UESubObj> p in mDictSubObj)
