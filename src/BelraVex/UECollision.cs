@@ -12,6 +12,12 @@ namespace BelraVex
         /// </summary>
         public static bool RayTrace(Vector3 origin, Vector3 dir, float dist, out UETraceRt trace, int mask)
         {
+            trace = new UETraceRt();
+            // Without the map's collision data there is nothing to hit.
+            if (BelraVexRoot.Scene == null || !BelraVexRoot.Scene.CollisioinMan.HasSceneData)
+            {
+                return false;
+            }
             throw new System.NotImplementedException();
         }
 
@@ -20,6 +26,13 @@ namespace BelraVex
         /// </summary>
         public static void ObjectGroundMove(GNETSKILL.ObjectMoveCD param)
         {
+            // Without the map's collision data there is no ground to follow: the object moves
+            // straight along its direction.
+            if (BelraVexRoot.Scene == null || !BelraVexRoot.Scene.CollisioinMan.HasSceneData)
+            {
+                param.Pos = param.Pos + param.Dir * (param.Velocity * param.TimeSec);
+                return;
+            }
             throw new System.NotImplementedException();
         }
     }

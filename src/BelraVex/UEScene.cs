@@ -70,6 +70,11 @@ namespace BelraVex
         /// </summary>
         public bool CheckPass(UEActorEntity entity, Vector3 from, Vector3 to)
         {
+            // Without the map's collision data nothing stands in the way.
+            if (!CollisioinMan.HasSceneData)
+            {
+                return true;
+            }
             throw new NotImplementedException();
         }
 
