@@ -4,8 +4,7 @@ namespace BelraVex
 {
     /// <summary>
     /// One sound or music on an AudioSource: waits for its clip asset, plays (fading in when
-    /// asked), fades out, and finishes. Channels key clips by the name's hash, so the hash code of
-    /// a clip is its name's.
+    /// asked), fades out, and finishes.
     /// </summary>
     public class UEAudioClip
     {
@@ -36,16 +35,6 @@ namespace BelraVex
         /// The object made for a one-shot sound at a position; destroyed when the clip stops.
         /// </summary>
         public GameObject AudioSourceObj { get; set; }
-
-        public override int GetHashCode()
-        {
-            return ClipName.GetHashCode();
-        }
-
-        public override bool Equals(object obj)
-        {
-            return ReferenceEquals(this, obj);
-        }
 
         /// <summary>
         /// Starts the loaded clip; a clip waiting for its fade-in starts the fade.
