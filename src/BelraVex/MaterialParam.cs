@@ -27,20 +27,12 @@ namespace BelraVex
 
         public virtual bool Load(UEBinaryFile fs, uint version)
         {
-            MatType = (UEMaterialType)fs.Reader.ReadInt32();
-            Continued = fs.Reader.ReadBoolean();
-            ReStart = fs.Reader.ReadBoolean();
-            TotalTime = fs.Reader.ReadSingle();
-            return true;
+            throw new System.NotImplementedException();
         }
 
         public virtual bool Save(UEBinaryFile fs)
         {
-            fs.Writer.Write((int)MatType);
-            fs.Writer.Write(Continued);
-            fs.Writer.Write(ReStart);
-            fs.Writer.Write(TotalTime);
-            return true;
+            throw new System.NotImplementedException();
         }
 
         /// <summary>

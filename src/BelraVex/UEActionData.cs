@@ -13,14 +13,17 @@ namespace BelraVex
 
         public UEActionType ActionType { get; private set; }
 
+        /// <summary>
+        /// Reads the base data that comes before a subclass's fields.
+        /// </summary>
         public virtual bool Load(UEBinaryFile fs, uint version)
         {
-            return fs != null && (object)fs.Reader != null;
+            throw new System.NotImplementedException();
         }
 
         public virtual bool Save(UEBinaryFile fs)
         {
-            return fs != null && (object)fs.Writer != null;
+            throw new System.NotImplementedException();
         }
 
         /// <summary>

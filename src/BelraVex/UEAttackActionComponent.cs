@@ -111,16 +111,17 @@ namespace BelraVex
             return true;
         }
 
+        /// <summary>
+        /// Writes the base data that comes before a subclass's fields.
+        /// </summary>
         internal virtual bool Save(UEBinaryFile fs)
         {
-            EditSLBinary.SaveString(fs, _Sound.SoundPath);
-            return true;
+            throw new System.NotImplementedException();
         }
 
         internal virtual bool Load(UEBinaryFile fs, uint version)
         {
-            _Sound.SoundPath = EditSLBinary.LoadString(fs);
-            return true;
+            throw new System.NotImplementedException();
         }
     }
 }
