@@ -398,7 +398,7 @@ namespace BelraVex
 
         /// <summary>
         /// Adds an effect bound to this entity (to the transform the parameter names, or the
-        /// entity itself); returns the effect's id for RemoveEffect.
+        /// entity itself); returns the effect's id (its use mask).
         /// </summary>
         public long AddEffect(EffectParam param)
         {
@@ -409,16 +409,6 @@ namespace BelraVex
             }
             mDicEffect[effect.UseMask] = effect;
             return effect.UseMask;
-        }
-
-        public void RemoveEffect(long id)
-        {
-            UEEffect effect;
-            if (mDicEffect.TryGetValue(id, out effect))
-            {
-                mDicEffect.Remove(id);
-                BelraVexRoot.EffectMan.CacheEffect(effect.PathName, id);
-            }
         }
 
         internal virtual void Update()
@@ -449,6 +439,14 @@ namespace BelraVex
             mDestroyed = true;
             base.OnDestroy();
             MaterialMan.OnDestroy();
+            // The effects bound to the entity go with it.
+            if (BelraVexRoot.EffectMan != null)
+            {
+                foreach (KeyValuePair<long, UEEffect> each in mDicEffect)
+                {
+                    BelraVexRoot.EffectMan.CacheEffect(each.Value.PathName, each.Key);
+                }
+            }
             mDicEffect.Clear();
             if (mGameObject != null)
             {
