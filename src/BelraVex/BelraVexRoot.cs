@@ -4,11 +4,11 @@ using UnityEngine;
 namespace BelraVex
 {
     /// <summary>
-    /// Root of the engine layer: one component (Root, on the start's object) owns the resource
-    /// manager, the scene, the camera, the sound and effect managers, and drives them each frame;
-    /// the game reaches them through the static members.
+    /// Root of the engine layer: one instance (Root) owns the resource manager, the scene, the
+    /// camera, the sound and effect managers; the start drives them each frame (Update,
+    /// LateUpdate) and the game reaches them through the static members.
     /// </summary>
-    public class BelraVexRoot : MonoBehaviour
+    public class BelraVexRoot
     {
         static UERealTime msRealTime = new UERealTime();
 
@@ -75,18 +75,13 @@ namespace BelraVex
         /// actions, sound and camera. Outside bundle mode the resource manager serves assets from
         /// the Resources folder, uncompressed.
         /// </summary>
-        public static BelraVexRoot Init(GameObject owner = null)
+        public static BelraVexRoot Init()
         {
             if (Root != null)
             {
                 return Root;
             }
-            if (owner == null)
-            {
-                owner = new GameObject("BelraVexRoot");
-                DontDestroyOnLoad(owner);
-            }
-            Root = owner.AddComponent<BelraVexRoot>();
+            Root = new BelraVexRoot();
             ResMgrImp = new UEResourceMan();
             ResMgrImp.Start();
             if (!LoadFromBundle)
@@ -94,9 +89,6 @@ namespace BelraVex
                 ResMgrImp.CompressedLoad = false;
             }
             ResMgrImp.SetLoadingLevel(RESOURCE_LOADING_LEVEL.NORMAL);
-            // In bundle mode this starts reading the bundle map (an error reaches
-            // UEMainFrame.OnInitDLCError); otherwise the resources are ready at once.
-            ResMgrImp.InitResourceMan();
 
             SceneImp = new UEScene();
             EffectMan = new UEEffectMan();
@@ -109,7 +101,7 @@ namespace BelraVex
         /// <summary>
         /// Per-frame work of the engine layer.
         /// </summary>
-        void Update()
+        public static void Update()
         {
             msRealTime.Tick();
             if (ResMgrImp != null)
@@ -137,7 +129,7 @@ namespace BelraVex
         /// <summary>
         /// Per-frame work after every Update.
         /// </summary>
-        void LateUpdate()
+        public static void LateUpdate()
         {
             if (SceneImp != null)
             {
@@ -171,10 +163,6 @@ namespace BelraVex
             {
                 ResMgrImp.Release();
                 ResMgrImp = null;
-            }
-            if (Root != null)
-            {
-                Destroy(Root);
             }
             Root = null;
         }
