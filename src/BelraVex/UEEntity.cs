@@ -83,13 +83,17 @@ namespace BelraVex
             set { SetParent(value); }
         }
 
+        /// <summary>
+        /// Position in the world, or relative to the parent when the entity has one (an effect on
+        /// a bind point sits at its offset from it).
+        /// </summary>
         public Vector3 Position
         {
             get
             {
                 if (mGameObject != null)
                 {
-                    return mGameObject.transform.position;
+                    return mParent != null ? mGameObject.transform.localPosition : mGameObject.transform.position;
                 }
                 return mPosition;
             }
@@ -98,18 +102,28 @@ namespace BelraVex
                 mPosition = value;
                 if (mGameObject != null)
                 {
-                    mGameObject.transform.position = value;
+                    if (mParent != null)
+                    {
+                        mGameObject.transform.localPosition = value;
+                    }
+                    else
+                    {
+                        mGameObject.transform.position = value;
+                    }
                 }
             }
         }
 
+        /// <summary>
+        /// Rotation in the world, or relative to the parent when the entity has one.
+        /// </summary>
         public Quaternion Rotation
         {
             get
             {
                 if (mGameObject != null)
                 {
-                    return mGameObject.transform.rotation;
+                    return mParent != null ? mGameObject.transform.localRotation : mGameObject.transform.rotation;
                 }
                 return mRotation;
             }
@@ -118,7 +132,14 @@ namespace BelraVex
                 mRotation = value;
                 if (mGameObject != null)
                 {
-                    mGameObject.transform.rotation = value;
+                    if (mParent != null)
+                    {
+                        mGameObject.transform.localRotation = value;
+                    }
+                    else
+                    {
+                        mGameObject.transform.rotation = value;
+                    }
                 }
             }
         }
