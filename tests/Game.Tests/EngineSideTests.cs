@@ -90,6 +90,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BundleModeLoadsAnAssetFromItsBundleUnderUpdate()
+        {
+            BelraVexRoot.Release();
+            UEPlatform.Platform.CurResLoadType = RES_LOAD_TYPE.RESLOAD_FROM_BUNDLE;
+            // A bundle is a file with its assets in the folder of the same name beside it.
+            string dir = BelraVexFileUtil.BUNDLE_DIRECTORY;
+            Directory.CreateDirectory(Path.Combine(dir, "enginetest"));
+            File.WriteAllText(Path.Combine(dir, "enginetest.bundle"), string.Empty);
+            File.WriteAllText(Path.Combine(dir, "enginetest", "engine_c.txt"), "c");
+            UEBundleInfoMap map = new UEBundleInfoMap();
+            map.RegisterBundleName("Assets&Resources&Config&engine_c.txt", "enginetest.bundle");
+            Assert.True(map.SaveToPath(dir + UEBundleInfoMap.BUNDLE_INFO_NAME, UEResourceDef.BUNDLE_VERSION));
+
+            BelraVexRoot.Init();
+            Assert.True(BelraVexRoot.ResMgr.InitResourceMan());
+            TextAsset c = BelraVexRoot.ResMgr.GetAsset("Config&engine_c") as TextAsset;
+            Assert.NotNull(c);
+            Assert.Equal("c", c.text);
+            Assert.Equal("enginetest.bundle", BelraVexRoot.ResMgr.GetBundleName("Config&engine_c"));
+
+            BelraVexRoot.Release();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void EmptyNameIsRefusedWithoutCallingBack()
         {
             bool called = false;
