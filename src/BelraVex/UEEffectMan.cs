@@ -79,6 +79,12 @@ namespace BelraVex
             List<UEEffect> effects = new List<UEEffect>(mDicEffect.Values);
             for (int i = 0; i < effects.Count; i++)
             {
+                // An effect whose resource could not load is done.
+                if (effects[i].ResStatus == ResStatus.FAILED)
+                {
+                    CacheEffect(effects[i].PathName, effects[i].UseMask);
+                    continue;
+                }
                 effects[i].Update();
             }
         }
