@@ -1,0 +1,5 @@
+/// <summary>State of an arena ticket.</summary>
+public enum ARENA_TICKET_STATUS
+{
+    OUT = 0,
+}

@@ -1,0 +1,6 @@
+/// <summary>Bind mode of the host.</summary>
+public enum EBindStatus
+{
+    NoBind = 0,
+    Bind = 1,
+}

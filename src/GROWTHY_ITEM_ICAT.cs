@@ -1,0 +1,5 @@
+/// <summary>Tag of a growth log event; its name is what the log sends.</summary>
+public enum GROWTHY_ITEM_ICAT
+{
+    SKILL = 0,
+}

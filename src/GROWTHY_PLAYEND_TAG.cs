@@ -1,0 +1,6 @@
+/// <summary>Tag of a growth log event; its name is what the log sends.</summary>
+public enum GROWTHY_PLAYEND_TAG
+{
+    MAP_ENTER = 0,
+    PLAYEND = 1,
+}

@@ -1,0 +1,5 @@
+/// <summary>Help events by trigger.</summary>
+public enum HelpTriggerType
+{
+    HTT_GET_ITEM = 1,
+}

@@ -1,0 +1,19 @@
+/// <summary>Class of an inventory item.</summary>
+public enum IVTR_ITEMCLASS
+{
+    ICID_INVALID = -1,
+    ICID_EQUIP = 0,
+    ICID_GEM = 1,
+    ICID_EQUIPSOUL = 2,
+    ICID_RANDOM_EQUIPSOUL = 3,
+    ICID_EQUIPMATERIAL = 4,
+    ICID_EQUIPSHARD = 5,
+    ICID_GIFTBAG = 6,
+    ICID_LOTTERY = 7,
+    ICID_ITEM_TASKTRIGGER = 8,
+    ICID_MILITARY_MEDAL = 9,
+    ICID_MINIONMATERIAL = 10,
+    ICID_MOUNTEQUIP = 11,
+    ICID_SERVANT_EQUIP = 12,
+    ICID_SERVANTSTONE = 13,
+}

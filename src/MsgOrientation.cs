@@ -1,0 +1,6 @@
+/// <summary>Direction of a private chat message.</summary>
+public enum MsgOrientation
+{
+    IN = 0,
+    OUT = 1,
+}

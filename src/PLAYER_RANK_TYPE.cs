@@ -1,0 +1,25 @@
+/// <summary>Ranking lists of players.</summary>
+public enum PLAYER_RANK_TYPE
+{
+    RANK_PLAYER = 0,
+    RANK_ZHANSHI = 1,
+    RANK_MOZHE = 2,
+    RANK_YISHI = 3,
+    RANK_CIKE = 4,
+    RANK_JIULI = 5,
+    RANK_MANS = 6,
+    RANK_WUQI = 7,
+    RANK_TIANGEDAI = 8,
+    RANK_QICHONG = 9,
+    RANK_WINGS = 10,
+    RANK_SERVANT = 11,
+    RANK_HORCRUX = 12,
+    RANK_MILITARY_TITLE = 13,
+    RANK_ALLON = 14,
+    RANK_TOWER_WUQI = 15,
+    RANK_TOWER_TIANGEDAI = 16,
+    RANK_TOWER_QICHONG = 17,
+    RANK_TOWER_WINGS = 18,
+    RANK_TOWER_SERVANT = 19,
+    RANK_TOWER_HORCRUX = 20,
+}

@@ -1,0 +1,5 @@
+/// <summary>Kind of a return-honor row.</summary>
+public enum ReturnHonorType
+{
+    WeekView = 1,
+}

@@ -1,0 +1,6 @@
+/// <summary>Social ranking lists.</summary>
+public enum SOCIAL_RANK_TYPE
+{
+    RANK_FLOWER_GIVE = 0,
+    RANK_FLOWER_RECV = 1,
+}

@@ -1,0 +1,5 @@
+/// <summary>Ids of the id-allocating managers.</summary>
+public enum UEMANAGERID
+{
+    HOMEFURNITURE = 1,
+}
