@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UEHostDef
+{
+    public enum ATTRIB_PROF
+    {
+        MAX,
+    }
+
+    public class HostBaseProp
+    {
+        public int def;
+        public int dmg_high;
+        public int dmg_low_high;
+        public int evade;
+        public int hit;
+        public int max_hp;
+    }
+
+    public class HostProp
+    {
+        public bool IsInited;
+        public int agility;
+        public int armor;
+        public int attack;
+        public int attack_master;
+        public int attack_resist;
+        public int belief;
+        public int block;
+        public int constitution;
+        public int critDmgRatio;
+        public int critRate;
+        public int def;
+        public int directDmgRate;
+        public int dmgHigh;
+        public int dmgLow;
+        public int dmgRatio;
+        public int expAddon;
+        public int flySpeed;
+        public int fortitude;
+        public int healAddon;
+        public int hpGen;
+        public int impairCritDmgRatio;
+        public int impairCritRate;
+        public int impale;
+        public int intelligence;
+        public int luckDmgRate;
+        public int luckHealRate;
+        public int master;
+        public int maxXP;
+        public int mountSpeed;
+        public int mpGen;
+        public int propDef;
+        public int propDmg;
+        public int resist;
+        public int rout;
+        public int runSpeed;
+        public int specDamage;
+        public int specDefense;
+        public int strength;
+        public int xpGen;
+    }
+
+    public enum ReputationIndex
+    {
+        PLAYER_FEATS,
+        PLAYER_MILITARY_EXPLOIT,
+        PLAYER_REPU_ADVENTURE_LEVEL,
+        PLAYER_REPU_CONTRIBUTION,
+        PLAYER_REPU_EFFORT_ALL,
+    }
+
+    public class SpecialBaseProp
+    {
+        public int def;
+        public int dmg;
+        public int max_hp;
+    }
+}

@@ -1,0 +1,419 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UEHostPlayer : UEPlayer
+{
+    /// <summary>
+    /// Why another player can or cannot be attacked.
+    /// </summary>
+    public enum REASON
+    {
+        NONE = 0,
+    }
+
+    /// <summary>
+    /// The gathering the host is doing.
+    /// </summary>
+    public class GatherInfo
+    {
+        public UECounter cntStart = new UECounter();
+        public bool isGathering;
+    }
+
+    /// <summary>
+    /// The furniture the host interacts with in a home.
+    /// </summary>
+    public class FurnitureInteractInfo
+    {
+        public int hangInteractId;
+        public bool mInInteraction;
+
+        public bool isInFurnitureInteraction()
+        {
+            return mInInteraction;
+        }
+    }
+
+    /// <summary>
+    /// Casts the host's skills: checks the target and sends the cast.
+    /// </summary>
+    public class SkillHandler
+    {
+        UEHostPlayer mHost;
+
+        public SkillHandler(UEHostPlayer host)
+        {
+            mHost = host;
+        }
+
+        public bool CastSkill(int idSkill, bool combo, int comboIndex, bool showHint)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool CanSkillTouchTarget(UESkill skill, UEObject target, bool tracing = false)
+        {
+            throw new NotImplementedException();
+        }
+
+        public long AutoSelectTarget()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DoSkillTraceCast(UESkill skill, UEObject target)
+        {
+            throw new NotImplementedException();
+        }
+    }
+
+    public E_BIND_MODE BindMode;
+    public bool BornInSight;
+    public int Branch;
+    public bool CanDo(UEHostPlayer.CANDO_WORK a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public UEIvtrEquip.EQUIP_STATE CanUseEquipment(UEIvtrEquip a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ChangeLine(int a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public UECounter CntPrepareFighting = new UECounter();
+    public void CorrectPathMove(int a0, int a1, int a2)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int CurHP;
+    public int CurMP;
+    public bool DieInSight;
+    public bool DoHaveBuff(uint a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void EndFurnitureInteraction()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void EnterPrepareFighting()
+    {
+        throw new NotImplementedException();
+    }
+
+    public uint[] Equips;
+    public UEHostDef.HostProp ExtProp;
+    public UEHostFSM FSM;
+    public int Fatigue;
+    public int FatigueClearTimes;
+    public bool Fighting;
+    public uint Flowers;
+    public GatherInfo GatherParam = new GatherInfo();
+    public void GetActiveEntity(bool a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public BuffInfo GetBuffInfo(uint a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public byte GetCurEmotionSet()
+    {
+        throw new NotImplementedException();
+    }
+
+    public sbyte GetCurPKMask()
+    {
+        throw new NotImplementedException();
+    }
+
+    public UELeague GetLeague()
+    {
+        throw new NotImplementedException();
+    }
+
+    public int GetLeagueID()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void GetMoveSpeed()
+    {
+        throw new NotImplementedException();
+    }
+
+    public int GetReputaionByIndex(UEHostDef.ReputationIndex a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public uint GetServServantShapeID()
+    {
+        throw new NotImplementedException();
+    }
+
+    public uint GetWeaponID(bool a0 = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void HandleTeamDungeonError(GNET.NET_ERROR a0, long a1, int a2, int a3)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Healed(long a0, int a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int HelpSacrificeTime;
+    public uint HorcruxId;
+    public UEHostDef.HostBaseProp HostBaseProp;
+    public bool InFreePVP;
+    public bool InQTEState;
+    public bool InSanctuary;
+    public void Init(UEGSS2CSelfInfo a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsAutoMoving()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsAutoTracing()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsDead()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsEnemyElsePlayer(UEElsePlayer a0, out UEHostPlayer.REASON a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsEnemyNPC(UENPC a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsInExpSpeedUp()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsInLeagueWarState()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsInParade()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsPathMoving()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsResReady(BelraVex.UEMODEL_TYPE a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsTracingMine()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsUsingShapedSkill()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Killed(long a0, bool a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool LeavePrepareFighting()
+    {
+        throw new NotImplementedException();
+    }
+
+    public List<BuffInfo> LstBuffInfo;
+    public int MaxActiveEffectLvl;
+    public int MaxEffectLvl;
+    public long MaxHP;
+    public int MaxMP;
+    public BelraVex.UEActorEntity MountEntity;
+    public void NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnAllDataReady()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnCmdQteNotify(UEGSS2CPlayerQTENotify a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnEnterWorld()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnGSCmdStopSkill(UEGSS2CStopSkill a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnMsgSetExtentProp(UEGSS2COwnExtProp a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnPlayerChangeLine_Re()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnResetHostPosDir(Vector3 a0, Vector3 a1, bool a2)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void PlayStandAction(bool a0, bool a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool PrepareFighting;
+    public void RecordPlayerLevel()
+    {
+        throw new NotImplementedException();
+    }
+
+    public int RenameTime;
+    public int[] Reputation;
+    public int ReputationFlag;
+    public void ResetSanctuary()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Revive(UEGSS2CPlayerRevive a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int Revive_Delay;
+    public int Revive_Times;
+    public int ServerEffectLvl;
+    public int ServerExpRatio;
+    public int ServerStage;
+    public void SetBaseProp(UEGSS2CSelfBaseProp a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetMaxActiveEffectLv(int a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetMaxEffectLv(int a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetPkMask(bool a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetTransporting(bool a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ShowRevive()
+    {
+        throw new NotImplementedException();
+    }
+
+    public UEHostDef.SpecialBaseProp[] SpecialBaseProps;
+    public void StartPathMove(int a0, int a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void StopActionExceptDeath()
+    {
+        throw new NotImplementedException();
+    }
+
+    public long StoreExp;
+    public void UCSelectTarget(long a0, bool a1 = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void UNSelectTarget()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void UpdateEquipSkins(int a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int WingID;
+    public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
+    public bool isRidingMultiMountWithOther()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool is_return_role;
+    public int last_return_time;
+    public SkillHandler skillHandeler;
+    public int skillToCast;
+
+    public enum CANDO_WORK
+    {
+        AUTOMOVE,
+    }
+
+    public enum PRO
+    {
+        Archer,
+        Dancer,
+        Rogue,
+        Warrior,
+        Wizard,
+    }
+}

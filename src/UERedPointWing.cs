@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UERedPointWing : UERedPointBase
+{
+    public override bool CanShow()
+    {
+        throw new NotImplementedException();
+    }
+
+    protected override void SetRedPointBtns()
+    {
+        throw new NotImplementedException();
+    }
+}

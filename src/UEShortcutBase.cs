@@ -1,0 +1,7 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UEShortcutBase
+{
+}

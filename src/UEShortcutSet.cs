@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UEShortcutSet
+{
+    public UEShortcut GetShortcut(int a0, bool a1 = false)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UESkillLeagueMan
+{
+    public bool CanGetLeagueAward()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ChangeLeagueSkillItemNum(LEAGUE_CASTES a0, int a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public LEAGUE_CASTES GetAwardLeagueCaste;
+    public LEAGUE_CASTES GetCurDayLeagueCaste;
+    public int GetCurDayLeagueId;
+    public bool HasGetLeagueAward;
+    public bool Init()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void InitSkillMap(int a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void LearnSkillRe(int a0, int a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetLeagueSkillItemInfo(GNET.Common.Octets a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Tick(uint a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public class LeagueWelfare
+    {
+        public LEAGUE_CASTES GetCaste()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string GetCasteName()
+        {
+            throw new NotImplementedException();
+        }
+
+        public long GetItemCount()
+        {
+            throw new NotImplementedException();
+        }
+
+        public uint GetItemID()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void GetLeagueRepu()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void GetLeftAwardNum()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void GetTotalAwardNum()
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool IsHostWelfare()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

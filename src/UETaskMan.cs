@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UETaskMan
+{
+    public uint GetGroupOrderIDByTaskID(uint a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void GetTaskDesStringByID(uint a0, uint a1 = 0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public string GetTaskDesc(uint a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void GetTaskName(uint a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public string GetTaskNameStringByID(string a0, uint a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void GetTaskTargetTemp(uint a0, int a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public UETaskDef.UETask GetTaskTempByID(uint a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsGroupIDPointToAchievementTask(int a0, ref uint a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int dataVersion;
+    public int version;
+}
