@@ -69,7 +69,7 @@ public class UEHostApocalypseMaze
         throw new NotImplementedException();
     }
 
-    public void GetMoveGridInfos(int a0)
+    public UEHostApocalypseMaze.GridMoveInfo[] GetMoveGridInfos(int a0)
     {
         throw new NotImplementedException();
     }
@@ -189,6 +189,8 @@ public class UEHostApocalypseMaze
     {
 
         public int curGridIndex;
+        public int curFloor;
+        public long curPlayerHp;
         public List<MazeGridInfo> gridInfos = new List<MazeGridInfo>();
     }
 

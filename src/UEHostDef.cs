@@ -22,6 +22,8 @@ public class UEHostDef
     public class HostProp
     {
         public bool IsInited;
+        public long exp;
+        public int curXP;
         public int agility;
         public int armor;
         public int attack;

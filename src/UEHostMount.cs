@@ -120,7 +120,7 @@ public class UEHostMount
         throw new NotImplementedException();
     }
 
-    public void GetUnlockMountInfo(int a0)
+    public UEHostMount.MountInfo.UnLockMount GetUnlockMountInfo(int a0)
     {
         throw new NotImplementedException();
     }

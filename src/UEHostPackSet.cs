@@ -16,6 +16,13 @@ public class UEHostPackSet
 
     public UEInventory EquipPack;
     public UEInventory Equipment;
+    public bool FindItem(uint a0)
+    {
+        IVTR_TYPE type;
+        int index;
+        return FindItem(a0, out type, out index);
+    }
+
     public bool FindItem(uint a0, out IVTR_TYPE a1, out int a2)
     {
         throw new NotImplementedException();

@@ -118,7 +118,7 @@ public class UEHostPlayer : UEPlayer
     public bool Fighting;
     public uint Flowers;
     public GatherInfo GatherParam = new GatherInfo();
-    public void GetActiveEntity(bool a0)
+    public BelraVex.UEActorEntity GetActiveEntity(bool a0)
     {
         throw new NotImplementedException();
     }

@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UEShortcutBase
+/// <summary>
+/// The shortcut as the shortcut sets hand it out; UEShortcut holds its behaviour.
+/// </summary>
+public class UEShortcutBase : UEShortcut
 {
 }

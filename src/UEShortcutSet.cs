@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UEShortcutSet
 {
-    public UEShortcut GetShortcut(int a0, bool a1 = false)
+    public UEShortcutBase GetShortcut(int a0, bool a1 = false)
     {
         throw new NotImplementedException();
     }

@@ -4,6 +4,13 @@ using UnityEngine;
 
 public class UESkillPassive
 {
+    CHARACTER_CLASS_CONFIG.PASSIVE_SKILL mConfig;
+
+    public UESkillPassive(CHARACTER_CLASS_CONFIG.PASSIVE_SKILL config)
+    {
+        mConfig = config;
+    }
+
     public bool CanUnlockOrUpgrade()
     {
         throw new NotImplementedException();

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UESkillRuneMan
+public class UESkillRuneMan : UESkillRune.UESkillRuneMan
 {
     public int GetDefaultSkillID(int a0, int a1)
     {
@@ -10,11 +10,6 @@ public class UESkillRuneMan
     }
 
     public bool Init()
-    {
-        throw new NotImplementedException();
-    }
-
-    public void LearnSkill(int a0, int a1)
     {
         throw new NotImplementedException();
     }

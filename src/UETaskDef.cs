@@ -6,6 +6,12 @@ public class UETaskDef
 {
     public class ActiveTask
     {
+        public ActiveTask(uint id)
+        {
+            taskTID = id;
+            taskTemp = UEGlobal.GetTaskMan() != null ? UEGlobal.GetTaskMan().GetTaskTempByID(id) : null;
+        }
+
 
 
         public bool DoesTaskHasState(uint a0)
@@ -260,20 +266,23 @@ public class UETaskDef
     {
     }
 
-    public enum ServerNotification
+    /// <summary>
+    /// Why the server sends a task notification (the reason of the task command).
+    /// </summary>
+    public static class ServerNotification
     {
-        TASK_SVR_NOTIFY_CLEAR_FIN_REC,
-        TASK_SVR_NOTIFY_COMPLETE,
-        TASK_SVR_NOTIFY_COMPLETE_AWARD,
-        TASK_SVR_NOTIFY_ERROR_CODE,
-        TASK_SVR_NOTIFY_FINISH_TIME,
-        TASK_SVR_NOTIFY_FINISHED,
-        TASK_SVR_NOTIFY_GIVE_UP,
-        TASK_SVR_NOTIFY_NEW,
-        TASK_SVR_NOTIFY_PROTECT_OBJ,
-        TASK_SVR_NOTIFY_REMOVE_FINISH_RECORD,
-        TASK_SVR_NOTIFY_SLOT_SET_NUM,
-        TASK_SVR_NOTIFY_SUB_FINISHED,
+        public const int TASK_SVR_NOTIFY_CLEAR_FIN_REC = 0;
+        public const int TASK_SVR_NOTIFY_COMPLETE = 1;
+        public const int TASK_SVR_NOTIFY_COMPLETE_AWARD = 2;
+        public const int TASK_SVR_NOTIFY_ERROR_CODE = 3;
+        public const int TASK_SVR_NOTIFY_FINISH_TIME = 4;
+        public const int TASK_SVR_NOTIFY_FINISHED = 5;
+        public const int TASK_SVR_NOTIFY_GIVE_UP = 6;
+        public const int TASK_SVR_NOTIFY_NEW = 7;
+        public const int TASK_SVR_NOTIFY_PROTECT_OBJ = 8;
+        public const int TASK_SVR_NOTIFY_REMOVE_FINISH_RECORD = 9;
+        public const int TASK_SVR_NOTIFY_SLOT_SET_NUM = 10;
+        public const int TASK_SVR_NOTIFY_SUB_FINISHED = 11;
     }
 
     public enum TaskErrorCode
@@ -376,6 +385,7 @@ public class UETaskDef
     {
         public TaskTarget.NavPos navParam;
         public bool absTime;
+        public uint timeLimit;
         public bool forceTrace;
         public bool needRecord;
         public float navRadius;
@@ -410,8 +420,16 @@ public class UETaskDef
         /// </summary>
         public class TaskFinishOp
         {
-            public ETaskOperation opType;
-            public long param;
+            public ETaskOperation taskOpertaion;
+            public ItemAwardParam itemParam;
+        }
+
+        /// <summary>
+        /// The items a finish operation awards.
+        /// </summary>
+        public class ItemAwardParam
+        {
+            public AwardItemInfo[] awardItems;
         }
 
         public class PremSkillInfo
@@ -583,6 +601,7 @@ public class UETaskDef
             public class CashNumParam
             {
                 public int currentCash;
+                public int originalCash;
             }
 
             public class CashParam
@@ -664,6 +683,11 @@ public class UETaskDef
 
             public class OpenTimeParam
             {
+                public bool GetNextOpenTime(out DateTime nextOpenTime)
+                {
+                    throw new NotImplementedException();
+                }
+
                 public bool IsInOpenTime(ref int leftTime)
                 {
                     throw new NotImplementedException();
@@ -746,6 +770,7 @@ public class UETaskDef
 
         public class TaskTarget
         {
+            public uint descriptID;
             public class NavPos
             {
                 public bool isSkipPathFind;

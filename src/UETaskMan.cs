@@ -29,7 +29,7 @@ public class UETaskMan
         throw new NotImplementedException();
     }
 
-    public void GetTaskTargetTemp(uint a0, int a1)
+    public UETaskDef.UETask.TaskTarget GetTaskTargetTemp(uint a0, int a1)
     {
         throw new NotImplementedException();
     }
