@@ -15,7 +15,7 @@ public class InfoTask
     public uint timeLimit;
     public List<uint> finishedSubTargetList;
     public int NPCID;
-    public System.Collections.ArrayList subTargetIDList;
+    public List<uint> subTargetIDList;
     public List<long> summonedUniteList;
     public Dictionary<int, int> slotNumMap;
 }

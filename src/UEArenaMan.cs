@@ -68,7 +68,7 @@ public class UEArenaMan : UETeamPlatformBaseMan
         // With no dungeon object the dungeon check is skipped and registration is allowed.
         if (dungeon != null)
         {
-            NET_ERROR rel = dungeon.CheckRegister(instanceid, true, true);
+            NET_ERROR rel = (NET_ERROR)dungeon.CheckRegister(instanceid, true, true);
             if (rel != NET_ERROR.ERROR_SUCCESS)
                 return false;
         }

@@ -162,7 +162,7 @@ public class UEBattleMan : UETeamPlatformBaseMan
         if (dungeon == null)
             return false;
 
-        GNET.NET_ERROR rel = dungeon.CheckRegister(instanceId, true, true);
+        GNET.NET_ERROR rel = (GNET.NET_ERROR)dungeon.CheckRegister(instanceId, true, true);
         if (rel != GNET.NET_ERROR.ERROR_SUCCESS)
             return false;
 

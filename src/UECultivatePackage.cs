@@ -148,6 +148,15 @@ public class UECultivateInfo
         }
     }
 
+    /// <summary>
+    /// The states under their other name: STATE_TYPE_EMUNLOCK is the last state that cannot be
+    /// cultivated (locked).
+    /// </summary>
+    public static class STATE_TYPE
+    {
+        public const CultivateState STATE_TYPE_EMUNLOCK = CultivateState.Lock;
+    }
+
     /// <summary>培养状态</summary>
     public enum CultivateState
     {

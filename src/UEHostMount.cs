@@ -15,7 +15,7 @@ public class UEHostMount
         throw new NotImplementedException();
     }
 
-    public int CanCurMountBeCalled(int a0)
+    public bool CanCurMountBeCalled(int a0)
     {
         throw new NotImplementedException();
     }
@@ -50,7 +50,7 @@ public class UEHostMount
         throw new NotImplementedException();
     }
 
-    public void GetAllMountIDs()
+    public List<int> GetAllMountIDs()
     {
         throw new NotImplementedException();
     }
@@ -70,7 +70,7 @@ public class UEHostMount
         throw new NotImplementedException();
     }
 
-    public void GetCurMountInfo()
+    public UEHostMount.MountInfo.UnLockMount GetCurMountInfo()
     {
         throw new NotImplementedException();
     }
@@ -80,7 +80,7 @@ public class UEHostMount
         throw new NotImplementedException();
     }
 
-    public void GetMountActiveStage(int a0)
+    public int GetMountActiveStage(int a0)
     {
         throw new NotImplementedException();
     }

@@ -33,12 +33,12 @@ public class UEHostPackSet
         throw new NotImplementedException();
     }
 
-    public void GetItem(IVTR_TYPE a0, int a1)
+    public UEIvtrItem GetItem(IVTR_TYPE a0, int a1)
     {
         throw new NotImplementedException();
     }
 
-    public void GetItemNum(uint a0, bool a1 = false)
+    public int GetItemNum(uint a0, bool a1 = false)
     {
         throw new NotImplementedException();
     }

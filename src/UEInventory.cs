@@ -39,7 +39,7 @@ public class UEInventory
         throw new NotImplementedException();
     }
 
-    public int GetItem(int a0, bool a1 = false)
+    public UEIvtrItem GetItem(int a0, bool a1 = false)
     {
         throw new NotImplementedException();
     }

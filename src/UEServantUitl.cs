@@ -30,7 +30,7 @@ public static class UEServantUitl
         throw new NotImplementedException();
     }
 
-    public static void GetServantExpStoneID(UEServantDef.ExpStoneType a0)
+    public static uint GetServantExpStoneID(UEServantDef.ExpStoneType a0)
     {
         throw new NotImplementedException();
     }

@@ -36,7 +36,7 @@ public class UESkillPassive
         throw new NotImplementedException();
     }
 
-    public long GetSkillID()
+    public int GetSkillID()
     {
         throw new NotImplementedException();
     }

@@ -79,7 +79,7 @@ public class UETaskDef
         public List<uint> finishedSubTargetList;
         public int quality;
         public Dictionary<int, int> slotNumMap;
-        public System.Collections.ArrayList subTargetIDList;
+        public List<uint> subTargetIDList;
         public List<long> summonedUniteList;
         public int taskState;
         public uint taskTID;
@@ -108,7 +108,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public void AddBountyFinishData(int a0, int a1, int a2)
+        public void AddBountyFinishData(uint a0, int a1, int a2)
         {
             throw new NotImplementedException();
         }
@@ -153,7 +153,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public UETaskDef.BountyFinishState GetBountyFinishState(int a0)
+        public UETaskDef.BountyFinishState GetBountyFinishState(uint a0)
         {
             throw new NotImplementedException();
         }
@@ -251,7 +251,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public void RemoveTask(int a0)
+        public void RemoveTask(uint a0)
         {
             throw new NotImplementedException();
         }

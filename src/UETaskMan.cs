@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UETaskMan
 {
-    public uint GetGroupOrderIDByTaskID(uint a0)
+    public int GetGroupOrderIDByTaskID(uint a0)
     {
         throw new NotImplementedException();
     }
