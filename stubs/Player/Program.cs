@@ -67,6 +67,12 @@ public static class Program
         {
             if (!RunCommands()) break;
             EngineLoop.RunFrame(kFrameTime);
+            if (main == null)
+            {
+                // UEGlobal.ExitGame destroys the start object: the game has ended.
+                Say("MainFramework destroyed: the game has exited");
+                break;
+            }
             frame++;
             if (sWaitFrames > 0) sWaitFrames--;
             if (!sFast)
