@@ -38,11 +38,27 @@ namespace UnityEngine
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
-        // <repo>/Assets, set by the player (EngineLoop.Initialize).
+        // <repo>/Assets, set by the player (EngineLoop.Initialize); else found above the working folder or the program.
         public static string dataPath
         {
-            get { return sDataPath ?? Path.Combine(Directory.GetCurrentDirectory(), "Assets"); }
+            get
+            {
+                if (sDataPath == null) sDataPath = FindAssets();
+                return sDataPath;
+            }
             internal set { sDataPath = value; }
+        }
+
+        static string FindAssets()
+        {
+            foreach (string from in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+            {
+                for (DirectoryInfo d = new DirectoryInfo(from); d != null; d = d.Parent)
+                {
+                    if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return Path.Combine(d.FullName, "Assets");
+                }
+            }
+            return Path.Combine(Directory.GetCurrentDirectory(), "Assets");
         }
 
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
