@@ -1,5 +1,4 @@
 using UnityEngine;
-using SDK;
 
 /// <summary>
 /// Rename panel: it checks the entered name locally, then sends it along with a flag saying whether
