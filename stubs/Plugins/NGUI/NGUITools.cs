@@ -32,14 +32,6 @@ public static class NGUITools
         }
     }
 
-    public static void SetActiveSelf(GameObject go, bool state)
-    {
-        if (go != null && go.activeSelf != state)
-        {
-            go.SetActive(state);
-        }
-    }
-
     /// <summary>
     /// A new empty child at the parent's origin, on the parent's layer.
     /// </summary>
@@ -56,31 +48,6 @@ public static class NGUITools
             go.layer = parent.layer;
         }
         return go;
-    }
-
-    /// <summary>
-    /// A copy of the prefab as a child of the parent, at the parent's origin.
-    /// </summary>
-    public static GameObject AddChild(GameObject parent, GameObject prefab)
-    {
-        GameObject go = (GameObject)Object.Instantiate(prefab);
-        if (parent != null)
-        {
-            Transform t = go.transform;
-            t.parent = parent.transform;
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = parent.layer;
-        }
-        return go;
-    }
-
-    public static T AddChild<T>(GameObject parent) where T : Component
-    {
-        GameObject go = AddChild(parent);
-        go.name = typeof(T).Name;
-        return go.AddComponent<T>();
     }
 
     /// <summary>
@@ -151,14 +118,6 @@ public static class NGUITools
             go.transform.parent = null;
         }
         Object.Destroy(obj);
-    }
-
-    public static void DestroyImmediate(Object obj)
-    {
-        if (obj != null)
-        {
-            Object.DestroyImmediate(obj);
-        }
     }
 
     public static void DestroyChildren(this Transform t)

@@ -6,7 +6,6 @@ public class UIAtlas : MonoBehaviour
 {
     [SerializeField] private Material material;
     [SerializeField] private List<UISpriteData> mSprites = new List<UISpriteData>();
-    [SerializeField] private float mPixelSize = 1f;
 
     public Material spriteMaterial
     {
@@ -23,12 +22,6 @@ public class UIAtlas : MonoBehaviour
     {
         get { return mSprites; }
         set { mSprites = value ?? new List<UISpriteData>(); }
-    }
-
-    public float pixelSize
-    {
-        get { return mPixelSize; }
-        set { mPixelSize = value; }
     }
 
     /// <summary>
@@ -50,16 +43,4 @@ public class UIAtlas : MonoBehaviour
         return null;
     }
 
-    public List<string> GetListOfSprites()
-    {
-        List<string> names = new List<string>();
-        for (int i = 0; i < mSprites.Count; i++)
-        {
-            if (mSprites[i] != null)
-            {
-                names.Add(mSprites[i].name);
-            }
-        }
-        return names;
-    }
 }

@@ -1,4 +1,4 @@
-// Replaces NGUI's UIBasicSprite: the sprite base (type, fill amount and direction, flip, highlight).
+// Replaces NGUI's UIBasicSprite: the sprite base (type, fill amount, highlight).
 using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
@@ -12,28 +12,8 @@ public abstract class UIBasicSprite : UIWidget
         Advanced,
     }
 
-    public enum FillDirection
-    {
-        Horizontal,
-        Vertical,
-        Radial90,
-        Radial180,
-        Radial360,
-    }
-
-    public enum Flip
-    {
-        Nothing,
-        Horizontally,
-        Vertically,
-        Both,
-    }
-
     [SerializeField] protected Type mType = Type.Simple;
-    [SerializeField] protected FillDirection mFillDirection = FillDirection.Radial360;
     [SerializeField] protected float mFillAmount = 1.0f;
-    [SerializeField] protected bool mInvert = false;
-    [SerializeField] protected Flip mFlip = Flip.Nothing;
 
     protected bool mHighlight = false;
 
@@ -45,19 +25,6 @@ public abstract class UIBasicSprite : UIWidget
             if (mType != value)
             {
                 mType = value;
-                MarkAsChanged();
-            }
-        }
-    }
-
-    public FillDirection fillDirection
-    {
-        get { return mFillDirection; }
-        set
-        {
-            if (mFillDirection != value)
-            {
-                mFillDirection = value;
                 MarkAsChanged();
             }
         }
@@ -80,32 +47,6 @@ public abstract class UIBasicSprite : UIWidget
         }
     }
 
-    public bool invert
-    {
-        get { return mInvert; }
-        set
-        {
-            if (mInvert != value)
-            {
-                mInvert = value;
-                MarkAsChanged();
-            }
-        }
-    }
-
-    public Flip flip
-    {
-        get { return mFlip; }
-        set
-        {
-            if (mFlip != value)
-            {
-                mFlip = value;
-                MarkAsChanged();
-            }
-        }
-    }
-
     /// <summary>
     /// The pressed look that the game's buttons give their sprites.
     /// </summary>
@@ -118,8 +59,4 @@ public abstract class UIBasicSprite : UIWidget
         }
     }
 
-    public bool IsHighlight()
-    {
-        return mHighlight;
-    }
 }

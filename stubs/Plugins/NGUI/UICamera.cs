@@ -31,12 +31,9 @@ public class UICamera : MonoBehaviour
     public static Camera currentCamera;
     public static UICamera current;
     public static MouseOrTouch currentTouch;
-    public static int currentTouchID = -100;
     public static RaycastHit lastHit;
     public static Vector3 lastWorldPosition = Vector3.zero;
-    public static Vector2 lastEventPosition = Vector2.zero;
     public static GameObject hoveredObject;
-    public static GameObject genericEventHandler;
 
     public EventType eventType = EventType.UI_3D;
     public int eventReceiverMask = -1;
@@ -87,13 +84,8 @@ public class UICamera : MonoBehaviour
         }
     }
 
-    public static bool isDragging
-    {
-        get { return false; }
-    }
-
     /// <summary>
-    /// Sends the message to every component of an active object, then to the generic handler.
+    /// Sends the message to every component of an active object.
     /// </summary>
     public static void Notify(GameObject go, string funcName, object obj)
     {
@@ -108,10 +100,6 @@ public class UICamera : MonoBehaviour
             try
             {
                 go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-                if (genericEventHandler != null && genericEventHandler != go)
-                {
-                    genericEventHandler.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-                }
             }
             finally
             {

@@ -9,7 +9,6 @@ public class UIInput : MonoBehaviour
 
     public UILabel label;
     public int characterLimit = 0;
-    public string savedAs;
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -17,21 +16,6 @@ public class UIInput : MonoBehaviour
     [SerializeField] protected string mDefaultText = "";
 
     private bool mDoInit = true;
-
-    public string defaultText
-    {
-        get
-        {
-            Init();
-            return mDefaultText;
-        }
-        set
-        {
-            Init();
-            mDefaultText = value;
-            UpdateLabel();
-        }
-    }
 
     /// <summary>
     /// The typed text, cut to characterLimit; the label shows it (or the default text when empty).
@@ -95,13 +79,7 @@ public class UIInput : MonoBehaviour
                     current = null;
                 }
             }
-            SaveToPlayerPrefs(mValue);
         }
-    }
-
-    public void RemoveFocus()
-    {
-        isSelected = false;
     }
 
     protected string Validate(string val)
@@ -119,26 +97,7 @@ public class UIInput : MonoBehaviour
         {
             mDoInit = false;
             mDefaultText = label.text;
-            if (mValue == null && !string.IsNullOrEmpty(savedAs) && PlayerPrefs.HasKey(savedAs))
-            {
-                mValue = PlayerPrefs.GetString(savedAs);
-            }
             UpdateLabel();
-        }
-    }
-
-    protected void SaveToPlayerPrefs(string val)
-    {
-        if (!string.IsNullOrEmpty(savedAs))
-        {
-            if (string.IsNullOrEmpty(val))
-            {
-                PlayerPrefs.DeleteKey(savedAs);
-            }
-            else
-            {
-                PlayerPrefs.SetString(savedAs, val);
-            }
         }
     }
 

@@ -23,15 +23,6 @@ public class UILabel : UIWidget
         ResizeHeight,
     }
 
-    public enum Alignment
-    {
-        Automatic,
-        Left,
-        Center,
-        Right,
-        Justified,
-    }
-
     // NGUI's inline markup: colours, [-], bold/italic/underline/strike, sub/sup, [c], links.
     private static readonly Regex msMarkup = new Regex(@"\[(?:[0-9a-fA-F]{6}|[0-9a-fA-F]{8}|-|/?[bius]|/?sub|/?sup|/?c|url=[^\]]*|/url)\]");
 
@@ -40,12 +31,10 @@ public class UILabel : UIWidget
     [SerializeField] private FontStyle mFontStyle = FontStyle.Normal;
     [SerializeField] private UIFont mFont;
     [SerializeField] private Object mTrueTypeFont;
-    [SerializeField] private Alignment mAlignment = Alignment.Automatic;
     [SerializeField] private Overflow mOverflow = Overflow.ShrinkContent;
     [SerializeField] private Effect mEffectStyle = Effect.None;
     [SerializeField] private Color mEffectColor = Color.black;
     [SerializeField] private Vector2 mEffectDistance = Vector2.one;
-    [SerializeField] private bool mApplyGradient = false;
     [SerializeField] private Color mGradientTop = Color.white;
     [SerializeField] private Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
     [SerializeField] private int mSpacingX = 0;
@@ -138,12 +127,6 @@ public class UILabel : UIWidget
         }
     }
 
-    public Alignment alignment
-    {
-        get { return mAlignment; }
-        set { mAlignment = value; MarkAsChanged(); }
-    }
-
     public Overflow overflowMethod
     {
         get { return mOverflow; }
@@ -166,12 +149,6 @@ public class UILabel : UIWidget
     {
         get { return mEffectDistance; }
         set { mEffectDistance = value; MarkAsChanged(); }
-    }
-
-    public bool applyGradient
-    {
-        get { return mApplyGradient; }
-        set { mApplyGradient = value; MarkAsChanged(); }
     }
 
     public Color gradientTop

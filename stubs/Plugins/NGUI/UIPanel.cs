@@ -26,11 +26,8 @@ public class UIPanel : UIRect
 
     [SerializeField] private float mAlpha = 1f;
     [SerializeField] private int mDepth = 0;
-    [SerializeField] private int mSortingOrder = 0;
     [SerializeField] private Clipping mClipping = Clipping.None;
     [SerializeField] private Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
-    [SerializeField] private Vector2 mClipOffset = Vector2.zero;
-    [SerializeField] private Vector2 mClipSoftness = new Vector2(4f, 4f);
 
     public override float alpha
     {
@@ -51,12 +48,6 @@ public class UIPanel : UIRect
         }
     }
 
-    public int sortingOrder
-    {
-        get { return mSortingOrder; }
-        set { mSortingOrder = value; }
-    }
-
     public Clipping clipping
     {
         get { return mClipping; }
@@ -67,18 +58,6 @@ public class UIPanel : UIRect
     {
         get { return mClipRange; }
         set { mClipRange = value; }
-    }
-
-    public Vector2 clipOffset
-    {
-        get { return mClipOffset; }
-        set { mClipOffset = value; }
-    }
-
-    public Vector2 clipSoftness
-    {
-        get { return mClipSoftness; }
-        set { mClipSoftness = value; }
     }
 
     /// <summary>

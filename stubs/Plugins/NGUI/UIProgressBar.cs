@@ -4,38 +4,19 @@ using UnityEngine;
 
 public class UIProgressBar : UIWidgetContainer
 {
-    public enum FillDirection
-    {
-        LeftToRight,
-        RightToLeft,
-        BottomToTop,
-        TopToBottom,
-    }
-
     public static UIProgressBar current;
 
-    public Transform thumb;
     public UIWidget foregroundWidget;
-    public UIWidget backgroundWidget;
-    public FillDirection fillDirection = FillDirection.LeftToRight;
-    public int numberOfSteps = 0;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField] protected float mValue = 1f;
 
     /// <summary>
-    /// Value within 0..1, snapped to the steps when numberOfSteps is above 1.
+    /// Value within 0..1.
     /// </summary>
     public float value
     {
-        get
-        {
-            if (numberOfSteps > 1)
-            {
-                return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
-            }
-            return mValue;
-        }
+        get { return mValue; }
         set
         {
             float before = this.value;
@@ -62,23 +43,12 @@ public class UIProgressBar : UIWidgetContainer
 
     public float alpha
     {
-        get
-        {
-            if (foregroundWidget != null)
-            {
-                return foregroundWidget.alpha;
-            }
-            return backgroundWidget != null ? backgroundWidget.alpha : 1f;
-        }
+        get { return foregroundWidget != null ? foregroundWidget.alpha : 1f; }
         set
         {
             if (foregroundWidget != null)
             {
                 foregroundWidget.alpha = value;
-            }
-            if (backgroundWidget != null)
-            {
-                backgroundWidget.alpha = value;
             }
         }
     }

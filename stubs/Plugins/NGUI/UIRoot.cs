@@ -18,8 +18,6 @@ public class UIRoot : MonoBehaviour
     public int manualHeight = 720;
     public int minimumHeight = 320;
     public int maximumHeight = 1536;
-    public bool fitWidth = false;
-    public bool fitHeight = true;
 
     /// <summary>
     /// Scaling in force: ConstrainedOnMobiles is Constrained on phones and Flexible elsewhere.
@@ -60,11 +58,6 @@ public class UIRoot : MonoBehaviour
         }
     }
 
-    public float pixelSizeAdjustment
-    {
-        get { return GetPixelSizeAdjustment(Screen.height); }
-    }
-
     /// <summary>
     /// UI units per screen pixel for a screen of that height.
     /// </summary>
@@ -84,12 +77,6 @@ public class UIRoot : MonoBehaviour
             return (float)maximumHeight / height;
         }
         return 1f;
-    }
-
-    public static float GetPixelSizeAdjustment(GameObject go)
-    {
-        UIRoot root = NGUITools.FindInParents<UIRoot>(go);
-        return root != null ? root.pixelSizeAdjustment : 1f;
     }
 
     protected virtual void OnEnable()

@@ -22,13 +22,6 @@ public abstract class UITweener : MonoBehaviour
         PingPong,
     }
 
-    public enum Direction
-    {
-        Reverse = -1,
-        Toggle = 0,
-        Forward = 1,
-    }
-
     public static UITweener current;
 
     public Method method = Method.Linear;
@@ -66,17 +59,6 @@ public abstract class UITweener : MonoBehaviour
             }
             return mAmountPerDelta;
         }
-    }
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
-
-    public Direction direction
-    {
-        get { return amountPerDelta < 0f ? Direction.Reverse : Direction.Forward; }
     }
 
     protected virtual void Start()
@@ -198,14 +180,6 @@ public abstract class UITweener : MonoBehaviour
         EventDelegate.Add(onFinished, del);
     }
 
-    public void RemoveOnFinished(EventDelegate del)
-    {
-        if (onFinished != null)
-        {
-            onFinished.Remove(del);
-        }
-    }
-
     /// <summary>
     /// Applies the eased factor.
     /// </summary>
@@ -277,11 +251,6 @@ public abstract class UITweener : MonoBehaviour
     public void PlayForward()
     {
         Play(true);
-    }
-
-    public void PlayReverse()
-    {
-        Play(false);
     }
 
     public virtual void Play(bool forward = true)

@@ -192,11 +192,6 @@ public class UIWidget : UIRect
         get { return enabled && cachedGameObject.activeInHierarchy && finalAlpha > 0.001f; }
     }
 
-    public bool hasChanged
-    {
-        get { return mChanged; }
-    }
-
     public virtual void SetDimensions(int w, int h)
     {
         w = Mathf.Max(w, 2);

@@ -27,8 +27,6 @@ namespace UniLua
         void GetGlobal(string name);
         double ToNumber(int index);
         string ToString(int index);
-        void Pop(int n);
-        int GetTop();
     }
 
     public static class LuaAPI
@@ -59,8 +57,6 @@ namespace UniLua
         private int mPos;
         // Above 0 while parsing an operand that and/or leave unevaluated.
         private int mSkip;
-
-        public string lastError;
 
         public void L_OpenLibs()
         {
@@ -93,12 +89,11 @@ namespace UniLua
                 {
                     Statement();
                 }
-                lastError = null;
                 return ThreadStatus.LUA_OK;
             }
             catch (LuaException e)
             {
-                lastError = e.Message;
+                // The error message is pushed, as lua_pcall leaves it on the stack.
                 mStack.Add(e.Message);
                 return e.status;
             }
@@ -120,16 +115,6 @@ namespace UniLua
         public string ToString(int index)
         {
             return ToStr(At(index));
-        }
-
-        public void Pop(int n)
-        {
-            mStack.RemoveRange(Math.Max(0, mStack.Count - n), Math.Min(n, mStack.Count));
-        }
-
-        public int GetTop()
-        {
-            return mStack.Count;
         }
 
         private object At(int index)
