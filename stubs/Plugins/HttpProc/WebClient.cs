@@ -20,7 +20,6 @@ namespace HttpProc
     {
         public WORK_STATE state;
         public int curReceivedBytes;
-        public int totalBytes;
     }
 
     public delegate void DownloadCallBack(DownloadArgs args);
@@ -59,14 +58,12 @@ namespace HttpProc
                 {
                     HttpResponseMessage response = msHttp.GetAsync(uri, HttpCompletionOption.ResponseHeadersRead).GetAwaiter().GetResult();
                     response.EnsureSuccessStatusCode();
-                    args.totalBytes = (int)(response.Content.Headers.ContentLength ?? 0);
                     source = response.Content.ReadAsStream();
                 }
                 else
                 {
                     string path = uri != null && uri.IsFile ? uri.LocalPath : url;
                     source = File.OpenRead(path);
-                    args.totalBytes = (int)source.Length;
                 }
                 using (source)
                 using (FileStream target = new FileStream(fileName, FileMode.Create, FileAccess.Write))

@@ -79,11 +79,6 @@ namespace OpensslLibrary.Core
             ASN1_STRING_free(a);
         }
 
-        public static void ASN1_INTEGER_free(IntPtr a)
-        {
-            ASN1_STRING_free(a);
-        }
-
         /// <summary>
         /// Replaces the bytes with a copy of the first len bytes of data; returns 1.
         /// </summary>

@@ -34,11 +34,6 @@ public static class AndroidSdkBridge
         msTestPurchasesPaid = paid;
     }
 
-    public static string receiverName
-    {
-        get { return msReceiver; }
-    }
-
     /// <summary>
     /// Static field of a Java class: UnityPlayer.currentActivity is the game's activity.
     /// </summary>

@@ -1,6 +1,6 @@
 // Replaces UniWebView: a web view that keeps its URL, history, insets and visibility, fetches the page it loads
-// (http(s) or a local file) in the background and reports the result through OnLoadComplete; nothing is drawn and
-// no script runs.
+// (http(s) or a local file) in the background and reports the result through OnLoadComplete; nothing is drawn, no
+// script runs and no page sends messages.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,20 +29,6 @@ public class UniWebView : MonoBehaviour
     private int mHistoryIndex = -1;
     private Task<string> mLoading;
     private bool mShown = false;
-    private string mContent;
-
-    public bool isShown
-    {
-        get { return mShown; }
-    }
-
-    /// <summary>
-    /// Text of the last page loaded, or null.
-    /// </summary>
-    public string content
-    {
-        get { return mContent; }
-    }
 
     public void Load()
     {
@@ -96,17 +82,6 @@ public class UniWebView : MonoBehaviour
         throw new NotSupportedException("The web view stand-in runs no JavaScript: " + javaScript);
     }
 
-    /// <summary>
-    /// A message the page sends ("scheme://path?args"); the listeners get it.
-    /// </summary>
-    public void ReceiveMessage(string rawMessage)
-    {
-        if (OnReceivedMessage != null)
-        {
-            OnReceivedMessage(this, new UniWebViewMessage(rawMessage));
-        }
-    }
-
     private void Fetch()
     {
         string target = url;
@@ -134,7 +109,6 @@ public class UniWebView : MonoBehaviour
         mLoading = null;
         bool success = done.Status == TaskStatus.RanToCompletion;
         string error = success ? string.Empty : done.Exception.GetBaseException().Message;
-        mContent = success ? done.Result : null;
         if (success && autoShowWhenLoadComplete)
         {
             Show();

@@ -1,31 +1,14 @@
 // Stands in for Unity's AndroidJavaObject: calls on Java objects go to the platform SDK bridge (AndroidSdkBridge),
 // which answers them the way the native SDK does.
-using System;
-
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         protected string mClassName;
 
         public AndroidJavaObject(string className, params object[] args)
         {
             mClassName = className;
-        }
-
-        public string className
-        {
-            get { return mClassName; }
-        }
-
-        public void Call(string methodName, params object[] args)
-        {
-            AndroidSdkBridge.Invoke(mClassName, methodName, args);
-        }
-
-        public ReturnType Call<ReturnType>(string methodName, params object[] args)
-        {
-            return Convert<ReturnType>(AndroidSdkBridge.Invoke(mClassName, methodName, args));
         }
 
         public void CallStatic(string methodName, params object[] args)
@@ -41,15 +24,6 @@ namespace UnityEngine
         public FieldType GetStatic<FieldType>(string fieldName)
         {
             return Convert<FieldType>(AndroidSdkBridge.GetStatic(mClassName, fieldName));
-        }
-
-        public FieldType Get<FieldType>(string fieldName)
-        {
-            return Convert<FieldType>(AndroidSdkBridge.GetStatic(mClassName, fieldName));
-        }
-
-        public void Dispose()
-        {
         }
 
         // A Java answer in the type the caller asked for (as JNI converts primitives and strings).

@@ -38,15 +38,6 @@ namespace YunvaDirFlow
             }
         }
 
-        public static void RemoveListener(YvListenerEven ev, Callback<object> callback)
-        {
-            List<Callback<object>> list;
-            if (msListeners.TryGetValue(ev, out list))
-            {
-                list.Remove(callback);
-            }
-        }
-
         /// <summary>
         /// Tells the listeners of the event on the next frame, as the SDK's answers arrive.
         /// </summary>
