@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.NetworkInformation;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -27,10 +28,16 @@ public static class AndroidSdkBridge
     private static bool msTestPurchasesPaid = false;
 
     /// <summary>
-    /// FOR TESTS ONLY: makes the following purchases answer paid (true) or not paid (false).
+    /// FOR TESTS ONLY: makes the following purchases answer paid (true) or not paid (false). Refused to any
+    /// caller but the test assembly (the game also sees this assembly's internals).
     /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetPurchasesPaidForTests(bool paid)
     {
+        if (Assembly.GetCallingAssembly().GetName().Name != "Game.Tests")
+        {
+            throw new InvalidOperationException("Only the tests may answer purchases as paid.");
+        }
         msTestPurchasesPaid = paid;
     }
 
