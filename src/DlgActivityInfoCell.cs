@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgActivityInfoCell : DlgGridCell
 {
+
+    public void Init(UEActivity activity, uint useID)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgArenaChoice : DlgPanel
 {
-    public DlgActivityCell GetActivityCellByID(object activityId)
+    public DlgActivityCell GetActivityCellByID(object arg0)
     {
         throw new NotImplementedException();
     }

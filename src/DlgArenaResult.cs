@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgArenaResult : DlgPanel
 {
+
+    public void Init(bool isWin, UEDungeon.DUNGEON_TYPE dungeonType)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -11,4 +11,9 @@ public class DlgBattleResultCell : DlgGridCell
     {
         throw new NotImplementedException();
     }
+
+    public void Init(UEGSS2CBattleResult.battle_info info, int index)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgBountyTaskCell : DlgGridCell
 {
+
+    public void Init(int index, DlgBountyTask.InnerParam data, System.Action<DlgBountyTask.InnerParam> moreInfoCallback, System.Action<DlgBountyTask.InnerParam> getAwardCallback)
+    {
+        throw new NotImplementedException();
+    }
 }

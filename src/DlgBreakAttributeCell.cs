@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgBreakAttributeCell : DlgGridCell
 {
+
+    public void Init(BreakAttribute attribute)
+    {
+        throw new NotImplementedException();
+    }
 }

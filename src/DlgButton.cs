@@ -72,12 +72,6 @@ public class DlgButton : DlgObject
     protected float mPressTime = 0f;
     protected float mNextKeepTick = 0f;
 
-    public bool active
-    {
-        get { return gameObject.activeSelf; }
-        set { gameObject.SetActive(value); }
-    }
-
     public void SetOnClickCallback(ButtonDelegate callback)
     {
         mOnClick = callback;
@@ -126,7 +120,7 @@ public class DlgButton : DlgObject
     /// <summary>
     /// A disabled button ignores clicks and presses; with changeGray it is grayed while disabled.
     /// </summary>
-    public void SetEnable(bool isEnable, bool changeGray = false)
+    public void SetEnable(bool isEnable = true, bool changeGray = false)
     {
         mIsEnable = isEnable;
         if (changeGray)

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgCampResult : DlgPanel
 {
-    public void SetWinCamp(UECampBattleMan.CAMP_ENUM cAMP_A)
+    public void SetWinCamp(UECampBattleMan.CAMP_ENUM arg0)
     {
         throw new NotImplementedException();
     }

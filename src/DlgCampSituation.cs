@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgCampSituation : DlgPanel
 {
-    public void SetEndTime(int war_end_tm)
+    public void SetEndTime(int arg0)
     {
         throw new NotImplementedException();
     }
 
-    public void SetPvpPoint(object campAPoint, object campBPoint)
+    public void SetPvpPoint(object arg0, object arg1)
     {
         throw new NotImplementedException();
     }

@@ -27,7 +27,7 @@ public class DlgChatMain : DlgPanel
         throw new NotImplementedException();
     }
 
-    public void SelectUserChannel(object channel)
+    public void SelectUserChannel(object arg0)
     {
         throw new NotImplementedException();
     }

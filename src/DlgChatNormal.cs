@@ -7,7 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgChatNormal : DlgPanel
 {
-    public void SelectPlayer(object playerID)
+    public void Init(UEFriendMan.ROLE_BASE roleBase)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SelectPlayer(long playerID)
     {
         throw new NotImplementedException();
     }

@@ -73,7 +73,7 @@ public class DlgChild : DlgBase
         return ActiveShow(false);
     }
 
-    public virtual bool ActiveShow(bool isActive)
+    public virtual bool ActiveShow(bool isActive = true)
     {
         if (!mIsShow)
         {

@@ -40,4 +40,9 @@ public class DlgDungeonCell : DlgGridCell
     {
         throw new NotImplementedException();
     }
+
+    public void Init(int index, UIDataDungeon data)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgElementPowerShow : DlgChild
 {
-    public void InitResData(object profession, object branch)
+    public void InitResData(object arg0, object arg1)
     {
         throw new NotImplementedException();
     }

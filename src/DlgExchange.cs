@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgExchange : DlgPanel
 {
-    public object GetShop(object fullExpExChangeId)
+    public object GetShop(object arg0)
     {
         throw new NotImplementedException();
     }

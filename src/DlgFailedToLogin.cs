@@ -13,7 +13,7 @@ public class DlgFailedToLogin : DlgPanel
         RECONNET = 1,
     }
 
-    public void SetWaitState(DlgFailedToLogin.RECONNET_STATE rECONNET)
+    public void SetWaitState(DlgFailedToLogin.RECONNET_STATE arg0)
     {
         throw new NotImplementedException();
     }

@@ -17,12 +17,12 @@ public class DlgGemInlay : DlgPanel
         throw new NotImplementedException();
     }
 
-    public void InlayResult(int index, int gem_Index, object slot)
+    public void InlayResult(int arg0, int arg1, object slot)
     {
         throw new NotImplementedException();
     }
 
-    public void UnlayResult(int index, int slot, int packSlot)
+    public void UnlayResult(int arg0, int arg1, int arg2)
     {
         throw new NotImplementedException();
     }

@@ -12,7 +12,7 @@ public class DlgGemMain : DlgPanel
         GEM_INLAY = 0,
     }
 
-    public void ShowChild(DlgGemMain.GEM_CHILD gEM_INLAY)
+    public void ShowChild(DlgGemMain.GEM_CHILD arg0)
     {
         throw new NotImplementedException();
     }

@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgHintCover : DlgPanel
 {
-    public void ShowHintALL(object coverType)
+    public void ShowHintALL(object arg0)
     {
         throw new NotImplementedException();
     }
 
-    public bool SetHintCover(Vector3 top_left, Vector3 bottom_right, Vector3 topLeft, Vector3 bottomRight, object coverType)
+    public bool SetHintCover(Vector3 top_left, Vector3 bottom_right, Vector3 topLeft, Vector3 bottomRight, object arg4)
     {
         throw new NotImplementedException();
     }

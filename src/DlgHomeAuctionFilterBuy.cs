@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GNET;
 
 /// <summary>
 /// DlgHomeAuctionFilterBuy: the members the code calls on it.

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgHorcruxBreakChild : DlgChild
 {
-    public void ResetHorcruxInfo(UIDataHorcrux mCurUIData)
+    public void ResetHorcruxInfo(UIDataHorcrux curUIData)
     {
         throw new NotImplementedException();
     }

@@ -21,4 +21,9 @@ public class DlgHorcruxCell : DlgGridCell
     {
         throw new NotImplementedException();
     }
+
+    public void Init(UIDataHorcrux data)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgInventoryUnlock : DlgPanel
 {
-    public void InitData(int nCurSize)
+    public void InitData(int arg0)
     {
         throw new NotImplementedException();
     }

@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgItemHoverLink : DlgChild
 {
+
+    public void Init(UEIvtrItem item, UIDataIvtrItem itemData)
+    {
+        throw new NotImplementedException();
+    }
 }

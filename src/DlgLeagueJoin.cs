@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgLeagueJoin : DlgPanel
 {
+
+    public void Init(GNET.Common.RpcDataVector<GNET.Rpcdata.LeagueBasicInfo> leagues, uint pageNum, uint pageTotal)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,10 +7,18 @@ using UnityEngine;
 /// </summary>
 public class DlgLotteryType : DlgChild
 {
-    public void SetLotteryType(UELottery.FUND_TYPE mONEY, UELottery.DRAW_TYPE oNE_TIME)
+    public void SetLotteryType(UELottery.FUND_TYPE arg0, UELottery.DRAW_TYPE arg1)
     {
         throw new NotImplementedException();
     }
 
     public object Refresh;
+
+    /// <summary>
+    /// Periodic refresh the lottery dialog drives (countdowns, free draws).
+    /// </summary>
+    public new void Tick()
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgMailEdit : DlgPanel
 {
-    public bool AddIvtrItemInfo(object ivtrItem, int newIndex, IVTR_TYPE curPackType)
+    public bool AddIvtrItemInfo(object arg0, int newIndex, IVTR_TYPE curPackType)
     {
         throw new NotImplementedException();
     }
 
-    public void SetReceiver(long mRoleID, string mPlayerName)
+    public void SetReceiver(long roleID, string playerName)
     {
         throw new NotImplementedException();
     }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgMapChild : DlgChild
 {
-    public void ReSetSpecailPoint(object id, string icon, object empty)
+    public void ReSetSpecailPoint(object id, string icon, object arg2)
     {
         throw new NotImplementedException();
     }

@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgMountCell : DlgGridCell
 {
+
+    public void Init(int index, MountCell data)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -8,4 +8,9 @@ using UnityEngine;
 public class DlgMountEquipSelect : DlgChild
 {
     public bool TweenPos;
+
+    public void Init(int index, int mountID)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -17,12 +17,17 @@ public class DlgMountEquipSlotItem : DlgGridCell
         throw new NotImplementedException();
     }
 
-    public void SetInlayFlag(object mCurSelMountID)
+    public void SetInlayFlag(object arg0)
     {
         throw new NotImplementedException();
     }
 
     public void SetUnlayClickHandler(System.Action<int> unlayHandler)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Init(int index, int mountID)
     {
         throw new NotImplementedException();
     }

@@ -18,4 +18,9 @@ public class DlgMountStarCell : DlgGridCell
     {
         throw new NotImplementedException();
     }
+
+    public void Init(int index, MountStarCell data)
+    {
+        throw new NotImplementedException();
+    }
 }

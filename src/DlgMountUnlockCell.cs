@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgMountUnlockCell : DlgGridCell
 {
+
+    public void Init(int mountID)
+    {
+        throw new NotImplementedException();
+    }
 }

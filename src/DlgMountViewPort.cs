@@ -5,9 +5,9 @@ using UnityEngine;
 /// <summary>
 /// DlgMountViewPort: the members the code calls on it.
 /// </summary>
-public class DlgMountViewPort : DlgObject
+public class DlgMountViewPort : DlgChild
 {
-    public void SetMountID(int mountID, float scale, float yOffset)
+    public void SetMountID(int curSelMountID, float scale, float yOffset)
     {
         throw new NotImplementedException();
     }

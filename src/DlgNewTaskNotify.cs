@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgNewTaskNotify : DlgPanel
 {
-    public void AddNewTask(uint freewar_buff_task_id)
+    public void AddNewTask(uint arg0)
     {
         throw new NotImplementedException();
     }

@@ -25,6 +25,15 @@ public class DlgObject : MonoBehaviour
     protected DlgPanel mParentPanel;
     protected bool mIsGray = false;
 
+    /// <summary>
+    /// The object's own active state (the old Unity name some dialogs use).
+    /// </summary>
+    public bool active
+    {
+        get { return gameObject.activeSelf; }
+        set { gameObject.SetActive(value); }
+    }
+
     public DlgPanel ParentPanel
     {
         get

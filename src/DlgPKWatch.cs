@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// DlgPKWatch: the members the code calls on it.
 /// </summary>
-public class DlgPKWatch : DlgChild
+public class DlgPKWatch : DlgPanel
 {
     public void UpdateTeamList(UEPKWatch.PK_TEAM team)
     {

@@ -8,4 +8,9 @@ using UnityEngine;
 public class DlgPassiveSkillCell : DlgGridCell
 {
     public UESkillPassive SkillData;
+
+    public void Init(UESkillPassive skill)
+    {
+        throw new NotImplementedException();
+    }
 }

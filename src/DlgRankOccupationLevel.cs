@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GNET;
 
 /// <summary>
 /// DlgRankOccupationLevel: the members the code calls on it.

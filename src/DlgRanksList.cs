@@ -13,12 +13,12 @@ public class DlgRanksList : DlgPanel
         TOWER_RANK = 1,
     }
 
-    public void SelectRank(object aRENA3V3_RANK, int arg1)
+    public void SelectRank(object arg0, int arg1)
     {
         throw new NotImplementedException();
     }
 
-    public void HideAllSubUI(object index)
+    public void HideAllSubUI(object arg0)
     {
         throw new NotImplementedException();
     }
@@ -28,7 +28,7 @@ public class DlgRanksList : DlgPanel
         throw new NotImplementedException();
     }
 
-    public void AddSubUI(int singleValues, DlgRankPlayerFightPoint chidlDlg2)
+    public void AddSubUI(int arg0, DlgRankPlayerFightPoint chidlDlg2)
     {
         throw new NotImplementedException();
     }

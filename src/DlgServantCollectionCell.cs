@@ -18,4 +18,9 @@ public class DlgServantCollectionCell : DlgGridCell
     {
         throw new NotImplementedException();
     }
+
+    public void Init(UEHostServant.ServantItem item, bool isLocked)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,7 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgServantInfo : DlgPanel
 {
-    public void UpdateView(bool item, bool arg1 = false, System.Action backCallback = default)
+    public void UpdateView(UEHostServant.ServantItem item, bool arg1 = false, System.Action backCallback = null)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void UpdateView(bool arg0)
     {
         throw new NotImplementedException();
     }

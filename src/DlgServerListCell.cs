@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgServerListCell : DlgGridCell
 {
-    public void SetInfo(object i)
+    public void SetInfo(object arg0)
     {
         throw new NotImplementedException();
     }

@@ -12,7 +12,7 @@ public class DlgSkinDemoPlayer : DlgObject
         throw new NotImplementedException();
     }
 
-    public void ChangeGender(object gender)
+    public void ChangeGender(object arg0)
     {
         throw new NotImplementedException();
     }

@@ -21,7 +21,7 @@ public class DlgStrengthPoint : DlgPanel
 
     public bool Free;
 
-    public void SetVital(object vital, object times_today, object delta, int reason)
+    public void SetVital(object vital, object times_today, object delta, int arg3)
     {
         throw new NotImplementedException();
     }

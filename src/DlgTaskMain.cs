@@ -14,7 +14,7 @@ public class DlgTaskMain : DlgPanel
 
     public object _gridViewTab;
 
-    public void ClickTab(DlgTaskMain.TaskTab fightPower)
+    public void ClickTab(DlgTaskMain.TaskTab arg0)
     {
         throw new NotImplementedException();
     }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgTheCamp : DlgPanel
 {
-    public void SetAwardState(object reward_level, UECampBattleMan.CAMP_PVE_AWARD_STATE gETTEN)
+    public void SetAwardState(object reward_level, UECampBattleMan.CAMP_PVE_AWARD_STATE arg1)
     {
         throw new NotImplementedException();
     }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgVision3V3Win : DlgPanel
 {
-    public void SetInfo(UEGSS2CBloodArenaBuffChoose bloodBuffChoose, uint _Time)
+    public void SetInfo(UEGSS2CBloodArenaBuffChoose bloodBuffChoose, uint time)
     {
         throw new NotImplementedException();
     }

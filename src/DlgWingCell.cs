@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgWingCell : DlgGridCell
 {
+
+    public void Init(int index, WingCell data)
+    {
+        throw new NotImplementedException();
+    }
 }

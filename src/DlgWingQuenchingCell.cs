@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgWingQuenchingCell : DlgGridCell
 {
+
+    public void Init(int index, WingCell data)
+    {
+        throw new NotImplementedException();
+    }
 }

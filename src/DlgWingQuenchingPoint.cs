@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgWingQuenchingPoint : DlgChild
 {
-    public void SetPointEffect(QuenchingPointAttr type)
+    public void SetPointEffect(QuenchingPointAttr arg0)
     {
         throw new NotImplementedException();
     }
@@ -28,6 +28,11 @@ public class DlgWingQuenchingPoint : DlgChild
     }
 
     public void RemoveEffect()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Init(DlgWingRefinement owner, int index)
     {
         throw new NotImplementedException();
     }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgWingViewPort : DlgObject
 {
-    public void SetWingID(int wingID, float scale, float yOffset)
+    public void SetWingID(int curSelWingID, float scale, float yOffset)
     {
         throw new NotImplementedException();
     }

@@ -3,7 +3,7 @@
 /// </summary>
 public abstract class UEUIMan
 {
-    public abstract T GetDialog<T>() where T : DlgPanel;
+    public abstract T GetDialog<T>() where T : DlgChild;
 
     public abstract T OpenDialog<T>(bool bClearHistory = true) where T : DlgPanel;
 }

@@ -44,7 +44,7 @@ public static class UEUITools
     /// Plays every tween of the group below the object (forward or reverse); the one that ends last
     /// sends callback to the parent's object when it finishes. Returns false when the group is empty.
     /// </summary>
-    public static bool PlayTween(GameObject go, int tweenGroupID, bool playForward = true, string callback = null, bool resetToBeginning = false)
+    public static bool PlayTween(GameObject go, int tweenGroupID = -1, bool playForward = true, string callback = null, bool resetToBeginning = false)
     {
         List<UITweener> tweens = GetTweens(go, tweenGroupID);
         if (tweens.Count == 0)
@@ -116,7 +116,7 @@ public static class UEUITools
     /// <summary>
     /// Moves the object along the cubic curve begin-control0-control1-end in time seconds after delay.
     /// </summary>
-    public static void MoveOnRandomBezier(GameObject go, Vector3 begin, Vector3 end, Vector3 control0, Vector3 control1, float time, float delay, iTween.EaseType easeType)
+    public static void MoveOnRandomBezier(GameObject go, Vector3 begin, Vector3 end, Vector3 control0, Vector3 control1, float time, float delay, iTween.EaseType easeType = iTween.EaseType.linear)
     {
         throw new NotImplementedException();
     }
@@ -151,11 +151,18 @@ public static class UEUITools
         }
     }
 
-    public static void SetBtnsOnClickCallback(DlgButton button, DlgButton.ButtonDelegate callback)
+    public static void SetBtnsOnClickCallback(DlgButton[] buttons, DlgButton.ButtonDelegate callback)
     {
-        if (button != null)
+        if (buttons == null)
         {
-            button.SetOnClickCallback(callback);
+            return;
+        }
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            if (buttons[i] != null)
+            {
+                buttons[i].SetOnClickCallback(callback);
+            }
         }
     }
 

@@ -35,6 +35,7 @@ public class UIManager : UEUIMan
     private readonly Dictionary<string, DlgPanel> mDialogs = new Dictionary<string, DlgPanel>();
     private readonly List<DlgPanel> mShownPanels = new List<DlgPanel>();
     private readonly List<string> mHistory = new List<string>();
+    private readonly List<DlgPanel> mClosedPanels = new List<DlgPanel>();
 
     /// <summary>
     /// Reject rules: dialog name -> names of the dialogs it hides while shown.
@@ -224,12 +225,31 @@ public class UIManager : UEUIMan
 
     #region Dialogs
 
+    /// <summary>
+    /// The created dialog of type T: a registered panel, or a child dialog inside an open panel.
+    /// </summary>
     public override T GetDialog<T>()
     {
         DlgPanel panel;
         if (mDialogs.TryGetValue(typeof(T).Name, out panel) && panel != null)
         {
             return panel as T;
+        }
+        if (typeof(DlgPanel).IsAssignableFrom(typeof(T)) && msDialogTypes.ContainsKey(typeof(T).Name))
+        {
+            return null;
+        }
+        foreach (DlgPanel p in mDialogs.Values)
+        {
+            if (p == null)
+            {
+                continue;
+            }
+            T child = UEMonoTools.GetComponentInChildren<T>(p.gameObject, true, false);
+            if (child != null)
+            {
+                return child;
+            }
         }
         return null;
     }
@@ -250,6 +270,10 @@ public class UIManager : UEUIMan
     /// </summary>
     public override T OpenDialog<T>(bool bClearHistory = true)
     {
+        if (!msDialogTypes.ContainsKey(typeof(T).Name))
+        {
+            Register<T>(UIStage.UIStageType.Game);
+        }
         return OpenDialog(typeof(T).Name, bClearHistory) as T;
     }
 
@@ -387,16 +411,43 @@ public class UIManager : UEUIMan
         }
     }
 
+    /// <summary>
+    /// A closed panel is parked under DlgRoot's close parent; Tick destroys it.
+    /// </summary>
     internal void OnPanelClosed(DlgPanel panel)
     {
         Forget(panel);
         mHistory.Remove(panel.ObjName);
         DlgRoot.Instance.SetDlgDestory(panel, true);
-        UEMonoTools.Destroy(panel.gameObject);
+        if (!mClosedPanels.Contains(panel))
+        {
+            mClosedPanels.Add(panel);
+        }
+    }
+
+    /// <summary>
+    /// Per-frame work: destroys the panels closed since the last frame.
+    /// </summary>
+    public void Tick()
+    {
+        if (mClosedPanels.Count == 0)
+        {
+            return;
+        }
+        List<DlgPanel> closed = new List<DlgPanel>(mClosedPanels);
+        mClosedPanels.Clear();
+        for (int i = 0; i < closed.Count; i++)
+        {
+            if (closed[i] != null)
+            {
+                UEMonoTools.Destroy(closed[i].gameObject);
+            }
+        }
     }
 
     internal void OnPanelDestroyed(DlgPanel panel)
     {
+        mClosedPanels.Remove(panel);
         Forget(panel);
     }
 

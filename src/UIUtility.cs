@@ -33,6 +33,11 @@ public static class UIUtility
     /// <summary>
     /// Shows the hover of an item template by id.
     /// </summary>
+    public static void ShowIvtrItemHover(int tid, DlgEquipHover.From from = DlgEquipHover.From.Other)
+    {
+        ShowIvtrItemHover((uint)tid, from);
+    }
+
     public static void ShowIvtrItemHover(uint tid, DlgEquipHover.From from = DlgEquipHover.From.Other)
     {
         throw new NotImplementedException();
@@ -61,17 +66,17 @@ public static class UIUtility
         throw new NotImplementedException();
     }
 
-    public static List<UEIvtrEquip> GetEquipsBySlot(int slot)
+    public static List<UEIvtrEquip> GetEquipsBySlot(EQUIPMENT_SLOT slot)
     {
         throw new NotImplementedException();
     }
 
-    public static int GetEquipIndexByPackIndex(int packIndex, int slot)
+    public static int GetEquipIndexByPackIndex(int packIndex, EQUIPMENT_SLOT slot)
     {
         throw new NotImplementedException();
     }
 
-    public static int GetPackIndexByEquipIndex(int equipIndex, int slot)
+    public static int GetPackIndexByEquipIndex(int equipIndex, EQUIPMENT_SLOT slot)
     {
         throw new NotImplementedException();
     }
@@ -101,9 +106,15 @@ public static class UIUtility
     #region Texts
 
     /// <summary>
-    /// The sprite name in an icon path: its last segment without extension, e.g.
+    /// The sprite name of an icon (a path id of the path table, or the path): its last segment without extension, e.g.
     /// "Icon&amp;Item&amp;sword_01.png" gives "sword_01".
     /// </summary>
+    public static string GetIconName(uint pathID)
+    {
+        DataMan dataMan = UEGlobal.GetDataMan();
+        return dataMan != null ? GetIconName(dataMan.GetPathByID(pathID)) : string.Empty;
+    }
+
     public static string GetIconName(string iconPath)
     {
         if (string.IsNullOrEmpty(iconPath))
