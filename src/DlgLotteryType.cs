@@ -12,7 +12,10 @@ public class DlgLotteryType : DlgChild
         throw new NotImplementedException();
     }
 
-    public object Refresh;
+    public void Refresh()
+    {
+        throw new NotImplementedException();
+    }
 
     /// <summary>
     /// Periodic refresh the lottery dialog drives (countdowns, free draws).

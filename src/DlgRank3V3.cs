@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRank3V3: the members the code calls on it.
+/// Ranking page: 3V3 (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRank3V3 : DlgPanel
+public class DlgRank3V3 : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

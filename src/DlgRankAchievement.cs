@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankAchievement: the members the code calls on it.
+/// Ranking page: Achievement (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankAchievement : DlgPanel
+public class DlgRankAchievement : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankBadmen: the members the code calls on it.
+/// Ranking page: Badmen (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankBadmen : DlgPanel
+public class DlgRankBadmen : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankCampLeague: the members the code calls on it.
+/// Ranking page: CampLeague (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankCampLeague : DlgPanel
+public class DlgRankCampLeague : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

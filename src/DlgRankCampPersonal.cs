@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankCampPersonal: the members the code calls on it.
+/// Ranking page: CampPersonal (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankCampPersonal : DlgPanel
+public class DlgRankCampPersonal : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

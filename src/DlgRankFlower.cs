@@ -1,20 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankFlower: the members the code calls on it.
+/// Ranking page: Flower (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankFlower : DlgPanel
+public class DlgRankFlower : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void RequestCurPageData()
-    {
-        throw new NotImplementedException();
-    }
 }

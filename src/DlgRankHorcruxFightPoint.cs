@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankHorcruxFightPoint: the members the code calls on it.
+/// Ranking page: HorcruxFightPoint (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankHorcruxFightPoint : DlgPanel
+public class DlgRankHorcruxFightPoint : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

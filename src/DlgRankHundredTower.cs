@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankHundredTower: the members the code calls on it.
+/// Ranking page: HundredTower (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankHundredTower : DlgPanel
+public class DlgRankHundredTower : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

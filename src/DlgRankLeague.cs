@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankLeague: the members the code calls on it.
+/// Ranking page: League (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankLeague : DlgPanel
+public class DlgRankLeague : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

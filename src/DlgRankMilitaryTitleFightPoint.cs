@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankMilitaryTitleFightPoint: the members the code calls on it.
+/// Ranking page: MilitaryTitleFightPoint (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankMilitaryTitleFightPoint : DlgPanel
+public class DlgRankMilitaryTitleFightPoint : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankMountFightPoint: the members the code calls on it.
+/// Ranking page: MountFightPoint (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankMountFightPoint : DlgPanel
+public class DlgRankMountFightPoint : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

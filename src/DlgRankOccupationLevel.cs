@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankOccupationLevel: the members the code calls on it.
+/// Ranking page: OccupationLevel (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankOccupationLevel : DlgPanel
+public class DlgRankOccupationLevel : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankPlayerArena: the members the code calls on it.
+/// Ranking page: PlayerArena (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankPlayerArena : DlgPanel
+public class DlgRankPlayerArena : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

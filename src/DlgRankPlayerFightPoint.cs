@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankPlayerFightPoint: the members the code calls on it.
+/// Ranking page: PlayerFightPoint (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankPlayerFightPoint : DlgPanel
+public class DlgRankPlayerFightPoint : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

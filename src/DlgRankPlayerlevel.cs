@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankPlayerlevel: the members the code calls on it.
+/// Ranking page: Playerlevel (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankPlayerlevel : DlgPanel
+public class DlgRankPlayerlevel : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankPretige: the members the code calls on it.
+/// Ranking page: Pretige (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankPretige : DlgPanel
+public class DlgRankPretige : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

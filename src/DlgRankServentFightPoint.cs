@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankServentFightPoint: the members the code calls on it.
+/// Ranking page: ServentFightPoint (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankServentFightPoint : DlgPanel
+public class DlgRankServentFightPoint : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }

@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgRankWingFightPoint: the members the code calls on it.
+/// Ranking page: WingFightPoint (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgRankWingFightPoint : DlgPanel
+public class DlgRankWingFightPoint : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }
