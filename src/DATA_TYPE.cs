@@ -140,4 +140,6 @@ public enum DATA_TYPE
     DT_WING_QUENCHING_CONFIG = 131,
     DT_WING_UPGRADE_CONFIG = 132,
     DT_WIPEOUT_WEEK_TASK_CONFIG = 133,
+    DT_ServerProgressConfig = 134,
+    DT_CampBattleConfig = 135,
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Camp battle template; its callers only check that it exists.
+/// </summary>
+public class CampBattleConfig : DATA_CONFIG
+{
+}
