@@ -1,0 +1,149 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using Xunit;
+
+public class DataTests
+{
+    // A template file as DataMan.Load reads it: header, text tables, then sections.
+    static MemoryStream TemplateFile(bool withUnknownSection)
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
+        w.Write(3);   // version
+        w.Write(7);   // dataVersion
+        w.Write(1); w.Write(500u); w.Write("refine text");   // text table
+        w.Write(0); w.Write(0); w.Write(0);                   // path, skill text, talk text
+        int sections = withUnknownSection ? 3 : 2;
+        w.Write(sections);
+
+        if (withUnknownSection)
+        {
+            // A kind without a record class is skipped by its size.
+            WriteSection(w, DATA_TYPE.DT_NPC_CONFIG, 1, b => { b.Write(1u); b.Write(new byte[12]); });
+        }
+
+        // Two refine addon configs (first-commit record class).
+        WriteSection(w, DATA_TYPE.DT_REFINE_ADDON_CONFIG, 2, b =>
+        {
+            WriteRefine(b, 10u, "first", 0.5f);
+            WriteRefine(b, 11u, "second", 1.5f);
+        });
+
+        // One random essence under the same id 10, in the essence space.
+        WriteSection(w, DATA_TYPE.DT_RANDOM_ESSENCE, 1, b =>
+        {
+            b.Write(10u); b.Write("box");
+            for (int i = 0; i < 10; i++) b.Write(i == 0 ? 4 : 0);   // ITEM_PROP, quality 4
+            b.Write(2);                                              // item_count
+            for (int i = 0; i < 30; i++) b.Write((uint)(i < 2 ? 900 + i : 0));
+        });
+        ms.Position = 0;
+        return ms;
+    }
+
+    static void WriteRefine(BinaryWriter b, uint id, string name, float high)
+    {
+        b.Write(id); b.Write(name);
+        b.Write(500u); b.Write(0u); b.Write(2u); b.Write(0u);
+        b.Write(0.1f); b.Write(high); b.Write(3); b.Write(40); b.Write(1.0f); b.Write(0);
+    }
+
+    static void WriteSection(BinaryWriter w, DATA_TYPE type, int count, System.Action<BinaryWriter> body)
+    {
+        MemoryStream part = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(part, Encoding.UTF8, true);
+        body(b);
+        b.Flush();
+        w.Write((int)type);
+        w.Write(count);
+        w.Write((int)part.Length);
+        w.Write(part.ToArray());
+    }
+
+    [Fact]
+    public void TemplateRecordsAreFoundByIdSpaceAndType()
+    {
+        DataMan dm = new DataMan();
+        Assert.True(dm.Load(TemplateFile(false)));
+        Assert.Equal(3, dm.version);
+        Assert.Equal(7, dm.dataVersion);
+
+        DATA_TYPE type;
+        REFINE_ADDON_CONFIG refine = dm.GetData(11, ID_SPACE.ID_SPACE_CONFIG, out type) as REFINE_ADDON_CONFIG;
+        Assert.Equal(DATA_TYPE.DT_REFINE_ADDON_CONFIG, type);
+        Assert.Equal("second", refine.name);
+        Assert.Equal(1.5f, refine.high);
+        Assert.Equal(40, refine.combat);
+        Assert.Equal("refine text", dm.GetTextByID(refine.desc_text));
+
+        // The same id names another record in the essence space.
+        RANDOM_ESSENCE box = dm.GetData(10, ID_SPACE.ID_SPACE_ESSENCE, out type) as RANDOM_ESSENCE;
+        Assert.Equal(DATA_TYPE.DT_RANDOM_ESSENCE, type);
+        Assert.Equal(4, box.item_prop.item_quality);
+        Assert.Equal(901u, box.item_list[1]);
+        Assert.Equal("first", dm.GetNameByID(ID_SPACE.ID_SPACE_CONFIG, 10));
+
+        Assert.Null(dm.GetData(11, ID_SPACE.ID_SPACE_ESSENCE, out type));
+        Assert.Equal(DATA_TYPE.DT_INVALID, type);
+        Assert.Equal(DATA_TYPE.DT_INVALID, dm.GetDataType(12, ID_SPACE.ID_SPACE_CONFIG));
+    }
+
+    [Fact]
+    public void UnknownSectionIsSkippedAndReported()
+    {
+        DataMan dm = new DataMan();
+        Assert.False(dm.Load(TemplateFile(true)));
+        DATA_TYPE type;
+        Assert.NotNull(dm.GetData(10, ID_SPACE.ID_SPACE_CONFIG, out type));
+        Assert.Equal(DATA_TYPE.DT_RANDOM_ESSENCE, dm.GetDataType(10, ID_SPACE.ID_SPACE_ESSENCE));
+    }
+
+    [Fact]
+    public void UiTableLoadsGoodRowsAndSkipsABadRow()
+    {
+        UIExcel excel = new UIExcel(UIDataType.LevelInterval);
+        List<string> lines = new List<string>
+        {
+            "1\tlow\t1\t30",
+            "level\tname\tfrom\tto",
+            "2\thigh\t31",
+        };
+        Assert.True(excel.LoadData(lines));
+
+        List<UIDataLevelInterval> rows = excel.GetDataList<UIDataLevelInterval>();
+        Assert.Equal(2, rows.Count);
+        UIDataLevelInterval high = excel.GetData(2) as UIDataLevelInterval;
+        Assert.Equal("high", high.name);
+        Assert.Equal(31, high.lowLevel);
+        // A missing cell reads as 0, as UIDataBase.ReadInt gives.
+        Assert.Equal(0, high.topLevel);
+        Assert.Equal(UIDataType.LevelInterval, high.dataType);
+    }
+
+    [Fact]
+    public void UiTableSheetsKeepTheirRows()
+    {
+        UIExcel excel = new UIExcel(UIDataType.LevelInterval);
+        Assert.True(excel.LoadData(new List<string> { "#normal", "1\ta\t1\t2", "#hard", "1\tb\t3\t4" }));
+        Assert.Equal("hard", excel.GetSheetName(1));
+        Assert.Equal("b", ((UIDataLevelInterval)excel.GetData(1, 1)).name);
+        Assert.Equal(2, excel.GetDataLists<UIDataLevelInterval>().Count);
+    }
+
+    [Fact]
+    public void XmlConfigParses()
+    {
+        UEMountConf mounts = new UEMountConf();
+        Assert.True(mounts.LoadXml("<Minions><MountConf><Mount id=\"7\"/><Mount id=\"9\"/></MountConf></Minions>"));
+        Assert.Equal(new List<int> { 7, 9 }, mounts.LstMountConf);
+
+        UEItemPriceConf prices = new UEItemPriceConf();
+        Assert.True(prices.LoadXml("<Root><Item id=\"5\" price=\"30\" costType=\"1\" maxCount=\"9\"/></Root>"));
+        Assert.Equal(30, prices.GetPrice(5));
+        Assert.Equal(UEItemPriceConf.CostType.CASH, prices.GetCostType(5));
+        Assert.Equal(UEItemPriceConf.CostType.INVALID, prices.GetCostType(6));
+
+        Assert.False(new UEItemPriceConf().LoadXml("<Root><Item"));
+    }
+}
