@@ -19,8 +19,8 @@ public class DataTests
 
         if (withUnknownSection)
         {
-            // A kind without a record class is skipped by its size.
-            WriteSection(w, DATA_TYPE.DT_NPC_CONFIG, 1, b => { b.Write(1u); b.Write(new byte[12]); });
+            // A kind this client does not know is skipped by its size.
+            WriteSection(w, (DATA_TYPE)9999, 1, b => { b.Write(1u); b.Write(new byte[12]); });
         }
 
         // Two refine addon configs (first-commit record class).
