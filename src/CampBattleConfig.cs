@@ -1,3 +1,6 @@
-public class CampBattleConfig
+/// <summary>
+/// Camp battle template; its callers only check that it exists.
+/// </summary>
+public class CampBattleConfig : DATA_CONFIG
 {
 }
