@@ -60,14 +60,25 @@ public class UEElsePlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The player died (killed by idKiller): it leaves the fight and its state machine hears of it.
+    /// </summary>
     public void Killed(long idKiller)
     {
-        throw new NotImplementedException();
+        CurHP = 0;
+        Fighting = false;
+        if (FSM.curState != null)
+        {
+            FSM.curState.OnEvent_Dead();
+        }
     }
 
+    /// <summary>
+    /// The player came back to life: it stands again.
+    /// </summary>
     public void Revive(UEGSS2CPlayerRevive cmd)
     {
-        throw new NotImplementedException();
+        FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
     }
 
     public void Healed(long healer, int life)
