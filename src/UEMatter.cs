@@ -56,7 +56,7 @@ public class UEMatter : UEObject
         MatterInfo = info;
         MID = info.mid;
         TID = info.tid;
-        SetPos(new Vector3(info.pos.x, info.pos.y, info.pos.z));
+        SetPos(info.pos);
         SetServerPos(GetPos());
         return true;
     }

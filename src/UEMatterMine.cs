@@ -19,7 +19,7 @@ public class UEMatterMine : UEMatter
             return false;
 
         DATA_TYPE dt;
-        MineConf = UEGlobal.GetDataMan().GetData((uint)info.tid, ID_SPACE.ID_SPACE_CONFIG, out dt) as MINE_CONFIG;
+        MineConf = UEGlobal.GetDataMan().GetData(info.tid, ID_SPACE.ID_SPACE_CONFIG, out dt) as MINE_CONFIG;
         return MineConf != null;
     }
 
