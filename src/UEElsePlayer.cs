@@ -86,7 +86,7 @@ public class UEElsePlayer : UEPlayer
         throw new NotImplementedException();
     }
 
-    public void OnGSCmdStopSkill(UEGSS2CObjectStopSkill cmd)
+    public void OnGSCmdStopSkill(UEGSS2CStopSkill cmd)
     {
         throw new NotImplementedException();
     }

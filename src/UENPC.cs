@@ -75,7 +75,7 @@ public class UENPC : UEObject
         throw new NotImplementedException();
     }
 
-    public void OnGSCmdStopSkill(UEGSS2CObjectStopSkill cmd)
+    public void OnGSCmdStopSkill(UEGSS2CStopSkill cmd)
     {
         throw new NotImplementedException();
     }
