@@ -98,9 +98,9 @@ public class UEMainFrame : MonoBehaviour
         UEPlatform.Platform.LoadDebugInfo();
         Application.runInBackground = true;
 
-        // engine root (a component beside this one, ticking the engine each frame) and its
-        // resource manager
-        BelraVexRoot.Init(gameObject);
+        // engine root and its resource manager
+        BelraVexRoot.Init();
+        BelraVexRoot.ResMgr.InitResourceMan();
 
         // the platform SDK receiver
         SDKMan.CreateInstance();
@@ -149,6 +149,7 @@ public class UEMainFrame : MonoBehaviour
         mLastRealTime = now;
         uint delta = (uint)(Time.deltaTime * 1000f);
 
+        BelraVexRoot.Update();
         if (mCheckVersion != null)
         {
             mCheckVersion.Tick();
@@ -167,6 +168,11 @@ public class UEMainFrame : MonoBehaviour
                 Tick(delta, realDelta);
                 break;
         }
+    }
+
+    void LateUpdate()
+    {
+        BelraVexRoot.LateUpdate();
     }
 
     // network first, so the handlers of this frame see the newest data; then the game and login

@@ -30,7 +30,7 @@ public class UENPC : UEObject
     public int MaxHP { get; set; }
     // NPC state bits
     public ulong States { get; set; }
-    public MONSTER_CONFIG MonDataConf { get; protected set; }
+    public ProtoTable.MONSTER_CONFIG MonDataConf { get; protected set; }
     public float DistToHost { get; set; }
     public bool Visible { get; set; }
 
