@@ -41,6 +41,10 @@ public class UEDemoPlayer : UEObject
 
     public bool IsResReady(UEMODEL_TYPE type)
     {
+        if (type == UEMODEL_TYPE.ENTITY)
+        {
+            return PlayerEntity != null && PlayerEntity.IsLoaded();
+        }
         throw new NotImplementedException();
     }
 

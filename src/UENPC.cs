@@ -52,6 +52,10 @@ public class UENPC : UEObject
 
     public bool IsResReady(UEMODEL_TYPE type)
     {
+        if (type == UEMODEL_TYPE.ENTITY)
+        {
+            return ResReady;
+        }
         throw new NotImplementedException();
     }
 

@@ -114,6 +114,18 @@ public class UEPlayer : UEObject
     public UEFollowing Following { get; protected set; }
     public UEServant Servant { get; protected set; }
 
+    /// <summary>
+    /// The player's model of that kind has loaded (the body: ENTITY).
+    /// </summary>
+    public virtual bool IsResReady(UEMODEL_TYPE type)
+    {
+        if (type == UEMODEL_TYPE.ENTITY)
+        {
+            return PlayerEntity != null && PlayerEntity.IsLoaded();
+        }
+        throw new NotImplementedException();
+    }
+
     public bool DoHaveState(ulong state)
     {
         return (States & state) != 0;
