@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using BelraVex;
-using UELogicData;
 
 public class UEWeddingCar:UEObject
 {
