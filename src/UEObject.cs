@@ -126,14 +126,14 @@ public class UEObject
     }
 
     /// <summary>
-    /// A bubble of text over the object's head, for time milliseconds (-1: the default time).
+    /// A bubble of text over the object's head, in the chat skin chatSkinId (-1: the plain one).
     /// </summary>
-    public void PopInfo(string text, int time)
+    public void PopInfo(string text, int chatSkinId)
     {
         UEHeadDlgSpeak speak = HeadDlgMan != null ? HeadDlgMan.Get3DTextInstance(UEHeadDlgMan.HeadDlgType.Speak) as UEHeadDlgSpeak : null;
         if (speak != null)
         {
-            speak.Speak(text);
+            speak.Speak(text, chatSkinId);
         }
     }
 
