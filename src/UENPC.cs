@@ -30,7 +30,7 @@ public class UENPC : UEObject
     public int MaxHP { get; set; }
     // NPC state bits
     public ulong States { get; set; }
-    public MONSTER_CONFIG MonDataConf { get; protected set; }
+    public ProtoTable.MONSTER_CONFIG MonDataConf { get; protected set; }
     public float DistToHost { get; set; }
     public bool Visible { get; set; }
 
@@ -52,6 +52,10 @@ public class UENPC : UEObject
 
     public bool IsResReady(UEMODEL_TYPE type)
     {
+        if (type == UEMODEL_TYPE.ENTITY)
+        {
+            return ResReady;
+        }
         throw new NotImplementedException();
     }
 
@@ -75,7 +79,7 @@ public class UENPC : UEObject
         throw new NotImplementedException();
     }
 
-    public void OnGSCmdStopSkill(UEGSS2CObjectStopSkill cmd)
+    public void OnGSCmdStopSkill(UEGSS2CStopSkill cmd)
     {
         throw new NotImplementedException();
     }
