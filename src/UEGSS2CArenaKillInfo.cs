@@ -14,17 +14,17 @@ public class UEGSS2CArenaKillInfo : UEGSCmd
 
     public class KillerInfoInfo
     {
-        public int gender;
+        public byte gender;
         public string name;
-        public int prof;
+        public byte prof;
         public long roleId;
         public int faction;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            gender = os.unmarshal_int();
+            gender = os.unmarshal_byte();
             name = UEGSCmdCodec.ReadString(os);
-            prof = os.unmarshal_int();
+            prof = os.unmarshal_byte();
             roleId = os.unmarshal_long();
             faction = os.unmarshal_int();
         }
@@ -41,17 +41,17 @@ public class UEGSS2CArenaKillInfo : UEGSCmd
 
     public class VictimInfoInfo
     {
-        public int gender;
+        public byte gender;
         public string name;
-        public int prof;
+        public byte prof;
         public long roleId;
         public int faction;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            gender = os.unmarshal_int();
+            gender = os.unmarshal_byte();
             name = UEGSCmdCodec.ReadString(os);
-            prof = os.unmarshal_int();
+            prof = os.unmarshal_byte();
             roleId = os.unmarshal_long();
             faction = os.unmarshal_int();
         }

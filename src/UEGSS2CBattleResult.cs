@@ -15,23 +15,23 @@ public class UEGSS2CBattleResult : UEGSCmd
     public class battle_info
     {
         public long roleId;
-        public int battle_faction;
+        public byte battle_faction;
         public int score;
         public int rank;
         public int kill_player_num;
-        public int prof;
-        public int gender;
+        public byte prof;
+        public byte gender;
         public string name;
 
         public void UnMarshal(OctetsStreamLE os)
         {
             roleId = os.unmarshal_long();
-            battle_faction = os.unmarshal_int();
+            battle_faction = os.unmarshal_byte();
             score = os.unmarshal_int();
             rank = os.unmarshal_int();
             kill_player_num = os.unmarshal_int();
-            prof = os.unmarshal_int();
-            gender = os.unmarshal_int();
+            prof = os.unmarshal_byte();
+            gender = os.unmarshal_byte();
             name = UEGSCmdCodec.ReadString(os);
         }
 

@@ -14,19 +14,19 @@ public class UEGSS2CBloodArenaKillInfo : UEGSCmd
 
     public class KillerInfo
     {
-        public int gender;
+        public byte gender;
         public long roleid;
         public string name;
-        public int prof;
+        public byte prof;
         public int name_len;
         public int faction;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            gender = os.unmarshal_int();
+            gender = os.unmarshal_byte();
             roleid = os.unmarshal_long();
             name = UEGSCmdCodec.ReadString(os);
-            prof = os.unmarshal_int();
+            prof = os.unmarshal_byte();
             name_len = os.unmarshal_int();
             faction = os.unmarshal_int();
         }
@@ -44,19 +44,19 @@ public class UEGSS2CBloodArenaKillInfo : UEGSCmd
 
     public class VictimplayerInfo
     {
-        public int gender;
+        public byte gender;
         public long roleid;
         public string name;
-        public int prof;
+        public byte prof;
         public int name_len;
         public int faction;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            gender = os.unmarshal_int();
+            gender = os.unmarshal_byte();
             roleid = os.unmarshal_long();
             name = UEGSCmdCodec.ReadString(os);
-            prof = os.unmarshal_int();
+            prof = os.unmarshal_byte();
             name_len = os.unmarshal_int();
             faction = os.unmarshal_int();
         }

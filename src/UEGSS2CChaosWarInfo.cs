@@ -14,19 +14,19 @@ public class UEGSS2CChaosWarInfo : UEGSCmd
 
     public class VictimInfoInfo
     {
-        public int gender;
+        public byte gender;
         public string name;
         public int rank;
         public long roleId;
-        public int prof;
+        public byte prof;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            gender = os.unmarshal_int();
+            gender = os.unmarshal_byte();
             name = UEGSCmdCodec.ReadString(os);
             rank = os.unmarshal_int();
             roleId = os.unmarshal_long();
-            prof = os.unmarshal_int();
+            prof = os.unmarshal_byte();
         }
 
         public void Marshal(OctetsStreamLE os)
@@ -41,17 +41,17 @@ public class UEGSS2CChaosWarInfo : UEGSCmd
 
     public class KillerInfoInfo
     {
-        public int gender;
+        public byte gender;
         public string name;
         public long roleId;
-        public int prof;
+        public byte prof;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            gender = os.unmarshal_int();
+            gender = os.unmarshal_byte();
             name = UEGSCmdCodec.ReadString(os);
             roleId = os.unmarshal_long();
-            prof = os.unmarshal_int();
+            prof = os.unmarshal_byte();
         }
 
         public void Marshal(OctetsStreamLE os)

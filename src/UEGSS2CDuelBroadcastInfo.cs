@@ -13,16 +13,13 @@ public class UEGSS2CDuelBroadcastInfo : UEGSCmd
 
     public UEGSS2CDuelBroadcastInfo() : base(198) { }
 
-    public class STATE
+    // The broadcast types, in the order the handler tests them.
+    public enum STATE
     {
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-        }
+        REQUEST = 0,
+        REPLY_RECV = 1,
+        REPLY_REJECT = 2,
+        REPLY_TIMEOUT = 3,
     }
 
     public override OctetsStreamLE Marshal()

@@ -8,7 +8,7 @@ using GNET.Common;
 public class UEGSS2CEquipDecompose : UEGSCmd
 {
     public int result;
-    public int products;
+    public PRODUCT[] products;
 
     public UEGSS2CEquipDecompose() : base(148) { }
 
@@ -34,7 +34,9 @@ public class UEGSS2CEquipDecompose : UEGSCmd
     {
         OctetsStreamLE os = base.Marshal();
         os.marshal(result);
-        os.marshal(products);
+        os.marshal(products.Length);
+        for (int i = 0; i < products.Length; i++)
+            products[i].Marshal(os);
         return os;
     }
 
@@ -42,6 +44,11 @@ public class UEGSS2CEquipDecompose : UEGSCmd
     {
         base.UnMarshal(os);
         result = os.unmarshal_int();
-        products = os.unmarshal_int();
+        products = new PRODUCT[os.unmarshal_int()];
+        for (int i = 0; i < products.Length; i++)
+        {
+            products[i] = new PRODUCT();
+            products[i].UnMarshal(os);
+        }
     }
 }

@@ -8,9 +8,9 @@ using GNET.Common;
 public class UEGSS2CHostLearnSkill : UEGSCmd
 {
     public int ret;
-    public int skill_id;
-    public int real_level;
-    public int base_level;
+    public ushort skill_id;
+    public byte real_level;
+    public byte base_level;
 
     public UEGSS2CHostLearnSkill() : base(41) { }
 
@@ -28,8 +28,8 @@ public class UEGSS2CHostLearnSkill : UEGSCmd
     {
         base.UnMarshal(os);
         ret = os.unmarshal_int();
-        skill_id = os.unmarshal_int();
-        real_level = os.unmarshal_int();
-        base_level = os.unmarshal_int();
+        skill_id = os.unmarshal_ushort();
+        real_level = os.unmarshal_byte();
+        base_level = os.unmarshal_byte();
     }
 }

@@ -7,19 +7,19 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CHostSkillData : UEGSCmd
 {
-    public int skillData;
+    public SkillData[] skillData;
 
     public UEGSS2CHostSkillData() : base(40) { }
 
     public class SkillData
     {
-        public long idSkill;
-        public int level;
+        public int idSkill;
+        public byte level;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            idSkill = os.unmarshal_long();
-            level = os.unmarshal_int();
+            idSkill = os.unmarshal_int();
+            level = os.unmarshal_byte();
         }
 
         public void Marshal(OctetsStreamLE os)
@@ -32,13 +32,20 @@ public class UEGSS2CHostSkillData : UEGSCmd
     public override OctetsStreamLE Marshal()
     {
         OctetsStreamLE os = base.Marshal();
-        os.marshal(skillData);
+        os.marshal(skillData.Length);
+        for (int i = 0; i < skillData.Length; i++)
+            skillData[i].Marshal(os);
         return os;
     }
 
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        skillData = os.unmarshal_int();
+        skillData = new SkillData[os.unmarshal_int()];
+        for (int i = 0; i < skillData.Length; i++)
+        {
+            skillData[i] = new SkillData();
+            skillData[i].UnMarshal(os);
+        }
     }
 }

@@ -14,15 +14,15 @@ public class UEGSS2CLongCoolDown : UEGSCmd
     public class CoolsInfo
     {
         public int id;
-        public int cd_type;
-        public int limit_count;
+        public ushort cd_type;
+        public ushort limit_count;
         public int timestamp;
 
         public void UnMarshal(OctetsStreamLE os)
         {
             id = os.unmarshal_int();
-            cd_type = os.unmarshal_int();
-            limit_count = os.unmarshal_int();
+            cd_type = os.unmarshal_ushort();
+            limit_count = os.unmarshal_ushort();
             timestamp = os.unmarshal_int();
         }
 

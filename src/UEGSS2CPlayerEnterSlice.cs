@@ -7,30 +7,9 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CPlayerEnterSlice : UEGSCmd
 {
-    public InfoInfo info;
+    public UEGSS2CPlayerInfo.INFO info;
 
     public UEGSS2CPlayerEnterSlice() : base(7) { }
-
-    public class InfoInfo
-    {
-        public int faction;
-        public long cid;
-        public int infoState;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            faction = os.unmarshal_int();
-            cid = os.unmarshal_long();
-            infoState = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(faction);
-            os.marshal(cid);
-            os.marshal(infoState);
-        }
-    }
 
     public override OctetsStreamLE Marshal()
     {
@@ -42,7 +21,7 @@ public class UEGSS2CPlayerEnterSlice : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        info = new InfoInfo();
+        info = new UEGSS2CPlayerInfo.INFO();
         info.UnMarshal(os);
     }
 }

@@ -7,30 +7,9 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CPlayerEnterWorld : UEGSCmd
 {
-    public PlayerInfoInfo playerInfo;
+    public UEGSS2CPlayerInfo.INFO playerInfo;
 
     public UEGSS2CPlayerEnterWorld() : base(12) { }
-
-    public class PlayerInfoInfo
-    {
-        public int faction;
-        public long cid;
-        public int infoState;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            faction = os.unmarshal_int();
-            cid = os.unmarshal_long();
-            infoState = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(faction);
-            os.marshal(cid);
-            os.marshal(infoState);
-        }
-    }
 
     public override OctetsStreamLE Marshal()
     {
@@ -42,7 +21,7 @@ public class UEGSS2CPlayerEnterWorld : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        playerInfo = new PlayerInfoInfo();
+        playerInfo = new UEGSS2CPlayerInfo.INFO();
         playerInfo.UnMarshal(os);
     }
 }

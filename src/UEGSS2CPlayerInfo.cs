@@ -1,34 +1,68 @@
-using System.Collections.Generic;
-using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 0. Fields are marshalled in the order the handlers use them.
+/// Server-to-client game command 0: one nearby player. Its INFO record is the player record every
+/// player command carries (info list, enter world, enter slice, observe). The record's fields are
+/// in the order the handlers use them.
 /// </summary>
 public class UEGSS2CPlayerInfo : UEGSCmd
 {
-    public InfoInfo info;
+    public INFO info;
 
     public UEGSS2CPlayerInfo() : base(0) { }
 
-    public class InfoInfo
+    public class InfoState
     {
-        public int faction;
+        public int show_title;
+        public uint horcruxId;
+        // 1: this player carries idBuddy, 2: idBuddy carries this player; 0: no bind.
+        public byte bindType;
+        public long idBuddy;
+    }
+
+    public class INFO
+    {
         public long cid;
-        public int infoState;
+        public int faction;
+        public InfoState infoState = new InfoState();
+        public int profession;
+        public int skinId;
+        public int power;
+        public int level;
+        public int title_big_level;
+        public int title_small_level;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            faction = os.unmarshal_int();
             cid = os.unmarshal_long();
-            infoState = os.unmarshal_int();
+            faction = os.unmarshal_int();
+            infoState = new InfoState();
+            infoState.show_title = os.unmarshal_int();
+            infoState.horcruxId = os.unmarshal_uint();
+            infoState.bindType = os.unmarshal_byte();
+            infoState.idBuddy = os.unmarshal_long();
+            profession = os.unmarshal_int();
+            skinId = os.unmarshal_int();
+            power = os.unmarshal_int();
+            level = os.unmarshal_int();
+            title_big_level = os.unmarshal_int();
+            title_small_level = os.unmarshal_int();
         }
 
         public void Marshal(OctetsStreamLE os)
         {
-            os.marshal(faction);
             os.marshal(cid);
-            os.marshal(infoState);
+            os.marshal(faction);
+            os.marshal(infoState.show_title);
+            os.marshal(infoState.horcruxId);
+            os.marshal(infoState.bindType);
+            os.marshal(infoState.idBuddy);
+            os.marshal(profession);
+            os.marshal(skinId);
+            os.marshal(power);
+            os.marshal(level);
+            os.marshal(title_big_level);
+            os.marshal(title_small_level);
         }
     }
 
@@ -42,7 +76,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        info = new InfoInfo();
+        info = new INFO();
         info.UnMarshal(os);
     }
 }

@@ -8,7 +8,7 @@ using GNET.Common;
 public class UEGSS2CPlayerInfoForObserve : UEGSCmd
 {
     public int gender;
-    public InfoInfo info;
+    public UEGSS2CPlayerInfo.INFO info;
     public int effectlevel;
     public long leagueId;
     public int leagueCast;
@@ -58,39 +58,6 @@ public class UEGSS2CPlayerInfoForObserve : UEGSCmd
     public int fight_values;
 
     public UEGSS2CPlayerInfoForObserve() : base(252) { }
-
-    public class InfoInfo
-    {
-        public int infoState;
-        public int title_small_level;
-        public int title_big_level;
-        public int skinId;
-        public int power;
-        public int profession;
-        public int level;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            infoState = os.unmarshal_int();
-            title_small_level = os.unmarshal_int();
-            title_big_level = os.unmarshal_int();
-            skinId = os.unmarshal_int();
-            power = os.unmarshal_int();
-            profession = os.unmarshal_int();
-            level = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(infoState);
-            os.marshal(title_small_level);
-            os.marshal(title_big_level);
-            os.marshal(skinId);
-            os.marshal(power);
-            os.marshal(profession);
-            os.marshal(level);
-        }
-    }
 
     public override OctetsStreamLE Marshal()
     {
@@ -151,7 +118,7 @@ public class UEGSS2CPlayerInfoForObserve : UEGSCmd
     {
         base.UnMarshal(os);
         gender = os.unmarshal_int();
-        info = new InfoInfo();
+        info = new UEGSS2CPlayerInfo.INFO();
         info.UnMarshal(os);
         effectlevel = os.unmarshal_int();
         leagueId = os.unmarshal_long();

@@ -8,30 +8,9 @@ using GNET.Common;
 public class UEGSS2CPlayerInfoList : UEGSCmd
 {
     public int count;
-    public InfoListInfo[] infoList;
+    public UEGSS2CPlayerInfo.INFO[] infoList;
 
     public UEGSS2CPlayerInfoList() : base(2) { }
-
-    public class InfoListInfo
-    {
-        public long cid;
-        public int faction;
-        public int infoState;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            cid = os.unmarshal_long();
-            faction = os.unmarshal_int();
-            infoState = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(cid);
-            os.marshal(faction);
-            os.marshal(infoState);
-        }
-    }
 
     public override OctetsStreamLE Marshal()
     {
@@ -46,10 +25,10 @@ public class UEGSS2CPlayerInfoList : UEGSCmd
     {
         base.UnMarshal(os);
         count = os.unmarshal_int();
-        infoList = new InfoListInfo[(int)count];
+        infoList = new UEGSS2CPlayerInfo.INFO[(int)count];
         for (int i = 0; i < infoList.Length; i++)
         {
-            infoList[i] = new InfoListInfo();
+            infoList[i] = new UEGSS2CPlayerInfo.INFO();
             infoList[i].UnMarshal(os);
         }
     }

@@ -14,12 +14,12 @@ public class UEGSS2CPlayerInstanceGradesData : UEGSCmd
 
     public class GradesInfo
     {
-        public int instance_tid;
+        public uint instance_tid;
         public int grade;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            instance_tid = os.unmarshal_int();
+            instance_tid = os.unmarshal_uint();
             grade = os.unmarshal_int();
         }
 

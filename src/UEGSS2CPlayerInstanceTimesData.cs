@@ -16,12 +16,12 @@ public class UEGSS2CPlayerInstanceTimesData : UEGSCmd
 
     public class InstTimesInfo
     {
-        public int instance_tid;
+        public uint instance_tid;
         public int daily_times;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            instance_tid = os.unmarshal_int();
+            instance_tid = os.unmarshal_uint();
             daily_times = os.unmarshal_int();
         }
 

@@ -15,12 +15,12 @@ public class UEGSS2CPlayerSkinData : UEGSCmd
     public class SkinInfoInfo
     {
         public int end_time;
-        public int unlock_skin_id;
+        public uint unlock_skin_id;
 
         public void UnMarshal(OctetsStreamLE os)
         {
             end_time = os.unmarshal_int();
-            unlock_skin_id = os.unmarshal_int();
+            unlock_skin_id = os.unmarshal_uint();
         }
 
         public void Marshal(OctetsStreamLE os)

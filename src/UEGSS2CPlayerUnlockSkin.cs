@@ -7,8 +7,8 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CPlayerUnlockSkin : UEGSCmd
 {
-    public int skin_id;
-    public int end_time;
+    public uint skin_id;
+    public long end_time;
 
     public UEGSS2CPlayerUnlockSkin() : base(208) { }
 
@@ -23,7 +23,7 @@ public class UEGSS2CPlayerUnlockSkin : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        skin_id = os.unmarshal_int();
-        end_time = os.unmarshal_int();
+        skin_id = os.unmarshal_uint();
+        end_time = os.unmarshal_long();
     }
 }

@@ -1,9 +1,9 @@
-using System.Collections.Generic;
-using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 116. Fields are marshalled in the order the handlers use them.
+/// Server-to-client game command 116: one change of one task. The base part (task id and reason)
+/// comes first; the reason then decides which one notification follows, and the others stay null,
+/// as UEHostTask.OnCmdVARTaskData tests them. Field order within a part is the order of use.
 /// </summary>
 public class UEGSS2CTaskVARData : UEGSCmd
 {
@@ -20,156 +20,94 @@ public class UEGSS2CTaskVARData : UEGSCmd
 
     public class TaskBaseInfo
     {
-        public int id;
-        public int reason;
+        public uint id;
+        public byte reason;
+    }
 
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            id = os.unmarshal_int();
-            reason = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(id);
-            os.marshal(reason);
-        }
+    public class SubTagsInfo
+    {
+        public byte size;
+        public uint[] tagsIndex = new uint[0];
     }
 
     public class NotifyNewTaskInfo
     {
         public int curTime;
-        public int quality;
-        public int subTags;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            curTime = os.unmarshal_int();
-            quality = os.unmarshal_int();
-            subTags = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(curTime);
-            os.marshal(quality);
-            os.marshal(subTags);
-        }
+        public byte quality;
+        public SubTagsInfo subTags = new SubTagsInfo();
     }
 
     public class NotifySlotSetNumInfo
     {
-        public int slotNum;
         public int slotID;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            slotNum = os.unmarshal_int();
-            slotID = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(slotNum);
-            os.marshal(slotID);
-        }
+        public int slotNum;
     }
 
     public class NotifyTaskErrorInfo
     {
         public int errCode;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            errCode = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(errCode);
-        }
     }
 
     public class NotifyTaskFinishedInfo
     {
         public int state;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            state = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(state);
-        }
     }
 
     public class NotifySubTargetFinishedInfo
     {
-        public int subTargetIdx;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            subTargetIdx = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(subTargetIdx);
-        }
+        public byte subTargetIdx;
     }
 
     public class NotifyProtectObjInfo
     {
-        public int objID;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            objID = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(objID);
-        }
+        public long objID;
     }
 
     public class NotifyFinishTimeInfo
     {
+        public int updateTime;
         public int timeStampComplete;
         public int finishCount;
-        public int updateTime;
         public int timeStampDeliver;
-
-        public void UnMarshal(OctetsStreamLE os)
-        {
-            timeStampComplete = os.unmarshal_int();
-            finishCount = os.unmarshal_int();
-            updateTime = os.unmarshal_int();
-            timeStampDeliver = os.unmarshal_int();
-        }
-
-        public void Marshal(OctetsStreamLE os)
-        {
-            os.marshal(timeStampComplete);
-            os.marshal(finishCount);
-            os.marshal(updateTime);
-            os.marshal(timeStampDeliver);
-        }
     }
 
     public override OctetsStreamLE Marshal()
     {
         OctetsStreamLE os = base.Marshal();
-        taskBase.Marshal(os);
-        notifyNewTask.Marshal(os);
-        notifySlotSetNum.Marshal(os);
-        notifyTaskError.Marshal(os);
-        notifyTaskFinished.Marshal(os);
-        notifySubTargetFinished.Marshal(os);
-        notifyProtectObj.Marshal(os);
-        notifyFinishTime.Marshal(os);
+        os.marshal(taskBase.id);
+        os.marshal(taskBase.reason);
+        switch (taskBase.reason)
+        {
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_NEW:
+                os.marshal(notifyNewTask.curTime);
+                os.marshal(notifyNewTask.quality);
+                os.marshal(notifyNewTask.subTags.size);
+                for (int i = 0; i < notifyNewTask.subTags.size; i++)
+                    os.marshal(notifyNewTask.subTags.tagsIndex[i]);
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_SLOT_SET_NUM:
+                os.marshal(notifySlotSetNum.slotID);
+                os.marshal(notifySlotSetNum.slotNum);
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_ERROR_CODE:
+                os.marshal(notifyTaskError.errCode);
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_FINISHED:
+                os.marshal(notifyTaskFinished.state);
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_SUB_FINISHED:
+                os.marshal(notifySubTargetFinished.subTargetIdx);
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_PROTECT_OBJ:
+                os.marshal(notifyProtectObj.objID);
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_FINISH_TIME:
+                os.marshal(notifyFinishTime.updateTime);
+                os.marshal(notifyFinishTime.timeStampComplete);
+                os.marshal(notifyFinishTime.finishCount);
+                os.marshal(notifyFinishTime.timeStampDeliver);
+                break;
+        }
         return os;
     }
 
@@ -177,20 +115,48 @@ public class UEGSS2CTaskVARData : UEGSCmd
     {
         base.UnMarshal(os);
         taskBase = new TaskBaseInfo();
-        taskBase.UnMarshal(os);
-        notifyNewTask = new NotifyNewTaskInfo();
-        notifyNewTask.UnMarshal(os);
-        notifySlotSetNum = new NotifySlotSetNumInfo();
-        notifySlotSetNum.UnMarshal(os);
-        notifyTaskError = new NotifyTaskErrorInfo();
-        notifyTaskError.UnMarshal(os);
-        notifyTaskFinished = new NotifyTaskFinishedInfo();
-        notifyTaskFinished.UnMarshal(os);
-        notifySubTargetFinished = new NotifySubTargetFinishedInfo();
-        notifySubTargetFinished.UnMarshal(os);
-        notifyProtectObj = new NotifyProtectObjInfo();
-        notifyProtectObj.UnMarshal(os);
-        notifyFinishTime = new NotifyFinishTimeInfo();
-        notifyFinishTime.UnMarshal(os);
+        taskBase.id = os.unmarshal_uint();
+        taskBase.reason = os.unmarshal_byte();
+        // Reasons without a notification (give up, complete, records cleared ...) carry nothing more.
+        switch (taskBase.reason)
+        {
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_NEW:
+                notifyNewTask = new NotifyNewTaskInfo();
+                notifyNewTask.curTime = os.unmarshal_int();
+                notifyNewTask.quality = os.unmarshal_byte();
+                notifyNewTask.subTags.size = os.unmarshal_byte();
+                notifyNewTask.subTags.tagsIndex = new uint[notifyNewTask.subTags.size];
+                for (int i = 0; i < notifyNewTask.subTags.size; i++)
+                    notifyNewTask.subTags.tagsIndex[i] = os.unmarshal_uint();
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_SLOT_SET_NUM:
+                notifySlotSetNum = new NotifySlotSetNumInfo();
+                notifySlotSetNum.slotID = os.unmarshal_int();
+                notifySlotSetNum.slotNum = os.unmarshal_int();
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_ERROR_CODE:
+                notifyTaskError = new NotifyTaskErrorInfo();
+                notifyTaskError.errCode = os.unmarshal_int();
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_FINISHED:
+                notifyTaskFinished = new NotifyTaskFinishedInfo();
+                notifyTaskFinished.state = os.unmarshal_int();
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_SUB_FINISHED:
+                notifySubTargetFinished = new NotifySubTargetFinishedInfo();
+                notifySubTargetFinished.subTargetIdx = os.unmarshal_byte();
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_PROTECT_OBJ:
+                notifyProtectObj = new NotifyProtectObjInfo();
+                notifyProtectObj.objID = os.unmarshal_long();
+                break;
+            case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_FINISH_TIME:
+                notifyFinishTime = new NotifyFinishTimeInfo();
+                notifyFinishTime.updateTime = os.unmarshal_int();
+                notifyFinishTime.timeStampComplete = os.unmarshal_int();
+                notifyFinishTime.finishCount = os.unmarshal_int();
+                notifyFinishTime.timeStampDeliver = os.unmarshal_int();
+                break;
+        }
     }
 }

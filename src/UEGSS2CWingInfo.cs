@@ -19,32 +19,42 @@ public class UEGSS2CWingInfo : UEGSCmd
     {
         public int tid;
         public int stage;
-        public int sub_level;
+        public int[] sub_level;
         public int bless;
         public int item_index;
         public int quench_point_conut;
-        public int quenchingInfos;
+        public QuenchInfo[] quenchingInfos;
 
         public void UnMarshal(OctetsStreamLE os)
         {
             tid = os.unmarshal_int();
             stage = os.unmarshal_int();
-            sub_level = os.unmarshal_int();
+            sub_level = new int[os.unmarshal_int()];
+            for (int i = 0; i < sub_level.Length; i++)
+                sub_level[i] = os.unmarshal_int();
             bless = os.unmarshal_int();
             item_index = os.unmarshal_int();
             quench_point_conut = os.unmarshal_int();
-            quenchingInfos = os.unmarshal_int();
+            quenchingInfos = new QuenchInfo[quench_point_conut];
+            for (int i = 0; i < quenchingInfos.Length; i++)
+            {
+                quenchingInfos[i] = new QuenchInfo();
+                quenchingInfos[i].UnMarshal(os);
+            }
         }
 
         public void Marshal(OctetsStreamLE os)
         {
             os.marshal(tid);
             os.marshal(stage);
-            os.marshal(sub_level);
+            os.marshal(sub_level.Length);
+            for (int i = 0; i < sub_level.Length; i++)
+                os.marshal(sub_level[i]);
             os.marshal(bless);
             os.marshal(item_index);
             os.marshal(quench_point_conut);
-            os.marshal(quenchingInfos);
+            for (int i = 0; i < quench_point_conut; i++)
+                quenchingInfos[i].Marshal(os);
         }
     }
 

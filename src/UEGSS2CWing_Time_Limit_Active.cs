@@ -14,12 +14,12 @@ public class UEGSS2CWing_Time_Limit_Active : UEGSCmd
 
     public class InfoInfo
     {
-        public int ID;
+        public uint ID;
         public int timeStamp;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            ID = os.unmarshal_int();
+            ID = os.unmarshal_uint();
             timeStamp = os.unmarshal_int();
         }
 
