@@ -85,12 +85,24 @@ public class UECamCtrlMan
     /// </summary>
     public void PlayCamAnimation(List<string> names, UEHostPlayer host)
     {
+        UECameraCtrl anim;
+        if (names == null || names.Count == 0 || !mDicCtrl.TryGetValue(UECameraCtrl.CTRL_TYPE.ANIM, out anim))
+        {
+            BelraVex.UELogMan.LogWarning("no camera animation controller to play: " + (names != null ? string.Join(",", names) : string.Empty), BelraVex.LoggerFile.LF_DEFAULT);
+            return;
+        }
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// Ends a camera animation: the game controller drives the camera again.
+    /// </summary>
     public void StopCamAnimation()
     {
-        throw new System.NotImplementedException();
+        if (GetCurCtrlAsAnim() != null)
+        {
+            SetCurCamCtrl(UECameraCtrl.CTRL_TYPE.GAME, true);
+        }
     }
 
     public void Tick(uint deltime)
