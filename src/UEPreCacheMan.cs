@@ -16,12 +16,12 @@ public static class UEPreCacheMan
     /// <summary>
     /// Starts caching every item of the list with that id; false when there is no such list.
     /// </summary>
-    public static bool PreCacheInGame(int id)
+    public static bool PreCacheInGame(GAME_PRECACHE_DEFINE id)
     {
         PreCacheInfo info;
-        if (GamePreCacheMan.DicCacheInfo == null || !GamePreCacheMan.DicCacheInfo.TryGetValue(id, out info))
+        if (GamePreCacheMan.DicCacheInfo == null || !GamePreCacheMan.DicCacheInfo.TryGetValue((int)id, out info))
         {
-            BelraVex.UELogMan.LogError("no game precache list of id: " + id, BelraVex.LoggerFile.LF_DEFAULT);
+            BelraVex.UELogMan.LogError("no game precache list of id: " + (int)id, BelraVex.LoggerFile.LF_DEFAULT);
             return false;
         }
         for (int i = 0; i < info.LstCache.Count; i++)
