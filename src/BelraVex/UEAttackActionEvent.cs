@@ -3,8 +3,10 @@ using UnityEngine;
 namespace BelraVex
 {
     /// <summary>
-    /// One effect flying from a caster (entity or point) to a target (entity or point) for an
-    /// attack-action component.
+    /// One effect flying from a caster (entity bind point, or a point) to a target (entity bind
+    /// point, or a point) for an attack-action component: after DelayTime it starts at the caster
+    /// with its sound, flies at its speed (changed by its acceleration) toward the target as it
+    /// moves, and ends on arrival or after MaxFlyTime.
     /// </summary>
     public class UEAttackActionEvent
     {
@@ -12,6 +14,12 @@ namespace BelraVex
         UEMoveMode mMoveMode;
         float mSpeed;
         float mAcc;
+        float mElapsed;
+        bool mStarted;
+        bool mFinished;
+        float mCurSpeed;
+        Vector3 mCurPos;
+        UEEffect mEffect;
 
         public UEAttackActionEvent(UEAttackActionComponent owner, UEMoveMode mode)
         {
@@ -41,16 +49,103 @@ namespace BelraVex
 
         public void TickMove(float deltaTime)
         {
-            throw new System.NotImplementedException();
+            if (mFinished)
+            {
+                return;
+            }
+            mElapsed += deltaTime;
+            if (mElapsed < DelayTime)
+            {
+                return;
+            }
+            Vector3 target = GetPoint(TargetID, TargetPos, TargetBindPoint);
+            if (!mStarted)
+            {
+                Launch(target);
+            }
+            Vector3 delta = target - mCurPos;
+            float dist = delta.magnitude;
+            float step = mCurSpeed * deltaTime;
+            mCurSpeed += mAcc * deltaTime;
+            if (step >= dist || mElapsed - DelayTime >= MaxFlyTime)
+            {
+                mCurPos = target;
+                Finish();
+                return;
+            }
+            mCurPos += delta / dist * step;
+            if (mEffect != null)
+            {
+                mEffect.Position = mCurPos;
+                mEffect.Rotation = Quaternion.LookRotation(delta / dist, Vector3.up);
+            }
+        }
+
+        void Launch(Vector3 target)
+        {
+            mStarted = true;
+            mCurSpeed = mSpeed;
+            mCurPos = GetPoint(CasterID, CasterPos, CasterBindPoint);
+            if (!string.IsNullOrEmpty(EffectName) && BelraVexRoot.EffectMan != null)
+            {
+                EffectParam param = new EffectParam();
+                param.Name = EffectName;
+                param.Position = mCurPos;
+                Vector3 dir = target - mCurPos;
+                if (dir.sqrMagnitude > 0.0f)
+                {
+                    param.Rotation = Quaternion.LookRotation(dir.normalized, Vector3.up);
+                }
+                param.EffectLv = EffectLv;
+                param.Priority = Priority;
+                param.StayType = StayType;
+                param.CanRelease = false;
+                mEffect = BelraVexRoot.EffectMan.AddEffect(param, null);
+            }
+            if (SoundParam != null)
+            {
+                UEEntity caster = BelraVexRoot.Scene != null ? BelraVexRoot.Scene.GetEntity(CasterID) : null;
+                SoundParam.PlaySound(caster);
+            }
+        }
+
+        /// <summary>
+        /// An entity's bind point when the id names one in the scene, else the fixed point.
+        /// </summary>
+        static Vector3 GetPoint(long id, Vector3 point, string bindpoint)
+        {
+            if (id == 0)
+            {
+                return point;
+            }
+            Vector3 pos = point;
+            GetPositionByID(id, ref pos, point, bindpoint);
+            return pos;
+        }
+
+        void Finish()
+        {
+            mFinished = true;
+            RemoveEffect();
+        }
+
+        void RemoveEffect()
+        {
+            if (mEffect != null && BelraVexRoot.EffectMan != null)
+            {
+                BelraVexRoot.EffectMan.CacheEffect(mEffect.PathName, mEffect.UseMask);
+            }
+            mEffect = null;
         }
 
         public bool IsFinished()
         {
-            throw new System.NotImplementedException();
+            return mFinished;
         }
 
         public void Destroy()
         {
+            RemoveEffect();
             mOwner = null;
             SoundParam = null;
         }
