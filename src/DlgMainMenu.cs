@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UELib;
-using UEUtils = UELib.Utils;
 
 /// <summary>
 /// class DlgMainMenu

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UELib;
 public class DlgMainSendVoice : DlgChild
 {
 	public GameObject _world;

@@ -1,4 +1,4 @@
-using TelneTro.Data.ServantGrow; using System;
+using System;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TelneTro.Data.ServantGrow; using System;
+using System;
 
 /// <summary>
 /// Hover popup for one summoned skill, showing its name, level, current description and the

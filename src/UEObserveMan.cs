@@ -1,5 +1,4 @@
 using UnityEngine;
-using UELogicData;
 
 /// <summary>
 /// This holds the data of one observed player plus both players' fight values, for side-by-side
