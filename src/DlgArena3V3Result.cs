@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgArena3V3Result : DlgPanel
 {
+
+    public void Init(UEGSS2CArenaResult result)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgEquipItemSlot : DlgGridCell
 {
-    public void SetGem(int arg0)
+    public void SetGem(uint arg0)
     {
         throw new NotImplementedException();
     }

@@ -27,4 +27,9 @@ public class DlgHomeAuctionFilter : DlgPanel
     {
         throw new NotImplementedException();
     }
+
+    public void UpdateHouseInfo(UEGSS2CHomeGetHouseInfoRE cmd)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -16,4 +16,9 @@ public class DlgHomeAuctionFilterBuy : DlgPanel
     {
         throw new NotImplementedException();
     }
+
+    public void SetHomeAllHouseData(UEGSS2CHomeInvertoryQueryRe cmd)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgHomeBoardReward : DlgPanel
 {
+
+    public void Init(UEGSS2CHomeVistorGatherResult cmd)
+    {
+        throw new NotImplementedException();
+    }
 }

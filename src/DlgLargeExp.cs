@@ -14,10 +14,10 @@ public class DlgLargeExp : DlgChild
         throw new NotImplementedException();
     }
 
-    public void GetCurLevelNeedExp(object curLevel)
+    public void GetCurLevelNeedExp(int curLevel)
     {
         throw new NotImplementedException();
     }
 
-    public object CurLevelNeedExp;
+    public long CurLevelNeedExp;
 }

@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgPKWatch : DlgPanel
 {
-    public void UpdateTeamList(UEPKWatch.PK_TEAM team)
+    public void UpdateTeamList(UEPKWatchMan.PK_TEAM team)
     {
         throw new NotImplementedException();
     }
 
-    public void RefreshMember(UEPKWatch.PK_TEAM team, long roleid)
+    public void RefreshMember(UEPKWatchMan.PK_TEAM team, long roleid)
     {
         throw new NotImplementedException();
     }

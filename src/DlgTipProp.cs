@@ -14,4 +14,9 @@ public class DlgTipProp : DlgPanel
         public string name;
         public float num;
     }
+
+    public void Init(List<DlgTipProp.PlayerPropInc> propInc)
+    {
+        throw new NotImplementedException();
+    }
 }
