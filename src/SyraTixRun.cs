@@ -12,11 +12,19 @@ public class SyraTixRun
     /// <summary>
     /// What the main screen asks of the player's input.
     /// </summary>
+    // scene of a world whose instance names none: Scene&<world id>.unity
+    private const string DEFAULT_SCENE_PATH = "Scene&";
+    // seconds the loading screen stays over the loaded world
+    private const float LOADING_CLOSE_DELAY = 0.5f;
+
     public class UEInputHandler
     {
         // the joystick is ignored until the main screen clears it
         public bool NeverMove = false;
     }
+
+    // the next loaded world is the first entry: EnterWorld goes out when it is there
+    private bool mEnterOnLoad = false;
 
     // the role chosen in the role list (or just created)
     public GNET.Rpcdata.NetRoleInfo SelRoleInfo { get; set; }
@@ -48,11 +56,78 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// Enters the world worldTid with the selected role standing at pos.
+    /// Enters the world worldTid with the selected role standing at pos: the host user and player
+    /// are made, the loading screen shows while the world's scene loads, then the server is asked
+    /// to let the host in (EnterWorld; SelfInfo answers).
     /// </summary>
     public void StartGame(int worldTid, Vector3 pos)
     {
-        throw new NotImplementedException();
+        EndGame();
+
+        HostUser = new UEHostUser();
+        HostUser.Init();
+
+        HostPlayer = new UEHostPlayer();
+        if (SelRoleInfo != null)
+        {
+            HostPlayer.CID = SelRoleInfo.id;
+        }
+        HostPlayer.SetPos(pos);
+        HostPlayer.SetServerPos(pos);
+
+        LoadWorld(worldTid, true);
+    }
+
+    /// <summary>
+    /// Drops the world the host is in (if any) and loads worldTid, with the loading screen over it.
+    /// On the first entry (enter) the server is asked to let the host in once the scene is there.
+    /// </summary>
+    private void LoadWorld(int worldTid, bool enter)
+    {
+        mEnterOnLoad = enter;
+        if (GameWorld != null)
+        {
+            GameWorld.Release();
+        }
+        GameWorld = new UEWorld(worldTid);
+        UEGlobal.GetUIMan().OpenDialog<DlgLoading>(false);
+
+        string scene = GameWorld.InstInfo != null && !string.IsNullOrEmpty(GameWorld.InstInfo.scenePath)
+            ? GameWorld.InstInfo.scenePath : DEFAULT_SCENE_PATH + worldTid + BelraVexFileUtil.UnityExt;
+        if (!BelraVexRoot.ResMgr.GetScene(scene, OnWorldLoaded))
+        {
+            // the world goes on without its scene (objects, host and dialogs need none)
+            UELogMan.LogError("LoadWorld, no scene " + scene + " for world " + worldTid, LoggerFile.LF_DEFAULT);
+            OnWorldLoaded();
+        }
+    }
+
+    /// <summary>
+    /// The scene is there (or could not be had; the world then has no scene): the main screen
+    /// opens, the loading screen closes, and the host goes into the world.
+    /// </summary>
+    private void OnWorldLoaded()
+    {
+        if (GameWorld == null || GameWorld.WorldLoaded)
+            return;
+
+        GameWorld.WorldLoaded = true;
+        SyraTix game = UEGlobal.GetGame();
+        game.LoadType = SyraTix.LOADING_TYPE.NORMAL;
+        game.MusicMan.PlayDefaultMusic();
+
+        UIManager uiMan = UEGlobal.GetUIMan();
+        if (mEnterOnLoad)
+        {
+            mEnterOnLoad = false;
+            UEC2SDlv.StartGame();
+            uiMan.OpenDialog<DlgMain>();
+        }
+        DlgLoading loading = uiMan.GetDialog<DlgLoading>();
+        if (loading != null)
+        {
+            loading.DelayClose(LOADING_CLOSE_DELAY);
+        }
     }
 
     /// <summary>
@@ -70,13 +145,21 @@ public class SyraTixRun
             HostUser.Release();
             HostUser = null;
         }
-        HostPlayer = null;
+        if (HostPlayer != null)
+        {
+            HostPlayer.Release();
+            HostPlayer = null;
+        }
         MapIDLeagugeOccupationID.Clear();
         InputHandler.NeverMove = false;
     }
 
     public void Tick(uint deltaTime)
     {
+        if (HostPlayer != null)
+        {
+            HostPlayer.Tick(deltaTime);
+        }
         if (GameWorld != null)
         {
             GameWorld.Tick(deltaTime);
@@ -88,11 +171,12 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// Moves the host to another instance (change of line or map): the world is loaded again.
+    /// Moves the host to another instance (change of line or map): the world is loaded again; the
+    /// host stays in the game and is placed by the caller.
     /// </summary>
     public void JumpToInstance(int worldTid)
     {
-        throw new NotImplementedException();
+        LoadWorld(worldTid, false);
     }
 
     /// <summary>

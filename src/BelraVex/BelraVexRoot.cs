@@ -5,7 +5,8 @@ namespace BelraVex
 {
     /// <summary>
     /// Root of the engine layer: one instance (Root) owns the resource manager, the scene, the
-    /// camera, the sound and effect managers, and the game reaches them through the static members.
+    /// camera, the sound and effect managers; the start drives them each frame (Update,
+    /// LateUpdate) and the game reaches them through the static members.
     /// </summary>
     public class BelraVexRoot
     {
@@ -69,8 +70,10 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Creates the root and its resource manager (once). Outside bundle mode the resource
-        /// manager serves assets from the Resources folder, uncompressed.
+        /// Creates the root and the engine's managers (once): the resource manager first, which
+        /// the start needs for the configs and the interface, then the scene, effects, attack
+        /// actions, sound and camera. Outside bundle mode the resource manager serves assets from
+        /// the Resources folder, uncompressed.
         /// </summary>
         public static BelraVexRoot Init()
         {
@@ -86,6 +89,7 @@ namespace BelraVex
                 ResMgrImp.CompressedLoad = false;
             }
             ResMgrImp.SetLoadingLevel(RESOURCE_LOADING_LEVEL.NORMAL);
+
             SceneImp = new UEScene();
             EffectMan = new UEEffectMan();
             UEAttackActionMan = new UEAttackActionMan();

@@ -24,17 +24,6 @@ namespace UnityEngine
         High = 4
     }
 
-    public enum SystemLanguage
-    {
-        Chinese = 6,
-        English = 10,
-        Japanese = 22,
-        Korean = 23,
-        ChineseSimplified = 40,
-        ChineseTraditional = 41,
-        Unknown = 42
-    }
-
     public enum NetworkReachability
     {
         NotReachable = 0,
@@ -49,11 +38,27 @@ namespace UnityEngine
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
-        // <repo>/Assets, set by the player (EngineLoop.Initialize).
+        // <repo>/Assets, set by the player (EngineLoop.Initialize); else found above the working folder or the program.
         public static string dataPath
         {
-            get { return sDataPath ?? Path.Combine(Directory.GetCurrentDirectory(), "Assets"); }
+            get
+            {
+                if (sDataPath == null) sDataPath = FindAssets();
+                return sDataPath;
+            }
             internal set { sDataPath = value; }
+        }
+
+        static string FindAssets()
+        {
+            foreach (string from in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+            {
+                for (DirectoryInfo d = new DirectoryInfo(from); d != null; d = d.Parent)
+                {
+                    if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return Path.Combine(d.FullName, "Assets");
+                }
+            }
+            return Path.Combine(Directory.GetCurrentDirectory(), "Assets");
         }
 
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
@@ -91,12 +96,10 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
         public static string version { get; internal set; } = "1.0";
-        public static string unityVersion { get { return "5.6.0f1"; } }
         public static string productName { get; internal set; } = "Game";
         public static string companyName { get; internal set; } = "";
         public static string identifier { get; internal set; } = "";
         public static string bundleIdentifier { get { return identifier; } }
-        public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";
