@@ -118,7 +118,7 @@ public static class UEUITools
     /// </summary>
     public static void MoveOnRandomBezier(GameObject go, Vector3 begin, Vector3 end, Vector3 control0, Vector3 control1, float time, float delay, iTween.EaseType easeType = iTween.EaseType.linear)
     {
-        throw new NotImplementedException();
+        iTween.MoveOnBezier(go, begin, control0, control1, end, time, delay, easeType);
     }
 
     #endregion
