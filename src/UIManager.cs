@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Xml;
 using UnityEngine;
 using BelraVex;
 
@@ -26,7 +24,6 @@ public class UIManager : UEUIMan
     }
 
     public const string DIALOG_PREFAB_PATH = "Interface&Dialog&";
-    public const string REJECT_CONF_FILE = "Configs/UIRejectConf.xml";
 
     private static UIManager msInstance;
     private static readonly Dictionary<string, Type> msDialogTypes = new Dictionary<string, Type>();
@@ -40,7 +37,7 @@ public class UIManager : UEUIMan
     /// <summary>
     /// Reject rules: dialog name -> names of the dialogs it hides while shown.
     /// </summary>
-    private readonly Dictionary<string, List<string>> mRejectRules = new Dictionary<string, List<string>>();
+    private UIRejectConf mRejectConf = new UIRejectConf();
     /// <summary>
     /// Shown dialog -> the dialogs it hid or kept from showing, recovered when it hides.
     /// </summary>
@@ -63,7 +60,11 @@ public class UIManager : UEUIMan
             {
                 msInstance = new UIManager();
                 UIConfig.Register();
-                msInstance.LoadRejectConf(Path.Combine(Application.streamingAssetsPath, REJECT_CONF_FILE));
+                UIRejectConf conf = new UIRejectConf();
+                if (conf.LoadData(UIRejectConf.CONFIG_PATH))
+                {
+                    msInstance.SetRejectConf(conf);
+                }
             }
             return msInstance;
         }
@@ -87,61 +88,17 @@ public class UIManager : UEUIMan
     #region Reject rules
 
     /// <summary>
-    /// Reads the reject rules file when it exists: &lt;Root&gt;&lt;Reject dlg="A" hide="B,C"/&gt;&lt;/Root&gt;.
+    /// Replaces the reject rules (UIRejectConf.xml is read when the manager is made).
     /// </summary>
-    public void LoadRejectConf(string path)
+    public void SetRejectConf(UIRejectConf conf)
     {
-        if (string.IsNullOrEmpty(path) || !File.Exists(path))
-        {
-            return;
-        }
-        XmlDocument doc = new XmlDocument();
-        doc.Load(path);
-        LoadRejectConf(doc);
-    }
-
-    public void LoadRejectConf(XmlDocument doc)
-    {
-        mRejectRules.Clear();
-        XmlElement root = doc.DocumentElement;
-        if (root == null)
-        {
-            return;
-        }
-        foreach (XmlNode node in root.GetElementsByTagName("Reject"))
-        {
-            XmlElement e = node as XmlElement;
-            if (e == null)
-            {
-                continue;
-            }
-            string dlg = e.GetAttribute("dlg");
-            if (string.IsNullOrEmpty(dlg))
-            {
-                continue;
-            }
-            List<string> list;
-            if (!mRejectRules.TryGetValue(dlg, out list))
-            {
-                list = new List<string>();
-                mRejectRules.Add(dlg, list);
-            }
-            foreach (string name in e.GetAttribute("hide").Split(','))
-            {
-                string n = name.Trim();
-                if (n.Length > 0 && n != dlg && !list.Contains(n))
-                {
-                    list.Add(n);
-                }
-            }
-        }
+        mRejectConf = conf ?? new UIRejectConf();
     }
 
     private bool Rejects(DlgChild rejecter, DlgChild target)
     {
-        List<string> list;
         return rejecter != null && target != null && rejecter != target
-            && mRejectRules.TryGetValue(rejecter.ObjName, out list) && list.Contains(target.ObjName);
+            && mRejectConf.Rejects(rejecter.ObjName, target.ObjName);
     }
 
     /// <summary>
@@ -170,8 +127,8 @@ public class UIManager : UEUIMan
     /// </summary>
     public void Reject(DlgChild child)
     {
-        List<string> list;
-        if (child == null || !mRejectRules.TryGetValue(child.ObjName, out list))
+        List<string> list = child != null ? mRejectConf.GetRejected(child.ObjName) : null;
+        if (list == null)
         {
             return;
         }
