@@ -131,14 +131,37 @@ public class UEPlayer : UEObject
         return (States & state) != 0;
     }
 
-    public virtual void PlayAction(UEPlayerDef.PLAYER_ACTION action, bool restart = false, bool queue = false)
+    /// <summary>
+    /// Plays the action on the player's model now, or after its current one when queue, from
+    /// normalTime of its length (0 the start, 0.99 the last frame); nothing while the model is not
+    /// there.
+    /// </summary>
+    public virtual void PlayAction(UEPlayerDef.PLAYER_ACTION action, bool restart = false, bool queue = false, float normalTime = 0f)
     {
-        throw new NotImplementedException();
+        UEActionNames names = UEGlobal.GetActionNames();
+        if (names != null)
+        {
+            PlayAction(names.GetPlayerActionName((int)action), restart, queue, normalTime);
+        }
     }
 
-    public virtual void PlayAction(string action, bool restart = false)
+    public virtual void PlayAction(string action, bool restart = false, bool queue = false, float normalTime = 0f)
     {
-        throw new NotImplementedException();
+        if (PlayerEntity == null || string.IsNullOrEmpty(action))
+            return;
+
+        UEActionParam param = new UEActionParam(action);
+        param.restart = restart;
+        param.playTime = normalTime;
+        UEObjectUtil.EntityPlayQueueAction(PlayerEntity, param, queue);
+    }
+
+    public override void StopLayerAction(UEACTIONLAYER layer)
+    {
+        if (PlayerEntity != null)
+        {
+            PlayerEntity.StopChannelAction(layer);
+        }
     }
 
     public virtual void SetNewSkin(uint skinId)
