@@ -69,9 +69,30 @@ public class UENPC : UEObject
         throw new NotImplementedException();
     }
 
-    public void PlayAction(UENPCDef.NPC_ACTION action, bool restart = false)
+    /// <summary>
+    /// Plays the action on the NPC's model (after its current one when queue); an action already
+    /// playing only takes the new speed unless restart.
+    /// </summary>
+    public void PlayAction(UENPCDef.NPC_ACTION action, bool queue = false, bool restart = false, float clipsec = 0, float speedratio = 1)
     {
-        throw new NotImplementedException();
+        if (mEntity == null)
+            return;
+
+        string actname = UEGlobal.GetActionNames().GetNPCActionName(action);
+        if (string.IsNullOrEmpty(actname))
+            return;
+
+        if (!restart && mEntity.IsActionPlaying(actname))
+        {
+            mEntity.ResetActionAnimSpeed(actname, speedratio);
+            return;
+        }
+        UEActionParam param = new UEActionParam(actname);
+        param.playTime = 0;
+        param.restart = restart;
+        param.clipTime = clipsec;
+        param.playSpeed = speedratio;
+        UEObjectUtil.EntityPlayQueueAction(mEntity, param, queue);
     }
 
     public void SetNPCInfo0(UEGSS2CNPCInfo0 cmd)
