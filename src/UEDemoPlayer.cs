@@ -61,13 +61,38 @@ public class UEDemoPlayer : UEObject
         throw new NotImplementedException();
     }
 
-    public void PlayAction(UEPlayerDef.PLAYER_ACTION action, bool restart, bool queue, float fadeTime, float speed)
+    /// <summary>
+    /// Plays the action on the model (after its current one when queue), clipTime seconds long at
+    /// speed.
+    /// </summary>
+    public void PlayAction(UEPlayerDef.PLAYER_ACTION action, bool restart, bool queue, float clipTime, float speed)
     {
-        throw new NotImplementedException();
+        string actname = PlayerEntity != null ? UEGlobal.GetActionNames().GetPlayerActionName((int)action) : null;
+        if (string.IsNullOrEmpty(actname))
+            return;
+
+        UEActionParam param = new UEActionParam(actname);
+        param.restart = restart;
+        param.clipTime = clipTime;
+        param.playSpeed = speed;
+        UEObjectUtil.EntityPlayQueueAction(PlayerEntity, param, queue);
     }
 
+    /// <summary>
+    /// Plays a skill's action in the preview, aimed where att says.
+    /// </summary>
     public void PlayPreviewSkillAction(string actName, bool restart, int time, SkillATTParam att)
     {
-        throw new NotImplementedException();
+        if (PlayerEntity == null || string.IsNullOrEmpty(actName))
+            return;
+
+        UEActionParam param = new UEActionParam(actName);
+        param.restart = restart;
+        param.playTime = time;
+        if (att != null)
+        {
+            param.targetPos = att.CastPos;
+        }
+        PlayerEntity.PlayAttackActionByName(param);
     }
 }
