@@ -92,6 +92,7 @@ public class UEDemoPlayer : UEObject
         if (att != null)
         {
             param.targetPos = att.CastPos;
+            param.targetentityid = att.Target != null ? att.Target.ID : 0;
         }
         PlayerEntity.PlayAttackActionByName(param);
     }
