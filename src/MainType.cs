@@ -1,15 +1,17 @@
-/// <summary>Main tabs of the ranking dialog.</summary>
+/// <summary>
+/// The ranking sub pages DlgRanksList keeps, one per kind of ranking list.
+/// </summary>
 public enum MainType
 {
-    PlayerLevel = 0,
-    OccPlayerLevel = 1,
-    SingleValues = 2,
-    Mount = 3,
-    Wings = 4,
-    Servents = 5,
-    Horcrux = 6,
-    MilitaryTitle = 7,
-    HundredTower = 8,
-    SocialRank = 9,
-    War = 10,
+    SingleValues = 0,
+    Mount = 1,
+    Wings = 2,
+    Servents = 3,
+    Horcrux = 4,
+    MilitaryTitle = 5,
+    PlayerLevel = 6,
+    OccPlayerLevel = 7,
+    SocialRank = 8,
+    War = 9,
+    HundredTower = 10,
 }
