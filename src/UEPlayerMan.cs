@@ -56,22 +56,7 @@ public class UEPlayerMan : UEManager
     /// <summary>
     /// A player came into sight (born: it entered the world here, not just the host's sight).
     /// </summary>
-    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfo.InfoInfo info)
-    {
-        throw new NotImplementedException();
-    }
-
-    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfoList.InfoListInfo info)
-    {
-        throw new NotImplementedException();
-    }
-
-    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerEnterSlice.InfoInfo info)
-    {
-        throw new NotImplementedException();
-    }
-
-    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerEnterWorld.PlayerInfoInfo info, bool born)
+    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfo.INFO info, bool born = false)
     {
         throw new NotImplementedException();
     }
