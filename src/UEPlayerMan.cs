@@ -58,7 +58,21 @@ public class UEPlayerMan : UEManager
     /// </summary>
     public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfo.INFO info, bool born = false)
     {
-        throw new NotImplementedException();
+        UEElsePlayer player;
+        if (!mDictPlayer.TryGetValue(info.cid, out player))
+        {
+            player = new UEElsePlayer(this);
+            player.CID = info.cid;
+            player.ObjTransform.parent = ManObj.transform;
+            mDictPlayer.Add(info.cid, player);
+        }
+        player.Profession = info.profession;
+        player.SkinID = (uint)info.skinId;
+        player.FightPower = info.power;
+        player.Level = info.level;
+        player.MilitaryTitleBigLevel = info.title_big_level;
+        player.MilitaryTitleSmallLevel = info.title_small_level;
+        return player;
     }
 
     public override void Tick(uint deltime)
