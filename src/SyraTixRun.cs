@@ -163,6 +163,8 @@ public class SyraTixRun
         if (GameWorld != null)
         {
             GameWorld.Tick(deltaTime);
+            // the names and bars over the objects in sight
+            UEHeadDlgManPool.GetInstance().Tick(deltaTime);
         }
         if (HostUser != null)
         {
