@@ -1,16 +1,17 @@
 using UnityEngine;
+using BelraVex;
 
 /// <summary>
-/// Where a skill action aims: the target's entity and the cast position.
+/// Where a skill action aims: the target's model and the cast position.
 /// </summary>
 public class SkillATTParam
 {
-    public BelraVex.UEEntity targetEntity;
-    public Vector3 castPos;
-
-    public SkillATTParam(BelraVex.UEEntity entity, Vector3 pos)
+    public SkillATTParam(UEEntity target, Vector3 castPos)
     {
-        targetEntity = entity;
-        castPos = pos;
+        Target = target;
+        CastPos = castPos;
     }
+
+    public UEEntity Target { get; private set; }
+    public Vector3 CastPos { get; private set; }
 }
