@@ -2,11 +2,235 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// One pack of the host (bag, equipment, warehouse ...): a fixed number of slots, each empty or
+/// holding one item. The server fills and changes the slots through the inventory game commands.
+/// </summary>
 public class UEInventory
 {
-    public int FindItem(uint a0)
+    public IVTR_TYPE mIvtrType = IVTR_TYPE.IVTR_INVALID;
+
+    protected UEIvtrItem[] mItems = new UEIvtrItem[0];
+    // the server has sent the pack's content
+    protected bool mReady;
+    // the pack changed since the dialogs last read it
+    protected bool mNeedUpdate;
+
+    /// <summary>
+    /// Raised whenever an item of the pack changes.
+    /// </summary>
+    public event Action<UEInventory> OnItemChange;
+
+    public virtual bool Init(int size, IVTR_TYPE ivtrType = IVTR_TYPE.IVTR_INVALID)
     {
-        throw new NotImplementedException();
+        mIvtrType = ivtrType;
+        mItems = new UEIvtrItem[Math.Max(0, size)];
+        mReady = false;
+        return true;
+    }
+
+    public virtual void Release()
+    {
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            mItems[i] = null;
+        }
+        mReady = false;
+    }
+
+    /// <summary>
+    /// The plain pack has nothing to do each frame; kinds of packs add their own checks.
+    /// </summary>
+    public virtual void DoTick()
+    {
+    }
+
+    public bool IsReady()
+    {
+        return mReady;
+    }
+
+    public bool NeedUpdate
+    {
+        get { return mNeedUpdate; }
+    }
+
+    public int GetSize()
+    {
+        return mItems.Length;
+    }
+
+    bool IsValidSlot(int slot)
+    {
+        return slot >= 0 && slot < mItems.Length;
+    }
+
+    /// <summary>
+    /// The item in a slot; null for an empty or invalid slot, and for a frozen item when noFrozen
+    /// is set.
+    /// </summary>
+    public UEIvtrItem GetItem(int slot, bool noFrozen = false)
+    {
+        if (!IsValidSlot(slot))
+        {
+            return null;
+        }
+        UEIvtrItem item = mItems[slot];
+        if (item != null && noFrozen && item.Frozen)
+        {
+            return null;
+        }
+        return item;
+    }
+
+    public int GetItemNumBySlot(int slot)
+    {
+        UEIvtrItem item = GetItem(slot);
+        return item != null ? item.Count : 0;
+    }
+
+    /// <summary>
+    /// The first slot holding the template, or -1.
+    /// </summary>
+    public int FindItem(uint tid)
+    {
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null && mItems[i].Tid == tid)
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    public int GetItemTotalNum(uint tid)
+    {
+        int num = 0;
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null && mItems[i].Tid == tid)
+            {
+                num += mItems[i].Count;
+            }
+        }
+        return num;
+    }
+
+    public List<UEIvtrItem> GetAllItemsByTid(uint tid)
+    {
+        List<UEIvtrItem> items = new List<UEIvtrItem>();
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null && mItems[i].Tid == tid)
+            {
+                items.Add(mItems[i]);
+            }
+        }
+        return items;
+    }
+
+    public List<uint> GetAllItemSlotsByTid(uint tid)
+    {
+        List<uint> slots = new List<uint>();
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null && mItems[i].Tid == tid)
+            {
+                slots.Add((uint)i);
+            }
+        }
+        return slots;
+    }
+
+    public List<UEIvtrItem> GetAllItemsByIDClassWithItemIndexs(IVTR_ITEMCLASS classID, out List<int> indexs)
+    {
+        List<UEIvtrItem> items = new List<UEIvtrItem>();
+        indexs = new List<int>();
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null && mItems[i].ClassID == classID)
+            {
+                items.Add(mItems[i]);
+                indexs.Add(i);
+            }
+        }
+        return items;
+    }
+
+    public List<UEIvtrItem> GetAllSlotItems()
+    {
+        List<UEIvtrItem> items = new List<UEIvtrItem>();
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null)
+            {
+                items.Add(mItems[i]);
+            }
+        }
+        return items;
+    }
+
+    public int GetNonEmptySlotNum()
+    {
+        int num = 0;
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null)
+            {
+                num++;
+            }
+        }
+        return num;
+    }
+
+    /// <summary>
+    /// The first empty slot, or -1 when the pack is full.
+    /// </summary>
+    public int SearchEmpty()
+    {
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] == null)
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// The nearest item after (isNext) or before a slot, skipping empty slots; null with outSlot
+    /// -1 when there is none.
+    /// </summary>
+    public UEIvtrItem GetNearItemBySlot(int slot, bool isNext, out int outSlot, bool noFrozen = false)
+    {
+        int step = isNext ? 1 : -1;
+        for (int i = slot + step; i >= 0 && i < mItems.Length; i += step)
+        {
+            UEIvtrItem item = GetItem(i, noFrozen);
+            if (item != null)
+            {
+                outSlot = i;
+                return item;
+            }
+        }
+        outSlot = -1;
+        return null;
+    }
+
+    public int GetAllEquipmentReinforceLv()
+    {
+        int lv = 0;
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            UEIvtrEquip equip = mItems[i] as UEIvtrEquip;
+            if (equip != null)
+            {
+                lv += equip.GetReinforceLv();
+            }
+        }
+        return lv;
     }
 
     public int GetAllEquipGemLv()
@@ -14,127 +238,166 @@ public class UEInventory
         throw new NotImplementedException();
     }
 
-    public int GetAllEquipmentReinforceLv()
+    public void PutItem(int slot, UEIvtrItem item)
     {
-        throw new NotImplementedException();
+        if (IsValidSlot(slot))
+        {
+            mItems[slot] = item;
+        }
     }
 
-    public System.Collections.Generic.List<uint> GetAllItemSlotsByTid(uint a0)
+    /// <summary>
+    /// Takes count items out of a slot; a count of 0, or one that reaches the item's count,
+    /// empties the slot.
+    /// </summary>
+    public void RemoveItem(int slot, int count = 0)
     {
-        throw new NotImplementedException();
+        UEIvtrItem item = GetItem(slot);
+        if (item == null)
+        {
+            return;
+        }
+        if (count <= 0 || count >= item.Count)
+        {
+            mItems[slot] = null;
+        }
+        else
+        {
+            item.Count -= count;
+        }
     }
 
-    public System.Collections.Generic.List<UEIvtrItem> GetAllItemsByIDClassWithItemIndexs(IVTR_ITEMCLASS a0, out List<int> a1)
+    public void SwapItem(int slot1, int slot2)
     {
-        throw new NotImplementedException();
+        if (!IsValidSlot(slot1) || !IsValidSlot(slot2))
+        {
+            return;
+        }
+        UEIvtrItem item = mItems[slot1];
+        mItems[slot1] = mItems[slot2];
+        mItems[slot2] = item;
     }
 
-    public void GetAllItemsByTid(uint a0)
+    /// <summary>
+    /// Moves count items from src to dest: into an empty slot (the whole item, or a new pile
+    /// split off it), onto a pile of the same template, or swapped with a different item.
+    /// </summary>
+    public void MoveItem(int src, int dest, int count)
     {
-        throw new NotImplementedException();
+        UEIvtrItem srcItem = GetItem(src);
+        if (srcItem == null || !IsValidSlot(dest) || src == dest)
+        {
+            return;
+        }
+        UEIvtrItem destItem = mItems[dest];
+        if (count <= 0 || count > srcItem.Count)
+        {
+            count = srcItem.Count;
+        }
+        if (destItem == null)
+        {
+            if (count == srcItem.Count)
+            {
+                mItems[dest] = srcItem;
+                mItems[src] = null;
+            }
+            else
+            {
+                mItems[dest] = UEIvtrItem.CreateItem(srcItem.Tid, srcItem.ExpireDate, count);
+                srcItem.Count -= count;
+            }
+        }
+        else if (destItem.Tid == srcItem.Tid)
+        {
+            destItem.Count += count;
+            RemoveItem(src, count);
+        }
+        else
+        {
+            SwapItem(src, dest);
+        }
     }
 
-    public List<UEIvtrItem> GetAllSlotItems()
+    /// <summary>
+    /// Grows or shrinks the pack; items in the kept slots stay.
+    /// </summary>
+    public void Resize(int size)
     {
-        throw new NotImplementedException();
+        UEIvtrItem[] items = new UEIvtrItem[Math.Max(0, size)];
+        Array.Copy(mItems, items, Math.Min(items.Length, mItems.Length));
+        mItems = items;
     }
 
-    public UEIvtrItem GetItem(int a0, bool a1 = false)
+    /// <summary>
+    /// Applies a sort the server did: each entry moves the item of its source slot to its
+    /// destination slot, all at once.
+    /// </summary>
+    public void SortItem(List<SortIvtrItem> sortedItems)
     {
-        throw new NotImplementedException();
-    }
-
-    public int GetItemNumBySlot(int a0)
-    {
-        throw new NotImplementedException();
-    }
-
-    public int GetItemTotalNum(uint a0)
-    {
-        throw new NotImplementedException();
-    }
-
-    public UEIvtrItem GetNearItemBySlot(int a0, bool a1, out int a2, bool a3 = false)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void GetNonEmptySlotNum()
-    {
-        throw new NotImplementedException();
-    }
-
-    public int GetSize()
-    {
-        throw new NotImplementedException();
-    }
-
-    public void InventoryItemChange()
-    {
-        throw new NotImplementedException();
-    }
-
-    public void MoveItem(int a0, int a1, int a2)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void PutItem(int a0, UEIvtrItem a1)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void RemoveAllitemNewTag()
-    {
-        throw new NotImplementedException();
-    }
-
-    public void RemoveItem(int a0, int a1 = 0)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void ResetItems(int a0, int a1)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void ResetWithDetailData(int a0, int a1)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void Resize(int a0)
-    {
-        throw new NotImplementedException();
-    }
-
-    public int SearchEmpty()
-    {
-        throw new NotImplementedException();
-    }
-
-    public void ShowRemoveItemChatMesseage(string a0, int a1, int a2)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void SortItem(List<SortIvtrItem> a0)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void SwapItem(int a0, int a1)
-    {
-        throw new NotImplementedException();
+        UEIvtrItem[] items = (UEIvtrItem[])mItems.Clone();
+        for (int i = 0; i < sortedItems.Count; i++)
+        {
+            SortIvtrItem s = sortedItems[i];
+            if (IsValidSlot(s.srcIndex) && IsValidSlot(s.dstIndex))
+            {
+                items[s.dstIndex] = mItems[s.srcIndex];
+            }
+        }
+        mItems = items;
     }
 
     public void UnfreezeAllItems()
     {
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null)
+            {
+                mItems[i].Frozen = false;
+            }
+        }
+    }
+
+    public void RemoveAllitemNewTag()
+    {
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            if (mItems[i] != null)
+            {
+                mItems[i].ShowNewTag = false;
+            }
+        }
+    }
+
+    public void UpdateNotify(bool needUpdate)
+    {
+        mNeedUpdate = needUpdate;
+    }
+
+    public void InventoryItemChange()
+    {
+        if (OnItemChange != null)
+        {
+            OnItemChange(this);
+        }
+    }
+
+    /// <summary>
+    /// Rebuilds the pack from the summary content the server sends.
+    /// </summary>
+    public void ResetItems(int size, byte[] content)
+    {
         throw new NotImplementedException();
     }
 
-    public void UpdateNotify(bool a0)
+    /// <summary>
+    /// Rebuilds the pack from the detailed content the server sends.
+    /// </summary>
+    public void ResetWithDetailData(int size, byte[] content)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ShowRemoveItemChatMesseage(string playerName, int slot, int count)
     {
         throw new NotImplementedException();
     }

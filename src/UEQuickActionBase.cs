@@ -2,12 +2,46 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// One quick action offered to the player in DlgQuickAction (put on a new equipment, unlock a
+/// skin ...): its data, whether it may still be shown, and what its button does.
+/// </summary>
 public class UEQuickActionBase
 {
-    public void SetContent(GameObject a0)
+    public UEQuickActionMan.ActionType type;
+    protected UEQuickActionMan mQuickActionMan;
+
+    public UEQuickActionBase(UEQuickActionMan.ActionType actionType, UEQuickActionMan quickActionMan)
+    {
+        type = actionType;
+        mQuickActionMan = quickActionMan;
+    }
+
+    public virtual void SetData(object data)
     {
         throw new NotImplementedException();
     }
 
-    public UEQuickActionMan.ActionType type;
+    public virtual void DoAction()
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual uint GetID()
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual bool CanShow()
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// Fills the content object of the action's page; the base fills nothing, kinds of actions
+    /// add their icons and labels.
+    /// </summary>
+    public virtual void SetContent(GameObject obj)
+    {
+    }
 }

@@ -83,6 +83,21 @@ public class UESkill
         return UEGlobal.GetSkillMan().GetProcess(essence.process_id[index]);
     }
 
+    public int GetActTime(int processIndex)
+    {
+        throw new NotImplementedException();
+    }
+
+    public string GetServantActName(int processIndex)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int GetServantActTime(int processIndex)
+    {
+        throw new NotImplementedException();
+    }
+
     public string GetActName(int processIndex)
     {
         throw new NotImplementedException();
