@@ -6,6 +6,6 @@ public class UEHangUpTick
 {
     public void Tick(uint a0)
     {
-        throw new NotImplementedException();
+        // nothing is timed while the host is not hung up
     }
 }

@@ -91,7 +91,9 @@ public class UEHostApocalypseMaze
 
     public bool Init()
     {
-        throw new NotImplementedException();
+        // no maze until the server sends its info
+        curFloorInfo = new MazeFloorInfo();
+        return true;
     }
 
     public bool IsInPlayerCurrentPosition(int a0)

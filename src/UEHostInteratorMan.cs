@@ -11,6 +11,6 @@ public class UEHostInteratorMan
 
     public void Tick(uint a0)
     {
-        throw new NotImplementedException();
+        // interactions start and end on the server's commands; nothing is timed here
     }
 }

@@ -42,6 +42,6 @@ public class UEHostMarry
 
     public void Tick(uint a0)
     {
-        throw new NotImplementedException();
+        // the marriage state changes only on the server's commands
     }
 }

@@ -2,83 +2,218 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The host's packs, one UEInventory a pack type (IVTR_TYPE): the bag (a UENormalPack), the worn
+/// equipment, the equipment pack and the servants' pack. The server sends their sizes and
+/// contents after entering the world.
+/// </summary>
 public class UEHostPackSet
 {
-    public void ArrangeInventory(IVTR_TYPE a0)
+    UEInventory[] mPacks = new UEInventory[(int)IVTR_TYPE.IVTR_TYPE_COUNT];
+
+    /// <summary>
+    /// The equipment the host wears.
+    /// </summary>
+    public UEInventory Equipment
     {
-        throw new NotImplementedException();
+        get { return GetPack(IVTR_TYPE.IVTR_EQUIPMENT); }
     }
 
-    public bool CheckPackRoom(int a0, int a1 = 0, int a2 = 0, bool a3 = false)
+    /// <summary>
+    /// The pack of equipment not worn.
+    /// </summary>
+    public UEInventory EquipPack
     {
-        throw new NotImplementedException();
-    }
-
-    public UEInventory EquipPack;
-    public UEInventory Equipment;
-    public bool FindItem(uint a0)
-    {
-        IVTR_TYPE type;
-        int index;
-        return FindItem(a0, out type, out index);
-    }
-
-    public bool FindItem(uint a0, out IVTR_TYPE a1, out int a2)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void FreezeItem(IVTR_TYPE a0, int a1, bool a2)
-    {
-        throw new NotImplementedException();
-    }
-
-    public UEIvtrItem GetItem(IVTR_TYPE a0, int a1)
-    {
-        throw new NotImplementedException();
-    }
-
-    public int GetItemNum(uint a0, bool a1 = false)
-    {
-        throw new NotImplementedException();
-    }
-
-    public UEInventory GetPack(IVTR_TYPE a0)
-    {
-        throw new NotImplementedException();
-    }
-
-    public IVTR_TYPE GetPackType(uint a0)
-    {
-        throw new NotImplementedException();
+        get { return GetPack(IVTR_TYPE.IVTR_EQUIP_PACK); }
     }
 
     public bool Init()
+    {
+        for (int i = 0; i < mPacks.Length; i++)
+        {
+            UEInventory pack = (IVTR_TYPE)i == IVTR_TYPE.IVTR_NORMAL_PACK ? new UENormalPack() : new UEInventory();
+            if (!pack.Init(0, (IVTR_TYPE)i))
+            {
+                return false;
+            }
+            mPacks[i] = pack;
+        }
+        return true;
+    }
+
+    public void Release()
+    {
+        for (int i = 0; i < mPacks.Length; i++)
+        {
+            if (mPacks[i] != null)
+            {
+                mPacks[i].Release();
+                mPacks[i] = null;
+            }
+        }
+    }
+
+    public void DoTick()
+    {
+        for (int i = 0; i < mPacks.Length; i++)
+        {
+            if (mPacks[i] != null)
+            {
+                mPacks[i].DoTick();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The pack of a type; null for a type that is no pack.
+    /// </summary>
+    public UEInventory GetPack(IVTR_TYPE type)
+    {
+        int i = (int)type;
+        return i >= 0 && i < mPacks.Length ? mPacks[i] : null;
+    }
+
+    public UEIvtrItem GetItem(IVTR_TYPE type, int slot)
+    {
+        UEInventory pack = GetPack(type);
+        return pack != null ? pack.GetItem(slot) : null;
+    }
+
+    /// <summary>
+    /// How many items of a template the host holds: in the bag, or in every pack when allPacks
+    /// is set.
+    /// </summary>
+    public int GetItemNum(uint tid, bool allPacks = false)
+    {
+        if (!allPacks)
+        {
+            UEInventory pack = GetPack(IVTR_TYPE.IVTR_NORMAL_PACK);
+            return pack != null ? pack.GetItemTotalNum(tid) : 0;
+        }
+        int num = 0;
+        for (int i = 0; i < mPacks.Length; i++)
+        {
+            if (mPacks[i] != null)
+            {
+                num += mPacks[i].GetItemTotalNum(tid);
+            }
+        }
+        return num;
+    }
+
+    public int GetItemNum(int tid, bool allPacks = false)
+    {
+        return GetItemNum((uint)tid, allPacks);
+    }
+
+    public bool FindItem(uint tid)
+    {
+        IVTR_TYPE type;
+        int index;
+        return FindItem(tid, out type, out index);
+    }
+
+    /// <summary>
+    /// The first pack and slot holding a template, looking through the packs in type order.
+    /// </summary>
+    public bool FindItem(uint tid, out IVTR_TYPE type, out int index)
+    {
+        for (int i = 0; i < mPacks.Length; i++)
+        {
+            if (mPacks[i] != null)
+            {
+                int slot = mPacks[i].FindItem(tid);
+                if (slot >= 0)
+                {
+                    type = (IVTR_TYPE)i;
+                    index = slot;
+                    return true;
+                }
+            }
+        }
+        type = IVTR_TYPE.IVTR_INVALID;
+        index = -1;
+        return false;
+    }
+
+    /// <summary>
+    /// The pack holding a template, IVTR_INVALID when none does.
+    /// </summary>
+    public IVTR_TYPE GetPackType(uint tid)
+    {
+        IVTR_TYPE type;
+        int index;
+        FindItem(tid, out type, out index);
+        return type;
+    }
+
+    public void FreezeItem(IVTR_TYPE type, int slot, bool freeze)
+    {
+        UEIvtrItem item = GetItem(type, slot);
+        if (item != null)
+        {
+            item.Frozen = freeze;
+        }
+    }
+
+    /// <summary>
+    /// An item came into a pack slot (picked up or obtained): slotAmount is the slot's count now.
+    /// </summary>
+    public void OnMsgHstPickupItem(int tid, int expireDate, bool bind, int amount, int index, int slotAmount, IVTR_TYPE where)
+    {
+        UEInventory pack = GetPack(where);
+        if (pack == null)
+        {
+            return;
+        }
+        UEIvtrItem item = pack.GetItem(index);
+        if (item == null || item.Tid != (uint)tid)
+        {
+            item = UEIvtrItem.CreateItem((uint)tid, (uint)expireDate, slotAmount);
+            if (item == null)
+            {
+                return;
+            }
+            pack.PutItem(index, item);
+        }
+        else
+        {
+            item.Count = slotAmount;
+        }
+        item.BindState = bind ? 1u : 0u;
+        pack.UpdateNotify(true);
+        pack.InventoryItemChange();
+    }
+
+    public void SwapItemBetweenPack(IVTR_TYPE type1, IVTR_TYPE type2, int slot1, int slot2)
+    {
+        UEInventory pack1 = GetPack(type1);
+        UEInventory pack2 = GetPack(type2);
+        if (pack1 == null || pack2 == null)
+        {
+            return;
+        }
+        UEIvtrItem item1 = pack1.GetItem(slot1);
+        pack1.PutItem(slot1, pack2.GetItem(slot2));
+        pack2.PutItem(slot2, item1);
+    }
+
+    public bool CheckPackRoom(int needNum, int hostNum = 0, int guildNum = 0, bool showNotify = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ArrangeInventory(IVTR_TYPE type)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SortInventory(IVTR_TYPE type)
     {
         throw new NotImplementedException();
     }
 
     public bool IsArrangeCoolingdown()
-    {
-        throw new NotImplementedException();
-    }
-
-    public void OnMsgHstPickupItem(int a0, int a1, int a2, int a3, int a4, int a5, IVTR_TYPE a6)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void Release()
-    {
-        throw new NotImplementedException();
-    }
-
-    public void SortInventory(IVTR_TYPE a0)
-    {
-        throw new NotImplementedException();
-    }
-
-    public void SwapItemBetweenPack(IVTR_TYPE a0, IVTR_TYPE a1, int a2, int a3)
     {
         throw new NotImplementedException();
     }

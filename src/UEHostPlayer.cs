@@ -4,6 +4,20 @@ using UnityEngine;
 
 public class UEHostPlayer : UEPlayer
 {
+    public UEHostPlayer()
+    {
+        FSM = new UEHostFSM();
+        FSM.HostPlayer = this;
+        skillHandeler = new SkillHandler(this);
+        ExtProp = new UEHostDef.HostProp();
+        HostBaseProp = new UEHostDef.HostBaseProp();
+        LstBuffInfo = new List<BuffInfo>();
+        Equips = new uint[(int)EQUIPMENT_SLOT.SIZE];
+        Reputation = new int[0];
+    }
+
+    public override bool IsHostPlayer() { return true; }
+
     /// <summary>
     /// Why another player can or cannot be attacked.
     /// </summary>
@@ -97,7 +111,7 @@ public class UEHostPlayer : UEPlayer
     public bool DieInSight;
     public bool DoHaveBuff(uint a0)
     {
-        throw new NotImplementedException();
+        return GetBuffInfo(a0) != null;
     }
 
     public void EndFurnitureInteraction()
@@ -125,7 +139,18 @@ public class UEHostPlayer : UEPlayer
 
     public BuffInfo GetBuffInfo(uint a0)
     {
-        throw new NotImplementedException();
+        if (LstBuffInfo == null)
+        {
+            return null;
+        }
+        for (int i = 0; i < LstBuffInfo.Count; i++)
+        {
+            if (LstBuffInfo[i] != null && (uint)LstBuffInfo[i].id == a0)
+            {
+                return LstBuffInfo[i];
+            }
+        }
+        return null;
     }
 
     public byte GetCurEmotionSet()
@@ -155,7 +180,8 @@ public class UEHostPlayer : UEPlayer
 
     public int GetReputaionByIndex(UEHostDef.ReputationIndex a0)
     {
-        throw new NotImplementedException();
+        int index = (int)a0;
+        return Reputation != null && index >= 0 && index < Reputation.Length ? Reputation[index] : 0;
     }
 
     public uint GetServServantShapeID()
@@ -186,7 +212,7 @@ public class UEHostPlayer : UEPlayer
     public bool InSanctuary;
     public void Init(UEGSS2CSelfInfo a0)
     {
-        throw new NotImplementedException();
+        CID = a0.cid;
     }
 
     public bool IsAutoMoving()
@@ -201,7 +227,7 @@ public class UEHostPlayer : UEPlayer
 
     public bool IsDead()
     {
-        throw new NotImplementedException();
+        return FSM != null && FSM.curState is UEHostStateDead;
     }
 
     public bool IsEnemyElsePlayer(UEElsePlayer a0, out UEHostPlayer.REASON a1)
@@ -221,7 +247,7 @@ public class UEHostPlayer : UEPlayer
 
     public bool IsInLeagueWarState()
     {
-        throw new NotImplementedException();
+        return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.ST_LWAR);
     }
 
     public bool IsInParade()
@@ -231,7 +257,7 @@ public class UEHostPlayer : UEPlayer
 
     public bool IsPathMoving()
     {
-        throw new NotImplementedException();
+        return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.PATH_MOVING);
     }
 
     public bool IsResReady(BelraVex.UEMODEL_TYPE a0)
@@ -341,12 +367,12 @@ public class UEHostPlayer : UEPlayer
 
     public void SetMaxActiveEffectLv(int a0)
     {
-        throw new NotImplementedException();
+        MaxActiveEffectLvl = a0;
     }
 
     public void SetMaxEffectLv(int a0)
     {
-        throw new NotImplementedException();
+        MaxEffectLvl = a0;
     }
 
     public void SetPkMask(bool a0)

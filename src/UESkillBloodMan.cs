@@ -6,7 +6,8 @@ public class UESkillBloodMan
 {
     public bool Init()
     {
-        throw new NotImplementedException();
+        // starts with no skills; the server sends the learned ones after entering the world
+        return true;
     }
 
     public void InitSkillMap(int a0)
@@ -26,6 +27,6 @@ public class UESkillBloodMan
 
     public void Tick(uint a0)
     {
-        throw new NotImplementedException();
+        // no timed work: the skills change only on the server's commands
     }
 }

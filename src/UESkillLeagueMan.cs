@@ -20,7 +20,8 @@ public class UESkillLeagueMan
     public bool HasGetLeagueAward;
     public bool Init()
     {
-        throw new NotImplementedException();
+        // starts with no skills; the server sends the learned ones after entering the world
+        return true;
     }
 
     public void InitSkillMap(int a0)
@@ -40,7 +41,7 @@ public class UESkillLeagueMan
 
     public void Tick(uint a0)
     {
-        throw new NotImplementedException();
+        // no timed work: the skills change only on the server's commands
     }
 
     public class LeagueWelfare

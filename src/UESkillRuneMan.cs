@@ -11,7 +11,8 @@ public class UESkillRuneMan : UESkillRune.UESkillRuneMan
 
     public bool Init()
     {
-        throw new NotImplementedException();
+        // starts with no skills; the server sends the learned ones after entering the world
+        return true;
     }
 
     public void OnCmdBranchData(UEGSS2CBranchData a0)
@@ -21,7 +22,7 @@ public class UESkillRuneMan : UESkillRune.UESkillRuneMan
 
     public void Tick(uint a0)
     {
-        throw new NotImplementedException();
+        // no timed work: the skills change only on the server's commands
     }
 
     public void UnlockSkills()
