@@ -9,12 +9,12 @@ public class InfoTask
     public uint taskTID;
     public int taskState;
     public int quality;
-    public uint timeStampReceiveTask;
+    public int timeStampReceiveTask;
     public uint timeStampLastIO;
     public uint timeUsedOnLastIO;
     public uint timeLimit;
     public List<uint> finishedSubTargetList;
-    public int NPCID;
+    public long NPCID;
     public List<uint> subTargetIDList;
     public List<long> summonedUniteList;
     public Dictionary<int, int> slotNumMap;

@@ -4,6 +4,21 @@ using UnityEngine;
 
 public class UEHostMount
 {
+    public UEHostMount.MountInfo.UnLockMount GetUnlockMountInfo(uint mountId)
+    {
+        return GetUnlockMountInfo((int)mountId);
+    }
+
+    public int GetMountActiveStage(uint mountId)
+    {
+        return GetMountActiveStage((int)mountId);
+    }
+
+    public int GetMountMaxStage(uint mountId)
+    {
+        return GetMountMaxStage((int)mountId);
+    }
+
     public uint ActiveMount;
     public bool BeAcitveTimeLimit(int a0)
     {

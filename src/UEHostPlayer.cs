@@ -417,7 +417,7 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
-    public int WingID;
+    public uint WingID;
     public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
     public bool isRidingMultiMountWithOther()
     {

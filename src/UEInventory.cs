@@ -117,6 +117,11 @@ public class UEInventory
         return num;
     }
 
+    public int GetItemTotalNum(int tid)
+    {
+        return GetItemTotalNum((uint)tid);
+    }
+
     public List<UEIvtrItem> GetAllItemsByTid(uint tid)
     {
         List<UEIvtrItem> items = new List<UEIvtrItem>();

@@ -420,7 +420,7 @@ public class UEPlayerTransformMan : UETeamPlatformBaseMan
         if (dungeon != null)
         {
             // The dungeon check is expected to report its own reason, so no notice is shown here.
-            if (dungeon.CheckRegister(PLAYER_TRANSFORM_INST_ID, true, true) != CanRegisterType.CanRegister)
+            if (dungeon.CheckRegister(PLAYER_TRANSFORM_INST_ID, true, true) != UEDungeon.DUNGEON_REGISTE_RESULT.REGISTE_OK)
             {
                 return false;
             }

@@ -15,7 +15,7 @@ public static class UEServantUitl
     }
 
     public static float DefaultRateFactor = 1f;
-    public static long GetAddExp(UEServantDef.ExpStoneType a0)
+    public static int GetAddExp(UEServantDef.ExpStoneType a0)
     {
         throw new NotImplementedException();
     }

@@ -98,6 +98,21 @@ public class UESkill
         throw new NotImplementedException();
     }
 
+    public GNETSKILL.SKILL_SELECT_TYPE GetSelectType()
+    {
+        throw new NotImplementedException();
+    }
+
+    public string GetFollowingActName(int processIndex)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int GetFollowingActTime(int processIndex)
+    {
+        throw new NotImplementedException();
+    }
+
     public string GetActName(int processIndex)
     {
         throw new NotImplementedException();

@@ -69,7 +69,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public int NPCID;
+        public long NPCID;
         public void SetSubTargetFinishedState(int a0)
         {
             throw new NotImplementedException();
@@ -86,7 +86,7 @@ public class UETaskDef
         public UETaskDef.UETask taskTemp;
         public uint timeLimit;
         public uint timeStampLastIO;
-        public uint timeStampReceiveTask;
+        public int timeStampReceiveTask;
         public uint timeUsedOnLastIO;
 
         public class StateFlag
@@ -103,12 +103,12 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public void AddAwardTask(int a0)
+        public void AddAwardTask(uint a0)
         {
             throw new NotImplementedException();
         }
 
-        public void AddBountyFinishData(uint a0, int a1, int a2)
+        public void AddBountyFinishData(uint a0, int a1, uint a2)
         {
             throw new NotImplementedException();
         }
@@ -118,7 +118,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public void CleanBountyFinishState(int a0)
+        public void CleanBountyFinishState(uint a0)
         {
             throw new NotImplementedException();
         }
@@ -163,7 +163,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public void InitAwardTaskData(List<int> a0)
+        public void InitAwardTaskData(List<uint> a0)
         {
             throw new NotImplementedException();
         }
@@ -178,7 +178,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public void RemoveAwardTask(int a0)
+        public void RemoveAwardTask(uint a0)
         {
             throw new NotImplementedException();
         }
@@ -241,7 +241,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public void InitData(int a0, int a1)
+        public void InitData(int a0, byte[] a1)
         {
             throw new NotImplementedException();
         }
@@ -256,7 +256,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public void SetTaskFinish(int a0, bool a1)
+        public void SetTaskFinish(uint a0, bool a1)
         {
             throw new NotImplementedException();
         }
@@ -322,13 +322,18 @@ public class UETaskDef
     public class TaskFinishCounterEntry
     {
         public int finishCount;
-        public uint timeStampComplete;
-        public uint timeStampDeliver;
+        public int timeStampComplete;
+        public int timeStampDeliver;
         public int updateTime;
     }
 
     public class TaskFinishCounterMap
     {
+        public void Remove(uint groupID)
+        {
+            throw new NotImplementedException();
+        }
+
         public void RemoveAll()
         {
             throw new NotImplementedException();
