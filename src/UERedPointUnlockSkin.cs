@@ -2,15 +2,23 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A dot on the skin buttons while a skin can be unlocked.
+/// </summary>
 public class UERedPointUnlockSkin : UERedPointBase
 {
     public override bool CanShow()
     {
-        throw new NotImplementedException();
+        UEHostUserSkin userSkin = UEGlobal.GetUserSkin();
+        return userSkin != null && userSkin.CanUnlockSkin(UEHostUserSkin.SKINTYPE.SKIN);
     }
 
     protected override void SetRedPointBtns()
     {
-        throw new NotImplementedException();
+        DlgMainMenu menuDlg = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
+        if (menuDlg != null)
+        {
+            AddBtn(menuDlg.ButtonSkin);
+        }
     }
 }

@@ -9,8 +9,11 @@ public class UeRedPointMount : UERedPointBase
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// No button carries this dot until its rule (CanShow) is written, so the refresh never asks
+    /// for it.
+    /// </summary>
     protected override void SetRedPointBtns()
     {
-        throw new NotImplementedException();
     }
 }
