@@ -332,10 +332,10 @@ public class UEHostInstr
                     // When the robot may be opened it runs the task kill; otherwise the fallback
                     // casts the stored skill directly, with the same dismount handling as
                     // INSTR_CASTSKILL.
-                    if (robot != null && robot.CanOpenRobot())
+                    if (robot != null && robot.CanOpenRobot(true))
                     {
                         if (!robot.IsRunning())
-                            robot.RunForTask(taskTID);
+                            robot.RunForTask(taskTID, true);
                     }
                     else
                     {

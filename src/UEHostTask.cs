@@ -635,7 +635,7 @@ public class UEHostTask
                                         // red-point level entry is not limited. Only that first
                                         // entry is checked.
                                         RedPointFeederTaskNew[cmd.taskBase.id] = true;
-                                        UEGlobal.GetRedPointMan().ShowNewRedPoint(UERedPointMan.RedPointNewType.FeederTask);
+                                        UEGlobal.GetRedPointMan().ShowNewRedPoint(UERedPointMan.RedPointNewType.FeederTask, true);
                                     }
                                 }
                             }
