@@ -18,6 +18,16 @@ public class UEHostPlayer : UEPlayer
 
     public override bool IsHostPlayer() { return true; }
 
+    // 1 while the host forces attacks on others (the pk mode the server set)
+    sbyte mPkMask;
+    // the host is being carried to another place
+    bool mTransporting;
+
+    public bool IsTransporting
+    {
+        get { return mTransporting; }
+    }
+
     /// <summary>
     /// Why another player can or cannot be attacked.
     /// </summary>
@@ -160,7 +170,7 @@ public class UEHostPlayer : UEPlayer
 
     public sbyte GetCurPKMask()
     {
-        throw new NotImplementedException();
+        return mPkMask;
     }
 
     public UELeague GetLeague()
@@ -173,7 +183,7 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
-    public void GetMoveSpeed()
+    public float GetMoveSpeed()
     {
         throw new NotImplementedException();
     }
@@ -318,7 +328,35 @@ public class UEHostPlayer : UEPlayer
 
     public void OnMsgSetExtentProp(UEGSS2COwnExtProp a0)
     {
-        throw new NotImplementedException();
+        // the host's own fight figures, as the server computed them
+        UEHostDef.HostProp prop = ExtProp;
+        MaxHP = a0.maxHp;
+        prop.dmgHigh = a0.dmgHigh;
+        prop.dmgLow = a0.dmgLow;
+        prop.propDmg = a0.propDmg ?? new int[0];
+        prop.def = a0.def;
+        prop.attack = a0.attack;
+        prop.armor = a0.armor;
+        prop.luckDmgRate = a0.luckDmgRate;
+        prop.critRate = a0.critRate;
+        prop.impairCritRate = a0.impairCritRate;
+        prop.critDmgRatio = a0.critDmgRatio;
+        prop.impairCritDmgRatio = a0.impairCritDmgRatio;
+        prop.hpGen = a0.hpGen ?? new int[0];
+        prop.master = a0.master ?? new int[0];
+        prop.resist = a0.resist ?? new int[0];
+        prop.rout = a0.rout;
+        prop.block = a0.block;
+        prop.impale = a0.impale;
+        prop.fortitude = a0.fortitude;
+        prop.strength = a0.strength;
+        prop.agility = a0.agility;
+        prop.intelligence = a0.intelligence;
+        prop.belief = a0.belief;
+        prop.constitution = a0.constitution;
+        prop.attack_master = a0.attack_master;
+        prop.attack_resist = a0.attack_resist;
+        prop.IsInited = true;
     }
 
     public void OnPlayerChangeLine_Re()
@@ -377,12 +415,12 @@ public class UEHostPlayer : UEPlayer
 
     public void SetPkMask(bool a0)
     {
-        throw new NotImplementedException();
+        mPkMask = (sbyte)(a0 ? 1 : 0);
     }
 
     public void SetTransporting(bool a0)
     {
-        throw new NotImplementedException();
+        mTransporting = a0;
     }
 
     public void ShowRevive()
@@ -409,7 +447,7 @@ public class UEHostPlayer : UEPlayer
 
     public void UNSelectTarget()
     {
-        throw new NotImplementedException();
+        SetSelTarget(0);
     }
 
     public void UpdateEquipSkins(int a0)
