@@ -18,9 +18,31 @@ public class UEHostFSM : UEObjFSM
     public UEHostInstr AfterMoveInstr;
     public AutoMoveState AutoMove = new AutoMoveState();
 
+    /// <summary>
+    /// Hands an event to the state the host is in; NORESPONSE when it is in none.
+    /// </summary>
     public EVENT_RET OnEvent(EVENT_ID evt)
     {
-        throw new NotImplementedException();
+        UEHostState state = curState as UEHostState;
+        if (state == null)
+        {
+            return EVENT_RET.NORESPONSE;
+        }
+        switch (evt)
+        {
+            case EVENT_ID.EVENT_STAND:
+                return state.OnEvent_Stand();
+            case EVENT_ID.EVENT_HP_AUTOMOVE:
+                return state.OnEvent_AutoMove();
+            case EVENT_ID.EVENT_HP_TRACE:
+                return state.OnEvent_Trace();
+            case EVENT_ID.EVENT_CONTROLLED:
+                return state.OnEvent_Controlled();
+            case EVENT_ID.EVENT_DEAD:
+                return state.OnEvent_Dead();
+            default:
+                throw new NotImplementedException();
+        }
     }
 
     public UEHostStateControlled GetCurStateAs_Controlled()

@@ -23,11 +23,6 @@ public class UEHostPlayer : UEPlayer
     // the host is being carried to another place
     bool mTransporting;
 
-    public bool IsTransporting
-    {
-        get { return mTransporting; }
-    }
-
     /// <summary>
     /// Why another player can or cannot be attacked.
     /// </summary>
