@@ -50,15 +50,73 @@ public static class UEServantUitl
         throw new NotImplementedException();
     }
 
-    public static IComparer<UEHostServant.ServantItem>? ServantItemAttackCampare;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemAttackCampareForSummon;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemDefaultCampare;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemDefenceCampare;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemDefenceCampareForSummon;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemFightPowerCampare;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemFightPowerCampareForSummon;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemHPCampare;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemHPCampareForSummon;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemStarNumCampare;
-    public static IComparer<UEHostServant.ServantItem>? ServantItemStarNumCampareForSummon;
+    /// <summary>
+    /// Higher starnum first.
+    /// </summary>
+    public static int ServantItemStarNumCampare(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        return b.GetShowStarNum().CompareTo(a.GetShowStarNum());
+    }
+
+    public static int ServantItemStarNumCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Higher fightpower first.
+    /// </summary>
+    public static int ServantItemFightPowerCampare(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        return b.GetShowFightPower().CompareTo(a.GetShowFightPower());
+    }
+
+    public static int ServantItemFightPowerCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Higher attack first.
+    /// </summary>
+    public static int ServantItemAttackCampare(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        return b.GetShowAttack().CompareTo(a.GetShowAttack());
+    }
+
+    public static int ServantItemAttackCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Higher defence first.
+    /// </summary>
+    public static int ServantItemDefenceCampare(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        return b.GetShowDefence().CompareTo(a.GetShowDefence());
+    }
+
+    public static int ServantItemDefenceCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Higher hp first.
+    /// </summary>
+    public static int ServantItemHPCampare(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        return b.GetShowHP().CompareTo(a.GetShowHP());
+    }
+
+    public static int ServantItemHPCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static int ServantItemDefaultCampare(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -2,8 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The task templates of the game data, by task id.
+/// </summary>
 public class UETaskMan
 {
+    Dictionary<uint, UETaskDef.UETask> mTasks = new Dictionary<uint, UETaskDef.UETask>();
+
     public int GetGroupOrderIDByTaskID(uint a0)
     {
         throw new NotImplementedException();
@@ -36,7 +41,13 @@ public class UETaskMan
 
     public UETaskDef.UETask GetTaskTempByID(uint a0)
     {
-        throw new NotImplementedException();
+        UETaskDef.UETask task;
+        return mTasks.TryGetValue(a0, out task) ? task : null;
+    }
+
+    public UETaskDef.UETask GetTaskTempByID(int a0)
+    {
+        return GetTaskTempByID((uint)a0);
     }
 
     public bool IsGroupIDPointToAchievementTask(int a0, ref uint a1)
