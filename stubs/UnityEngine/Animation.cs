@@ -6,111 +6,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     [Serializable]
-    public struct Keyframe
-    {
-        public float time;
-        public float value;
-        public float inTangent;
-        public float outTangent;
-
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-            inTangent = 0f;
-            outTangent = 0f;
-        }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
-    }
-
-    // Hermite curve through its keys, as Unity evaluates it.
-    [Serializable]
-    public class AnimationCurve
-    {
-        Keyframe[] mKeys;
-
-        public AnimationCurve() { mKeys = new Keyframe[0]; }
-        public AnimationCurve(params Keyframe[] keys) { mKeys = keys != null ? (Keyframe[])keys.Clone() : new Keyframe[0]; Sort(); }
-
-        public Keyframe[] keys { get { return (Keyframe[])mKeys.Clone(); } set { mKeys = (Keyframe[])value.Clone(); Sort(); } }
-        public int length { get { return mKeys.Length; } }
-        public Keyframe this[int index] { get { return mKeys[index]; } }
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
-
-        void Sort() { Array.Sort(mKeys, (a, b) => a.time.CompareTo(b.time)); }
-
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-        public int AddKey(Keyframe key)
-        {
-            List<Keyframe> list = new List<Keyframe>(mKeys);
-            if (list.Exists(k => k.time == key.time)) return -1;
-            list.Add(key);
-            mKeys = list.ToArray();
-            Sort();
-            return Array.FindIndex(mKeys, k => k.time == key.time);
-        }
-
-        public void MoveKey(int index, Keyframe key)
-        {
-            mKeys[index] = key;
-            Sort();
-        }
-
-        public void RemoveKey(int index)
-        {
-            List<Keyframe> list = new List<Keyframe>(mKeys);
-            list.RemoveAt(index);
-            mKeys = list.ToArray();
-        }
-
-        public float Evaluate(float time)
-        {
-            if (mKeys.Length == 0) return 0f;
-            if (mKeys.Length == 1 || time <= mKeys[0].time) return mKeys[0].value;
-            Keyframe last = mKeys[mKeys.Length - 1];
-            if (time >= last.time) return last.value;
-            int i = 1;
-            while (mKeys[i].time < time) i++;
-            Keyframe k0 = mKeys[i - 1], k1 = mKeys[i];
-            float dt = k1.time - k0.time;
-            if (dt <= 0f) return k1.value;
-            if (float.IsInfinity(k0.outTangent) || float.IsInfinity(k1.inTangent)) return k0.value;
-            float t = (time - k0.time) / dt;
-            float t2 = t * t, t3 = t2 * t;
-            float m0 = k0.outTangent * dt, m1 = k1.inTangent * dt;
-            float a = 2f * t3 - 3f * t2 + 1f;
-            float b = t3 - 2f * t2 + t;
-            float c = t3 - t2;
-            float d = -2f * t3 + 3f * t2;
-            return a * k0.value + b * m0 + c * m1 + d * k1.value;
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float tangent = (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, value, 0f, 0f), new Keyframe(timeEnd, value, 0f, 0f));
-        }
-    }
-
     public class AnimationClip : Object
     {
         public AnimationClip() { name = ""; }
@@ -185,7 +80,6 @@ namespace UnityEngine
 
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
 
         public AnimationState this[string name] { get { return GetState(name); } }
 

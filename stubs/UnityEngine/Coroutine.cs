@@ -16,14 +16,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { mSeconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -42,7 +34,7 @@ namespace UnityEngine
         internal bool mFinished;
 
         // What the coroutine waits on.
-        enum Wait { Frame, Seconds, EndOfFrame, Coroutine, Async }
+        enum Wait { Frame, Seconds, Coroutine, Async }
 
         Wait mWait;
         int mWaitFrame;
@@ -66,17 +58,16 @@ namespace UnityEngine
             if (mOwner != null) mOwner.mCoroutines.Remove(this);
         }
 
-        // True when the coroutine should be resumed now (endOfFrame: the end-of-frame pass).
-        internal bool IsReady(bool endOfFrame)
+        // True when the coroutine should be resumed now.
+        internal bool IsReady()
         {
             if (mFinished) return false;
             switch (mWait)
             {
-                case Wait.Frame: return !endOfFrame && Time.frameCount > mWaitFrame;
-                case Wait.Seconds: return !endOfFrame && Time.time >= mWaitUntil;
-                case Wait.EndOfFrame: return endOfFrame;
-                case Wait.Coroutine: return !endOfFrame && (mWaitCoroutine == null || mWaitCoroutine.mFinished);
-                case Wait.Async: return !endOfFrame && (mWaitAsync == null || mWaitAsync.isDone);
+                case Wait.Frame: return Time.frameCount > mWaitFrame;
+                case Wait.Seconds: return Time.time >= mWaitUntil;
+                case Wait.Coroutine: return mWaitCoroutine == null || mWaitCoroutine.mFinished;
+                case Wait.Async: return mWaitAsync == null || mWaitAsync.isDone;
             }
             return false;
         }
@@ -127,11 +118,6 @@ namespace UnityEngine
                 {
                     mWait = Wait.Seconds;
                     mWaitUntil = Time.time + ((WaitForSeconds)y).mSeconds;
-                    return;
-                }
-                if (y is WaitForEndOfFrame)
-                {
-                    mWait = Wait.EndOfFrame;
                     return;
                 }
                 if (y is Coroutine)

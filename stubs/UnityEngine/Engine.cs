@@ -191,7 +191,7 @@ namespace UnityEngine
 
         static float sFixedAccum;
 
-        // One frame: Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate, end-of-frame coroutines, destroys.
+        // One frame: Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate, destroys.
         internal static void RunFrame()
         {
             MonoBehaviour[] list = SnapshotBehaviours();
@@ -223,26 +223,22 @@ namespace UnityEngine
             {
                 if (mb.mDestroyed) continue;
                 mb.RunInvokes();
-                RunCoroutines(mb, false);
+                RunCoroutines(mb);
             }
             foreach (MonoBehaviour mb in list)
             {
                 if (mb.mStarted && IsLive(mb)) Messages.Call(mb, MessageId.LateUpdate);
             }
-            foreach (MonoBehaviour mb in SnapshotBehaviours())
-            {
-                if (!mb.mDestroyed) RunCoroutines(mb, true);
-            }
             ProcessDestroyQueue();
         }
 
-        static void RunCoroutines(MonoBehaviour mb, bool endOfFrame)
+        static void RunCoroutines(MonoBehaviour mb)
         {
             if (mb.mCoroutines.Count == 0) return;
             foreach (Coroutine co in mb.mCoroutines.ToArray())
             {
                 if (mb.mDestroyed) return;
-                if (co.IsReady(endOfFrame)) co.Step();
+                if (co.IsReady()) co.Step();
             }
         }
 

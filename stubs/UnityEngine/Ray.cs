@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: UnityEngine.Ray, RaycastHit and Plane.
+// Stands in for the Unity engine: UnityEngine.Ray and RaycastHit.
 namespace UnityEngine
 {
     public struct Ray
