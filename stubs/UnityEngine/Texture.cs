@@ -29,7 +29,6 @@ namespace UnityEngine
 
         TextureFormat format_;
         public TextureFormat format { get { return format_; } }
-        public int mipmapCount { get { return 1; } }
 
         internal override Object CloneObject()
         {
@@ -59,62 +58,9 @@ namespace UnityEngine
             mPixels[y * mWidth + x] = color;
         }
 
-        public Color GetPixelBilinear(float u, float v)
-        {
-            return GetPixel((int)(u * mWidth), (int)(v * mHeight));
-        }
-
-        public Color[] GetPixels()
-        {
-            Color[] r = new Color[mPixels.Length];
-            for (int i = 0; i < r.Length; i++) r[i] = mPixels[i];
-            return r;
-        }
-
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            Color[] r = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++)
-                for (int i = 0; i < blockWidth; i++)
-                    r[j * blockWidth + i] = GetPixel(x + i, y + j);
-            return r;
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            for (int i = 0; i < mPixels.Length && i < colors.Length; i++) mPixels[i] = colors[i];
-        }
-
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++)
-                for (int i = 0; i < blockWidth; i++)
-                    SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
-
-        public Color32[] GetPixels32() { return (Color32[])mPixels.Clone(); }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            for (int i = 0; i < mPixels.Length && i < colors.Length; i++) mPixels[i] = colors[i];
-        }
-
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-
-        public bool Resize(int width, int height)
-        {
-            Alloc(width, height);
-            return true;
-        }
-
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            format_ = format;
-            Alloc(width, height);
-            return true;
-        }
 
         // Takes the size from a PNG or JPEG header; the pixels stay blank (images are not decoded here).
         public bool LoadImage(byte[] data)
@@ -170,26 +116,6 @@ namespace UnityEngine
                 for (int x = 0; x < (int)source.width; x++)
                     SetPixel(destX + x, destY + y, Color.black);
         }
-
-        public static Texture2D whiteTexture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(4, 4);
-                for (int i = 0; i < t.mPixels.Length; i++) t.mPixels[i] = new Color32(255, 255, 255, 255);
-                return t;
-            }
-        }
-
-        public static Texture2D blackTexture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(4, 4);
-                for (int i = 0; i < t.mPixels.Length; i++) t.mPixels[i] = new Color32(0, 0, 0, 255);
-                return t;
-            }
-        }
     }
 
     public class RenderTexture : Texture
@@ -209,8 +135,6 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public bool useMipMap { get; set; }
-        public bool autoGenerateMips { get; set; } = true;
-        public int antiAliasing { get; set; } = 1;
 
         public static RenderTexture active { get; set; }
 
@@ -223,12 +147,6 @@ namespace UnityEngine
         public bool IsCreated() { return mCreated; }
         public void Release() { mCreated = false; }
         public void DiscardContents() { }
-        public void DiscardContents(bool discardColor, bool discardDepth) { }
-        public void MarkRestoreExpected() { }
 
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
-        public static void ReleaseTemporary(RenderTexture temp) { if (temp != null) temp.Release(); }
     }
 }
