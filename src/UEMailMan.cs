@@ -1,3 +1,143 @@
+using System.Collections.Generic;
+using GNET.Common;
+using GNET.Rpcdata;
+
+/// <summary>
+/// The host's mailbox: mail headers from GetMailList_Re, bodies from GetMail_Re, and the removals
+/// that the delete, attachment and block replies report.
+/// </summary>
 public class UEMailMan
 {
+    /// <summary>Bit of MailHeader.attribute set once the mail has been read.</summary>
+    public const byte MAIL_ATTR_READ = 0x01;
+
+    private List<MailHeader> mMailList = new List<MailHeader>();
+    private Dictionary<int, Mail> mMailDetails = new Dictionary<int, Mail>();
+
+    public List<MailHeader> GetMailList()
+    {
+        return mMailList;
+    }
+
+    public MailHeader GetMailHeader(int mailId)
+    {
+        for (int i = 0; i < mMailList.Count; i++)
+        {
+            if (mMailList[i].id == mailId)
+            {
+                return mMailList[i];
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The header list replaces the one kept; bodies of mails gone from it are dropped.</summary>
+    public void AddMailList(RpcDataVector<MailHeader> mailList)
+    {
+        mMailList.Clear();
+        if (mailList != null)
+        {
+            mMailList.AddRange(mailList);
+        }
+        mMailList.Sort((a, b) => b.send_time.CompareTo(a.send_time));
+        List<int> gone = new List<int>();
+        foreach (int id in mMailDetails.Keys)
+        {
+            if (GetMailHeader(id) == null)
+            {
+                gone.Add(id);
+            }
+        }
+        for (int i = 0; i < gone.Count; i++)
+        {
+            mMailDetails.Remove(gone[i]);
+        }
+    }
+
+    /// <summary>A mail's body arrived: it is kept and its header marked read.</summary>
+    public void AddMailDetail(Mail mail)
+    {
+        if (mail == null)
+        {
+            return;
+        }
+        mMailDetails[mail.mail_id] = mail;
+        MailHeader header = GetMailHeader(mail.mail_id);
+        if (header != null)
+        {
+            header.attribute |= MAIL_ATTR_READ;
+        }
+    }
+
+    public Mail GetMailDetail(int mailId)
+    {
+        Mail mail;
+        return mMailDetails.TryGetValue(mailId, out mail) ? mail : null;
+    }
+
+    public void DeleteMail(int mailId)
+    {
+        mMailList.RemoveAll(h => h.id == mailId);
+        mMailDetails.Remove(mailId);
+    }
+
+    /// <summary>Number of mails not read yet.</summary>
+    public int GetNewMailNum()
+    {
+        int num = 0;
+        for (int i = 0; i < mMailList.Count; i++)
+        {
+            if ((mMailList[i].attribute & MAIL_ATTR_READ) == 0)
+            {
+                num++;
+            }
+        }
+        return num;
+    }
+
+    /// <summary>Asks the server for the mail headers.</summary>
+    public void RequestMailList()
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null)
+        {
+            return;
+        }
+        GNET.GetMailList cm = new GNET.GetMailList();
+        cm.roleid = session.CharacterID;
+        cm.uclient_sid = 0;
+        session.SendNetData(cm);
+    }
+
+    /// <summary>The awards a system mail config gives: items, money, bound cash and experience.</summary>
+    public static List<UECommonAward> GetSystemMailAward(uint mailId)
+    {
+        List<UECommonAward> awards = new List<UECommonAward>();
+        DATA_TYPE dt;
+        SYSTEM_MAIL_CONFIG conf = UEGlobal.GetDataMan().GetData(mailId, ID_SPACE.ID_SPACE_CONFIG, out dt) as SYSTEM_MAIL_CONFIG;
+        if (conf == null || dt != DATA_TYPE.DT_SYSTEM_MAIL_CONFIG)
+        {
+            return awards;
+        }
+        for (int i = 0; i < conf.items.Length; i++)
+        {
+            if (conf.items[i] != null && conf.items[i].item_id != 0 && conf.items[i].item_count > 0)
+            {
+                awards.Add(new UECommonAward { AwardType = AwardType.Item, AwardId = (int)conf.items[i].item_id, AwardNum = conf.items[i].item_count });
+            }
+        }
+        if (conf.money > 0)
+        {
+            awards.Add(new UECommonAward { AwardType = AwardType.Money, AwardNum = conf.money });
+        }
+        if (conf.bind_cash > 0)
+        {
+            awards.Add(new UECommonAward { AwardType = AwardType.BindCash, AwardNum = conf.bind_cash });
+        }
+        if (conf.exp > 0)
+        {
+            awards.Add(new UECommonAward { AwardType = AwardType.Exp, AwardNum = conf.exp });
+        }
+        return awards;
+    }
 }
