@@ -92,7 +92,7 @@ public class UEMessageCenterMan
     }
 
     /// <summary>Drops the invites older than INVITE_KEEP_SECONDS (an unanswered invite is a refusal the server times out).</summary>
-    public void Tick(float delTime)
+    public void Tick(uint delTime)
     {
         int now = UETimeUtil.GetTime();
         mMessages.RemoveAll(m =>
