@@ -1,3 +1,87 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Camp battle: the host's camp, whether the battle is open (GetLeagueActivityCfg_Re of act_type
+/// 2 gives the seconds left), the PVE award states and the camp map check.
+/// </summary>
 public class UECampBattleMan
 {
+    public enum CAMP_ENUM
+    {
+        NONE_CAMP = 0,
+        CAMP_A = 1,
+        CAMP_B = 2,
+    }
+
+    public enum CAMP_PVE_AWARD_STATE
+    {
+        CANNOT_GET = 0,
+        CAN_GET = 1,
+        GETTEN = 2,
+    }
+
+    private static CAMP_ENUM msHostCamp = CAMP_ENUM.NONE_CAMP;
+
+    // real time (seconds) at which the open period ends; 0 when closed
+    private float mOpenEndTime;
+
+    /// <summary>Award state by award level - 1.</summary>
+    public Dictionary<int, CAMP_PVE_AWARD_STATE> Pve_Award_State = new Dictionary<int, CAMP_PVE_AWARD_STATE>();
+
+    public static void SetHostCamp(UEHostPlayer host, CAMP_ENUM camp)
+    {
+        msHostCamp = camp;
+    }
+
+    public static CAMP_ENUM GetHostPlayerCamp()
+    {
+        return msHostCamp;
+    }
+
+    public static string GetCampName(CAMP_ENUM camp)
+    {
+        return UEGlobal.GetString("CAMP_NAME_" + camp.ToString());
+    }
+
+    public void OnGetLeagueActivityConfigRe(GNET.GetLeagueActivityCfg_Re re)
+    {
+        mOpenEndTime = re.remain_time > 0 ? UnityEngine.Time.realtimeSinceStartup + re.remain_time : 0f;
+    }
+
+    public bool IsInOpenTime()
+    {
+        return mOpenEndTime > 0f && UnityEngine.Time.realtimeSinceStartup < mOpenEndTime;
+    }
+
+    public DateTime GetNextOpenTime()
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>The host is in the camp battle scene (CampSceneId of the client settings).</summary>
+    public bool IsInCampBattleMap()
+    {
+        UEClientSpecialConf conf = UEGlobal.GetClientSpecialConf();
+        UEWorld world = UEGlobal.GetCurWorld();
+        return conf != null && world != null && conf.CampSceneId != 0 && world.InstanceID == conf.CampSceneId;
+    }
+
+    public string GetTowerIcon(CAMP_ENUM camp, bool alive)
+    {
+        throw new NotImplementedException();
+    }
+
+    public string GetStrongPointIcon(CAMP_ENUM camp)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Tick(uint delTime)
+    {
+        if (mOpenEndTime > 0f && UnityEngine.Time.realtimeSinceStartup >= mOpenEndTime)
+        {
+            mOpenEndTime = 0f;
+        }
+    }
 }
