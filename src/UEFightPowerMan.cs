@@ -1,3 +1,79 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Fight power helper: the host's power of each source (SELF_POWER command) and the list of
+/// sources the helper dialog shows; the dialog is pointed at by a death, a lost fight or a failed
+/// dungeon (setOpenType).
+/// </summary>
 public class UEFightPowerMan
 {
+    public enum FPType
+    {
+        EQUIP = 0,
+        SERVANT = 1,
+        GEM = 2,
+        SKILL = 3,
+        WING = 4,
+        MOUNT = 5,
+    }
+
+    public enum OpenType
+    {
+        REVIVE = 0,
+        DUNGEON = 1,
+        PKLOSEPVP = 2,
+        PKLOSE3V3 = 3,
+    }
+
+    /// <summary>Power of each source as the server sent it.</summary>
+    public Dictionary<FPType, int> mFightPower = new Dictionary<FPType, int>();
+    /// <summary>Sources with their power, weakest first, for the helper dialog.</summary>
+    public List<KeyValuePair<FPType, float>> mFightPowerDifferList = new List<KeyValuePair<FPType, float>>();
+
+    public bool Init()
+    {
+        return true;
+    }
+
+    public void Tick(uint delTime)
+    {
+    }
+
+    public int getFightMyPower(FPType type)
+    {
+        int power;
+        return mFightPower.TryGetValue(type, out power) ? power : 0;
+    }
+
+    /// <summary>Rebuilds the helper list from the stored powers, weakest source first.</summary>
+    public void setFPDifferList()
+    {
+        mFightPowerDifferList.Clear();
+        foreach (KeyValuePair<FPType, int> kv in mFightPower)
+        {
+            mFightPowerDifferList.Add(new KeyValuePair<FPType, float>(kv.Key, kv.Value));
+        }
+        mFightPowerDifferList.Sort((a, b) => a.Value.CompareTo(b.Value));
+    }
+
+    public int getStarNum(FPType type)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int GetDialogLimitID(FPType type)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void setOpenType(OpenType type, int reviveType = 0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetCoolDownFightPower()
+    {
+        throw new NotImplementedException();
+    }
 }
