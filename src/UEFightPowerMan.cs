@@ -67,13 +67,21 @@ public class UEFightPowerMan
         throw new NotImplementedException();
     }
 
+    /// <summary>What last pointed the player at the helper (and the revive type for REVIVE); read by the helper dialog.</summary>
+    public OpenType LastOpenType { get; private set; }
+    public int LastReviveType { get; private set; }
+    /// <summary>Set by setOpenType, cleared by SetCoolDownFightPower once the power is fresh again.</summary>
+    public bool HasOpenRequest { get; private set; }
+
     public void setOpenType(OpenType type, int reviveType = 0)
     {
-        throw new NotImplementedException();
+        LastOpenType = type;
+        LastReviveType = reviveType;
+        HasOpenRequest = true;
     }
 
     public void SetCoolDownFightPower()
     {
-        throw new NotImplementedException();
+        HasOpenRequest = false;
     }
 }

@@ -9,9 +9,8 @@ public class UEGrowthyPlayEndLog : UEGrowthyLog
     public UEGrowthyPlayEndLog(UEPlayEndParam param)
     {
         Param = param;
-        // The numeric LTG from the parameters is cast to GROWTHY_LTG so the tag is sent as the
-        // enum name rather than a number.
-        mLTag = ((GROWTHY_LTG)(param.LTG)).ToString();
+        // LTG already holds the tag's enum name (callers pass GROWTHY_PLAYEND_TAG.X.ToString()).
+        mLTag = param.LTG;
     }
 
     public UEPlayEndParam Param { get; set; }

@@ -1,3 +1,5 @@
-public class UETalkType
+/// <summary>How a talk (dialog template) is shown.</summary>
+public enum UETalkType
 {
+    NONE = 0,
 }
