@@ -33,6 +33,9 @@ namespace GNET
         // The handler state mask most game protocols register with.
         public static class ProcessStage { public const int DEFAULT = PrtclState.GAME; }
 
+        // the mail and marriage handlers register without a state: the default game stage
+        public HandlerStub(PrtclHandler h) : this(h, ProcessStage.DEFAULT) { }
+
         public HandlerStub(PrtclHandler h, int state)
         {
             this.Handler = h;
