@@ -1,3 +1,4 @@
-public class FrameAnimationBase
+/// <summary>Frame animation of UI objects: the same frame stepping as SpriteFrameAnimationBase.</summary>
+public abstract class FrameAnimationBase : SpriteFrameAnimationBase
 {
 }
