@@ -23,6 +23,8 @@ public class UIPanel : UIRect
 
     public RenderQueue renderQueue = RenderQueue.Automatic;
     public int startingRenderQueue = 3000;
+    // The game's switch: whether the next clip-region change reports a move (off while a view refills).
+    public bool callOnMoveWhenClipRegionChangeThisTime = true;
 
     [SerializeField] private float mAlpha = 1f;
     [SerializeField] private int mDepth = 0;

@@ -154,7 +154,7 @@ public class UIPlayTween : MonoBehaviour
     /// <summary>
     /// Puts every tween of the group at its beginning (or end); disable also stops them.
     /// </summary>
-    public void ResetTween(bool toBeginning, bool disable, bool includeInactive)
+    public void ResetTween(bool toBeginning, bool disable = false, bool includeInactive = false)
     {
         List<UITweener> tweens = GroupTweens(includeChildren, includeInactive);
         for (int i = 0; i < tweens.Count; i++)
@@ -177,7 +177,7 @@ public class UIPlayTween : MonoBehaviour
     /// <summary>
     /// Stops every tween of the group where it is; onFinished does not run.
     /// </summary>
-    public void StopAll(bool includeInactive)
+    public void StopAll(bool includeInactive = false)
     {
         List<UITweener> tweens = GroupTweens(includeChildren, includeInactive);
         for (int i = 0; i < tweens.Count; i++)

@@ -4,6 +4,9 @@ using UnityEngine;
 [RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
+    // No dragging when the content fits inside the panel.
+    public bool disableDragIfFits = false;
+
     private UIPanel mPanel;
 
     public UIPanel panel
