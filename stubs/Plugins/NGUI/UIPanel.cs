@@ -1,34 +1,14 @@
-// Replaces NGUI's UIPanel: groups widgets under one alpha, depth, render queue and clipping (nothing is drawn).
-using System.Collections.Generic;
+// Replaces NGUI's UIPanel: groups widgets under one alpha, depth, render queue and clip region (nothing is drawn).
 using UnityEngine;
 
 public class UIPanel : UIRect
 {
-    public enum RenderQueue
-    {
-        Automatic,
-        StartAt,
-        Explicit,
-    }
-
-    public enum Clipping
-    {
-        None,
-        TextureMask,
-        SoftClip,
-        ConstrainButDontClip,
-    }
-
-    public static List<UIPanel> list = new List<UIPanel>();
-
-    public RenderQueue renderQueue = RenderQueue.Automatic;
     public int startingRenderQueue = 3000;
     // The game's switch: whether the next clip-region change reports a move (off while a view refills).
     public bool callOnMoveWhenClipRegionChangeThisTime = true;
 
     [SerializeField] private float mAlpha = 1f;
     [SerializeField] private int mDepth = 0;
-    [SerializeField] private Clipping mClipping = Clipping.None;
     [SerializeField] private Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
 
     public override float alpha
@@ -40,88 +20,15 @@ public class UIPanel : UIRect
     public int depth
     {
         get { return mDepth; }
-        set
-        {
-            if (mDepth != value)
-            {
-                mDepth = value;
-                list.Sort(CompareFunc);
-            }
-        }
+        set { mDepth = value; }
     }
 
-    public Clipping clipping
-    {
-        get { return mClipping; }
-        set { mClipping = value; }
-    }
-
+    /// <summary>
+    /// Clip rectangle: centre x, y and size z, w.
+    /// </summary>
     public Vector4 baseClipRegion
     {
         get { return mClipRange; }
         set { mClipRange = value; }
-    }
-
-    /// <summary>
-    /// Panels sort by depth, lowest first.
-    /// </summary>
-    public static int CompareFunc(UIPanel a, UIPanel b)
-    {
-        if (a == b)
-        {
-            return 0;
-        }
-        if (a == null)
-        {
-            return 1;
-        }
-        if (b == null)
-        {
-            return -1;
-        }
-        return a.mDepth.CompareTo(b.mDepth);
-    }
-
-    /// <summary>
-    /// Widgets drawn by this panel: those below it that no nearer panel takes.
-    /// </summary>
-    public List<UIWidget> widgets
-    {
-        get
-        {
-            List<UIWidget> result = new List<UIWidget>();
-            UIWidget[] all = GetComponentsInChildren<UIWidget>(true);
-            for (int i = 0; i < all.Length; i++)
-            {
-                if (all[i].panel == this)
-                {
-                    result.Add(all[i]);
-                }
-            }
-            return result;
-        }
-    }
-
-    public void Refresh()
-    {
-        List<UIWidget> ws = widgets;
-        for (int i = 0; i < ws.Count; i++)
-        {
-            ws[i].MarkAsChanged();
-        }
-    }
-
-    protected virtual void OnEnable()
-    {
-        if (!list.Contains(this))
-        {
-            list.Add(this);
-            list.Sort(CompareFunc);
-        }
-    }
-
-    protected virtual void OnDisable()
-    {
-        list.Remove(this);
     }
 }
