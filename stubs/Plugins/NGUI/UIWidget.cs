@@ -31,6 +31,15 @@ public class UIWidget : UIRect
     protected bool mGray = false;
     protected UIPanel mPanel;
 
+    /// <summary>
+    /// Unity's old component shorthand for the object's active state.
+    /// </summary>
+    public bool active
+    {
+        get { return gameObject.active; }
+        set { gameObject.active = value; }
+    }
+
     public Color color
     {
         get { return mColor; }
