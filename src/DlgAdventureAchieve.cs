@@ -9,40 +9,49 @@ public class DlgAdventureAchieve : DlgPanel
 {
     public enum AchievementCellState
     {
-        FINISHED = 0,
+        NORMAL = 0,
         GET_AWARD = 1,
+        FINISHED = 2,
     }
 
     public class AchievementDetailParam
     {
-        public object _achievementID;
-        public object _awardCount1;
-        public object _awardCount2;
-        public object _awardID1;
-        public object _awardID2;
-        public object _awardType1;
-        public object _awardType2;
-        public object _curScore;
-        public string _des;
-        public object _maxScore;
+        public uint _achievementID;
         public string _name;
-        public object _needGetAward;
+        public string _des;
+        public long _curScore;
+        public long _maxScore;
+        public AwardType _awardType1;
+        public long _awardCount1;
+        public uint _awardID1;
+        public AwardType _awardType2;
+        public long _awardCount2;
+        public uint _awardID2;
+        public AchievementCellState _needGetAward;
+    }
+
+    public class MainCategory
+    {
+        public int id;
+        public string name;
+        public string typeIcon;
+        public List<SubCategory> subCategoryList = new List<SubCategory>();
     }
 
     public class InnerData
     {
-        public object _mainCategoryData;
-        public object categoryAchievementMaxCount;
-        public object categoryFinishedAchievementCount;
+        public MainCategory _mainCategoryData;
+        public int categoryAchievementMaxCount;
+        public int categoryFinishedAchievementCount;
     }
 
     public class SubCategory
     {
-        public object achievementList;
-        public object curFinishedCount;
-        public object maxCount;
         public string name;
-        public object typeIcon;
+        public string typeIcon;
+        public List<uint> achievementList = new List<uint>();
+        public int curFinishedCount;
+        public int maxCount;
     }
 
     public void AchievementDataUpdateCallBack(object id)

@@ -7,4 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgArenaBestRanking : DlgPanel
 {
+
+    public void Init(int defenderRank, int bindCash)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -5,12 +5,6 @@ using UnityEngine;
 /// <summary>
 /// DlgArenaChoice: the members the code calls on it.
 /// </summary>
-public class DlgArenaChoice : DlgPanel
+public class DlgArenaChoice : DlgActivityBase
 {
-    public DlgActivityCell GetActivityCellByID(object arg0)
-    {
-        throw new NotImplementedException();
-    }
-
-    public object ActivityView;
 }

@@ -7,11 +7,11 @@ using UnityEngine;
 /// </summary>
 public class DlgChatInput : DlgChild
 {
-    public object UnifiedBtn;
+    public DlgButton UnifiedBtn;
 
-    public object ChatSkinBtn;
+    public DlgButton ChatSkinBtn;
 
-    public object RedPacketBtn;
+    public DlgButton RedPacketBtn;
 
     public void StopRecording()
     {

@@ -14,5 +14,8 @@ public class DlgDuelResult : DlgPanel
         DUEL_WIN = 2,
     }
 
-    public object SetResult;
+    public void SetResult(DUEL_RESULT result)
+    {
+        throw new NotImplementedException();
+    }
 }

@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgExchange : DlgPanel
 {
-    public object GetShop(object arg0)
+    public DlgButton GetShop(int exchangeId)
     {
         throw new NotImplementedException();
     }
 
-    public object FullExpExChangeId;
+    public int FullExpExChangeId;
 
     public void Refresh(bool arg0 = false)
     {

@@ -29,7 +29,7 @@ public class DlgHelpHint : DlgPanel
         throw new NotImplementedException();
     }
 
-    public object AlignCorners;
+    public Vector3[] AlignCorners = new Vector3[4];
 
     public void ShowInfo()
     {

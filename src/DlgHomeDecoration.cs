@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgHomeDecoration : DlgPanel
 {
-    public object shopBtn;
+    public DlgButton shopBtn;
 
-    public object storeBtn;
+    public DlgButton storeBtn;
 }

@@ -7,5 +7,5 @@ using UnityEngine;
 /// </summary>
 public class DlgHomeDecorationPush : DlgPanel
 {
-    public object decorationBtn;
+    public DlgButton decorationBtn;
 }

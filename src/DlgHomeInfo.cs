@@ -7,14 +7,14 @@ using UnityEngine;
 /// </summary>
 public class DlgHomeInfo : DlgPanel
 {
-    public object msgBtn;
+    public DlgButton msgBtn;
 
     public void OnUpdateMsgReceive(object resp)
     {
         throw new NotImplementedException();
     }
 
-    public void OnQueryMsgReceive(object resp)
+    public void OnQueryMsgReceive(GNET.HomeAnnouncementQuery_Re resp)
     {
         throw new NotImplementedException();
     }

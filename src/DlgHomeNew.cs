@@ -12,5 +12,8 @@ public class DlgHomeNew : DlgPanel
         throw new NotImplementedException();
     }
 
-    public object OnQueryMsgReceive;
+    public void OnQueryMsgReceive(GNET.HomeAnnouncementQuery_Re resp)
+    {
+        throw new NotImplementedException();
+    }
 }

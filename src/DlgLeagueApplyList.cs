@@ -12,5 +12,5 @@ public class DlgLeagueApplyList : DlgPanel
         throw new NotImplementedException();
     }
 
-    public object Page;
+    public int Page;
 }

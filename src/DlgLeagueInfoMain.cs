@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgLeagueInfoMain : DlgPanel
 {
-    public object GetSkillTab()
+    public DlgButton GetSkillTab()
     {
         throw new NotImplementedException();
     }

@@ -7,9 +7,9 @@ using UnityEngine;
 /// </summary>
 public class DlgLeagueMain : DlgPanel
 {
-    public object _gridViewTab;
+    public DlgTabView _gridViewTab;
 
-    public object GetLeagueTab()
+    public DlgButton GetLeagueTab()
     {
         throw new NotImplementedException();
     }

@@ -13,7 +13,7 @@ public class DlgLeagueMember : DlgPanel
         throw new NotImplementedException();
     }
 
-    public object Page;
+    public int Page;
 
     public void OnCasteChanged(object roleid, int arg1)
     {

@@ -7,5 +7,5 @@ using UnityEngine;
 /// </summary>
 public class DlgLeagueMemberMain : DlgPanel
 {
-    public object _gridViewTab;
+    public DlgTabView _gridViewTab;
 }

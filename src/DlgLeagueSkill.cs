@@ -17,5 +17,5 @@ public class DlgLeagueSkill : DlgPanel
         throw new NotImplementedException();
     }
 
-    public object GetLeagueWelfareBtn;
+    public DlgButton GetLeagueWelfareBtn;
 }

@@ -9,8 +9,8 @@ public class DlgMainTask : DlgChild
 {
     public class TaskAniParam
     {
-        public object aniType;
-        public object taskTID;
+        public TaskAniType aniType;
+        public uint taskTID;
     }
 
     public enum TaskAniType

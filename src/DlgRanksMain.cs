@@ -7,5 +7,5 @@ using UnityEngine;
 /// </summary>
 public class DlgRanksMain : DlgPanel
 {
-    public object TabView;
+    public DlgTabView TabView;
 }

@@ -7,14 +7,14 @@ using UnityEngine;
 /// </summary>
 public class DlgSkinMain : DlgPanel
 {
-    public object GetFlashTab()
+    public DlgButton GetFlashTab()
     {
         throw new NotImplementedException();
     }
 
-    public object _gridViewTab;
+    public DlgTabView _gridViewTab;
 
-    public object GetSkinTab()
+    public DlgButton GetSkinTab()
     {
         throw new NotImplementedException();
     }

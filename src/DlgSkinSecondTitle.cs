@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgSkinSecondTitle : DlgPanel
 {
-    public object GetSkinCommonCultivateTab()
+    public DlgButton GetSkinCommonCultivateTab()
     {
         throw new NotImplementedException();
     }

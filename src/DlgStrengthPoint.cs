@@ -9,9 +9,9 @@ public class DlgStrengthPoint : DlgPanel
 {
     public class StrengthData
     {
-        public object Num;
-        public object NumGet;
-        public object type;
+        public int Num;
+        public int NumGet;
+        public int type;
     }
 
     public void RefreshDailyTaskState()

@@ -12,7 +12,7 @@ public class DlgTaskMain : DlgPanel
         FightPower = 0,
     }
 
-    public object _gridViewTab;
+    public DlgTabView _gridViewTab;
 
     public void ClickTab(DlgTaskMain.TaskTab arg0)
     {
