@@ -13,6 +13,7 @@ public class DlgTextureEraser : MonoBehaviour
         TextureLoaded,//texture路径中的图片加载完成（非必须）
         ClearFinish,//筛选完成
         ClearBegin,//开始筛选
+        ThresholdOut,//cleared past finishPercent, sent just before ClearFinish
 
     }
     public delegate void EraserEventDelegate(EraserEvent eraserEvent);
@@ -443,6 +444,7 @@ public class DlgTextureEraser : MonoBehaviour
             {
                 if (this.mEventCallback != null)
                 {
+                    this.mEventCallback(EraserEvent.ThresholdOut);
                     this.mEventCallback(EraserEvent.ClearFinish);
                 }
                 // Flag is set before Clear so that Clear's own finish check returns at once.
