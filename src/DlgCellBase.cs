@@ -69,7 +69,7 @@ public class DlgCellBase : DlgButton
         Selected = false;
     }
 
-    public T GetCellComponent<T>( int index ) where T:Component
+    public T GetCellComponent<T>( int index = 0 ) where T:Component
     {
         // Returns null when the index is past the array or the slot is empty. A slot that is not a
         // T is searched through its children instead.

@@ -160,7 +160,7 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
                 if (NeedItem != null)
                 {
 
-                    NeedItem.SetItem((int)stageConfig.need_item_id);
+                    NeedItem.SetItem((uint)stageConfig.need_item_id);
                 }
 
                 if (MoneyLabel != null)
@@ -546,7 +546,7 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
 
             if (config != null)
             {
-                gib.InitData((int)config.need_item_id, -1);
+                gib.InitData((uint)config.need_item_id, -1);
             }
         }
     }

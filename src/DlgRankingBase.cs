@@ -19,7 +19,7 @@ public class DlgRankingBase : DlgPanel
     /// <summary>
     /// Pages hold 20 entries. The page count stays at 1 until a reply reports maxsize.
     /// </summary>
-    protected int PAGE_CELL_COUNT = 20;
+    protected const int PAGE_CELL_COUNT = 20;
     protected int MAX_PAGE_COUNT = 1;
     protected int REQUEST_ID = -1;
     public DlgRankingBase()
