@@ -56,24 +56,23 @@ public class UEPlayerMan : UEManager
     /// <summary>
     /// A player came into sight (born: it entered the world here, not just the host's sight).
     /// </summary>
-    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfo.InfoInfo info)
+    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfo.INFO info, bool born = false)
     {
-        throw new NotImplementedException();
-    }
-
-    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerInfoList.InfoListInfo info)
-    {
-        throw new NotImplementedException();
-    }
-
-    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerEnterSlice.InfoInfo info)
-    {
-        throw new NotImplementedException();
-    }
-
-    public UEElsePlayer ElsePlayerEnter(UEGSS2CPlayerEnterWorld.PlayerInfoInfo info, bool born)
-    {
-        throw new NotImplementedException();
+        UEElsePlayer player;
+        if (!mDictPlayer.TryGetValue(info.cid, out player))
+        {
+            player = new UEElsePlayer(this);
+            player.CID = info.cid;
+            player.ObjTransform.parent = ManObj.transform;
+            mDictPlayer.Add(info.cid, player);
+        }
+        player.Profession = info.profession;
+        player.SkinID = (uint)info.skinId;
+        player.FightPower = info.power;
+        player.Level = info.level;
+        player.MilitaryTitleBigLevel = info.title_big_level;
+        player.MilitaryTitleSmallLevel = info.title_small_level;
+        return player;
     }
 
     public override void Tick(uint deltime)
