@@ -256,7 +256,8 @@ public static class UEUITools
     }
 
     /// <summary>
-    /// A prefab by its '&amp;'-separated path (e.g. "Interface&amp;Dialog&amp;DlgLogin"), loaded at once.
+    /// A prefab by its '&amp;'-separated path (e.g. "Interface&amp;Dialog&amp;DlgLogin"), loaded at once
+    /// through the resource manager, or from Resources before the engine side is up.
     /// </summary>
     public static GameObject GetPrefab(string path)
     {
@@ -264,7 +265,11 @@ public static class UEUITools
         {
             return null;
         }
-        return BelraVexRoot.ResMgr.GetAsset(path) as GameObject;
+        if (BelraVexRoot.ResMgr != null)
+        {
+            return BelraVexRoot.ResMgr.GetAsset(path) as GameObject;
+        }
+        return Resources.Load(path.Replace('&', '/')) as GameObject;
     }
 
     #endregion

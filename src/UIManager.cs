@@ -38,6 +38,7 @@ public class UIManager : UEUIMan
     /// Reject rules: dialog name -> names of the dialogs it hides while shown.
     /// </summary>
     private UIRejectConf mRejectConf = new UIRejectConf();
+    private bool mRejectConfLoaded = false;
     /// <summary>
     /// Shown dialog -> the dialogs it hid or kept from showing, recovered when it hides.
     /// </summary>
@@ -60,11 +61,6 @@ public class UIManager : UEUIMan
             {
                 msInstance = new UIManager();
                 UIConfig.Register();
-                UIRejectConf conf = new UIRejectConf();
-                if (conf.LoadData(UIRejectConf.CONFIG_PATH))
-                {
-                    msInstance.SetRejectConf(conf);
-                }
             }
             return msInstance;
         }
@@ -93,12 +89,30 @@ public class UIManager : UEUIMan
     public void SetRejectConf(UIRejectConf conf)
     {
         mRejectConf = conf ?? new UIRejectConf();
+        mRejectConfLoaded = true;
+    }
+
+    /// <summary>
+    /// Reads UIRejectConf.xml the first time the rules are needed once resources can load.
+    /// </summary>
+    private UIRejectConf GetRejectConf()
+    {
+        if (!mRejectConfLoaded && BelraVexRoot.ResMgr != null)
+        {
+            mRejectConfLoaded = true;
+            UIRejectConf conf = new UIRejectConf();
+            if (conf.LoadData(UIRejectConf.CONFIG_PATH))
+            {
+                mRejectConf = conf;
+            }
+        }
+        return mRejectConf;
     }
 
     private bool Rejects(DlgChild rejecter, DlgChild target)
     {
         return rejecter != null && target != null && rejecter != target
-            && mRejectConf.Rejects(rejecter.ObjName, target.ObjName);
+            && GetRejectConf().Rejects(rejecter.ObjName, target.ObjName);
     }
 
     /// <summary>
@@ -127,7 +141,7 @@ public class UIManager : UEUIMan
     /// </summary>
     public void Reject(DlgChild child)
     {
-        List<string> list = child != null ? mRejectConf.GetRejected(child.ObjName) : null;
+        List<string> list = child != null ? GetRejectConf().GetRejected(child.ObjName) : null;
         if (list == null)
         {
             return;
@@ -357,7 +371,6 @@ public class UIManager : UEUIMan
         mShownPanels.Remove(panel);
         DlgRoot.Instance.ChangeLayerOnShowDlg(panel);
         mShownPanels.Add(panel);
-        UIUnlockMan.GetInstance().CheckLock(panel);
     }
 
     internal void OnPanelHidden(DlgPanel panel)
