@@ -1,19 +1,89 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
+using GNET.Common;
 
 /// <summary>
-/// DlgMailEdit: the members the code calls on it.
+/// Writing a mail: the receiver, a title, the text and at most one attached item from a pack;
+/// sending sends PlayerSendMail (its answer closes the dialog, UEPrtclMail).
 /// </summary>
 public class DlgMailEdit : DlgPanel
 {
-    public bool AddIvtrItemInfo(object arg0, int newIndex, IVTR_TYPE curPackType)
+    public UILabel _receiverName;
+    public UIInput _titleInput;
+    public UIInput _contentInput;
+    public DlgButton _sendBtn;
+    public DlgInventoryItem _attachItem;
+
+    private long mReceiverID;
+    private string mReceiverName = string.Empty;
+    private UEIvtrItem mAttach;
+    private int mAttachPos = -1;
+    private IVTR_TYPE mAttachPack;
+
+    public long ReceiverID
     {
-        throw new NotImplementedException();
+        get { return mReceiverID; }
+    }
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_sendBtn != null)
+        {
+            _sendBtn.SetOnClickCallback(OnSendClick);
+        }
     }
 
     public void SetReceiver(long roleID, string playerName)
     {
-        throw new NotImplementedException();
+        mReceiverID = roleID;
+        mReceiverName = playerName ?? string.Empty;
+        if (_receiverName != null)
+        {
+            _receiverName.text = mReceiverName;
+        }
+    }
+
+    /// <summary>
+    /// Attaches the item at pack slot newIndex (replacing the one attached before).
+    /// </summary>
+    public bool AddIvtrItemInfo(UEIvtrItem item, int newIndex, IVTR_TYPE curPackType)
+    {
+        if (item == null || newIndex < 0)
+        {
+            return false;
+        }
+        mAttach = item;
+        mAttachPos = newIndex;
+        mAttachPack = curPackType;
+        if (_attachItem != null)
+        {
+            _attachItem.SetItem(item);
+        }
+        return true;
+    }
+
+    public UEIvtrItem GetAttach()
+    {
+        return mAttach;
+    }
+
+    private void OnSendClick()
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null || mReceiverID == 0)
+        {
+            return;
+        }
+        GNET.PlayerSendMail mail = new GNET.PlayerSendMail();
+        mail.roleid = session.CharacterID;
+        mail.receiver = mReceiverID;
+        mail.receiver_name = new Octets(mReceiverName);
+        mail.sender_name = new Octets(UEGlobal.GetHostPlayerName() ?? string.Empty);
+        mail.title = new Octets(_titleInput != null ? _titleInput.value : string.Empty);
+        mail.context = new Octets(_contentInput != null ? _contentInput.value : string.Empty);
+        mail.location = mAttach != null ? (int)mAttachPack : 0;
+        mail.attach_obj_pos = mAttach != null ? mAttachPos : -1;
+        mail.attach_obj_num = mAttach != null ? mAttach.Count : 0;
+        mail.vdata = new Octets();
+        session.SendNetData(mail);
     }
 }

@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgMap : DlgPanel
 {
-    public void RefreshEnemy(object value)
+    public void RefreshEnemy(GNET.Common.RpcDataVector<GNET.Rpcdata.EnemyInfo> enemies)
     {
         throw new NotImplementedException();
     }
 
-    public void RefreshLine(object linelist)
+    public void RefreshLine(GNET.Common.RpcDataVector<GNET.Rpcdata.LineInfo> lines)
     {
         throw new NotImplementedException();
     }

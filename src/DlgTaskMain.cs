@@ -14,8 +14,14 @@ public class DlgTaskMain : DlgPanel
 
     public DlgTabView _gridViewTab;
 
-    public void ClickTab(DlgTaskMain.TaskTab arg0)
+    /// <summary>
+    /// Selects the tab (its select callback shows the page).
+    /// </summary>
+    public void ClickTab(DlgTaskMain.TaskTab tab)
     {
-        throw new NotImplementedException();
+        if (_gridViewTab != null)
+        {
+            _gridViewTab.SelectCell((int)tab, true);
+        }
     }
 }
