@@ -72,6 +72,19 @@ public class DlgButton : DlgObject
     protected float mPressTime = 0f;
     protected float mNextKeepTick = 0f;
 
+    /// <summary>
+    /// NGUI sends clicks and presses only to objects with a collider; a button without one gets
+    /// a box.
+    /// </summary>
+    protected override void Awake()
+    {
+        base.Awake();
+        if (GetComponent<Collider>() == null)
+        {
+            gameObject.AddComponent<BoxCollider>();
+        }
+    }
+
     public void SetOnClickCallback(ButtonDelegate callback)
     {
         mOnClick = callback;
