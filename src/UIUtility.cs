@@ -40,7 +40,7 @@ public static class UIUtility
 
     public static void ShowIvtrItemHover(uint tid, DlgEquipHover.From from = DlgEquipHover.From.Other)
     {
-        throw new NotImplementedException();
+        ShowIvtrItemHover(UEIvtrItem.CreateItem(tid, 0u, 1, null), from, EQUIPMENT_SLOT.INVALID, -1);
     }
 
     /// <summary>
@@ -48,7 +48,52 @@ public static class UIUtility
     /// </summary>
     public static void ShowIvtrItemHover(UEIvtrItem item, DlgEquipHover.From from = DlgEquipHover.From.Other, EQUIPMENT_SLOT slot = EQUIPMENT_SLOT.INVALID, int packIndex = -1)
     {
-        throw new NotImplementedException();
+        if (item == null)
+        {
+            return;
+        }
+        UIManager uiMan = UIManager.Instance;
+        bool fromPack = from == DlgEquipHover.From.EquipPack && packIndex >= 0;
+        if (item is UEIvtrEquip)
+        {
+            DlgEquipHover dlg = uiMan.OpenDialog<DlgEquipHover>(false);
+            if (dlg != null)
+            {
+                dlg.Init((UEIvtrEquip)item, from, slot, packIndex);
+            }
+        }
+        else if (item is UEIvtrEquipSoul)
+        {
+            DlgEquipSoulHover dlg = uiMan.OpenDialog<DlgEquipSoulHover>(false);
+            if (dlg != null)
+            {
+                dlg.Init((UEIvtrEquipSoul)item, fromPack ? DlgEquipSoulHover.From.ItemPack : DlgEquipSoulHover.From.Other, packIndex);
+            }
+        }
+        else if (item is UEIvtrMedal)
+        {
+            DlgMedalHover dlg = uiMan.OpenDialog<DlgMedalHover>(false);
+            if (dlg != null)
+            {
+                dlg.Init((UEIvtrMedal)item, fromPack ? DlgMedalHover.From.ItemPack : DlgMedalHover.From.Other, packIndex);
+            }
+        }
+        else if (item is UEIvtrServantEquip)
+        {
+            DlgServantEquipHover dlg = uiMan.OpenDialog<DlgServantEquipHover>(false);
+            if (dlg != null)
+            {
+                dlg.Init((UEIvtrServantEquip)item, fromPack ? DlgServantEquipHover.From.ItemPack : DlgServantEquipHover.From.Other, packIndex);
+            }
+        }
+        else
+        {
+            DlgItemHover dlg = uiMan.OpenDialog<DlgItemHover>(false);
+            if (dlg != null)
+            {
+                dlg.UpdateItem(item, fromPack ? packIndex : -1);
+            }
+        }
     }
 
     public static void CheckBetterEquip()
