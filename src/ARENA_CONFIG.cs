@@ -7,6 +7,7 @@ using System.IO;
 public class ARENA_CONFIG : DATA_CONFIG
 {
     public int cash_reset_tid;
+
     public class Award
     {
         public int id;
@@ -38,6 +39,7 @@ public class ARENA_CONFIG : DATA_CONFIG
 
     public Arena_Award[] cashAwards;
     public Arena_Award[] moneyAwards;
+
     public class OpenTime
     {
         public WEEKDAY_TIME start;

@@ -8,6 +8,7 @@ public class CHAOS_WAR_CONFIG : DATA_CONFIG
 {
     public int chaos_war_item_tid;
     public int chaos_war_item_max_num;
+
     public class AwardInfo
     {
         public int threshold;

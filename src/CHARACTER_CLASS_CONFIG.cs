@@ -23,6 +23,7 @@ public class CHARACTER_CLASS_CONFIG : DATA_CONFIG
     }
 
     public PROF_LVL_PROP[] lvl_prop_data;
+
     public class PASSIVE_SKILL
     {
         public int skill_id;

@@ -30,6 +30,7 @@ public class DYNAMIC_INSTANCE_CONFIG : DATA_CONFIG
     public int reborn_times_max;
     public uint copy_wipeout_id;
     public OPEN_TIME[] openTimes;
+
     public class PremiseItem
     {
         public int id;
@@ -45,6 +46,7 @@ public class DYNAMIC_INSTANCE_CONFIG : DATA_CONFIG
     }
 
     public PremiseItem premise_item;
+
     public class PremiseDungeon
     {
         public int premise_dungeon_id;
@@ -58,6 +60,7 @@ public class DYNAMIC_INSTANCE_CONFIG : DATA_CONFIG
     }
 
     public PremiseDungeon[] premise_dungeon;
+
     public class EvaEntry
     {
         public int eva_type;
@@ -77,6 +80,7 @@ public class DYNAMIC_INSTANCE_CONFIG : DATA_CONFIG
     public int first_3star_reward_repu_tid;
     public int first_3star_reward_repu_amount;
     public int first_3star_reward_repu_display_item_id;
+
     public class RewardItem
     {
         public uint tid;

@@ -7,6 +7,7 @@ using System.IO;
 public class EQUIPMENT_DECOMPOSE_CONFIG : DATA_CONFIG
 {
     public int is_bind;
+
     public class OUTPUT_ITEM
     {
         public int item_id;

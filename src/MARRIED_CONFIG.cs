@@ -8,6 +8,7 @@ public class MARRIED_CONFIG : DATA_CONFIG
 {
     public int engage_item_id;
     public int engage_timeout;
+
     public class stage
     {
         public int ring_id;
@@ -22,6 +23,7 @@ public class MARRIED_CONFIG : DATA_CONFIG
     public int path_id;
     public float[] male_path_end_pos;
     public float[] female_path_end_pos;
+
     public class wedding
     {
         public uint facede;

@@ -8,6 +8,7 @@ public class MOUNT_CONFIG : DATA_CONFIG
 {
     public int unlock_stage;
     public uint activate_effect_stage;
+
     public class MountSlot
     {
         public uint upgrade_cfg_id;
@@ -20,6 +21,7 @@ public class MOUNT_CONFIG : DATA_CONFIG
 
     public MountSlot[] mount_slot;
     public uint[] stage_addon_package_ids;
+
     public class UnlockItem
     {
         public uint unlock_req_item_tid;
@@ -34,6 +36,7 @@ public class MOUNT_CONFIG : DATA_CONFIG
 
     public UnlockItem[] unlock_req_item;
     public uint unlock_req_mount_num;
+
     public class UnlockMount
     {
         public uint id;
@@ -47,6 +50,7 @@ public class MOUNT_CONFIG : DATA_CONFIG
     }
 
     public UnlockMount[] unlock_mounts;
+
     public class UnlockServant
     {
         public uint unlock_req_servant_tid;

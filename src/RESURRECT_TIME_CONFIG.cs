@@ -7,6 +7,7 @@ using System.IO;
 public class RESURRECT_TIME_CONFIG : DATA_CONFIG
 {
     public float resurrect_free_hp_recover;
+
     public class Resurrect
     {
         public uint resurrect_item_tid;

@@ -9,6 +9,7 @@ public class SERVANT_COMMNON_CONFIG : DATA_CONFIG
     public int[] summon_pos_unlock_level;
     public int[] summon_pos_unlock_price;
     public int[] skill_level_point_req;
+
     public class StarConf
     {
         public int cost_stone_num;

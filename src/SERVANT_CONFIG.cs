@@ -17,6 +17,7 @@ public class SERVANT_CONFIG : DATA_CONFIG
     public float attack_grow;
     public float defense_grow;
     public uint stone_id;
+
     public class SERVANT_SKILL
     {
         public uint skill_id;

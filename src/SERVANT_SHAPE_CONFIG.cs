@@ -11,6 +11,7 @@ public class SERVANT_SHAPE_CONFIG : DATA_CONFIG
     public float model_ui_offset_y;
     public uint luck_skill_id;
     public uint passive_luck_skill_id;
+
     public class SERVANT_REQ
     {
         public uint req_unlock_servant_id;

@@ -14,6 +14,7 @@ public class WING_CONFIG : DATA_CONFIG
     public uint quenching_tid;
     public bool is_use_substitue;
     public uint time_limit;
+
     public class TimeLimitActive
     {
         public uint time_limit_active_task_tid;

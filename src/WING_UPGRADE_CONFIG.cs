@@ -10,6 +10,7 @@ public class WING_UPGRADE_CONFIG : DATA_CONFIG
     public int active_need_item_num;
     public uint active_need_money;
     public int up_need_money;
+
     public class UpReqItem
     {
         public int up_req_item_tid;
@@ -27,6 +28,7 @@ public class WING_UPGRADE_CONFIG : DATA_CONFIG
     }
 
     public UpReqItem[] up_req_item;
+
     public class AttrItem
     {
         public int incr_attr_each_up;
