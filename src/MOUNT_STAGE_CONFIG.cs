@@ -21,7 +21,7 @@ public class MOUNT_STAGE_CONFIG : DATA_CONFIG
     }
 
     public Attr[] attrs;
-    public uint up_star_need_item_id;
+    public int up_star_need_item_id;
     public int up_star_need_item_num;
     public uint up_star_need_money;
     public int break_next_req_level;
@@ -37,7 +37,7 @@ public class MOUNT_STAGE_CONFIG : DATA_CONFIG
             attrs[i] = new Attr();
             attrs[i].load_data(br);
         }
-        up_star_need_item_id = br.ReadUInt32();
+        up_star_need_item_id = br.ReadInt32();
         up_star_need_item_num = br.ReadInt32();
         up_star_need_money = br.ReadUInt32();
         break_next_req_level = br.ReadInt32();
