@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GNET;
 
 /// <summary>
 /// DlgHomeAuctionFilterBuy: the members the code calls on it.
@@ -14,6 +13,11 @@ public class DlgHomeAuctionFilterBuy : DlgPanel
     }
 
     public void ReFresh()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetHomeAllHouseData(UEGSS2CHomeInvertoryQueryRe cmd)
     {
         throw new NotImplementedException();
     }
