@@ -1,8 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using BelraVex;
+using UnityEngine;
 using Xunit;
 
+[Collection("Engine")]
 public class DataTests
 {
     // A template file as DataMan.Load reads it: header, text tables, then sections.
@@ -145,5 +149,42 @@ public class DataTests
         Assert.Equal(UEItemPriceConf.CostType.INVALID, prices.GetCostType(6));
 
         Assert.False(new UEItemPriceConf().LoadXml("<Root><Item"));
+    }
+
+    // The files shipped under Assets/ load through the engine's resource manager without errors.
+    [Fact]
+    public void ShippedDataFilesLoad()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null && !Directory.Exists(Path.Combine(dir, "Assets", "Resources")))
+        {
+            dir = Path.GetDirectoryName(dir);
+        }
+        Assert.NotNull(dir);
+        string persistent = Path.Combine(Path.GetTempPath(), "DataTests", Guid.NewGuid().ToString("N"));
+        List<string> errors = new List<string>();
+        Application.LogCallback onLog = (condition, stack, type) => { if (type == LogType.Error) errors.Add(condition); };
+        EngineLoop.Initialize(Path.Combine(dir, "Assets"), persistent);
+        Application.logMessageReceived += onLog;
+        UEPlatform.Platform.CurResLoadType = RES_LOAD_TYPE.RESLOAD_FROM_RESOURCES;
+        BelraVexRoot.Init();
+        try
+        {
+            Assert.True(new DataMan().LoadData(DataMan.DATA_PATH));
+            Assert.True(new SkillsMan().LoadData(SkillsMan.DATA_PATH));
+            Assert.True(new IDStringMap().LoadData(SkillExpressionMan.DATA_PATH, IDStringMap.StringFormat.UNICODE));
+            UIDataMan ui = new UIDataMan();
+            Assert.True(ui.Init("UIData", "UIData&Text&", "uidata_text_global"));
+            Assert.NotNull(ui.GetExcel(UIDataType.Dungeon));
+            Assert.NotNull(UEXmlConfigMan.GetInstance().GetConfig<UEClientSpecialConf>(UEXmlConfigMan.ConfigType.UEClientSpecialConf));
+            Assert.NotNull(UEXmlConfigMan.GetInstance().GetConfig<UEChargeConf>(UEXmlConfigMan.ConfigType.Charge));
+            Assert.Empty(errors);
+        }
+        finally
+        {
+            BelraVexRoot.Release();
+            Application.logMessageReceived -= onLog;
+            UEPlatform.Platform.CurResLoadType = RES_LOAD_TYPE.RESLOAD_FROM_BUNDLE;
+        }
     }
 }
