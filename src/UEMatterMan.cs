@@ -142,7 +142,7 @@ public class UEMatterMan : UEManager {
 				  {
 					// Mines configured to hide are invisible while gathering would fail, and
 					// home-type 1 mines are hidden while the home camera control is active.
-					if (mine.MineConf.hide_when_uncollectable > 0 && mine.GatherCheck(false) != (uint)UE.GATHER_CHECK._GC_SUCCESS)
+					if (mine.MineConf.hide_when_uncollectable > 0 && mine.GatherCheck(false) != (uint)GATHER_CHECK._GC_SUCCESS)
 					{
 						bVisible = false;
 					}
@@ -400,7 +400,7 @@ public class UEMatterMan : UEManager {
                 continue;
             }
 
-			if (iMatter.IsMine() && iMatter.GatherCheck(keeping, checkmask) == (uint)UE.GATHER_CHECK._GC_SUCCESS)
+			if (iMatter.IsMine() && iMatter.GatherCheck(keeping, checkmask) == (uint)GATHER_CHECK._GC_SUCCESS)
 			{
 				if(nearMine == null || iMatter.DistToHost < nearMine.DistToHost)
 				{
@@ -434,7 +434,7 @@ public class UEMatterMan : UEManager {
 			UEMatterMine mine = iMatter as UEMatterMine;
 
             // Mask 0xFFFFFFFE clears the lowest check bit, so that one condition is ignored here.
-            if (needcangather && mine.GatherCheck(false, 0xFFFFFFFE) != (uint)UE.GATHER_CHECK._GC_SUCCESS)
+            if (needcangather && mine.GatherCheck(false, 0xFFFFFFFE) != (uint)GATHER_CHECK._GC_SUCCESS)
 				continue;
 
 			if (mine.DistToHost < nearDist) {
