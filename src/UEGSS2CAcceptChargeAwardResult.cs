@@ -13,12 +13,12 @@ public class UEGSS2CAcceptChargeAwardResult : UEGSCmd
 
     public class ObjsInfo
     {
-        public int tid;
+        public uint tid;
         public int count;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            tid = os.unmarshal_int();
+            tid = os.unmarshal_uint();
             count = os.unmarshal_int();
         }
 

@@ -8,7 +8,7 @@ using GNET.Common;
 public class UEGSS2CEquipCompose : UEGSCmd
 {
     public int result;
-    public int equip_tid;
+    public uint equip_tid;
 
     public UEGSS2CEquipCompose() : base(147) { }
 
@@ -24,6 +24,6 @@ public class UEGSS2CEquipCompose : UEGSCmd
     {
         base.UnMarshal(os);
         result = os.unmarshal_int();
-        equip_tid = os.unmarshal_int();
+        equip_tid = os.unmarshal_uint();
     }
 }

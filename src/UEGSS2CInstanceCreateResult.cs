@@ -9,7 +9,7 @@ public class UEGSS2CInstanceCreateResult : UEGSCmd
 {
     public int result;
     public long who;
-    public int tid;
+    public uint tid;
 
     public UEGSS2CInstanceCreateResult() : base(100) { }
 
@@ -27,6 +27,6 @@ public class UEGSS2CInstanceCreateResult : UEGSCmd
         base.UnMarshal(os);
         result = os.unmarshal_int();
         who = os.unmarshal_long();
-        tid = os.unmarshal_int();
+        tid = os.unmarshal_uint();
     }
 }

@@ -10,7 +10,7 @@ public class UEGSS2CMidasGetMoney : UEGSCmd
     public int get_money;
     public int use_cash;
     public int use_bindcash;
-    public int times_today;
+    public short times_today;
 
     public UEGSS2CMidasGetMoney() : base(231) { }
 
@@ -30,6 +30,6 @@ public class UEGSS2CMidasGetMoney : UEGSCmd
         get_money = os.unmarshal_int();
         use_cash = os.unmarshal_int();
         use_bindcash = os.unmarshal_int();
-        times_today = os.unmarshal_int();
+        times_today = os.unmarshal_short();
     }
 }

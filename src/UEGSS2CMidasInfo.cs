@@ -7,7 +7,7 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CMidasInfo : UEGSCmd
 {
-    public int times_today;
+    public short times_today;
 
     public UEGSS2CMidasInfo() : base(230) { }
 
@@ -21,6 +21,6 @@ public class UEGSS2CMidasInfo : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        times_today = os.unmarshal_int();
+        times_today = os.unmarshal_short();
     }
 }

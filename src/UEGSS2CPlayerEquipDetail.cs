@@ -14,16 +14,16 @@ public class UEGSS2CPlayerEquipDetail : UEGSCmd
 
     public class EquipIteamsInfo
     {
-        public int tid;
+        public uint tid;
         public int expire_date;
-        public int content;
+        public byte[] content;
         public int ProctypeState;
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            tid = os.unmarshal_int();
+            tid = os.unmarshal_uint();
             expire_date = os.unmarshal_int();
-            content = os.unmarshal_int();
+            content = UEGSCmdCodec.ReadBytes(os);
             ProctypeState = os.unmarshal_int();
         }
 
@@ -31,7 +31,7 @@ public class UEGSS2CPlayerEquipDetail : UEGSCmd
         {
             os.marshal(tid);
             os.marshal(expire_date);
-            os.marshal(content);
+            UEGSCmdCodec.WriteBytes(os, content);
             os.marshal(ProctypeState);
         }
     }

@@ -8,7 +8,7 @@ using GNET.Common;
 public class UEGSS2CPlayerReinforceResult : UEGSCmd
 {
     public int op_result;
-    public int item_index;
+    public ushort item_index;
 
     public UEGSS2CPlayerReinforceResult() : base(127) { }
 
@@ -24,6 +24,6 @@ public class UEGSS2CPlayerReinforceResult : UEGSCmd
     {
         base.UnMarshal(os);
         op_result = os.unmarshal_int();
-        item_index = os.unmarshal_int();
+        item_index = os.unmarshal_ushort();
     }
 }

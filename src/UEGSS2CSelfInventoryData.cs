@@ -12,7 +12,7 @@ public class UEGSS2CSelfInventoryData : UEGSCmd
     public int max_active_effectLvl;
     public int max_effectLvl;
     public int inv_size;
-    public int content;
+    public byte[] content;
 
     public UEGSS2CSelfInventoryData() : base(75) { }
 
@@ -24,7 +24,7 @@ public class UEGSS2CSelfInventoryData : UEGSCmd
         os.marshal(max_active_effectLvl);
         os.marshal(max_effectLvl);
         os.marshal(inv_size);
-        os.marshal(content);
+        UEGSCmdCodec.WriteBytes(os, content);
         return os;
     }
 
@@ -36,6 +36,6 @@ public class UEGSS2CSelfInventoryData : UEGSCmd
         max_active_effectLvl = os.unmarshal_int();
         max_effectLvl = os.unmarshal_int();
         inv_size = os.unmarshal_int();
-        content = os.unmarshal_int();
+        content = UEGSCmdCodec.ReadBytes(os);
     }
 }

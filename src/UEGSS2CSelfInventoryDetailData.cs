@@ -9,7 +9,7 @@ public class UEGSS2CSelfInventoryDetailData : UEGSCmd
 {
     public int location;
     public int inv_size;
-    public int content;
+    public byte[] content;
     public int effectLvl;
     public int max_active_effectLvl;
     public int max_effectLvl;
@@ -21,7 +21,7 @@ public class UEGSS2CSelfInventoryDetailData : UEGSCmd
         OctetsStreamLE os = base.Marshal();
         os.marshal(location);
         os.marshal(inv_size);
-        os.marshal(content);
+        UEGSCmdCodec.WriteBytes(os, content);
         os.marshal(effectLvl);
         os.marshal(max_active_effectLvl);
         os.marshal(max_effectLvl);
@@ -33,7 +33,7 @@ public class UEGSS2CSelfInventoryDetailData : UEGSCmd
         base.UnMarshal(os);
         location = os.unmarshal_int();
         inv_size = os.unmarshal_int();
-        content = os.unmarshal_int();
+        content = UEGSCmdCodec.ReadBytes(os);
         effectLvl = os.unmarshal_int();
         max_active_effectLvl = os.unmarshal_int();
         max_effectLvl = os.unmarshal_int();

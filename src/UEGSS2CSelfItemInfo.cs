@@ -14,7 +14,7 @@ public class UEGSS2CSelfItemInfo : UEGSCmd
     public int expire_date;
     public int count;
     public int state;
-    public int content;
+    public byte[] content;
 
     public UEGSS2CSelfItemInfo() : base(73) { }
 
@@ -28,7 +28,7 @@ public class UEGSS2CSelfItemInfo : UEGSCmd
         os.marshal(expire_date);
         os.marshal(count);
         os.marshal(state);
-        os.marshal(content);
+        UEGSCmdCodec.WriteBytes(os, content);
         return os;
     }
 
@@ -42,6 +42,6 @@ public class UEGSS2CSelfItemInfo : UEGSCmd
         expire_date = os.unmarshal_int();
         count = os.unmarshal_int();
         state = os.unmarshal_int();
-        content = os.unmarshal_int();
+        content = UEGSCmdCodec.ReadBytes(os);
     }
 }
