@@ -1,7 +1,4 @@
-/// <summary>
-/// A material item (of common use); it has no item class or
-/// behaviour of its own beyond the plain item.
-/// </summary>
+/// <summary>Common material item (DT_COMMON_MATERIAL_ESSENCE); its template gives no fields beyond the item's own.</summary>
 public class UEIvtrCommonMaterial : UEIvtrItem
 {
     public UEIvtrCommonMaterial(uint tid, uint expire)

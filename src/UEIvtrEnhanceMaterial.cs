@@ -1,7 +1,4 @@
-/// <summary>
-/// A material item (used to reinforce equipment); it has no item class or
-/// behaviour of its own beyond the plain item.
-/// </summary>
+/// <summary>Enhance material item (DT_ENHANCE_ITEM_ESSENCE); its template gives no fields beyond the item's own.</summary>
 public class UEIvtrEnhanceMaterial : UEIvtrItem
 {
     public UEIvtrEnhanceMaterial(uint tid, uint expire)
