@@ -678,6 +678,8 @@ public class UEHostHorcrux
         Upgrade,//可升级
         Break,//可突破
         Max,//最大
+        // the last stage that is still locked, under the name the unlock checks use
+        Clear = Lock,
     }
 
     public struct ATTR_OPEN_INFO

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using my_const = PropType;
 
 public class UEIvtrEquip : UEIvtrItem
 {
     public enum EQUIP_STATE
     {
         OK = 0,
+        // the equipment can be used: OK under the name the skin checks use
+        CanUse = OK,
         ERROR,
         LEV,
         GENDER,
