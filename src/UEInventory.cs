@@ -387,19 +387,50 @@ public class UEInventory
     }
 
     /// <summary>
-    /// Rebuilds the pack from the summary content the server sends.
+    /// Rebuilds the pack from the summary content the server sends: an item count, then each
+    /// item as its slot, template id, expire date, count and bind state (the fields of a single
+    /// item's command, UEGSS2CSelfItemInfo).
     /// </summary>
     public void ResetItems(int size, byte[] content)
     {
-        throw new NotImplementedException();
+        ResetFromContent(size, content, false);
     }
 
     /// <summary>
-    /// Rebuilds the pack from the detailed content the server sends.
+    /// Rebuilds the pack from the detailed content: as the summary, each item followed by its
+    /// detail block (UEIvtrItem.SetItemInfo reads it).
     /// </summary>
     public void ResetWithDetailData(int size, byte[] content)
     {
-        throw new NotImplementedException();
+        ResetFromContent(size, content, true);
+    }
+
+    void ResetFromContent(int size, byte[] content, bool withDetail)
+    {
+        mItems = new UEIvtrItem[Math.Max(0, size)];
+        if (content != null && content.Length > 0)
+        {
+            GNET.Common.OctetsStreamLE os = new GNET.Common.OctetsStreamLE(new GNET.Common.Octets(content));
+            int count = os.unmarshal_int();
+            for (int i = 0; i < count; i++)
+            {
+                int slot = os.unmarshal_int();
+                uint tid = (uint)os.unmarshal_int();
+                uint expire = (uint)os.unmarshal_int();
+                int amount = os.unmarshal_int();
+                uint state = (uint)os.unmarshal_int();
+                byte[] detail = withDetail ? UEGSCmdCodec.ReadBytes(os) : null;
+                UEIvtrItem item = UEIvtrItem.CreateItem(tid, expire, amount, detail);
+                if (item != null)
+                {
+                    item.BindState = state;
+                    PutItem(slot, item);
+                }
+            }
+        }
+        mReady = true;
+        UpdateNotify(true);
+        InventoryItemChange();
     }
 
     public void ShowRemoveItemChatMesseage(string playerName, int slot, int count)
