@@ -185,6 +185,11 @@ public class UEHostPackSet
         pack.InventoryItemChange();
     }
 
+    public void OnMsgHstPickupItem(int tid, int expireDate, int bind, int amount, int index, int slotAmount, IVTR_TYPE where)
+    {
+        OnMsgHstPickupItem(tid, expireDate, bind != 0, amount, index, slotAmount, where);
+    }
+
     public void SwapItemBetweenPack(IVTR_TYPE type1, IVTR_TYPE type2, int slot1, int slot2)
     {
         UEInventory pack1 = GetPack(type1);

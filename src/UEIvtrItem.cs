@@ -94,7 +94,7 @@ public class UEIvtrItem
     }
 
     // 创建物品
-    static public UEIvtrItem CreateItem(uint tid, uint expire, int count, byte[] content = null)
+    static public UEIvtrItem CreateItem(uint tid, uint expire = 0, int count = 1, byte[] content = null)
     {
         if (UEGlobal.GetDataMan() == null)
         {
