@@ -9,6 +9,26 @@ using UnityEngine;
 /// </summary>
 public class UEHostHorcruxLattice
 {
+    // sizes of a lattice: nodes, edges of a node and links (the arrays of a lattice hold them)
+    public enum GENERAL_CONSTS
+    {
+        LATTICE_NODE_EDGE_NUM = 4,
+        LATTICE_NODE_NUM = 8,
+        LATTICE_LINK_NUM = 15,
+    }
+
+    // a node adds its power-up attribute from this level on
+    public enum LATTICE_POWER_UP_LEVEL
+    {
+        LATTICE_POWER_UP_MIN_LEVEL = 1,
+    }
+
+    // edges that must stay unlocked: at this many, no further edge can be locked
+    public enum LOCK_EDGE_ITEM_LIMIT
+    {
+        LOCK_EDGE_ITEM_LIMIT = 2,
+    }
+
     //颜色对应Link、Node
     public enum EdgeColor
     {

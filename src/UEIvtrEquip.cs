@@ -370,7 +370,7 @@ public class UEIvtrEquip : UEIvtrItem
     UEProf要求及U EGender要求都是如此，
     @return bool
     */
-    public bool CanEquipPutOnBase(bool forverForbid)
+    public bool CanEquipPutOnBase(bool forverForbid = false)
     {
         if (IsEquipment())
         {
