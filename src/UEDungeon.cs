@@ -35,6 +35,9 @@ public class UEDungeon {
         PLAYER_TRANSFORM,                       //诛犬风暴
         APOCALYPSE_MAZE,                        //末哪迷宫
         COUNT,
+        // other names the checks use: the normal (single) dungeon and the team dungeon
+        NORMAL = SINGLE,
+        TEAM_DUNGEON = TEAM,
     }
 
     // 副本打开时间类型
