@@ -53,17 +53,6 @@ public class UEHostPackSet
         }
     }
 
-    public void DoTick()
-    {
-        for (int i = 0; i < mPacks.Length; i++)
-        {
-            if (mPacks[i] != null)
-            {
-                mPacks[i].DoTick();
-            }
-        }
-    }
-
     /// <summary>
     /// The pack of a type; null for a type that is no pack.
     /// </summary>

@@ -50,11 +50,6 @@ public class UEInventory
         return mReady;
     }
 
-    public bool NeedUpdate
-    {
-        get { return mNeedUpdate; }
-    }
-
     public int GetSize()
     {
         return mItems.Length;

@@ -21,16 +21,6 @@ public class UEQuickActionMan
     UEQuickActionBase mCurAction;
     bool mPaused;
 
-    public UEQuickActionBase CurAction
-    {
-        get { return mCurAction; }
-    }
-
-    public bool Paused
-    {
-        get { return mPaused; }
-    }
-
     UEQuickActionBase CreateAction(ActionType type)
     {
         switch (type)
