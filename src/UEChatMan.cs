@@ -82,7 +82,7 @@ public class UEChatMan
     public static int GetChannelMaxNum(UENetDef.ChatChannel channel)
     {
         UEConfig config = UEGlobal.GetConfig();
-        int[] nums = config != null && config.SysSet != null ? config.SysSet.ChatMsgMaxNums : null;
+        int[] nums = config != null ? config.SysSet.ChatMsgMaxNums : null;
         if (nums != null && (int)channel >= 0 && (int)channel < nums.Length && nums[(int)channel] > 0)
         {
             return nums[(int)channel];

@@ -46,7 +46,7 @@ public class UEHomeFurnitureMan : UEManager
     public UEHomeFurnitureMan(UEWorld world)
         : base(world)
     {
-        idManger = (UInt64)UEMANAGERID.HOMEFURNITURE;
+        idManger = (int)UEMANAGERID.HOMEFURNITURE;
         ManObj = UEMonoTools.NewGameObject("HomeFurniture");
         // The manager object survives scene loads, so furniture parented under it must be released
         // explicitly, which OnLeaveWorld does.
@@ -160,7 +160,7 @@ public class UEHomeFurnitureMan : UEManager
         // Only layers in mask 3 are hit, up to 2000 units away. Only hits whose hitEntity is 7
         // count as a furniture click, and the hit objectID is taken as the furniture id.
         uint inHouseMask = 3u;
-        if ( UECollision.RayTrace(ray.origin, ray.direction, 2000f, out trace, inHouseMask) )
+        if ( UECollision.RayTrace(ray.origin, ray.direction, 2000f, out trace, (int)inHouseMask) )
         {
             long objId = trace.objectID;
             UInt32 entityId = trace.hitEntity;

@@ -1,5 +1,6 @@
 using System;
 using GNET;
+using Rpcdata = GNET.Rpcdata;
 
 public class UEPrtclLeague
 {
@@ -25,7 +26,7 @@ public class UEPrtclLeague
 			int retcode = (int)createLeague_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else if (createLeague_Re.league_info == null)
@@ -41,7 +42,7 @@ public class UEPrtclLeague
 				}
 				else
 				{
-					UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_CREATE_SUCCES"), DlgTipMan.MessageType.SPECIAL, bBan: false);
+					UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_CREATE_SUCCES"), DlgTipMan.MessageType.SPECIAL);
 					// The new league is stored before it is looked up by id just below.
 					uEHostUser.LeagueMan.OnLeagueDataReceived(createLeague_Re.league_info);
 					// The caste is set to chairman before the league is looked up. The host is
@@ -86,7 +87,7 @@ public class UEPrtclLeague
 				// always carry a league_info object.
 				if (leagueGet_Re.league_info.league_id != 0)
 				{
-					UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+					UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				}
 				result = 0;
 			}
@@ -153,7 +154,7 @@ public class UEPrtclLeague
 			// Only a non-empty page clears the cache and replaces it.
 			if (getLeagueBasicInfoList_Re.leagues.Count <= 0)
 			{
-				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_NONE"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_NONE"), DlgTipMan.MessageType.ERROR);
 			}
 			else
 			{
@@ -194,7 +195,7 @@ public class UEPrtclLeague
 			int retcode = (int)applyJoinLeague_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else if (UEGlobal.GetLeagueMan() == null)
@@ -208,7 +209,7 @@ public class UEPrtclLeague
 				{
 					// The notice names the league only when it is already cached. The create
 					// dialog closes either way.
-					UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("LEAGUE_APPLY_SUCCESS"), league.GetName()), DlgTipMan.MessageType.ERROR, bBan: false);
+					UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("LEAGUE_APPLY_SUCCESS"), league.GetName()), DlgTipMan.MessageType.ERROR);
 				}
 				DlgLeagueCreate dialog = UEGlobal.GetUIMan().GetDialog<DlgLeagueCreate>();
 				if (dialog != null)
@@ -242,7 +243,7 @@ public class UEPrtclLeague
 			// disappears. Every other retcode falls through to the branch below.
 			if ((NET_ERROR)retcode == NET_ERROR.ERR_LEAGUE_ROLE_NOT_IN_APPLICANTS)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				DlgLeagueApplyList dialog = UEGlobal.GetUIMan().GetDialog<DlgLeagueApplyList>();
 				if (dialog != null)
 				{
@@ -259,11 +260,11 @@ public class UEPrtclLeague
 					// member list are refreshed.
 					if (leagueAuditApply_Re.bAgree != 1)
 					{
-						UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_AUDIT_REFUSE"), DlgTipMan.MessageType.ERROR, bBan: false);
+						UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_AUDIT_REFUSE"), DlgTipMan.MessageType.ERROR);
 					}
 					else
 					{
-						UEPlayer player = UEGlobal.GetPlayer(leagueAuditApply_Re.apply_player_id, 0u, bCreateNewIfNotExist: false);
+						UEPlayer player = UEGlobal.GetPlayer(leagueAuditApply_Re.apply_player_id, 0u);
 						if (player != null)
 						{
 							player.LeagueCaste = LEAGUE_CASTES.CASTE_RESERVE;
@@ -278,7 +279,7 @@ public class UEPrtclLeague
 				}
 				else
 				{
-					UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+					UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				}
 				result = 0;
 			}
@@ -319,14 +320,14 @@ public class UEPrtclLeague
 		else
 		{
 			NotifyLeagueKickout notifyLeagueKickout = (NotifyLeagueKickout)protocol;
-			UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_EXPELED"), DlgTipMan.MessageType.ERROR, bBan: false);
+			UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_EXPELED"), DlgTipMan.MessageType.ERROR);
 			UELeague league = UEGlobal.GetHostLeague();
 			if (league != null)
 			{
 				UEGrowthyMan.SendGrowthyGuildEvent(GROWTHY_GUILD_TAG.BANISHMENT, league.GetId(), league.GetLevel());
 			}
 			// The kicked role's player object is looked up without creating one.
-			UELeagueUtils.ClearPlayerLeague(UEGlobal.GetPlayer(notifyLeagueKickout.roleid, 0u, bCreateNewIfNotExist: false));
+			UELeagueUtils.ClearPlayerLeague(UEGlobal.GetPlayer(notifyLeagueKickout.roleid, 0u));
 			DlgLeagueMain dialog = UEGlobal.GetUIMan().GetDialog<DlgLeagueMain>();
 			if (dialog != null && dialog.IsShow())
 			{
@@ -401,12 +402,12 @@ public class UEPrtclLeague
 			int retcode = (int)leagueInvite_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
 			{
-				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_INVITE_SUCCESS"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_INVITE_SUCCESS"), DlgTipMan.MessageType.ERROR);
 				result = 0;
 			}
 		}
@@ -426,13 +427,13 @@ public class UEPrtclLeague
 			JoinLeagueResult joinLeagueResult = (JoinLeagueResult)protocol;
 			if (joinLeagueResult.bAgree == 1)
 			{
-				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_JOIN_SUCCESS"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_JOIN_SUCCESS"), DlgTipMan.MessageType.ERROR);
 				DlgLeagueJoin dialog = UEGlobal.GetUIMan().GetDialog<DlgLeagueJoin>();
 				if (dialog != null && dialog.IsShow())
 				{
 					dialog.Close();
 				}
-				UEPlayer player = UEGlobal.GetPlayer(joinLeagueResult.roleid, 0u, bCreateNewIfNotExist: false);
+				UEPlayer player = UEGlobal.GetPlayer(joinLeagueResult.roleid, 0u);
 				if (player != null)
 				{
 					player.LeagueCaste = LEAGUE_CASTES.CASTE_RESERVE;
@@ -445,7 +446,7 @@ public class UEPrtclLeague
 			}
 			else
 			{
-				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_JOIN_FAIL"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_JOIN_FAIL"), DlgTipMan.MessageType.ERROR);
 			}
 			result = 0;
 		}
@@ -531,14 +532,14 @@ public class UEPrtclLeague
 			int retcode = (int)agreeJoinLeague_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
 			{
 				if (agreeJoinLeague_Re.agree == 1)
 				{
-					UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_JOIN_SUCCESS"), DlgTipMan.MessageType.SUCCES, bBan: false);
+					UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_JOIN_SUCCESS"), DlgTipMan.MessageType.SUCCES);
 					DlgLeagueJoin dialog = UEGlobal.GetUIMan().GetDialog<DlgLeagueJoin>();
 					if (dialog != null && dialog.IsShow())
 					{
@@ -559,7 +560,7 @@ public class UEPrtclLeague
 				}
 				else if (agreeJoinLeague_Re.roleid == UEGlobal.GetHostPlayer().CID)
 				{
-					UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_JOIN_FAIL"), DlgTipMan.MessageType.ERROR, bBan: false);
+					UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_JOIN_FAIL"), DlgTipMan.MessageType.ERROR);
 				}
 				result = 0;
 			}
@@ -581,7 +582,7 @@ public class UEPrtclLeague
 			int retcode = (int)leagueResign_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -602,7 +603,7 @@ public class UEPrtclLeague
 				{
 					dialog.OnCasteChanged(leagueResign_Re.roleid, 1);
 				}
-				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_RESIGN_SUCCESS"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_RESIGN_SUCCESS"), DlgTipMan.MessageType.ERROR);
 				result = 0;
 			}
 		}
@@ -623,7 +624,7 @@ public class UEPrtclLeague
 			int retcode = (int)withdrawLeague_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -632,7 +633,7 @@ public class UEPrtclLeague
 				// shown.
 				UELeagueUtils.ClearPlayerLeague(UEGlobal.GetHostPlayer());
 				UEGlobal.GetUIMan().CloseDialog<DlgLeagueMain>();
-				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_WITHDRAW_SUCCESS"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_WITHDRAW_SUCCESS"), DlgTipMan.MessageType.ERROR);
 				UELeague uELeague = UEGlobal.GetHostLeague();
 				if (uELeague != null)
 				{
@@ -672,7 +673,7 @@ public class UEPrtclLeague
 					detail.AddMember(leagueAddMember.member_info);
 					// Only a player object that is already loaded gets the league set. The lookup
 					// never creates one.
-					UEElsePlayer elsePlayer = UEGlobal.GetElsePlayer(leagueAddMember.member_info.roleid, 0u, bCreateNewIfNotExist: false);
+					UEElsePlayer elsePlayer = UEGlobal.GetElsePlayer(leagueAddMember.member_info.roleid, 0u);
 					if (elsePlayer != null)
 					{
 						elsePlayer.SetLeague(uELeague);
@@ -883,7 +884,7 @@ public class UEPrtclLeague
 							Rpcdata.LeagueMemberInfo leagueMemberInfo = uELeague3.GetDetail().GetMembers()[i] as Rpcdata.LeagueMemberInfo;
 							if (leagueMemberInfo != null && leagueMemberInfo.roleid != uEHostPlayer.CID)
 							{
-								UELeagueUtils.ClearPlayerLeague(UEGlobal.GetPlayer(leagueMemberInfo.roleid, 0u, bCreateNewIfNotExist: false));
+								UELeagueUtils.ClearPlayerLeague(UEGlobal.GetPlayer(leagueMemberInfo.roleid, 0u));
 							}
 						}
 					}
@@ -918,7 +919,7 @@ public class UEPrtclLeague
 			{
 				// The quitting role comes from msginfo.roleid, not from the payload. The member
 				// list is refreshed only while its dialog exists.
-				UELeagueUtils.ClearPlayerLeague(UEGlobal.GetPlayer(leagueBroadcast.msginfo.roleid, 0u, bCreateNewIfNotExist: false));
+				UELeagueUtils.ClearPlayerLeague(UEGlobal.GetPlayer(leagueBroadcast.msginfo.roleid, 0u));
 				DlgLeagueMember dialog8 = UEGlobal.GetUIMan().GetDialog<DlgLeagueMember>();
 				if (dialog8 != null)
 				{
@@ -948,7 +949,7 @@ public class UEPrtclLeague
 					// event.
 					if (leagueBroadcast.msginfo.roleid == UEGlobal.GetHostPlayerID())
 					{
-						UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_LEVEL_UP_SUCCES"), DlgTipMan.MessageType.SPECIAL, bBan: false);
+						UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_LEVEL_UP_SUCCES"), DlgTipMan.MessageType.SPECIAL);
 					}
 					uELeague.LeagueLevelUp((short)num, num2, num3);
 					UEGrowthyMan.SendGrowthyGuildEvent(GROWTHY_GUILD_TAG.LEVEL_UP, uELeague.GetId(), uELeague.GetLevel());
@@ -1014,7 +1015,7 @@ public class UEPrtclLeague
 			// Any unlisted category shows its formatted message as an error notice, in addition to
 			// the league chat line added above.
 			default:
-				UEGlobal.ShowNotify(text, DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(text, DlgTipMan.MessageType.ERROR);
 				break;
 			}
 			result = 0;
@@ -1036,7 +1037,7 @@ public class UEPrtclLeague
 			int retcode = (int)dismissLeague_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1055,7 +1056,7 @@ public class UEPrtclLeague
 					}
 					UEGrowthyMan.SendGrowthyGuildEvent(GROWTHY_GUILD_TAG.BREAK_UP, uELeague.GetId(), uELeague.GetLevel());
 				}
-				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_DISMISSED_SUCCESS"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_DISMISSED_SUCCESS"), DlgTipMan.MessageType.ERROR);
 				result = 0;
 			}
 		}
@@ -1076,7 +1077,7 @@ public class UEPrtclLeague
 			int retcode = (int)undoDismissLeague_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1094,7 +1095,7 @@ public class UEPrtclLeague
 					}
 					UEGrowthyMan.SendGrowthyGuildEvent(GROWTHY_GUILD_TAG.CANCEL_BREAK_UP, uELeague.GetId(), uELeague.GetLevel());
 				}
-				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_UNDODISMISSED_SUCCESS"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_UNDODISMISSED_SUCCESS"), DlgTipMan.MessageType.ERROR);
 				result = 0;
 			}
 		}
@@ -1115,7 +1116,7 @@ public class UEPrtclLeague
 			int retcode = (int)leagueCommission_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1160,7 +1161,7 @@ public class UEPrtclLeague
 			int retcode = (int)leagueExpel_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1195,7 +1196,7 @@ public class UEPrtclLeague
 			int retcode = (int)leagueDemise_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1304,7 +1305,7 @@ public class UEPrtclLeague
 			int retcode = (int)modifyLeagueAnnounce_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1331,7 +1332,7 @@ public class UEPrtclLeague
 			int retcode = (int)leagueRename_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1367,7 +1368,7 @@ public class UEPrtclLeague
 			int retcode = (int)leagueRefuseAllApply_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1398,7 +1399,7 @@ public class UEPrtclLeague
 			int retcode = (int)leagueModifyRights_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1455,7 +1456,7 @@ public class UEPrtclLeague
 			int retcode = (int)getAllMapOwnerLeague_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1536,7 +1537,7 @@ public class UEPrtclLeague
 			int retcode = (int)setAutoJoinLeagueCfg_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1585,7 +1586,7 @@ public class UEPrtclLeague
 			int retcode = (int)leagueUpgrade_Re.retcode;
 			if (retcode != 0)
 			{
-				UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+				UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				result = 0;
 			}
 			else
@@ -1625,7 +1626,7 @@ public class UEPrtclLeague
 				{
 					if (UEGlobal.IsLimited(58))
 					{
-						UEGlobal.ShowNotify(UEGlobal.GetLimitedErrorTip(58), DlgTipMan.MessageType.ERROR, bBan: false);
+						UEGlobal.ShowNotify(UEGlobal.GetLimitedErrorTip(58), DlgTipMan.MessageType.ERROR);
 					}
 					else
 					{
@@ -1637,7 +1638,7 @@ public class UEPrtclLeague
 							// while HelpSacrificeTime is 0, 1 or 2.
 							if (uEHostPlayer.HelpSacrificeTime >= uESacrificeMan.GetMaxHelpNum())
 							{
-								UEGlobal.ShowNotify(UEGlobal.GetString("SACRIFICE_HELP_ERRO_NUM"), DlgTipMan.MessageType.ERROR, bBan: false);
+								UEGlobal.ShowNotify(UEGlobal.GetString("SACRIFICE_HELP_ERRO_NUM"), DlgTipMan.MessageType.ERROR);
 							}
 							else
 							{
@@ -1652,13 +1653,13 @@ public class UEPrtclLeague
 				}
 				else
 				{
-					UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+					UEGlobal.NotifyNetError((NET_ERROR)retcode);
 				}
 				result = 0;
 			}
 			else
 			{
-				UEGlobal.ShowNotify(UEGlobal.GetString("SACRIFICE_HELP_RE_OK"), DlgTipMan.MessageType.ERROR, bBan: false);
+				UEGlobal.ShowNotify(UEGlobal.GetString("SACRIFICE_HELP_RE_OK"), DlgTipMan.MessageType.ERROR);
 				UEHostPlayer uEHostPlayer2 = UEGlobal.GetHostPlayer();
 				if (uEHostPlayer2 != null)
 				{
@@ -1705,7 +1706,7 @@ public class UEPrtclLeague
 				}
 				else
 				{
-					UEGlobal.NotifyNetError((NET_ERROR)retcode, bNeedClose: false);
+					UEGlobal.NotifyNetError((NET_ERROR)retcode);
 					result = 0;
 				}
 			}

@@ -1,4 +1,6 @@
 using GNET;
+using IO = GNET.IO;
+using Rpcdata = GNET.Rpcdata;
 
 /// <summary>
 /// Handlers for engagement, wedding and divorce messages, wired up in RegisterPrtclMarry.

@@ -546,7 +546,7 @@ public class UEPrtclMisc
                 // awards it is called N times. Earlier calls see the array only partly filled, and
                 // any null entries are passed along as they are.
                 if (null != UEGlobal.GetWelfareMan())
-                    UEGlobal.GetWelfareMan().OnReceiveServerData(true, pReceiveInfo);
+                    UEGlobal.GetWelfareMan().OnReceiveServerData(true, pReceiveInfo, false);
             }
         }
         return 0;

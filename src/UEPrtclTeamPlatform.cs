@@ -204,12 +204,12 @@ public class UEPrtclTeamPlatform
         {
             arenaMan.MyRank = (int)re.arena_rank;
             arenaMan.SetArenaStatus((int)re.arena_status);
-            arenaMan.TodayWinNum = (uint)re.arena_day_win;
+            arenaMan.TodayWinNum = (int)re.arena_day_win;
             // Fail counts come from total minus wins. With total 5 and wins 3 that gives 2 fails.
             // If wins exceed total, the uint cast wraps to a very large value.
-            arenaMan.TodayFailNum = (uint)(re.arena_day_total - re.arena_day_win);
-            arenaMan.WeekWinNum = (uint)re.arena_week_win;
-            arenaMan.WeekFailNum = (uint)(re.arena_week_total - re.arena_week_win);
+            arenaMan.TodayFailNum = (int)(re.arena_day_total - re.arena_day_win);
+            arenaMan.WeekWinNum = (int)re.arena_week_win;
+            arenaMan.WeekFailNum = (int)(re.arena_week_total - re.arena_week_win);
             arenaMan.ResetTimes = re.arena_reset_times;
             DlgArena3V3 dlg = UEGlobal.GetUIMan().GetDialog<DlgArena3V3>();
             if (dlg != null)

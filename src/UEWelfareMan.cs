@@ -992,7 +992,7 @@ public class UEWelfareMan
             return false;
 
         UEWelfareBase.WelfareRestraintType restraintType = (UEWelfareBase.WelfareRestraintType)mData.welfare_restraint_type;
-        if (restraintType < 0 || restraintType >= UEWelfareBase.WelfareRestraintType.MaxType)
+        if (restraintType < 0 || restraintType >= UEWelfareBase.WelfareRestraintType.Count)
             return false;
 
         int curServerClusterId = -1;
@@ -1010,7 +1010,7 @@ public class UEWelfareMan
         if (curServerClusterId < 0)
             return false;
 
-        if (restraintType == UEWelfareBase.WelfareRestraintType.AllServers)
+        if (restraintType == UEWelfareBase.WelfareRestraintType.AllServerVisible)
             return true;
 
         if (mData.server_ids != null)
