@@ -7,8 +7,13 @@ using UnityEngine;
 /// </summary>
 public class DlgBattleStart : DlgPanel
 {
+    public UILabel _countDown;
+
     public void SetCutDownTime(int count_down)
     {
-        throw new NotImplementedException();
+        if (_countDown != null)
+        {
+            _countDown.text = count_down.ToString();
+        }
     }
 }

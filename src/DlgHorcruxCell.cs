@@ -7,14 +7,18 @@ using UnityEngine;
 /// </summary>
 public class DlgHorcruxCell : DlgGridCell
 {
+    public UILabel _nameLabel;
+
+    private UIDataHorcrux mData;
+
     public uint GetHorId()
     {
-        throw new NotImplementedException();
+        return mData != null ? mData.tid : 0;
     }
 
     public UIDataHorcrux GetUIData()
     {
-        throw new NotImplementedException();
+        return mData;
     }
 
     public void RefreshHorState()
@@ -24,6 +28,10 @@ public class DlgHorcruxCell : DlgGridCell
 
     public void Init(UIDataHorcrux data)
     {
-        throw new NotImplementedException();
+        mData = data;
+        if (_nameLabel != null)
+        {
+            _nameLabel.text = data != null ? data.name : string.Empty;
+        }
     }
 }

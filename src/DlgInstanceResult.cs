@@ -7,9 +7,14 @@ using UnityEngine;
 /// </summary>
 public class DlgInstanceResult : DlgPanel
 {
+    public UILabel _counterLabel;
+
     public void SetCounterInfo(string timeStr)
     {
-        throw new NotImplementedException();
+        if (_counterLabel != null)
+        {
+            _counterLabel.text = timeStr;
+        }
     }
 
     public void SetInfo(UEGSS2CInstanceGrade gradeCmd)

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class DlgInventoryUnlock : DlgPanel
 {
+    public UILabel _countLabel;
+
     public void InitData(int arg0)
     {
         throw new NotImplementedException();
@@ -16,6 +18,9 @@ public class DlgInventoryUnlock : DlgPanel
 
     public void setBuyCount(int unlockNum)
     {
-        throw new NotImplementedException();
+        if (_countLabel != null)
+        {
+            _countLabel.text = unlockNum.ToString();
+        }
     }
 }
