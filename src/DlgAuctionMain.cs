@@ -12,5 +12,5 @@ public class DlgAuctionMain : DlgPanel
         throw new NotImplementedException();
     }
 
-    public bool TabView;
+    public DlgTabView TabView;
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// DlgDungeonCell: the members the code calls on it.
 /// </summary>
-public class DlgDungeonCell : DlgGridCell
+public class DlgDungeonCell : DlgFoldingScrollCell
 {
     public void RefreshTeamRegisterInfo()
     {
@@ -17,17 +17,15 @@ public class DlgDungeonCell : DlgGridCell
         throw new NotImplementedException();
     }
 
-    public bool NormalEnterBtn;
+    public DlgButton NormalEnterBtn;
 
-    public bool HellEnterBtn;
+    public DlgButton HellEnterBtn;
 
-    public bool NormalTeamEnterBtn;
+    public DlgButton NormalTeamEnterBtn;
 
-    public bool HellTeamEnterBtn;
+    public DlgButton HellTeamEnterBtn;
 
-    public bool NormalWipeoutBtn;
-
-    public bool IsFolding;
+    public DlgButton NormalWipeoutBtn;
 
     public bool isFoldFinish;
 

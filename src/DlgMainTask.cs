@@ -39,7 +39,7 @@ public class DlgMainTask : DlgChild
         throw new NotImplementedException();
     }
 
-    public bool _taskListUI;
+    public DlgScrollView _taskListUI;
 
     public void RefreshSceneVarData()
     {

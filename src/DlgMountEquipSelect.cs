@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgMountEquipSelect : DlgChild
 {
-    public bool TweenPos;
+    public TweenPosition TweenPos;
 
     public void Init(int index, int mountID)
     {

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgMountStarCell : DlgGridCell
 {
-    public bool Data;
+    public MountStarCell Data;
 
     public void FreeEffect()
     {

@@ -12,7 +12,7 @@ public class DlgServantCollectionCell : DlgGridCell
         throw new NotImplementedException();
     }
 
-    public bool Item;
+    public UEHostServant.ServantItem Item;
 
     public bool CanSummon()
     {

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class DlgServantExpStone : DlgPanel
 {
-    public bool ServantView;
+    public DlgScrollView ServantView;
 
     public void UpdateView()
     {

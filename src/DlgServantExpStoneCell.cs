@@ -7,5 +7,5 @@ using UnityEngine;
 /// </summary>
 public class DlgServantExpStoneCell : DlgGridCell
 {
-    public bool Item;
+    public UEHostServant.ServantItem Item;
 }

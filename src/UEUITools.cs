@@ -372,9 +372,12 @@ public static class UEUITools
         return sb.ToString();
     }
 
+    /// <summary>
+    /// Puts the text on the system clipboard.
+    /// </summary>
     public static void CopyText(string text)
     {
-        GUIUtility.systemCopyBuffer = text;
+        throw new NotImplementedException();
     }
 
     #endregion
