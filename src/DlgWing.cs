@@ -946,9 +946,9 @@ public class DlgWing : DlgPanel
                 else
                 {
                     float temp = cfg.attr_item[i].attr_base / 20.0f;
-                    float temp1 = info.attrValue[i] / 20.0f;
+                    float attrPercent = info.attrValue[i] / 20.0f;
                     AttrBaseUpgrade[index].text = string.Format("{0}%", temp.ToString("0.##"));
-                    AttrValueUpgrade[index].text = string.Format("+{0}%", temp1.ToString("0.##"));
+                    AttrValueUpgrade[index].text = string.Format("+{0}%", attrPercent.ToString("0.##"));
                 }
                 // Fill equals the trained value over the attribute's max. For example, 30 of 120
                 // fills 0.25.
