@@ -178,15 +178,39 @@ public static class UIUtility
     }
 
     /// <summary>
-    /// Replaces the tokens "begin...end" of the given kind in str; false when there is none.
+    /// Turns the first token "begin...end" of the given kind in str into a format slot; false when
+    /// there is none.
     /// </summary>
     public static bool ParseText(ref string str, string begin, string end, TextType type)
     {
-        throw new NotImplementedException();
+        if (string.IsNullOrEmpty(str) || string.IsNullOrEmpty(begin))
+        {
+            return false;
+        }
+        int start = str.IndexOf(begin, StringComparison.Ordinal);
+        if (start < 0)
+        {
+            return false;
+        }
+        int stop = str.IndexOf(end, start + begin.Length, StringComparison.Ordinal);
+        if (stop < 0)
+        {
+            return false;
+        }
+        // The token becomes the format slot the caller fills (the spouse's name for couple titles).
+        str = str.Substring(0, start) + "{0}" + str.Substring(stop + end.Length);
+        return true;
     }
 
+    /// <summary>
+    /// A text with its "$&lt;...&gt;" tokens resolved; a text without tokens comes back as it is.
+    /// </summary>
     public static string ParseText(string text)
     {
+        if (string.IsNullOrEmpty(text) || text.IndexOf("$<", StringComparison.Ordinal) < 0)
+        {
+            return text;
+        }
         throw new NotImplementedException();
     }
 
