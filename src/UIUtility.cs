@@ -214,9 +214,20 @@ public static class UIUtility
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Whether the host has reached the level; showTip notes the level needed when not.
+    /// </summary>
     public static bool CheckPlayerLevel(int level, bool showTip)
     {
-        throw new NotImplementedException();
+        if (UEGlobal.GetHostPlayerLevel() >= level)
+        {
+            return true;
+        }
+        if (showTip)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("LEVEL") + " " + level, DlgTipMan.MessageType.ERROR);
+        }
+        return false;
     }
 
     public static void SetLabelRed(UILabel label, bool isRed)
