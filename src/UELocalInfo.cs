@@ -13,11 +13,11 @@ public class UELocalInfo
     // ping (ms) at which the bar is empty
     private const float PING_EMPTY = 1000f;
     // upper bounds (ms) of GOOD, NORMAL and MIDDLE_LOWER
-    private const uint PING_GOOD = 100;
-    private const uint PING_NORMAL = 200;
-    private const uint PING_MIDDLE_LOWER = 400;
+    private const float PING_GOOD = 100f;
+    private const float PING_NORMAL = 200f;
+    private const float PING_MIDDLE_LOWER = 400f;
 
-    private Queue<uint> mPings = new Queue<uint>();
+    private Queue<float> mPings = new Queue<float>();
     private float mPower = 1f;
     private bool mDirty = true;
     private int mShownMinute = -1;
@@ -31,7 +31,7 @@ public class UELocalInfo
     /// <summary>
     /// A ping answer came back after ping milliseconds.
     /// </summary>
-    public void AddPing(uint ping)
+    public void AddPing(float ping)
     {
         mPings.Enqueue(ping);
         while (mPings.Count > PING_COUNT)
@@ -75,12 +75,12 @@ public class UELocalInfo
             return PING_STATE.BAD;
         }
 
-        uint sum = 0;
-        foreach (uint p in mPings)
+        float sum = 0f;
+        foreach (float p in mPings)
         {
             sum += p;
         }
-        uint avg = sum / (uint)mPings.Count;
+        float avg = sum / mPings.Count;
         percent = Mathf.Clamp01(1f - avg / PING_EMPTY);
 
         if (avg < PING_GOOD)

@@ -76,14 +76,14 @@ public class UEServerInfo
     /// <summary>
     /// One of the server's ports at random, so clients spread over them.
     /// </summary>
-    public int RadomPort()
+    public ushort RadomPort()
     {
         if (mPorts.Count == 0)
             return 0;
 
         lock (msRandom)
         {
-            return mPorts[msRandom.Next(mPorts.Count)];
+            return (ushort)mPorts[msRandom.Next(mPorts.Count)];
         }
     }
 
