@@ -138,19 +138,20 @@ public class UEPlayer : UEObject
     /// </summary>
     public virtual void PlayAction(UEPlayerDef.PLAYER_ACTION action, bool restart = false, bool queue = false, float normalTime = 0f)
     {
-        UEActionNames names = UEGlobal.GetActionNames();
-        if (names != null)
-        {
-            PlayAction(names.GetPlayerActionName((int)action), restart, queue, normalTime);
-        }
+        PlayAction((int)action, restart, queue, normalTime);
     }
 
-    public virtual void PlayAction(string action, bool restart = false, bool queue = false, float normalTime = 0f)
+    /// <summary>
+    /// The same for an action id of the configurations (furniture actions and others).
+    /// </summary>
+    public virtual void PlayAction(int action, bool restart = false, bool queue = false, float normalTime = 0f)
     {
-        if (PlayerEntity == null || string.IsNullOrEmpty(action))
+        UEActionNames names = UEGlobal.GetActionNames();
+        string actname = names != null ? names.GetPlayerActionName(action) : null;
+        if (PlayerEntity == null || string.IsNullOrEmpty(actname))
             return;
 
-        UEActionParam param = new UEActionParam(action);
+        UEActionParam param = new UEActionParam(actname);
         param.restart = restart;
         param.playTime = normalTime;
         UEObjectUtil.EntityPlayQueueAction(PlayerEntity, param, queue);
