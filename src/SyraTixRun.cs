@@ -182,11 +182,14 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// The server placed the host: a new map is loaded, or the host is moved in this one.
+    /// The server placed the host in the instance inst_id: another instance's world is loaded.
     /// </summary>
     public void OnCmdHstGoto(UEGSS2CNotifyHostPos cmd)
     {
-        throw new NotImplementedException();
+        if (GameWorld == null || GameWorld.InstanceID != cmd.inst_id)
+        {
+            JumpToInstance(cmd.inst_id);
+        }
     }
 
     /// <summary>
