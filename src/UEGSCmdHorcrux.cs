@@ -1,31 +1,71 @@
 /// <summary>
-/// Registers the Horcrux game commands. Apart from what a handler below hands on, the first
-/// commit holds no code that acts on these commands (the managers that would are missing), so
-/// their handlers accept them and change nothing.
+/// Registers the horcrux (spirit) game commands and applies them to the host's horcrux list
+/// (UEHostHorcrux): the full info and unlock replies fill it, upgrade and break replies update the
+/// stars, stage and break progress of the horcrux they name. The active-horcrux reply changes
+/// nothing here: the active horcrux is read from the host player.
 /// </summary>
 public static class UEGSCmdHorcrux
 {
-    // UEGSS2CHorcruxInfo (316)
+    // UEGSS2CHorcruxInfo (316): every unlocked horcrux with its stage, stars and break progress.
     public static int On_GSCmd_HorcruxInfo(UEGSCmd gsCmd)
     {
+        UEGSS2CHorcruxInfo cmd = gsCmd as UEGSS2CHorcruxInfo;
+        UEHostHorcrux man = UEGlobal.GetHostHorcruxMan();
+        if (man == null || cmd.readnext != 1 || cmd.attrs == null)
+        {
+            return (int)UEGSCmdRet.ERR_SUCCESS;
+        }
+        for (int i = 0; i < cmd.attrs.Length; i++)
+        {
+            UnlockHorInfo info = man.GetUnlockHorInfoById(cmd.attrs[i].HorcruxID);
+            if (info == null)
+            {
+                info = man.UnlockHorcrux(cmd.attrs[i].HorcruxID);
+            }
+            info.HorcruxStage = cmd.attrs[i].HorcruxLevel;
+            info.HorcruxStars = cmd.attrs[i].HorcruxStar;
+            info.breakPro = cmd.attrs[i].breakPro;
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
     // UEGSS2CHorcruxUnlockRe (317)
     public static int On_GSCmd_HorcruxUnlockRe(UEGSCmd gsCmd)
     {
+        UEGSS2CHorcruxUnlockRe cmd = gsCmd as UEGSS2CHorcruxUnlockRe;
+        UEHostHorcrux man = UEGlobal.GetHostHorcruxMan();
+        if (man != null)
+        {
+            man.UnlockHorcrux(cmd.horcruxId);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CHorcruxUpgrade (318)
+    // UEGSS2CHorcruxUpgrade (318): the stars after the upgrade.
     public static int On_GSCmd_HorcruxUpgrade(UEGSCmd gsCmd)
     {
+        UEGSS2CHorcruxUpgrade cmd = gsCmd as UEGSS2CHorcruxUpgrade;
+        UEHostHorcrux man = UEGlobal.GetHostHorcruxMan();
+        UnlockHorInfo info = (man != null) ? man.GetUnlockHorInfoById(cmd.horcruxId) : null;
+        if (info != null)
+        {
+            info.HorcruxStars = cmd.horcruxStar;
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CHorcruxBreak (319)
+    // UEGSS2CHorcruxBreak (319): the stage, stars and break progress after a break attempt.
     public static int On_GSCmd_HorcruxBreak(UEGSCmd gsCmd)
     {
+        UEGSS2CHorcruxBreak cmd = gsCmd as UEGSS2CHorcruxBreak;
+        UEHostHorcrux man = UEGlobal.GetHostHorcruxMan();
+        UnlockHorInfo info = (man != null) ? man.GetUnlockHorInfoById(cmd.horcruxId) : null;
+        if (info != null)
+        {
+            info.HorcruxStage = cmd.level;
+            info.HorcruxStars = cmd.horcruxStar;
+            info.breakPro = cmd.bless;
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

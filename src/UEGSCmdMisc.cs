@@ -1,7 +1,7 @@
 /// <summary>
-/// Registers the Misc game commands. Apart from what a handler below hands on, the first
-/// commit holds no code that acts on these commands (the managers that would are missing), so
-/// their handlers accept them and change nothing.
+/// Registers the remaining game commands. The scene PK mask goes to the scene info and the
+/// competition info to the PK watch; for the others the first commit holds no code that acts on
+/// them (the managers that would are missing), so their handlers accept them and change nothing.
 /// </summary>
 public static class UEGSCmdMisc
 {
@@ -85,6 +85,11 @@ public static class UEGSCmdMisc
     // UEGSS2CPlayerCompetitionInfo (995)
     public static int On_GSCmd_PlayerCompetitionInfo(UEGSCmd gsCmd)
     {
+        UEPKWatchMan pkWatchMan = UEGlobal.GetPKWatchMan();
+        if (pkWatchMan != null)
+        {
+            pkWatchMan.OnRecvMemInfo(gsCmd as UEGSS2CPlayerCompetitionInfo);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

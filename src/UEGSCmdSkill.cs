@@ -1,7 +1,6 @@
 /// <summary>
-/// Registers the Skill game commands. Apart from what a handler below hands on, the first
-/// commit holds no code that acts on these commands (the managers that would are missing), so
-/// their handlers accept them and change nothing.
+/// Registers the Skill game commands. The first commit holds no code that acts on them (the
+/// managers that would are missing), so their handlers accept them and change nothing.
 /// </summary>
 public static class UEGSCmdSkill
 {
