@@ -72,10 +72,17 @@ public class DlgButton : DlgObject
     protected float mPressTime = 0f;
     protected float mNextKeepTick = 0f;
 
-    public bool active
+    /// <summary>
+    /// NGUI sends clicks and presses only to objects with a collider; a button without one gets
+    /// a box.
+    /// </summary>
+    protected override void Awake()
     {
-        get { return gameObject.activeSelf; }
-        set { gameObject.SetActive(value); }
+        base.Awake();
+        if (GetComponent<Collider>() == null)
+        {
+            gameObject.AddComponent<BoxCollider>();
+        }
     }
 
     public void SetOnClickCallback(ButtonDelegate callback)
@@ -126,7 +133,7 @@ public class DlgButton : DlgObject
     /// <summary>
     /// A disabled button ignores clicks and presses; with changeGray it is grayed while disabled.
     /// </summary>
-    public void SetEnable(bool isEnable, bool changeGray = false)
+    public void SetEnable(bool isEnable = true, bool changeGray = false)
     {
         mIsEnable = isEnable;
         if (changeGray)

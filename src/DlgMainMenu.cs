@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UELib;
-using UEUtils = UELib.Utils;
-using UnityEngine.UI;
 
 /// <summary>
 /// class DlgMainMenu

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using UEngineQQ;
 
 /// <summary>
 /// Owns all matters (items, money, mines, dynamic objects) keyed by mid, plus the in-range list and
@@ -118,7 +117,7 @@ public class UEMatterMan : UEManager {
 
 		// Nothing updates until the host model resources and config exist, so visibility and map
 		// indexes keep their last values.
-		if (hostPlayer == null || !hostPlayer.IsResReady(UEngineQQ.BelraVex.UEMODEL_TYPE.ENTITY) || config == null)
+		if (hostPlayer == null || !hostPlayer.IsResReady(BelraVex.UEMODEL_TYPE.ENTITY) || config == null)
 			return;
         
 		// The map list is rebuilt each tick and MapIndex reassigned, so indexes are valid only
@@ -143,7 +142,7 @@ public class UEMatterMan : UEManager {
 				  {
 					// Mines configured to hide are invisible while gathering would fail, and
 					// home-type 1 mines are hidden while the home camera control is active.
-					if (mine.MineConf.hide_when_uncollectable > 0 && mine.GatherCheck(false) != (uint)UE.GATHER_CHECK._GC_SUCCESS)
+					if (mine.MineConf.hide_when_uncollectable > 0 && mine.GatherCheck(false) != (uint)GATHER_CHECK._GC_SUCCESS)
 					{
 						bVisible = false;
 					}
@@ -401,7 +400,7 @@ public class UEMatterMan : UEManager {
                 continue;
             }
 
-			if (iMatter.IsMine() && iMatter.GatherCheck(keeping, checkmask) == (uint)UE.GATHER_CHECK._GC_SUCCESS)
+			if (iMatter.IsMine() && iMatter.GatherCheck(keeping, checkmask) == (uint)GATHER_CHECK._GC_SUCCESS)
 			{
 				if(nearMine == null || iMatter.DistToHost < nearMine.DistToHost)
 				{
@@ -435,7 +434,7 @@ public class UEMatterMan : UEManager {
 			UEMatterMine mine = iMatter as UEMatterMine;
 
             // Mask 0xFFFFFFFE clears the lowest check bit, so that one condition is ignored here.
-            if (needcangather && mine.GatherCheck(false, 0xFFFFFFFE) != (uint)UE.GATHER_CHECK._GC_SUCCESS)
+            if (needcangather && mine.GatherCheck(false, 0xFFFFFFFE) != (uint)GATHER_CHECK._GC_SUCCESS)
 				continue;
 
 			if (mine.DistToHost < nearDist) {

@@ -124,10 +124,9 @@ public class UIPlayTween : MonoBehaviour
         mTweens = tweens.ToArray();
         if (tweens.Count == 0)
         {
-            if (disableWhenFinished != DisableCondition.DoNotDisable)
-            {
-                NGUITools.SetActive(go, false);
-            }
+            // Nothing to wait for: the group has finished at once.
+            mActive = 1;
+            OnFinished();
             return;
         }
         for (int i = 0; i < tweens.Count; i++)
@@ -155,7 +154,7 @@ public class UIPlayTween : MonoBehaviour
     /// <summary>
     /// Puts every tween of the group at its beginning (or end); disable also stops them.
     /// </summary>
-    public void ResetTween(bool toBeginning, bool disable, bool includeInactive)
+    public void ResetTween(bool toBeginning, bool disable = false, bool includeInactive = false)
     {
         List<UITweener> tweens = GroupTweens(includeChildren, includeInactive);
         for (int i = 0; i < tweens.Count; i++)
@@ -178,7 +177,7 @@ public class UIPlayTween : MonoBehaviour
     /// <summary>
     /// Stops every tween of the group where it is; onFinished does not run.
     /// </summary>
-    public void StopAll(bool includeInactive)
+    public void StopAll(bool includeInactive = false)
     {
         List<UITweener> tweens = GroupTweens(includeChildren, includeInactive);
         for (int i = 0; i < tweens.Count; i++)

@@ -31,6 +31,15 @@ public class UIWidget : UIRect
     protected bool mGray = false;
     protected UIPanel mPanel;
 
+    /// <summary>
+    /// Unity's old component shorthand for the object's active state.
+    /// </summary>
+    public bool active
+    {
+        get { return gameObject.active; }
+        set { gameObject.active = value; }
+    }
+
     public Color color
     {
         get { return mColor; }
@@ -190,11 +199,6 @@ public class UIWidget : UIRect
     public bool isVisible
     {
         get { return enabled && cachedGameObject.activeInHierarchy && finalAlpha > 0.001f; }
-    }
-
-    public bool hasChanged
-    {
-        get { return mChanged; }
     }
 
     public virtual void SetDimensions(int w, int h)

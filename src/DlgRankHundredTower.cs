@@ -1,0 +1,6 @@
+/// <summary>
+/// Ranking page: HundredTower (paging, requests and rows come from DlgRankingBase).
+/// </summary>
+public class DlgRankHundredTower : DlgRankingBase
+{
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// DlgServantCollectionCell: the members the code calls on it.
+/// </summary>
+public class DlgServantCollectionCell : DlgGridCell
+{
+    public void ShowCanSummon()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool Item;
+
+    public bool CanSummon()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Init(UEHostServant.ServantItem item, bool isLocked)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// Holds the target frames (normal and boss); the shown one is the current target's.
+/// </summary>
+public class DlgTargetMain : DlgPanel
+{
+    public DlgTarget GetCurTarget()
+    {
+        DlgTarget[] targets = UEMonoTools.GetComponentsInChildren<DlgTarget>(gameObject, true, false);
+        for (int i = 0; i < targets.Length; i++)
+        {
+            if (targets[i] != null && targets[i].IsShow())
+            {
+                return targets[i];
+            }
+        }
+        return null;
+    }
+}
