@@ -27,38 +27,106 @@ public class UEEqiupForgeMan
 
     public List<EQUIP_LEVEL_ID> EquipList = new List<EQUIP_LEVEL_ID>();
 
+    // the Compose UI data entry of each kind, by its id
+    private Dictionary<int, UIDataCompose> mComposeData = new Dictionary<int, UIDataCompose>();
+
     public static UEEqiupForgeMan GetInstance()
     {
         if (msInstance == null)
         {
             msInstance = new UEEqiupForgeMan();
+            msInstance.Load();
         }
         return msInstance;
     }
 
-    public List<EQUIP_LEVEL_ID> GetMatchEquip()
+    /// <summary>The kinds of the Compose UI data, lowest level first.</summary>
+    private void Load()
     {
-        throw new NotImplementedException();
+        EquipList.Clear();
+        mComposeData.Clear();
+        UIDataMan dataMan = UEGlobal.GetUIDataMan();
+        Dictionary<int, UIDataBase> dic = dataMan != null ? dataMan.GetDataDic(UIDataType.Compose) : null;
+        if (dic == null)
+        {
+            return;
+        }
+        foreach (KeyValuePair<int, UIDataBase> kv in dic)
+        {
+            UIDataCompose data = kv.Value as UIDataCompose;
+            if (data == null)
+            {
+                continue;
+            }
+            mComposeData[kv.Key] = data;
+            EquipList.Add(new EQUIP_LEVEL_ID { id = kv.Key, level = data.lv, name = data.name });
+        }
+        EquipList.Sort((x, y) => x.level != y.level ? x.level.CompareTo(y.level) : x.id.CompareTo(y.id));
     }
 
-    public EQUIP_LEVEL_ID GetComposeDefaultType()
+    /// <summary>The kinds the host's level reaches.</summary>
+    public List<EQUIP_LEVEL_ID> GetMatchEquip()
     {
-        throw new NotImplementedException();
+        int level = UEGlobal.GetHostPlayerLevel();
+        return EquipList.FindAll(e => e.level <= level);
     }
 
     public List<EQUIP_LEVEL_ID> GetComposeMatchTypes()
     {
-        throw new NotImplementedException();
+        return GetMatchEquip();
     }
 
-    public List<EQUIPMENT_ESSENCE> GetProfessionEquip(EQUIP_LEVEL_ID type)
-    {
-        throw new NotImplementedException();
-    }
-
+    /// <summary>The level the dialog opens at: the highest kind level the host reaches (0 when none).</summary>
     public int GetDefaultEquipLv()
     {
-        throw new NotImplementedException();
+        List<EQUIP_LEVEL_ID> lst = GetMatchEquip();
+        return lst.Count > 0 ? lst[lst.Count - 1].level : 0;
+    }
+
+    public EQUIP_LEVEL_ID GetComposeDefaultType()
+    {
+        List<EQUIP_LEVEL_ID> lst = GetMatchEquip();
+        return lst.Count > 0 ? lst[lst.Count - 1] : null;
+    }
+
+    /// <summary>The equipment of a kind for the host's profession (the ids listed in its profession column).</summary>
+    public List<EQUIPMENT_ESSENCE> GetProfessionEquip(EQUIP_LEVEL_ID type)
+    {
+        List<EQUIPMENT_ESSENCE> lst = new List<EQUIPMENT_ESSENCE>();
+        UIDataCompose data;
+        if (type == null || !mComposeData.TryGetValue(type.id, out data))
+        {
+            return lst;
+        }
+        string ids = null;
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        switch ((UEDGameSystem.ECareer)(host != null ? host.Profession : 0))
+        {
+            case UEDGameSystem.ECareer.Knight: ids = data.warriorEquips; break;
+            case UEDGameSystem.ECareer.Arms: ids = data.demonEquips; break;
+            case UEDGameSystem.ECareer.Magic: ids = data.mageEquips; break;
+            case UEDGameSystem.ECareer.Dance: ids = data.dangerEquips; break;
+            case UEDGameSystem.ECareer.Bow: ids = data.archerEquips; break;
+            case UEDGameSystem.ECareer.Duelist: ids = data.duelistEquips; break;
+        }
+        if (string.IsNullOrEmpty(ids))
+        {
+            return lst;
+        }
+        string[] parts = ids.Split(',');
+        for (int i = 0; i < parts.Length; i++)
+        {
+            uint tid;
+            if (uint.TryParse(parts[i].Trim(), out tid))
+            {
+                EQUIPMENT_ESSENCE essence = UEDataUtil.GetEquipEssence(tid);
+                if (essence != null)
+                {
+                    lst.Add(essence);
+                }
+            }
+        }
+        return lst;
     }
 
     public void CheckComposeCondition(EQUIPMENT_ESSENCE essence, bool useLock, bool fillList, ref List<COMPOSE_MATERIAL> materials,

@@ -80,10 +80,10 @@ public class UEHomeLandMan
         return world != null && IsInHomeMap(world.InstanceID);
     }
 
-    /// <summary>The host is inside a house (the house instance of a home map).</summary>
+    /// <summary>The host is in a home land instance (the home maps of the client settings).</summary>
     public bool IsInHomeInstance()
     {
-        throw new NotImplementedException();
+        return IsCurrentInHomeMap();
     }
 
     public void RefreshHomeOpenWorld(GNET.HomeOpenWorldListGet_Re re)

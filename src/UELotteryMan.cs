@@ -1,21 +1,26 @@
-using System;
-
-/// <summary>Lottery state the red points read: the free draws the host has left.</summary>
+/// <summary>
+/// Lottery state the red points read: the free draws the host has left of each kind. The counts
+/// stay 0 until the lottery data gives them (UEGSS2CLuckyDrawData carries no field yet).
+/// </summary>
 public class UELotteryMan
 {
-    public bool CanFreeLotteryMount()
+    public int FreeLotteryTimes { get; set; }
+    public int FreeLuckyLotteryTimes { get; set; }
+    public int FreeMountLotteryTimes { get; set; }
+
+    public bool CanFreeLottery()
     {
-        throw new NotImplementedException();
+        return FreeLotteryTimes > 0 || FreeLuckyLotteryTimes > 0;
     }
 
     public bool CanFreeLuckyLottery()
     {
-        throw new NotImplementedException();
+        return FreeLuckyLotteryTimes > 0;
     }
 
-    public bool CanFreeLottery()
+    public bool CanFreeLotteryMount()
     {
-        throw new NotImplementedException();
+        return FreeMountLotteryTimes > 0;
     }
 
     public void Tick(uint delTime)
