@@ -9,8 +9,8 @@ public class DlgMainTask : DlgChild
 {
     public class TaskAniParam
     {
-        public object aniType;
-        public object taskTID;
+        public TaskAniType aniType;
+        public uint taskTID;
     }
 
     public enum TaskAniType
@@ -39,7 +39,7 @@ public class DlgMainTask : DlgChild
         throw new NotImplementedException();
     }
 
-    public bool _taskListUI;
+    public DlgScrollView _taskListUI;
 
     public void RefreshSceneVarData()
     {

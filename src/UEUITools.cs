@@ -256,7 +256,8 @@ public static class UEUITools
     }
 
     /// <summary>
-    /// A prefab by its '&amp;'-separated path (e.g. "Interface&amp;Dialog&amp;DlgLogin"), loaded at once.
+    /// A prefab by its '&amp;'-separated path (e.g. "Interface&amp;Dialog&amp;DlgLogin"), loaded at once
+    /// through the resource manager, or from Resources before the engine side is up.
     /// </summary>
     public static GameObject GetPrefab(string path)
     {
@@ -264,7 +265,11 @@ public static class UEUITools
         {
             return null;
         }
-        return BelraVexRoot.ResMgr.GetAsset(path) as GameObject;
+        if (BelraVexRoot.ResMgr != null)
+        {
+            return BelraVexRoot.ResMgr.GetAsset(path) as GameObject;
+        }
+        return Resources.Load(path.Replace('&', '/')) as GameObject;
     }
 
     #endregion
@@ -367,9 +372,12 @@ public static class UEUITools
         return sb.ToString();
     }
 
+    /// <summary>
+    /// Puts the text on the system clipboard.
+    /// </summary>
     public static void CopyText(string text)
     {
-        GUIUtility.systemCopyBuffer = text;
+        throw new NotImplementedException();
     }
 
     #endregion

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UEHostFSM : UEObjFSM
+{
+    /// <summary>
+    /// The stuck check of the host's automatic move.
+    /// </summary>
+    public class AutoMoveState
+    {
+        public void ResetCnt()
+        {
+            throw new NotImplementedException();
+        }
+    }
+
+    public UEHostInstr AfterMoveInstr;
+    public AutoMoveState AutoMove = new AutoMoveState();
+
+    /// <summary>
+    /// Hands an event to the state the host is in; NORESPONSE when it is in none.
+    /// </summary>
+    public EVENT_RET OnEvent(EVENT_ID evt)
+    {
+        UEHostState state = curState as UEHostState;
+        if (state == null)
+        {
+            return EVENT_RET.NORESPONSE;
+        }
+        switch (evt)
+        {
+            case EVENT_ID.EVENT_STAND:
+                return state.OnEvent_Stand();
+            case EVENT_ID.EVENT_HP_AUTOMOVE:
+                return state.OnEvent_AutoMove();
+            case EVENT_ID.EVENT_HP_TRACE:
+                return state.OnEvent_Trace();
+            case EVENT_ID.EVENT_CONTROLLED:
+                return state.OnEvent_Controlled();
+            case EVENT_ID.EVENT_DEAD:
+                return state.OnEvent_Dead();
+            default:
+                throw new NotImplementedException();
+        }
+    }
+
+    public UEHostStateControlled GetCurStateAs_Controlled()
+    {
+        return curState as UEHostStateControlled;
+    }
+
+    /// <summary>
+    /// What the player pushes on the screen (the joystick).
+    /// </summary>
+    public class PushState
+    {
+        public bool JoystickPush;
+    }
+
+    public UEHostStatePathMove GetCurStateAs_PathMove()
+    {
+        throw new NotImplementedException();
+    }
+
+    public UEHostPlayer HostPlayer;
+    public PushState PushInfo = new PushState();
+    public UESkillVisual SkillVisual;
+}

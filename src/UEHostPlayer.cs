@@ -1,0 +1,478 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UEHostPlayer : UEPlayer
+{
+    public UEHostPlayer()
+    {
+        FSM = new UEHostFSM();
+        FSM.HostPlayer = this;
+        skillHandeler = new SkillHandler(this);
+        ExtProp = new UEHostDef.HostProp();
+        HostBaseProp = new UEHostDef.HostBaseProp();
+        LstBuffInfo = new List<BuffInfo>();
+        Equips = new uint[(int)EQUIPMENT_SLOT.SIZE];
+        Reputation = new int[0];
+    }
+
+    public override bool IsHostPlayer() { return true; }
+
+    // 1 while the host forces attacks on others (the pk mode the server set)
+    sbyte mPkMask;
+    // the host is being carried to another place
+    bool mTransporting;
+
+    /// <summary>
+    /// Why another player can or cannot be attacked.
+    /// </summary>
+    public enum REASON
+    {
+        NONE = 0,
+    }
+
+    /// <summary>
+    /// The gathering the host is doing.
+    /// </summary>
+    public class GatherInfo
+    {
+        public UECounter cntStart = new UECounter();
+        public bool isGathering;
+    }
+
+    /// <summary>
+    /// The furniture the host interacts with in a home.
+    /// </summary>
+    public class FurnitureInteractInfo
+    {
+        public int hangInteractId;
+        public bool mInInteraction;
+
+        public bool isInFurnitureInteraction()
+        {
+            return mInInteraction;
+        }
+    }
+
+    /// <summary>
+    /// Casts the host's skills: checks the target and sends the cast.
+    /// </summary>
+    public class SkillHandler
+    {
+        UEHostPlayer mHost;
+
+        public SkillHandler(UEHostPlayer host)
+        {
+            mHost = host;
+        }
+
+        public bool CastSkill(int idSkill, bool combo, int comboIndex, bool showHint)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool CanSkillTouchTarget(UESkill skill, UEObject target, bool tracing = false)
+        {
+            throw new NotImplementedException();
+        }
+
+        public long AutoSelectTarget()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DoSkillTraceCast(UESkill skill, UEObject target)
+        {
+            throw new NotImplementedException();
+        }
+    }
+
+    public E_BIND_MODE BindMode;
+    public bool BornInSight;
+    public int Branch;
+    public bool CanDo(UEHostPlayer.CANDO_WORK a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public UEIvtrEquip.EQUIP_STATE CanUseEquipment(UEIvtrEquip a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ChangeLine(int a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public UECounter CntPrepareFighting = new UECounter();
+    public void CorrectPathMove(int a0, int a1, int a2)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int CurHP;
+    public int CurMP;
+    public bool DieInSight;
+    public bool DoHaveBuff(uint a0)
+    {
+        return GetBuffInfo(a0) != null;
+    }
+
+    public void EndFurnitureInteraction()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void EnterPrepareFighting()
+    {
+        throw new NotImplementedException();
+    }
+
+    public uint[] Equips;
+    public UEHostDef.HostProp ExtProp;
+    public UEHostFSM FSM;
+    public int Fatigue;
+    public int FatigueClearTimes;
+    public bool Fighting;
+    public uint Flowers;
+    public GatherInfo GatherParam = new GatherInfo();
+    public BelraVex.UEActorEntity GetActiveEntity(bool a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public BuffInfo GetBuffInfo(uint a0)
+    {
+        if (LstBuffInfo == null)
+        {
+            return null;
+        }
+        for (int i = 0; i < LstBuffInfo.Count; i++)
+        {
+            if (LstBuffInfo[i] != null && (uint)LstBuffInfo[i].id == a0)
+            {
+                return LstBuffInfo[i];
+            }
+        }
+        return null;
+    }
+
+    public byte GetCurEmotionSet()
+    {
+        throw new NotImplementedException();
+    }
+
+    public sbyte GetCurPKMask()
+    {
+        return mPkMask;
+    }
+
+    public UELeague GetLeague()
+    {
+        throw new NotImplementedException();
+    }
+
+    public int GetLeagueID()
+    {
+        throw new NotImplementedException();
+    }
+
+    public float GetMoveSpeed()
+    {
+        throw new NotImplementedException();
+    }
+
+    public int GetReputaionByIndex(UEHostDef.ReputationIndex a0)
+    {
+        int index = (int)a0;
+        return Reputation != null && index >= 0 && index < Reputation.Length ? Reputation[index] : 0;
+    }
+
+    public uint GetServServantShapeID()
+    {
+        throw new NotImplementedException();
+    }
+
+    public uint GetWeaponID(bool a0 = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void HandleTeamDungeonError(GNET.NET_ERROR a0, long a1, int a2, int a3)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Healed(long a0, int a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int HelpSacrificeTime;
+    public uint HorcruxId;
+    public UEHostDef.HostBaseProp HostBaseProp;
+    public bool InFreePVP;
+    public bool InQTEState;
+    public bool InSanctuary;
+    public void Init(UEGSS2CSelfInfo a0)
+    {
+        CID = a0.cid;
+    }
+
+    public bool IsAutoMoving()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsAutoTracing()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsDead()
+    {
+        return FSM != null && FSM.curState is UEHostStateDead;
+    }
+
+    public bool IsEnemyElsePlayer(UEElsePlayer a0, out UEHostPlayer.REASON a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsEnemyNPC(UENPC a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsInExpSpeedUp()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsInLeagueWarState()
+    {
+        return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.ST_LWAR);
+    }
+
+    public bool IsInParade()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsPathMoving()
+    {
+        return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.PATH_MOVING);
+    }
+
+    public bool IsResReady(BelraVex.UEMODEL_TYPE a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsTracingMine()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsUsingShapedSkill()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Killed(long a0, bool a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool LeavePrepareFighting()
+    {
+        throw new NotImplementedException();
+    }
+
+    public List<BuffInfo> LstBuffInfo;
+    public int MaxActiveEffectLvl;
+    public int MaxEffectLvl;
+    public long MaxHP;
+    public int MaxMP;
+    public BelraVex.UEActorEntity MountEntity;
+    public void NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnAllDataReady()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnCmdQteNotify(UEGSS2CPlayerQTENotify a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnEnterWorld()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnGSCmdStopSkill(UEGSS2CStopSkill a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnMsgSetExtentProp(UEGSS2COwnExtProp a0)
+    {
+        // the host's own fight figures, as the server computed them
+        UEHostDef.HostProp prop = ExtProp;
+        MaxHP = a0.maxHp;
+        prop.dmgHigh = a0.dmgHigh;
+        prop.dmgLow = a0.dmgLow;
+        prop.propDmg = a0.propDmg ?? new int[0];
+        prop.def = a0.def;
+        prop.attack = a0.attack;
+        prop.armor = a0.armor;
+        prop.luckDmgRate = a0.luckDmgRate;
+        prop.critRate = a0.critRate;
+        prop.impairCritRate = a0.impairCritRate;
+        prop.critDmgRatio = a0.critDmgRatio;
+        prop.impairCritDmgRatio = a0.impairCritDmgRatio;
+        prop.hpGen = a0.hpGen ?? new int[0];
+        prop.master = a0.master ?? new int[0];
+        prop.resist = a0.resist ?? new int[0];
+        prop.rout = a0.rout;
+        prop.block = a0.block;
+        prop.impale = a0.impale;
+        prop.fortitude = a0.fortitude;
+        prop.strength = a0.strength;
+        prop.agility = a0.agility;
+        prop.intelligence = a0.intelligence;
+        prop.belief = a0.belief;
+        prop.constitution = a0.constitution;
+        prop.attack_master = a0.attack_master;
+        prop.attack_resist = a0.attack_resist;
+        prop.IsInited = true;
+    }
+
+    public void OnPlayerChangeLine_Re()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void OnResetHostPosDir(Vector3 a0, Vector3 a1, bool a2)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void PlayStandAction(bool a0, bool a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool PrepareFighting;
+    public void RecordPlayerLevel()
+    {
+        throw new NotImplementedException();
+    }
+
+    public int RenameTime;
+    public int[] Reputation;
+    public int ReputationFlag;
+    public void ResetSanctuary()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void Revive(UEGSS2CPlayerRevive a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int Revive_Delay;
+    public int Revive_Times;
+    public int ServerEffectLvl;
+    public int ServerExpRatio;
+    public int ServerStage;
+    public void SetBaseProp(UEGSS2CSelfBaseProp a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void SetMaxActiveEffectLv(int a0)
+    {
+        MaxActiveEffectLvl = a0;
+    }
+
+    public void SetMaxEffectLv(int a0)
+    {
+        MaxEffectLvl = a0;
+    }
+
+    public void SetPkMask(bool a0)
+    {
+        mPkMask = (sbyte)(a0 ? 1 : 0);
+    }
+
+    public void SetTransporting(bool a0)
+    {
+        mTransporting = a0;
+    }
+
+    public void ShowRevive()
+    {
+        throw new NotImplementedException();
+    }
+
+    public UEHostDef.SpecialBaseProp[] SpecialBaseProps;
+    public void StartPathMove(int a0, int a1)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void StopActionExceptDeath()
+    {
+        throw new NotImplementedException();
+    }
+
+    public long StoreExp;
+    public void UCSelectTarget(long a0, bool a1 = false)
+    {
+        throw new NotImplementedException();
+    }
+
+    public void UNSelectTarget()
+    {
+        SetSelTarget(0);
+    }
+
+    public void UpdateEquipSkins(int a0)
+    {
+        throw new NotImplementedException();
+    }
+
+    public uint WingID;
+    public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
+    public bool isRidingMultiMountWithOther()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool is_return_role;
+    public int last_return_time;
+    public SkillHandler skillHandeler;
+    public int skillToCast;
+
+    public enum CANDO_WORK
+    {
+        AUTOMOVE,
+    }
+
+    public enum PRO
+    {
+        Archer,
+        Dancer,
+        Rogue,
+        Warrior,
+        Wizard,
+    }
+}
