@@ -52,7 +52,7 @@ public class DlgWelfareCashBuy : DlgWelfareBase
         // Invalide is priced like Cash. The BindCash comparison passed to CheckCash is always
         // false in this branch and always true in the next, so each branch fixes which balance is
         // checked.
-        if (costType == UEWelfareActivity.CostType.Cash || costType == UEWelfareActivity.CostType.Invalide)
+        if (costType == UEWelfareActivity.CostType.Cash || costType == UEWelfareActivity.CostType.Default)
         {
             long cash = 0;
             if (!UEGlobal.GetHostTreasure().CheckCash(costCash, ref cash, costType == UEWelfareActivity.CostType.BindCash)) return;

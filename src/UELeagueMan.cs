@@ -101,14 +101,26 @@ public class UELeagueMan
         UEC2SDlv.GetLeagueBriefInfo(leagueId);
     }
 
+    /// <summary>A page of the apply list.</summary>
     public void RequestLeagueApplyList(uint page)
     {
         UEC2SDlv.GetLeagueApplyList(page);
     }
 
+    // the dialogs keep their page as an int
+    public void RequestLeagueApplyList(int page)
+    {
+        RequestLeagueApplyList((uint)page);
+    }
+
     public void RequestLeagueMemberList(uint page)
     {
         UEC2SDlv.GetLeagueMemberList(page);
+    }
+
+    public void RequestLeagueMemberList(int page)
+    {
+        RequestLeagueMemberList((uint)page);
     }
 
     public void RequestLeagueInvite(long roleId)

@@ -20,6 +20,7 @@ public class UETeamPlatformBaseMan
         CHAORS_WAR_INSTANCE,  // 混乱战场副本
         BLOOD_INSTANCE,  // 血色城堡副本
         TRANSFORM_INSTANCE,  // 变身副本
+        TEAMLEADER = TEAM_INSTANCE,  // the main menu's name of a team sign-up
     };
 
     /// <summary>
@@ -49,7 +50,14 @@ public class UETeamPlatformBaseMan
         MatchOk,
         Ready,
         AllReady,
+        None = UnRegister,  // the arena dialog's name of no sign-up
     };
+
+    /// <summary>Sign-up states under the main menu's names: a timed-out sign-up is back to UnRegister.</summary>
+    public static class RegistState
+    {
+        public const TeamPlatform_STATE OUT_TIME = TeamPlatform_STATE.UnRegister;
+    }
 
     // 注册相关
     public class RegisterInfo
