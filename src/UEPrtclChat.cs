@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using EditItemType = UEEditItemType;
+using MONSTER_CONFIG = ProtoTable.MONSTER_CONFIG;
 
 
 //chat protocols handlers
