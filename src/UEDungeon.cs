@@ -14,6 +14,7 @@ public class UEDungeon {
         DUNGEON_GRADE_HARD,                     //困难
         DUNGEON_GRADE_HELL,                     //地狱
         DUNGEON_GRADE_INFERNO,                  //炼狱        
+        PRACTICE,                               // practice dungeon (UETeamDungeonMan: cannot be reset)
     }
 
     // 副本类型
