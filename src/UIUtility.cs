@@ -96,19 +96,53 @@ public static class UIUtility
         }
     }
 
+    /// <summary>
+    /// Refreshes the better-equipment marks of the open inventory.
+    /// </summary>
     public static void CheckBetterEquip()
     {
-        throw new NotImplementedException();
+        DlgInventory inventory = UIManager.Instance.GetDialog<DlgInventory>();
+        if (inventory != null && inventory.IsShow())
+        {
+            inventory.UpdateShow();
+        }
     }
 
+    /// <summary>
+    /// The worn equipment the given one would replace: the one in its slot, or for rings the
+    /// weaker of the two (null when that slot is empty).
+    /// </summary>
     public static UEIvtrEquip GetDestEquip(UEIvtrEquip equip)
     {
-        throw new NotImplementedException();
+        UEInventory worn = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_EQUIPMENT);
+        if (equip == null || worn == null)
+        {
+            return null;
+        }
+        if (equip.CanEquippedToSlot(EQUIPMENT_SLOT.RING1) || equip.CanEquippedToSlot(EQUIPMENT_SLOT.RING2))
+        {
+            UEIvtrEquip ring1 = worn.GetItem((int)EQUIPMENT_SLOT.RING1) as UEIvtrEquip;
+            UEIvtrEquip ring2 = worn.GetItem((int)EQUIPMENT_SLOT.RING2) as UEIvtrEquip;
+            if (ring1 == null || ring2 == null)
+            {
+                return null;
+            }
+            return ring1.GetFinalFightPower(false) <= ring2.GetFinalFightPower(false) ? ring1 : ring2;
+        }
+        return worn.GetItem((int)equip.GetEquipSlot()) as UEIvtrEquip;
     }
 
+    /// <summary>
+    /// Whether the host can wear the equipment and it has more fight power than what it replaces.
+    /// </summary>
     public static bool IsEquipBetter(UEIvtrEquip equip)
     {
-        throw new NotImplementedException();
+        if (equip == null || !equip.CanEquippedToHost())
+        {
+            return false;
+        }
+        UEIvtrEquip dest = GetDestEquip(equip);
+        return dest == null || equip.GetFinalFightPower(true) > dest.GetFinalFightPower(false);
     }
 
     public static List<UEIvtrEquip> GetEquipsBySlot(EQUIPMENT_SLOT slot)
@@ -131,9 +165,12 @@ public static class UIUtility
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The sprite name of a path id (level and star marks of items).
+    /// </summary>
     public static string GetSpNameById(uint id)
     {
-        throw new NotImplementedException();
+        return GetIconName(id);
     }
 
     public static Texture LoadDungeonSprite(string bgName)
