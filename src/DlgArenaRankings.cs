@@ -1,15 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using GNET;
-
 /// <summary>
-/// DlgArenaRankings: the members the code calls on it.
+/// Ranking page: the arena ladder (paging, requests and rows come from DlgRankingBase).
 /// </summary>
-public class DlgArenaRankings : DlgPanel
+public class DlgArenaRankings : DlgRankingBase
 {
-    public void HandleRankingData(GNET.GetIntimeTop_Re pRe)
-    {
-        throw new NotImplementedException();
-    }
 }
