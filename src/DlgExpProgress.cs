@@ -1,16 +1,29 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgExpProgress: the members the code calls on it.
+/// The experience bar at the bottom of the main screen, with its label shown only over the main
+/// screen. Once: shown for one gain and then closed (the main screen keeps it open).
 /// </summary>
 public class DlgExpProgress : DlgPanel
 {
-    public bool Once;
+    public UILabel _expLabel;
+    public UIProgressBar _expBar;
 
-    public void ShowLabelInMain(bool arg0)
+    public bool Once = true;
+
+    private bool mLabelInMain = false;
+
+    public bool IsLabelInMain()
     {
-        throw new NotImplementedException();
+        return mLabelInMain;
+    }
+
+    public void ShowLabelInMain(bool show)
+    {
+        mLabelInMain = show;
+        if (_expLabel != null)
+        {
+            _expLabel.gameObject.SetActive(show);
+        }
     }
 }
