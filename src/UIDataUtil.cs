@@ -12,7 +12,8 @@ public static class UIDataUtil
     public static List<string> GetDlgsSavedOnBtnClose()
     {
         List<string> names = new List<string>();
-        List<UIDataSpecialDialog> rows = UEGlobal.GetUIDataMan().GetDataList<UIDataSpecialDialog>(UIDataType.SpecialDialog);
+        UIDataMan dataMan = UEGlobal.GetUIDataMan();
+        List<UIDataSpecialDialog> rows = dataMan != null ? dataMan.GetDataList<UIDataSpecialDialog>(UIDataType.SpecialDialog) : null;
         if (rows != null)
         {
             for (int i = 0; i < rows.Count; i++)
