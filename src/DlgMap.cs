@@ -1,19 +1,83 @@
-using System;
 using System.Collections.Generic;
-using UnityEngine;
+using GNET.Common;
+using GNET.Rpcdata;
 
 /// <summary>
-/// DlgMap: the members the code calls on it.
+/// The map: the lines of the server (to change line) and the enemies' names, refreshed when the
+/// server sends them.
 /// </summary>
 public class DlgMap : DlgPanel
 {
-    public void RefreshEnemy(GNET.Common.RpcDataVector<GNET.Rpcdata.EnemyInfo> enemies)
+    public DlgScrollView _lineList;
+    public DlgScrollView _enemyList;
+
+    private readonly List<LineInfo> mLines = new List<LineInfo>();
+    private readonly List<EnemyInfo> mEnemies = new List<EnemyInfo>();
+
+    public List<LineInfo> GetLines()
     {
-        throw new NotImplementedException();
+        return mLines;
     }
 
-    public void RefreshLine(GNET.Common.RpcDataVector<GNET.Rpcdata.LineInfo> lines)
+    public List<EnemyInfo> GetEnemies()
     {
-        throw new NotImplementedException();
+        return mEnemies;
+    }
+
+    public void RefreshEnemy(RpcDataVector<EnemyInfo> enemies)
+    {
+        mEnemies.Clear();
+        if (enemies != null)
+        {
+            mEnemies.AddRange(enemies);
+        }
+        if (_enemyList != null)
+        {
+            _enemyList.Init(mEnemies.Count, OnCreateEnemyCell, null);
+            _enemyList.UpdateView();
+        }
+    }
+
+    public void RefreshLine(RpcDataVector<LineInfo> lines)
+    {
+        mLines.Clear();
+        if (lines != null)
+        {
+            mLines.AddRange(lines);
+        }
+        if (_lineList != null)
+        {
+            _lineList.Init(mLines.Count, OnCreateLineCell, null);
+            _lineList.UpdateView();
+        }
+    }
+
+    private static void SetCellText(DlgGridCell cell, string text)
+    {
+        UILabel label = cell.GetCellComponent<UILabel>(0);
+        if (label == null)
+        {
+            label = UEMonoTools.GetComponentInChildren<UILabel>(cell.gameObject, true, true);
+        }
+        if (label != null)
+        {
+            label.text = text;
+        }
+    }
+
+    private void OnCreateLineCell(DlgGridCell cell, int index)
+    {
+        if (index >= 0 && index < mLines.Count)
+        {
+            SetCellText(cell, UEDataUtil.UnmarshalString(mLines[index].name));
+        }
+    }
+
+    private void OnCreateEnemyCell(DlgGridCell cell, int index)
+    {
+        if (index >= 0 && index < mEnemies.Count)
+        {
+            SetCellText(cell, UEDataUtil.UnmarshalString(mEnemies[index].name));
+        }
     }
 }
