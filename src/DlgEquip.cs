@@ -23,7 +23,7 @@ public class DlgEquip : DlgPanel
             int slot = i;
             if (_equipSlots[i] != null)
             {
-                _equipSlots[i].SetOnClickCallback(() => OnSlotClick(slot));
+                UEMonoTools.GetOrAddComponent<DlgButton>(_equipSlots[i].gameObject).SetOnClickCallback(() => OnSlotClick(slot));
             }
         }
     }
