@@ -12,8 +12,19 @@ public class DlgGemMain : DlgPanel
         GEM_INLAY = 0,
     }
 
-    public void ShowChild(DlgGemMain.GEM_CHILD arg0)
+    /// <summary>
+    /// The tabs of the gem pages (inlay first).
+    /// </summary>
+    public DlgTabView _gridViewTab;
+
+    /// <summary>
+    /// Selects the page's tab (its select callback shows the page).
+    /// </summary>
+    public void ShowChild(DlgGemMain.GEM_CHILD child)
     {
-        throw new NotImplementedException();
+        if (_gridViewTab != null)
+        {
+            _gridViewTab.SelectCell((int)child, true);
+        }
     }
 }
