@@ -1,14 +1,48 @@
-using System;
 using System.Collections.Generic;
-using UnityEngine;
+using GNET.Rpcdata;
 
 /// <summary>
-/// DlgChatFoe: the members the code calls on it.
+/// The enemy list of the chat window.
 /// </summary>
 public class DlgChatFoe : DlgPanel
 {
+    public DlgScrollView _foeList;
+
+    private List<EnemyInfo> mFoes = new List<EnemyInfo>();
+
+    public List<EnemyInfo> GetFoes()
+    {
+        return mFoes;
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UpdateView();
+    }
+
     public void UpdateView()
     {
-        throw new NotImplementedException();
+        UEFriendMan friendMan = UEGlobal.GetFriendMan();
+        List<EnemyInfo> foes = friendMan != null ? friendMan.GetEnemyList() : null;
+        mFoes = foes != null ? new List<EnemyInfo>(foes) : new List<EnemyInfo>();
+        if (_foeList != null)
+        {
+            _foeList.Init(mFoes.Count, OnCreateFoeCell, null);
+            _foeList.UpdateView();
+        }
+    }
+
+    private void OnCreateFoeCell(DlgGridCell cell, int index)
+    {
+        if (index < 0 || index >= mFoes.Count)
+        {
+            return;
+        }
+        UILabel label = UEMonoTools.GetComponentInChildren<UILabel>(cell.gameObject, true, true);
+        if (label != null)
+        {
+            label.text = UEDataUtil.UnmarshalString(mFoes[index].name);
+        }
     }
 }
