@@ -7,7 +7,7 @@ using System.IO;
 public class SERVANT_CONFIG : DATA_CONFIG
 {
     public uint icon_path;
-    public string model_path;
+    public uint model_path;
     public float model_scale;
     public int init_star;
     public int init_hp;
@@ -36,7 +36,7 @@ public class SERVANT_CONFIG : DATA_CONFIG
     public override void load_data(BinaryReader br)
     {
         icon_path = br.ReadUInt32();
-        model_path = br.ReadString();
+        model_path = br.ReadUInt32();
         model_scale = br.ReadSingle();
         init_star = br.ReadInt32();
         init_hp = br.ReadInt32();

@@ -6,7 +6,7 @@ using System.IO;
 /// </summary>
 public class SERVANT_SHAPE_CONFIG : DATA_CONFIG
 {
-    public string model_path;
+    public uint model_path;
     public float model_ui_scale;
     public float model_ui_offset_y;
     public uint luck_skill_id;
@@ -30,7 +30,7 @@ public class SERVANT_SHAPE_CONFIG : DATA_CONFIG
 
     public override void load_data(BinaryReader br)
     {
-        model_path = br.ReadString();
+        model_path = br.ReadUInt32();
         model_ui_scale = br.ReadSingle();
         model_ui_offset_y = br.ReadSingle();
         luck_skill_id = br.ReadUInt32();
