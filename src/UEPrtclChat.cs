@@ -1,5 +1,6 @@
 using UnityEngine;
 
+using ProtoTable;
 using EditItemType = UEEditItemType;
 
 
