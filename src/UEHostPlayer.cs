@@ -296,7 +296,7 @@ public class UEHostPlayer : UEPlayer
     public long MaxHP;
     public int MaxMP;
     public BelraVex.UEActorEntity MountEntity;
-    public void NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
+    public bool NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
     {
         throw new NotImplementedException();
     }

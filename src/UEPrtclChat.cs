@@ -1,4 +1,5 @@
 using UnityEngine;
+using ProtoTable;
 
 using EditItemType = UEEditItemType;
 

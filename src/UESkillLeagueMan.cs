@@ -66,17 +66,17 @@ public class UESkillLeagueMan
             throw new NotImplementedException();
         }
 
-        public void GetLeagueRepu()
+        public int GetLeagueRepu()
         {
             throw new NotImplementedException();
         }
 
-        public void GetLeftAwardNum()
+        public int GetLeftAwardNum()
         {
             throw new NotImplementedException();
         }
 
-        public void GetTotalAwardNum()
+        public int GetTotalAwardNum()
         {
             throw new NotImplementedException();
         }

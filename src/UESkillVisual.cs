@@ -1,4 +1,5 @@
 using UnityEngine;
+using BelraVex;
 using GNETSKILL;
 using SkillExpTypes;
 

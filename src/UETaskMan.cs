@@ -14,7 +14,7 @@ public class UETaskMan
         throw new NotImplementedException();
     }
 
-    public void GetTaskDesStringByID(uint a0, uint a1 = 0)
+    public string GetTaskDesStringByID(uint a0, uint a1 = 0)
     {
         throw new NotImplementedException();
     }
@@ -24,7 +24,7 @@ public class UETaskMan
         throw new NotImplementedException();
     }
 
-    public void GetTaskName(uint a0)
+    public string GetTaskName(uint a0)
     {
         throw new NotImplementedException();
     }

@@ -10,6 +10,7 @@ namespace GNET.Rpcdata
         public long roleid;
         public Octets name;
         public int line_id;
+        public int level;
 
         public TeamMember()
         {
@@ -22,7 +23,8 @@ namespace GNET.Rpcdata
             {
                 roleid = roleid,
                 name = (Octets)name.Clone(),
-                line_id = line_id
+                line_id = line_id,
+                level = level
             };
         }
 
@@ -31,6 +33,7 @@ namespace GNET.Rpcdata
             os.marshal(roleid);
             os.marshal(name);
             os.marshal(line_id);
+            os.marshal(level);
             return os;
         }
 
@@ -39,6 +42,7 @@ namespace GNET.Rpcdata
             os.unmarshal(ref roleid);
             os.unmarshal(name);
             os.unmarshal(ref line_id);
+            os.unmarshal(ref level);
             return os;
         }
     }
