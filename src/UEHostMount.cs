@@ -125,7 +125,7 @@ public class UEHostMount
         throw new NotImplementedException();
     }
 
-    public void GetTimeActiveNum()
+    public int GetTimeActiveNum()
     {
         throw new NotImplementedException();
     }

@@ -12,6 +12,7 @@ public class UEIvtrEquip : UEIvtrItem
         PROF,
         LESS_GEM_SLOT,
         LESS_SOUL_STAR,
+        CanUse = OK,
     }
 
     public enum EQUIP_TYPE

@@ -94,6 +94,9 @@ namespace GNET.Common
             return this;
         }
 
+        // A string goes as the Octets of its text in the default encoding.
+        public OctetsStream marshal(string s) { return marshal(new Octets(s)); }
+
         public OctetsStream marshal(Marshal m) { return m.marshal(this); }
 
         /// <summary>
