@@ -52,6 +52,16 @@ public static class Program
         if (dataDir == null) dataDir = Path.Combine(Path.GetTempPath(), "GamePlayer", "persistent");
         EngineLoop.Initialize(Path.Combine(root, "Assets"), Path.GetFullPath(dataDir));
         Say("data " + Application.dataPath + ", persistent " + Application.persistentDataPath);
+        // A fresh data folder gets the shipped settings file (debugconf.txt), as an installed
+        // package would carry it; an existing one is left as the user edited it.
+        string conf = Path.Combine(Application.persistentDataPath, "debugconf.txt");
+        string shipped = Path.Combine(Application.streamingAssetsPath, "debugconf.txt");
+        if (!File.Exists(conf) && File.Exists(shipped))
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.Copy(shipped, conf);
+            Say("settings: copied " + shipped + " to " + conf);
+        }
 
         Thread reader = new Thread(ReadInput);
         reader.IsBackground = true;
