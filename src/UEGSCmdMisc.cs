@@ -11,12 +11,6 @@ public static class UEGSCmdMisc
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CPlayerBroadFightValue (130)
-    public static int On_GSCmd_PlayerBroadFightValue(UEGSCmd gsCmd)
-    {
-        return (int)UEGSCmdRet.ERR_SUCCESS;
-    }
-
     // UEGSS2CPlayerBindInvite (232)
     public static int On_GSCmd_PlayerBindInvite(UEGSCmd gsCmd)
     {
@@ -43,18 +37,6 @@ public static class UEGSCmdMisc
 
     // UEGSS2CPlayerPortraitInfo (239)
     public static int On_GSCmd_PlayerPortraitInfo(UEGSCmd gsCmd)
-    {
-        return (int)UEGSCmdRet.ERR_SUCCESS;
-    }
-
-    // UEGSS2CInstanceEVATimeOut (153)
-    public static int On_GSCmd_InstanceEVATimeOut(UEGSCmd gsCmd)
-    {
-        return (int)UEGSCmdRet.ERR_SUCCESS;
-    }
-
-    // UEGSS2CFastShoppingRE (154)
-    public static int On_GSCmd_FastShoppingRE(UEGSCmd gsCmd)
     {
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
@@ -99,14 +81,11 @@ public static class UEGSCmdMisc
             return;
 
         handler.RegisterCmdHandler(20, On_GSCmd_ErrorMessage);
-        handler.RegisterCmdHandler(130, On_GSCmd_PlayerBroadFightValue);
         handler.RegisterCmdHandler(232, On_GSCmd_PlayerBindInvite);
         handler.RegisterCmdHandler(233, On_GSCmd_PlayerBindInviteRe);
         handler.RegisterCmdHandler(234, On_GSCmd_PlayerBindStart);
         handler.RegisterCmdHandler(235, On_GSCmd_PlayerBindStop);
         handler.RegisterCmdHandler(239, On_GSCmd_PlayerPortraitInfo);
-        handler.RegisterCmdHandler(153, On_GSCmd_InstanceEVATimeOut);
-        handler.RegisterCmdHandler(154, On_GSCmd_FastShoppingRE);
         handler.RegisterCmdHandler(158, On_GSCmd_CameraCtrlStart);
         handler.RegisterCmdHandler(159, On_GSCmd_Transport_RE);
         handler.RegisterCmdHandler(243, On_GSCmd_ScenePKMask);

@@ -15,8 +15,8 @@ public class UEGSS2CActivityAwardInfo : UEGSCmd
 
     public class InfoInfo
     {
-        public int tid;
-        public int award_qualification;
+        public uint tid;
+        public byte award_qualification;
         public int award_value;
         public int award_idx;
         public int award_mask;
@@ -24,8 +24,8 @@ public class UEGSS2CActivityAwardInfo : UEGSCmd
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            tid = os.unmarshal_int();
-            award_qualification = os.unmarshal_int();
+            tid = os.unmarshal_uint();
+            award_qualification = os.unmarshal_byte();
             award_value = os.unmarshal_int();
             award_idx = os.unmarshal_int();
             award_mask = os.unmarshal_int();
@@ -45,7 +45,7 @@ public class UEGSS2CActivityAwardInfo : UEGSCmd
 
     public class Number_infosInfo
     {
-        public int tid;
+        public uint tid;
         public IdxInfo[] idx_infos;
 
         public class IdxInfo
@@ -56,7 +56,7 @@ public class UEGSS2CActivityAwardInfo : UEGSCmd
 
         public void UnMarshal(OctetsStreamLE os)
         {
-            tid = os.unmarshal_int();
+            tid = os.unmarshal_uint();
             idx_infos = new IdxInfo[os.unmarshal_int()];
             for (int i = 0; i < idx_infos.Length; i++)
             {

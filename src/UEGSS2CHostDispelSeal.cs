@@ -7,7 +7,7 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CHostDispelSeal : UEGSCmd
 {
-    public int hostStateFlag;
+    public ulong hostStateFlag;
 
     public UEGSS2CHostDispelSeal() : base(59) { }
 
@@ -21,6 +21,6 @@ public class UEGSS2CHostDispelSeal : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        hostStateFlag = os.unmarshal_int();
+        hostStateFlag = os.unmarshal_ulong();
     }
 }

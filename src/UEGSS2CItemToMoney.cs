@@ -8,7 +8,7 @@ using GNET.Common;
 public class UEGSS2CItemToMoney : UEGSCmd
 {
     public int money;
-    public int tid;
+    public uint tid;
     public int count;
 
     public UEGSS2CItemToMoney() : base(157) { }
@@ -26,7 +26,7 @@ public class UEGSS2CItemToMoney : UEGSCmd
     {
         base.UnMarshal(os);
         money = os.unmarshal_int();
-        tid = os.unmarshal_int();
+        tid = os.unmarshal_uint();
         count = os.unmarshal_int();
     }
 }

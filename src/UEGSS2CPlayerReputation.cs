@@ -7,7 +7,7 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CPlayerReputation : UEGSCmd
 {
-    public int reputation;
+    public int[] reputation;
     public int flag;
 
     public UEGSS2CPlayerReputation() : base(138) { }
@@ -15,7 +15,9 @@ public class UEGSS2CPlayerReputation : UEGSCmd
     public override OctetsStreamLE Marshal()
     {
         OctetsStreamLE os = base.Marshal();
-        os.marshal(reputation);
+        os.marshal(reputation.Length);
+        for (int i = 0; i < reputation.Length; i++)
+            os.marshal(reputation[i]);
         os.marshal(flag);
         return os;
     }
@@ -23,7 +25,9 @@ public class UEGSS2CPlayerReputation : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        reputation = os.unmarshal_int();
+        reputation = new int[os.unmarshal_int()];
+        for (int i = 0; i < reputation.Length; i++)
+            reputation[i] = os.unmarshal_int();
         flag = os.unmarshal_int();
     }
 }

@@ -7,8 +7,8 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CPlayerReputationChange : UEGSCmd
 {
-    public uint new_reputation;
-    public uint index;
+    public int new_reputation;
+    public int index;
 
     public UEGSS2CPlayerReputationChange() : base(139) { }
 
@@ -23,7 +23,7 @@ public class UEGSS2CPlayerReputationChange : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        new_reputation = os.unmarshal_uint();
-        index = os.unmarshal_uint();
+        new_reputation = os.unmarshal_int();
+        index = os.unmarshal_int();
     }
 }

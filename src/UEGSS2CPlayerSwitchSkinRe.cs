@@ -8,7 +8,7 @@ using GNET.Common;
 public class UEGSS2CPlayerSwitchSkinRe : UEGSCmd
 {
     public long player_id;
-    public int skin_id;
+    public uint skin_id;
 
     public UEGSS2CPlayerSwitchSkinRe() : base(209) { }
 
@@ -24,6 +24,6 @@ public class UEGSS2CPlayerSwitchSkinRe : UEGSCmd
     {
         base.UnMarshal(os);
         player_id = os.unmarshal_long();
-        skin_id = os.unmarshal_int();
+        skin_id = os.unmarshal_uint();
     }
 }

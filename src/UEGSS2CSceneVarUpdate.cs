@@ -7,7 +7,8 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CSceneVarUpdate : UEGSCmd
 {
-    public List<int> data;
+    // Scene variables by key: a count, then key and value pairs.
+    public Dictionary<int, int> data = new Dictionary<int, int>();
 
     public UEGSS2CSceneVarUpdate() : base(221) { }
 
@@ -15,17 +16,23 @@ public class UEGSS2CSceneVarUpdate : UEGSCmd
     {
         OctetsStreamLE os = base.Marshal();
         os.marshal(data.Count);
-        for (int i = 0; i < data.Count; i++)
-            os.marshal(data[i]);
+        foreach (KeyValuePair<int, int> pair in data)
+        {
+            os.marshal(pair.Key);
+            os.marshal(pair.Value);
+        }
         return os;
     }
 
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        int dataCount = os.unmarshal_int();
-        data = new List<int>(dataCount);
-        for (int i = 0; i < dataCount; i++)
-            data.Add(os.unmarshal_int());
+        int count = os.unmarshal_int();
+        data = new Dictionary<int, int>(count);
+        for (int i = 0; i < count; i++)
+        {
+            int key = os.unmarshal_int();
+            data[key] = os.unmarshal_int();
+        }
     }
 }

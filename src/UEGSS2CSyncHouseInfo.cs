@@ -7,7 +7,7 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CSyncHouseInfo : UEGSCmd
 {
-    public int[] infos;
+    public house_info[] infos;
 
     public UEGSS2CSyncHouseInfo() : base(291) { }
 
@@ -37,15 +37,18 @@ public class UEGSS2CSyncHouseInfo : UEGSCmd
         OctetsStreamLE os = base.Marshal();
         os.marshal(infos.Length);
         for (int i = 0; i < infos.Length; i++)
-            os.marshal(infos[i]);
+            infos[i].Marshal(os);
         return os;
     }
 
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        infos = new int[os.unmarshal_int()];
+        infos = new house_info[os.unmarshal_int()];
         for (int i = 0; i < infos.Length; i++)
-            infos[i] = os.unmarshal_int();
+        {
+            infos[i] = new house_info();
+            infos[i].UnMarshal(os);
+        }
     }
 }

@@ -32,8 +32,8 @@ public class UEGSS2CTaskVARData : UEGSCmd
 
     public class NotifyNewTaskInfo
     {
-        public int curTime;
-        public byte quality;
+        public uint curTime;
+        public int quality;
         public SubTagsInfo subTags = new SubTagsInfo();
     }
 
@@ -55,20 +55,20 @@ public class UEGSS2CTaskVARData : UEGSCmd
 
     public class NotifySubTargetFinishedInfo
     {
-        public byte subTargetIdx;
+        public int subTargetIdx;
     }
 
     public class NotifyProtectObjInfo
     {
-        public long objID;
+        public int objID;
     }
 
     public class NotifyFinishTimeInfo
     {
         public int updateTime;
-        public int timeStampComplete;
+        public uint timeStampComplete;
         public int finishCount;
-        public int timeStampDeliver;
+        public uint timeStampDeliver;
     }
 
     public override OctetsStreamLE Marshal()
@@ -122,8 +122,8 @@ public class UEGSS2CTaskVARData : UEGSCmd
         {
             case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_NEW:
                 notifyNewTask = new NotifyNewTaskInfo();
-                notifyNewTask.curTime = os.unmarshal_int();
-                notifyNewTask.quality = os.unmarshal_byte();
+                notifyNewTask.curTime = os.unmarshal_uint();
+                notifyNewTask.quality = os.unmarshal_int();
                 notifyNewTask.subTags.size = os.unmarshal_byte();
                 notifyNewTask.subTags.tagsIndex = new uint[notifyNewTask.subTags.size];
                 for (int i = 0; i < notifyNewTask.subTags.size; i++)
@@ -144,18 +144,18 @@ public class UEGSS2CTaskVARData : UEGSCmd
                 break;
             case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_SUB_FINISHED:
                 notifySubTargetFinished = new NotifySubTargetFinishedInfo();
-                notifySubTargetFinished.subTargetIdx = os.unmarshal_byte();
+                notifySubTargetFinished.subTargetIdx = os.unmarshal_int();
                 break;
             case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_PROTECT_OBJ:
                 notifyProtectObj = new NotifyProtectObjInfo();
-                notifyProtectObj.objID = os.unmarshal_long();
+                notifyProtectObj.objID = os.unmarshal_int();
                 break;
             case (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_FINISH_TIME:
                 notifyFinishTime = new NotifyFinishTimeInfo();
                 notifyFinishTime.updateTime = os.unmarshal_int();
-                notifyFinishTime.timeStampComplete = os.unmarshal_int();
+                notifyFinishTime.timeStampComplete = os.unmarshal_uint();
                 notifyFinishTime.finishCount = os.unmarshal_int();
-                notifyFinishTime.timeStampDeliver = os.unmarshal_int();
+                notifyFinishTime.timeStampDeliver = os.unmarshal_uint();
                 break;
         }
     }

@@ -7,7 +7,7 @@ using GNET.Common;
 /// </summary>
 public class UEGSS2CVIPInfo : UEGSCmd
 {
-    public int viplevel;
+    public byte viplevel;
     public int cash_add;
     public int vip_gift_received;
 
@@ -25,7 +25,7 @@ public class UEGSS2CVIPInfo : UEGSCmd
     public override void UnMarshal(OctetsStreamLE os)
     {
         base.UnMarshal(os);
-        viplevel = os.unmarshal_int();
+        viplevel = os.unmarshal_byte();
         cash_add = os.unmarshal_int();
         vip_gift_received = os.unmarshal_int();
     }

@@ -78,6 +78,7 @@ public partial class UENetDef
         S2C_CMD_PLAYER_REINFORCE_RESULT = 127, // UEGSS2CPlayerReinforceResult
         S2C_CMD_PLAYER_RENAME = 128, // UEGSS2CPlayerRename
         S2C_CMD_SELF_POWER = 129, // UEGSS2CPlayerFightValue
+        S2C_CMD_BROAD_FIGHT_VALUE = 130, // UEGSS2CPlayerBroadFightValue
         S2C_CMD_PK_LEVEL_NOTIFY = 131, // UEGSS2CPK_LEVEL_NOTIFY
         S2C_CMD_PK_VALUE_NOTIFY = 132, // UEGSS2CPK_VALUE_NOTIFY
         S2C_CMD_PLAYER_TITLE_LIST = 133, // UEGSS2CTitleList
@@ -97,7 +98,9 @@ public partial class UENetDef
         S2C_CMD_PLAYER_UNLOCK_EFFECT_LV = 150, // UEGSS2CPlayerUnlockEffectLVLRe
         S2C_CMD_PLAYER_SWITCH_EFFECT_LV = 151, // UEGSS2CPlayerSwitchEffectLVLRe
         S2C_CMD_ENABLE_FREE_PVP_MODE = 152, // UEGSS2CENABLE_FREE_PVP_MODE
-        S2C_CMD_INSTANCE_EVA_TIMEOUT = 157, // UEGSS2CItemToMoney
+        S2C_CMD_INSTANCE_EVA_TIMEOUT = 153, // UEGSS2CInstanceEVATimeOut
+        S2C_CMD_FAST_SHOPPING_RE = 154, // UEGSS2CFastShoppingRE
+        S2C_CMD_ITEM_TO_MONEY = 157, // UEGSS2CItemToMoney
         S2C_CMD_ACTIVITY_AWARD_INFO = 160, // UEGSS2CActivityAwardInfo
         S2C_CMD_FATIGUE_INFO = 161, // UEGSS2CFatigueInfo
         S2C_CMD_PLAYER_BE_HEALED = 169, // UEGSS2CPlayerBeHealed
@@ -138,7 +141,7 @@ public partial class UENetDef
         S2C_CMD_MIDAS_INFO = 230, // UEGSS2CMidasInfo
         S2C_CMD_MIDAS_GET_MONEY = 231, // UEGSS2CMidasGetMoney
         S2C_CMD_PLAYER_SET_FORCE_ATTACK_RE = 236, // UEGSS2CPlayerSetForceAttackRe
-        S2C_CMD_BROAD_FIGHT_VALUE = 237, // UEGSS2CPlayerInvaderState
+        S2C_CMD_PLAYER_INVADER_STATE = 237, // UEGSS2CPlayerInvaderState
         S2C_CMD_HOST_OFFLINE_ARENA_INFO = 238, // UEGSS2CPvpLadderChallengeData
         S2C_CMD_HOST_OFFLINE_ARENA_OPEN = 240, // UEGSS2CPvpladderCombatOpen
         S2C_CMD_LEAGUE_INFO_NOTIFY = 242, // UEGSS2CLeagueInfoNotify
@@ -224,7 +227,7 @@ public partial class UENetDef
         S2C_CMD_MILITARY_TITLE_UPGRADE_RE = 364, // UEGSS2CMilitaryTitleUpgradeRe
         S2C_CMD_MILITARY_TITLE_ADVANCE_RE = 365, // UEGSS2CMilitaryTitleAdvanceRe
         S2C_CMD_MILITARY_TITLE_UNLOCK_MEDAL_RE = 366, // UEGSS2CMilitaryTitleUnlockMedalRe
-        S2C_CMD_SWITCH_PROF_RE_367 = 367, // UEGSS2CMilitaryTitleChange
+        S2C_CMD_MILITARY_TITLE_CHANGE = 367, // UEGSS2CMilitaryTitleChange
         S2C_CMD_MILITARY_TITLE_INLAY_MEDAL_RE = 368, // UEGSS2CMilitaryTitleInlayMedalRe
         S2C_CMD_MILITARY_TITLE_UNLAY_MEDAL_RE = 369, // UEGSS2CMilitaryTitleUnlayMedalRe
         S2C_CMD_MILITARY_MEDAL_UPGRADE_RE = 370, // UEGSS2CMilitaryMedalUpgradeRe
