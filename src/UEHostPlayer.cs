@@ -4,6 +4,25 @@ using UnityEngine;
 
 public class UEHostPlayer : UEPlayer
 {
+    public UEHostPlayer()
+    {
+        FSM = new UEHostFSM();
+        FSM.HostPlayer = this;
+        skillHandeler = new SkillHandler(this);
+        ExtProp = new UEHostDef.HostProp();
+        HostBaseProp = new UEHostDef.HostBaseProp();
+        LstBuffInfo = new List<BuffInfo>();
+        Equips = new uint[(int)EQUIPMENT_SLOT.SIZE];
+        Reputation = new int[0];
+    }
+
+    public override bool IsHostPlayer() { return true; }
+
+    // 1 while the host forces attacks on others (the pk mode the server set)
+    sbyte mPkMask;
+    // the host is being carried to another place
+    bool mTransporting;
+
     /// <summary>
     /// Why another player can or cannot be attacked.
     /// </summary>
@@ -97,7 +116,7 @@ public class UEHostPlayer : UEPlayer
     public bool DieInSight;
     public bool DoHaveBuff(uint a0)
     {
-        throw new NotImplementedException();
+        return GetBuffInfo(a0) != null;
     }
 
     public void EndFurnitureInteraction()
@@ -125,7 +144,18 @@ public class UEHostPlayer : UEPlayer
 
     public BuffInfo GetBuffInfo(uint a0)
     {
-        throw new NotImplementedException();
+        if (LstBuffInfo == null)
+        {
+            return null;
+        }
+        for (int i = 0; i < LstBuffInfo.Count; i++)
+        {
+            if (LstBuffInfo[i] != null && (uint)LstBuffInfo[i].id == a0)
+            {
+                return LstBuffInfo[i];
+            }
+        }
+        return null;
     }
 
     public byte GetCurEmotionSet()
@@ -135,7 +165,7 @@ public class UEHostPlayer : UEPlayer
 
     public sbyte GetCurPKMask()
     {
-        throw new NotImplementedException();
+        return mPkMask;
     }
 
     public UELeague GetLeague()
@@ -148,14 +178,15 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
-    public void GetMoveSpeed()
+    public float GetMoveSpeed()
     {
         throw new NotImplementedException();
     }
 
     public int GetReputaionByIndex(UEHostDef.ReputationIndex a0)
     {
-        throw new NotImplementedException();
+        int index = (int)a0;
+        return Reputation != null && index >= 0 && index < Reputation.Length ? Reputation[index] : 0;
     }
 
     public uint GetServServantShapeID()
@@ -186,7 +217,7 @@ public class UEHostPlayer : UEPlayer
     public bool InSanctuary;
     public void Init(UEGSS2CSelfInfo a0)
     {
-        throw new NotImplementedException();
+        CID = a0.cid;
     }
 
     public bool IsAutoMoving()
@@ -201,7 +232,7 @@ public class UEHostPlayer : UEPlayer
 
     public bool IsDead()
     {
-        throw new NotImplementedException();
+        return FSM != null && FSM.curState is UEHostStateDead;
     }
 
     public bool IsEnemyElsePlayer(UEElsePlayer a0, out UEHostPlayer.REASON a1)
@@ -221,7 +252,7 @@ public class UEHostPlayer : UEPlayer
 
     public bool IsInLeagueWarState()
     {
-        throw new NotImplementedException();
+        return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.ST_LWAR);
     }
 
     public bool IsInParade()
@@ -231,7 +262,7 @@ public class UEHostPlayer : UEPlayer
 
     public bool IsPathMoving()
     {
-        throw new NotImplementedException();
+        return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.PATH_MOVING);
     }
 
     public bool IsResReady(BelraVex.UEMODEL_TYPE a0)
@@ -292,7 +323,35 @@ public class UEHostPlayer : UEPlayer
 
     public void OnMsgSetExtentProp(UEGSS2COwnExtProp a0)
     {
-        throw new NotImplementedException();
+        // the host's own fight figures, as the server computed them
+        UEHostDef.HostProp prop = ExtProp;
+        MaxHP = a0.maxHp;
+        prop.dmgHigh = a0.dmgHigh;
+        prop.dmgLow = a0.dmgLow;
+        prop.propDmg = a0.propDmg ?? new int[0];
+        prop.def = a0.def;
+        prop.attack = a0.attack;
+        prop.armor = a0.armor;
+        prop.luckDmgRate = a0.luckDmgRate;
+        prop.critRate = a0.critRate;
+        prop.impairCritRate = a0.impairCritRate;
+        prop.critDmgRatio = a0.critDmgRatio;
+        prop.impairCritDmgRatio = a0.impairCritDmgRatio;
+        prop.hpGen = a0.hpGen ?? new int[0];
+        prop.master = a0.master ?? new int[0];
+        prop.resist = a0.resist ?? new int[0];
+        prop.rout = a0.rout;
+        prop.block = a0.block;
+        prop.impale = a0.impale;
+        prop.fortitude = a0.fortitude;
+        prop.strength = a0.strength;
+        prop.agility = a0.agility;
+        prop.intelligence = a0.intelligence;
+        prop.belief = a0.belief;
+        prop.constitution = a0.constitution;
+        prop.attack_master = a0.attack_master;
+        prop.attack_resist = a0.attack_resist;
+        prop.IsInited = true;
     }
 
     public void OnPlayerChangeLine_Re()
@@ -341,22 +400,22 @@ public class UEHostPlayer : UEPlayer
 
     public void SetMaxActiveEffectLv(int a0)
     {
-        throw new NotImplementedException();
+        MaxActiveEffectLvl = a0;
     }
 
     public void SetMaxEffectLv(int a0)
     {
-        throw new NotImplementedException();
+        MaxEffectLvl = a0;
     }
 
     public void SetPkMask(bool a0)
     {
-        throw new NotImplementedException();
+        mPkMask = (sbyte)(a0 ? 1 : 0);
     }
 
     public void SetTransporting(bool a0)
     {
-        throw new NotImplementedException();
+        mTransporting = a0;
     }
 
     public void ShowRevive()
@@ -383,7 +442,7 @@ public class UEHostPlayer : UEPlayer
 
     public void UNSelectTarget()
     {
-        throw new NotImplementedException();
+        SetSelTarget(0);
     }
 
     public void UpdateEquipSkins(int a0)
@@ -391,7 +450,7 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
-    public int WingID;
+    public uint WingID;
     public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
     public bool isRidingMultiMountWithOther()
     {
