@@ -137,9 +137,6 @@ public class UEDataUtil
     /// </summary>
     public const uint OFFLINE_ARENA_DUNGEON_ID = 1447;
 
-    /// <summary>Encoding name of the game's strings in octets (UnmarshalString / MarshalString use it).</summary>
-    public const string ENCODE_FMT_UNICODE = "UNICODE";
-
     /// <summary>
     /// 强化等级上限配置表ID
     /// </summary>
@@ -846,9 +843,6 @@ public class UEDataUtil
         UEDataUtil.MarshalString(str, ref os, false);
         return os;
     }
-
-    // The encoding name Octets.getString and MarshalString use for role names.
-    public const string ENCODE_FMT_UNICODE = "UNICODE";
 
     /// <summary>
     /// 将字节流解析成普通字符串
