@@ -33,6 +33,17 @@ public class UEArenaMan : UETeamPlatformBaseMan
     /// checks. Being in an instance or the chaos maze map blocks it, and the dungeon's own check
     /// gets the last word.
     /// </summary>
+    // DlgArena3V3 signs up and cancels with no id: the arena has the one 3v3 instance.
+    public void DoRegister()
+    {
+        DoRegister((uint)ARENA3V3_INSTANCEID);
+    }
+
+    public void DoRegisterCancel()
+    {
+        DoRegisterCancel((uint)ARENA3V3_INSTANCEID);
+    }
+
     public override bool CheckCanRegister(uint instanceid)
     {
         UEHostPlayer Player = UEGlobal.GetHostPlayer();

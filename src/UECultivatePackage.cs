@@ -178,6 +178,8 @@ public class UECultivateInfo
         Invalid = -1,
         /// <summary>不可激活</summary>
         CanNotActive = 0,
+        /// <summary>DlgCommonCultivateInfo's name for CanNotActive (not open to activate yet)</summary>
+        NoOpen = CanNotActive,
         /// <summary>可激活</summary>
         CanActive,
         /// <summary>已激活</summary>

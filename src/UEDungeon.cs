@@ -85,7 +85,32 @@ public class UEDungeon {
         Invalid = -1,
         Normal,
         Challenge,
+        Hundred,
         Count,
+    }
+
+    // Why the server ends a dungeon (UEGSS2CInstanceLeaveTimeNotify.reason). The code shows no
+    // numbers for these: plainly picked in order.
+    public enum EXITDUNGEON_REASON
+    {
+        TIMEOK = 0,
+        WIDEUP_SUCCESS = 1,
+        BOSSDEAD = 2,
+    }
+
+    // Dungeon template ids the client treats specially. ARENA3V3 is UEArenaMan.ARENA3V3_INSTANCEID and
+    // BLOOD_ARENA is DlgMain's BLOOD_INSTANCE_ID; the six clear-event dungeons show no ids in the
+    // code: plainly picked from the single-dungeon range (UEPlayerUtil: 101..500).
+    public enum DUNGEON_TEMPLATE : uint
+    {
+        CHUCHENG_GUANYAN = 101,
+        WULI_GUANYAN = 102,
+        QINGLINGSHAN_YAODAO = 103,
+        MOLING_YAODAO = 104,
+        JIA_SINGLE = 105,
+        MO_SINGLE = 106,
+        BLOOD_ARENA_TEMPLATE = 177,
+        ARENA3V3_MODE1_TEMPLATE = 4301,
     }
 
     public enum DUNGEON_TOWER_CHALLENGE_TICKET_BUY_WAY
@@ -1269,7 +1294,7 @@ public class UEDungeon {
                     {
                         // A successful registration keeps the entry. It is expected to be removed
                         // later through ReduceAutoMathDungeon.
-                        man.DoRegister(it.Current.Key, TEAM_OPTION.TEAM_OPTION_MATCH);
+                        man.DoRegister(it.Current.Key, (int)TEAM_OPTION.TEAM_OPTION_MATCH);
                     }
                 }
             }

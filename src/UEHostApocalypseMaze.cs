@@ -39,7 +39,7 @@ public class UEHostApocalypseMaze
         throw new NotImplementedException();
     }
 
-    public void GetHostMazeMoney()
+    public int GetHostMazeMoney()
     {
         throw new NotImplementedException();
     }
@@ -106,7 +106,7 @@ public class UEHostApocalypseMaze
         throw new NotImplementedException();
     }
 
-    public void IsPositionCanMove(int a0)
+    public bool IsPositionCanMove(int a0)
     {
         throw new NotImplementedException();
     }

@@ -255,6 +255,12 @@ public class UEHostCoolTime
         return ret;
     }
 
+    /// <summary>Host cool-down ids by the names the servant dialogs use (UENetDef.COOL_TIME).</summary>
+    public static class CoolTimeType
+    {
+        public const int CT_SERVANT = UENetDef.COOL_TIME.CT_SUMMON_SERVANT;
+    }
+
     public class CoolTime
     {
         public int CurTime;

@@ -115,7 +115,7 @@ public class UEHostMount
         throw new NotImplementedException();
     }
 
-    public MOUNT_STAGE_CONFIG GetMountStageConfigByLevel(int a0, int a1)
+    public MOUNT_STAGE_CONFIG GetMountStageConfigByLevel(int a0, long a1)
     {
         throw new NotImplementedException();
     }
@@ -125,7 +125,7 @@ public class UEHostMount
         throw new NotImplementedException();
     }
 
-    public void GetTimeActiveNum()
+    public int GetTimeActiveNum()
     {
         throw new NotImplementedException();
     }

@@ -293,10 +293,10 @@ public class UEHostPlayer : UEPlayer
     public List<BuffInfo> LstBuffInfo;
     public int MaxActiveEffectLvl;
     public int MaxEffectLvl;
-    public long MaxHP;
+    public int MaxHP;
     public int MaxMP;
     public BelraVex.UEActorEntity MountEntity;
-    public void NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
+    public bool NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
     {
         throw new NotImplementedException();
     }

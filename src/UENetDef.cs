@@ -26,9 +26,10 @@ public partial class UENetDef
 		TNT_host_reply
 	}
 
-	public enum PlayerBindMode
+	// The player's binding by the name DlgChaosMaze uses: None is no binding (E_BIND_MODE_NORMAL).
+	public static class PlayerBindMode
 	{
-		None
+		public const E_BIND_MODE None = E_BIND_MODE.E_BIND_MODE_NORMAL;
 	}
 
 	// Fatigue levels from which fatigue is cleared automatically.

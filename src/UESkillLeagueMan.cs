@@ -24,7 +24,7 @@ public class UESkillLeagueMan
         return true;
     }
 
-    public void InitSkillMap(int a0)
+    public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] a0)
     {
         throw new NotImplementedException();
     }
@@ -66,17 +66,17 @@ public class UESkillLeagueMan
             throw new NotImplementedException();
         }
 
-        public void GetLeagueRepu()
+        public int GetLeagueRepu()
         {
             throw new NotImplementedException();
         }
 
-        public void GetLeftAwardNum()
+        public int GetLeftAwardNum()
         {
             throw new NotImplementedException();
         }
 
-        public void GetTotalAwardNum()
+        public int GetTotalAwardNum()
         {
             throw new NotImplementedException();
         }

@@ -21,17 +21,17 @@ public class UESkillPassive
         throw new NotImplementedException();
     }
 
-    public void GetMaxLevelLimit()
+    public int GetMaxLevelLimit()
     {
         throw new NotImplementedException();
     }
 
-    public void GetNeedPreSkillLevel()
+    public int GetNeedPreSkillLevel()
     {
         throw new NotImplementedException();
     }
 
-    public void GetPreSkillLevel()
+    public int GetPreSkillLevel()
     {
         throw new NotImplementedException();
     }
@@ -46,7 +46,7 @@ public class UESkillPassive
         throw new NotImplementedException();
     }
 
-    public void GetUnlockLevel()
+    public int GetUnlockLevel()
     {
         throw new NotImplementedException();
     }

@@ -499,7 +499,7 @@ public class UETaskDef
             throw new NotImplementedException();
         }
 
-        public uint GetFirstItemAwardID(int a0, ref long a1)
+        public uint GetFirstItemAwardID(int a0, ref uint a1)
         {
             throw new NotImplementedException();
         }
@@ -547,7 +547,7 @@ public class UETaskDef
         public bool canBeShown;
         public bool canRedo;
         public bool clientTrigManually;
-        public int maxFinishCount;
+        public uint maxFinishCount;
         public bool recFinishCount;
         public uint targetTotalScore;
         public List<TaskCond> taskDeliverConds;

@@ -24,7 +24,7 @@ public class UETaskMan
         throw new NotImplementedException();
     }
 
-    public void GetTaskName(uint a0)
+    public string GetTaskName(uint a0)
     {
         throw new NotImplementedException();
     }
