@@ -1022,6 +1022,13 @@ public class UEConfig
         }
     }
 
+    // General-limit ids (UEGlobal.IsLimited) that switch features off by region. The code shows no
+    // number for the servant shape awakening: plainly picked.
+    public static class LimitArea
+    {
+        public const int TEMP_CLOSE_SERVANT_SHAPE_AWAKE = 59;
+    }
+
     //------------------------Listen relate-------------
     public class PushInfo
     {

@@ -458,7 +458,7 @@ public class UESkillVisual
                         param.Velocity = moveInfo.speedH;
                         param.TimeSec = (float)delTime * 0.001f;
                         param.TraceGnd = true;
-                        UECollision.ObjectGroundMove(param);
+                        BelraVex.UECollision.ObjectGroundMove(param);
                         curPos = param.Pos;
 
                         moveInfo.lastRealPos = curPos;
