@@ -200,7 +200,7 @@ public class DlgFeederTask : DlgPanel
                         param.SetAwardValue(AwardType.Item, number, itemID);
                     }
                 }
-                param.timeStampReceiveTask = (uint)mainTask.timeStampReceiveTask;
+                param.timeStampReceiveTask = mainTask.timeStampReceiveTask;
                 _innerData.Add(param);
             }
         }
@@ -257,7 +257,7 @@ public class DlgFeederTask : DlgPanel
                 param.SetAwardValue(AwardType.Item, number, itemID);
             }
 
-            param.timeStampReceiveTask = (uint)branchTaskLst[i].timeStampReceiveTask;
+            param.timeStampReceiveTask = branchTaskLst[i].timeStampReceiveTask;
 
             // Side quests are split by state so claimable ones appear before in-progress ones; any
             // other state value is left out of the list.

@@ -9,9 +9,6 @@ using GNET.Common;
 /// </summary>
 public class UEDataUtil
 {
-    // The encoding name of role names and chat text in protocols (UTF-16).
-    public const string ENCODE_FMT_UNICODE = "UNICODE";
-
     /// <summary>
     /// 特殊id的配置表Tid
     /// </summary>
