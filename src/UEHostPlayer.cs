@@ -81,7 +81,7 @@ public class UEHostPlayer : UEPlayer
             throw new NotImplementedException();
         }
 
-        public void DoSkillTraceCast(UESkill skill, UEObject target)
+        public void DoSkillTraceCast(UESkill skill, long idTarget)
         {
             throw new NotImplementedException();
         }
@@ -293,7 +293,7 @@ public class UEHostPlayer : UEPlayer
     public List<BuffInfo> LstBuffInfo;
     public int MaxActiveEffectLvl;
     public int MaxEffectLvl;
-    public long MaxHP;
+    public int MaxHP;
     public int MaxMP;
     public BelraVex.UEActorEntity MountEntity;
     public bool NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
