@@ -137,9 +137,6 @@ public class UEDataUtil
     /// </summary>
     public const uint OFFLINE_ARENA_DUNGEON_ID = 1447;
 
-    /// <summary>Encoding name of the game's strings in octets (UnmarshalString / MarshalString use it).</summary>
-    public const string ENCODE_FMT_UNICODE = "UNICODE";
-
     /// <summary>
     /// 强化等级上限配置表ID
     /// </summary>
