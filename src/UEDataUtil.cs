@@ -844,8 +844,6 @@ public class UEDataUtil
         return os;
     }
 
-    // The encoding name Octets.getString and MarshalString use for role names.
-    public const string ENCODE_FMT_UNICODE = "UNICODE";
 
     /// <summary>
     /// 将字节流解析成普通字符串
