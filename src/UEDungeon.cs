@@ -14,6 +14,7 @@ public class UEDungeon {
         DUNGEON_GRADE_HARD,                     //困难
         DUNGEON_GRADE_HELL,                     //地狱
         DUNGEON_GRADE_INFERNO,                  //炼狱        
+        PRACTICE,                               // practice: cannot be reset
     }
 
     // 副本类型
@@ -35,6 +36,8 @@ public class UEDungeon {
         PLAYER_TRANSFORM,                       //诛犬风暴
         APOCALYPSE_MAZE,                        //末哪迷宫
         COUNT,
+        NORMAL = SINGLE,                        // the same values under the names other files use
+        TEAM_DUNGEON = TEAM,
     }
 
     // 副本打开时间类型

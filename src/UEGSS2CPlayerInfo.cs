@@ -23,7 +23,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
     public class INFO
     {
         public long cid;
-        public int faction;
+        public uint faction;
         public InfoState infoState = new InfoState();
         public int profession;
         public int skinId;
@@ -35,7 +35,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
         public void UnMarshal(OctetsStreamLE os)
         {
             cid = os.unmarshal_long();
-            faction = os.unmarshal_int();
+            faction = os.unmarshal_uint();
             infoState = new InfoState();
             infoState.show_title = os.unmarshal_int();
             infoState.horcruxId = os.unmarshal_uint();

@@ -678,6 +678,7 @@ public class UEHostHorcrux
         Upgrade,//可升级
         Break,//可突破
         Max,//最大
+        Clear = Lock,   // past this the horcrux is unlocked
     }
 
     public struct ATTR_OPEN_INFO

@@ -81,7 +81,7 @@ public class UEHostPlayer : UEPlayer
             throw new NotImplementedException();
         }
 
-        public void DoSkillTraceCast(UESkill skill, UEObject target)
+        public void DoSkillTraceCast(UESkill skill, long target)
         {
             throw new NotImplementedException();
         }

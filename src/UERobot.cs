@@ -701,7 +701,7 @@ public class UERobot
                 float minDistance = float.MaxValue;
                 UEObject nearestMine = null;
 
-                ArrayList subTargetIndex = curActiveTask.subTargetIDList;
+                System.Collections.Generic.List<uint> subTargetIndex = curActiveTask.subTargetIDList;
                 for (int index = 0; index < subTargetIndex.Count; index++)
                 {
                     // 这里索引需要从task模板的目标列表中来获取
