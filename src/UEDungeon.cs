@@ -14,7 +14,7 @@ public class UEDungeon {
         DUNGEON_GRADE_HARD,                     //困难
         DUNGEON_GRADE_HELL,                     //地狱
         DUNGEON_GRADE_INFERNO,                  //炼狱        
-        PRACTICE,                               // practice: cannot be reset
+        PRACTICE,                               // practice dungeon (UETeamDungeonMan: cannot be reset)
     }
 
     // 副本类型
@@ -36,7 +36,8 @@ public class UEDungeon {
         PLAYER_TRANSFORM,                       //诛犬风暴
         APOCALYPSE_MAZE,                        //末哪迷宫
         COUNT,
-        NORMAL = SINGLE,                        // the same values under the names other files use
+        // other names the checks use: the normal (single) dungeon and the team dungeon
+        NORMAL = SINGLE,
         TEAM_DUNGEON = TEAM,
     }
 

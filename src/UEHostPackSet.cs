@@ -53,17 +53,6 @@ public class UEHostPackSet
         }
     }
 
-    public void DoTick()
-    {
-        for (int i = 0; i < mPacks.Length; i++)
-        {
-            if (mPacks[i] != null)
-            {
-                mPacks[i].DoTick();
-            }
-        }
-    }
-
     /// <summary>
     /// The pack of a type; null for a type that is no pack.
     /// </summary>
@@ -183,6 +172,11 @@ public class UEHostPackSet
         item.BindState = bind ? 1u : 0u;
         pack.UpdateNotify(true);
         pack.InventoryItemChange();
+    }
+
+    public void OnMsgHstPickupItem(int tid, int expireDate, int bind, int amount, int index, int slotAmount, IVTR_TYPE where)
+    {
+        OnMsgHstPickupItem(tid, expireDate, bind != 0, amount, index, slotAmount, where);
     }
 
     public void SwapItemBetweenPack(IVTR_TYPE type1, IVTR_TYPE type2, int slot1, int slot2)

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using my_const = PropType;
 
 public class UEIvtrEquip : UEIvtrItem
 {
     public enum EQUIP_STATE
     {
         OK = 0,
+        // the equipment can be used: OK under the name the skin checks use
+        CanUse = OK,
         ERROR,
         LEV,
         GENDER,
@@ -368,7 +371,7 @@ public class UEIvtrEquip : UEIvtrItem
     UEProf要求及U EGender要求都是如此，
     @return bool
     */
-    public bool CanEquipPutOnBase(bool forverForbid)
+    public bool CanEquipPutOnBase(bool forverForbid = false)
     {
         if (IsEquipment())
         {

@@ -1,7 +1,9 @@
 using UnityEngine;
 using ProtoTable;
 
+using ProtoTable;
 using EditItemType = UEEditItemType;
+using MONSTER_CONFIG = ProtoTable.MONSTER_CONFIG;
 
 
 //chat protocols handlers

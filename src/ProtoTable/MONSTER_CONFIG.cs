@@ -3,7 +3,8 @@ using System.IO;
 namespace ProtoTable
 {
     /// <summary>
-    /// Monster template of the config space: the name, and whether its head shows the name.
+    /// Monster template of the config space: its name (in the record header) and whether its name
+    /// is shown over it (0 = hidden).
     /// </summary>
     public class MONSTER_CONFIG : DATA_CONFIG
     {
