@@ -9,8 +9,6 @@ using GNET.Common;
 /// </summary>
 public class UEDataUtil
 {
-    // The encoding name of role names and chat text in protocols (UTF-16).
-    public const string ENCODE_FMT_UNICODE = "UNICODE";
 
     /// <summary>
     /// 特殊id的配置表Tid
@@ -847,8 +845,6 @@ public class UEDataUtil
         return os;
     }
 
-    // The encoding name Octets.getString and MarshalString use for role names.
-    public const string ENCODE_FMT_UNICODE = "UNICODE";
 
     /// <summary>
     /// 将字节流解析成普通字符串

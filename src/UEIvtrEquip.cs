@@ -15,7 +15,6 @@ public class UEIvtrEquip : UEIvtrItem
         PROF,
         LESS_GEM_SLOT,
         LESS_SOUL_STAR,
-        CanUse = OK,
     }
 
     public enum EQUIP_TYPE
