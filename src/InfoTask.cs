@@ -9,7 +9,7 @@ public class InfoTask
     public uint taskTID;
     public int taskState;
     public int quality;
-    public int timeStampReceiveTask;
+    public uint timeStampReceiveTask;
     public uint timeStampLastIO;
     public uint timeUsedOnLastIO;
     public uint timeLimit;

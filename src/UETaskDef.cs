@@ -86,7 +86,7 @@ public class UETaskDef
         public UETaskDef.UETask taskTemp;
         public uint timeLimit;
         public uint timeStampLastIO;
-        public int timeStampReceiveTask;
+        public uint timeStampReceiveTask;
         public uint timeUsedOnLastIO;
 
         public class StateFlag
@@ -322,8 +322,8 @@ public class UETaskDef
     public class TaskFinishCounterEntry
     {
         public int finishCount;
-        public int timeStampComplete;
-        public int timeStampDeliver;
+        public uint timeStampComplete;
+        public uint timeStampDeliver;
         public int updateTime;
     }
 
