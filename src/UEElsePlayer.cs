@@ -45,7 +45,7 @@ public class UEElsePlayer : UEPlayer
         throw new NotImplementedException();
     }
 
-    public void ChangeEquipments(bool reset, int effectLvl, int crc, ulong mask, int count, int[] data)
+    public void ChangeEquipments(bool reset, int effectLvl, int crc, ulong mask, uint count, uint[] data)
     {
         throw new NotImplementedException();
     }

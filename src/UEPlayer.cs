@@ -231,7 +231,7 @@ public class UEPlayer : UEObject
         CureParam.idDyingPlayer = 0;
     }
 
-    public virtual void StartGatherOperation(long mid, uint useTime)
+    public virtual void StartGatherOperation(long mid, uint useTime, string action)
     {
         throw new NotImplementedException();
     }

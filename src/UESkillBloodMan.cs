@@ -10,7 +10,7 @@ public class UESkillBloodMan
         return true;
     }
 
-    public void InitSkillMap(int a0)
+    public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] a0)
     {
         throw new NotImplementedException();
     }

@@ -24,7 +24,7 @@ public class UESkillLeagueMan
         return true;
     }
 
-    public void InitSkillMap(int a0)
+    public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] a0)
     {
         throw new NotImplementedException();
     }
