@@ -10,7 +10,7 @@ public class UEGSS2CPlayerExtProp : UEGSCmd
     public int maxHp;
     public int maxMp;
     public int maxXp;
-    public int hpGen;
+    public int[] hpGen;
     public int mpGen;
     public int xpGen;
     public int[] propDmg;
@@ -58,7 +58,9 @@ public class UEGSS2CPlayerExtProp : UEGSCmd
         os.marshal(maxHp);
         os.marshal(maxMp);
         os.marshal(maxXp);
-        os.marshal(hpGen);
+        os.marshal(hpGen.Length);
+        for (int i = 0; i < hpGen.Length; i++)
+            os.marshal(hpGen[i]);
         os.marshal(mpGen);
         os.marshal(xpGen);
         os.marshal(propDmg.Length);
@@ -114,7 +116,9 @@ public class UEGSS2CPlayerExtProp : UEGSCmd
         maxHp = os.unmarshal_int();
         maxMp = os.unmarshal_int();
         maxXp = os.unmarshal_int();
-        hpGen = os.unmarshal_int();
+        hpGen = new int[os.unmarshal_int()];
+        for (int i = 0; i < hpGen.Length; i++)
+            hpGen[i] = os.unmarshal_int();
         mpGen = os.unmarshal_int();
         xpGen = os.unmarshal_int();
         propDmg = new int[os.unmarshal_int()];
