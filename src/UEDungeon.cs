@@ -18,29 +18,6 @@ public class UEDungeon {
     }
 
     // 副本类型
-    // Why the host left a dungeon (UEGSS2CInstanceLeaveTimeNotify.reason). The code shows no
-    // numbers for these: written in the order the checks name them.
-    public enum EXITDUNGEON_REASON
-    {
-        TIMEOK = 0,
-        WIDEUP_SUCCESS,
-        BOSSDEAD,
-    }
-
-    // Dungeon template ids the commands name. The code shows no numbers for them and the shipped
-    // data has none, so they stay 0 (no template): the checks on them find nothing.
-    public enum DUNGEON_TEMPLATE : uint
-    {
-        CHUCHENG_GUANYAN = 0,
-        WULI_GUANYAN = 0,
-        QINGLINGSHAN_YAODAO = 0,
-        MOLING_YAODAO = 0,
-        JIA_SINGLE = 0,
-        MO_SINGLE = 0,
-        ARENA3V3_MODE1_TEMPLATE = 0,
-        BLOOD_ARENA_TEMPLATE = 0,
-    }
-
     public enum DUNGEON_TYPE
     {
         ERROR = -1,
