@@ -361,10 +361,12 @@ public class UETaskDef
         TASK_DAILY,
     }
 
+    // Notify types of UEGSC2STaskNotify share one id space (ECliNotif, uegsc2s.UEGSC2STaskNotify).
+    // The one number the code shows: DlgFeederTask claims a task's award with 1. The rest are picked.
     public enum SCTaskOperation
     {
-        enumTOGetAward,
-        enumTOPurchaseTask,
+        enumTOGetAward = 1,
+        enumTOPurchaseTask = 2,
     }
 
     public enum ETaskOperation
