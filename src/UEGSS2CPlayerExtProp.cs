@@ -3,21 +3,22 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 251. Fields are marshalled in the order the handlers use them.
+/// Server-to-client game command 251. Fields are marshalled in the order the handlers use them;
+/// the per-element arrays are count-prefixed, as in UEGSS2COwnExtProp.
 /// </summary>
 public class UEGSS2CPlayerExtProp : UEGSCmd
 {
     public int maxHp;
     public int maxMp;
     public int maxXp;
-    public int hpGen;
+    public int[] hpGen = new int[0];
     public int mpGen;
     public int xpGen;
-    public int propDmg;
-    public int propDef;
+    public int[] propDmg = new int[0];
+    public int[] propDef = new int[0];
     public int luckHealRate;
-    public int master;
-    public int resist;
+    public int[] master = new int[0];
+    public int[] resist = new int[0];
     public int runSpeed;
     public int mountSpeed;
     public int flySpeed;
@@ -58,14 +59,24 @@ public class UEGSS2CPlayerExtProp : UEGSCmd
         os.marshal(maxHp);
         os.marshal(maxMp);
         os.marshal(maxXp);
-        os.marshal(hpGen);
+        os.marshal(hpGen.Length);
+        for (int i = 0; i < hpGen.Length; i++)
+            os.marshal(hpGen[i]);
         os.marshal(mpGen);
         os.marshal(xpGen);
-        os.marshal(propDmg);
-        os.marshal(propDef);
+        os.marshal(propDmg.Length);
+        for (int i = 0; i < propDmg.Length; i++)
+            os.marshal(propDmg[i]);
+        os.marshal(propDef.Length);
+        for (int i = 0; i < propDef.Length; i++)
+            os.marshal(propDef[i]);
         os.marshal(luckHealRate);
-        os.marshal(master);
-        os.marshal(resist);
+        os.marshal(master.Length);
+        for (int i = 0; i < master.Length; i++)
+            os.marshal(master[i]);
+        os.marshal(resist.Length);
+        for (int i = 0; i < resist.Length; i++)
+            os.marshal(resist[i]);
         os.marshal(runSpeed);
         os.marshal(mountSpeed);
         os.marshal(flySpeed);
@@ -106,14 +117,24 @@ public class UEGSS2CPlayerExtProp : UEGSCmd
         maxHp = os.unmarshal_int();
         maxMp = os.unmarshal_int();
         maxXp = os.unmarshal_int();
-        hpGen = os.unmarshal_int();
+        hpGen = new int[os.unmarshal_int()];
+        for (int i = 0; i < hpGen.Length; i++)
+            hpGen[i] = os.unmarshal_int();
         mpGen = os.unmarshal_int();
         xpGen = os.unmarshal_int();
-        propDmg = os.unmarshal_int();
-        propDef = os.unmarshal_int();
+        propDmg = new int[os.unmarshal_int()];
+        for (int i = 0; i < propDmg.Length; i++)
+            propDmg[i] = os.unmarshal_int();
+        propDef = new int[os.unmarshal_int()];
+        for (int i = 0; i < propDef.Length; i++)
+            propDef[i] = os.unmarshal_int();
         luckHealRate = os.unmarshal_int();
-        master = os.unmarshal_int();
-        resist = os.unmarshal_int();
+        master = new int[os.unmarshal_int()];
+        for (int i = 0; i < master.Length; i++)
+            master[i] = os.unmarshal_int();
+        resist = new int[os.unmarshal_int()];
+        for (int i = 0; i < resist.Length; i++)
+            resist[i] = os.unmarshal_int();
         runSpeed = os.unmarshal_int();
         mountSpeed = os.unmarshal_int();
         flySpeed = os.unmarshal_int();
