@@ -9,6 +9,8 @@ using GNET.Common;
 /// </summary>
 public class UEDataUtil
 {
+    // The encoding name of role names and chat text in protocols (UTF-16).
+    public const string ENCODE_FMT_UNICODE = "UNICODE";
     /// <summary>
     /// 特殊id的配置表Tid
     /// </summary>
@@ -133,9 +135,6 @@ public class UEDataUtil
     /// 离线竞技场副本ID
     /// </summary>
     public const uint OFFLINE_ARENA_DUNGEON_ID = 1447;
-
-    /// <summary>Encoding name of the game's strings in octets (UnmarshalString / MarshalString use it).</summary>
-    public const string ENCODE_FMT_UNICODE = "UNICODE";
 
     /// <summary>
     /// 强化等级上限配置表ID

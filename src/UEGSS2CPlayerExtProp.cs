@@ -3,22 +3,21 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 251. Fields are marshalled in the order the handlers use them;
-/// the per-element arrays are count-prefixed, as in UEGSS2COwnExtProp.
+/// Server-to-client game command 251. Fields are marshalled in the order the handlers use them.
 /// </summary>
 public class UEGSS2CPlayerExtProp : UEGSCmd
 {
     public int maxHp;
     public int maxMp;
     public int maxXp;
-    public int[] hpGen = new int[0];
+    public int[] hpGen;
     public int mpGen;
     public int xpGen;
-    public int[] propDmg = new int[0];
-    public int[] propDef = new int[0];
+    public int[] propDmg;
+    public int[] propDef;
     public int luckHealRate;
-    public int[] master = new int[0];
-    public int[] resist = new int[0];
+    public int[] master;
+    public int[] resist;
     public int runSpeed;
     public int mountSpeed;
     public int flySpeed;
