@@ -1095,6 +1095,15 @@ public class UEConfig
     }
 
     public PopUpPushData PushData;
+
+    // Render layers of the figures shown in 3D viewports: UI is Unity's own UI layer; PLAYER is the
+    // layer character objects are put on (UEWeaponEffectConfig sets 9).
+    public enum FigureLayer
+    {
+        UI = 5,
+        PLAYER = 9,
+    }
+
     public enum ScreenShotType
     {
         SST_FULL = 0,
