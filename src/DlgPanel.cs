@@ -128,7 +128,8 @@ public class DlgPanel : DlgChild
         {
             // Layers are reset before OnShow, so children that pick their own layer in OnShow keep it.
             ResetLayer();
-            DlgChild[] children = UEMonoTools.GetComponentsInChildren<DlgChild>(gameObject, true, false);
+            // Null when the panel has no child dialog besides itself.
+            DlgChild[] children = UEMonoTools.GetComponentsInChildren<DlgChild>(gameObject, true, false) ?? new DlgChild[0];
             for (int i = 0; i < children.Length; i++)
             {
                 if (children[i] != null && children[i] != this)
@@ -165,7 +166,7 @@ public class DlgPanel : DlgChild
             return;
         }
         Hide();
-        DlgChild[] children = UEMonoTools.GetComponentsInChildren<DlgChild>(gameObject, true, false);
+        DlgChild[] children = UEMonoTools.GetComponentsInChildren<DlgChild>(gameObject, true, false) ?? new DlgChild[0];
         for (int i = 0; i < children.Length; i++)
         {
             if (children[i] != null && children[i] != this && !children[i].IsClosed())
@@ -214,7 +215,7 @@ public class DlgPanel : DlgChild
         {
             panels.Add(main);
         }
-        UIPanel[] all = UEMonoTools.GetComponentsInChildren<UIPanel>(gameObject, true, false);
+        UIPanel[] all = UEMonoTools.GetComponentsInChildren<UIPanel>(gameObject, true, false) ?? new UIPanel[0];
         for (int i = 0; i < all.Length; i++)
         {
             if (all[i] != null && all[i] != main)
@@ -234,7 +235,7 @@ public class DlgPanel : DlgChild
         {
             return true;
         }
-        DlgChild[] children = UEMonoTools.GetComponentsInChildren<DlgChild>(gameObject, false, false);
+        DlgChild[] children = UEMonoTools.GetComponentsInChildren<DlgChild>(gameObject, false, false) ?? new DlgChild[0];
         for (int i = 0; i < children.Length; i++)
         {
             if (children[i] != null && children[i] != this && children[i].IsShow() && children[i].GetLayer() == layer)

@@ -5,7 +5,7 @@ public class DlgTargetMain : DlgPanel
 {
     public DlgTarget GetCurTarget()
     {
-        DlgTarget[] targets = UEMonoTools.GetComponentsInChildren<DlgTarget>(gameObject, true, false);
+        DlgTarget[] targets = UEMonoTools.GetComponentsInChildren<DlgTarget>(gameObject, true, false) ?? new DlgTarget[0];
         for (int i = 0; i < targets.Length; i++)
         {
             if (targets[i] != null && targets[i].IsShow())
