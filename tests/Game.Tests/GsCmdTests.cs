@@ -1,6 +1,3 @@
-// Compiled once the game-command core (UEGSCmd.cs and the files its switches name) is in the
-// build: define GSCMD_IN_BUILD in the test project, or drop this guard, when it is.
-#if GSCMD_IN_BUILD
 using System;
 using GNET.Common;
 using Xunit;
@@ -52,4 +49,3 @@ public class GsCmdTests
         Assert.ThrowsAny<Exception>(() => Receive(cut));
     }
 }
-#endif
