@@ -397,9 +397,9 @@ namespace GameServer
                 return;
             }
             Log("role " + link.roleId + " enters the world");
-            // The answer is LineData carrying UEGSS2CSelfInfo (command 3, cid = the role id), which
-            // is not in the Game build yet (UEGSCmd.cs and the command classes are left out).
-            throw new NotImplementedException("SelfInfo: UEGSS2CSelfInfo is not in the Game build yet");
+            LineData data = new LineData();
+            data.command_data = new UEGSS2CSelfInfo { cid = link.roleId }.Marshal();
+            Send(session, data);
         }
 
         private void Refuse(Session session, string why)

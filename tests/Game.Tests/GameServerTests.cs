@@ -56,7 +56,7 @@ public class GameServerTests
     private static Client Connect(LinkServer server, out Challenge challenge)
     {
         foreach (Protocol p in new Protocol[] { new Challenge(), new KeyExchange(), new OnlineAnnounce(), new RoleList_Re(),
-            new CreateRole_Re(), new SelectRole_Re(), new ErrorInfo() })
+            new CreateRole_Re(), new SelectRole_Re(), new ErrorInfo(), new LineData() })
             Protocol.Register(p.getProtocolType(), p);
         Client client = new Client(server.Start());
         Protocol.Client(client);
@@ -127,6 +127,17 @@ public class GameServerTests
             SelectRole_Re selected = client.Take<SelectRole_Re>();
             Assert.Equal(0, selected.result);
             Assert.Equal(LinkServer.START_WORLD, selected.world_tid);
+
+            // entering the world is answered by SelfInfo, read back as the client's receive path does
+            EnterWorld enter = new EnterWorld();
+            enter.roleid = created.roleid;
+            client.Send(client.Link, enter);
+            OctetsStreamLE cmd = client.Take<LineData>().command_data;
+            cmd.position(0);
+            UEGSCmd self = UEGSCmd.CreateS2CCmd(cmd.unmarshal_ushort());
+            cmd.position(0);
+            self.UnMarshal(cmd);
+            Assert.Equal(created.roleid, Assert.IsType<UEGSS2CSelfInfo>(self).cid);
         }
         finally
         {
