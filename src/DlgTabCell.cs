@@ -13,6 +13,11 @@ public class DlgTabCell : DlgGridCell
         {
             _name = UEMonoTools.GetComponentInChildren<UILabel>(gameObject, true, true);
         }
+        if (_name == null)
+        {
+            // A tab laid out without a label shows its name in one of its own.
+            _name = UEMonoTools.GetOrAddComponent<UILabel>(gameObject);
+        }
         if (_name != null)
         {
             _name.text = name;

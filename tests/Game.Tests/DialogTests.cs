@@ -1,9 +1,62 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using BelraVex;
 using UnityEngine;
 using Xunit;
 
 public class DialogTests
 {
+    const float kFrame = 1f / 30f;
+
+    // The start (UEMainFrame on "MainFramework") run up to the login screen, for the tests that need
+    // the game (its config, the login's managers); Dispose puts the global state back.
+    sealed class Started : IDisposable
+    {
+        readonly string mData;
+        readonly RES_LOAD_TYPE mLoadType;
+        readonly GameObject mMain;
+        public readonly DlgLogin Login;
+
+        public Started()
+        {
+            string root = AppContext.BaseDirectory;
+            while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+            mData = Path.Combine(Path.GetTempPath(), "DialogTests", Guid.NewGuid().ToString("N"));
+            EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
+            Directory.CreateDirectory(mData);
+            File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
+            UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
+            mLoadType = UEPlatform.Platform.CurResLoadType;
+            mMain = new GameObject("MainFramework");
+            mMain.AddComponent<UEMainFrame>();
+            for (int i = 0; i < 600 && Login == null; i++)
+            {
+                EngineLoop.RunFrame(kFrame);
+                DlgLogin dlg = UIManager.Instance.GetDialog<DlgLogin>();
+                if (dlg != null && dlg.IsShow()) Login = dlg;
+            }
+            Assert.NotNull(Login);
+        }
+
+        public void Dispose()
+        {
+            UnityEngine.Object.Destroy(mMain);
+            UIManager.Instance.CloseAllDialogBut(null);
+            EngineLoop.RunFrame(kFrame);
+            BelraVexRoot.Release();
+            UEPlatform.Platform.CurResLoadType = mLoadType;
+            try { Directory.Delete(mData, true); } catch (IOException) { }
+        }
+    }
+
+    // The NGUI click as a tap sends it (and as the player's click command does).
+    static void Click(DlgButton button)
+    {
+        UICamera.Notify(button.gameObject, "OnClick", null);
+        EngineLoop.RunFrame(kFrame);
+    }
+
     static UIManager FreshManager(string rejectXml)
     {
         UIManager man = UIManager.Instance;
@@ -66,5 +119,78 @@ public class DialogTests
         man.CloseAllDialogBut(null);
         Assert.Empty(man.GetAllShownPanels());
         man.Tick();
+    }
+
+    [Fact]
+    public void ClickRunsTheCallbackWhoseMessageBoxClosesOnOk()
+    {
+        using (Started game = new Started())
+        {
+            // DlgLogin's login button with no password: its callback pops a message box.
+            game.Login._account.value = "player";
+            game.Login._password.value = "";
+            Click(game.Login._loginButton);
+            DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
+            Assert.NotNull(box);
+            Assert.True(box.IsShow());
+            Assert.Equal(UEGlobal.GetString("USER_PASSWORD_EMPTY"), box._textLabel.text);
+            Assert.False(box._cancelButton.IsShow());
+
+            // Its OK button closes it; the login screen stays.
+            Click(box._okButton);
+            Assert.True(box.IsClosed());
+            Assert.Null(UIManager.Instance.GetDialog<DlgMsgBox>());
+            Assert.True(game.Login.IsShow());
+        }
+    }
+
+    [Fact]
+    public void SettingChangedInTheSettingsTabIsStoredAndReadBack()
+    {
+        using (Started game = new Started())
+        {
+            // The host window's settings tab, as DlgHostMain opens it, shows the sound page.
+            DlgGameSettingMain main = UIManager.Instance.OpenDialog<DlgGameSettingMain>(false);
+            DlgGameSetting sound = UIManager.Instance.GetDialog<DlgGameSetting>();
+            Assert.NotNull(sound);
+            Assert.True(sound.IsShow());
+            UEConfig config = UEGlobal.GetConfig();
+            Assert.True(config.SysSet.MusicOpen);
+            Assert.True(sound._musicCheck.IsChecked());
+
+            // Unticking music switches it off in the config and in the saved settings.
+            Click(sound._musicCheck);
+            Assert.False(config.SysSet.MusicOpen);
+            config.SysSet.MusicOpen = true;
+            config.LoadSystemSetting();
+            Assert.False(config.SysSet.MusicOpen);
+
+            // The push page's joystick toggle flips the game setting.
+            DlgPushSetting push = UIManager.Instance.GetDialog<DlgPushSetting>();
+            Assert.NotNull(push);
+            bool follow = config.GameSet.joyStickFollow;
+            push.BtnJoyStickFollow.SimulatePressDown();
+            push.BtnJoyStickFollow.SimulatePressUp();
+            Assert.Equal(!follow, config.GameSet.joyStickFollow);
+
+            // Closing the tab closes its pages.
+            main.Close();
+            Assert.True(sound.IsClosed());
+            Assert.True(push.IsClosed());
+        }
+    }
+
+    [Fact]
+    public void GameNoticeShowsTheNoticeOfTheLogin()
+    {
+        using (Started game = new Started())
+        {
+            // The notice read once a login (kept by the notice manager) is what the notice tab shows.
+            UELogin.Get().NoticeMan.NoticeContent = "Maintenance on Monday";
+            DlgGameNotice dlg = UIManager.Instance.OpenDialog<DlgGameNotice>(false);
+            Assert.True(dlg.IsShow());
+            UILabel text = dlg.Notice.GetCell(0).GetComponentInChildren<UILabel>();
+            Assert.Equal("Maintenance on Monday", text.text);
+        }
     }
 }
