@@ -377,7 +377,10 @@ public static class UEUITools
     /// </summary>
     public static void CopyText(string text)
     {
-        throw new NotImplementedException();
+        if (!string.IsNullOrEmpty(text))
+        {
+            UEPlatform.UEPlatformUtil.Get().CopyTextToSystemClipboard(text);
+        }
     }
 
     #endregion

@@ -145,24 +145,74 @@ public static class UIUtility
         return dest == null || equip.GetFinalFightPower(true) > dest.GetFinalFightPower(false);
     }
 
+    /// <summary>
+    /// The equipment in the host's equipment pack that fits the slot, in pack order.
+    /// </summary>
     public static List<UEIvtrEquip> GetEquipsBySlot(EQUIPMENT_SLOT slot)
     {
-        throw new NotImplementedException();
+        List<UEIvtrEquip> list = new List<UEIvtrEquip>();
+        List<int> packIndexes = GetPackIndexesBySlot(slot);
+        UEInventory pack = UEGlobal.GetHostEquipPack();
+        for (int i = 0; i < packIndexes.Count; i++)
+        {
+            list.Add((UEIvtrEquip)pack.GetItem(packIndexes[i]));
+        }
+        return list;
     }
 
+    /// <summary>
+    /// The place in GetEquipsBySlot's list of the equipment at a pack index (-1 when it is not there).
+    /// </summary>
     public static int GetEquipIndexByPackIndex(int packIndex, EQUIPMENT_SLOT slot)
     {
-        throw new NotImplementedException();
+        return GetPackIndexesBySlot(slot).IndexOf(packIndex);
     }
 
+    /// <summary>
+    /// The pack index of the equipment at a place of GetEquipsBySlot's list (-1 when out of range).
+    /// </summary>
     public static int GetPackIndexByEquipIndex(int equipIndex, EQUIPMENT_SLOT slot)
     {
-        throw new NotImplementedException();
+        List<int> packIndexes = GetPackIndexesBySlot(slot);
+        return equipIndex >= 0 && equipIndex < packIndexes.Count ? packIndexes[equipIndex] : -1;
     }
 
+    // Pack indexes of the equipment pack's items that can be worn in the slot.
+    private static List<int> GetPackIndexesBySlot(EQUIPMENT_SLOT slot)
+    {
+        List<int> list = new List<int>();
+        UEInventory pack = UEGlobal.GetHostEquipPack();
+        if (pack == null)
+        {
+            return list;
+        }
+        for (int i = 0; i < pack.GetSize(); i++)
+        {
+            UEIvtrEquip equip = pack.GetItem(i) as UEIvtrEquip;
+            if (equip != null && equip.CanEquippedToSlot(slot))
+            {
+                list.Add(i);
+            }
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// The sprite of an empty equipment part: "Equip_Soul_All" for a mask of several parts (as the
+    /// soul dialogs name it), "Equip_Soul_N" for the single part N (the slot's bit).
+    /// </summary>
     public static string GetEquipDefaultIcon(uint partMask)
     {
-        throw new NotImplementedException();
+        if (partMask == 0 || (partMask & (partMask - 1)) != 0)
+        {
+            return "Equip_Soul_All";
+        }
+        int part = 0;
+        while ((partMask >> part) != 1u)
+        {
+            part++;
+        }
+        return "Equip_Soul_" + part;
     }
 
     /// <summary>
@@ -173,14 +223,46 @@ public static class UIUtility
         return GetIconName(id);
     }
 
+    /// <summary>
+    /// A dungeon background texture by name, under the dungeon sprite folder (null when missing).
+    /// </summary>
     public static Texture LoadDungeonSprite(string bgName)
     {
-        throw new NotImplementedException();
+        if (string.IsNullOrEmpty(bgName))
+        {
+            return null;
+        }
+        string path = UEConfig.DUNGEON_SPRITE_ROOT + bgName;
+        if (BelraVex.BelraVexRoot.ResMgr != null)
+        {
+            return BelraVex.BelraVexRoot.ResMgr.GetAsset(path) as Texture;
+        }
+        return Resources.Load(path.Replace('&', '/')) as Texture;
     }
 
+    /// <summary>
+    /// Shows or hides the main screen's dialogs (the main window, its menu and the joystick) that
+    /// are open.
+    /// </summary>
     public static void ShowOrHideMainUI(bool show)
     {
-        throw new NotImplementedException();
+        UIManager uiMan = UIManager.Instance;
+        DlgPanel[] panels = { uiMan.GetDialog<DlgMain>(), uiMan.GetDialog<DlgMainMenu>(), uiMan.GetDialog<DlgJoystick>() };
+        for (int i = 0; i < panels.Length; i++)
+        {
+            if (panels[i] == null)
+            {
+                continue;
+            }
+            if (show)
+            {
+                panels[i].Show();
+            }
+            else
+            {
+                panels[i].Hide();
+            }
+        }
     }
 
     #endregion
@@ -209,9 +291,21 @@ public static class UIUtility
         return dot > 0 ? name.Substring(0, dot) : name;
     }
 
+    /// <summary>
+    /// NGUI colour of the VIP level digits.
+    /// </summary>
+    public const string VIP_NUMBER_COLOR = "[ffd200]";
+
+    /// <summary>
+    /// A text with its numbers (the VIP levels) in the VIP colour; other characters stay as they are.
+    /// </summary>
     public static string FormatVipText(string text)
     {
-        throw new NotImplementedException();
+        if (string.IsNullOrEmpty(text))
+        {
+            return text;
+        }
+        return System.Text.RegularExpressions.Regex.Replace(text, "[0-9]+", m => VIP_NUMBER_COLOR + m.Value + "[-]");
     }
 
     /// <summary>
@@ -240,7 +334,8 @@ public static class UIUtility
     }
 
     /// <summary>
-    /// A text with its "$&lt;...&gt;" tokens resolved; a text without tokens comes back as it is.
+    /// A text with its couple tokens ("$&lt;title_couples_name...&gt;") given the host's spouse, as
+    /// titles show it; a text without them comes back as it is.
     /// </summary>
     public static string ParseText(string text)
     {
@@ -248,7 +343,20 @@ public static class UIUtility
         {
             return text;
         }
-        throw new NotImplementedException();
+        const string couple = "$<title_couples_name";
+        int start = text.IndexOf(couple, StringComparison.Ordinal);
+        int stop = start < 0 ? -1 : text.IndexOf('>', start + couple.Length);
+        if (stop < 0)
+        {
+            return text;
+        }
+        UEHostMarry marry = UEGlobal.GetHostMerry();
+        string spouse = marry != null ? marry.GetSpouseName() : null;
+        if (string.IsNullOrEmpty(spouse))
+        {
+            spouse = UEGlobal.GetString("TITLE_SPOUSE_UNKNOW");
+        }
+        return text.Substring(0, start) + spouse + ParseText(text.Substring(stop + 1));
     }
 
     /// <summary>
