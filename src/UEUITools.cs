@@ -309,9 +309,58 @@ public static class UEUITools
         return cam != null ? cam.ScreenToWorldPoint(screenPos) : screenPos;
     }
 
+    /// <summary>
+    /// Captures into the screenshot file of that kind (see GetScreenShotPathByWay): the screen for
+    /// SST_FULL, what the main camera sees for SST_MAINCAMERA, the watermark camera for
+    /// SST_WATERMARK and the share page's camera for SST_SHARE.
+    /// </summary>
     public static void CaptureScreenByWay(UEConfig.ScreenShotType type)
     {
-        throw new NotImplementedException();
+        Camera cam = null;
+        switch (type)
+        {
+            case UEConfig.ScreenShotType.SST_MAINCAMERA:
+                cam = BelraVexRoot.UECamera != null ? BelraVexRoot.UECamera.Camera : null;
+                break;
+            case UEConfig.ScreenShotType.SST_WATERMARK:
+                cam = UEWaterMark.GetCamera(UEWaterMarkType.WMT_FLEX);
+                break;
+            case UEConfig.ScreenShotType.SST_SHARE:
+                cam = UEWaterMark.GetCamera(UEWaterMarkType.WMT_SHARE);
+                break;
+        }
+        int width = Screen.width;
+        int height = Screen.height;
+        RenderTexture rt = null;
+        if (cam != null)
+        {
+            rt = new RenderTexture(width, height, 24);
+            cam.targetTexture = rt;
+            RenderTexture.active = rt;
+            cam.Render();
+        }
+        Texture2D shot = new Texture2D(width, height, TextureFormat.RGB24, false);
+        shot.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
+        shot.Apply();
+        if (cam != null)
+        {
+            cam.targetTexture = null;
+            RenderTexture.active = null;
+            rt.Release();
+            UnityEngine.Object.Destroy(rt);
+        }
+        string path;
+        GetScreenShotPathByWay(type, out path);
+        try
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, shot.EncodeToJPG());
+        }
+        catch (Exception e)
+        {
+            UELogMan.LogError("CaptureScreenByWay " + type + " to " + path + ": " + e.Message, LoggerFile.LF_DEFAULT);
+        }
+        UnityEngine.Object.Destroy(shot);
     }
 
     /// <summary>

@@ -104,6 +104,11 @@ namespace UnityEngine
             return false;
         }
 
+        // The pixels as a baseline JPEG file.
+        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
+
+        public byte[] EncodeToJPG(int quality) { return JpegEncoder.Encode(mPixels, mWidth, mHeight, quality); }
+
         // Reads from the active render target; nothing is drawn here, so the screen is black.
         public void ReadPixels(Rect source, int destX, int destY)
         {

@@ -193,4 +193,35 @@ public class DialogTests
             Assert.Equal("Maintenance on Monday", text.text);
         }
     }
+
+    [Fact]
+    public void ScreenshotIsPreviewedAndItsShareCaptureSaved()
+    {
+        using (Started game = new Started())
+        {
+            // As DlgMain's screenshot button: the share dialog previews the main camera's picture.
+            DlgSharePictures dlg = UIManager.Instance.OpenDialog<DlgSharePictures>();
+            dlg.CaptureMainCamera();
+            Assert.Equal(Screen.width, dlg.Texture.mainTexture.width);
+            Assert.Same(dlg.Texture.mainTexture, UEWaterMark.GetShareUI().Picture.mainTexture);
+
+            // Ticking the power box shows the power on the dialog and on the shared picture.
+            Click(dlg.PowerCheckBox);
+            Assert.True(dlg.PowerNode.activeSelf);
+            Assert.True(UEWaterMark.GetShareUI().PowerObj.activeSelf);
+
+            // The share capture is saved where the share looks for it, as a JPEG of the screen.
+            string path;
+            if (UEUITools.GetScreenShotPathByWay(UEConfig.ScreenShotType.SST_SHARE, out path)) File.Delete(path);
+            Assert.False(UEUITools.GetScreenShotPathByWay(UEConfig.ScreenShotType.SST_SHARE, out path));
+            UEUITools.CaptureScreenByWay(UEConfig.ScreenShotType.SST_SHARE);
+            Assert.True(UEUITools.GetScreenShotPathByWay(UEConfig.ScreenShotType.SST_SHARE, out path));
+            Texture2D saved = new Texture2D(1, 1);
+            Assert.True(saved.LoadImage(File.ReadAllBytes(path)));
+            Assert.Equal(Screen.height, saved.height);
+
+            dlg.Close();
+            Assert.Null(dlg.Texture.mainTexture);
+        }
+    }
 }
