@@ -224,4 +224,35 @@ public class DialogTests
             Assert.Null(dlg.Texture.mainTexture);
         }
     }
+
+    [Fact]
+    public void GameSettingsKeptByTheServerAreRestored()
+    {
+        using (Started game = new Started())
+        {
+            UEConfig config = UEGlobal.GetConfig();
+            config.GameSet.joyStickFollow = false;
+            config.GameSet.isReceivePush = false;
+            GNET.Common.OctetsStreamLE saved = config.MarshalGameConfig();
+            config.DefaultGameConfigs();
+            Assert.True(config.GameSet.joyStickFollow);
+
+            // The server's reply to the config request goes through its first-commit handler.
+            GNET.GetGameConfig_Re re = new GNET.GetGameConfig_Re();
+            re.game_config = saved;
+            UEPrtclMisc.On_Protocol_GetGameConfig_Re(re);
+            Assert.False(config.GameSet.joyStickFollow);
+            Assert.False(config.GameSet.isReceivePush);
+            Assert.False(config.IsDefaultState);
+
+            // A config cut short is dropped for the defaults.
+            config.DefaultGameConfigs();
+            GNET.Common.OctetsStreamLE cut = new GNET.Common.OctetsStreamLE();
+            cut.marshal(UEConfig.GAME_CONFIG_VERSION);
+            re.game_config = cut;
+            UEPrtclMisc.On_Protocol_GetGameConfig_Re(re);
+            Assert.True(config.GameSet.joyStickFollow);
+            Assert.True(config.GameSet.isReceivePush);
+        }
+    }
 }
