@@ -255,4 +255,52 @@ public class DialogTests
             Assert.True(config.GameSet.isReceivePush);
         }
     }
+
+    [Fact]
+    public void TutorialHintPointsAtItsButtonAndEndsOnItsClick()
+    {
+        using (Started game = new Started())
+        {
+            // A hint of the help config (the shipped one is empty): point at the login button,
+            // darken the rest, end when the button is clicked; shown once.
+            UEHelpInfoConf conf = UEXmlConfigMan.GetInstance().GetConfig<UEHelpInfoConf>(UEXmlConfigMan.ConfigType.HelpInfo);
+            conf.HelpInfos[900] = new HelpInfo
+            {
+                HelpId = 900, ReqLvlMin = -1, ReqLvlMax = -1, TrigTimesMax = 1, UseCover = true,
+                HintType = (int)HINT_TYPE.HINT_GRID, HintText = "Log in here", AlignImg = "DlgLogin\\_loginButton",
+                CellID = -1, DungeonId = -1, DungeonButton = -1, ActivityId = -1, SkillBtnId = -1, TrigCell = -1, TrigItemId = -1,
+                CloseType = (int)HINT_CLOSE_TYPE.HINT_CLICK, TimeOutCnt = 60000, GestureType = (int)UIManager.UIGestureType.PressDown, ClickTime = 1,
+            };
+            // The button's sprite, as its layout sizes it (the placeholder has none).
+            game.Login._loginButton.gameObject.AddComponent<UISprite>().SetDimensions(200, 80);
+            try
+            {
+                UEHelpHintMan man = new UEHelpHintMan();
+                Assert.True(man.Init());
+                man.TrigHelpHint(900);
+                for (int i = 0; i < 3; i++) man.Tick(33);
+
+                DlgHelpHint hint = UIManager.Instance.GetDialog<DlgHelpHint>();
+                Assert.NotNull(hint);
+                Assert.True(hint.IsShow());
+                Assert.Equal("Log in here", hint._hintText.text);
+                DlgHintCover cover = UIManager.Instance.GetDialog<DlgHintCover>();
+                Assert.True(cover.IsShow());
+                Assert.False(cover._fullCover.gameObject.activeSelf);
+                Assert.True(cover._leftCover.gameObject.activeSelf);
+
+                // Pressing the button it points at ends the hint; the config allows it once.
+                game.Login._loginButton.SimulatePressDown();
+                Assert.Null(man.GetCurHelpInfo());
+                man.Tick(33);
+                Assert.True(hint.IsClosed());
+                man.TrigHelpHint(900);
+                Assert.Null(man.GetCurHelpInfo());
+            }
+            finally
+            {
+                conf.HelpInfos.Remove(900);
+            }
+        }
+    }
 }
