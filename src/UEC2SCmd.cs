@@ -161,6 +161,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // A GM console command: its debug id and integer arguments.
+    public static void DebugCmd(ushort cmdId, int[] args)
+    {
+        UEDebugCmdSend cmd = new UEDebugCmdSend();
+        cmd.cmdID = cmdId;
+        cmd.args = args;
+        Send(cmd);
+    }
+
     public static void BindSpreadCode(byte[] code)
     {
         UEGSC2SBindSpreadCode cmd = new UEGSC2SBindSpreadCode();

@@ -1,11 +1,159 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using BelraVex;
+using GNET;
 using GNET.Common;
+using UnityEngine;
 using Xunit;
 
-public class GsCmdTests
+// Game commands both ways and the jobs that run on them (VIP/charge/Midas, spread/server
+// level/rankings, robot, GM console), in the world entered as the program enters it.
+public class GsCmdTests : IDisposable
 {
-    // The server-side form of a command goes through the receive path's own steps: the code read
-    // first, CreateS2CCmd, then UnMarshal from the rewound stream.
+    const float kFrame = 1f / 30f;
+
+    readonly string mData;
+    readonly RES_LOAD_TYPE mLoadType;
+    readonly ulong mFuncMask = UEFunctionSwtich.Get().FuncMask;
+    GameObject mMain;
+    TcpListener mListener;
+    Socket mServer;
+
+    public GsCmdTests()
+    {
+        string root = AppContext.BaseDirectory;
+        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        mData = Path.Combine(Path.GetTempPath(), "GsCmdTests", Guid.NewGuid().ToString("N"));
+        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
+        Directory.CreateDirectory(mData);
+        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
+        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
+        mLoadType = UEPlatform.Platform.CurResLoadType;
+    }
+
+    public void Dispose()
+    {
+        if (mServer != null)
+        {
+            UEGlobal.GetSession().Close();
+            mServer.Close();
+            mListener.Stop();
+        }
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        UEFunctionSwtich.Get().FuncMask = mFuncMask;
+        // out of the world first, so no dialog closing acts on the host
+        if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
+        if (mMain != null) UnityEngine.Object.Destroy(mMain);
+        UIManager.Instance.CloseAllDialogBut(null);
+        EngineLoop.RunFrame(kFrame);
+        BelraVexRoot.Release();
+        UEPlatform.Platform.CurResLoadType = mLoadType;
+        try { Directory.Delete(mData, true); } catch (IOException) { }
+    }
+
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++) EngineLoop.RunFrame(kFrame);
+    }
+
+    // The start up to the login screen, then the world entered as SelectRole_Re enters it.
+    void EnterWorld()
+    {
+        mMain = new GameObject("MainFramework");
+        mMain.AddComponent<UEMainFrame>();
+        for (int i = 0; i < 600 && UIManager.Instance.GetDialog<DlgLogin>() == null; i++) Frames(1);
+        UEMainFrame.Get().StartGame(1, Vector3.zero);
+        for (int i = 0; i < 600 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
+        Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
+    }
+
+    // The session's link to a socket of the test's, taken to the game state as the login leaves it.
+    void Link()
+    {
+        mListener = new TcpListener(IPAddress.Loopback, 0);
+        mListener.Start();
+        GLinkClient link = UEGlobal.GetSession().NetManager;
+        Assert.True(link.Connect("127.0.0.1", (ushort)((IPEndPoint)mListener.LocalEndpoint).Port));
+        mServer = mListener.AcceptSocket();
+        for (int i = 0; i < 100 && link.session == null; i++) Thread.Sleep(20);
+        link.ChangeState(link.session, StateDef.State_DataExchgClient);
+        Assert.True(UEGlobal.GetSession().IsSessionGameState());
+    }
+
+    // The next frame the client sent, read as the server reads it: type and size (compact), then
+    // the body.
+    Octets mGot = new Octets();
+    OctetsStream SentFrame(out int type)
+    {
+        byte[] buf = new byte[4096];
+        mServer.ReceiveTimeout = 5000;
+        while (true)
+        {
+            OctetsStream os = OctetsStream.wrap(mGot);
+            try
+            {
+                type = (int)os.uncompact_uint32();
+                int size = (int)os.uncompact_uint32();
+                if (os.remain() >= size)
+                {
+                    OctetsStream body = new OctetsStream(new Octets(mGot.buffer, os.position(), size));
+                    mGot.erase(0, os.position() + size);
+                    return body;
+                }
+            }
+            catch (GNET.Common.Util.MarshalException)
+            {
+                // not all there yet
+            }
+            int n = mServer.Receive(buf);
+            Assert.True(n > 0, "link closed");
+            mGot.insert(mGot.size(), buf, 0, n);
+        }
+    }
+
+    // The game command of the next LineData the client sent.
+    OctetsStreamLE SentCmd()
+    {
+        int type;
+        OctetsStream body = SentFrame(out type);
+        Assert.Equal(LineData.PROTOCOL_TYPE, type);
+        LineData data = new LineData();
+        data.unmarshal(body);
+        Assert.True(body.eos());
+        data.command_data.position(0);
+        return data.command_data;
+    }
+
+    // A protocol as the server sends it, through the session's protocol handler.
+    static int Reply(Protocol p)
+    {
+        ProtocolHandler handler = new ProtocolHandler();
+        handler.RegisterPrtHandler();
+        return handler.Process(p);
+    }
+
+    // A game command as the server sends it, through the receive path (LineData -> ProtocolHandler).
+    static int Feed(OctetsStreamLE command)
+    {
+        LineData data = new LineData();
+        data.command_data = command;
+        return Reply(data);
+    }
+
+    // The server's function switches: the given functions on.
+    static void SwitchOn(params UEFunctionSwtich.FUNC_TYPE[] funcs)
+    {
+        FunctionSwitchNotify notify = new FunctionSwitchNotify();
+        foreach (UEFunctionSwtich.FUNC_TYPE f in funcs) notify.func_mask |= 1L << (int)f;
+        Reply(notify);
+    }
+
+    // The receive path's own steps on one command: the code read first, CreateS2CCmd, then
+    // UnMarshal from the rewound stream.
     private static UEGSCmd Receive(OctetsStreamLE data)
     {
         data.position(0);
@@ -28,24 +176,166 @@ public class GsCmdTests
         Assert.Equal(sent.idPlayer, got.idPlayer);
         Assert.Equal(sent.idKiller, got.idKiller);
 
-        // The scene PK mask goes to its first-commit handler, which reports it handled.
-        UEGSS2CScenePKMask mask = new UEGSS2CScenePKMask { pk_mask = 3, owner_league_id = 7 };
-        UEGSCmdHandler handler = new UEGSCmdHandler();
-        Assert.Equal((int)UEGSCmdRet.ERR_SUCCESS, handler.ProcessCmd(Receive(mask.Marshal())));
+        // The host's money goes through the protocol handler to its first-commit handler, which
+        // sets the host's treasure.
+        EnterWorld();
+        UEHostTreasure treasure = UEGlobal.GetHostTreasure();
+        Assert.NotEqual(5000L, treasure.Money);
+        Assert.Equal(0, Feed(new UEGSS2CGetHostMoney { amount = 5000, capacity = 90000 }.Marshal()));
+        Assert.Equal(5000L, treasure.Money);
+        Assert.Equal(90000L, treasure.MoneyCapacity);
     }
 
     [Fact]
     public void UnknownAndTruncatedCommandsAreDropped()
     {
-        // An unknown code builds no command, so the receive path drops it.
+        EnterWorld();
+        // An unknown code builds no command: the protocol handler drops it (1) and nothing changes.
         OctetsStreamLE unknown = new OctetsStreamLE();
         unknown.marshal((ushort)999);
+        unknown.marshal(5000L);
         Assert.Null(Receive(unknown));
+        Assert.Equal(1, Feed(unknown));
 
-        // A command cut short throws while reading; the receive path catches it and drops it.
+        // A command cut short throws while reading; the handler catches it and drops it.
         OctetsStreamLE cut = new OctetsStreamLE();
-        cut.marshal((ushort)22);
-        cut.marshal(5L);
-        Assert.ThrowsAny<Exception>(() => Receive(cut));
+        cut.marshal((ushort)126);
+        cut.marshal(5000L);
+        long before = UEGlobal.GetHostTreasure().Money;
+        Assert.Equal(1, Feed(cut));
+        Assert.Equal(before, UEGlobal.GetHostTreasure().Money);
+    }
+
+    [Fact]
+    public void ClientCommandGoesOutAsLineDataInTheServersOrder()
+    {
+        EnterWorld();
+        Link();
+        // the spread code a player binds, sent by its UEC2SCmd sender through SendGameData
+        UEC2SCmd.BindSpreadCode(new byte[] { 7, 8, 9 });
+        OctetsStreamLE cmd = SentCmd();
+        Assert.Equal((ushort)84, cmd.unmarshal_ushort());
+        Assert.Equal(3, cmd.unmarshal_int());
+        Assert.Equal((byte)7, cmd.unmarshal_byte());
+        Assert.Equal((byte)8, cmd.unmarshal_byte());
+        Assert.Equal((byte)9, cmd.unmarshal_byte());
+        Assert.Equal(cmd.size(), cmd.position());
+    }
+
+    [Fact]
+    public void VipInfoIsKeptAndTheVipTabFollowsTheServerSwitch()
+    {
+        EnterWorld();
+        Assert.Equal(0, Feed(new UEGSS2CVIPInfo { viplevel = 3, cash_add = 100, vip_gift_received = 1 }.Marshal()));
+        Assert.Equal(3, UEGlobal.GetVipInfo().VipLevel);
+
+        // the charge hub, opened as the host panel's VIP button opens it, shows its VIP tab once
+        // the server switches VIP on
+        DlgChargeMain hub = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>();
+        Assert.False(hub.GetCell(DlgChargeMain.ChargeTab.VIP).IsShow());
+        hub.Close();
+        SwitchOn(UEFunctionSwtich.FUNC_TYPE.FUNC_OPEN_VIP);
+        hub = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>();
+        Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.VIP).IsShow());
+    }
+
+    [Fact]
+    public void MidasExchangeIsAskedAndItsReplyPaysGold()
+    {
+        EnterWorld();
+        Link();
+        Feed(new UEGSS2CGetHostMoney { amount = 5000, capacity = 90000 }.Marshal());
+        // the exchange button's request (DlgMidas.DoGetMoney)
+        UEC2SCmd.CmdMidasGetMoney();
+        Assert.Equal((ushort)62, SentCmd().unmarshal_ushort());
+
+        // its reply: the gold got is added to the host's money
+        Assert.Equal(0, Feed(new UEGSS2CMidasGetMoney { get_money = 1200, use_cash = 10, times_today = 1 }.Marshal()));
+        Assert.Equal(6200L, UEGlobal.GetHostTreasure().Money);
+    }
+
+    [Fact]
+    public void SpreadCodeIsBoundAndTheLeaderShows()
+    {
+        EnterWorld();
+        Link();
+        SwitchOn(UEFunctionSwtich.FUNC_TYPE.FUNC_OPEN_SPREAD);
+        // the charge hub asks for the spread info as it opens, then its spread tab shows the pages
+        DlgChargeMain hub = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>();
+        int type;
+        SentFrame(out type);
+        Assert.Equal(GetSpreadInfo.PROTOCOL_TYPE, type);
+        hub.ClickTab(DlgChargeMain.ChargeTab.GENERALIZE);
+        DlgGeneralizeMain main = UEGlobal.GetUIMan().GetDialog<DlgGeneralizeMain>();
+        Assert.True(main.IsShow());
+        // its bind tab (the layout's tab cells are not here), opened as its TabSelect opens it
+        DlgGeneralizeBind bind = UEGlobal.GetUIMan().OpenDialog<DlgGeneralizeBind>(false);
+        Assert.True(bind.IsShow());
+        Assert.True(bind.BindRoot.activeSelf);
+
+        // the typed code goes out zero-ended
+        bind.CodeInput.value = "AB12";
+        bind.BindBtn.SimulateClick();
+        OctetsStreamLE cmd = SentCmd();
+        Assert.Equal((ushort)84, cmd.unmarshal_ushort());
+        Assert.Equal(5, cmd.unmarshal_int());
+        Assert.Equal((byte)'A', cmd.unmarshal_byte());
+
+        // the spread info reply names the leader: the page shows the leader instead of the input
+        GetSpreadInfo_Re re = new GetSpreadInfo_Re();
+        re.info.leader = new GNET.Rpcdata.SpreadMember { roleid = 77, name = new Octets("Lead") };
+        Assert.Equal(0, Reply(re));
+        Assert.Equal(77L, UEGlobal.GetSpreadInfo().GetSpreadLeader().roleid);
+        Assert.False(bind.BindRoot.activeSelf);
+        Assert.True(bind.LeaderCell.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ServerLevelChangeIsKeptAndAnnounced()
+    {
+        EnterWorld();
+        Assert.Equal(0, Feed(new UEGSS2CServerStageChange { new_server_stage = 2, online_change = 1, exp_enhance_ratio = 150 }.Marshal()));
+        Assert.Equal(2, UEGlobal.GetHostPlayer().ServerStage);
+        Frames(5);
+        // the tip banner names the new level (stage 2 reads SERVER_LEVEL3)
+        DlgPanel banner = UEGlobal.GetUIMan().GetDialog("DlgServerLevelUp");
+        Assert.NotNull(banner);
+        Assert.Contains(banner.GetComponentsInChildren<UILabel>(true), l => l.text == UEGlobal.GetString("SERVER_LEVEL3"));
+    }
+
+    [Fact]
+    public void RobotStartedStopsFromTheMainScreen()
+    {
+        EnterWorld();
+        DlgMain main = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        UERobot robot = UEGlobal.GetRobot();
+        // started (as a paid revive starts it), the main screen's button stops it with no checks
+        robot.SetRun(true, UERobot.RobotSourceType.SOURCE_MANNUAL);
+        Assert.True(robot.IsRunning());
+        Assert.Equal("main_hangup_btn_down", main._robotSprite.spriteName);
+        main._robotBtn.SimulateClick();
+        Assert.False(robot.IsRunning());
+        Assert.Equal("main_hangup_btn_up", main._robotSprite.spriteName);
+    }
+
+    [Fact]
+    public void ConsoleLineIsParsedAndSentAsDebugCommand()
+    {
+        EnterWorld();
+        Link();
+        DlgConsole console = UEGlobal.GetUIMan().OpenDialog<DlgConsole>(false);
+        console.InputBox.value = "gm 12 3 -4";
+        console.InputBox.Submit();
+        OctetsStreamLE cmd = SentCmd();
+        Assert.Equal((ushort)10, cmd.unmarshal_ushort());
+        Assert.Equal((ushort)12, cmd.unmarshal_ushort());
+        Assert.Equal(2, cmd.unmarshal_int());
+        Assert.Equal(3, cmd.unmarshal_int());
+        Assert.Equal(-4, cmd.unmarshal_int());
+
+        // an unknown name or a word for a number sends nothing
+        Assert.False(UEDebugCmd.Get().Execute("nosuch 1"));
+        Assert.False(UEDebugCmd.Get().Execute("gm x"));
+        Assert.Equal(0, mServer.Available);
     }
 }
