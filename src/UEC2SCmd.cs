@@ -453,6 +453,22 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the merges of an arrange (UEHostPackSet.ArrangeInventory)
+    public static void CmdMoveMultiItem(IVTR_TYPE pack, UEGSC2SMoveMultiItem.ReqInfo[] moves)
+    {
+        UEGSC2SMoveMultiItem cmd = new UEGSC2SMoveMultiItem();
+        cmd.where = (int)pack;
+        cmd.req = moves;
+        Send(cmd);
+    }
+
+    public static void CmdSortInventory(IVTR_TYPE pack)
+    {
+        UEGSC2SSortInventory cmd = new UEGSC2SSortInventory();
+        cmd.where = (int)pack;
+        Send(cmd);
+    }
+
     public static void CmdWingBreak(uint wingId)
     {
         UEGSC2SWingUpgrade cmd = new UEGSC2SWingUpgrade();

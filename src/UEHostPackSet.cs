@@ -192,23 +192,109 @@ public class UEHostPackSet
         pack2.PutItem(slot2, item1);
     }
 
+    // ms between two arranges of the packs
+    public const uint ARRANGE_COOLDOWN = 5000;
+    // when the last arrange was asked for (ms), 0 before any
+    uint mArrangeTime;
+
+    /// <summary>
+    /// Whether the bag has needNum free slots, the equipment pack hostNum and the servants' pack
+    /// guildNum; with showNotify the player is told when some pack is full.
+    /// </summary>
     public bool CheckPackRoom(int needNum, int hostNum = 0, int guildNum = 0, bool showNotify = false)
     {
-        throw new NotImplementedException();
+        bool ok = HasRoom(IVTR_TYPE.IVTR_NORMAL_PACK, needNum)
+            && HasRoom(IVTR_TYPE.IVTR_EQUIP_PACK, hostNum)
+            && HasRoom(IVTR_TYPE.IVTR_MINION_PACK, guildNum);
+        if (!ok && showNotify)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("HOST_PACK_FULL"), DlgTipMan.MessageType.ERROR);
+        }
+        return ok;
     }
 
+    bool HasRoom(IVTR_TYPE type, int num)
+    {
+        if (num <= 0)
+        {
+            return true;
+        }
+        UEInventory pack = GetPack(type);
+        return pack != null && pack.GetSize() - pack.GetNonEmptySlotNum() >= num;
+    }
+
+    /// <summary>
+    /// Arranges a pack: the piles of one template that are not full are merged first (the moves
+    /// go to the server, their items frozen until it answers, after which the pack is sorted);
+    /// with nothing to merge the pack is sorted at once. Refused while cooling down.
+    /// </summary>
     public void ArrangeInventory(IVTR_TYPE type)
     {
-        throw new NotImplementedException();
+        UEInventory pack = GetPack(type);
+        if (pack == null || IsArrangeCoolingdown())
+        {
+            return;
+        }
+        mArrangeTime = Math.Max(1u, UETimeUtil.GetMilliSecond());
+
+        List<UEGSC2SMoveMultiItem.ReqInfo> moves = new List<UEGSC2SMoveMultiItem.ReqInfo>();
+        int[] counts = new int[pack.GetSize()];
+        for (int i = 0; i < counts.Length; i++)
+        {
+            UEIvtrItem item = pack.GetItem(i);
+            counts[i] = item != null ? item.Count : 0;
+        }
+        for (int dst = 0; dst < counts.Length; dst++)
+        {
+            UEIvtrItem dstItem = pack.GetItem(dst);
+            if (dstItem == null || dstItem.Frozen || dstItem.PileLimit <= 1)
+            {
+                continue;
+            }
+            for (int src = dst + 1; src < counts.Length && counts[dst] < dstItem.PileLimit; src++)
+            {
+                UEIvtrItem srcItem = pack.GetItem(src);
+                if (srcItem == null || srcItem.Frozen || counts[src] <= 0 || srcItem.Tid != dstItem.Tid
+                    || srcItem.BindState != dstItem.BindState || srcItem.ExpireDate != dstItem.ExpireDate)
+                {
+                    continue;
+                }
+                int amount = Math.Min(counts[src], dstItem.PileLimit - counts[dst]);
+                UEGSC2SMoveMultiItem.ReqInfo req = new UEGSC2SMoveMultiItem.ReqInfo();
+                req.src_index = src;
+                req.dst_index = dst;
+                req.amount = amount;
+                moves.Add(req);
+                counts[src] -= amount;
+                counts[dst] += amount;
+                srcItem.Frozen = true;
+                dstItem.Frozen = true;
+            }
+        }
+
+        if (moves.Count > 0)
+        {
+            UEC2SCmd.CmdMoveMultiItem(type, moves.ToArray());
+        }
+        else
+        {
+            SortInventory(type);
+        }
     }
 
+    /// <summary>
+    /// Asks the server to sort a pack; its answer lists the moves (UEGSCmdIvtr).
+    /// </summary>
     public void SortInventory(IVTR_TYPE type)
     {
-        throw new NotImplementedException();
+        if (GetPack(type) != null)
+        {
+            UEC2SCmd.CmdSortInventory(type);
+        }
     }
 
     public bool IsArrangeCoolingdown()
     {
-        throw new NotImplementedException();
+        return mArrangeTime != 0 && UETimeUtil.GetMilliSecond() < mArrangeTime + ARRANGE_COOLDOWN;
     }
 }

@@ -95,9 +95,42 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Whether the host may wear a piece: its profession, gender and level must fit, and the piece
+    /// worn now in its slot must not hold more gems, or a soul of more stars, than it takes.
+    /// </summary>
     public UEIvtrEquip.EQUIP_STATE CanUseEquipment(UEIvtrEquip a0)
     {
-        throw new NotImplementedException();
+        if (a0 == null || a0.DBEssence == null)
+        {
+            return UEIvtrEquip.EQUIP_STATE.ERROR;
+        }
+        if (!a0.CanEquippedToProf(Profession))
+        {
+            return UEIvtrEquip.EQUIP_STATE.PROF;
+        }
+        if (!a0.CanEquippedToGender(Gender))
+        {
+            return UEIvtrEquip.EQUIP_STATE.GENDER;
+        }
+        if (Level < a0.LevelReq)
+        {
+            return UEIvtrEquip.EQUIP_STATE.LEV;
+        }
+        UEInventory equipment = UEGlobal.GetHostEquipment();
+        UEIvtrEquip worn = equipment != null ? equipment.GetItem((int)a0.GetEquipSlot()) as UEIvtrEquip : null;
+        if (worn != null && worn != a0)
+        {
+            if (worn.GetNowGemNum() > a0.MaxGemSlotNum)
+            {
+                return UEIvtrEquip.EQUIP_STATE.LESS_GEM_SLOT;
+            }
+            if (worn.GetInlaySoulStar() > a0.SoulStarLimit)
+            {
+                return UEIvtrEquip.EQUIP_STATE.LESS_SOUL_STAR;
+            }
+        }
+        return UEIvtrEquip.EQUIP_STATE.OK;
     }
 
     public void ChangeLine(int a0)
@@ -194,9 +227,19 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The template of the weapon the host wears (0 for none): as shown (the last equipment the
+    /// server sent), or read from the equipment pack now when a0 is set.
+    /// </summary>
     public uint GetWeaponID(bool a0 = false)
     {
-        throw new NotImplementedException();
+        if (a0)
+        {
+            UEInventory equipment = UEGlobal.GetHostEquipment();
+            UEIvtrItem weapon = equipment != null ? equipment.GetItem((int)EQUIPMENT_SLOT.WEAPON) : null;
+            return weapon != null ? weapon.Tid : 0;
+        }
+        return Equips != null && Equips.Length > (int)EQUIPMENT_SLOT.WEAPON ? Equips[(int)EQUIPMENT_SLOT.WEAPON] : 0;
     }
 
     public void HandleTeamDungeonError(GNET.NET_ERROR a0, long a1, int a2, int a3)
@@ -393,9 +436,16 @@ public class UEHostPlayer : UEPlayer
     public int ServerEffectLvl;
     public int ServerExpRatio;
     public int ServerStage;
+    /// <summary>
+    /// The host's base figures and those of each profession, as the server computed them.
+    /// </summary>
     public void SetBaseProp(UEGSS2CSelfBaseProp a0)
     {
-        throw new NotImplementedException();
+        if (a0.host_prop != null)
+        {
+            HostBaseProp = a0.host_prop;
+        }
+        SpecialBaseProps = a0.special_props;
     }
 
     public void SetMaxActiveEffectLv(int a0)
@@ -445,9 +495,19 @@ public class UEHostPlayer : UEPlayer
         SetSelTarget(0);
     }
 
+    /// <summary>
+    /// The equipment the host shows is what it wears now (one template a slot, 0 for none) at the
+    /// effect level a0 the server sent.
+    /// </summary>
     public void UpdateEquipSkins(int a0)
     {
-        throw new NotImplementedException();
+        ServerEffectLvl = a0;
+        UEInventory equipment = UEGlobal.GetHostEquipment();
+        for (int i = 0; i < Equips.Length; i++)
+        {
+            UEIvtrItem item = equipment != null ? equipment.GetItem(i) : null;
+            Equips[i] = item != null ? item.Tid : 0;
+        }
     }
 
     public uint WingID;

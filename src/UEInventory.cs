@@ -233,9 +233,31 @@ public class UEInventory
         return lv;
     }
 
+    /// <summary>
+    /// The levels of all gems inlaid in the pack's equipment, summed.
+    /// </summary>
     public int GetAllEquipGemLv()
     {
-        throw new NotImplementedException();
+        int lv = 0;
+        for (int i = 0; i < mItems.Length; i++)
+        {
+            UEIvtrEquip equip = mItems[i] as UEIvtrEquip;
+            uint[] gems = equip != null ? equip.GetInlayGem() : null;
+            if (gems == null)
+            {
+                continue;
+            }
+            for (int j = 0; j < gems.Length; j++)
+            {
+                DATA_TYPE type;
+                GEM_ESSENCE gem = gems[j] != 0 ? UEGlobal.GetDataMan().GetData(gems[j], ID_SPACE.ID_SPACE_ESSENCE, out type) as GEM_ESSENCE : null;
+                if (gem != null)
+                {
+                    lv += gem.gem_lvl;
+                }
+            }
+        }
+        return lv;
     }
 
     public void PutItem(int slot, UEIvtrItem item)

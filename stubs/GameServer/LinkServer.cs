@@ -188,7 +188,8 @@ namespace GameServer
                 case LineData.PROTOCOL_TYPE:
                     LineData data = (LineData)protocol;
                     int cmd = data.command_data.size() >= 2 ? data.command_data.buffer[0] | (data.command_data.buffer[1] << 8) : -1;
-                    Log("game command " + cmd + " from role " + link.roleId + ", not answered");
+                    Log("game command " + cmd + " from role " + link.roleId + ", not answered: "
+                        + BitConverter.ToString(data.command_data.buffer, 0, data.command_data.size()));
                     break;
                 default:
                     Log("protocol " + type + " not answered");
