@@ -3,17 +3,55 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgMainSkill: the members the code calls on it.
+/// The skill buttons of the main screen: button i casts the skill on shortcut i of the normal bar
+/// (0 the normal attack). They fold away out of fight and unfold when asked.
 /// </summary>
 public class DlgMainSkill : DlgChild
 {
-    public void Unfold(bool arg0)
+    public GameObject _skillRoot;       // the skill buttons, shown while unfolded
+    public DlgButton[] _skillBtns;      // by shortcut index
+
+    private bool mUnfold;
+
+    public bool IsUnfold()
     {
-        throw new NotImplementedException();
+        return mUnfold;
     }
 
+    public void Unfold(bool arg0)
+    {
+        mUnfold = arg0;
+        if (_skillRoot != null)
+        {
+            _skillRoot.SetActive(arg0);
+        }
+        if (arg0)
+        {
+            UpdateSkillBtnState(true);
+        }
+    }
+
+    /// <summary>
+    /// A button is enabled while its shortcut holds a learned skill; with arg0 false the
+    /// empty buttons are hidden instead of greyed.
+    /// </summary>
     public void UpdateSkillBtnState(bool arg0)
     {
-        throw new NotImplementedException();
+        if (_skillBtns == null)
+        {
+            return;
+        }
+        UEShortcutSet set = UEShortcutMan.Get().GetNormalSCSet();
+        for (int i = 0; i < _skillBtns.Length; i++)
+        {
+            if (_skillBtns[i] == null)
+            {
+                continue;
+            }
+            UEShortcutSkill shortcut = set.GetShortcut(i) as UEShortcutSkill;
+            bool learned = shortcut != null && shortcut.GetSkill() != null;
+            _skillBtns[i].Show(learned || arg0);
+            _skillBtns[i].SetEnable(learned, true);
+        }
     }
 }

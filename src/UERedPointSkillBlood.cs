@@ -6,7 +6,14 @@ public class UERedPointSkillBlood : UERedPointBase
 {
     public override bool CanShow()
     {
-        throw new NotImplementedException();
+        List<UIDataRedPointLevel> list = UIDataUtil.GetLstRedPointLevel();
+        if (UEGlobal.GetHostPlayer() == null || (list != null && list.Count > 0 && UEGlobal.IsLimited(list[0].passive_skill_limit)))
+        {
+            return false;
+        }
+        // blood skill points left to spend
+        UESkillBloodMan bloodMan = UEGlobal.GetSkillBloodMan();
+        return bloodMan != null && bloodMan.SpareSkill > 0;
     }
 
     /// <summary>

@@ -6,7 +6,14 @@ public class UERedPointSkillPassive : UERedPointBase
 {
     public override bool CanShow()
     {
-        throw new NotImplementedException();
+        List<UIDataRedPointLevel> list = UIDataUtil.GetLstRedPointLevel();
+        if (UEGlobal.GetHostPlayer() == null || (list != null && list.Count > 0 && UEGlobal.IsLimited(list[0].passive_skill_limit)))
+        {
+            return false;
+        }
+        // a talent that can be unlocked or raised now
+        UEPassiveSkillMan passiveMan = UEGlobal.GetPassiveSkillMan();
+        return passiveMan != null && passiveMan.CheckPassiveSkillUpGrade(0);
     }
 
     /// <summary>

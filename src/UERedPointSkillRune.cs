@@ -6,7 +6,14 @@ public class UERedPointSkillRune : UERedPointBase
 {
     public override bool CanShow()
     {
-        throw new NotImplementedException();
+        List<UIDataRedPointLevel> list = UIDataUtil.GetLstRedPointLevel();
+        if (UEGlobal.GetHostPlayer() == null || (list != null && list.Count > 0 && UEGlobal.IsLimited(list[0].skill_limit)))
+        {
+            return false;
+        }
+        // a skill the host's level unlocked and the host has not learned
+        UESkillRuneMan runeMan = UEGlobal.GetSkillRuneMan();
+        return runeMan != null && runeMan.HasUnlearnedSkill();
     }
 
     /// <summary>

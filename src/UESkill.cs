@@ -36,12 +36,43 @@ public class UESkill
 
     public static string GetIconName(uint skillID)
     {
-        throw new NotImplementedException();
+        // the skill atlas names each icon by the skill id
+        return skillID.ToString();
     }
 
     public static void GetDesc(int skillID, int level, out string desc, out string part1, out string part2, out string part3, out string part4, out string part5, out bool flag, out string part6, bool showNext = false)
     {
-        throw new NotImplementedException();
+        // desc: what the skill does; part1: its advanced (compare) effect; part2: name; part3:
+        // level text; part4/part5: the same of the next level and flag whether there is one (only
+        // asked with showNext); part6: icon name. An unknown skill gives empty texts.
+        UIDataSkill data = GetUIData(skillID);
+        desc = data != null ? data.useDesc : string.Empty;
+        part1 = data != null ? data.compDesc : string.Empty;
+        part2 = data != null ? data.name : string.Empty;
+        part3 = UIUtility.GetLevelText(level);
+        flag = false;
+        part4 = string.Empty;
+        part5 = string.Empty;
+        if (showNext && data != null)
+        {
+            SkillsMan skillMan = UEGlobal.GetSkillMan();
+            SkillExpTypes.SKILL_ESSENCE essence = GetEssence(skillID);
+            SkillExpTypes.SKILL_LEARN learn = skillMan != null && essence != null ? skillMan.GetLearn(essence.learn_id) : null;
+            flag = learn != null && learn.upgradeMoney != null && level < learn.upgradeMoney.Length;
+            if (flag)
+            {
+                part4 = data.useDesc;
+                part5 = data.compDesc;
+            }
+        }
+        part6 = GetIconName((uint)skillID);
+    }
+
+    // the skill's texts (name, descriptions, position) from the UI data
+    static UIDataSkill GetUIData(int skillID)
+    {
+        UIDataMan dataMan = UEGlobal.GetUIDataMan();
+        return dataMan != null ? dataMan.GetData(UIDataType.Skill, skillID) as UIDataSkill : null;
     }
 
     public int GetSkillID()
@@ -115,21 +146,40 @@ public class UESkill
 
     public string GetActName(int processIndex)
     {
-        throw new NotImplementedException();
+        SkillExpTypes.SKILL_PROCESS process = GetProcessByIndex(processIndex);
+        return process != null ? process.GetName() : string.Empty;
     }
 
     public void GetDesc(out string outline, out string terminus, out string name, out string typeName, out string action, out string pos, out bool isPassive, out string mastery)
     {
-        throw new NotImplementedException();
+        UIDataSkill data = GetUIData(mSkillID);
+        outline = data != null ? data.useDesc : string.Empty;
+        terminus = data != null ? data.useDescDetail : string.Empty;
+        name = data != null ? data.name : string.Empty;
+        typeName = data != null ? data.attackType : string.Empty;
+        action = data != null ? data.actionName : string.Empty;
+        pos = data != null ? data.postion : string.Empty;
+        isPassive = !InPositiveClass();
+        mastery = data != null ? data.compDesc : string.Empty;
     }
 
     public bool InPositiveClass()
     {
-        throw new NotImplementedException();
+        // active skills: every kind but the passive one (SkillsMan.IsPassiveSkill)
+        SkillsMan skillMan = UEGlobal.GetSkillMan();
+        return GetEssence() != null && !skillMan.IsPassiveSkill((uint)mSkillID);
     }
 
     public bool ReadyToCast()
     {
-        throw new NotImplementedException();
+        // learned, and its cool-down (if it has one) has run out
+        SkillExpTypes.SKILL_ESSENCE essence = GetEssence();
+        if (essence == null || mBaseLevel <= 0)
+        {
+            return false;
+        }
+        UEHostCoolTime coolTime = UEGlobal.GetCoolTimeMan();
+        UEHostCoolTime.CoolTime ct = coolTime != null ? coolTime.GetCoolTime(essence.cooldown_id) : null;
+        return ct == null || ct.CurTime <= 0;
     }
 }

@@ -2,27 +2,55 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The host's blood (perfusion) skills: the level of each passive skill the server sent and the
+/// spare blood skill points it reports.
+/// </summary>
 public class UESkillBloodMan
 {
+    private Dictionary<int, int> mSkillLevels = new Dictionary<int, int>();
+
+    /// <summary>
+    /// Blood skill points not yet spent, as the server last reported them.
+    /// </summary>
+    public int SpareSkill { get; private set; }
+
     public bool Init()
     {
         // starts with no skills; the server sends the learned ones after entering the world
         return true;
     }
 
+    /// <summary>
+    /// A full resync: the passive skills of the host's skill data (the kind blood skills are).
+    /// </summary>
     public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] a0)
     {
-        throw new NotImplementedException();
+        mSkillLevels.Clear();
+        SkillsMan skillMan = UEGlobal.GetSkillMan();
+        for (int i = 0; a0 != null && i < a0.Length; i++)
+        {
+            if (skillMan != null && skillMan.IsPassiveSkill((uint)a0[i].idSkill))
+            {
+                mSkillLevels[a0[i].idSkill] = a0[i].level;
+            }
+        }
     }
 
     public void InitSpareSkill(int a0)
     {
-        throw new NotImplementedException();
+        SpareSkill = a0;
     }
 
     public void LearnSkillRe(int a0, int a1)
     {
-        throw new NotImplementedException();
+        mSkillLevels[a0] = a1;
+    }
+
+    public int GetSkillLevel(int skillId)
+    {
+        int level;
+        return mSkillLevels.TryGetValue(skillId, out level) ? level : 0;
     }
 
     public void Tick(uint a0)

@@ -4,14 +4,34 @@ using UnityEngine;
 
 public class UESkillLeagueMan
 {
+    // levels of the host's league (passive) skills, by skill id
+    private Dictionary<int, int> mSkillLevels = new Dictionary<int, int>();
+    // league skill items left to hand out, by caste
+    private Dictionary<LEAGUE_CASTES, int> mItemNums = new Dictionary<LEAGUE_CASTES, int>();
+
+    /// <summary>
+    /// The day's league award is still to be taken.
+    /// </summary>
     public bool CanGetLeagueAward()
     {
-        throw new NotImplementedException();
+        return !HasGetLeagueAward;
     }
 
     public void ChangeLeagueSkillItemNum(LEAGUE_CASTES a0, int a1)
     {
-        throw new NotImplementedException();
+        mItemNums[a0] = a1;
+    }
+
+    public int GetLeagueSkillItemNum(LEAGUE_CASTES caste)
+    {
+        int num;
+        return mItemNums.TryGetValue(caste, out num) ? num : 0;
+    }
+
+    public int GetSkillLevel(int skillId)
+    {
+        int level;
+        return mSkillLevels.TryGetValue(skillId, out level) ? level : 0;
     }
 
     public LEAGUE_CASTES GetAwardLeagueCaste;
@@ -24,14 +44,25 @@ public class UESkillLeagueMan
         return true;
     }
 
+    /// <summary>
+    /// A full resync: the passive skills of the host's skill data (the kind league skills are).
+    /// </summary>
     public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] a0)
     {
-        throw new NotImplementedException();
+        mSkillLevels.Clear();
+        SkillsMan skillMan = UEGlobal.GetSkillMan();
+        for (int i = 0; a0 != null && i < a0.Length; i++)
+        {
+            if (skillMan != null && skillMan.IsPassiveSkill((uint)a0[i].idSkill))
+            {
+                mSkillLevels[a0[i].idSkill] = a0[i].level;
+            }
+        }
     }
 
     public void LearnSkillRe(int a0, int a1)
     {
-        throw new NotImplementedException();
+        mSkillLevels[a0] = a1;
     }
 
     public void SetLeagueSkillItemInfo(GNET.Common.Octets a0)

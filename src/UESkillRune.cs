@@ -4,16 +4,48 @@ using UnityEngine;
 
 public class UESkillRune
 {
+    /// <summary>
+    /// The host's rune (active) skills: the level of each learned one and, by skill type (the
+    /// shortcut button less one), the rune skill the host activated on it.
+    /// </summary>
     public class UESkillRuneMan
     {
+        protected Dictionary<int, int> mSkillLevels = new Dictionary<int, int>();
+        protected Dictionary<int, int> mActiveSkills = new Dictionary<int, int>();
+
         public void ActivateRuneSkill(int a0, int a1)
         {
-            throw new NotImplementedException();
+            mActiveSkills[a0] = a1;
         }
 
+        /// <summary>
+        /// A level of 0 forgets the skill; a higher one learns it or sets its level.
+        /// </summary>
         public void LearnSkill(int a0, int a1)
         {
-            throw new NotImplementedException();
+            if (a1 > 0)
+            {
+                mSkillLevels[a0] = a1;
+            }
+            else
+            {
+                mSkillLevels.Remove(a0);
+            }
+        }
+
+        public int GetSkillLevel(int skillId)
+        {
+            int level;
+            return mSkillLevels.TryGetValue(skillId, out level) ? level : 0;
+        }
+
+        /// <summary>
+        /// The rune skill activated on a skill type; 0 when none is.
+        /// </summary>
+        public int GetActiveSkillID(int skillType)
+        {
+            int id;
+            return mActiveSkills.TryGetValue(skillType, out id) ? id : 0;
         }
     }
 }
