@@ -85,6 +85,8 @@ public static class Program
             }
             frame++;
             if (sWaitFrames > 0) sWaitFrames--;
+            // Even fast, a frame waited for pauses a moment so that the network threads can answer.
+            if (sFast && sWaitFrames > 0) Thread.Sleep(1);
             if (!sFast)
             {
                 // Keeps frames at real time so that the network threads can answer.
