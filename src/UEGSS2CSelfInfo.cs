@@ -3,11 +3,17 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 3. Fields are marshalled in the order the handlers use them.
+/// Server-to-client game command 3: who the host is, sent when it enters the world (the role's
+/// id, name, profession, gender and level; UEHostPlayer.Init takes them). Fields are marshalled
+/// in the order the handlers use them.
 /// </summary>
 public class UEGSS2CSelfInfo : UEGSCmd
 {
     public long cid;
+    public Octets name = new Octets();
+    public int prof;
+    public int gender;
+    public int level;
 
     public UEGSS2CSelfInfo() : base(3) { }
 
@@ -15,6 +21,10 @@ public class UEGSS2CSelfInfo : UEGSCmd
     {
         OctetsStreamLE os = base.Marshal();
         os.marshal(cid);
+        os.marshal(name);
+        os.marshal(prof);
+        os.marshal(gender);
+        os.marshal(level);
         return os;
     }
 
@@ -22,5 +32,9 @@ public class UEGSS2CSelfInfo : UEGSCmd
     {
         base.UnMarshal(os);
         cid = os.unmarshal_long();
+        name = os.unmarshal_Octets();
+        prof = os.unmarshal_int();
+        gender = os.unmarshal_int();
+        level = os.unmarshal_int();
     }
 }

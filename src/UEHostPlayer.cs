@@ -215,14 +215,24 @@ public class UEHostPlayer : UEPlayer
     public bool InFreePVP;
     public bool InQTEState;
     public bool InSanctuary;
+    /// <summary>
+    /// Who the host is, as the server sent it on entering the world.
+    /// </summary>
     public void Init(UEGSS2CSelfInfo a0)
     {
         CID = a0.cid;
+        Name = UEDataUtil.UnmarshalString(a0.name);
+        Profession = a0.prof;
+        Gender = a0.gender;
+        Level = a0.level;
     }
 
+    /// <summary>
+    /// The host walks a found path on its own (the joystick moves it straight, not on a path).
+    /// </summary>
     public bool IsAutoMoving()
     {
-        throw new NotImplementedException();
+        return IsPathMoving();
     }
 
     public bool IsAutoTracing()
@@ -263,11 +273,6 @@ public class UEHostPlayer : UEPlayer
     public bool IsPathMoving()
     {
         return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.PATH_MOVING);
-    }
-
-    public bool IsResReady(BelraVex.UEMODEL_TYPE a0)
-    {
-        throw new NotImplementedException();
     }
 
     public bool IsTracingMine()
@@ -311,9 +316,18 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The loading screen closed over the world: the host stands in it (a transfer has ended),
+    /// and the dungeon hears of it.
+    /// </summary>
     public void OnEnterWorld()
     {
-        throw new NotImplementedException();
+        mTransporting = false;
+        UEDungeon dungeon = UEGlobal.GetDungeon();
+        if (dungeon != null)
+        {
+            dungeon.OnEnterWorld();
+        }
     }
 
     public void OnGSCmdStopSkill(UEGSS2CStopSkill a0)

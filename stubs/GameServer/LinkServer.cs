@@ -387,8 +387,8 @@ namespace GameServer
             Send(session, re);
         }
 
-        // the host enters the world: SelfInfo carries its id (the client's wait for the world
-        // ends with it)
+        // the host enters the world: SelfInfo carries who it is (id, name, profession, gender,
+        // level; the client's wait for the world ends with it)
         private void OnEnterWorld(Session session, Link link, EnterWorld p)
         {
             if (link.roleId == 0 || p.roleid != link.roleId)
@@ -396,9 +396,18 @@ namespace GameServer
                 Log("EnterWorld of role " + p.roleid + " not selected, ignored");
                 return;
             }
-            Log("role " + link.roleId + " enters the world");
+            NetRoleInfo role = mRoles.GetRole(link.account, link.roleId);
+            if (role == null)
+                return;
+            Log("role " + role.id + " enters the world");
+            UEGSS2CSelfInfo self = new UEGSS2CSelfInfo();
+            self.cid = role.id;
+            self.name = new Octets(role.name);
+            self.prof = role.prof;
+            self.gender = role.gender;
+            self.level = role.level;
             LineData data = new LineData();
-            data.command_data = new UEGSS2CSelfInfo { cid = link.roleId }.Marshal();
+            data.command_data = self.Marshal();
             Send(session, data);
         }
 
