@@ -1,19 +1,29 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using BelraVex;
+using GameServer;
 using GNET;
 using GNET.Common;
+using GNET.Rpcdata;
 using Xunit;
 
-// The start (UEMainFrame on "MainFramework") run by the stand-in engine up to the login screen.
+// The start (UEMainFrame on "MainFramework") run by the stand-in engine, and the login against the
+// game-server stand-in run in this process on a free loopback port: GLinkClient, UESession and
+// UEPrtclLogin from the challenge to the main screen and back.
 public class LoginTests : IDisposable
 {
     const float kFrame = 1f / 30f;
 
     readonly string mData;
     readonly RES_LOAD_TYPE mLoadType;
+    readonly UEServerInfo mSelectInfo;
+    readonly List<NetRoleInfo> mRoleInfos;
     GameObject mMain;
+    LinkServer mServer;
+    int mPort;
 
     public LoginTests()
     {
@@ -28,17 +38,47 @@ public class LoginTests : IDisposable
         // The settings path is fixed once a process; earlier tests used other data folders.
         UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
         mLoadType = UEPlatform.Platform.CurResLoadType;
+        // The login stage outlives a game object: its server choice and role list are put back.
+        mSelectInfo = UELogin.Get().ServerListMan.SelectInfo;
+        mRoleInfos = new List<NetRoleInfo>(UELogin.Get().GetRoleInfos());
     }
 
     public void Dispose()
     {
+        // Closing the session closes every GNET link of the process, the server's too.
+        UESession sess = UEGlobal.GetSession();
+        if (mServer != null && sess != null) sess.Close();
+        if (mServer != null) mServer.Stop();
         if (mMain != null) UnityEngine.Object.Destroy(mMain);
+        EngineLoop.RunFrame(kFrame);
         UIManager.Instance.CloseAllDialogBut(null);
         EngineLoop.RunFrame(kFrame);
         // The start set up the resource manager; other tests load without it.
         BelraVexRoot.Release();
         UEPlatform.Platform.CurResLoadType = mLoadType;
+        UELogin.Get().ServerListMan.SelectInfo = mSelectInfo;
+        UELogin.Get().ClearRoleInfo();
+        foreach (NetRoleInfo role in mRoleInfos) UELogin.Get().AddRole(role, true);
         try { Directory.Delete(mData, true); } catch (IOException) { }
+    }
+
+    // Runs frames, giving the network threads time, until the condition holds (false after 10 s).
+    static bool RunUntil(Func<bool> done)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(10);
+        while (DateTime.UtcNow < end)
+        {
+            EngineLoop.RunFrame(kFrame);
+            if (done()) return true;
+            Thread.Sleep(2);
+        }
+        return false;
+    }
+
+    static T Shown<T>() where T : DlgPanel
+    {
+        T dlg = UIManager.Instance.GetDialog<T>();
+        return dlg != null && dlg.IsShow() ? dlg : null;
     }
 
     DlgLogin StartToLogin()
@@ -48,10 +88,56 @@ public class LoginTests : IDisposable
         for (int i = 0; i < 600; i++)
         {
             EngineLoop.RunFrame(kFrame);
-            DlgLogin dlg = UIManager.Instance.GetDialog<DlgLogin>();
-            if (dlg != null && dlg.IsShow()) return dlg;
+            DlgLogin dlg = Shown<DlgLogin>();
+            if (dlg != null) return dlg;
         }
         return null;
+    }
+
+    // The stand-in on a free port; accounts null lets every account in.
+    void StartServer(Dictionary<string, string> accounts = null)
+    {
+        mServer = new LinkServer(0, accounts);
+        mServer.Log = s => { };
+        mPort = mServer.Start();
+    }
+
+    // Start and pick the server: a first start has no server saved, so the list is open, and
+    // closing it picks the first server of the zone shown (the shipped list's only one, here
+    // pointed at the stand-in's port).
+    DlgLogin StartAndPickServer()
+    {
+        DlgLogin dlg = StartToLogin();
+        Assert.NotNull(dlg);
+        DlgServerSelect servers = Shown<DlgServerSelect>();
+        Assert.NotNull(servers);
+        servers.CloseButton.SimulateClick();
+        UEServerInfo server = UEGlobal.GetServerListMan().SelectInfo;
+        Assert.NotNull(server);
+        Assert.Equal("127.0.0.1", server.ServerAddress);
+        server.SetPorts(mPort.ToString());
+        return dlg;
+    }
+
+    void Login(string account, string password)
+    {
+        DlgLogin dlg = StartAndPickServer();
+        dlg._account.value = account;
+        dlg._password.value = password;
+        dlg._loginButton.SimulateClick();
+    }
+
+    // Logs in to the role list of an account holding one role, and enters the world with it.
+    NetRoleInfo EnterWorld()
+    {
+        StartServer();
+        NetRoleInfo role = mServer.Roles.Create("ann", "Mira", 1, 3, LinkServer.START_WORLD);
+        role.level = 7;
+        Login("ann", "pw");
+        Assert.True(RunUntil(() => Shown<DlgSelectRole>() != null));
+        Shown<DlgSelectRole>()._enterGame.SimulateClick();
+        Assert.True(RunUntil(() => Shown<DlgMain>() != null && UEGlobal.GetHostPlayer() != null && UEGlobal.GetHostPlayer().Name.Length > 0));
+        return role;
     }
 
     [Fact]
@@ -65,8 +151,8 @@ public class LoginTests : IDisposable
     [Fact]
     public void EmptyPasswordIsRefusedWithAMessageAndNoConnection()
     {
-        DlgLogin dlg = StartToLogin();
-        Assert.NotNull(dlg);
+        StartServer();
+        DlgLogin dlg = StartAndPickServer();
         Assert.False(UEGlobal.IsUseChannelSDK());
         UESession sess = UEGlobal.GetSession();
         Octets account = sess.AccountName;
@@ -87,5 +173,80 @@ public class LoginTests : IDisposable
         Assert.Same(account, sess.AccountName);
         Assert.Equal(GLinkClient.LinkState.CLOSED, sess.NetManager.linkState);
         Assert.True(dlg.IsShow());
+    }
+
+    [Fact]
+    public void LoginShowsTheAccountsRoles()
+    {
+        StartServer();
+        mServer.Roles.Create("ann", "Mira", 1, 3, LinkServer.START_WORLD);
+        Login("ann", "pw");
+
+        Assert.True(RunUntil(() => Shown<DlgSelectRole>() != null));
+        Assert.Equal(GLinkClient.LinkState.KEEPING, UEGlobal.GetSession().NetManager.linkState);
+        Assert.Equal("ann", UEGlobal.GetSession().AccountName.getString());
+        Assert.Equal("Mira", Shown<DlgSelectRole>()._roleName.text);
+        Assert.Null(Shown<DlgLogin>());
+    }
+
+    [Fact]
+    public void WrongPasswordIsRefusedByTheServer()
+    {
+        StartServer(new Dictionary<string, string> { { "ann", "secret" } });
+        Login("ann", "guess");
+
+        Assert.True(RunUntil(() => Shown<DlgFailedToLogin>() != null));
+        Assert.Null(Shown<DlgSelectRole>());
+        Assert.Null(Shown<DlgCreateRole>());
+    }
+
+    [Fact]
+    public void AnAccountWithoutRolesCreatesOneAndItIsSelected()
+    {
+        StartServer();
+        Login("bob", "pw");
+        Assert.True(RunUntil(() => Shown<DlgCreateRole>() != null));
+
+        DlgCreateRole create = Shown<DlgCreateRole>();
+        create._nameInput.value = "Hero";
+        create._createBtn.SimulateClick();
+        Assert.True(RunUntil(() => UEGlobal.GetGameRun().SelRoleInfo != null));
+
+        NetRoleInfo role = Assert.Single(mServer.Roles.GetRoles("bob"));
+        Assert.Equal("Hero", role.name.getString());
+        Assert.Equal(create.CurProf, role.prof);
+        Assert.NotNull(UELogin.Get().GetRoleInfo(role.id));
+        Assert.Equal(role.id, UEGlobal.GetGameRun().SelRoleInfo.id);
+    }
+
+    [Fact]
+    public void SelectedRoleEntersTheWorldAsTheServerSays()
+    {
+        NetRoleInfo role = EnterWorld();
+
+        Assert.Equal(UEMainFrame.CLIENT_STATE.GAMEGAME, UEMainFrame.Get().ClientState);
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Assert.Equal(role.id, host.CID);
+        Assert.Equal("Mira", host.Name);
+        Assert.Equal(7, host.Level);
+        Assert.Equal(3, host.Profession);
+        Assert.Null(Shown<DlgSelectRole>());
+    }
+
+    [Fact]
+    public void LogoutGoesBackToTheRolesAndThenToTheLoginScreen()
+    {
+        NetRoleInfo role = EnterWorld();
+
+        UEMainFrame.Get().LogoutGame(UEMainFrame.LOGOUT_TYPE.RESELROLE);
+        Assert.True(RunUntil(() => Shown<DlgSelectRole>() != null && UELogin.Get().GetRoleInfo(role.id) != null));
+        Assert.Null(Shown<DlgMain>());
+        Assert.Null(UEGlobal.GetHostPlayer());
+        Assert.Equal(UEMainFrame.CLIENT_STATE.GAMELOGIN, UEMainFrame.Get().ClientState);
+
+        UEMainFrame.Get().LogoutGame(UEMainFrame.LOGOUT_TYPE.BACKLOGIN);
+        Assert.True(RunUntil(() => Shown<DlgLogin>() != null));
+        Assert.Null(Shown<DlgSelectRole>());
+        Assert.Equal(GLinkClient.LinkState.CLOSED, UEGlobal.GetSession().NetManager.linkState);
     }
 }
