@@ -192,9 +192,32 @@ public class UEHostPackSet
         pack2.PutItem(slot2, item1);
     }
 
+    /// <summary>
+    /// Whether the bag has needNum free slots, the equipment pack hostNum and the servants' pack
+    /// guildNum; showNotify tells the host when not.
+    /// </summary>
     public bool CheckPackRoom(int needNum, int hostNum = 0, int guildNum = 0, bool showNotify = false)
     {
-        throw new NotImplementedException();
+        if (!HasRoom(IVTR_TYPE.IVTR_NORMAL_PACK, needNum) || !HasRoom(IVTR_TYPE.IVTR_EQUIP_PACK, hostNum)
+            || !HasRoom(IVTR_TYPE.IVTR_MINION_PACK, guildNum))
+        {
+            if (showNotify)
+            {
+                UEGlobal.ShowNotify(UEGlobal.GetString("HOST_PACK_FULL"), DlgTipMan.MessageType.ERROR);
+            }
+            return false;
+        }
+        return true;
+    }
+
+    private bool HasRoom(IVTR_TYPE type, int num)
+    {
+        if (num <= 0)
+        {
+            return true;
+        }
+        UEInventory pack = GetPack(type);
+        return pack != null && pack.GetSize() - pack.GetNonEmptySlotNum() >= num;
     }
 
     public void ArrangeInventory(IVTR_TYPE type)

@@ -158,9 +158,12 @@ public class UEHostPlayer : UEPlayer
         return null;
     }
 
+    // the emoticon set the host's chat lines use; the first set, as no choice of another is kept
+    private byte mCurEmotionSet = 0;
+
     public byte GetCurEmotionSet()
     {
-        throw new NotImplementedException();
+        return mCurEmotionSet;
     }
 
     public sbyte GetCurPKMask()

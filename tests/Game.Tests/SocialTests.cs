@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using UnityEngine;
+using BelraVex;
+using GNET;
+using GNET.Common;
+using GNET.IO;
+using GNET.Rpcdata;
+using Xunit;
+
+// The social jobs (chat, mail, friends, team, league, auction) with the game started as the player
+// starts it, its session linked to a listener of the test and the host in the world (as SelectRole_Re
+// puts it there). What the client sends is read off the link; the server's replies go back over it
+// and through the session's own handlers.
+public class SocialTests : IDisposable
+{
+    const float kFrame = 1f / 30f;
+    const long kHostId = 8192;
+
+    // the link server's side: keeps what arrives, sends what the test gives it
+    private class Listener : Manager
+    {
+        public readonly BlockingCollection<Protocol> Received = new BlockingCollection<Protocol>();
+        public Session Link;
+
+        public Listener()
+        {
+            HostName = "127.0.0.1";
+            Port = 0;
+        }
+
+        protected override void OnAddSession(Session session) { Link = session; }
+        protected override void OnDelSession(Session session) { }
+        protected override void OnAbortSession(Session session) { }
+        public override void OnRecvProtocol(Session session, Protocol protocol) { Received.Add(protocol); }
+        public override string Identification() { return "listener"; }
+    }
+
+    readonly string mData;
+    readonly RES_LOAD_TYPE mLoadType;
+    readonly Listener mServer = new Listener();
+    AcceptIO mAcceptor;
+    GameObject mMain;
+
+    public SocialTests()
+    {
+        string root = AppContext.BaseDirectory;
+        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        Assert.NotNull(root);
+        mData = Path.Combine(Path.GetTempPath(), "SocialTests", Guid.NewGuid().ToString("N"));
+        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
+        Directory.CreateDirectory(mData);
+        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
+        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
+        mLoadType = UEPlatform.Platform.CurResLoadType;
+        EnterWorld();
+    }
+
+    public void Dispose()
+    {
+        UESession sess = UEGlobal.GetSession();
+        if (sess != null)
+        {
+            sess.Close();
+            for (int i = 0; i < 200 && sess.NetManager.linkState != GLinkClient.LinkState.CLOSED; i++) System.Threading.Thread.Sleep(10);
+        }
+        if (mAcceptor != null) mAcceptor.Stop();
+        if (mMain != null) UnityEngine.Object.Destroy(mMain);
+        // the main screen first, so that closing the others does not bring it back
+        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+        if (main != null) main.Close();
+        // the loading screen's close lets the host into the world, which throws while unwritten
+        DlgLoading loading = UIManager.Instance.GetDialog<DlgLoading>();
+        try { if (loading != null) loading.Close(); } catch (NotImplementedException) { }
+        UIManager.Instance.CloseAllDialogBut(null);
+        EngineLoop.RunFrame(kFrame);
+        BelraVexRoot.Release();
+        UEPlatform.Platform.CurResLoadType = mLoadType;
+        try { Directory.Delete(mData, true); } catch (IOException) { }
+    }
+
+    void Frames(int n)
+    {
+        for (int i = 0; i < n; i++) EngineLoop.RunFrame(kFrame);
+    }
+
+    // start up to the login screen, open the session to the listener (the selected server's port
+    // is the listener's), then the selected role enters the world as SelectRole_Re makes it
+    void EnterWorld()
+    {
+        mMain = new GameObject("MainFramework");
+        mMain.AddComponent<UEMainFrame>();
+        for (int i = 0; i < 600 && (UIManager.Instance.GetDialog<DlgLogin>() == null || !UIManager.Instance.GetDialog<DlgLogin>().IsShow()); i++) Frames(1);
+        // the shipped list's local server, picked as the server list picks it
+        UEServerMan servers = UEGlobal.GetServerListMan();
+        int zone = 0, index = 0;
+        Assert.True(servers.GetServerInfoIndex(servers.GetServerInfoByClusterID(1, false), ref zone, ref index));
+        servers.SetSelectID(zone, index);
+        Assert.NotNull(servers.GetSelectServer());
+
+        mAcceptor = Protocol.Server(mServer);
+        PollIO.Init();
+        servers.GetSelectServer().SetPorts(mAcceptor.LocalPort.ToString());
+        UESession sess = UEGlobal.GetSession();
+        Assert.True(sess.Open());
+        for (int i = 0; i < 200 && (mServer.Link == null || !sess.Connected); i++) System.Threading.Thread.Sleep(10);
+        Assert.True(sess.Connected);
+        // the login's challenge timer, stopped as the login answers stop it
+        sess.DoOvertimeCheck(false, 0, 0);
+
+        NetRoleInfo role = new NetRoleInfo();
+        role.id = kHostId;
+        role.name = new Octets("Host");
+        role.level = 30;
+        UEGlobal.GetGameRun().SelRoleInfo = role;
+        sess.CharacterID = kHostId;
+        UEMainFrame.Get().StartGame(1, Vector3.zero);
+        for (int i = 0; i < 60 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
+        Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
+        // the loading screen goes once the world is there
+        DlgLoading loading = UIManager.Instance.GetDialog<DlgLoading>();
+        for (int i = 0; i < 60 && loading != null && !loading.IsClosed(); i++) Frames(1);
+        Assert.IsType<EnterWorld>(Take<Protocol>(p => p is EnterWorld));
+    }
+
+    // the next protocol the client sent that matches
+    T Take<T>(Func<Protocol, bool> match = null) where T : Protocol
+    {
+        Protocol p;
+        while (mServer.Received.TryTake(out p, 3000))
+        {
+            if (p is T && (match == null || match(p))) return (T)p;
+        }
+        Assert.Fail("the client sent no " + typeof(T).Name);
+        return null;
+    }
+
+    // the next game command the client sent, read back as the server reads it
+    OctetsStreamLE TakeCmd(ushort id)
+    {
+        LineData data = Take<LineData>(p => p is LineData l && l.command_data.size() >= 2
+            && (l.command_data.buffer[0] | (l.command_data.buffer[1] << 8)) == id);
+        return new OctetsStreamLE(data.command_data);
+    }
+
+    bool NothingSent<T>() where T : Protocol
+    {
+        Frames(2);
+        Protocol p;
+        while (mServer.Received.TryTake(out p, 200))
+        {
+            if (p is T) return false;
+        }
+        return true;
+    }
+
+    // the server's reply: over the link, then handled as the frames run
+    void Reply(Protocol p)
+    {
+        Assert.True(mServer.Send(mServer.Link, p));
+        for (int i = 0; i < 50; i++)
+        {
+            System.Threading.Thread.Sleep(10);
+            Frames(1);
+        }
+    }
+
+    [Fact]
+    public void WorldChatGoesOutAndTheServersLineShowsInTheChat()
+    {
+        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+        DlgChatMain chat = UIManager.Instance.OpenDialog<DlgChatMain>(false);
+        chat.SelectUserChannel((int)UENetDef.ChatChannel.WORLD);
+        chat._input.value = "hello all";
+        chat._sendBtn.SimulateClick();
+        PublicChat sent = Take<PublicChat>();
+        Assert.Equal((byte)UENetDef.ChatChannel.WORLD, sent.channel);
+        Assert.Equal(kHostId, sent.roleid);
+
+        WorldChat line = new WorldChat();
+        line.channel = (byte)UENetDef.ChatChannel.WORLD;
+        line.roleid = 9001;
+        line.name = new Octets("Other");
+        line.msg = new Octets("good day");
+        Reply(line);
+        Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
+    }
+}
