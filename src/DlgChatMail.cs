@@ -19,6 +19,12 @@ public class DlgChatMail : DlgPanel
     {
         base.OnShow();
         UpdateView();
+        // the list shown is the one kept; the server's fresh one follows (GetMailList_Re)
+        UEMailMan mailMan = UEGlobal.GetMailMan();
+        if (mailMan != null)
+        {
+            mailMan.RequestMailList();
+        }
     }
 
     public void UpdateView()
@@ -28,9 +34,34 @@ public class DlgChatMail : DlgPanel
         mMails = mails != null ? new List<MailHeader>(mails) : new List<MailHeader>();
         if (_mailList != null)
         {
-            _mailList.Init(mMails.Count, OnCreateMailCell, null);
+            _mailList.Init(mMails.Count, OnCreateMailCell, OnSelectMailCell);
             _mailList.UpdateView();
         }
+    }
+
+    /// <summary>
+    /// Reading a mail: its body is asked for (the one kept shows at once).
+    /// </summary>
+    public void ReadMail(int index)
+    {
+        UEMailMan mailMan = UEGlobal.GetMailMan();
+        if (mailMan == null || index < 0 || index >= mMails.Count)
+        {
+            return;
+        }
+        int id = mMails[index].id;
+        Mail kept = mailMan.GetMailDetail(id);
+        if (kept != null)
+        {
+            mailMan.AddMailDetail(kept);
+            return;
+        }
+        mailMan.RequestMail(id);
+    }
+
+    private void OnSelectMailCell(DlgGridCell cell, int index)
+    {
+        ReadMail(index);
     }
 
     private void OnCreateMailCell(DlgGridCell cell, int index)

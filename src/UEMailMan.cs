@@ -52,6 +52,17 @@ public class UEMailMan
         {
             mMailDetails.Remove(gone[i]);
         }
+        RefreshMailDialog();
+    }
+
+    // the open mail list shows the headers kept
+    private static void RefreshMailDialog()
+    {
+        DlgChatMail dlg = UEGlobal.GetUIMan().GetDialog<DlgChatMail>();
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.UpdateView();
+        }
     }
 
     /// <summary>A mail's body arrived: it is kept and its header marked read.</summary>
@@ -67,6 +78,13 @@ public class UEMailMan
         {
             header.attribute |= MAIL_ATTR_READ;
         }
+        // the mail read shows in the mail dialog
+        DlgSystemMail dlg = UEGlobal.GetUIMan().OpenDialog<DlgSystemMail>(false);
+        if (dlg != null)
+        {
+            dlg.SetMail(mail);
+        }
+        RefreshMailDialog();
     }
 
     public Mail GetMailDetail(int mailId)
@@ -79,6 +97,7 @@ public class UEMailMan
     {
         mMailList.RemoveAll(h => h.id == mailId);
         mMailDetails.Remove(mailId);
+        RefreshMailDialog();
     }
 
     /// <summary>Number of mails not read yet.</summary>
@@ -106,6 +125,38 @@ public class UEMailMan
         GNET.GetMailList cm = new GNET.GetMailList();
         cm.roleid = session.CharacterID;
         cm.uclient_sid = 0;
+        session.SendNetData(cm);
+    }
+
+    /// <summary>Asks the server for the body of a mail (GetMail_Re answers).</summary>
+    public void RequestMail(int mailId)
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null)
+        {
+            return;
+        }
+        GNET.GetMail cm = new GNET.GetMail();
+        cm.roleid = session.CharacterID;
+        cm.uclient_sid = 0;
+        cm.mail_id = (ushort)mailId;
+        session.SendNetData(cm);
+    }
+
+    /// <summary>Takes the attachment of a mail into the packs (GetMailAttach_Re answers).</summary>
+    public void RequestMailAttach(int mailId)
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null)
+        {
+            return;
+        }
+        GNET.GetMailAttach cm = new GNET.GetMailAttach();
+        cm.roleid = session.CharacterID;
+        cm.uclient_sid = 0;
+        cm.mail_id = (ushort)mailId;
+        cm.vdata = new VitalRoleData();
+        cm.vdata.roleid = session.CharacterID;
         session.SendNetData(cm);
     }
 

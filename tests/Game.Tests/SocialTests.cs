@@ -186,4 +186,49 @@ public class SocialTests : IDisposable
         Reply(line);
         Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
     }
+
+    [Fact]
+    public void MailListReadAndAttachmentTaken()
+    {
+        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+        main.MailBtn.SimulateClick();
+        DlgChatMail list = UIManager.Instance.GetDialog<DlgChatMail>();
+        Assert.True(list.IsShow());
+        Assert.Equal(kHostId, Take<GetMailList>().roleid);
+
+        GetMailList_Re re = new GetMailList_Re();
+        re.roleid = kHostId;
+        re.mail_list = new RpcDataVector<MailHeader>();
+        MailHeader header = new MailHeader();
+        header.id = 7;
+        header.sender = 9001;
+        header.sender_name = new Octets("Other");
+        header.title = new Octets("gift");
+        re.mail_list.Add(header);
+        Reply(re);
+        Assert.Single(list.GetMails());
+        Assert.Equal(1, UEGlobal.GetMailMan().GetNewMailNum());
+
+        list.ReadMail(0);
+        Assert.Equal((ushort)7, Take<GetMail>().mail_id);
+        GetMail_Re body = new GetMail_Re();
+        body.roleid = kHostId;
+        body.mail = new Mail();
+        body.mail.mail_id = 7;
+        body.mail.sender_name = new Octets("Other");
+        body.mail.title = new Octets("gift");
+        body.mail.content = new Octets("for you");
+        body.mail.attachment = new Octets(new byte[] { 1, 2 });
+        Reply(body);
+        DlgSystemMail read = UIManager.Instance.GetDialog<DlgSystemMail>();
+        Assert.Equal("for you", read._contentLabel.text);
+        Assert.Equal(0, UEGlobal.GetMailMan().GetNewMailNum());
+
+        read._getAttachBtn.SimulateClick();
+        Assert.Equal((ushort)7, Take<GetMailAttach>().mail_id);
+        GetMailAttach_Re taken = new GetMailAttach_Re();
+        taken.mail_id = 7;
+        Reply(taken);
+        Assert.Null(UIManager.Instance.GetDialog<DlgSystemMail>());
+    }
 }
