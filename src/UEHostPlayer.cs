@@ -173,12 +173,13 @@ public class UEHostPlayer : UEPlayer
 
     public UELeague GetLeague()
     {
-        throw new NotImplementedException();
+        return mLeague;
     }
 
+    /// <summary>The host's league id; 0 for none.</summary>
     public int GetLeagueID()
     {
-        throw new NotImplementedException();
+        return mLeague != null ? (int)mLeague.GetId() : 0;
     }
 
     public float GetMoveSpeed()

@@ -185,9 +185,12 @@ public class UEPlayer : UEObject
         throw new NotImplementedException();
     }
 
+    // the league the player belongs to; null for none
+    protected UELeague mLeague;
+
     public virtual void SetLeague(UELeague league)
     {
-        throw new NotImplementedException();
+        mLeague = league;
     }
 
     public virtual void UpdateHeadTeamFlag()

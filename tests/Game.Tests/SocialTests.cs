@@ -166,6 +166,17 @@ public class SocialTests : IDisposable
         }
     }
 
+    // the notice an action shows (the tip dialog opened afresh for it)
+    string Notice(Action act)
+    {
+        DlgTipMan tips = UIManager.Instance.GetDialog<DlgTipMan>();
+        if (tips != null) tips.Close();
+        UIManager.Instance.Tick();
+        act();
+        tips = UIManager.Instance.GetDialog<DlgTipMan>();
+        return tips != null && tips.GetCurTip() != null ? tips.GetCurTip().Text : null;
+    }
+
     [Fact]
     public void WorldChatGoesOutAndTheServersLineShowsInTheChat()
     {
@@ -230,5 +241,82 @@ public class SocialTests : IDisposable
         taken.mail_id = 7;
         Reply(taken);
         Assert.Null(UIManager.Instance.GetDialog<DlgSystemMail>());
+    }
+
+    [Fact]
+    public void ChatMasksBadWordsAndKeepsTheWorldCooldown()
+    {
+        UEGlobal.GetGame().LstBadWords.Add("darn");
+        UEClientSpecialConf conf = UEGlobal.GetClientSpecialConf();
+        int cd = conf.LoginWorldChatCdTime, min = conf.ChatCDPlayerLevelMin, max = conf.ChatCDPlayerLevelMax;
+        try
+        {
+            conf.LoginWorldChatCdTime = 0;
+            conf.ChatCDPlayerLevelMin = 0;
+            conf.ChatCDPlayerLevelMax = 0;
+            UEChatMan chat = UEGlobal.GetChatMan();
+            Assert.True(chat.SendMsg("oh darn it", UENetDef.ChatChannel.WORLD));
+            Assert.Equal("oh **** it", UEDataUtil.UnmarshalString(Take<PublicChat>().msg));
+
+            // with a cooldown, a second world line within it is refused with the seconds left
+            conf.LoginWorldChatCdTime = 30;
+            string notice = Notice(() => Assert.False(chat.SendMsg("again", UENetDef.ChatChannel.WORLD)));
+            Assert.Equal(string.Format(UEGlobal.GetString("CHAT_TOO_EARLY"), chat.GetSendLeftTime()), notice);
+            Assert.True(NothingSent<PublicChat>());
+
+            // no team: the team channel is closed; the league channel too
+            Assert.False(chat.SendMsg("team?", UENetDef.ChatChannel.TEAM));
+            Assert.False(chat.SendMsg("league?", UENetDef.ChatChannel.LEAGUE));
+            Assert.True(NothingSent<PublicChat>());
+        }
+        finally
+        {
+            conf.LoginWorldChatCdTime = cd;
+            conf.ChatCDPlayerLevelMin = min;
+            conf.ChatCDPlayerLevelMax = max;
+        }
+    }
+
+    [Fact]
+    public void FriendAddedThenPrivateTalk()
+    {
+        UEC2SDlv.AddFriend(9001L);
+        GNET.AddFriend ask = Take<GNET.AddFriend>();
+        Assert.Equal(kHostId, ask.src_roleid);
+        Assert.Equal(9001L, ask.dst_roleid);
+
+        // the server refuses (a full list): nobody is added
+        AddFriend_Re refused = new AddFriend_Re();
+        refused.retcode = (int)NET_ERROR.NETERR_FAIL;
+        refused.friendinfo = new FriendInfo();
+        refused.friendinfo.roleid = 9001;
+        Reply(refused);
+        Assert.False(UEGlobal.GetFriendMan().isFriend(9001));
+
+        AddFriend_Re re = new AddFriend_Re();
+        re.src_roleid = kHostId;
+        re.friendinfo = new FriendInfo();
+        re.friendinfo.roleid = 9001;
+        re.friendinfo.name = new Octets("Other");
+        Reply(re);
+        Assert.True(UEGlobal.GetFriendMan().isFriend(9001));
+
+        // the friend list of the main screen's friend button shows them
+        UIManager.Instance.GetDialog<DlgMain>().FriendBtn.SimulateClick();
+        DlgChatFriend friends = UIManager.Instance.GetDialog<DlgChatFriend>();
+        Assert.Contains(friends.GetFriends(), f => f.id == 9001 && f.name == "Other");
+
+        // a friend already: asking again sends nothing
+        Assert.Equal(UEGlobal.GetString("FIREND_ADD_ALREADY"), Notice(() => UEC2SDlv.AddFriend(9001L)));
+        Assert.True(NothingSent<GNET.AddFriend>());
+
+        // their private line lands in the talk with them
+        PrivateChat line = new PrivateChat();
+        line.src_roleid = 9001;
+        line.dst_roleid = kHostId;
+        line.src_name = new Octets("Other");
+        line.msg = new Octets("hi friend");
+        Reply(line);
+        Assert.True(UEGlobal.GetChatMan().GetTempNewMsgNum() > 0 || UEGlobal.GetChatMan().GetFriendMsgs(9001).Count > 0);
     }
 }
