@@ -191,9 +191,12 @@ public class UEHostPlayer : UEPlayer
         return null;
     }
 
+    // the emoticon set the host's chat lines use; the first set, as no choice of another is kept
+    private byte mCurEmotionSet = 0;
+
     public byte GetCurEmotionSet()
     {
-        throw new NotImplementedException();
+        return mCurEmotionSet;
     }
 
     public sbyte GetCurPKMask()
@@ -203,12 +206,13 @@ public class UEHostPlayer : UEPlayer
 
     public UELeague GetLeague()
     {
-        throw new NotImplementedException();
+        return mLeague;
     }
 
+    /// <summary>The host's league id; 0 for none.</summary>
     public int GetLeagueID()
     {
-        throw new NotImplementedException();
+        return mLeague != null ? (int)mLeague.GetId() : 0;
     }
 
     public float GetMoveSpeed()
