@@ -3,39 +3,124 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgHomeInfo: the members the code calls on it.
+/// The home tab of the host's page: the host's house, its maintenance, the board message that
+/// visitors read and who may visit. Opening it asks the server for the board, the maintenance and
+/// the visit settings; their replies (UEPrtclHomeLand) fill it.
 /// </summary>
 public class DlgHomeInfo : DlgPanel
 {
+    // saves the board message typed in _boardInput
     public DlgButton msgBtn;
+    public UIInput _boardInput;
+    public UILabel _boardLabel;
+    public UILabel _houseLabel;
+    public UILabel _maintainMoneyLabel;
+    public UILabel _maintainTimeLabel;
 
-    public void OnUpdateMsgReceive(object resp)
+    public override void OnInit()
     {
-        throw new NotImplementedException();
+        base.OnInit();
+        if (msgBtn != null)
+        {
+            msgBtn.SetOnClickCallback(OnMsgBtnClick);
+        }
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UpdateHostHomeInfo();
+        long hostId = UEGlobal.GetHostPlayerID();
+        UEC2SDlv.QueryHomeBoard(hostId, hostId);
+        UEC2SDlv.QueryHomeAccessControl();
+        if (UEGlobal.GetHomelandMan() != null && UEGlobal.GetHomelandMan().GetHostHomeInfo() != null)
+        {
+            UEC2SDlv.RequestMainTainInfo();
+        }
+    }
+
+    private void OnMsgBtnClick()
+    {
+        string text = _boardInput != null ? _boardInput.value : string.Empty;
+        UEC2SDlv.UpdateHomeBoard(UEGlobal.GetHostPlayerID(), text);
+    }
+
+    /// <summary>The board message was saved (resp null: the reply was not the expected one).</summary>
+    public void OnUpdateMsgReceive(GNET.HomeAnnouncementUpdate_Re resp)
+    {
+        if (resp == null)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("HOME_BOARD_UPDATE_FAIL"), DlgTipMan.MessageType.ERROR);
+            return;
+        }
+        UEGlobal.ShowNotify(UEGlobal.GetString("HOME_BOARD_UPDATE_SUCCESS"), DlgTipMan.MessageType.SPECIAL);
+        long hostId = UEGlobal.GetHostPlayerID();
+        UEC2SDlv.QueryHomeBoard(hostId, hostId);
     }
 
     public void OnQueryMsgReceive(GNET.HomeAnnouncementQuery_Re resp)
     {
-        throw new NotImplementedException();
+        if (_boardLabel != null)
+        {
+            _boardLabel.text = resp.data != null ? UEDataUtil.UnmarshalString(resp.data) : string.Empty;
+        }
     }
 
-    public void OnVisitSettingMsgReceive(object resp)
+    public void OnVisitSettingMsgReceive(GNET.HomeAccessUpdate_Re resp)
     {
-        throw new NotImplementedException();
+        if (resp.retcode == (int)GNET.NET_ERROR.ERROR_SUCCESS)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("HOME_ACCESS_UPDATE_SUCCESS"), DlgTipMan.MessageType.SPECIAL);
+        }
+        else
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetNetErrorMsg((GNET.NET_ERROR)resp.retcode), DlgTipMan.MessageType.ERROR);
+        }
     }
 
-    public void OnMainTainInfoUpdate(object resp)
+    /// <summary>The maintenance: the money paid each time and the time it is paid next.</summary>
+    public void OnMainTainInfoUpdate(GNET.HomeMaintainQuery_Re resp)
     {
-        throw new NotImplementedException();
+        if (resp.retcode != (int)GNET.NET_ERROR.ERROR_SUCCESS)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetNetErrorMsg((GNET.NET_ERROR)resp.retcode), DlgTipMan.MessageType.ERROR);
+            return;
+        }
+        if (_maintainMoneyLabel != null)
+        {
+            _maintainMoneyLabel.text = resp.money.ToString();
+        }
+        if (_maintainTimeLabel != null)
+        {
+            SyraTix game = UEGlobal.GetGame();
+            _maintainTimeLabel.text = resp.time > 0 && game != null
+                ? game.GetServDateTime(resp.time).ToString("yyyy-MM-dd HH:mm") : string.Empty;
+        }
     }
 
+    /// <summary>The host's house as the manager holds it, or the no-house text.</summary>
     public void UpdateHostHomeInfo()
     {
-        throw new NotImplementedException();
+        if (_houseLabel == null)
+            return;
+        UEHomeLandMan man = UEGlobal.GetHomelandMan();
+        UEHomeLandMan.HostHouseInfo info = man != null ? man.GetHostHomeInfo() : null;
+        if (info == null)
+        {
+            _houseLabel.text = UEGlobal.GetString("HOME_NO_HOUSE");
+            return;
+        }
+        DATA_TYPE dt;
+        HOME_CONFIG config = UEGlobal.GetDataMan().GetData(info.tid, ID_SPACE.ID_SPACE_CONFIG, out dt) as HOME_CONFIG;
+        _houseLabel.text = config != null && !string.IsNullOrEmpty(config.name) ? config.name : info.house_id.ToString();
     }
 
     public void OnMainTainChangeMoneyRe(UEGSS2CHomeMainTainChangeMoneyRe cmd)
     {
-        throw new NotImplementedException();
+        if (_maintainMoneyLabel != null)
+        {
+            _maintainMoneyLabel.text = cmd.money.ToString();
+        }
+        UEGlobal.ShowNotify(UEGlobal.GetString("HOME_MAINTAIN_SAVE_SUCCESS"), DlgTipMan.MessageType.SPECIAL);
     }
 }

@@ -3,12 +3,38 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgMarriageInfoEngagedWedding: the members the code calls on it.
+/// The engaged couple's wedding page: the wedding chosen and the broken engagement in progress.
 /// </summary>
 public class DlgMarriageInfoEngagedWedding : DlgPanel
 {
+    public UILabel SpouseNameLabel;
+    public UILabel WedTypeLabel;
+    // shown while the engagement waits to be broken off
+    public GameObject RemoveFlag;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        Refresh();
+    }
+
     public void Refresh()
     {
-        throw new NotImplementedException();
+        UEHostMarry marry = UEGlobal.GetHostMerry();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (marry == null || host == null)
+            return;
+        if (SpouseNameLabel != null)
+        {
+            SpouseNameLabel.text = marry.GetSpouseName();
+        }
+        if (WedTypeLabel != null)
+        {
+            WedTypeLabel.text = marry.GetHostWedTypeName();
+        }
+        if (RemoveFlag != null)
+        {
+            RemoveFlag.SetActive(host.MarriageState == UEPlayerDef.MARRIAGE_STATE.REMOVE_ENGAGED);
+        }
     }
 }

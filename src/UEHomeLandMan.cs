@@ -102,7 +102,21 @@ public class UEHomeLandMan
 
     public bool CanHostBidHouse(bool notify)
     {
-        throw new NotImplementedException();
+        // one house a host: a host that owns one or bids for one already may not bid again
+        string refuse = null;
+        if (mHostHomeInfo != null)
+        {
+            refuse = "HOME_ALREADY_HAVE";
+        }
+        else if (IsHostTryingToBiddingAnyHouse())
+        {
+            refuse = "HOME_ALREADY_BIDDING";
+        }
+        if (refuse != null && notify)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString(refuse), DlgTipMan.MessageType.ERROR);
+        }
+        return refuse == null;
     }
 
     public void NavToHome(uint houseTid, int worldId)
@@ -117,7 +131,25 @@ public class UEHomeLandMan
 
     public List<uint> GetHomeGiftBagItemByType(HOME_VISIT_CONFIG.GIFT_BAG_TYPE type, bool isHost)
     {
-        throw new NotImplementedException();
+        // the item templates of the bag: the owner's gifts or the visitor's
+        List<uint> items = new List<uint>();
+        HOME_VISIT_CONFIG config = UEDataUtil.GetHomeVistConfig();
+        if (config == null)
+            return items;
+        HOME_VISIT_CONFIG.GiftBag bag = type == HOME_VISIT_CONFIG.GIFT_BAG_TYPE.Low ? config.low_giftbag
+            : type == HOME_VISIT_CONFIG.GIFT_BAG_TYPE.Middle ? config.middle_giftbag
+            : type == HOME_VISIT_CONFIG.GIFT_BAG_TYPE.High ? config.high_giftbag : null;
+        HOME_VISIT_CONFIG.GiftBag.Gift[] gifts = bag == null ? null : (isHost ? bag.host_gifts : bag.guest_gifts);
+        if (gifts == null)
+            return items;
+        for (int i = 0; i < gifts.Length; i++)
+        {
+            if (gifts[i] != null && gifts[i].tid != 0)
+            {
+                items.Add(gifts[i].tid);
+            }
+        }
+        return items;
     }
 
     public bool IsHostHaveGift()
@@ -137,27 +169,75 @@ public class UEHomeLandMan
 
     public void OnMsgHouseInfo(UEGSS2CHomeAcutionRe.InfoInfo info)
     {
-        throw new NotImplementedException();
+        // the bid on this house is answered: it is no longer pending, so the house info asked for
+        // after it refreshes the dialogs without opening the buy dialog again
+        if (info != null && mOnBidHouseInfo != null && mOnBidHouseInfo.house_id == info.house_id)
+        {
+            mOnBidHouseInfo = null;
+        }
     }
 
     public void SyncHostHomeInfo(UEGSS2CHostHomeInfoSync cmd)
     {
-        throw new NotImplementedException();
+        if (cmd.house_id == 0)
+        {
+            mHostHomeInfo = null;
+            return;
+        }
+        if (mHostHomeInfo == null)
+        {
+            mHostHomeInfo = new HostHouseInfo();
+        }
+        mHostHomeInfo.tid = cmd.tid;
+        mHostHomeInfo.world_id = cmd.world_id;
+        mHostHomeInfo.house_id = cmd.house_id;
+        mHostHomeInfo.maintainstate = cmd.maintainstate;
+        mHostHomeInfo.ishavemaid = cmd.ishavemaid;
     }
 
     public void OnMsgUpgradeFurniture(UEGSS2CFurnitureUpgradeRe cmd)
     {
-        throw new NotImplementedException();
+        // the upgraded piece replaces the one it was made from
+        UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
+        if (furnitureMan == null)
+            return;
+        furnitureMan.DeleteFurnitureByIndex(cmd.deleteId);
+        furnitureMan.AddBuyFurniture(ToInitInfo(cmd.info));
     }
 
     public void OnMsgBuyFurniture(UEGSS2CBuyFurnitureRe cmd)
     {
-        throw new NotImplementedException();
+        // each bought piece takes the place of its preview
+        UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
+        if (furnitureMan == null || cmd.infos == null)
+            return;
+        for (int i = 0; i < cmd.infos.Length; i++)
+        {
+            if (cmd.infos[i].previewId != -1)
+            {
+                furnitureMan.DeleteFurnitureByIndex(cmd.infos[i].previewId);
+            }
+            furnitureMan.AddBuyFurniture(ToInitInfo(cmd.infos[i]));
+        }
     }
 
     public void OnMsgPutFurniture(UEGSS2CPutFurnitureRe cmd)
     {
-        throw new NotImplementedException();
+        // a piece put down moves to its cell; one taken up (statu 0) leaves the house
+        UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
+        if (furnitureMan == null || cmd.infos == null)
+            return;
+        for (int i = 0; i < cmd.infos.Length; i++)
+        {
+            if (cmd.infos[i].statu != 0)
+            {
+                furnitureMan.SetFurniturePos(ToInitInfo(cmd.infos[i]));
+            }
+            else
+            {
+                furnitureMan.DeleteFurnitureByIndex(cmd.infos[i].index);
+            }
+        }
     }
 
     public void OnMsgStarInteractionAction(UEGSS2CHomeInteractionRe cmd)
@@ -172,17 +252,51 @@ public class UEHomeLandMan
 
     public void OnMsgSyncFurnitureInfo(UEGSS2CSyncFurnitureInfo cmd)
     {
-        throw new NotImplementedException();
+        // the house the host is in: its owner, then its placed furniture
+        CurrentHouseOwnerId = cmd.owner_id;
+        CurrentHouseOwnerName = cmd.owner_name ?? string.Empty;
+        UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
+        if (furnitureMan == null || cmd.infos == null)
+            return;
+        for (int i = 0; i < cmd.infos.Length; i++)
+        {
+            if (cmd.infos[i].statu != 0)
+            {
+                furnitureMan.AddBuyFurniture(ToInitInfo(cmd.infos[i]));
+            }
+        }
     }
 
     public void OnMsgBeginDecoratuin(UEGSS2CHomeBeginDecorationRe cmd)
     {
-        throw new NotImplementedException();
+        if (cmd.result != (int)GNET.GS_ERROR.ERROR_SUCCESS)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetGSErrorMsg((GNET.GS_ERROR)cmd.result), DlgTipMan.MessageType.ERROR);
+            return;
+        }
+        UEGlobal.GetUIMan().OpenDialog<DlgHomeDecoration>(false);
     }
 
-    /// <summary>Message box answer: YES opens the welfare page of the home cash.</summary>
+    /// <summary>Message box answer: YES (OK) opens the welfare page of the home cash.</summary>
     public static void GoToHomeCashWelfarePage(DlgMsgBox.MB_BUTTON whichBtn, object info1, object info2, object info3)
     {
-        throw new NotImplementedException();
+        if (whichBtn != DlgMsgBox.MB_BUTTON.OK)
+            return;
+        DlgChargeMain charge = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>(false);
+        if (charge != null)
+        {
+            charge.ClickTab(DlgChargeMain.ChargeTab.WELFARE, null);
+        }
+    }
+
+    private static FurnitureInitInfo ToInitInfo(UEGSS2CSyncFurnitureInfo.Furniture_Info_GS info)
+    {
+        FurnitureInitInfo init = new FurnitureInitInfo();
+        init.mid = info.index;
+        init.tid = (uint)info.tid;
+        init.cellX = info.cellX;
+        init.cellZ = info.cellZ;
+        init.dir = info.dir;
+        return init;
     }
 }

@@ -255,9 +255,10 @@ public class UEHostPlayer : UEPlayer
         return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.ST_LWAR);
     }
 
+    // riding in the wedding car (UEWeddingCar puts the couple in the parade state)
     public bool IsInParade()
     {
-        throw new NotImplementedException();
+        return FSM != null && FSM.curState != null && FSM.curState.idState == STATE_ID.STATE_WEDDINGPARADE;
     }
 
     public bool IsPathMoving()
