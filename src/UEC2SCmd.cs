@@ -410,6 +410,12 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // new goods for the random shop (RANDOM_STORE_DATA answers)
+    public static void RefreshRandomStore()
+    {
+        Send(new UEGSC2SRefreshRandomStore());
+    }
+
     public static void CmdQueryLuckyDrawData()
     {
         UEGSC2SQueryLuckyDrawData cmd = new UEGSC2SQueryLuckyDrawData();

@@ -22,8 +22,20 @@ public class UEDailyExchangeLimitMan
         mRestTimes[itemId] = restTimes;
     }
 
+    /// <summary>The counts the server sent replace the ones held for those items; open shops show them.</summary>
     public void On_GSCmd_Daily_Exchange_Limit_DATA(UEGSS2CExchangeLimitItemInfo cmd)
     {
-        throw new NotImplementedException();
+        if (cmd.items != null)
+        {
+            for (int i = 0; i < cmd.items.Length; i++)
+            {
+                SetItemRestTimes(cmd.items[i].item_id, cmd.items[i].rest_times);
+            }
+        }
+        DlgExchange exchange = UEGlobal.GetUIMan().GetDialog<DlgExchange>();
+        if (exchange != null)
+        {
+            exchange.Refresh();
+        }
     }
 }

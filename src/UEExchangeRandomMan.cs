@@ -15,5 +15,10 @@ public class UEExchangeRandomMan
     public void On_GSCmd_RANDOM_STORE_DATA(UEGSS2CRandomStoreData data)
     {
         StoreData = data;
+        DlgExchangeRandom dlg = UEGlobal.GetUIMan().GetDialog<DlgExchangeRandom>();
+        if (dlg != null)
+        {
+            dlg.Refresh(true);
+        }
     }
 }
