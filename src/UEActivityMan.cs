@@ -167,8 +167,54 @@ public class UEActivityMan
         return 0;
     }
 
+    /// <summary>
+    /// Opens the window of an activity the player chose in an activity list: the battle and PVP
+    /// activities their own windows, the time-limited activity its panel, every other activity its
+    /// detail panel.
+    /// </summary>
     public void OpenByActivity(UEActivity activity)
     {
-        throw new NotImplementedException();
+        if (activity == null)
+            return;
+        UIManager uiMan = UEGlobal.GetUIMan();
+        switch (activity.GetOpenType())
+        {
+            case ACTIVITY_TYPE.ACTIVITY_BATTLE:
+            case ACTIVITY_TYPE.ACTIVITY_CHAOS_BATTLE:
+                DlgActivityBattle battle = uiMan.OpenDialog<DlgActivityBattle>(false);
+                if (battle != null)
+                {
+                    battle.SetCurTaskData(activity);
+                }
+                return;
+            case ACTIVITY_TYPE.ARENA_OFFLINE:
+                uiMan.OpenDialog<DlgArenaOffLine>(false);
+                return;
+            case ACTIVITY_TYPE.ARENA_3V3:
+                uiMan.OpenDialog<DlgArena3V3>(false);
+                return;
+            case ACTIVITY_TYPE.CAMP_BATTLE:
+                uiMan.OpenDialog<DlgCampInfo>(false);
+                return;
+            case ACTIVITY_TYPE.CHAOS_BATTLE:
+                uiMan.OpenDialog<DlgChaosBattle>(false);
+                return;
+            case ACTIVITY_TYPE.ACTIVITY_CHAOSMAZE:
+                uiMan.OpenDialog<DlgChaosMaze>(false);
+                return;
+            case ACTIVITY_TYPE.ACTIVITY_PLAYERTRANSFORM:
+                uiMan.OpenDialog<DlgPlayerTransform>(false);
+                return;
+        }
+        if (activity.ActivityID == UEActivity.GetLimitTimeActivityID())
+        {
+            uiMan.OpenDialog<DlgActivityTimeLimit>(false);
+            return;
+        }
+        DlgActivityInfo info = uiMan.OpenDialog<DlgActivityInfo>(false);
+        if (info != null)
+        {
+            info.SetActivity(activity);
+        }
     }
 }
