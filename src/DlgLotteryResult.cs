@@ -3,8 +3,59 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgLotteryResult: the members the code calls on it.
+/// The prizes of a draw (UEGSS2CLuckyDrawResult), one item icon a prize, and the button that
+/// draws the same kind again.
 /// </summary>
 public class DlgLotteryResult : DlgPanel
 {
+    public DlgGridView PrizeView;
+    public UILabel PrizeCountLabel;
+    public DlgButton AgainBtn;
+
+    private UELottery.FUND_TYPE mFundType;
+    private UELottery.DRAW_TYPE mDrawType;
+    private UEGSS2CLuckyDrawResult.Prize[] mPrizes = new UEGSS2CLuckyDrawResult.Prize[0];
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (AgainBtn != null)
+        {
+            AgainBtn.SetOnClickCallback(OnAgainClick);
+        }
+    }
+
+    public void SetResult(UELottery.FUND_TYPE fundType, UELottery.DRAW_TYPE drawType, UEGSS2CLuckyDrawResult.Prize[] prizes)
+    {
+        mFundType = fundType;
+        mDrawType = drawType;
+        mPrizes = prizes ?? new UEGSS2CLuckyDrawResult.Prize[0];
+        if (PrizeCountLabel != null)
+        {
+            PrizeCountLabel.text = mPrizes.Length.ToString();
+        }
+        if (PrizeView != null)
+        {
+            PrizeView.Init(mPrizes.Length, OnCreatePrize, null);
+            PrizeView.UpdateView();
+        }
+    }
+
+    private void OnCreatePrize(DlgGridCell cell, int index)
+    {
+        DlgInventoryItem icon = cell.GetComponent<DlgInventoryItem>();
+        if (icon != null && index < mPrizes.Length)
+        {
+            UEIvtrItem item = UEIvtrItem.CreateItem(mPrizes[index].tid, 0, mPrizes[index].count);
+            if (item != null)
+            {
+                icon.SetItem(item, -1);
+            }
+        }
+    }
+
+    private void OnAgainClick()
+    {
+        UEC2SCmd.CmdLuckyDraw(mFundType, mDrawType);
+    }
 }

@@ -416,6 +416,15 @@ public static class UEC2SCmd
         Send(new UEGSC2SRefreshRandomStore());
     }
 
+    // one draw of the lottery (UEGSS2CLuckyDrawResult answers)
+    public static void CmdLuckyDraw(UELottery.FUND_TYPE fundType, UELottery.DRAW_TYPE drawType)
+    {
+        UEGSC2SLuckyDraw cmd = new UEGSC2SLuckyDraw();
+        cmd.fund_type = (byte)fundType;
+        cmd.draw_type = (byte)drawType;
+        Send(cmd);
+    }
+
     public static void CmdQueryLuckyDrawData()
     {
         UEGSC2SQueryLuckyDrawData cmd = new UEGSC2SQueryLuckyDrawData();

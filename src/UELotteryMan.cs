@@ -1,6 +1,6 @@
 /// <summary>
-/// Lottery state the red points read: the free draws the host has left of each kind. The counts
-/// stay 0 until the lottery data gives them (UEGSS2CLuckyDrawData carries no field yet).
+/// Lottery state the red points read: the free draws the host has left of each kind, as the
+/// lottery data (UEGSS2CLuckyDrawData) last gave them.
 /// </summary>
 public class UELotteryMan
 {
