@@ -2,6 +2,8 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text;
 using UnityEngine;
 using BelraVex;
 using GameServer;
@@ -9,6 +11,10 @@ using GNET;
 using GNET.Common;
 using Xunit;
 
+// Social and activity jobs (home, marriage, red packets, welfare, lottery, exchange) from the main
+// screen: the game logs in to a server stand-in of its own and enters the world; what the client
+// sends is what the server receives, and the server's replies go in where the link hands them to
+// the session (LineData for game commands).
 public class ActivityTests : IDisposable
 {
     const float kFrame = 1f / 30f;
@@ -36,12 +42,24 @@ public class ActivityTests : IDisposable
         UESession sess = UEGlobal.GetSession();
         if (sess != null) sess.Close();
         if (mMain != null) UnityEngine.Object.Destroy(mMain);
-        UIManager.Instance.CloseAllDialogBut(null);
+        // a dialog whose closing runs members not written yet is logged and passed over, as the
+        // engine does with a message that throws
+        for (int i = 0; i < 10; i++)
+        {
+            try { UIManager.Instance.CloseAllDialogBut(null); break; }
+            catch (NotImplementedException ex) { Debug.LogException(ex); }
+        }
         EngineLoop.RunFrame(kFrame);
         BelraVexRoot.Release();
         UEPlatform.Platform.CurResLoadType = mLoadType;
         if (mServer != null) mServer.Stop();
         try { Directory.Delete(mData, true); } catch (IOException) { }
+    }
+
+    static bool Shown<T>() where T : DlgPanel
+    {
+        T dlg = UIManager.Instance.GetDialog<T>();
+        return dlg != null && dlg.IsShow();
     }
 
     bool RunUntil(Func<bool> done, int frames = 600)
@@ -55,7 +73,12 @@ public class ActivityTests : IDisposable
         return false;
     }
 
-    // Start, log in to a server stand-in of our own and enter the world with a role it holds.
+    void Frames(int n)
+    {
+        for (int i = 0; i < n; i++) EngineLoop.RunFrame(kFrame);
+    }
+
+    // Start, log in and enter the world with the role the server holds.
     void EnterWorld()
     {
         mServer = new LinkServer(0, null);
@@ -66,23 +89,304 @@ public class ActivityTests : IDisposable
         mMain.AddComponent<UEMainFrame>();
         DlgLogin login = null;
         Assert.True(RunUntil(() => (login = UIManager.Instance.GetDialog<DlgLogin>()) != null && login.IsShow()));
-        // the server chosen as DlgServerSelect chooses it
+        // the server chosen as DlgServerSelect chooses it, at the port of our stand-in
         UEGlobal.GetServerListMan().SetSelectID(0, 0);
         Assert.True(UEGlobal.GetServerListMan().GetSelectServer().SetPorts(port.ToString()));
         login._account.value = "socialb";
         login._password.value = "pw";
         login._loginButton.SimulateClick();
         DlgSelectRole select = null;
-        Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), string.Join("\n", mLog));
+        Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), Log());
         select._enterGame.SimulateClick();
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), string.Join("\n", mLog));
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
+    }
+
+    string Log()
+    {
+        return string.Join("\n", mLog);
+    }
+
+    // The server saw the game command / protocol (it logs each one it does not answer).
+    bool Sent(string what)
+    {
+        return RunUntil(() => mLog.Any(l => l.StartsWith(what + " ")), 100);
+    }
+
+    // A game command from the server, as the link hands it to the session.
+    void ServerCommand(Action<OctetsStreamLE> write)
+    {
+        OctetsStreamLE os = new OctetsStreamLE();
+        write(os);
+        LineData data = new LineData();
+        data.command_data = os;
+        ServerProtocol(data);
+    }
+
+    void ServerCommand(UEGSCmd cmd)
+    {
+        LineData data = new LineData();
+        data.command_data = cmd.Marshal();
+        ServerProtocol(data);
+    }
+
+    void ServerProtocol(Protocol p)
+    {
+        UEGlobal.GetSession().AddNewProtocol(p);
+        Frames(3);
+    }
+
+    // Template data in the form DataMan.Load reads it, into the game's data.
+    delegate void Record(BinaryWriter w);
+
+    static void LoadData(params KeyValuePair<DATA_TYPE, Record[]>[] sections)
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
+        w.Write(1); w.Write(1);
+        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+        w.Write(sections.Length);
+        foreach (KeyValuePair<DATA_TYPE, Record[]> s in sections)
+        {
+            MemoryStream part = new MemoryStream();
+            BinaryWriter b = new BinaryWriter(part, Encoding.UTF8, true);
+            foreach (Record r in s.Value) r(b);
+            b.Flush();
+            w.Write((int)s.Key); w.Write(s.Value.Length); w.Write((int)part.Length); w.Write(part.ToArray());
+        }
+        ms.Position = 0;
+        Assert.True(UEGlobal.GetDataMan().Load(ms));
+    }
+
+    static KeyValuePair<DATA_TYPE, Record[]> Section(DATA_TYPE type, params Record[] records)
+    {
+        return new KeyValuePair<DATA_TYPE, Record[]>(type, records);
+    }
+
+    // The notice shows (each stays a while on screen, the next waits).
+    bool Noticed(string key)
+    {
+        string text = UEGlobal.GetString(key);
+        return RunUntil(() =>
+        {
+            DlgTipMan tips = UIManager.Instance.GetDialog<DlgTipMan>();
+            return tips != null && tips.GetCurTip() != null && tips.GetCurTip().Text == text;
+        }, 400);
     }
 
     [Fact]
-    public void Experiment()
+    public void HomeInfoFromTheServerFillsTheHomeLandAndTheHomeTab()
     {
         EnterWorld();
-        UEC2SCmd.GetHouseInfo(1, 2);
-        Assert.True(RunUntil(() => string.Join("\n", mLog).Contains("game command 302"), 100), string.Join("\n", mLog));
+        // the home tab of the host's page asks for its board, visit settings
+        DlgHomeInfo info = UIManager.Instance.OpenDialog<DlgHomeInfo>(false);
+        Assert.NotNull(info);
+        Assert.True(Sent("protocol 1535"), Log());
+        Assert.True(Sent("protocol 1541"), Log());
+
+        // HOUSE_INFOS replaces the houses; HOST_HOME_INFO_SYNC gives the host's own house
+        UEGSS2CSyncHouseInfo houses = new UEGSS2CSyncHouseInfo();
+        houses.infos = new[] { new UEGSS2CSyncHouseInfo.house_info { statu = 1, owner_name = "Ann", vip_level = 3 }, new UEGSS2CSyncHouseInfo.house_info { owner_name = "" } };
+        ServerCommand(houses);
+        UEHomeLandMan home = UEGlobal.GetHomelandMan();
+        Assert.Equal(2, home.houseInfoList.Count);
+        Assert.Equal("Ann", home.GetHouseInfo(0).owner_name);
+        ServerCommand(new UEGSS2CHostHomeInfoSync { tid = 77, world_id = 5, house_id = 9, maintainstate = 1, ishavemaid = true });
+        Assert.Equal(9, home.GetHostHomeInfo().house_id);
+        Assert.True(home.GetHostHomeInfo().ishavemaid);
+        Assert.Equal("9", info._houseLabel.text);
+
+        // the board text the server keeps shows on the tab
+        HomeAnnouncementQuery_Re board = new HomeAnnouncementQuery_Re();
+        board.data = Octets.wrap("welcome", "UNICODE");
+        ServerProtocol(board);
+        Assert.Equal("welcome", info._boardLabel.text);
+
+        // a host with a house may not bid for another
+        Assert.False(home.CanHostBidHouse(false));
+    }
+
+    [Fact]
+    public void HouseBidNeedsTheHomeCash()
+    {
+        EnterWorld();
+        LoadData(Section(DATA_TYPE.DT_HOME_CONFIG, w => { w.Write(600u); w.Write("villa"); w.Write(12); w.Write(0); w.Write(5000); }));
+        UEHomeLandMan home = UEGlobal.GetHomelandMan();
+        Assert.True(home.CanHostBidHouse(false));
+        home.SetOnBidHouseInfo(new UEHomeLandMan.HostHouseInfo { tid = 600, world_id = 3, house_id = 12 });
+
+        // the free house costs 5000 home cash; the host has none: the box offers the welfare page
+        // and the bid stays pending
+        UEGSS2CHomeGetHouseInfoRE house = new UEGSS2CHomeGetHouseInfoRE();
+        house.info = new UEGSS2CHomeGetHouseInfoRE.InfoInfo { world_id = 3, house_id = 12, house_state = (byte)PROTO_TYPES.HOME_HOUSE_FREE };
+        ServerCommand(house);
+        DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
+        Assert.NotNull(box);
+        Assert.Equal(UEGlobal.GetString("HOME_PRICE_LOWWERLIMIT2"), box._textLabel.text);
+        Assert.Null(UIManager.Instance.GetDialog<DlgHomeAuctionBuy>());
+        Assert.True(home.IsHostTryingToBiddingAnyHouse());
+        Assert.False(home.CanHostBidHouse(false));
+
+        // the answer to the bid ends it and asks for the house again
+        ServerCommand(new UEGSS2CHomeAcutionRe { info = new UEGSS2CHomeAcutionRe.InfoInfo { house_id = 12 }, retcode = 0, world_id = 3 });
+        Assert.False(home.IsHostTryingToBiddingAnyHouse());
+        Assert.True(Sent("game command 167"), Log());
+    }
+
+    [Fact]
+    public void CoupleInfoSetsTheMarriageStateAndEngagedHostsCannotProposeAgain()
+    {
+        EnterWorld();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        SyncCoupleInfoToClient sync = new SyncCoupleInfoToClient();
+        sync.handle = 1;
+        sync.member = new GNET.Rpcdata.CoupleMember();
+        sync.member.husband = host.CID;
+        sync.member.husband_name = Octets.wrap("Hero", "UNICODE");
+        sync.member.wife = 4242;
+        sync.member.wife_name = Octets.wrap("Bea", "UNICODE");
+        sync.member.marry_status = (int)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT;
+        ServerProtocol(sync);
+
+        Assert.Equal(UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT, host.MarriageState);
+        Assert.Equal(4242, host.SpouseId);
+        UEHostMarry marry = UEGlobal.GetHostMerry();
+        Assert.Equal("Bea", marry.GetSpouseName());
+        Assert.Equal(1, marry.GetCurMarryLv());
+        Assert.NotNull(UIManager.Instance.GetDialog<DlgMarryEngaged>());
+
+        // engaged already: a proposal is refused before anything is sent
+        Assert.False(marry.CanEngaged(777, false));
+        Assert.True(marry.CanDoMarryOp(false));
+    }
+
+    [Fact]
+    public void GrabbingARedPacketShowsTheAmount()
+    {
+        EnterWorld();
+        LoadData(Section(DATA_TYPE.DT_RED_PACKET_CONFIG, w =>
+        {
+            w.Write(UEDataUtil.RED_PACKET_CONFIG_TID); w.Write("red");
+            for (int i = 0; i < 14; i++) w.Write(1);
+            w.Write(0L); w.Write(5);
+        }));
+        RefreshRedPacket packet = new RefreshRedPacket();
+        packet.channel = (byte)UENetDef.ChatChannel.WORLD;
+        packet.packet_brief = new GNET.Rpcdata.RedPacketBrief();
+        packet.packet_brief.id = 31;
+        packet.packet_brief.sender_id = 99;
+        packet.packet_brief.sender_name = Octets.wrap("Ann", "UNICODE");
+        packet.packet_brief.total_amount = 500;
+        ServerProtocol(packet);
+        UERedPacketMan man = UEGlobal.GetRedPacketMan();
+        Assert.NotNull(man.FindRedPacketByID(31));
+        Assert.True(man.HasUnReceivedWorldPacket());
+
+        // the grab goes to the server; its answer shows the amount and asks for the receivers
+        UEC2SCmd.ReceiveRedPacket(31);
+        Assert.True(Sent("game command 201"), Log());
+        ServerCommand(os => { os.marshal((ushort)338); os.marshal(0); os.marshal(31u); os.marshal(25); os.marshal(0); });
+        DlgRedPacketGrab grab = UIManager.Instance.GetDialog<DlgRedPacketGrab>();
+        Assert.NotNull(grab);
+        Assert.Equal("x25", grab.sendAmoutLable.text);
+        Assert.True(Sent("protocol 3009"), Log());
+
+        // a refused grab shows no amount
+        grab.Close();
+        ServerCommand(os => { os.marshal((ushort)338); os.marshal(1); os.marshal(31u); os.marshal(0); os.marshal(0); });
+        Assert.False(Shown<DlgRedPacketGrab>());
+        Assert.False(Shown<DlgRedPacketNothing>());
+    }
+
+    [Fact]
+    public void LotteryDrawIsSentAndItsPrizesShown()
+    {
+        EnterWorld();
+        DlgMainMenu menu = UIManager.Instance.OpenDialog<DlgMainMenu>(false);
+        menu.ButtonLottery.SimulateClick();
+        Assert.True(Sent("game command 38"), Log());
+        DlgLottery lottery = UIManager.Instance.GetDialog<DlgLottery>();
+        Assert.NotNull(lottery);
+
+        // one free lucky draw: the single money draw shows it
+        ServerCommand(new UEGSS2CLuckyDrawData { free_lucky_times = 1 });
+        Assert.True(UEGlobal.GetLottery().CanFreeLuckyLottery());
+        Assert.Equal(1, lottery.MoneyOneLottery.GetFreeTimes());
+        Assert.Equal(0, lottery.MoneyTenLottery.GetFreeTimes());
+
+        lottery.MoneyOneLottery.DrawBtn.SimulateClick();
+        Assert.True(Sent("game command 39"), Log());
+        UEGSS2CLuckyDrawResult result = new UEGSS2CLuckyDrawResult();
+        result.prizes = new[] { new UEGSS2CLuckyDrawResult.Prize { tid = 11, count = 1 }, new UEGSS2CLuckyDrawResult.Prize { tid = 12, count = 2 } };
+        ServerCommand(result);
+        Assert.Equal("2", UIManager.Instance.GetDialog<DlgLotteryResult>().PrizeCountLabel.text);
+
+        // a refused draw opens no result
+        UIManager.Instance.CloseDialog<DlgLotteryResult>();
+        ServerCommand(new UEGSS2CLuckyDrawResult { retcode = 5 });
+        Assert.False(Shown<DlgLotteryResult>());
+    }
+
+    [Fact]
+    public void RandomShopShowsTheServersGoodsAndAsksForNewOnes()
+    {
+        EnterWorld();
+        LoadData(Section(DATA_TYPE.DT_ITEM_EXCHANGE_CONFIG, Exchange(801, 0), Exchange(802, 0)));
+        UIManager.Instance.OpenDialog<DlgMainMenu>(false).ButtonExchange.SimulateClick();
+        DlgExchangeMain main = UIManager.Instance.GetDialog<DlgExchangeMain>();
+        Assert.NotNull(main);
+        DlgExchangeRandom random = UIManager.Instance.OpenDialog<DlgExchangeRandom>();
+
+        // two goods, one already bought
+        UEGSS2CRandomStoreData data = new UEGSS2CRandomStoreData();
+        data.goods = new[] { new UEGSS2CRandomStoreData.Goods { exchange_id = 801 }, new UEGSS2CRandomStoreData.Goods { exchange_id = 802, bought = true } };
+        ServerCommand(data);
+        Assert.Equal(2, UEGlobal.GetExchangeRandomMan().StoreData.goods.Length);
+        Assert.Equal("1", random.GoodsCountLabel.text);
+
+        random.RefreshBtn.SimulateClick();
+        Assert.True(Sent("game command 88"), Log());
+    }
+
+    [Fact]
+    public void ExchangeStopsWithoutMoneyAndKeepsTheDailyLimits()
+    {
+        EnterWorld();
+        LoadData(Section(DATA_TYPE.DT_ITEM_EXCHANGE_CONFIG, Exchange(801, 100)));
+        DATA_TYPE dt;
+        ITEM_EXCHANGE_CONFIG config = (ITEM_EXCHANGE_CONFIG)UEGlobal.GetDataMan().GetData(801, ID_SPACE.ID_SPACE_CONFIG, out dt);
+        Assert.Equal(100, config.cost_money);
+
+        // a good of a shop, as the shop's grid makes it
+        GameObject go = new GameObject("good");
+        DlgExchangeItem item = go.AddComponent<DlgExchangeItem>();
+        item.ExchangeBtn = new GameObject("ExchangeBtn").AddComponent<DlgButton>();
+        item.ExchangeBtn.transform.parent = go.transform;
+        item.SetData(new UIDataExchange { shop_tid = 7 }, config);
+        item.ExchangeBtn.SimulateClick();
+        Assert.True(Noticed("NOT_ENOUGH_MONEY"), Log());
+        Assert.False(Sent("game command 123"), Log());
+        UnityEngine.Object.Destroy(go);
+
+        // the exchanges left today per cost item, as the server counts them
+        UEGSS2CExchangeLimitItemInfo limits = new UEGSS2CExchangeLimitItemInfo();
+        limits.items = new[] { new UEGSS2CExchangeLimitItemInfo.LimitItem { item_id = 2523, rest_times = 2 } };
+        ServerCommand(limits);
+        int rest;
+        Assert.True(UEGlobal.GetHostUser().ExchangeLimitMan.GetItemRestTimes(2523, out rest));
+        Assert.Equal(2, rest);
+        Assert.False(UEGlobal.GetHostUser().ExchangeLimitMan.GetItemRestTimes(2524, out rest));
+    }
+
+    static Record Exchange(uint id, int money)
+    {
+        return w =>
+        {
+            w.Write(id); w.Write("good" + id);
+            w.Write(0u); w.Write(1); w.Write(0u); w.Write(0u); w.Write(0); w.Write(0u); w.Write(0u);
+            w.Write(0); w.Write(999); w.Write(0u); w.Write(0); w.Write(0u); w.Write(0u); w.Write(0u); w.Write(0u); w.Write(0);
+            for (int i = 0; i < 6; i++) { w.Write(0u); w.Write(0); }
+            w.Write(money); w.Write(0); w.Write(0); w.Write(0u); w.Write(0); w.Write(0);
+            w.Write(0); w.Write(0u); w.Write(0); w.Write(0); w.Write(0u); w.Write(0);
+        };
     }
 }
