@@ -172,6 +172,10 @@ public class SyraTix
             UELogMan.LogError("SyraTix.Init, skill data failed: " + SkillsMan.DATA_PATH, LoggerFile.LF_DEFAULT);
         }
         TaskMan = new UETaskMan();
+        if (!TaskMan.LoadData(UETaskMan.DATA_PATH))
+        {
+            UELogMan.LogError("SyraTix.Init, task data failed: " + UETaskMan.DATA_PATH, LoggerFile.LF_DEFAULT);
+        }
         ActionNames = new UEActionNames();
         return true;
     }

@@ -220,14 +220,24 @@ public class UEHostPlayer : UEPlayer
         CID = a0.cid;
     }
 
+    // NavToPos started an automatic move (the agent holds its goals)
+    bool mAutoMoving;
+
+    /// <summary>
+    /// The host walks by itself toward the goals of the auto move agent.
+    /// </summary>
     public bool IsAutoMoving()
     {
-        throw new NotImplementedException();
+        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
+        return mAutoMoving && agent != null && agent.GetGoalNodeNum() > 0;
     }
 
+    /// <summary>
+    /// The automatic move goes to an object (an NPC, a mine ...) to act on it there.
+    /// </summary>
     public bool IsAutoTracing()
     {
-        throw new NotImplementedException();
+        return IsAutoMoving() && FSM.AfterMoveInstr != null && FSM.AfterMoveInstr.idTarget != 0;
     }
 
     public bool IsDead()
@@ -296,9 +306,33 @@ public class UEHostPlayer : UEPlayer
     public int MaxHP;
     public int MaxMP;
     public BelraVex.UEActorEntity MountEntity;
+    /// <summary>
+    /// Walks by itself to a0 on map a1 (the agent finds the route, across maps), then runs a2
+    /// there; a3 shows why no route was found. False when the host cannot go.
+    /// </summary>
     public bool NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
     {
-        throw new NotImplementedException();
+        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (agent == null || world == null || IsDead())
+        {
+            return false;
+        }
+        if (!agent.FindPathToPos(world.InstanceID, GetPos(), a1, a0, a3))
+        {
+            mAutoMoving = false;
+            return false;
+        }
+        if (a2 == null)
+        {
+            a2 = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_UNKNOWN);
+        }
+        a2.destInstanceID = a1;
+        a2.targetPos = a0;
+        FSM.AfterMoveInstr = a2;
+        mAutoMoving = true;
+        FSM.OnEvent(EVENT_ID.EVENT_HP_AUTOMOVE);
+        return true;
     }
 
     public void OnAllDataReady()

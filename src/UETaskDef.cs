@@ -4,6 +4,10 @@ using UnityEngine;
 
 public class UETaskDef
 {
+    /// <summary>
+    /// A task the host holds: its template, the state flags the server sets, the sub-targets it
+    /// goes through and the counters (slots) of its targets.
+    /// </summary>
     public class ActiveTask
     {
         public ActiveTask(uint id)
@@ -12,75 +16,197 @@ public class UETaskDef
             taskTemp = UEGlobal.GetTaskMan() != null ? UEGlobal.GetTaskMan().GetTaskTempByID(id) : null;
         }
 
-
-
         public bool DoesTaskHasState(uint a0)
         {
-            throw new NotImplementedException();
+            return ((uint)taskState & a0) != 0;
         }
 
+        /// <summary>
+        /// The score toward targetTotalScore: all of it once finished, else the sum of the target
+        /// counters (slots), capped at the total.
+        /// </summary>
         public uint GetCurrentScore()
         {
-            throw new NotImplementedException();
+            uint total = taskTemp != null ? taskTemp.targetTotalScore : 0;
+            if (DoesTaskHasState(StateFlag.TS_FINISHED) || DoesTaskHasState(StateFlag.TS_SUCCESS))
+            {
+                return total;
+            }
+            long score = 0;
+            if (slotNumMap != null)
+            {
+                foreach (KeyValuePair<int, int> pair in slotNumMap)
+                {
+                    score += pair.Value;
+                }
+            }
+            if (total > 0 && score > total)
+            {
+                score = total;
+            }
+            return (uint)Math.Max(0L, score);
         }
 
+        /// <summary>
+        /// "count/needed" of target a1 (its slot counter against its number); false when the
+        /// target counts nothing.
+        /// </summary>
         public bool GetTargetProgressDes(ref string a0, int a1)
         {
-            throw new NotImplementedException();
+            if (taskTemp == null || a1 < 0 || a1 >= taskTemp.taskTargets.Count)
+            {
+                return false;
+            }
+            UETask.TaskTarget target = taskTemp.taskTargets[a1];
+            if (target.targetNum <= 0)
+            {
+                return false;
+            }
+            int cur = 0;
+            if (IsSubTargetFinished((uint)a1))
+            {
+                cur = target.targetNum;
+            }
+            else if (slotNumMap != null)
+            {
+                slotNumMap.TryGetValue(a1, out cur);
+            }
+            a0 = string.Format("{0}/{1}", Math.Min(cur, target.targetNum), target.targetNum);
+            return true;
         }
 
+        /// <summary>
+        /// A new task with forced tracing that has a help operation starts it when the robot
+        /// does not already run one.
+        /// </summary>
         public void HandleNewTaskOpertation()
         {
-            throw new NotImplementedException();
+            if (taskTemp != null && taskTemp.autoHelp && UETaskUtil.IsTaskHaveHelpOperation(taskTID))
+            {
+                UETaskUtil.HandleTaskHelpOperation(taskTID, false);
+            }
         }
 
+        /// <summary>
+        /// After a sub-target the help goes on to the next target that is not finished.
+        /// </summary>
         public void HandleSubTargetCompleteOperation(int a0)
         {
-            throw new NotImplementedException();
+            if (taskTemp == null || !taskTemp.autoHelp)
+            {
+                return;
+            }
+            for (int i = 0; i < taskTemp.taskTargets.Count; i++)
+            {
+                if (i != a0 && !IsSubTargetFinished((uint)i) && UETaskUtil.IsTaskTargetHelpOperation(taskTemp.taskTargets[i]))
+                {
+                    UETaskUtil.HandleTaskTargetHelpOperation(taskTemp.taskTargets[i]);
+                    return;
+                }
+            }
         }
 
+        /// <summary>
+        /// A finished or failed task stops the automatic move toward it.
+        /// </summary>
         public void HandleTaskCompleteOperation()
         {
-            throw new NotImplementedException();
+            StopHelpMove();
         }
 
         public void HandleTaskFailedOperation()
         {
-            throw new NotImplementedException();
+            StopHelpMove();
         }
 
+        void StopHelpMove()
+        {
+            UEHostPlayer host = UEGlobal.GetHostPlayer();
+            if (host != null && host.FSM != null && host.FSM.AfterMoveInstr != null
+                && host.FSM.AfterMoveInstr.instrType == UEHostInstr.INSTR_TYPE.INSTR_TASK
+                && host.FSM.AfterMoveInstr.taskTID == taskTID)
+            {
+                host.FSM.AfterMoveInstr = null;
+            }
+        }
+
+        /// <summary>
+        /// True when the first target not yet finished is gathered from a mine.
+        /// </summary>
         public bool IsNeedGatherMine()
         {
-            throw new NotImplementedException();
+            UETask.TaskTarget target = GetCurTarget();
+            return target != null && target.finishMethod == EFinishMethod.enumTMMine;
+        }
+
+        public UETask.TaskTarget GetCurTarget()
+        {
+            if (taskTemp == null)
+            {
+                return null;
+            }
+            if (subTargetIDList != null)
+            {
+                for (int i = 0; i < subTargetIDList.Count; i++)
+                {
+                    int idx = (int)subTargetIDList[i];
+                    if (!IsSubTargetFinished((uint)idx) && idx >= 0 && idx < taskTemp.taskTargets.Count)
+                    {
+                        return taskTemp.taskTargets[idx];
+                    }
+                }
+            }
+            for (int i = 0; i < taskTemp.taskTargets.Count; i++)
+            {
+                if (!IsSubTargetFinished((uint)i))
+                {
+                    return taskTemp.taskTargets[i];
+                }
+            }
+            return null;
         }
 
         public bool IsRenameTask()
         {
-            throw new NotImplementedException();
+            return taskTemp != null && taskTemp.renameTask;
         }
 
         public bool IsSubTargetFinished(uint a0)
         {
-            throw new NotImplementedException();
+            return finishedSubTargetList != null && finishedSubTargetList.Contains(a0);
         }
 
+        /// <summary>
+        /// The help of this task takes the host into an instance (the robot must not follow it).
+        /// </summary>
         public bool IsTaskHelpTransInstance()
         {
-            throw new NotImplementedException();
+            return taskTemp != null && taskTemp.helpType == UETask.HelpType.TRANS_INSTANCE;
         }
 
         public long NPCID;
         public void SetSubTargetFinishedState(int a0)
         {
-            throw new NotImplementedException();
+            if (a0 < 0)
+            {
+                return;
+            }
+            if (finishedSubTargetList == null)
+            {
+                finishedSubTargetList = new List<uint>();
+            }
+            if (!finishedSubTargetList.Contains((uint)a0))
+            {
+                finishedSubTargetList.Add((uint)a0);
+            }
         }
 
         public int endTime;
-        public List<uint> finishedSubTargetList;
+        public List<uint> finishedSubTargetList = new List<uint>();
         public int quality;
-        public Dictionary<int, int> slotNumMap;
-        public List<uint> subTargetIDList;
-        public List<long> summonedUniteList;
+        public Dictionary<int, int> slotNumMap = new Dictionary<int, int>();
+        public List<uint> subTargetIDList = new List<uint>();
+        public List<long> summonedUniteList = new List<long>();
         public int taskState;
         public uint taskTID;
         public UETaskDef.UETask taskTemp;
@@ -96,107 +222,212 @@ public class UETaskDef
         }
     }
 
+    /// <summary>
+    /// The tasks the host holds, the achievements whose award waits to be taken and the last
+    /// finish of each bounty.
+    /// </summary>
     public class ActiveTaskList
     {
+        private readonly List<ActiveTask> mTasks = new List<ActiveTask>();
+        private readonly List<uint> mAwardTasks = new List<uint>();
+        private readonly Dictionary<uint, BountyFinishState> mBountyFinish = new Dictionary<uint, BountyFinishState>();
+
         public void AddActiveTask(UETaskDef.ActiveTask a0)
         {
-            throw new NotImplementedException();
+            if (a0 == null)
+            {
+                return;
+            }
+            // one entry a task id: a task given again replaces the old one
+            for (int i = 0; i < mTasks.Count; i++)
+            {
+                if (mTasks[i].taskTID == a0.taskTID)
+                {
+                    mTasks[i] = a0;
+                    return;
+                }
+            }
+            mTasks.Add(a0);
         }
 
         public void AddAwardTask(uint a0)
         {
-            throw new NotImplementedException();
+            if (!mAwardTasks.Contains(a0))
+            {
+                mAwardTasks.Add(a0);
+            }
         }
 
         public void AddBountyFinishData(uint a0, int a1, uint a2)
         {
-            throw new NotImplementedException();
+            BountyFinishState state = new BountyFinishState();
+            state.taskID = a0;
+            state.quality = a1;
+            state.subTargetIndex = a2;
+            mBountyFinish[a0] = state;
         }
 
         public bool CanGetAchievementAward(uint a0)
         {
-            throw new NotImplementedException();
+            return mAwardTasks.Contains(a0);
         }
 
         public void CleanBountyFinishState(uint a0)
         {
-            throw new NotImplementedException();
+            mBountyFinish.Remove(a0);
         }
 
         public void Clear()
         {
-            throw new NotImplementedException();
+            mTasks.Clear();
+            mAwardTasks.Clear();
+            mBountyFinish.Clear();
         }
 
         public List<UETaskDef.ActiveTask> GetActiveBranchTask()
         {
-            throw new NotImplementedException();
+            List<ActiveTask> list = new List<ActiveTask>();
+            for (int i = 0; i < mTasks.Count; i++)
+            {
+                if (mTasks[i].taskTemp != null && mTasks[i].taskTemp.IsBranch())
+                {
+                    list.Add(mTasks[i]);
+                }
+            }
+            return list;
         }
 
         public UETaskDef.ActiveTask GetActiveMainTask()
         {
-            throw new NotImplementedException();
+            for (int i = 0; i < mTasks.Count; i++)
+            {
+                if (mTasks[i].taskTemp != null && mTasks[i].taskTemp.IsKeyTask())
+                {
+                    return mTasks[i];
+                }
+            }
+            return null;
         }
 
         public UETaskDef.ActiveTask GetActiveRegionTask(UETaskDef.ReginShowMode a0 = default)
         {
-            throw new NotImplementedException();
+            for (int i = 0; i < mTasks.Count; i++)
+            {
+                if (mTasks[i].taskTemp != null && mTasks[i].taskTemp.IsRegionTask())
+                {
+                    return mTasks[i];
+                }
+            }
+            return null;
         }
 
         public UETaskDef.ActiveTask GetActiveTaskByID(uint a0)
         {
-            throw new NotImplementedException();
+            for (int i = 0; i < mTasks.Count; i++)
+            {
+                if (mTasks[i].taskTID == a0)
+                {
+                    return mTasks[i];
+                }
+            }
+            return null;
         }
 
         public List<uint> GetAwardAchievementList()
         {
-            throw new NotImplementedException();
+            return mAwardTasks;
         }
 
         public UETaskDef.BountyFinishState GetBountyFinishState(uint a0)
         {
-            throw new NotImplementedException();
+            BountyFinishState state;
+            return mBountyFinish.TryGetValue(a0, out state) ? state : null;
         }
 
         public int GetTaskCountWithSameType(UETaskDef.TaskType a0)
         {
-            throw new NotImplementedException();
+            int count = 0;
+            for (int i = 0; i < mTasks.Count; i++)
+            {
+                if (mTasks[i].taskTemp != null && mTasks[i].taskTemp.taskType == a0)
+                {
+                    count++;
+                }
+            }
+            return count;
         }
 
         public void InitAwardTaskData(List<uint> a0)
         {
-            throw new NotImplementedException();
+            mAwardTasks.Clear();
+            if (a0 != null)
+            {
+                for (int i = 0; i < a0.Count; i++)
+                {
+                    AddAwardTask(a0[i]);
+                }
+            }
         }
 
+        /// <summary>
+        /// True when a held task still has to kill the monster (a monster target not finished).
+        /// </summary>
         public bool IsTaskMonster(uint a0)
         {
-            throw new NotImplementedException();
+            for (int i = 0; i < mTasks.Count; i++)
+            {
+                ActiveTask task = mTasks[i];
+                if (task.taskTemp == null || task.DoesTaskHasState(ActiveTask.StateFlag.TS_FINISHED))
+                {
+                    continue;
+                }
+                for (int j = 0; j < task.taskTemp.taskTargets.Count; j++)
+                {
+                    UETask.TaskTarget target = task.taskTemp.taskTargets[j];
+                    if (target.finishMethod == EFinishMethod.enumTMMonster && !task.IsSubTargetFinished((uint)j)
+                        && target.targetMonParam != null && target.targetMonParam.targetMonTIDs != null
+                        && target.targetMonParam.targetMonTIDs.Contains(a0))
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
         }
 
         public void RemoveActiveTask(UETaskDef.ActiveTask a0)
         {
-            throw new NotImplementedException();
+            mTasks.Remove(a0);
         }
 
         public void RemoveAwardTask(uint a0)
         {
-            throw new NotImplementedException();
+            mAwardTasks.Remove(a0);
         }
     }
 
+    /// <summary>
+    /// The last finish of a bounty: its quality and the sub-target it ended on.
+    /// </summary>
     public class BountyFinishState
     {
+        public uint taskID;
+        public int quality;
+        public uint subTargetIndex;
     }
 
     public enum EFinishMethod
     {
-        enumTMMine,
-        enumTMMonster,
+        enumTMNone = 0,
+        enumTMMonster = 1,
+        enumTMMine = 2,
     }
 
     public enum EFinishState
     {
-        FS_FINISH_SUCCESS,
+        FS_NOT_FINISHED = 0,
+        FS_FINISH_FAILED = 1,
+        FS_FINISH_SUCCESS = 2,
     }
 
     public enum ETaskCondition
@@ -234,31 +465,61 @@ public class UETaskDef
         enumTCVital,
     }
 
+
+
+    /// <summary>
+    /// Which finished tasks the host has: the server's bitset holds two bits a task id (bit 2*id
+    /// finished, bit 2*id+1 succeeded) for the first taskCount ids.
+    /// </summary>
     public class FinishedTaskList
     {
+        private readonly Dictionary<uint, bool> mFinished = new Dictionary<uint, bool>();
+
         public UETaskDef.EFinishState GetState(uint a0)
         {
-            throw new NotImplementedException();
+            bool success;
+            if (!mFinished.TryGetValue(a0, out success))
+            {
+                return EFinishState.FS_NOT_FINISHED;
+            }
+            return success ? EFinishState.FS_FINISH_SUCCESS : EFinishState.FS_FINISH_FAILED;
         }
 
         public void InitData(int a0, byte[] a1)
         {
-            throw new NotImplementedException();
+            mFinished.Clear();
+            if (a1 == null)
+            {
+                return;
+            }
+            for (int id = 0; id < a0; id++)
+            {
+                int bit = id * 2;
+                if (((bit + 1) >> 3) >= a1.Length)
+                {
+                    break;
+                }
+                bool finished = (a1[bit >> 3] & (1 << (bit & 7))) != 0;
+                if (finished)
+                {
+                    mFinished[(uint)id] = (a1[(bit + 1) >> 3] & (1 << ((bit + 1) & 7))) != 0;
+                }
+            }
         }
 
         public void RemoveAll()
         {
-            throw new NotImplementedException();
+            mFinished.Clear();
         }
 
         public void RemoveTask(uint a0)
         {
-            throw new NotImplementedException();
+            mFinished.Remove(a0);
         }
 
         public void SetTaskFinish(uint a0, bool a1)
         {
-            throw new NotImplementedException();
+            mFinished[a0] = a1;
         }
     }
 
@@ -327,26 +588,38 @@ public class UETaskDef
         public int updateTime;
     }
 
+    /// <summary>
+    /// The finish counters by task group.
+    /// </summary>
     public class TaskFinishCounterMap
     {
+        private readonly Dictionary<uint, TaskFinishCounterEntry> mEntries = new Dictionary<uint, TaskFinishCounterEntry>();
+
         public void Remove(uint groupID)
         {
-            throw new NotImplementedException();
+            mEntries.Remove(groupID);
         }
 
         public void RemoveAll()
         {
-            throw new NotImplementedException();
+            mEntries.Clear();
         }
 
         public UETaskDef.TaskFinishCounterEntry Search(uint a0)
         {
-            throw new NotImplementedException();
+            TaskFinishCounterEntry entry;
+            return mEntries.TryGetValue(a0, out entry) ? entry : null;
         }
 
         public UETaskDef.TaskFinishCounterEntry SearchOrCreate(uint a0)
         {
-            throw new NotImplementedException();
+            TaskFinishCounterEntry entry = Search(a0);
+            if (entry == null)
+            {
+                entry = new TaskFinishCounterEntry();
+                mEntries[a0] = entry;
+            }
+            return entry;
         }
     }
 
@@ -358,7 +631,15 @@ public class UETaskDef
 
     public enum TaskType
     {
-        TASK_DAILY,
+        TASK_KEY = 0,
+        TASK_BRANCH = 1,
+        TASK_REGION = 2,
+        TASK_DAILY = 3,
+        TASK_BOUNTY = 4,
+        TASK_ADVENTURE = 5,
+        TASK_ACHIEVEMENT = 6,
+        TASK_ACTIVITY = 7,
+        TASK_TREASURE = 8,
     }
 
     // Notify types of UEGSC2STaskNotify share one id space (ECliNotif, uegsc2s.UEGSC2STaskNotify).
@@ -369,9 +650,17 @@ public class UETaskDef
         enumTOPurchaseTask = 2,
     }
 
+    /// <summary>
+    /// What a finish operation awards.
+    /// </summary>
     public enum ETaskOperation
     {
-        enumTOItem,
+        enumTOItem = 0,
+        enumTOExp = 1,
+        enumTOGold = 2,
+        enumTODiamond = 3,
+        enumTOAchievement = 4,
+        enumTOVitality = 5,
     }
 
     public enum CreateTMType
@@ -383,43 +672,73 @@ public class UETaskDef
         enumRoleCreate,
     }
 
+    // Asking for a task: the bounty dialog accepts its task with the same notify 3
+    // (uegsc2s.UEGSC2STaskNotify.BountyTask).
     public enum ECliNotif
     {
-        enumCliNotifyReqTask,
+        enumCliNotifyReqTask = 3,
     }
 
+    /// <summary>
+    /// A task template of the task data (UETaskMan loads them).
+    /// </summary>
     public class UETask
     {
-        public TaskTarget.NavPos navParam;
+        /// <summary>
+        /// What the help (the "go" button of a task) does: walk to the task's place, open a
+        /// dialog, or enter an instance.
+        /// </summary>
+        public enum HelpType
+        {
+            NONE = 0,
+            NAV = 1,
+            OPEN_UI = 2,
+            TRANS_INSTANCE = 3,
+        }
+
+        public TaskTarget.NavPos navParam = new TaskTarget.NavPos();
         public bool absTime;
         public uint timeLimit;
         public bool forceTrace;
         public bool needRecord;
         public float navRadius;
+        public string taskDesc = string.Empty;
+        // group of the finish counter; -1 none
+        public int groupID = -1;
+        public bool renameTask;
+        public bool needClientGetAward;
+        // a new task starts its help by itself
+        public bool autoHelp;
+        public HelpType helpType;
+        // the dialog (UIManager name) or instance id of the help
+        public string helpParam = string.Empty;
 
         public bool IsAdventure()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_ADVENTURE;
         }
 
         public bool IsDaily()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_DAILY;
         }
 
         public bool IsTreature()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_TREASURE;
         }
 
         public bool IsBounty()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_BOUNTY;
         }
 
+        /// <summary>
+        /// The award is taken by the player (a request), not given when the task finishes.
+        /// </summary>
         public bool DoNeedClientGetAward()
         {
-            throw new NotImplementedException();
+            return needClientGetAward;
         }
 
         /// <summary>
@@ -429,6 +748,8 @@ public class UETaskDef
         {
             public ETaskOperation taskOpertaion;
             public ItemAwardParam itemParam;
+            // the amount of an exp, gold, diamond, achievement or vitality award
+            public long value;
         }
 
         /// <summary>
@@ -463,87 +784,142 @@ public class UETaskDef
             public float radius;
         }
 
-
-
+        static long SumAward(List<TaskFinishOp> ops, ETaskOperation type)
+        {
+            long sum = 0;
+            if (ops != null)
+            {
+                for (int i = 0; i < ops.Count; i++)
+                {
+                    if (ops[i] != null && ops[i].taskOpertaion == type)
+                    {
+                        sum += ops[i].value;
+                    }
+                }
+            }
+            return sum;
+        }
 
         public static uint DoGetAchievementAward(List<TaskFinishOp> a0)
         {
-            throw new NotImplementedException();
+            return (uint)SumAward(a0, ETaskOperation.enumTOAchievement);
         }
 
         public static uint DoGetDiamondAward(List<TaskFinishOp> a0)
         {
-            throw new NotImplementedException();
+            return (uint)SumAward(a0, ETaskOperation.enumTODiamond);
         }
 
         public static long DoGetEXPAward(List<TaskFinishOp> a0)
         {
-            throw new NotImplementedException();
+            return SumAward(a0, ETaskOperation.enumTOExp);
         }
 
         public static long DoGetGoldAward(List<TaskFinishOp> a0)
         {
-            throw new NotImplementedException();
+            return SumAward(a0, ETaskOperation.enumTOGold);
         }
 
         public static uint DoGetVitalityAward(List<TaskFinishOp> a0)
         {
-            throw new NotImplementedException();
+            return (uint)SumAward(a0, ETaskOperation.enumTOVitality);
         }
 
         public long GetDiamondAwardPoint()
         {
-            throw new NotImplementedException();
+            return DoGetDiamondAward(taskFinishOps);
         }
 
         public long GetExpAwardPoint()
         {
-            throw new NotImplementedException();
+            return DoGetEXPAward(taskFinishOps);
         }
 
+        /// <summary>
+        /// The first item the profession a0 gets, its number in a1; 0 when none.
+        /// </summary>
         public uint GetFirstItemAwardID(int a0, ref uint a1)
         {
-            throw new NotImplementedException();
+            List<TaskItemAward> items = GetItemAwards(a0, -1, 0);
+            if (items.Count == 0)
+            {
+                return 0;
+            }
+            a1 = (uint)items[0].count;
+            return items[0].itemId;
         }
 
         public long GetGoldAwardPoint()
         {
-            throw new NotImplementedException();
+            return DoGetGoldAward(taskFinishOps);
         }
 
+        /// <summary>
+        /// The items of the item awards for profession a0 and gender a1 (-1: any) at level a2
+        /// (0: any); the same item twice is summed.
+        /// </summary>
         public System.Collections.Generic.List<UETaskDef.TaskItemAward> GetItemAwards(int a0, int a1, int a2)
         {
-            throw new NotImplementedException();
+            List<TaskItemAward> list = new List<TaskItemAward>();
+            if (taskFinishOps == null)
+            {
+                return list;
+            }
+            for (int i = 0; i < taskFinishOps.Count; i++)
+            {
+                TaskFinishOp op = taskFinishOps[i];
+                if (op == null || op.taskOpertaion != ETaskOperation.enumTOItem || op.itemParam == null || op.itemParam.awardItems == null)
+                {
+                    continue;
+                }
+                foreach (AwardItemInfo info in op.itemParam.awardItems)
+                {
+                    if ((info.prof >= 0 && info.prof != a0) || (a1 >= 0 && info.gender >= 0 && info.gender != a1)
+                        || (a2 > 0 && info.minLevel > a2))
+                    {
+                        continue;
+                    }
+                    TaskItemAward award = list.Find(x => x.itemId == info.itemTemplID);
+                    if (award == null)
+                    {
+                        award = new TaskItemAward();
+                        award.itemId = info.itemTemplID;
+                        list.Add(award);
+                    }
+                    award.count += info.itemNum;
+                }
+            }
+            return list;
         }
 
         public long GetVitalityAwardPoint()
         {
-            throw new NotImplementedException();
+            return DoGetVitalityAward(taskFinishOps);
         }
 
         public bool IsAchievement()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_ACHIEVEMENT;
         }
 
         public bool IsActivity()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_ACTIVITY;
         }
 
         public bool IsBranch()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_BRANCH;
         }
 
         public bool IsKeyTask()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_KEY;
         }
 
         public bool IsRegionTask()
         {
-            throw new NotImplementedException();
+            return taskType == TaskType.TASK_REGION;
         }
 
         public bool canBeShown;
@@ -552,11 +928,11 @@ public class UETaskDef
         public uint maxFinishCount;
         public bool recFinishCount;
         public uint targetTotalScore;
-        public List<TaskCond> taskDeliverConds;
-        public List<TaskFinishOp> taskFinishOps;
+        public List<TaskCond> taskDeliverConds = new List<TaskCond>();
+        public List<TaskFinishOp> taskFinishOps = new List<TaskFinishOp>();
         public uint taskId;
-        public string taskName;
-        public List<TaskTarget> taskTargets;
+        public string taskName = string.Empty;
+        public List<TaskTarget> taskTargets = new List<TaskTarget>();
         public UETaskDef.TaskType taskType;
         public uint timeInterval;
 
@@ -565,6 +941,10 @@ public class UETaskDef
             public bool bind;
             public int itemNum;
             public uint itemTemplID;
+            // profession and gender that get it (-1: any), the lowest level
+            public int prof = -1;
+            public int gender = -1;
+            public int minLevel;
         }
 
         public class FinishTaskCountInfo
@@ -688,16 +1068,72 @@ public class UETaskDef
                 public long money;
             }
 
+            /// <summary>
+            /// The open periods of a task: days of the week (bit 0 Sunday; 0 every day) and a time
+            /// of day, in the server's local time.
+            /// </summary>
             public class OpenTimeParam
             {
-                public bool GetNextOpenTime(out DateTime nextOpenTime)
+                public class Period
                 {
-                    throw new NotImplementedException();
+                    public int weekDays;
+                    public int startSecond;
+                    public int endSecond;
                 }
 
+                public List<Period> periods = new List<Period>();
+
+                static DateTime Now()
+                {
+                    SyraTix game = UEGlobal.GetGame();
+                    return game != null ? game.GetServLocalTime() : DateTime.Now;
+                }
+
+                static bool OnDay(Period p, DateTime day)
+                {
+                    return p.weekDays == 0 || (p.weekDays & (1 << (int)day.DayOfWeek)) != 0;
+                }
+
+                /// <summary>
+                /// The next start of a period after now (within a week); false when none.
+                /// </summary>
+                public bool GetNextOpenTime(out DateTime nextOpenTime)
+                {
+                    nextOpenTime = DateTime.MaxValue;
+                    DateTime now = Now();
+                    bool found = false;
+                    for (int d = 0; d <= 7; d++)
+                    {
+                        DateTime day = now.Date.AddDays(d);
+                        foreach (Period p in periods)
+                        {
+                            DateTime start = day.AddSeconds(p.startSecond);
+                            if (OnDay(p, day) && start > now && start < nextOpenTime)
+                            {
+                                nextOpenTime = start;
+                                found = true;
+                            }
+                        }
+                    }
+                    return found;
+                }
+
+                /// <summary>
+                /// True inside a period; leftTime then is the seconds until it ends.
+                /// </summary>
                 public bool IsInOpenTime(ref int leftTime)
                 {
-                    throw new NotImplementedException();
+                    DateTime now = Now();
+                    int second = (int)now.TimeOfDay.TotalSeconds;
+                    foreach (Period p in periods)
+                    {
+                        if (OnDay(p, now) && second >= p.startSecond && second < p.endSecond)
+                        {
+                            leftTime = p.endSecond - second;
+                            return true;
+                        }
+                    }
+                    return false;
                 }
             }
 
@@ -783,7 +1219,7 @@ public class UETaskDef
                 public bool isSkipPathFind;
                 public bool isValidMap;
                 public int mapID;
-                public TaskPos pos;
+                public TaskPos pos = new TaskPos();
             }
 
             public class TargetMineParam
@@ -798,10 +1234,12 @@ public class UETaskDef
 
             public UETaskDef.EFinishMethod finishMethod;
             public uint navConfigTID;
-            public NavPos navPos;
+            public NavPos navPos = new NavPos();
             public float navRadius;
             public TargetMineParam targetMineParam;
             public TargetMonParam targetMonParam;
+            // how many the target counts (kills, items ...); 0 when it counts nothing
+            public int targetNum;
         }
     }
 }
