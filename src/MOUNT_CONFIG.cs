@@ -73,6 +73,8 @@ public class MOUNT_CONFIG : DATA_CONFIG
     public uint time_limit;
     public uint time_limit_active_task_tid;
     public uint time_limit_active_task_cnt;
+    // the stage config (MOUNT_STAGE_CONFIG) of each stage, stage 1 first
+    public uint[] stage_config_ids;
 
     public override void load_data(BinaryReader br)
     {
@@ -115,5 +117,10 @@ public class MOUNT_CONFIG : DATA_CONFIG
         time_limit = br.ReadUInt32();
         time_limit_active_task_tid = br.ReadUInt32();
         time_limit_active_task_cnt = br.ReadUInt32();
+        stage_config_ids = new uint[br.ReadInt32()];
+        for (int i = 0; i < stage_config_ids.Length; i++)
+        {
+            stage_config_ids[i] = br.ReadUInt32();
+        }
     }
 }

@@ -352,6 +352,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void CmdMountRide(int type, int mountId)
+    {
+        UEGSC2SMountRide cmd = new UEGSC2SMountRide();
+        cmd.type = type;
+        cmd.mount_id = mountId;
+        Send(cmd);
+    }
+
     public static void CmdMountTimeLimitActive(uint mountId)
     {
         UEGSC2SMountTimeLimitActive cmd = new UEGSC2SMountTimeLimitActive();

@@ -3,9 +3,52 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 244. It carries no fields beyond the command code.
+/// Server-to-client game command 244: the time-limited activations of mounts (a time stamp of 0
+/// is a lasting activation), the same form as the wing one (249).
 /// </summary>
 public class UEGSS2CMount_Time_Limit_Active : UEGSCmd
 {
+    public int num;
+    public InfoInfo[] info;
+
     public UEGSS2CMount_Time_Limit_Active() : base(244) { }
+
+    public class InfoInfo
+    {
+        public uint ID;
+        public int timeStamp;
+
+        public void UnMarshal(OctetsStreamLE os)
+        {
+            ID = os.unmarshal_uint();
+            timeStamp = os.unmarshal_int();
+        }
+
+        public void Marshal(OctetsStreamLE os)
+        {
+            os.marshal(ID);
+            os.marshal(timeStamp);
+        }
+    }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(num);
+        for (int i = 0; i < info.Length; i++)
+            info[i].Marshal(os);
+        return os;
+    }
+
+    public override void UnMarshal(OctetsStreamLE os)
+    {
+        base.UnMarshal(os);
+        num = os.unmarshal_int();
+        info = new InfoInfo[(int)num];
+        for (int i = 0; i < info.Length; i++)
+        {
+            info[i] = new InfoInfo();
+            info[i].UnMarshal(os);
+        }
+    }
 }
