@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: 3V3 (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: 3V3 (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRank3V3 : DlgRankingBase
+public class DlgRank3V3 : DlgRankPage
 {
 }

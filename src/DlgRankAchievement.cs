@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: Achievement (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: Achievement (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankAchievement : DlgRankingBase
+public class DlgRankAchievement : DlgRankPage
 {
 }

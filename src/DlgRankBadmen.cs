@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: Badmen (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: Badmen (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankBadmen : DlgRankingBase
+public class DlgRankBadmen : DlgRankPage
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: CampLeague (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: CampLeague (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankCampLeague : DlgRankingBase
+public class DlgRankCampLeague : DlgRankPage
 {
 }

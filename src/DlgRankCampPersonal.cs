@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: CampPersonal (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: CampPersonal (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankCampPersonal : DlgRankingBase
+public class DlgRankCampPersonal : DlgRankPage
 {
 }

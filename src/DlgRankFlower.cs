@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: Flower (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: Flower (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankFlower : DlgRankingBase
+public class DlgRankFlower : DlgRankPage
 {
 }

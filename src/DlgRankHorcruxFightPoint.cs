@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: HorcruxFightPoint (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: HorcruxFightPoint (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankHorcruxFightPoint : DlgRankingBase
+public class DlgRankHorcruxFightPoint : DlgRankPage
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: HundredTower (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: HundredTower (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankHundredTower : DlgRankingBase
+public class DlgRankHundredTower : DlgRankPage
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: League (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: League (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankLeague : DlgRankingBase
+public class DlgRankLeague : DlgRankPage
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: MilitaryTitleFightPoint (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: MilitaryTitleFightPoint (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankMilitaryTitleFightPoint : DlgRankingBase
+public class DlgRankMilitaryTitleFightPoint : DlgRankPage
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: MountFightPoint (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: MountFightPoint (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankMountFightPoint : DlgRankingBase
+public class DlgRankMountFightPoint : DlgRankPage
 {
 }

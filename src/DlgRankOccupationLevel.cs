@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: OccupationLevel (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: OccupationLevel (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankOccupationLevel : DlgRankingBase
+public class DlgRankOccupationLevel : DlgRankPage
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: PlayerArena (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: PlayerArena (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankPlayerArena : DlgRankingBase
+public class DlgRankPlayerArena : DlgRankPage
 {
 }

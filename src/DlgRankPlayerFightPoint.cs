@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: PlayerFightPoint (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: PlayerFightPoint (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankPlayerFightPoint : DlgRankingBase
+public class DlgRankPlayerFightPoint : DlgRankPage
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: Playerlevel (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: Playerlevel (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankPlayerlevel : DlgRankingBase
+public class DlgRankPlayerlevel : DlgRankPage
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: Pretige (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: Pretige (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankPretige : DlgRankingBase
+public class DlgRankPretige : DlgRankPage
 {
 }

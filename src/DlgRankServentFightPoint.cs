@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: ServentFightPoint (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: ServentFightPoint (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankServentFightPoint : DlgRankingBase
+public class DlgRankServentFightPoint : DlgRankPage
 {
 }

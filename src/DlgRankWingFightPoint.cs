@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: WingFightPoint (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: WingFightPoint (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgRankWingFightPoint : DlgRankingBase
+public class DlgRankWingFightPoint : DlgRankPage
 {
 }

@@ -3,10 +3,17 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The rankings dialog: the category list on one side and, per category, a ranking sub page
-/// (a DlgRankingBase dialog) of which one shows at a time.
+/// (a DlgRankingBase dialog) of which one shows at a time. The categories come from the Rank UI
+/// data: a row of type 0 heads a category, the rows after it (their fromIndex naming the group) are
+/// its entries; a head with no entries gets no list.
 /// </summary>
 public class DlgRanksList : DlgPanel
 {
+    public DlgFoldingScrollView ScrollView;
+
+    private readonly List<UIDataRank> mCategories = new List<UIDataRank>();
+    private readonly List<List<UIDataRank>> mEntries = new List<List<UIDataRank>>();
+
     public enum RankType
     {
         ARENA3V3_RANK = 0,
@@ -20,7 +27,79 @@ public class DlgRanksList : DlgPanel
     /// </summary>
     public void SelectRank(RankType type, int subIndex)
     {
-        throw new NotImplementedException();
+        // the category group of each kind (DlgRanksMainCell opens the hundred tower pages for 11);
+        // the arena 3V3 ranking has no group in the category cells
+        if (type != RankType.TOWER_RANK)
+        {
+            throw new NotImplementedException();
+        }
+        int category = FindCategory(11);
+        if (category < 0 || ScrollView == null)
+        {
+            return;
+        }
+        ScrollView.SelectCell(category);
+        DlgRanksMainCell cell = ScrollView.GetCell(category) as DlgRanksMainCell;
+        if (cell != null)
+        {
+            cell.SelectCell(subIndex);
+        }
+    }
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        mCategories.Clear();
+        mEntries.Clear();
+        List<UIDataRank> rows = UEGlobal.GetUIDataMan().GetDataList<UIDataRank>(UIDataType.Rank);
+        if (rows != null)
+        {
+            foreach (UIDataRank row in rows)
+            {
+                if (row.type == 0 || mCategories.Count == 0)
+                {
+                    mCategories.Add(row);
+                    mEntries.Add(null);
+                }
+                else
+                {
+                    int last = mEntries.Count - 1;
+                    if (mEntries[last] == null)
+                    {
+                        mEntries[last] = new List<UIDataRank>();
+                    }
+                    mEntries[last].Add(row);
+                }
+            }
+        }
+        if (ScrollView != null)
+        {
+            ScrollView.Init(mCategories.Count, OnCreateCategory);
+            ScrollView.UpdateView(-1);
+        }
+    }
+
+    private void OnCreateCategory(DlgGridCell item, int index)
+    {
+        DlgRanksMainCell cell = item as DlgRanksMainCell;
+        if (cell != null && index < mCategories.Count)
+        {
+            cell.Init(index, mCategories[index], mEntries[index]);
+            cell.CreateCell(index);
+        }
+    }
+
+    // The category whose entries belong to the group fromIndex; -1 when there is none.
+    private int FindCategory(int fromIndex)
+    {
+        for (int i = 0; i < mEntries.Count; i++)
+        {
+            if (mEntries[i] != null && mEntries[i].Count > 0 && mEntries[i][0].fromIndex == fromIndex)
+            {
+                return i;
+            }
+        }
+        return -1;
     }
 
     public void AddSubUI(int mainType, DlgRankingBase subUI)

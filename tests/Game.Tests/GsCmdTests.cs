@@ -338,4 +338,36 @@ public class GsCmdTests : IDisposable
         Assert.False(UEDebugCmd.Get().Execute("gm x"));
         Assert.Equal(0, mServer.Available);
     }
+
+    [Fact]
+    public void RankingsOpenAndAPageListsTheServersReply()
+    {
+        EnterWorld();
+        Link();
+        SwitchOn(UEFunctionSwtich.FUNC_TYPE.FUNC_GRAB_RANKLIST);
+        // the main menu's rankings button opens the window on its lists
+        UEGlobal.GetUIMan().OpenDialog<DlgRanksMain>(false);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgRanksList>().IsShow());
+
+        // the fight-point entry's page, opened as DlgRanksMainCell opens it, asks for its first page
+        DlgRankPlayerFightPoint page = UEGlobal.GetUIMan().OpenDialog<DlgRankPlayerFightPoint>(false);
+        page.Init((int)PLAYER_RANK_TYPE.RANK_PLAYER);
+        int type;
+        OctetsStream body = SentFrame(out type);
+        Assert.Equal(GetIntimeTop.PROTOCOL_TYPE, type);
+        GetIntimeTop req = new GetIntimeTop();
+        req.unmarshal(body);
+        Assert.Equal((int)PLAYER_RANK_TYPE.RANK_PLAYER, req.tid);
+        Assert.Equal(0, req.pageid);
+
+        // the reply lists three players, the host fifth
+        GetIntimeTop_Re re = new GetIntimeTop_Re();
+        re.tid = (int)RANK_LIST_ID.RANKLIST_PLAYERFIGHTPOINTTOP;
+        re.maxsize = 3;
+        re.selfrank = 5;
+        for (int i = 0; i < 3; i++) re.items.Add(new GNET.Rpcdata.TopItem { id = i + 1, name = new Octets("P" + i), value = 100 - i });
+        Assert.Equal(0, Reply(re));
+        Assert.Equal("5", page._hostRank.text);
+        Assert.Equal(3, page._scrollView.GetCellCount());
+    }
 }
