@@ -48,12 +48,22 @@ public class DlgItemHover : DlgPanel
         DlgItemHoverMsg msg = _msg != null ? _msg : GetDialog<DlgItemHoverMsg>();
         if (msg != null)
         {
+            msg.Show();
             msg.Init(item, FindItemData(item.Tid));
         }
+        // the operations only for an item in a pack
         DlgItemHoverOperation operation = _operation != null ? _operation : GetDialog<DlgItemHoverOperation>();
         if (operation != null)
         {
-            operation.Init(item, packIndex);
+            if (packIndex >= 0)
+            {
+                operation.Show();
+                operation.Init(item, packIndex);
+            }
+            else
+            {
+                operation.Hide();
+            }
         }
     }
 }

@@ -7,6 +7,7 @@ public enum IVTR_TYPE
     IVTR_EQUIP_PACK = 2,
     IVTR_MINION_PACK = 3,
     IVTR_TYPE_COUNT = 4,
-    IVTR_TYPE_PACK = 5,
+    // the main bag, under the name the task dice check uses
+    IVTR_TYPE_PACK = IVTR_NORMAL_PACK,
     IVTR_NULL = 6,
 }

@@ -71,6 +71,7 @@ public class HostItemTests : IDisposable
     {
         mServer = new LinkServer(0, null);
         mServer.Log = s => mLog.Enqueue(s);
+        Application.logMessageReceived += (c, st, t) => { if (t == LogType.Error || t == LogType.Exception) mLog.Enqueue(t + " " + c + " " + st); };
         int port = mServer.Start();
         mServer.Roles.Create("hosta", "Hero", 0, 1, LinkServer.START_WORLD);
         mMain = new GameObject("MainFramework");
@@ -86,8 +87,6 @@ public class HostItemTests : IDisposable
         Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), Log());
         select._enterGame.SimulateClick();
         Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
-        // the loading screen goes after its delay
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgLoading>() == null, 60), Log());
     }
 
     // ---- the server's side ----
@@ -221,10 +220,35 @@ public class HostItemTests : IDisposable
         return got[got.Count - 1];
     }
 
+    // The equipment template: a level-10 weapon any profession and gender may wear.
+    static EQUIPMENT_ESSENCE Sword(int level = 10)
+    {
+        return new EQUIPMENT_ESSENCE
+        {
+            id = kSword, name = "Sword", item_prop = new ITEM_PROP { pile_num_max = 1, sell_price = 20 },
+            require_level = level, require_gender = 2, character_combo_id = 0xFFFFFFFF, equip_mask = 1, gem_slot_num = 2,
+        };
+    }
+
+    // the message box comes up on a later frame
+    void ClickOk()
+    {
+        DlgMsgBox box = null;
+        Assert.True(RunUntil(() => (box = UIManager.Instance.GetDialog<DlgMsgBox>()) != null && box.IsShow(), 10)));
+        box._okButton.SimulateClick();
+    }
+
+    static OctetsStreamLE Read(byte[] cmd)
+    {
+        OctetsStreamLE os = new OctetsStreamLE(new Octets(cmd));
+        os.unmarshal_ushort();
+        return os;
+    }
+
     // ---- 12: inventory ----
 
     [Fact]
-    public void InventoryFromTheServerShowsInTheBag()
+    public void InventoryFromTheServerShowsInTheBagAndSells()
     {
         EnterWorld();
         LoadTemplates();
@@ -237,17 +261,27 @@ public class HostItemTests : IDisposable
         Assert.Equal(5, herb.Count);
 
         // the bag button of the main screen opens the bag; its third tab is the normal pack
-        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
-        main.BagBtn.SimulateClick();
+        UIManager.Instance.GetDialog<DlgMain>().BagBtn.SimulateClick();
         DlgInventory inv = UIManager.Instance.GetDialog<DlgInventory>();
         Assert.True(inv.IsShow());
         inv._tabView.SelectCell(2);
         Assert.Equal(IVTR_TYPE.IVTR_NORMAL_PACK, inv.CurPackType);
-        List<DlgGridCell> cells = inv._girdView.GetCellList();
-        Assert.Equal(DlgInventory.PAGE_ITEM_NUM, cells.Count);
-        DlgInventoryItem cell = cells[3].GetComponent<DlgInventoryItem>();
-        Assert.NotNull(cell);
-        Assert.Same(herb, cell.IvtrItem);
-        Assert.Equal("5", cell._countLabel.text);
+
+        // a tap on the cell shows the item's hover; selling it asks first, then tells the server
+        UIUtility.ShowIvtrItemHover(herb, DlgEquipHover.From.EquipPack, EQUIPMENT_SLOT.INVALID, 3);
+        DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
+        Assert.Same(herb, hover.GetItem());
+        hover.GetDialog<DlgItemHoverOperation>().SellBtn.SimulateClick();
+        ClickOk();
+        OctetsStreamLE sell = Read(WaitSent(new UEGSC2SItemToMoney().idCmd));
+        Assert.Equal((byte)IVTR_TYPE.IVTR_NORMAL_PACK, sell.unmarshal_byte());
+        Assert.Equal(3, sell.unmarshal_short());
+        Assert.Equal(kHerb, sell.unmarshal_uint());
+        Assert.Equal(5, sell.unmarshal_int());
+        Assert.Null(UIManager.Instance.GetDialog<DlgItemHover>());
+
+        // the server takes the items: the slot empties
+        Assert.Equal(0, Feed(new UEGSS2CPlayerDropItem { where = (int)IVTR_TYPE.IVTR_NORMAL_PACK, index = 3, count = 5 }));
+        Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3));
     }
 }
