@@ -87,6 +87,8 @@ public class HostItemTests : IDisposable
         Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), Log());
         select._enterGame.SimulateClick();
         Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
+        // the host is who the server's SelfInfo says
+        Assert.True(RunUntil(() => UEGlobal.GetHostPlayer().Level == 1, 100), Log());
     }
 
     // ---- the server's side ----
@@ -199,6 +201,19 @@ public class HostItemTests : IDisposable
         Assert.Equal(0, Feed(new UEGSS2CSelfInventoryData { location = (int)where, inv_size = size, content = Content(items) }));
     }
 
+    // The worn equipment comes with each piece's detail (empty here).
+    static void FeedEquipment(params int[][] items)
+    {
+        OctetsStreamLE os = new OctetsStreamLE();
+        os.marshal(items.Length);
+        foreach (int[] it in items)
+        {
+            foreach (int x in it) os.marshal(x);
+            os.marshal(0);
+        }
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIPMENT, inv_size = (int)EQUIPMENT_SLOT.SIZE, content = os.getBytes() }));
+    }
+
     // The game commands the server got, as "id:hex" of their bytes.
     List<byte[]> Sent(int id)
     {
@@ -234,7 +249,7 @@ public class HostItemTests : IDisposable
     void ClickOk()
     {
         DlgMsgBox box = null;
-        Assert.True(RunUntil(() => (box = UIManager.Instance.GetDialog<DlgMsgBox>()) != null && box.IsShow(), 10)));
+        Assert.True(RunUntil(() => (box = UIManager.Instance.GetDialog<DlgMsgBox>()) != null && box.IsShow(), 10));
         box._okButton.SimulateClick();
     }
 
@@ -283,5 +298,45 @@ public class HostItemTests : IDisposable
         // the server takes the items: the slot empties
         Assert.Equal(0, Feed(new UEGSS2CPlayerDropItem { where = (int)IVTR_TYPE.IVTR_NORMAL_PACK, index = 3, count = 5 }));
         Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3));
+    }
+
+    // ---- 13: equipment ----
+
+    // The sword in the equipment pack's slot 2, put on as the put-on button of its hover does (the
+    // equipment hover's parts come with its layout, which the placeholder does not have).
+    bool PutOnSword(int level)
+    {
+        EnterWorld();
+        LoadTemplates(Sword(level));
+        FeedEquipment();
+        FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 2, (int)kSword, 0, 1, 0 });
+        UEIvtrEquip sword = Assert.IsType<UEIvtrEquip>(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2));
+        return sword.Use(IVTR_TYPE.IVTR_EQUIP_PACK, 2, -1);
+    }
+
+    [Fact]
+    public void PuttingOnEquipmentSwapsItIntoItsSlot()
+    {
+        Assert.True(PutOnSword(1));
+        OctetsStreamLE swap = Read(WaitSent(new UEGSC2SSwapItem().idCmd));
+        Assert.Equal((byte)IVTR_TYPE.IVTR_EQUIP_PACK, swap.unmarshal_byte());
+        Assert.Equal((byte)IVTR_TYPE.IVTR_EQUIPMENT, swap.unmarshal_byte());
+        Assert.Equal(2, swap.unmarshal_short());
+        Assert.Equal((short)EQUIPMENT_SLOT.WEAPON, swap.unmarshal_short());
+
+        // the server's swap: the host wears it
+        Assert.Equal(0, Feed(new UEGSS2CSwapItem { location1 = (int)IVTR_TYPE.IVTR_EQUIP_PACK, index1 = 2, location2 = (int)IVTR_TYPE.IVTR_EQUIPMENT, index2 = 0, effectLvl = 3 }));
+        Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2));
+        Assert.Equal(kSword, UEGlobal.GetHostPlayer().GetWeaponID());
+        Assert.Equal(kSword, UEGlobal.GetHostPlayer().GetWeaponID(true));
+    }
+
+    [Fact]
+    public void EquipmentAboveTheHostsLevelIsNotPutOn()
+    {
+        Assert.False(PutOnSword(50));
+        Assert.Equal(UEIvtrEquip.EQUIP_STATE.LEV, UEGlobal.GetHostPlayer().CanUseEquipment((UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2)));
+        RunUntil(() => false, 10);
+        Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
     }
 }
