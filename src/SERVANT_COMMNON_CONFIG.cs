@@ -21,6 +21,9 @@ public class SERVANT_COMMNON_CONFIG : DATA_CONFIG
     }
 
     public StarConf[] star_conf;
+    // the item id and the experience of each kind of servant experience stone (ExpStoneType)
+    public uint[] exp_stone_ids;
+    public int[] exp_stone_exps;
 
     public override void load_data(BinaryReader br)
     {
@@ -44,6 +47,16 @@ public class SERVANT_COMMNON_CONFIG : DATA_CONFIG
         {
             star_conf[i] = new StarConf();
             star_conf[i].load_data(br);
+        }
+        exp_stone_ids = new uint[br.ReadInt32()];
+        for (int i = 0; i < exp_stone_ids.Length; i++)
+        {
+            exp_stone_ids[i] = br.ReadUInt32();
+        }
+        exp_stone_exps = new int[br.ReadInt32()];
+        for (int i = 0; i < exp_stone_exps.Length; i++)
+        {
+            exp_stone_exps[i] = br.ReadInt32();
         }
     }
 }

@@ -6,48 +6,79 @@ public static class UEServantUitl
 {
     public static bool CheckCanActiveServant()
     {
-        throw new NotImplementedException();
+        // some servant has the stones to be activated
+        UEHostServant servant = UEGlobal.GetHostServant();
+        return servant != null && servant.GetCanActiveServants().Count > 0;
     }
 
     public static bool CheckCanUpgradeServant()
     {
-        throw new NotImplementedException();
+        // some active servant has the stones for its next star
+        UEHostServant servant = UEGlobal.GetHostServant();
+        return servant != null && servant.GetCanUpgradeServants().Count > 0;
     }
 
     public static float DefaultRateFactor = 1f;
     public static int GetAddExp(UEServantDef.ExpStoneType a0)
     {
-        throw new NotImplementedException();
+        // the experience one stone of the kind gives (servant common config); 0 when unknown
+        SERVANT_COMMNON_CONFIG conf = UEDataUtil.GetServantCommonConfig();
+        int index = (int)a0;
+        return conf != null && conf.exp_stone_exps != null && index >= 0 && index < conf.exp_stone_exps.Length ? conf.exp_stone_exps[index] : 0;
     }
 
     public static void GetDesc(int a0, int a1, out string a2, out string a3, out string a4)
     {
-        throw new NotImplementedException();
+        // a servant skill's description, its advanced effect and its name (servant skill table);
+        // empty for an unknown skill
+        a2 = string.Empty;
+        a3 = string.Empty;
+        a4 = string.Empty;
+        List<UIDataServantSkill> skills = UIDataUtil.GetLstServantSkill();
+        for (int i = 0; skills != null && i < skills.Count; i++)
+        {
+            if (skills[i] != null && skills[i].tid == a0)
+            {
+                a2 = skills[i].useDesc;
+                a3 = skills[i].compDesc;
+                a4 = skills[i].name;
+                return;
+            }
+        }
     }
 
     public static int GetServantExpStoneCount(UEServantDef.ExpStoneType a0)
     {
-        throw new NotImplementedException();
+        UEHostPackSet pack = UEGlobal.GetHostPackSet();
+        uint tid = GetServantExpStoneID(a0);
+        return pack != null && tid > 0 ? pack.GetItemNum(tid, true) : 0;
     }
 
     public static uint GetServantExpStoneID(UEServantDef.ExpStoneType a0)
     {
-        throw new NotImplementedException();
+        SERVANT_COMMNON_CONFIG conf = UEDataUtil.GetServantCommonConfig();
+        int index = (int)a0;
+        return conf != null && conf.exp_stone_ids != null && index >= 0 && index < conf.exp_stone_ids.Length ? conf.exp_stone_ids[index] : 0;
     }
 
     public static int GetServantItemFightPower(int a0, int a1, int a2, int a3)
     {
-        throw new NotImplementedException();
+        // skill fight power plus attack, defence and hp, one point each
+        return a0 + a1 + a2 + a3;
     }
 
     public static int GetServantItemProp(int a0, float a1, float a2, int a3, int a4)
     {
-        throw new NotImplementedException();
+        // init value grown by level (grow per level above 1), scaled by the rate factor and a
+        // tenth more per star
+        float value = (a0 + a2 * Math.Max(0, a3 - 1)) * a1 * (1f + 0.1f * Math.Max(0, a4));
+        return Mathf.FloorToInt(value);
     }
 
     public static int GetSkillLevel(int a0)
     {
-        throw new NotImplementedException();
+        // a servant's skills are as many levels as its stars
+        return Math.Max(0, a0);
     }
 
     /// <summary>
@@ -58,9 +89,24 @@ public static class UEServantUitl
         return b.GetShowStarNum().CompareTo(a.GetShowStarNum());
     }
 
+    // the summon view: summoned servants first, then active ones
+    static int CompareSummoned(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
+    {
+        if (a.IsSummoned() != b.IsSummoned())
+        {
+            return a.IsSummoned() ? -1 : 1;
+        }
+        if (a.Actived != b.Actived)
+        {
+            return a.Actived ? -1 : 1;
+        }
+        return 0;
+    }
+
     public static int ServantItemStarNumCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
     {
-        throw new NotImplementedException();
+        int r = CompareSummoned(a, b);
+        return r != 0 ? r : ServantItemStarNumCampare(a, b);
     }
 
     /// <summary>
@@ -73,7 +119,8 @@ public static class UEServantUitl
 
     public static int ServantItemFightPowerCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
     {
-        throw new NotImplementedException();
+        int r = CompareSummoned(a, b);
+        return r != 0 ? r : ServantItemFightPowerCampare(a, b);
     }
 
     /// <summary>
@@ -86,7 +133,8 @@ public static class UEServantUitl
 
     public static int ServantItemAttackCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
     {
-        throw new NotImplementedException();
+        int r = CompareSummoned(a, b);
+        return r != 0 ? r : ServantItemAttackCampare(a, b);
     }
 
     /// <summary>
@@ -99,7 +147,8 @@ public static class UEServantUitl
 
     public static int ServantItemDefenceCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
     {
-        throw new NotImplementedException();
+        int r = CompareSummoned(a, b);
+        return r != 0 ? r : ServantItemDefenceCampare(a, b);
     }
 
     /// <summary>
@@ -112,11 +161,18 @@ public static class UEServantUitl
 
     public static int ServantItemHPCampareForSummon(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
     {
-        throw new NotImplementedException();
+        int r = CompareSummoned(a, b);
+        return r != 0 ? r : ServantItemHPCampare(a, b);
     }
 
     public static int ServantItemDefaultCampare(UEHostServant.ServantItem a, UEHostServant.ServantItem b)
     {
-        throw new NotImplementedException();
+        // active ones first, then more stars, then the lower id
+        if (a.Actived != b.Actived)
+        {
+            return a.Actived ? -1 : 1;
+        }
+        int r = ServantItemStarNumCampare(a, b);
+        return r != 0 ? r : a.GetID().CompareTo(b.GetID());
     }
 }
