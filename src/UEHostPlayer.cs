@@ -18,6 +18,15 @@ public class UEHostPlayer : UEPlayer
 
     public override bool IsHostPlayer() { return true; }
 
+    /// <summary>
+    /// Each frame: the object's own tick (the facing lock), then the state the host is in.
+    /// </summary>
+    public override void Tick(uint deltime)
+    {
+        base.Tick(deltime);
+        FSM.Tick(deltime);
+    }
+
     // 1 while the host forces attacks on others (the pk mode the server set)
     sbyte mPkMask;
     // the host is being carried to another place

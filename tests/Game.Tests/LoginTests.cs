@@ -21,6 +21,11 @@ public class LoginTests : IDisposable
     readonly RES_LOAD_TYPE mLoadType;
     readonly UEServerInfo mSelectInfo;
     readonly List<NetRoleInfo> mRoleInfos;
+    readonly bool mForceNoSDK;
+    readonly string mSdkAccount;
+    // The link client (one a process) keeps the last login answer, which keys the next SDK link.
+    static readonly System.Reflection.FieldInfo msAnswer = typeof(GLinkClient).GetField("_nonce", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+    readonly Octets mAnswer;
     GameObject mMain;
     LinkServer mServer;
     int mPort;
@@ -38,6 +43,9 @@ public class LoginTests : IDisposable
         // The settings path is fixed once a process; earlier tests used other data folders.
         UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
         mLoadType = UEPlatform.Platform.CurResLoadType;
+        mForceNoSDK = UEPlatform.Platform.ForceNoSDK;
+        mSdkAccount = Environment.GetEnvironmentVariable(AndroidSdkBridge.ACCOUNT_VARIABLE);
+        mAnswer = (Octets)msAnswer.GetValue(GLinkClient.GetInstance());
         // The login stage outlives a game object: its server choice and role list are put back.
         mSelectInfo = UELogin.Get().ServerListMan.SelectInfo;
         mRoleInfos = new List<NetRoleInfo>(UELogin.Get().GetRoleInfos());
@@ -56,6 +64,9 @@ public class LoginTests : IDisposable
         // The start set up the resource manager; other tests load without it.
         BelraVexRoot.Release();
         UEPlatform.Platform.CurResLoadType = mLoadType;
+        UEPlatform.Platform.ForceNoSDK = mForceNoSDK;
+        Environment.SetEnvironmentVariable(AndroidSdkBridge.ACCOUNT_VARIABLE, mSdkAccount);
+        msAnswer.SetValue(GLinkClient.GetInstance(), mAnswer);
         UELogin.Get().ServerListMan.SelectInfo = mSelectInfo;
         UELogin.Get().ClearRoleInfo();
         foreach (NetRoleInfo role in mRoleInfos) UELogin.Get().AddRole(role, true);
@@ -198,6 +209,24 @@ public class LoginTests : IDisposable
         Assert.True(RunUntil(() => Shown<DlgFailedToLogin>() != null));
         Assert.Null(Shown<DlgSelectRole>());
         Assert.Null(Shown<DlgCreateRole>());
+    }
+
+    [Fact]
+    public void SdkSignInLogsInTheSdkAccount()
+    {
+        string conf = Path.Combine(mData, "debugconf.txt");
+        File.WriteAllText(conf, File.ReadAllText(conf).Replace("ForceNoSDK:true", "ForceNoSDK:false"));
+        Environment.SetEnvironmentVariable(AndroidSdkBridge.ACCOUNT_VARIABLE, "sdkuser");
+        StartServer();
+        mServer.Roles.Create("sdkuser", "Mira", 1, 3, LinkServer.START_WORLD);
+        DlgLogin dlg = StartAndPickServer();
+        Assert.True(UEGlobal.IsUseChannelSDK());
+        // The login screen signs in with the SDK by itself; the button then logs in the link.
+        Assert.True(RunUntil(() => SDKMan.GetInstance().IsLoginSucced()));
+        dlg._loginButton.SimulateClick();
+
+        Assert.True(RunUntil(() => Shown<DlgSelectRole>() != null));
+        Assert.Equal("Mira", Shown<DlgSelectRole>()._roleName.text);
     }
 
     [Fact]
