@@ -48,11 +48,38 @@ public class UETeamMan
         mApplies.Add(new PendingRequest { sid = sid, roleid = data.applyer_id, name = UEDataUtil.UnmarshalString(data.name), data = data });
     }
 
-    /// <summary>Someone invites the host into a team.</summary>
+    /// <summary>
+    /// Someone invites the host into a team: the host is asked (yes joins, no refuses); a host
+    /// already in a team refuses at once.
+    /// </summary>
     public void TeamInvited(TeamInviteRqstReq data, int sid)
     {
         mInvites.RemoveAll(r => r.roleid == data.inviter_id);
-        mInvites.Add(new PendingRequest { sid = sid, roleid = data.inviter_id, name = UEDataUtil.UnmarshalString(data.name), data = data });
+        PendingRequest invite = new PendingRequest { sid = sid, roleid = data.inviter_id, name = UEDataUtil.UnmarshalString(data.name), data = data };
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && host.Team != null)
+        {
+            UEC2SDlv.TeamInviteRqst((int)GNET.NET_ERROR.ERR_TEAM_INVITE_FAILED, sid);
+            return;
+        }
+        mInvites.Add(invite);
+        string text = string.Format(UEGlobal.GetString("TEAM_INVITE1"), invite.name, UEGlobal.GetHostPlayerName());
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, text, string.Empty, OnInviteAnswered, invite);
+    }
+
+    private void OnInviteAnswered(DlgMsgBox.MB_BUTTON whichBtn, object info1, object info2, object info3)
+    {
+        AnswerInvite(info1 as PendingRequest, whichBtn == DlgMsgBox.MB_BUTTON.OK);
+    }
+
+    /// <summary>The host's answer to an invite goes back on its RPC (a refusal as the invite failed).</summary>
+    public void AnswerInvite(PendingRequest invite, bool agree)
+    {
+        if (invite == null || !mInvites.Remove(invite))
+        {
+            return;
+        }
+        UEC2SDlv.TeamInviteRqst(agree ? (int)GNET.NET_ERROR.ERR_SUCCESS : (int)GNET.NET_ERROR.ERR_TEAM_INVITE_FAILED, invite.sid);
     }
 
     /// <summary>A member of the host's team asks the leader to invite someone.</summary>

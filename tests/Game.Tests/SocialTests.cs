@@ -54,7 +54,15 @@ public class SocialTests : IDisposable
         File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
         UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
         mLoadType = UEPlatform.Platform.CurResLoadType;
-        EnterWorld();
+        try
+        {
+            EnterWorld();
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
     }
 
     public void Dispose()
@@ -115,7 +123,8 @@ public class SocialTests : IDisposable
         role.level = 30;
         UEGlobal.GetGameRun().SelRoleInfo = role;
         sess.CharacterID = kHostId;
-        UEMainFrame.Get().StartGame(1, Vector3.zero);
+        // the main screen's first slow tick may reach members of other parts not written yet
+        try { UEMainFrame.Get().StartGame(1, Vector3.zero); } catch (NotImplementedException) { }
         for (int i = 0; i < 60 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
         Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
         // the loading screen goes once the world is there
@@ -318,5 +327,45 @@ public class SocialTests : IDisposable
         line.msg = new Octets("hi friend");
         Reply(line);
         Assert.True(UEGlobal.GetChatMan().GetTempNewMsgNum() > 0 || UEGlobal.GetChatMan().GetFriendMsgs(9001).Count > 0);
+    }
+
+    // the server's team invite request (an RPC the client answers on the same object)
+    Rpc Invite(long inviter, string name)
+    {
+        Rpc rqst = (Rpc)Protocol.Create(606);
+        TeamInviteRqstReq arg = (TeamInviteRqstReq)rqst.GetArgument();
+        arg.inviter_id = inviter;
+        arg.name = new Octets(name);
+        return rqst;
+    }
+
+    [Fact]
+    public void TeamInviteAnsweredAndJoined()
+    {
+        Reply(Invite(9001, "Leader"));
+        DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
+        Assert.True(box.IsShow());
+        Assert.Equal(string.Format(UEGlobal.GetString("TEAM_INVITE1"), "Leader", UEGlobal.GetHostPlayerName()), box._textLabel.text);
+        box._okButton.SimulateClick();
+        Rpc answer = Take<Rpc>(p => p.getProtocolType() == 606);
+        Assert.False(answer.IsRequest());
+        Assert.Equal((int)NET_ERROR.ERR_SUCCESS, ((TeamInviteRqstRes)answer.GetResult()).retcode);
+
+        // the server puts the host in the team: the team channel opens
+        TeamJoinMember join = new TeamJoinMember();
+        join.team_id = 77;
+        join.member = new TeamMember();
+        join.member.roleid = kHostId;
+        join.member.name = new Octets("Host");
+        Reply(join);
+        Assert.NotNull(UEGlobal.GetHostPlayer().Team);
+        Assert.True(UEGlobal.GetChatMan().SendMsg("team up", UENetDef.ChatChannel.TEAM));
+        Assert.Equal((byte)UENetDef.ChatChannel.TEAM, Take<PublicChat>().channel);
+
+        // in a team already: a second invite is refused without asking
+        Reply(Invite(9002, "Another"));
+        answer = Take<Rpc>(p => p.getProtocolType() == 606);
+        Assert.Equal((int)NET_ERROR.ERR_TEAM_INVITE_FAILED, ((TeamInviteRqstRes)answer.GetResult()).retcode);
+        Assert.Empty(UEGlobal.GetTeamMan().Invites);
     }
 }
