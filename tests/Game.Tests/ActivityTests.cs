@@ -20,6 +20,7 @@ public class ActivityTests : IDisposable
     const float kFrame = 1f / 30f;
 
     readonly string mData;
+    readonly string mRoot;
     readonly RES_LOAD_TYPE mLoadType;
     GameObject mMain;
     LinkServer mServer;
@@ -29,6 +30,7 @@ public class ActivityTests : IDisposable
     {
         string root = AppContext.BaseDirectory;
         while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        mRoot = root;
         mData = Path.Combine(Path.GetTempPath(), "ActivityTests", Guid.NewGuid().ToString("N"));
         EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
         Directory.CreateDirectory(mData);
@@ -203,6 +205,62 @@ public class ActivityTests : IDisposable
 
         // a host with a house may not bid for another
         Assert.False(home.CanHostBidHouse(false));
+    }
+
+    // The shipped Assets with UI data rows added (tab-separated, id first), for a job whose
+    // rows the shipped files leave empty.
+    void UseAssetsWith(string table, params string[] rows)
+    {
+        string assets = Path.Combine(mData, "Assets");
+        if (!Directory.Exists(assets))
+        {
+            foreach (string dir in Directory.GetDirectories(Path.Combine(mRoot, "Assets"), "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(dir.Replace(Path.Combine(mRoot, "Assets"), assets));
+            foreach (string file in Directory.GetFiles(Path.Combine(mRoot, "Assets"), "*", SearchOption.AllDirectories))
+                File.Copy(file, file.Replace(Path.Combine(mRoot, "Assets"), assets));
+        }
+        File.AppendAllLines(Path.Combine(assets, "Resources", "UIData", table + ".txt"), rows);
+        EngineLoop.Initialize(assets, mData);
+    }
+
+    [Fact]
+    public void SignInIsSentAndTheServersAnswerMarksTheDayTaken()
+    {
+        // a sign-in welfare (101) with one award a day of the month
+        string days = string.Join(",", Enumerable.Range(1, 31));
+        UseAssetsWith("ActivityAwardTempl", "101\tsignin\t0\t0\t\t0\t0\t0\t\t\t0\t0\t3\t0\t0\t0\t\t" + days + "\t\t\t\t\t\t\t\t");
+        UseAssetsWith("Welfare", "1\t\t\t\t\t\t2\t0\t0\t101\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
+        EnterWorld();
+        UEWelfareMan welfare = UEGlobal.GetWelfareMan();
+        UEWelfareActivity signIn = welfare.GetSignInActivity();
+        Assert.NotNull(signIn);
+        Assert.Equal(101, signIn.GetID());
+
+        // the server's data: today reached and not taken
+        int today = UETimeUtil.GetServDay(true) - 1;
+        ServerProtocol(AwardNotify(101, today, 1 << today));
+        Assert.True(welfare.CanSignInToday());
+
+        DlgWelfareSignIn dlg = UIManager.Instance.OpenDialog<DlgWelfareSignIn>(false);
+        dlg.InitActivity(signIn);
+        dlg.SignInBtn.SimulateClick();
+        Assert.True(Sent("game command 72"), Log());
+
+        // taken: today's bit is cleared
+        ServerProtocol(AwardNotify(101, today, 0));
+        Assert.False(welfare.CanSignInToday());
+        Assert.Equal(UEWelfare.BatchAwardState.Geted, signIn.GetAwardStateByIndex(today));
+        Assert.Equal(UEWelfare.BatchAwardState.Unfinished, signIn.GetAwardStateByIndex(today + 1));
+    }
+
+    // sign-in awards come from the delivery server (the game server's award info is for the
+    // activities it counts itself)
+    static ChargeAwardNotify AwardNotify(int tid, int idx, int mask)
+    {
+        ChargeAwardNotify notify = new ChargeAwardNotify();
+        notify.award = new RpcDataVector<GNET.Rpcdata.ChargeAwardInfo>();
+        notify.award.Add(new GNET.Rpcdata.ChargeAwardInfo { tid = tid, award_idx = idx, award_mask = mask });
+        return notify;
     }
 
     [Fact]
