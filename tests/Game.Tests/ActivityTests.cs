@@ -43,7 +43,8 @@ public class ActivityTests : IDisposable
     {
         UESession sess = UEGlobal.GetSession();
         if (sess != null) sess.Close();
-        if (mMain != null) UnityEngine.Object.Destroy(mMain);
+        // the role leaves the world first, so closing the dialogs finds no host
+        if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
         // a dialog whose closing runs members not written yet is logged and passed over, as the
         // engine does with a message that throws
         for (int i = 0; i < 10; i++)
@@ -51,6 +52,10 @@ public class ActivityTests : IDisposable
             try { UIManager.Instance.CloseAllDialogBut(null); break; }
             catch (NotImplementedException ex) { Debug.LogException(ex); }
         }
+        if (mMain != null) UnityEngine.Object.Destroy(mMain);
+        EngineLoop.RunFrame(kFrame);
+        // resources of an Assets copy are not kept for later tests
+        Resources.UnloadUnusedAssets();
         EngineLoop.RunFrame(kFrame);
         BelraVexRoot.Release();
         UEPlatform.Platform.CurResLoadType = mLoadType;
@@ -221,6 +226,8 @@ public class ActivityTests : IDisposable
         }
         File.AppendAllLines(Path.Combine(assets, "Resources", "UIData", table + ".txt"), rows);
         EngineLoop.Initialize(assets, mData);
+        // loaded resources are kept by path: the shipped ones go
+        Resources.UnloadUnusedAssets();
     }
 
     [Fact]
