@@ -68,6 +68,32 @@ public static class UEC2SCmd
         UEGSC2STaskNotify((byte)notifyType, taskId);
     }
 
+    // The apocalypse maze (UEHostApocalypseMaze): floor, move, event choice, tickets, wipe-out.
+    public static void ApocalypseMazeChooseLayer(int layer)
+    {
+        Send(new UEGSC2SApocalypseChooseLayer { layer = layer });
+    }
+
+    public static void ApocalypseMazeMovePosition(int gridIndex)
+    {
+        Send(new UEGSC2SApocalypseMovePosition { grid_index = gridIndex });
+    }
+
+    public static void ApocalypseMazeSpecialBarrierChoose(int gridIndex, int chooseIndex)
+    {
+        Send(new UEGSC2SApocalypseSpecialBarrierChoose { grid_index = gridIndex, choose_index = chooseIndex });
+    }
+
+    public static void ApocalypseMazeBuyTicket()
+    {
+        Send(new UEGSC2SApocalypseBuyTicket());
+    }
+
+    public static void ApocalypseMazeWipeOut()
+    {
+        Send(new UEGSC2SApocalypseWipeOut());
+    }
+
     // One piece of furniture: index, direction, cell, state and template id.
     public static void PutFurniture(int index, int dir, int cellX, int cellZ, bool statu, int tid)
     {

@@ -2,91 +2,229 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The apocalypse maze of the host: the floor it is on (a 5 x 5 board of fights, events, camps,
+/// chests and shops), its hp, buffs, money and the floor's awards, as the server's maze info gives
+/// them; the requests (floor, move, event choice, tickets, wipe-out) go through UEC2SCmd.
+/// </summary>
 public class UEHostApocalypseMaze
 {
+    // reputation that holds the highest floor the host passed (the exchange names it as a layer)
+    public const int REPU_PASS_MAX_FLOOR = 47;
+    // the floor is a 5 x 5 board
+    public const int GRID_SIDE = 5;
+
+    // the path ids of APOCALYPSE_MAZE_CONFIG.barrier_icon: self, move mark, passed grid, then one
+    // a special grid type
+    const int ICON_SELF = 0;
+    const int ICON_MOVE_MARK = 1;
+    const int ICON_PASS = 2;
+    const int ICON_SPECIAL_FIRST = 3;
+
+    private MazeBuffInfo[] mBuffs = new MazeBuffInfo[0];
+    private readonly List<UEIvtrItem> mFloorAwards = new List<UEIvtrItem>();
+    private int mMazeMoney;
+    private int mTicketBuyCount;
+    // no floor yet this run: the layer is chosen first
+    private bool mNeedSelectLayer = true;
+
+    /// <summary>
+    /// Buys a ticket for cash (the price grows with the tickets bought); a0 asks first.
+    /// </summary>
     public void BuyTicket(bool a0)
     {
-        throw new NotImplementedException();
+        APOCALYPSE_MAZE_CONFIG config = UEDataUtil.GetApocalypseMazeConfig();
+        if (config == null)
+        {
+            return;
+        }
+        if (config.cost_item_buy_limit > 0 && mTicketBuyCount >= config.cost_item_buy_limit)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("APOCALYPSE_MAZE_TICKET_BUY_LIMIT"));
+            return;
+        }
+        int price = config.cash_buy_price[Math.Min(mTicketBuyCount, config.cash_buy_price.Length - 1)];
+        if (!a0)
+        {
+            UEC2SCmd.ApocalypseMazeBuyTicket();
+            return;
+        }
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("APOCALYPSE_MAZE_BUY_TICKET"), price), string.Empty,
+            (btn, i1, i2, i3) =>
+            {
+                if (btn == DlgMsgBox.MB_BUTTON.OK)
+                {
+                    UEC2SCmd.ApocalypseMazeBuyTicket();
+                }
+            });
     }
 
+    /// <summary>
+    /// Opens the floor selection.
+    /// </summary>
     public void ChooseLayer()
     {
-        throw new NotImplementedException();
+        DlgApocalypseFloorSelection dlg = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseFloorSelection>(false);
+        if (dlg != null)
+        {
+            dlg.ShowFloorInfo();
+        }
     }
 
+    /// <summary>
+    /// Steps onto a grid not passed yet (its fight or event starts there); a1 asks first.
+    /// </summary>
     public void EnterGrid(int a0, bool a1)
     {
-        throw new NotImplementedException();
+        if (!IsPositionCanMove(a0))
+        {
+            return;
+        }
+        if (!a1)
+        {
+            MovePosition(a0);
+            return;
+        }
+        MazeGridInfo grid = curFloorInfo.gridInfos[a0];
+        string name = grid.gridType == MAP_GRID_TYPE.APOCALYPSE_MAZE_NORMAL_MAP ? GetMapWorldTypeName(grid.worldType) : GetSpeicalGridTypeName(grid.gridType);
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("APOCALYPSE_MAZE_ENTER_GRID"), name), string.Empty,
+            (btn, i1, i2, i3) =>
+            {
+                if (btn == DlgMsgBox.MB_BUTTON.OK)
+                {
+                    MovePosition(a0);
+                }
+            });
     }
 
+    /// <summary>
+    /// The floors the host can choose: 1 up to the one after the highest passed, then a0 more
+    /// shown locked.
+    /// </summary>
     public System.Collections.Generic.List<int> GetCanGoFloors(int a0)
     {
-        throw new NotImplementedException();
+        List<int> floors = new List<int>();
+        int last = GetHostPassMaxFloor() + 1 + Math.Max(0, a0);
+        for (int i = 1; i <= last; i++)
+        {
+            floors.Add(i);
+        }
+        return floors;
     }
 
     public List<UEIvtrItem> GetCurFloorAwardItem()
     {
-        throw new NotImplementedException();
+        return mFloorAwards;
+    }
+
+    static string GetIconPath(int index)
+    {
+        APOCALYPSE_MAZE_CONFIG config = UEDataUtil.GetApocalypseMazeConfig();
+        if (config == null || index < 0 || index >= config.barrier_icon.Length || UEGlobal.GetDataMan() == null)
+        {
+            return string.Empty;
+        }
+        return UEGlobal.GetDataMan().GetPathByID(config.barrier_icon[index]);
     }
 
     public string GetGridPassIconPath()
     {
-        throw new NotImplementedException();
+        return GetIconPath(ICON_PASS);
     }
 
     public UEHostApocalypseMaze.MazeBuffInfo[] GetHostMazeBuffInfo()
     {
-        throw new NotImplementedException();
+        return mBuffs;
     }
 
     public int GetHostMazeMoney()
     {
-        throw new NotImplementedException();
+        return mMazeMoney;
     }
 
     public int GetHostPassMaxFloor()
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        return host != null ? host.GetReputaionByIndex((UEHostDef.ReputationIndex)REPU_PASS_MAX_FLOOR) : 0;
     }
 
     public string GetHostSelfIconPath()
     {
-        throw new NotImplementedException();
+        return GetIconPath(ICON_SELF);
     }
 
+    /// <summary>
+    /// "Floor N"; a1: the highest floor passed ("passed floor N").
+    /// </summary>
     public string GetLayerName(int a0, bool a1 = false)
     {
-        throw new NotImplementedException();
+        return string.Format(UEGlobal.GetString(a1 ? "APOCALYPSE_MAZE_LAYER_PASSED" : "APOCALYPSE_MAZE_LAYER"), a0);
     }
 
     public string GetMapWorldIconPath(int a0)
     {
-        throw new NotImplementedException();
+        return UEGlobal.GetString("APOCALYPSE_MAZE_WORLD_ICON_" + a0);
     }
 
     public string GetMapWorldTypeName(int a0)
     {
-        throw new NotImplementedException();
+        return UEGlobal.GetString("APOCALYPSE_MAZE_WORLD_" + a0);
     }
 
+    /// <summary>
+    /// The host's grid (0) and its neighbours left, top, right and down (1 to 4), each valid when
+    /// the host can go there.
+    /// </summary>
     public UEHostApocalypseMaze.GridMoveInfo[] GetMoveGridInfos(int a0)
     {
-        throw new NotImplementedException();
+        int[] dx = { 0, -1, 0, 1, 0 };
+        int[] dy = { 0, 0, -1, 0, 1 };
+        GridMoveInfo[] infos = new GridMoveInfo[5];
+        int x = a0 % GRID_SIDE;
+        int y = a0 / GRID_SIDE;
+        for (int i = 0; i < infos.Length; i++)
+        {
+            infos[i] = new GridMoveInfo();
+            int nx = x + dx[i];
+            int ny = y + dy[i];
+            infos[i].gridIndex = nx >= 0 && nx < GRID_SIDE && ny >= 0 && ny < GRID_SIDE ? ny * GRID_SIDE + nx : -1;
+            infos[i].isPositionValid = i == 0 ? IsWalkable(a0) : infos[i].gridIndex >= 0 && IsWalkable(infos[i].gridIndex);
+        }
+        return infos;
+    }
+
+    bool IsWalkable(int index)
+    {
+        if (curFloorInfo == null || index < 0 || index >= curFloorInfo.gridInfos.Count)
+        {
+            return false;
+        }
+        MAP_GRID_TYPE type = curFloorInfo.gridInfos[index].gridType;
+        return type != MAP_GRID_TYPE.APOCALYPSE_MAZE_CANNOT_GO && type != MAP_GRID_TYPE.APOCALYPSE_MAZE_INVALID;
     }
 
     public string GetMoveMarkIconPath()
     {
-        throw new NotImplementedException();
+        return GetIconPath(ICON_MOVE_MARK);
     }
 
     public string GetSpecialGridIconPath(UEHostApocalypseMaze.MAP_GRID_TYPE a0, int a1)
     {
-        throw new NotImplementedException();
+        // a mystic event shows its own icon
+        if (a0 == MAP_GRID_TYPE.APOCALYPSE_MAZE_SPECIAL_EVENT && UEGlobal.GetDataMan() != null)
+        {
+            APOCALYPSE_MYSTIC_CONFIG mystic = UEDataUtil.GetApocalypseMysticConfig((uint)a1);
+            if (mystic != null && mystic.specialgrid_iconpath_id != 0)
+            {
+                return UEGlobal.GetDataMan().GetPathByID(mystic.specialgrid_iconpath_id);
+            }
+        }
+        return GetIconPath(ICON_SPECIAL_FIRST + (int)a0 - (int)MAP_GRID_TYPE.APOCALYPSE_MAZE_CAMP);
     }
 
     public string GetSpeicalGridTypeName(UEHostApocalypseMaze.MAP_GRID_TYPE a0)
     {
-        throw new NotImplementedException();
+        return UEGlobal.GetString("APOCALYPSE_MAZE_GRID_" + a0.ToString());
     }
 
     public bool Init()
@@ -98,62 +236,265 @@ public class UEHostApocalypseMaze
 
     public bool IsInPlayerCurrentPosition(int a0)
     {
-        throw new NotImplementedException();
+        return curFloorInfo != null && curFloorInfo.gridInfos.Count > 0 && curFloorInfo.curGridIndex == a0;
     }
 
+    /// <summary>
+    /// No floor is going on: the host chooses one first.
+    /// </summary>
     public bool IsNeedToSelectLayer()
     {
-        throw new NotImplementedException();
+        return mNeedSelectLayer || curFloorInfo == null || curFloorInfo.curFloor <= 0 || curFloorInfo.gridInfos.Count == 0;
     }
 
+    /// <summary>
+    /// a0 is next to the host's grid (left, top, right or down) and can be walked on.
+    /// </summary>
     public bool IsPositionCanMove(int a0)
     {
-        throw new NotImplementedException();
+        if (curFloorInfo == null || a0 == curFloorInfo.curGridIndex || !IsWalkable(a0))
+        {
+            return false;
+        }
+        GridMoveInfo[] infos = GetMoveGridInfos(curFloorInfo.curGridIndex);
+        for (int i = 1; i < infos.Length; i++)
+        {
+            if (infos[i].gridIndex == a0 && infos[i].isPositionValid)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public void MovePosition(int a0)
     {
-        throw new NotImplementedException();
+        if (IsPositionCanMove(a0))
+        {
+            UEC2SCmd.ApocalypseMazeMovePosition(a0);
+        }
     }
 
+    /// <summary>
+    /// Back from a maze fight: the board shows again.
+    /// </summary>
     public void OnBackToGlobalWorld()
     {
-        throw new NotImplementedException();
+        DlgApocalypseMaze dlg = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseMaze>(false);
+        if (dlg != null)
+        {
+            dlg.CheckMazeState();
+        }
     }
 
+    /// <summary>
+    /// An item (to the floor's awards) or maze money the host got.
+    /// </summary>
     public void OnGsCmdApocalypseMazeDropItemRe(UEGSS2CApocalypseMazeDrop a0)
     {
-        throw new NotImplementedException();
+        UEIvtrItem info = a0.drop_id > 0 ? UEDataUtil.GetIvrtInfo((uint)a0.drop_id) : null;
+        if (info == null)
+        {
+            mMazeMoney += a0.drop_num;
+        }
+        else
+        {
+            UEIvtrItem item = mFloorAwards.Find(x => x.Tid == (uint)a0.drop_id);
+            if (item == null)
+            {
+                item = UEIvtrItem.CreateItem((uint)a0.drop_id, 0, 0);
+                mFloorAwards.Add(item);
+            }
+            item.Count += a0.drop_num;
+        }
+        RefreshDialog();
     }
 
+    /// <summary>
+    /// The state of the maze: floor, grid, hp, buffs and the 25 grids of the floor. A host on an
+    /// event grid not passed yet chooses the event's condition.
+    /// </summary>
     public void OnGsCmdApocalypseMazeInfo(UEGSS2CApocalypseMazeInfo a0)
     {
-        throw new NotImplementedException();
+        if (curFloorInfo == null || curFloorInfo.curFloor != a0.instance_cur_layer)
+        {
+            mFloorAwards.Clear();
+        }
+        MazeFloorInfo floor = new MazeFloorInfo();
+        floor.curFloor = a0.instance_cur_layer;
+        floor.curGridIndex = a0.instance_cur_grid;
+        floor.curPlayerHp = a0.instance_cur_hp;
+        for (int i = 0; i < a0.grid_data.Length; i++)
+        {
+            UEGSS2CApocalypseMazeInfo.grid_info g = a0.grid_data[i];
+            MazeGridInfo grid = new MazeGridInfo();
+            grid.gridIndex = i;
+            if (g != null)
+            {
+                grid.gridType = (MAP_GRID_TYPE)g.grid_type;
+                grid.worldType = g.map_type;
+                grid.specialEventTid = g.instance_id;
+                grid.isPass = g.is_pass != 0;
+            }
+            floor.gridInfos.Add(grid);
+        }
+        curFloorInfo = floor;
+        mTicketBuyCount = a0.instance_ticket_buy_count;
+        List<MazeBuffInfo> buffs = new List<MazeBuffInfo>();
+        foreach (UEGSS2CApocalypseMazeInfo.buff_info b in a0.buff_data)
+        {
+            if (b != null && b.buff_id != 0 && b.buff_count > 0)
+            {
+                buffs.Add(new MazeBuffInfo { buffId = b.buff_id, buffCount = b.buff_count });
+            }
+        }
+        mBuffs = buffs.ToArray();
+        mNeedSelectLayer = floor.curFloor <= 0;
+
+        DlgApocalypseMaze dlg = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMaze>();
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.CheckMazeState();
+        }
+
+        MazeGridInfo cur = floor.curGridIndex >= 0 && floor.curGridIndex < floor.gridInfos.Count ? floor.gridInfos[floor.curGridIndex] : null;
+        if (cur != null && !cur.isPass && cur.gridType == MAP_GRID_TYPE.APOCALYPSE_MAZE_SPECIAL_EVENT)
+        {
+            DlgApocalypseSpecialEvent eventDlg = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseSpecialEvent>(false);
+            if (eventDlg != null)
+            {
+                eventDlg.InitSpeicalEvent(cur);
+            }
+        }
     }
 
+    /// <summary>
+    /// The answer to a request: a failure shows the server's error; a chosen layer opens the board.
+    /// </summary>
     public void OnGsCmdApocalypseMazeOpRe(UEGSS2CApocalypseMazeRe a0)
     {
-        throw new NotImplementedException();
+        if (a0.retcode != 0)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetGSErrorMsg((GNET.GS_ERROR)a0.retcode));
+            return;
+        }
+        switch ((UEGSS2CApocalypseMazeRe.EventResultType)a0.eventType)
+        {
+            case UEGSS2CApocalypseMazeRe.EventResultType.RE_CHOOSE_LAYER:
+                mNeedSelectLayer = false;
+                mMazeMoney = 0;
+                mFloorAwards.Clear();
+                DlgApocalypseFloorSelection sel = UEGlobal.GetUIMan().GetDialog<DlgApocalypseFloorSelection>();
+                if (sel != null)
+                {
+                    sel.Close();
+                }
+                OnBackToGlobalWorld();
+                break;
+            case UEGSS2CApocalypseMazeRe.EventResultType.RE_BUY_TICKET:
+                mTicketBuyCount++;
+                RefreshDialog();
+                break;
+            case UEGSS2CApocalypseMazeRe.EventResultType.RE_WIPEOUT:
+                mNeedSelectLayer = true;
+                RefreshDialog();
+                break;
+        }
     }
 
+    void RefreshDialog()
+    {
+        DlgApocalypseMaze dlg = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMaze>();
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.RefreshPanel();
+        }
+    }
+
+    /// <summary>
+    /// Asks for floor a0 (a1: ask first); only floors the host can go to.
+    /// </summary>
     public void SelectMazeLayer(int a0, bool a1)
     {
-        throw new NotImplementedException();
+        if (a0 <= 0 || a0 > GetHostPassMaxFloor() + 1)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("APOCALYPSE_MAZE_LAYER_LOCKED"));
+            return;
+        }
+        if (!a1)
+        {
+            UEC2SCmd.ApocalypseMazeChooseLayer(a0);
+            return;
+        }
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("APOCALYPSE_MAZE_CHOOSE_LAYER"), GetLayerName(a0)), string.Empty,
+            (btn, i1, i2, i3) =>
+            {
+                if (btn == DlgMsgBox.MB_BUTTON.OK)
+                {
+                    UEC2SCmd.ApocalypseMazeChooseLayer(a0);
+                }
+            });
     }
 
+    /// <summary>
+    /// The end of a maze fight (instance a1): the result with the floor's awards.
+    /// </summary>
     public void ShowMazeResult(bool a0, int a1)
     {
-        throw new NotImplementedException();
+        DlgApocalypseMazeResult dlg = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseMazeResult>(false);
+        if (dlg != null)
+        {
+            dlg.ShowResult(a0, new List<UEIvtrItem>(mFloorAwards), a1);
+        }
     }
 
+    /// <summary>
+    /// Condition a1 of the event on grid a0 (a2: ask first).
+    /// </summary>
     public void SpecialGridChoose(int a0, int a1, bool a2)
     {
-        throw new NotImplementedException();
+        if (curFloorInfo == null || a0 < 0 || a0 >= curFloorInfo.gridInfos.Count
+            || curFloorInfo.gridInfos[a0].gridType != MAP_GRID_TYPE.APOCALYPSE_MAZE_SPECIAL_EVENT)
+        {
+            return;
+        }
+        if (!a2)
+        {
+            UEC2SCmd.ApocalypseMazeSpecialBarrierChoose(a0, a1);
+            return;
+        }
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, UEGlobal.GetString("APOCALYPSE_MAZE_CHOOSE_EVENT"), string.Empty,
+            (btn, i1, i2, i3) =>
+            {
+                if (btn == DlgMsgBox.MB_BUTTON.OK)
+                {
+                    UEC2SCmd.ApocalypseMazeSpecialBarrierChoose(a0, a1);
+                }
+            });
     }
 
+    /// <summary>
+    /// Clears the highest floor passed (with the wipe-out item); a0 asks first.
+    /// </summary>
     public void WipeOutMazeTopFloor(bool a0)
     {
-        throw new NotImplementedException();
+        if (GetHostPassMaxFloor() <= 0)
+        {
+            return;
+        }
+        if (!a0)
+        {
+            UEC2SCmd.ApocalypseMazeWipeOut();
+            return;
+        }
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("APOCALYPSE_MAZE_WIPEOUT"), GetLayerName(GetHostPassMaxFloor())), string.Empty,
+            (btn, i1, i2, i3) =>
+            {
+                if (btn == DlgMsgBox.MB_BUTTON.OK)
+                {
+                    UEC2SCmd.ApocalypseMazeWipeOut();
+                }
+            });
     }
 
     public UEHostApocalypseMaze.MazeFloorInfo curFloorInfo;
@@ -172,13 +513,22 @@ public class UEHostApocalypseMaze
     public class GridMoveInfo
     {
         public bool isPositionValid;
+        // the grid it points at; -1 off the board
+        public int gridIndex = -1;
     }
 
+    /// <summary>
+    /// The grid types of the server's maze info (grid_type).
+    /// </summary>
     public enum MAP_GRID_TYPE
     {
-        APOCALYPSE_MAZE_CANNOT_GO,
-        APOCALYPSE_MAZE_INVALID,
-        APOCALYPSE_MAZE_NORMAL_MAP,
+        APOCALYPSE_MAZE_INVALID = 0,
+        APOCALYPSE_MAZE_NORMAL_MAP = 1,
+        APOCALYPSE_MAZE_CANNOT_GO = 2,
+        APOCALYPSE_MAZE_CAMP = 3,
+        APOCALYPSE_MAZE_CHEST = 4,
+        APOCALYPSE_MAZE_SHOP = 5,
+        APOCALYPSE_MAZE_SPECIAL_EVENT = 6,
     }
 
     public class MazeBuffInfo
