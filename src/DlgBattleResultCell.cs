@@ -7,13 +7,46 @@ using UnityEngine;
 /// </summary>
 public class DlgBattleResultCell : DlgGridCell
 {
-    public void InitPlayerTransform(object arg0, int index)
+    public UILabel _rank;
+    public UILabel _name;
+    public UILabel _score;
+    public UILabel _kill;
+    public UILabel _death;
+    public UISprite _prof;
+    // the host's own row is marked
+    public GameObject _selfMark;
+
+    void SetRow(int index, long roleId, string name, int score, int kill, int death, byte prof)
     {
-        throw new NotImplementedException();
+        Index = index;
+        if (_rank != null) _rank.text = (index + 1).ToString();
+        if (_name != null) _name.text = name;
+        if (_score != null) _score.text = score.ToString();
+        if (_kill != null) _kill.text = kill.ToString();
+        if (_death != null) _death.text = death >= 0 ? death.ToString() : string.Empty;
+        if (_prof != null) UEUITools.SetSpriteName(_prof, UEPlayerUtil.GetProfIcon(prof));
+        if (_selfMark != null) _selfMark.SetActive(roleId == UEGlobal.GetHostPlayerID());
     }
 
+    /// <summary>
+    /// A player of a transform match: score, kills and deaths.
+    /// </summary>
+    public void InitPlayerTransform(UEPlayerTransformMan.PlayerScoreInfo arg0, int index)
+    {
+        if (arg0 != null)
+        {
+            SetRow(index, arg0.roleId, arg0.name, arg0.score, arg0.kill_player_num, arg0.death_num, arg0.prof);
+        }
+    }
+
+    /// <summary>
+    /// A player of a battle: score and kills.
+    /// </summary>
     public void Init(UEGSS2CBattleResult.battle_info info, int index)
     {
-        throw new NotImplementedException();
+        if (info != null)
+        {
+            SetRow(index, info.roleId, info.name, info.score, info.kill_player_num, -1, info.prof);
+        }
     }
 }

@@ -3,17 +3,52 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgDungeonRandom: the members the code calls on it.
+/// The random team dungeon: the daily tasks done so far, and whether the host waits in a random
+/// match (registered through the team dungeon platform with a random type).
 /// </summary>
 public class DlgDungeonRandom : DlgPanel
 {
+    public UILabel _taskLabel;
+    // shown while a random match is registered
+    public GameObject _registerObj;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RefreshTask();
+        RefreshRegisterState();
+    }
+
     public void RefreshTask()
     {
-        throw new NotImplementedException();
+        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
+        if (hostTask == null || _taskLabel == null)
+        {
+            return;
+        }
+        string result = string.Empty;
+        hostTask.GetDailyTaskCompleteResult(ref result);
+        _taskLabel.text = result;
     }
 
     public void RefreshRegisterState()
     {
-        throw new NotImplementedException();
+        bool registered = false;
+        UETeamDungeonMan man = UEGlobal.GetTeamDungeonMan();
+        if (man != null)
+        {
+            foreach (UETeamPlatformBaseMan.RegisterInfo info in man.RegisterInfoList)
+            {
+                if (info != null && info.RandomType != 0)
+                {
+                    registered = true;
+                    break;
+                }
+            }
+        }
+        if (_registerObj != null)
+        {
+            _registerObj.SetActive(registered);
+        }
     }
 }
