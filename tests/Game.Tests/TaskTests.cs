@@ -191,4 +191,107 @@ public class TaskTests : IDisposable
         Assert.False(host.CheckCanReceiveTaskMannually(101));
         Assert.Empty(Sent());
     }
+
+    // ---- dungeons: the apocalypse maze (job 26) ----
+
+    // The template data with one instance config: id, type, then the record as load_data reads it.
+    static void LoadInstance(uint id, UEDungeon.DUNGEON_TYPE type)
+    {
+        MemoryStream body = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(body, Encoding.UTF8, true);
+        b.Write(id); b.Write("maze");
+        b.Write((int)id); b.Write((int)type);
+        for (int i = 0; i < 11; i++) b.Write(0);      // difficulty .. copy_wipeout_id
+        b.Write(0);                                    // open times
+        b.Write(0); b.Write(0); b.Write(0);            // premise item
+        b.Write(0); b.Write(0);                        // premise dungeons, evaluations
+        for (int i = 0; i < 6; i++) b.Write(0);       // first three-star rewards
+        b.Write(0);                                    // reward items
+        b.Flush();
+
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
+        w.Write(1); w.Write(1);
+        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+        w.Write(1);
+        w.Write((int)DATA_TYPE.DT_DYNAMIC_INSTANCE_CONFIG); w.Write(1); w.Write((int)body.Length); w.Write(body.ToArray());
+        ms.Position = 0;
+        Assert.True(UEGlobal.GetDataMan().Load(ms));
+    }
+
+    // Floor 2, the host on grid 12 (the middle of the 5 x 5 board); grid 13 walls off the right.
+    static UEGSS2CApocalypseMazeInfo MazeInfo()
+    {
+        UEGSS2CApocalypseMazeInfo info = new UEGSS2CApocalypseMazeInfo
+        {
+            instance_cur_hp = 800, instance_cur_layer = 2, instance_cur_grid = 12,
+        };
+        for (int i = 0; i < info.buff_data.Length; i++) info.buff_data[i] = new UEGSS2CApocalypseMazeInfo.buff_info();
+        info.buff_data[0] = new UEGSS2CApocalypseMazeInfo.buff_info { buff_id = 71, buff_count = 2 };
+        for (int i = 0; i < info.grid_data.Length; i++)
+        {
+            info.grid_data[i] = new UEGSS2CApocalypseMazeInfo.grid_info { grid_type = (int)UEHostApocalypseMaze.MAP_GRID_TYPE.APOCALYPSE_MAZE_NORMAL_MAP, map_type = 1, instance_id = 3001 };
+        }
+        info.grid_data[12].is_pass = 1;
+        info.grid_data[13].grid_type = (int)UEHostApocalypseMaze.MAP_GRID_TYPE.APOCALYPSE_MAZE_CANNOT_GO;
+        return info;
+    }
+
+    [Fact]
+    public void MazeStateIsShownMovesAreAskedForAndTheFightEndsWithItsResult()
+    {
+        UEHostApocalypseMaze maze = UEGlobal.GetApocalypseMazeMan();
+        Assert.True(maze.IsNeedToSelectLayer());
+
+        // With no floor going on, the board hands over to the floor selection.
+        DlgApocalypseMaze board = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseMaze>(false);
+        Assert.False(board.IsShow());
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgApocalypseFloorSelection>().IsShow());
+
+        // The server's maze state, then back on the board (as after a fight).
+        Assert.Equal(0, Receive(MazeInfo()));
+        Assert.False(maze.IsNeedToSelectLayer());
+        Assert.Equal(2, maze.curFloorInfo.curFloor);
+        Assert.True(maze.IsInPlayerCurrentPosition(12));
+        UEHostApocalypseMaze.MazeBuffInfo buff = Assert.Single(maze.GetHostMazeBuffInfo());
+        Assert.Equal(71, buff.buffId);
+        maze.OnBackToGlobalWorld();
+        EngineLoop.RunFrame(kFrame);
+        board = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMaze>();
+        Assert.True(board.IsShow());
+        Assert.Equal(string.Format(UEGlobal.GetString("APOCAL_PLAYER_LIFE"), 800), board.playerLife_Label.text);
+
+        // Only the free neighbours can be walked to: not the wall, not a far grid.
+        Assert.True(maze.IsPositionCanMove(11));
+        Assert.False(maze.IsPositionCanMove(13));
+        Assert.False(maze.IsPositionCanMove(0));
+        Assert.False(maze.IsPositionCanMove(12));
+        UEHostApocalypseMaze.GridMoveInfo[] moves = maze.GetMoveGridInfos(12);
+        Assert.True(moves[1].isPositionValid);   // left
+        Assert.False(moves[3].isPositionValid);  // right: the wall
+
+        // Stepping onto grid 7 (above) asks the server; a wall asks nothing.
+        maze.EnterGrid(13, false);
+        Assert.Empty(Sent());
+        maze.EnterGrid(7, false);
+        UEGSC2SApocalypseMovePosition move = Assert.IsType<UEGSC2SApocalypseMovePosition>(Assert.Single(Sent()));
+        Assert.Equal(7, move.grid_index);
+
+        // A floor above the next one is locked; floor 1 is asked for.
+        Sent().Clear();
+        maze.SelectMazeLayer(5, false);
+        Assert.Empty(Sent());
+        maze.SelectMazeLayer(1, false);
+        Assert.Equal(1, Assert.IsType<UEGSC2SApocalypseChooseLayer>(Assert.Single(Sent())).layer);
+
+        // Money dropped in the fight, then the fight's grade: the maze result shows the win.
+        Receive(new UEGSS2CApocalypseMazeDrop { drop_id = 0, drop_num = 30 });
+        Assert.Equal(30, maze.GetHostMazeMoney());
+        LoadInstance(3001, UEDungeon.DUNGEON_TYPE.APOCALYPSE_MAZE);
+        Assert.Equal(0, Receive(new UEGSS2CInstanceGrade { inst_id = 3001, grade = 2 }));
+        DlgApocalypseMazeResult result = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMazeResult>();
+        Assert.True(result.IsShow());
+        Assert.True(result.winNode.gameObject.activeSelf);
+        Assert.False(result.loseNode.gameObject.activeSelf);
+    }
 }
