@@ -68,6 +68,32 @@ public static class UEC2SCmd
         UEGSC2STaskNotify((byte)notifyType, taskId);
     }
 
+    // The apocalypse maze (UEHostApocalypseMaze): floor, move, event choice, tickets, wipe-out.
+    public static void ApocalypseMazeChooseLayer(int layer)
+    {
+        Send(new UEGSC2SApocalypseChooseLayer { layer = layer });
+    }
+
+    public static void ApocalypseMazeMovePosition(int gridIndex)
+    {
+        Send(new UEGSC2SApocalypseMovePosition { grid_index = gridIndex });
+    }
+
+    public static void ApocalypseMazeSpecialBarrierChoose(int gridIndex, int chooseIndex)
+    {
+        Send(new UEGSC2SApocalypseSpecialBarrierChoose { grid_index = gridIndex, choose_index = chooseIndex });
+    }
+
+    public static void ApocalypseMazeBuyTicket()
+    {
+        Send(new UEGSC2SApocalypseBuyTicket());
+    }
+
+    public static void ApocalypseMazeWipeOut()
+    {
+        Send(new UEGSC2SApocalypseWipeOut());
+    }
+
     // One piece of furniture: index, direction, cell, state and template id.
     public static void PutFurniture(int index, int dir, int cellX, int cellZ, bool statu, int tid)
     {
@@ -158,6 +184,15 @@ public static class UEC2SCmd
         UEGSC2SBindPartner cmd = new UEGSC2SBindPartner();
         cmd.bound_rid = partnerId;
         cmd.act_id = (int)activityId;
+        Send(cmd);
+    }
+
+    // A GM console command: its debug id and integer arguments.
+    public static void DebugCmd(ushort cmdId, int[] args)
+    {
+        UEDebugCmdSend cmd = new UEDebugCmdSend();
+        cmd.cmdID = cmdId;
+        cmd.args = args;
         Send(cmd);
     }
 
@@ -352,6 +387,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void CmdMountRide(int type, int mountId)
+    {
+        UEGSC2SMountRide cmd = new UEGSC2SMountRide();
+        cmd.type = type;
+        cmd.mount_id = mountId;
+        Send(cmd);
+    }
+
     public static void CmdMountTimeLimitActive(uint mountId)
     {
         UEGSC2SMountTimeLimitActive cmd = new UEGSC2SMountTimeLimitActive();
@@ -410,6 +453,21 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // new goods for the random shop (RANDOM_STORE_DATA answers)
+    public static void RefreshRandomStore()
+    {
+        Send(new UEGSC2SRefreshRandomStore());
+    }
+
+    // one draw of the lottery (UEGSS2CLuckyDrawResult answers)
+    public static void CmdLuckyDraw(UELottery.FUND_TYPE fundType, UELottery.DRAW_TYPE drawType)
+    {
+        UEGSC2SLuckyDraw cmd = new UEGSC2SLuckyDraw();
+        cmd.fund_type = (byte)fundType;
+        cmd.draw_type = (byte)drawType;
+        Send(cmd);
+    }
+
     public static void CmdQueryLuckyDrawData()
     {
         UEGSC2SQueryLuckyDrawData cmd = new UEGSC2SQueryLuckyDrawData();
@@ -450,6 +508,22 @@ public static class UEC2SCmd
         cmd.dst_pack = (byte)dstPack;
         cmd.src_slot = (short)srcSlot;
         cmd.dst_slot = (short)dstSlot;
+        Send(cmd);
+    }
+
+    // the merges of an arrange (UEHostPackSet.ArrangeInventory)
+    public static void CmdMoveMultiItem(IVTR_TYPE pack, UEGSC2SMoveMultiItem.ReqInfo[] moves)
+    {
+        UEGSC2SMoveMultiItem cmd = new UEGSC2SMoveMultiItem();
+        cmd.where = (int)pack;
+        cmd.req = moves;
+        Send(cmd);
+    }
+
+    public static void CmdSortInventory(IVTR_TYPE pack)
+    {
+        UEGSC2SSortInventory cmd = new UEGSC2SSortInventory();
+        cmd.where = (int)pack;
         Send(cmd);
     }
 

@@ -18,6 +18,15 @@ public class UEHostPlayer : UEPlayer
 
     public override bool IsHostPlayer() { return true; }
 
+    /// <summary>
+    /// Each frame: the object's own tick (the facing lock), then the state the host is in.
+    /// </summary>
+    public override void Tick(uint deltime)
+    {
+        base.Tick(deltime);
+        FSM.Tick(deltime);
+    }
+
     // 1 while the host forces attacks on others (the pk mode the server set)
     sbyte mPkMask;
     // the host is being carried to another place
@@ -95,9 +104,42 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Whether the host may wear a piece: its profession, gender and level must fit, and the piece
+    /// worn now in its slot must not hold more gems, or a soul of more stars, than it takes.
+    /// </summary>
     public UEIvtrEquip.EQUIP_STATE CanUseEquipment(UEIvtrEquip a0)
     {
-        throw new NotImplementedException();
+        if (a0 == null || a0.DBEssence == null)
+        {
+            return UEIvtrEquip.EQUIP_STATE.ERROR;
+        }
+        if (!a0.CanEquippedToProf(Profession))
+        {
+            return UEIvtrEquip.EQUIP_STATE.PROF;
+        }
+        if (!a0.CanEquippedToGender(Gender))
+        {
+            return UEIvtrEquip.EQUIP_STATE.GENDER;
+        }
+        if (Level < a0.LevelReq)
+        {
+            return UEIvtrEquip.EQUIP_STATE.LEV;
+        }
+        UEInventory equipment = UEGlobal.GetHostEquipment();
+        UEIvtrEquip worn = equipment != null ? equipment.GetItem((int)a0.GetEquipSlot()) as UEIvtrEquip : null;
+        if (worn != null && worn != a0)
+        {
+            if (worn.GetNowGemNum() > a0.MaxGemSlotNum)
+            {
+                return UEIvtrEquip.EQUIP_STATE.LESS_GEM_SLOT;
+            }
+            if (worn.GetInlaySoulStar() > a0.SoulStarLimit)
+            {
+                return UEIvtrEquip.EQUIP_STATE.LESS_SOUL_STAR;
+            }
+        }
+        return UEIvtrEquip.EQUIP_STATE.OK;
     }
 
     public void ChangeLine(int a0)
@@ -158,9 +200,12 @@ public class UEHostPlayer : UEPlayer
         return null;
     }
 
+    // the emoticon set the host's chat lines use; the first set, as no choice of another is kept
+    private byte mCurEmotionSet = 0;
+
     public byte GetCurEmotionSet()
     {
-        throw new NotImplementedException();
+        return mCurEmotionSet;
     }
 
     public sbyte GetCurPKMask()
@@ -170,12 +215,13 @@ public class UEHostPlayer : UEPlayer
 
     public UELeague GetLeague()
     {
-        throw new NotImplementedException();
+        return mLeague;
     }
 
+    /// <summary>The host's league id; 0 for none.</summary>
     public int GetLeagueID()
     {
-        throw new NotImplementedException();
+        return mLeague != null ? (int)mLeague.GetId() : 0;
     }
 
     public float GetMoveSpeed()
@@ -194,9 +240,19 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The template of the weapon the host wears (0 for none): as shown (the last equipment the
+    /// server sent), or read from the equipment pack now when a0 is set.
+    /// </summary>
     public uint GetWeaponID(bool a0 = false)
     {
-        throw new NotImplementedException();
+        if (a0)
+        {
+            UEInventory equipment = UEGlobal.GetHostEquipment();
+            UEIvtrItem weapon = equipment != null ? equipment.GetItem((int)EQUIPMENT_SLOT.WEAPON) : null;
+            return weapon != null ? weapon.Tid : 0;
+        }
+        return Equips != null && Equips.Length > (int)EQUIPMENT_SLOT.WEAPON ? Equips[(int)EQUIPMENT_SLOT.WEAPON] : 0;
     }
 
     public void HandleTeamDungeonError(GNET.NET_ERROR a0, long a1, int a2, int a3)
@@ -215,19 +271,36 @@ public class UEHostPlayer : UEPlayer
     public bool InFreePVP;
     public bool InQTEState;
     public bool InSanctuary;
+    /// <summary>
+    /// Who the host is, as the server sent it on entering the world.
+    /// </summary>
     public void Init(UEGSS2CSelfInfo a0)
     {
         CID = a0.cid;
+        Name = UEDataUtil.UnmarshalString(a0.name);
+        Profession = a0.prof;
+        Gender = a0.gender;
+        Level = a0.level;
     }
 
+    // NavToPos started an automatic move (the agent holds its goals)
+    bool mAutoMoving;
+
+    /// <summary>
+    /// The host walks by itself toward the goals of the auto move agent.
+    /// </summary>
     public bool IsAutoMoving()
     {
-        throw new NotImplementedException();
+        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
+        return mAutoMoving && agent != null && agent.GetGoalNodeNum() > 0;
     }
 
+    /// <summary>
+    /// The automatic move goes to an object (an NPC, a mine ...) to act on it there.
+    /// </summary>
     public bool IsAutoTracing()
     {
-        throw new NotImplementedException();
+        return IsAutoMoving() && FSM.AfterMoveInstr != null && FSM.AfterMoveInstr.idTarget != 0;
     }
 
     public bool IsDead()
@@ -255,19 +328,15 @@ public class UEHostPlayer : UEPlayer
         return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.ST_LWAR);
     }
 
+    // riding in the wedding car (UEWeddingCar puts the couple in the parade state)
     public bool IsInParade()
     {
-        throw new NotImplementedException();
+        return FSM != null && FSM.curState != null && FSM.curState.idState == STATE_ID.STATE_WEDDINGPARADE;
     }
 
     public bool IsPathMoving()
     {
         return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.PATH_MOVING);
-    }
-
-    public bool IsResReady(BelraVex.UEMODEL_TYPE a0)
-    {
-        throw new NotImplementedException();
     }
 
     public bool IsTracingMine()
@@ -296,9 +365,33 @@ public class UEHostPlayer : UEPlayer
     public int MaxHP;
     public int MaxMP;
     public BelraVex.UEActorEntity MountEntity;
+    /// <summary>
+    /// Walks by itself to a0 on map a1 (the agent finds the route, across maps), then runs a2
+    /// there; a3 shows why no route was found. False when the host cannot go.
+    /// </summary>
     public bool NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
     {
-        throw new NotImplementedException();
+        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (agent == null || world == null || IsDead())
+        {
+            return false;
+        }
+        if (!agent.FindPathToPos(world.InstanceID, GetPos(), a1, a0, a3))
+        {
+            mAutoMoving = false;
+            return false;
+        }
+        if (a2 == null)
+        {
+            a2 = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_UNKNOWN);
+        }
+        a2.destInstanceID = a1;
+        a2.targetPos = a0;
+        FSM.AfterMoveInstr = a2;
+        mAutoMoving = true;
+        FSM.OnEvent(EVENT_ID.EVENT_HP_AUTOMOVE);
+        return true;
     }
 
     public void OnAllDataReady()
@@ -311,9 +404,18 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The loading screen closed over the world: the host stands in it (a transfer has ended),
+    /// and the dungeon hears of it.
+    /// </summary>
     public void OnEnterWorld()
     {
-        throw new NotImplementedException();
+        mTransporting = false;
+        UEDungeon dungeon = UEGlobal.GetDungeon();
+        if (dungeon != null)
+        {
+            dungeon.OnEnterWorld();
+        }
     }
 
     public void OnGSCmdStopSkill(UEGSS2CStopSkill a0)
@@ -393,9 +495,16 @@ public class UEHostPlayer : UEPlayer
     public int ServerEffectLvl;
     public int ServerExpRatio;
     public int ServerStage;
+    /// <summary>
+    /// The host's base figures and those of each profession, as the server computed them.
+    /// </summary>
     public void SetBaseProp(UEGSS2CSelfBaseProp a0)
     {
-        throw new NotImplementedException();
+        if (a0.host_prop != null)
+        {
+            HostBaseProp = a0.host_prop;
+        }
+        SpecialBaseProps = a0.special_props;
     }
 
     public void SetMaxActiveEffectLv(int a0)
@@ -445,9 +554,19 @@ public class UEHostPlayer : UEPlayer
         SetSelTarget(0);
     }
 
+    /// <summary>
+    /// The equipment the host shows is what it wears now (one template a slot, 0 for none) at the
+    /// effect level a0 the server sent.
+    /// </summary>
     public void UpdateEquipSkins(int a0)
     {
-        throw new NotImplementedException();
+        ServerEffectLvl = a0;
+        UEInventory equipment = UEGlobal.GetHostEquipment();
+        for (int i = 0; i < Equips.Length; i++)
+        {
+            UEIvtrItem item = equipment != null ? equipment.GetItem(i) : null;
+            Equips[i] = item != null ? item.Tid : 0;
+        }
     }
 
     public uint WingID;

@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using BelraVex;
+using Xunit;
+
+// The host's jobs (tasks, adventure, dungeons, arena and duel, transform, quick goto) through the
+// first commit's managers, handlers and dialogs, with the host entered into a world as the game
+// does it (start, then SyraTixRun.StartGame).
+public class TaskTests : IDisposable
+{
+    const float kFrame = 1f / 30f;
+    readonly string mData;
+    readonly RES_LOAD_TYPE mLoadType;
+    readonly GameObject mMain;
+
+    public TaskTests()
+    {
+        string root = AppContext.BaseDirectory;
+        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        mData = Path.Combine(Path.GetTempPath(), "TaskTests", Guid.NewGuid().ToString("N"));
+        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
+        Directory.CreateDirectory(mData);
+        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
+        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
+        mLoadType = UEPlatform.Platform.CurResLoadType;
+        mMain = new GameObject("MainFramework");
+        mMain.AddComponent<UEMainFrame>();
+        for (int i = 0; i < 600 && !(UIManager.Instance.GetDialog<DlgLogin>() != null && UIManager.Instance.GetDialog<DlgLogin>().IsShow()); i++)
+            EngineLoop.RunFrame(kFrame);
+        // The server chosen on the server list (the shipped list's local one), as the session keeps
+        // it once connected.
+        UEGlobal.GetServerListMan().SetSelectID(1, 0);
+        UEServerInfo server = UEGlobal.GetServerListMan().GetSelectServer();
+        Assert.NotNull(server);
+        typeof(UESession).GetProperty("curSever").SetValue(UEGlobal.GetSession(), server);
+        UEGlobal.GetGameRun().StartGame(1, Vector3.zero);
+        EngineLoop.RunFrame(kFrame);
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+    }
+
+    public void Dispose()
+    {
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        UEGlobal.GetGameRun().EndGame();
+        UnityEngine.Object.Destroy(mMain);
+        UIManager.Instance.CloseAllDialogBut(null);
+        EngineLoop.RunFrame(kFrame);
+        BelraVexRoot.Release();
+        UEPlatform.Platform.CurResLoadType = mLoadType;
+        try { Directory.Delete(mData, true); } catch (IOException) { }
+    }
+
+    // The commands that waited for the session (no link in the tests), oldest first.
+    static List<UEGSCmd> Sent()
+    {
+        FieldInfo f = typeof(UEC2SCmd.CmdCache).GetField("mCmds", BindingFlags.NonPublic | BindingFlags.Instance);
+        return (List<UEGSCmd>)f.GetValue(UEC2SCmd.GetCmdCache());
+    }
+
+    static int Receive(UEGSCmd cmd)
+    {
+        return new UEGSCmdHandler().ProcessCmd(cmd);
+    }
+
+    // ---- tasks (job 25) ----
+
+    // A task of the task data file: key task 100 (level 10 to take, redo not allowed) and branch
+    // task 101 counted in group 7, at most 2 finishes.
+    static void LoadTasks()
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
+        w.Write(1); w.Write(2);                 // version, dataVersion
+        w.Write(1); w.Write(900u); w.Write("Talk to the smith");
+        w.Write(2);
+        WriteTask(w, 100u, "Find the smith", UETaskDef.TaskType.TASK_KEY, -1, false, 0u, 10);
+        WriteTask(w, 101u, "Ore for the forge", UETaskDef.TaskType.TASK_BRANCH, 7, true, 2u, 0);
+        ms.Position = 0;
+        Assert.True(UEGlobal.GetTaskMan().Load(ms));
+    }
+
+    static void WriteTask(BinaryWriter w, uint id, string name, UETaskDef.TaskType type, int group, bool redo, uint max, int minLevel)
+    {
+        w.Write(id); w.Write(name); w.Write("desc " + id); w.Write((int)type); w.Write(group);
+        // canBeShown canRedo clientTrigManually recFinishCount needRecord forceTrace absTime
+        // needClientGetAward renameTask autoHelp
+        foreach (bool b in new[] { true, redo, true, group >= 0, true, false, false, false, false, false }) w.Write(b);
+        w.Write(max); w.Write(0u); w.Write(0u); w.Write(3u);   // maxFinishCount timeLimit timeInterval targetTotalScore
+        w.Write(0); w.Write("");                               // help
+        w.Write(false); w.Write(false); w.Write(0); w.Write(0f); w.Write(0f); w.Write(0f); w.Write(0f);
+        if (minLevel > 0)
+        {
+            w.Write(1); w.Write((int)UETaskDef.ETaskCondition.enumTCLevel); w.Write(minLevel); w.Write(0);
+        }
+        else
+        {
+            w.Write(0);
+        }
+        w.Write(1);                                            // one target: 3 ores
+        w.Write(900u); w.Write((int)UETaskDef.EFinishMethod.enumTMMine); w.Write(0u);
+        w.Write(false); w.Write(false); w.Write(0); w.Write(0f); w.Write(0f); w.Write(0f); w.Write(0f);
+        w.Write(55u); w.Write(0); w.Write(3);
+        w.Write(1); w.Write((int)UETaskDef.ETaskOperation.enumTOGold); w.Write(500L); w.Write(0);
+    }
+
+    [Fact]
+    public void TaskIsAskedForAndTheTaskListShowsIt()
+    {
+        LoadTasks();
+        UEGlobal.GetHostPlayer().Level = 12;
+        Assert.Equal(UEHostTask.TaskState.NotSelf_Acceptable, UEGlobal.GetHostTaskMan().GetTaskState(100));
+
+        // Taking the task sends the request notify with the task id.
+        Assert.True(UEHostTask.TrackTask(100));
+        UEGSC2STaskNotify req = Assert.IsType<UEGSC2STaskNotify>(Assert.Single(Sent()));
+        Assert.Equal((byte)UETaskDef.ECliNotif.enumCliNotifyReqTask, req.notify_type);
+        Assert.Equal(100u, req.task_id);
+
+        // The server's task list: the task held with 2 ores of 3 gathered.
+        UEGSS2CTaskList list = new UEGSS2CTaskList();
+        InfoTask held = new InfoTask { taskTID = 100, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
+            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int> { { 0, 2 } } };
+        list._taskList.Add(held);
+        list._taskList.Add(new InfoTask { taskTID = 4242 });   // unknown to the data: left out
+        Assert.Equal(0, Receive(list));
+
+        UEHostTask host = UEGlobal.GetHostTaskMan();
+        UETaskDef.ActiveTask main = host.GetActiveMainTask();
+        Assert.Equal(100u, main.taskTID);
+        Assert.Null(host.GetActiveTaskByID(4242));
+        Assert.Equal(2u, main.GetCurrentScore());
+        Assert.True(main.IsNeedGatherMine());
+        Assert.Equal(500L, main.taskTemp.GetGoldAwardPoint());
+        Assert.Equal(UEHostTask.TaskState.OnSelf_CannotGetPrize_CanTracing, host.GetTaskState(100));
+
+        // The main menu's task button opens the task window on its task list.
+        DlgMainMenu menu = UEGlobal.GetUIMan().OpenDialog<DlgMainMenu>(false);
+        menu._dailyTaskButton.SimulateClick();
+        EngineLoop.RunFrame(kFrame);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgTaskMain>().IsShow());
+        DlgFeederTask feeder = UEGlobal.GetUIMan().GetDialog<DlgFeederTask>();
+        Assert.True(feeder.IsShow());
+        DlgFeederTask.FeederTaskParam row = Assert.Single(feeder._innerData);
+        Assert.Equal("Find the smith", row.name);
+        Assert.Equal(2u, row.curScore);
+        Assert.Equal(3u, row.maxScore);
+    }
+
+    [Fact]
+    public void TaskIsRefusedBelowItsLevelWhenHeldAndWhenDone()
+    {
+        LoadTasks();
+        UEHostTask host = UEGlobal.GetHostTaskMan();
+        UEGlobal.GetHostPlayer().Level = 9;
+        Assert.False(host.CheckCanReceiveTaskMannually(100));
+        Assert.Equal(UEHostTask.TaskState.NotOnSelf_Unacceptable_NotCompleted, host.GetTaskState(100));
+        UEHostTask.TrackTask(100);
+        Assert.Empty(Sent());
+
+        // Finished once (bits 200 and 201 of the bitset): a task that cannot be redone is refused.
+        UEGlobal.GetHostPlayer().Level = 10;
+        Assert.True(host.CheckCanReceiveTaskMannually(100));
+        UEGSS2CTaskList list = new UEGSS2CTaskList();
+        list._finishedTaskList.taskCount = 101;
+        list._finishedTaskList.arrBitset = new byte[26];
+        list._finishedTaskList.arrBitset[25] = 0x03;
+        // Branch task 101 finished once of its two (group 7).
+        list._taskFinishCounterInfo.count = 1;
+        list._taskFinishCounterInfo.dataList = new[] { new UEGSS2CTaskList.FinishCounterData { groupID = 7, finishCount = 1 } };
+        Receive(list);
+        Assert.True(host.IsTaskComplete(100));
+        Assert.False(host.CheckCanReceiveTaskMannually(100));
+        Assert.Equal(UEHostTask.TaskState.NotOnSelf_Unacceptable_Completed, host.GetTaskState(100));
+        Assert.Equal("1/2", host.GetTaskCompleteDes(101));
+        Assert.True(host.CheckCanReceiveTaskMannually(101));
+
+        // The second finish reaches the count limit.
+        list._taskFinishCounterInfo.dataList[0].finishCount = 2;
+        Receive(list);
+        Assert.False(host.CheckCanReceiveTaskMannually(101));
+
+        // A held task is not asked for again.
+        list._taskFinishCounterInfo.count = 0;
+        list._taskList.Add(new InfoTask { taskTID = 101, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint>(),
+            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int>() });
+        Receive(list);
+        Assert.False(host.CheckCanReceiveTaskMannually(101));
+        Assert.Empty(Sent());
+    }
+
+    // ---- dungeons: the apocalypse maze (job 26) ----
+
+    // The template data with one instance config: id, type, then the record as load_data reads it.
+    static void LoadInstance(uint id, UEDungeon.DUNGEON_TYPE type)
+    {
+        MemoryStream body = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(body, Encoding.UTF8, true);
+        b.Write(id); b.Write("maze");
+        b.Write((int)id); b.Write((int)type);
+        for (int i = 0; i < 11; i++) b.Write(0);      // difficulty .. copy_wipeout_id
+        b.Write(0);                                    // open times
+        b.Write(0); b.Write(0); b.Write(0);            // premise item
+        b.Write(0); b.Write(0);                        // premise dungeons, evaluations
+        for (int i = 0; i < 6; i++) b.Write(0);       // first three-star rewards
+        b.Write(0);                                    // reward items
+        b.Flush();
+
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
+        w.Write(1); w.Write(1);
+        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+        w.Write(1);
+        w.Write((int)DATA_TYPE.DT_DYNAMIC_INSTANCE_CONFIG); w.Write(1); w.Write((int)body.Length); w.Write(body.ToArray());
+        ms.Position = 0;
+        Assert.True(UEGlobal.GetDataMan().Load(ms));
+    }
+
+    // Floor 2, the host on grid 12 (the middle of the 5 x 5 board); grid 13 walls off the right.
+    static UEGSS2CApocalypseMazeInfo MazeInfo()
+    {
+        UEGSS2CApocalypseMazeInfo info = new UEGSS2CApocalypseMazeInfo
+        {
+            instance_cur_hp = 800, instance_cur_layer = 2, instance_cur_grid = 12,
+        };
+        for (int i = 0; i < info.buff_data.Length; i++) info.buff_data[i] = new UEGSS2CApocalypseMazeInfo.buff_info();
+        info.buff_data[0] = new UEGSS2CApocalypseMazeInfo.buff_info { buff_id = 71, buff_count = 2 };
+        for (int i = 0; i < info.grid_data.Length; i++)
+        {
+            info.grid_data[i] = new UEGSS2CApocalypseMazeInfo.grid_info { grid_type = (int)UEHostApocalypseMaze.MAP_GRID_TYPE.APOCALYPSE_MAZE_NORMAL_MAP, map_type = 1, instance_id = 3001 };
+        }
+        info.grid_data[12].is_pass = 1;
+        info.grid_data[13].grid_type = (int)UEHostApocalypseMaze.MAP_GRID_TYPE.APOCALYPSE_MAZE_CANNOT_GO;
+        return info;
+    }
+
+    [Fact]
+    public void MazeStateIsShownMovesAreAskedForAndTheFightEndsWithItsResult()
+    {
+        UEHostApocalypseMaze maze = UEGlobal.GetApocalypseMazeMan();
+        Assert.True(maze.IsNeedToSelectLayer());
+
+        // With no floor going on, the board hands over to the floor selection.
+        DlgApocalypseMaze board = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseMaze>(false);
+        Assert.False(board.IsShow());
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgApocalypseFloorSelection>().IsShow());
+
+        // The server's maze state, then back on the board (as after a fight).
+        Assert.Equal(0, Receive(MazeInfo()));
+        Assert.False(maze.IsNeedToSelectLayer());
+        Assert.Equal(2, maze.curFloorInfo.curFloor);
+        Assert.True(maze.IsInPlayerCurrentPosition(12));
+        UEHostApocalypseMaze.MazeBuffInfo buff = Assert.Single(maze.GetHostMazeBuffInfo());
+        Assert.Equal(71, buff.buffId);
+        maze.OnBackToGlobalWorld();
+        EngineLoop.RunFrame(kFrame);
+        board = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMaze>();
+        Assert.True(board.IsShow());
+        Assert.Equal(string.Format(UEGlobal.GetString("APOCAL_PLAYER_LIFE"), 800), board.playerLife_Label.text);
+
+        // Only the free neighbours can be walked to: not the wall, not a far grid.
+        Assert.True(maze.IsPositionCanMove(11));
+        Assert.False(maze.IsPositionCanMove(13));
+        Assert.False(maze.IsPositionCanMove(0));
+        Assert.False(maze.IsPositionCanMove(12));
+        UEHostApocalypseMaze.GridMoveInfo[] moves = maze.GetMoveGridInfos(12);
+        Assert.True(moves[1].isPositionValid);   // left
+        Assert.False(moves[3].isPositionValid);  // right: the wall
+
+        // Stepping onto grid 7 (above) asks the server; a wall asks nothing.
+        maze.EnterGrid(13, false);
+        Assert.Empty(Sent());
+        maze.EnterGrid(7, false);
+        UEGSC2SApocalypseMovePosition move = Assert.IsType<UEGSC2SApocalypseMovePosition>(Assert.Single(Sent()));
+        Assert.Equal(7, move.grid_index);
+
+        // A floor above the next one is locked; floor 1 is asked for.
+        Sent().Clear();
+        maze.SelectMazeLayer(5, false);
+        Assert.Empty(Sent());
+        maze.SelectMazeLayer(1, false);
+        Assert.Equal(1, Assert.IsType<UEGSC2SApocalypseChooseLayer>(Assert.Single(Sent())).layer);
+
+        // Money dropped in the fight, then the fight's grade: the maze result shows the win.
+        Receive(new UEGSS2CApocalypseMazeDrop { drop_id = 0, drop_num = 30 });
+        Assert.Equal(30, maze.GetHostMazeMoney());
+        LoadInstance(3001, UEDungeon.DUNGEON_TYPE.APOCALYPSE_MAZE);
+        Assert.Equal(0, Receive(new UEGSS2CInstanceGrade { inst_id = 3001, grade = 2 }));
+        DlgApocalypseMazeResult result = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMazeResult>();
+        Assert.True(result.IsShow());
+        Assert.True(result.winNode.gameObject.activeSelf);
+        Assert.False(result.loseNode.gameObject.activeSelf);
+    }
+}
