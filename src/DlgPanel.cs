@@ -187,9 +187,7 @@ public class DlgPanel : DlgChild
     }
 
     /// <summary>
-    /// A child dialog of type T below this panel; failing that, the registered dialog of that type;
-    /// failing that, a part (not a panel) that this panel's layout lacks, made below it from the
-    /// part's own prefab when there is one.
+    /// A child dialog of type T below this panel; failing that, the registered dialog of that type.
     /// </summary>
     public T GetDialog<T>() where T : DlgChild
     {
@@ -198,28 +196,7 @@ public class DlgPanel : DlgChild
         {
             return child;
         }
-        child = UIManager.Instance.GetDialog(typeof(T).Name) as T;
-        if (child != null || typeof(DlgPanel).IsAssignableFrom(typeof(T)))
-        {
-            return child;
-        }
-        GameObject prefab = UEUITools.GetPrefab(UIManager.DIALOG_PREFAB_PATH + typeof(T).Name);
-        GameObject go = prefab != null ? UEMonoTools.Instantiate(prefab) as GameObject : null;
-        if (go == null)
-        {
-            return null;
-        }
-        go.name = typeof(T).Name;
-        go.transform.parent = transform;
-        go.transform.localPosition = Vector3.zero;
-        go.transform.localRotation = Quaternion.identity;
-        go.transform.localScale = Vector3.one;
-        child = go.GetComponent<T>();
-        if (child != null)
-        {
-            child.Init(this);
-        }
-        return child;
+        return UIManager.Instance.GetDialog(typeof(T).Name) as T;
     }
 
     /// <summary>
