@@ -20,8 +20,7 @@ public class DialogTests
 
         public Started()
         {
-            string root = AppContext.BaseDirectory;
-            while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+            string root = RepoRoot();
             mData = Path.Combine(Path.GetTempPath(), "DialogTests", Guid.NewGuid().ToString("N"));
             EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
             Directory.CreateDirectory(mData);
@@ -57,8 +56,17 @@ public class DialogTests
         EngineLoop.RunFrame(kFrame);
     }
 
+    static string RepoRoot()
+    {
+        string root = AppContext.BaseDirectory;
+        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        return root;
+    }
+
     static UIManager FreshManager(string rejectXml)
     {
+        // The engine as the player sets it up (playing, the repository's assets), before the UI is made.
+        EngineLoop.Initialize(Path.Combine(RepoRoot(), "Assets"), null);
         UIManager man = UIManager.Instance;
         man.CloseAllDialogBut(null);
         man.Tick();
