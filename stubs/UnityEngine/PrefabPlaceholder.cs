@@ -2,7 +2,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -110,6 +112,23 @@ namespace UnityEngine
                         f.SetValue(owner, cur);
                     }
                     Fill(cur, Child(holder, f.Name), depth + 1);
+                }
+            }
+            if (owner is MonoBehaviour) Layout(owner);
+        }
+
+        // The values a prefab would hold for a class whose code needs them (Assets/Layouts/<class>.json:
+        // field name -> value); none for the others.
+        static void Layout(object owner)
+        {
+            string file = Path.Combine(Application.dataPath, "Layouts", owner.GetType().Name + ".json");
+            if (!File.Exists(file)) return;
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                foreach (JsonProperty p in doc.RootElement.EnumerateObject())
+                {
+                    FieldInfo f = owner.GetType().GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (f != null) f.SetValue(owner, p.Value.Deserialize(f.FieldType));
                 }
             }
         }
