@@ -370,4 +370,43 @@ public class GsCmdTests : IDisposable
         Assert.Equal("5", page._hostRank.text);
         Assert.Equal(3, page._scrollView.GetCellCount());
     }
+
+    [Fact]
+    public void ChargeIsAnsweredNotPaidByTheBilling()
+    {
+        EnterWorld();
+        List<string> log = new List<string>();
+        Application.LogCallback keep = (text, trace, type) => log.Add(text);
+        string account = Environment.GetEnvironmentVariable("SDK_ACCOUNT");
+        bool noSdk = UEPlatform.Platform.ForceNoSDK;
+        Application.logMessageReceived += keep;
+        try
+        {
+            // the platform SDK set up and signed in, as the login screen does with the channel SDK
+            Environment.SetEnvironmentVariable("SDK_ACCOUNT", "buyer");
+            UEPlatform.Platform.ForceNoSDK = false;
+            SDKMan sdk = SDKMan.GetInstance();
+            sdk.InitSDK();
+            Frames(3);
+            sdk.Login();
+            Frames(3);
+
+            // a shop item bought as UEGlobal.BuyItem buys it: the billing answers not paid
+            UEHostTreasure treasure = UEGlobal.GetHostTreasure();
+            long cash = treasure.Cash;
+            sdk.Purchase(UEGlobal.GetHostPlayerID().ToString(), "1", "item.60", "60", "60 diamonds", "0.99", "60", "CASH", "1", cash.ToString());
+            Frames(3);
+            Assert.Contains(log, l => l.StartsWith("PayFailCallBack----not paid"));
+            Assert.DoesNotContain(log, l => l.StartsWith("PaySuccessCallBack"));
+            Assert.Equal(cash, treasure.Cash);
+        }
+        finally
+        {
+            Application.logMessageReceived -= keep;
+            // signed out again
+            SDKMan.GetInstance().Reset();
+            Environment.SetEnvironmentVariable("SDK_ACCOUNT", account);
+            UEPlatform.Platform.ForceNoSDK = noSdk;
+        }
+    }
 }
