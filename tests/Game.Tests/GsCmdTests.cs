@@ -223,7 +223,7 @@ public class GsCmdTests : IDisposable
     }
 
     [Fact]
-    public void VipInfoIsKeptAndTheVipTabFollowsTheServerSwitch()
+    public void VipInfoShowsOnTheVipPageOnceTheServerSwitchesItOn()
     {
         EnterWorld();
         Assert.Equal(0, Feed(new UEGSS2CVIPInfo { viplevel = 3, cash_add = 100, vip_gift_received = 1 }.Marshal()));
@@ -237,6 +237,13 @@ public class GsCmdTests : IDisposable
         SwitchOn(UEFunctionSwtich.FUNC_TYPE.FUNC_OPEN_VIP);
         hub = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>();
         Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.VIP).IsShow());
+
+        // its VIP page: a VIP (level above 0) sees the progress page, not the no-VIP one
+        hub.ClickTab(DlgChargeMain.ChargeTab.VIP);
+        DlgChargeVIP vip = UEGlobal.GetUIMan().GetDialog<DlgChargeVIP>();
+        Assert.True(vip.IsShow());
+        Assert.True(vip.RootObj.activeSelf);
+        Assert.False(vip.RootObj0.activeSelf);
     }
 
     [Fact]
