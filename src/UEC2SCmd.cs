@@ -469,6 +469,16 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // a gem of the bag into a hole of a worn piece (DlgGemInlay)
+    public static void GemInlay(int equipIndex, int gemIndex, int slot)
+    {
+        UEGSC2SGemInlay cmd = new UEGSC2SGemInlay();
+        cmd.index = equipIndex;
+        cmd.gem_index = gemIndex;
+        cmd.slot = slot;
+        Send(cmd);
+    }
+
     public static void CmdWingBreak(uint wingId)
     {
         UEGSC2SWingUpgrade cmd = new UEGSC2SWingUpgrade();

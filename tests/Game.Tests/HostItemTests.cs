@@ -201,15 +201,24 @@ public class HostItemTests : IDisposable
         Assert.Equal(0, Feed(new UEGSS2CSelfInventoryData { location = (int)where, inv_size = size, content = Content(items) }));
     }
 
-    // The worn equipment comes with each piece's detail (empty here).
-    static void FeedEquipment(params int[][] items)
+    // The worn equipment comes with each piece's detail: here at most a sword in the weapon slot,
+    // its gem holes (ids, 0 for an empty one) as the detail's inlay block.
+    static void FeedEquipment(params uint[] holes)
     {
         OctetsStreamLE os = new OctetsStreamLE();
-        os.marshal(items.Length);
-        foreach (int[] it in items)
+        os.marshal(holes.Length > 0 ? 1 : 0);
+        if (holes.Length > 0)
         {
-            foreach (int x in it) os.marshal(x);
-            os.marshal(0);
+            foreach (int x in new[] { (int)EQUIPMENT_SLOT.WEAPON, (int)kSword, 0, 1, 0 }) os.marshal(x);
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter b = new BinaryWriter(ms);
+            b.Write((ushort)1); b.Write((ushort)1);
+            b.Write((sbyte)3); b.Write((sbyte)0); b.Write((sbyte)(1 + 4 * holes.Length)); b.Write((sbyte)0);
+            b.Write((byte)holes.Length);
+            foreach (uint h in holes) b.Write(h);
+            byte[] detail = ms.ToArray();
+            os.marshal(detail.Length);
+            foreach (byte x in detail) os.marshal(x);
         }
         Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIPMENT, inv_size = (int)EQUIPMENT_SLOT.SIZE, content = os.getBytes() }));
     }
@@ -338,5 +347,61 @@ public class HostItemTests : IDisposable
         Assert.Equal(UEIvtrEquip.EQUIP_STATE.LEV, UEGlobal.GetHostPlayer().CanUseEquipment((UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2)));
         RunUntil(() => false, 10);
         Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
+    }
+
+    // ---- 15: gems ----
+
+    const uint kRuby = 3001, kRuby2 = 3002;
+
+    static GEM_ESSENCE Gem(uint id, int type, int level)
+    {
+        return new GEM_ESSENCE { id = id, name = "Gem" + id, item_prop = new ITEM_PROP { pile_num_max = 99 }, gem_type = type, gem_lvl = level, equip_mask = 1, inlay_lvl_lmt = level };
+    }
+
+    // The gem page opened as the equipment dialog opens it, a ruby chosen in bag slot 4.
+    DlgGemInlay OpenGemInlay(params uint[] holes)
+    {
+        EnterWorld();
+        LoadTemplates(Sword(1), Gem(kRuby, 1, 1), Gem(kRuby2, 1, 5));
+        FeedEquipment(holes);
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 2, 0 }, new[] { 5, (int)kRuby2, 0, 1, 0 });
+        DlgEquipMain equipMain = UIManager.Instance.OpenDialog<DlgEquipMain>();
+        equipMain.OpenChild(DlgEquipMain.ChildPanelEnum.gem);
+        DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
+        Assert.True(inlay != null && inlay.IsShow(), Log());
+        inlay.SelectEquip((int)EQUIPMENT_SLOT.WEAPON);
+        inlay.SelectGem(4);
+        return inlay;
+    }
+
+    [Fact]
+    public void GemIsInlaidIntoTheFirstEmptyHole()
+    {
+        DlgGemInlay inlay = OpenGemInlay(kRuby2 + 100, 0);
+        inlay._inlayBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SGemInlay().idCmd));
+        Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, req.unmarshal_int());
+        Assert.Equal(4, req.unmarshal_int());
+        Assert.Equal(1, req.unmarshal_int());
+        Assert.Equal(0, Feed(new UEGSS2CGemInlayResult { result = 0, index = 0, gem_Index = 4, slot = 1 }));
+    }
+
+    [Fact]
+    public void GemIsRefusedWithoutAFreeHoleOrAboveTheHostsLevel()
+    {
+        DlgGemInlay inlay = OpenGemInlay(kRuby2 + 100);
+        UEIvtrEquip sword = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIPMENT, 0);
+        Assert.False(DlgGemInlay.CheckInlayCondition(sword, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 4), false));
+        inlay._inlayBtn.SimulateClick();
+
+        // a free hole, but a gem of level 5 for a level-1 host
+        FeedEquipment(0, 0);
+        sword = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIPMENT, 0);
+        Assert.True(DlgGemInlay.CheckInlayCondition(sword, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 4), false));
+        Assert.False(DlgGemInlay.CheckInlayCondition(sword, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 5), false));
+        inlay.SelectGem(5);
+        inlay._inlayBtn.SimulateClick();
+        RunUntil(() => false, 10);
+        Assert.Empty(Sent(new UEGSC2SGemInlay().idCmd));
     }
 }
