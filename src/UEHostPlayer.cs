@@ -482,9 +482,20 @@ public class UEHostPlayer : UEPlayer
         mTransporting = a0;
     }
 
+    /// <summary>
+    /// A dead host is offered to revive (the revive dialog), once.
+    /// </summary>
     public void ShowRevive()
     {
-        throw new NotImplementedException();
+        if (!IsDead())
+        {
+            return;
+        }
+        DlgRevive dlg = UEGlobal.GetUIMan().GetDialog<DlgRevive>();
+        if (dlg == null || !dlg.IsShow())
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgRevive>();
+        }
     }
 
     public UEHostDef.SpecialBaseProp[] SpecialBaseProps;

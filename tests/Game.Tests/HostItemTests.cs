@@ -404,4 +404,41 @@ public class HostItemTests : IDisposable
         RunUntil(() => false, 10);
         Assert.Empty(Sent(new UEGSC2SGemInlay().idCmd));
     }
+
+    // ---- 23: properties, observe ----
+
+    [Fact]
+    public void OwnPropertiesFromTheServerAreWhatThePropertyPageReads()
+    {
+        EnterWorld();
+        Assert.Equal(0, Feed(new UEGSS2COwnExtProp { maxHp = 900, attack = 120, def = 45, dmgLow = 10, dmgHigh = 20, propDmg = new int[2], hpGen = new int[2], master = new int[2], resist = new int[2] }));
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Assert.True(host.ExtProp.IsInited);
+        Assert.Equal(900, host.MaxHP);
+        Assert.Equal(120, host.ExtProp.attack);
+        Assert.Equal(45, host.ExtProp.def);
+        // a living host is not offered to revive
+        Assert.Null(UIManager.Instance.GetDialog<DlgRevive>());
+    }
+
+    [Fact]
+    public void ObservedEquipmentFillsTheObserverButTheWindowWaitsForTheRest()
+    {
+        EnterWorld();
+        LoadTemplates(Sword(1));
+        UEObserveMan observe = UEObserveMan.Get();
+        observe.Release();
+        // the player the friend menu's view button asked about
+        observe.ObservePlayerId = 4242;
+
+        UEGSS2CPlayerEquipDetail reply = new UEGSS2CPlayerEquipDetail { equip_length = 1 };
+        reply.equipIteams = new[] { new UEGSS2CPlayerEquipDetail.EquipIteamsInfo { tid = kSword, content = new byte[0] } };
+        Assert.Equal(0, Feed(reply));
+        Assert.True(observe.isGetIvtr);
+        Assert.Equal("Sword", observe._ivtrItems[0].Name);
+        Assert.Equal(kSword, observe.Demoinfo.weaponId);
+        Assert.False(observe.is_getAllInfo());
+        Assert.Null(UIManager.Instance.GetDialog("DlgObserveMain"));
+        observe.Release();
+    }
 }
