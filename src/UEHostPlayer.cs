@@ -18,6 +18,15 @@ public class UEHostPlayer : UEPlayer
 
     public override bool IsHostPlayer() { return true; }
 
+    /// <summary>
+    /// Each frame: the object's own tick (the facing lock), then the state the host is in.
+    /// </summary>
+    public override void Tick(uint deltime)
+    {
+        base.Tick(deltime);
+        FSM.Tick(deltime);
+    }
+
     // 1 while the host forces attacks on others (the pk mode the server set)
     sbyte mPkMask;
     // the host is being carried to another place
@@ -191,9 +200,12 @@ public class UEHostPlayer : UEPlayer
         return null;
     }
 
+    // the emoticon set the host's chat lines use; the first set, as no choice of another is kept
+    private byte mCurEmotionSet = 0;
+
     public byte GetCurEmotionSet()
     {
-        throw new NotImplementedException();
+        return mCurEmotionSet;
     }
 
     public sbyte GetCurPKMask()
@@ -203,12 +215,13 @@ public class UEHostPlayer : UEPlayer
 
     public UELeague GetLeague()
     {
-        throw new NotImplementedException();
+        return mLeague;
     }
 
+    /// <summary>The host's league id; 0 for none.</summary>
     public int GetLeagueID()
     {
-        throw new NotImplementedException();
+        return mLeague != null ? (int)mLeague.GetId() : 0;
     }
 
     public float GetMoveSpeed()
@@ -270,17 +283,24 @@ public class UEHostPlayer : UEPlayer
         Level = a0.level;
     }
 
+    // NavToPos started an automatic move (the agent holds its goals)
+    bool mAutoMoving;
+
     /// <summary>
-    /// The host walks a found path on its own (the joystick moves it straight, not on a path).
+    /// The host walks by itself toward the goals of the auto move agent.
     /// </summary>
     public bool IsAutoMoving()
     {
-        return IsPathMoving();
+        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
+        return mAutoMoving && agent != null && agent.GetGoalNodeNum() > 0;
     }
 
+    /// <summary>
+    /// The automatic move goes to an object (an NPC, a mine ...) to act on it there.
+    /// </summary>
     public bool IsAutoTracing()
     {
-        throw new NotImplementedException();
+        return IsAutoMoving() && FSM.AfterMoveInstr != null && FSM.AfterMoveInstr.idTarget != 0;
     }
 
     public bool IsDead()
@@ -308,9 +328,10 @@ public class UEHostPlayer : UEPlayer
         return DoHaveState((ulong)UEPlayerDef.PLAYER_STATES.ST_LWAR);
     }
 
+    // riding in the wedding car (UEWeddingCar puts the couple in the parade state)
     public bool IsInParade()
     {
-        throw new NotImplementedException();
+        return FSM != null && FSM.curState != null && FSM.curState.idState == STATE_ID.STATE_WEDDINGPARADE;
     }
 
     public bool IsPathMoving()
@@ -344,9 +365,33 @@ public class UEHostPlayer : UEPlayer
     public int MaxHP;
     public int MaxMP;
     public BelraVex.UEActorEntity MountEntity;
+    /// <summary>
+    /// Walks by itself to a0 on map a1 (the agent finds the route, across maps), then runs a2
+    /// there; a3 shows why no route was found. False when the host cannot go.
+    /// </summary>
     public bool NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
     {
-        throw new NotImplementedException();
+        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (agent == null || world == null || IsDead())
+        {
+            return false;
+        }
+        if (!agent.FindPathToPos(world.InstanceID, GetPos(), a1, a0, a3))
+        {
+            mAutoMoving = false;
+            return false;
+        }
+        if (a2 == null)
+        {
+            a2 = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_UNKNOWN);
+        }
+        a2.destInstanceID = a1;
+        a2.targetPos = a0;
+        FSM.AfterMoveInstr = a2;
+        mAutoMoving = true;
+        FSM.OnEvent(EVENT_ID.EVENT_HP_AUTOMOVE);
+        return true;
     }
 
     public void OnAllDataReady()
