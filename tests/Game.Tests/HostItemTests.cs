@@ -160,12 +160,12 @@ public class HostItemTests : IDisposable
 
     const uint kHerb = 1001, kSword = 2001;
 
-    // The templates the tests' items come from, loaded by the game's own template loader.
+    // The templates the tests' items come from, loaded by the game's own template loader (no
+    // configs: UEDataUtil keeps those for the process).
     static void LoadTemplates(params DATA_BASE[] more)
     {
-        SPECIAL_ID_CONFIG special = new SPECIAL_ID_CONFIG { id = 57, max_pack_size = 64 };
         COMMON_MATERIAL_ESSENCE herb = new COMMON_MATERIAL_ESSENCE { id = kHerb, name = "Herb", item_prop = new ITEM_PROP { pile_num_max = 99, sell_price = 3 } };
-        List<DATA_BASE> all = new List<DATA_BASE> { special, herb };
+        List<DATA_BASE> all = new List<DATA_BASE> { herb };
         all.AddRange(more);
         Assert.True(UEGlobal.GetDataMan().Load(Templates(all.ToArray())));
     }
