@@ -537,6 +537,21 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the skin page's unlock and wear buttons (DlgSkin)
+    public static void UnlockSkin(uint skinId)
+    {
+        UEGSC2SPlayerUnlockSkin cmd = new UEGSC2SPlayerUnlockSkin();
+        cmd.skin_id = skinId;
+        Send(cmd);
+    }
+
+    public static void SwitchSkin(uint skinId)
+    {
+        UEGSC2SPlayerSwitchSkin cmd = new UEGSC2SPlayerSwitchSkin();
+        cmd.skin_id = skinId;
+        Send(cmd);
+    }
+
     public static void CmdWingBreak(uint wingId)
     {
         UEGSC2SWingUpgrade cmd = new UEGSC2SWingUpgrade();

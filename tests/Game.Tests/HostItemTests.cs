@@ -441,4 +441,40 @@ public class HostItemTests : IDisposable
         Assert.Null(UIManager.Instance.GetDialog("DlgObserveMain"));
         observe.Release();
     }
+
+    // ---- 21: skins ----
+
+    [Fact]
+    public void SkinIsUnlockedWithItsItemsThenWorn()
+    {
+        EnterWorld();
+        LoadTemplates(new SKIN_CONFIG { id = 5, unlock_type = 2, unlock_item_id = (int)kHerb, unlock_item_num_forever = 3 });
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 2, 0 });
+
+        // the main menu's skin button opens the appearance dialog on its skins page
+        DlgMainMenu menu = UIManager.Instance.GetDialog<DlgMainMenu>() ?? UIManager.Instance.OpenDialog<DlgMainMenu>(false);
+        menu.ButtonSkin.SimulateClick();
+        DlgSkin skin = UIManager.Instance.GetDialog<DlgSkin>();
+        Assert.True(skin != null && skin.IsShow(), Log());
+        skin.SelectSkin(5);
+        Assert.True(skin._unlockBtn.IsShow());
+        Assert.False(skin._wearBtn.IsShow());
+
+        // two of the three herbs it asks: nothing is sent
+        skin._unlockBtn.SimulateClick();
+        RunUntil(() => false, 5);
+        Assert.Empty(Sent(new UEGSC2SPlayerUnlockSkin().idCmd));
+
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 3, 0 });
+        skin._unlockBtn.SimulateClick();
+        Assert.Equal(5u, Read(WaitSent(new UEGSC2SPlayerUnlockSkin().idCmd)).unmarshal_uint());
+
+        // the server unlocks it for good: the page offers to wear it
+        Assert.Equal(0, Feed(new UEGSS2CPlayerUnlockSkin { skin_id = 5, end_time = -1 }));
+        Assert.True(UEGlobal.GetUserSkin().IsSkinUnlockFover(5));
+        Assert.True(skin._wearBtn.IsShow());
+        Assert.False(skin._unlockBtn.IsShow());
+        skin._wearBtn.SimulateClick();
+        Assert.Equal(5u, Read(WaitSent(new UEGSC2SPlayerSwitchSkin().idCmd)).unmarshal_uint());
+    }
 }
