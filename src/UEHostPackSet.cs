@@ -267,9 +267,13 @@ public class UEHostPackSet
                 moves.Add(req);
                 counts[src] -= amount;
                 counts[dst] += amount;
-                srcItem.Frozen = true;
-                dstItem.Frozen = true;
             }
+        }
+        // the items moved wait, frozen, for the server's answer
+        for (int i = 0; i < moves.Count; i++)
+        {
+            pack.GetItem(moves[i].src_index).Frozen = true;
+            pack.GetItem(moves[i].dst_index).Frozen = true;
         }
 
         if (moves.Count > 0)

@@ -309,6 +309,46 @@ public class HostItemTests : IDisposable
         Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3));
     }
 
+    [Fact]
+    public void ArrangeMergesPilesThenSortsAndCoolsDown()
+    {
+        EnterWorld();
+        LoadTemplates();
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 4, new[] { 0, (int)kHerb, 0, 90, 0 }, new[] { 2, (int)kHerb, 0, 20, 0 }, new[] { 3, (int)kHerb, 0, 5, 0 });
+        UEHostPackSet packs = UEGlobal.GetHostPackSet();
+        Assert.True(packs.CheckPackRoom(1));
+        Assert.False(packs.CheckPackRoom(2));
+        Assert.False(packs.CheckPackRoom(0, 1));
+
+        // the bag's arrange button: 9 of slot 2 fill slot 0 up to 99, slot 3 joins slot 2
+        UIManager.Instance.GetDialog<DlgMain>().BagBtn.SimulateClick();
+        DlgInventory inv = UIManager.Instance.GetDialog<DlgInventory>();
+        inv._tabView.SelectCell(2);
+        inv._arrangeBtn.SimulateClick();
+        OctetsStreamLE moves = Read(WaitSent(new UEGSC2SMoveMultiItem().idCmd));
+        Assert.Equal((int)IVTR_TYPE.IVTR_NORMAL_PACK, moves.unmarshal_int());
+        Assert.Equal(2, moves.unmarshal_int());
+        Assert.Equal(new[] { 2, 0, 9, 3, 2, 5 }, new[] { moves.unmarshal_int(), moves.unmarshal_int(), moves.unmarshal_int(), moves.unmarshal_int(), moves.unmarshal_int(), moves.unmarshal_int() });
+        Assert.True(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3).Frozen);
+        Assert.True(packs.IsArrangeCoolingdown());
+
+        // the server did both: the piles merge, the items thaw and the sort is asked for
+        UEGSS2CMoveMultiItem done = new UEGSS2CMoveMultiItem { where = (int)IVTR_TYPE.IVTR_NORMAL_PACK, req_ok_count = 2 };
+        done.req = new[] { new UEGSS2CMoveMultiItem.ReqInfo { src_index = 2, dst_index = 0, amount = 9 }, new UEGSS2CMoveMultiItem.ReqInfo { src_index = 3, dst_index = 2, amount = 5 } };
+        Assert.Equal(0, Feed(done));
+        Assert.Equal(99, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0).Count);
+        Assert.Equal(16, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 2).Count);
+        Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3));
+        Assert.False(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 2).Frozen);
+        Assert.Equal((int)IVTR_TYPE.IVTR_NORMAL_PACK, Read(WaitSent(new UEGSC2SSortInventory().idCmd)).unmarshal_int());
+
+        // a second arrange while cooling down asks nothing
+        int sorts = Sent(new UEGSC2SSortInventory().idCmd).Count;
+        inv._arrangeBtn.SimulateClick();
+        RunUntil(() => false, 5);
+        Assert.Equal(sorts, Sent(new UEGSC2SSortInventory().idCmd).Count);
+    }
+
     // ---- 13: equipment ----
 
     // The sword in the equipment pack's slot 2, put on as the put-on button of its hover does (the
