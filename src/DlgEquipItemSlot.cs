@@ -3,12 +3,30 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgEquipItemSlot: the members the code calls on it.
+/// One gem hole of a piece of equipment: the gem's icon, or the empty hole for id 0.
 /// </summary>
 public class DlgEquipItemSlot : DlgGridCell
 {
+    public UISprite _gemIcon;
+    public GameObject _emptyNode;
+
+    public uint GemID;
+
     public void SetGem(uint arg0)
     {
-        throw new NotImplementedException();
+        GemID = arg0;
+        UEIvtrItem gem = arg0 != 0 ? UEIvtrItem.CreateItem(arg0) : null;
+        if (_gemIcon != null)
+        {
+            _gemIcon.gameObject.SetActive(gem != null);
+            if (gem != null)
+            {
+                UEUITools.SetSpriteName(_gemIcon, gem.GetIconName());
+            }
+        }
+        if (_emptyNode != null)
+        {
+            _emptyNode.SetActive(gem == null);
+        }
     }
 }

@@ -3,12 +3,35 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgEquipWithSoulItem: the members the code calls on it.
+/// A worn piece in the equipment soul page's list: its icon and the icon of the soul inlaid in it.
 /// </summary>
 public class DlgEquipWithSoulItem : DlgGridCell
 {
+    public UISprite _icon;
+    public UISprite _soulIcon;
+
+    public UEIvtrItem IvtrItem;
+
     public void SetItem(UEIvtrItem item)
     {
-        throw new NotImplementedException();
+        IvtrItem = item;
+        UEIvtrEquip equip = item as UEIvtrEquip;
+        UEIvtrEquipSoul soul = equip != null ? equip.GetInlayEquipSoul() : null;
+        if (_icon != null)
+        {
+            _icon.gameObject.SetActive(item != null);
+            if (item != null)
+            {
+                UEUITools.SetSpriteName(_icon, item.GetIconName());
+            }
+        }
+        if (_soulIcon != null)
+        {
+            _soulIcon.gameObject.SetActive(soul != null);
+            if (soul != null)
+            {
+                UEUITools.SetSpriteName(_soulIcon, soul.GetIconName());
+            }
+        }
     }
 }

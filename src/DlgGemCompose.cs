@@ -7,8 +7,12 @@ using UnityEngine;
 /// </summary>
 public class DlgGemCompose : DlgPanel
 {
+    /// <summary>
+    /// The server composed the gems (the bag's items come with their own commands): the player is
+    /// told.
+    /// </summary>
     public void ComposeResult()
     {
-        throw new NotImplementedException();
+        UEGlobal.ShowNotify(UEGlobal.GetString("GEM_COMPOSE_SUCCESS"), DlgTipMan.MessageType.SUCCES);
     }
 }

@@ -9,9 +9,20 @@ public class DlgInventoryUnlock : DlgPanel
 {
     public UILabel _countLabel;
 
+    // how many slots can still be bought
+    public int MaxCount;
+
+    /// <summary>
+    /// arg0 slots can still be bought; the count asked for stays within it.
+    /// </summary>
     public void InitData(int arg0)
     {
-        throw new NotImplementedException();
+        MaxCount = Math.Max(0, arg0);
+        int count = 0;
+        if (_countLabel != null && int.TryParse(_countLabel.text, out count) && count > MaxCount)
+        {
+            setBuyCount(MaxCount);
+        }
     }
 
     public IVTR_TYPE CurPackType;

@@ -7,8 +7,37 @@ using UnityEngine;
 /// </summary>
 public class DlgSwitchProf : DlgPanel
 {
+    public UILabel _tipLabel;
+    public DlgButton _goBtn;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_goBtn != null)
+        {
+            _goBtn.SetOnClickCallback(OnGoClick);
+        }
+    }
+
+    /// <summary>
+    /// Tells the host that switching profession is open (its school's reputation is complete); the
+    /// button leads to the profession dialog unless arg0 asks for the tip alone.
+    /// </summary>
     public void ShowTip(bool arg0 = false)
     {
-        throw new NotImplementedException();
+        if (_tipLabel != null)
+        {
+            _tipLabel.text = UEGlobal.GetString("SWITCH_PROF_TIP");
+        }
+        if (_goBtn != null)
+        {
+            _goBtn.Show(!arg0);
+        }
+    }
+
+    private void OnGoClick()
+    {
+        Close();
+        UEGlobal.GetUIMan().OpenDialog<DlgChangeProfession>(false);
     }
 }
