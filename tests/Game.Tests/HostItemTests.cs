@@ -389,6 +389,28 @@ public class HostItemTests : IDisposable
         Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
     }
 
+    [Fact]
+    public void PieceWithFewerHolesThanTheWornGemsLeadsToTheGemPage()
+    {
+        EnterWorld();
+        EQUIPMENT_ESSENCE plain = Sword(1);
+        plain.id = kSword + 1;
+        plain.gem_slot_num = 1;
+        LoadTemplates(Sword(1), plain);
+        FeedEquipment(kRuby, kRuby2);
+        FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 2, (int)plain.id, 0, 1, 0 });
+        UEIvtrEquip piece = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2);
+        Assert.Equal(UEIvtrEquip.EQUIP_STATE.LESS_GEM_SLOT, UEGlobal.GetHostPlayer().CanUseEquipment(piece));
+
+        // put on from its hover: asked to take the gems out first; yes opens the gem page on the weapon
+        Assert.False(piece.Use(IVTR_TYPE.IVTR_EQUIP_PACK, 2, (int)EQUIPMENT_SLOT.WEAPON));
+        ClickOk();
+        DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
+        Assert.True(inlay != null && inlay.IsShow(), Log());
+        Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, inlay.SelectedEquip);
+        Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
+    }
+
     // ---- 15: gems ----
 
     const uint kRuby = 3001, kRuby2 = 3002;
