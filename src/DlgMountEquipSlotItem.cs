@@ -3,32 +3,95 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgMountEquipSlotItem: the members the code calls on it.
+/// One equipment slot of a mount: its quality frame, the equipment in it, a mark while equipment
+/// can be put in, and the button that takes it out.
 /// </summary>
 public class DlgMountEquipSlotItem : DlgGridCell
 {
-    public void PlayEffect()
+    public UISprite QualitySprite;      // frame of the slot's quality
+    public UISprite IconSprite;         // the equipment in the slot
+    public GameObject InlayFlag;        // shown while an empty slot can take equipment
+    public DlgButton UnlayBtn;
+    public string EffectPath;
+    public string QualitySpritePre = "mount_slot_quality_";
+
+    private int mIndex;
+    private uint mEquipId;
+    private Action<int> mUnlayHandler;
+
+    public int SlotIndex
     {
-        throw new NotImplementedException();
+        get { return mIndex; }
     }
 
+    public uint EquipId
+    {
+        get { return mEquipId; }
+    }
+
+    public void PlayEffect()
+    {
+        if (!string.IsNullOrEmpty(EffectPath))
+        {
+            UEGlobal.AddUIEffect(EffectPath, transform);
+        }
+    }
+
+    /// <summary>
+    /// The equipment in the slot (0: empty).
+    /// </summary>
     public void SetGemId(uint arg0)
     {
-        throw new NotImplementedException();
+        mEquipId = arg0;
+        UEIvtrItem item = arg0 > 0 ? UEIvtrItem.CreateItem(arg0, 0, 1) : null;
+        if (IconSprite != null)
+        {
+            IconSprite.gameObject.SetActive(item != null);
+            if (item != null)
+            {
+                UEUITools.SetSpriteName(IconSprite, item.GetIconName());
+            }
+        }
+        if (UnlayBtn != null)
+        {
+            UnlayBtn.Show(arg0 > 0);
+        }
     }
 
     public void SetInlayFlag(object arg0)
     {
-        throw new NotImplementedException();
+        if (InlayFlag != null)
+        {
+            InlayFlag.SetActive(arg0 is bool && (bool)arg0 && mEquipId == 0);
+        }
     }
 
     public void SetUnlayClickHandler(System.Action<int> unlayHandler)
     {
-        throw new NotImplementedException();
+        mUnlayHandler = unlayHandler;
+        if (UnlayBtn != null)
+        {
+            UnlayBtn.SetOnClickCallback(OnUnlayClick);
+        }
     }
 
+    void OnUnlayClick()
+    {
+        if (mUnlayHandler != null && mEquipId > 0)
+        {
+            mUnlayHandler(mIndex);
+        }
+    }
+
+    /// <summary>
+    /// The slot's index and quality.
+    /// </summary>
     public void Init(int index, int mountID)
     {
-        throw new NotImplementedException();
+        mIndex = index;
+        if (QualitySprite != null)
+        {
+            UEUITools.SetSpriteName(QualitySprite, QualitySpritePre + mountID);
+        }
     }
 }

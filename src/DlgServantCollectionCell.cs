@@ -3,24 +3,32 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgServantCollectionCell: the members the code calls on it.
+/// A servant in the summon list (DlgServantSummon): the servant cell with a mark while it can be
+/// summoned.
 /// </summary>
-public class DlgServantCollectionCell : DlgGridCell
+public class DlgServantCollectionCell : DlgServantCell
 {
+    public GameObject CanSummonNode;
+
     public void ShowCanSummon()
     {
-        throw new NotImplementedException();
+        if (CanSummonNode != null)
+        {
+            CanSummonNode.SetActive(CanSummon());
+        }
     }
 
-    public UEHostServant.ServantItem Item;
-
+    /// <summary>
+    /// An active servant that is not summoned yet.
+    /// </summary>
     public bool CanSummon()
     {
-        throw new NotImplementedException();
+        return Item != null && !IsLocked && Item.Actived && !Item.IsSummoned();
     }
 
-    public void Init(UEHostServant.ServantItem item, bool isLocked)
+    public override void Init(UEHostServant.ServantItem item, bool isLocked)
     {
-        throw new NotImplementedException();
+        base.Init(item, isLocked);
+        SetShowGray(item == null || !item.Actived);
     }
 }

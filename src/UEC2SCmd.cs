@@ -352,6 +352,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void CmdMountEquip(int mountId, int slot, short packIndex)
+    {
+        UEGSC2SMountEquip cmd = new UEGSC2SMountEquip();
+        cmd.mount_id = mountId;
+        cmd.slot = slot;
+        cmd.pack_index = packIndex;
+        Send(cmd);
+    }
+
     public static void CmdMountRide(int type, int mountId)
     {
         UEGSC2SMountRide cmd = new UEGSC2SMountRide();

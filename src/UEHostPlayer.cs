@@ -189,9 +189,10 @@ public class UEHostPlayer : UEPlayer
         return Reputation != null && index >= 0 && index < Reputation.Length ? Reputation[index] : 0;
     }
 
+    // the shape the host's servant shows; 0 with no servant out or no shape
     public uint GetServServantShapeID()
     {
-        throw new NotImplementedException();
+        return Servant != null && Servant.ShapeConf != null ? Servant.ShapeConf.id : 0;
     }
 
     public uint GetWeaponID(bool a0 = false)
@@ -452,9 +453,15 @@ public class UEHostPlayer : UEPlayer
 
     public uint WingID;
     public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
+    // on another player's multi-seat mount, or with others on the host's one
     public bool isRidingMultiMountWithOther()
     {
-        throw new NotImplementedException();
+        if (MultiMountLeader == 0)
+        {
+            return false;
+        }
+        UEHostUser user = UEGlobal.GetHostUser();
+        return MultiMountLeader != CID || (user != null && user.HostMount.GetMultiMountMemberNum() > 0);
     }
 
     public bool is_return_role;

@@ -6,7 +6,23 @@ public class UERedPointWing : UERedPointBase
 {
     public override bool CanShow()
     {
-        throw new NotImplementedException();
+        List<UIDataRedPointLevel> list = UIDataUtil.GetLstRedPointLevel();
+        UEHostUser user = UEGlobal.GetHostUser();
+        if (UEGlobal.GetHostPlayer() == null || user == null || (list != null && list.Count > 0 && UEGlobal.IsLimited(list[0].wing_limit)))
+        {
+            return false;
+        }
+        // a wing to raise, break, unlock or activate for a time
+        List<int> ids = user.HostWing.GetAllWingID();
+        for (int i = 0; i < ids.Count; i++)
+        {
+            uint id = (uint)ids[i];
+            if (user.HostWing.CanWingUpgradeOrBreak(id) || user.HostWing.CanWingUnlock(id) || user.HostWing.CanWingBeTimeActive(id))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>

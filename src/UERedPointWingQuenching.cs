@@ -6,7 +6,22 @@ public class UERedPointWingQuenching : UERedPointBase
 {
     public override bool CanShow()
     {
-        throw new NotImplementedException();
+        List<UIDataRedPointLevel> list = UIDataUtil.GetLstRedPointLevel();
+        UEHostUser user = UEGlobal.GetHostUser();
+        if (UEGlobal.GetHostPlayer() == null || user == null || (list != null && list.Count > 0 && UEGlobal.IsLimited(list[0].wing_limit)))
+        {
+            return false;
+        }
+        // an unlocked wing that can be quenched now
+        List<UEHostWing.WingInfo.UnLock> unlocked = user.HostWing.mInfo.lstUnlock;
+        for (int i = 0; i < unlocked.Count; i++)
+        {
+            if (user.HostWing.isWingCanQuenching(unlocked[i].id))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>

@@ -6,7 +6,22 @@ public class UeRedPointMount : UERedPointBase
 {
     public override bool CanShow()
     {
-        throw new NotImplementedException();
+        List<UIDataRedPointLevel> list = UIDataUtil.GetLstRedPointLevel();
+        UEHostUser user = UEGlobal.GetHostUser();
+        if (UEGlobal.GetHostPlayer() == null || user == null || (list != null && list.Count > 0 && UEGlobal.IsLimited(list[0].mount_limit)))
+        {
+            return false;
+        }
+        // a mount to raise, unlock or activate for a time
+        List<int> ids = user.HostMount.GetAllMountIDs();
+        for (int i = 0; i < ids.Count; i++)
+        {
+            if (user.HostMount.CanMountBeUpgraded(ids[i]) || user.HostMount.CanMountUnlock(ids[i]) || user.HostMount.CanMountBeTimeActive(ids[i]))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>
