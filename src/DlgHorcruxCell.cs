@@ -8,6 +8,9 @@ using UnityEngine;
 public class DlgHorcruxCell : DlgGridCell
 {
     public UILabel _nameLabel;
+    public GameObject LockNode;         // not unlocked yet
+    public GameObject UnlockNode;
+    public GameObject ActiveNode;       // the horcrux the host wields
 
     private UIDataHorcrux mData;
 
@@ -21,9 +24,29 @@ public class DlgHorcruxCell : DlgGridCell
         return mData;
     }
 
+    /// <summary>
+    /// Locked until the host unlocked it; the active mark on the one the host wields.
+    /// </summary>
     public void RefreshHorState()
     {
-        throw new NotImplementedException();
+        UEHostHorcrux horMan = UEGlobal.GetHostHorcruxMan();
+        if (mData == null || horMan == null)
+        {
+            return;
+        }
+        bool unlocked = horMan.GetUnlockHorInfoById(mData.tid) != null;
+        if (LockNode != null)
+        {
+            LockNode.SetActive(!unlocked);
+        }
+        if (UnlockNode != null)
+        {
+            UnlockNode.SetActive(unlocked);
+        }
+        if (ActiveNode != null)
+        {
+            ActiveNode.SetActive(unlocked && horMan.GetActiveHorcruxId() == mData.tid);
+        }
     }
 
     public void Init(UIDataHorcrux data)
