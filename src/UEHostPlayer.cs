@@ -571,6 +571,12 @@ public class UEHostPlayer : UEPlayer
     }
 
     public uint WingID;
+
+    // the wing the host wears (the server's wing info); its shape keeps the transform's look
+    public override void SetWing(uint wingId, PLAYER_TRANSFORM_CONFIG shape)
+    {
+        WingID = wingId;
+    }
     public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
     // on another player's multi-seat mount, or with others on the host's one
     public bool isRidingMultiMountWithOther()

@@ -1,0 +1,446 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using BelraVex;
+using GNET.Common;
+using Xunit;
+
+// The host's growth jobs (skills and runes, wings, mounts, servants, horcrux) through the first
+// commit's handlers, managers and dialogs, with the host entered into a world as the game does it
+// (start, then SyraTixRun.StartGame).
+public class HostGrowthTests : IDisposable
+{
+    const float kFrame = 1f / 30f;
+    readonly string mData;
+    readonly RES_LOAD_TYPE mLoadType;
+    readonly GameObject mMain;
+
+    public HostGrowthTests()
+    {
+        string root = AppContext.BaseDirectory;
+        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        mData = Path.Combine(Path.GetTempPath(), "HostGrowthTests", Guid.NewGuid().ToString("N"));
+        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
+        Directory.CreateDirectory(mData);
+        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
+        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
+        mLoadType = UEPlatform.Platform.CurResLoadType;
+        mMain = new GameObject("MainFramework");
+        mMain.AddComponent<UEMainFrame>();
+        for (int i = 0; i < 600 && !(UIManager.Instance.GetDialog<DlgLogin>() != null && UIManager.Instance.GetDialog<DlgLogin>().IsShow()); i++)
+            EngineLoop.RunFrame(kFrame);
+        UEGlobal.GetGameRun().StartGame(1, Vector3.zero);
+        EngineLoop.RunFrame(kFrame);
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+    }
+
+    public void Dispose()
+    {
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        UEXmlConfigMan.GetInstance().GetConfig<UESkillShortcutConfig>(UEXmlConfigMan.ConfigType.SkillShortcut).LoadXml("<SkillShortcutList/>");
+        UEGlobal.GetGameRun().EndGame();
+        UnityEngine.Object.Destroy(mMain);
+        UIManager.Instance.CloseAllDialogBut(null);
+        EngineLoop.RunFrame(kFrame);
+        BelraVexRoot.Release();
+        UEPlatform.Platform.CurResLoadType = mLoadType;
+        try { Directory.Delete(mData, true); } catch (IOException) { }
+    }
+
+    // The commands that waited for the session (no link in the tests), oldest first.
+    static List<UEGSCmd> Sent()
+    {
+        FieldInfo f = typeof(UEC2SCmd.CmdCache).GetField("mCmds", BindingFlags.NonPublic | BindingFlags.Instance);
+        return (List<UEGSCmd>)f.GetValue(UEC2SCmd.GetCmdCache());
+    }
+
+    // A server command as the receive path gets it: written, read back, handled.
+    static int Receive(UEGSCmd sent)
+    {
+        OctetsStreamLE data = sent.Marshal();
+        data.position(0);
+        UEGSCmd cmd = UEGSCmd.CreateS2CCmd(data.unmarshal_ushort());
+        data.position(0);
+        cmd.UnMarshal(data);
+        return new UEGSCmdHandler().ProcessCmd(cmd);
+    }
+
+    // ---- data, as the game's loaders read it ----
+
+    // Skill records into the game's skill tables, one section a kind in SkillsMan's file form.
+    static void LoadSkills(Action<BinaryWriter>[] essences, Action<BinaryWriter>[] learns)
+    {
+        SkillsMan man = UEGlobal.GetSkillMan();
+        MethodInfo read = typeof(SkillsMan).GetMethod("ReadData", BindingFlags.NonPublic | BindingFlags.Instance);
+        MethodInfo map = typeof(SkillsMan).GetMethod("LoadDataMap", BindingFlags.NonPublic | BindingFlags.Instance);
+        foreach (var kind in new[] { (SkillExpTypes.SDATA_TYPE.SDT_SKILL_ESSENCE, essences), (SkillExpTypes.SDATA_TYPE.SDT_SKILL_LEARN, learns) })
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(ms);
+            w.Write(128); w.Write(kind.Item2.Length);
+            foreach (Action<BinaryWriter> rec in kind.Item2)
+            {
+                long start = ms.Position;
+                rec(w);
+                w.Write(new byte[128 - (ms.Position - start)]);
+            }
+            ms.Position = 0;
+            Assert.True((bool)read.Invoke(man, new object[] { new BinaryReader(ms), ms, kind.Item1 }));
+            map.Invoke(man, new object[] { kind.Item1 });
+        }
+    }
+
+    static Action<BinaryWriter> Essence(uint id, int type, uint learn)
+    {
+        return w => { w.Write(id); w.Write(type); w.Write(0); w.Write(learn); w.Write(2f); w.Write(0); };
+    }
+
+    static Action<BinaryWriter> Learn(uint id, int unlockLevel, int[] money, int[] contribute)
+    {
+        return w =>
+        {
+            w.Write(id); w.Write(unlockLevel);
+            w.Write(0);
+            w.Write(money.Length); foreach (int m in money) w.Write(m);
+            w.Write(contribute.Length); foreach (int c in contribute) w.Write(c);
+        };
+    }
+
+    // Template records into the game's templates, in DataMan's file form: each record's fields in
+    // their declared order, arrays with their length first.
+    static void LoadTemplates(params DATA_CONFIG[] records)
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
+        w.Write(1); w.Write(1);
+        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+        w.Write(records.Length);
+        foreach (DATA_CONFIG rec in records)
+        {
+            MemoryStream part = new MemoryStream();
+            BinaryWriter b = new BinaryWriter(part, Encoding.UTF8, true);
+            b.Write(rec.id);
+            b.Write(rec.name ?? "");
+            WriteFields(b, rec, rec.GetType());
+            b.Flush();
+            w.Write((int)Enum.Parse(typeof(DATA_TYPE), "DT_" + rec.GetType().Name));
+            w.Write(1);
+            w.Write((int)part.Length);
+            w.Write(part.ToArray());
+        }
+        ms.Position = 0;
+        Assert.True(UEGlobal.GetDataMan().Load(ms));
+    }
+
+    static void WriteFields(BinaryWriter b, object o, Type t)
+    {
+        foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            object v = f.GetValue(o);
+            if (f.FieldType.IsArray)
+            {
+                Array a = (Array)v ?? Array.CreateInstance(f.FieldType.GetElementType(), 0);
+                b.Write(a.Length);
+                foreach (object x in a) WriteValue(b, x, f.FieldType.GetElementType());
+            }
+            else WriteValue(b, v, f.FieldType);
+        }
+    }
+
+    static void WriteValue(BinaryWriter b, object v, Type t)
+    {
+        if (t == typeof(bool)) b.Write((bool)v ? 1 : 0);
+        else if (t == typeof(int) || t.IsEnum) b.Write(Convert.ToInt32(v));
+        else if (t == typeof(uint)) b.Write((uint)v);
+        else if (t == typeof(float)) b.Write((float)v);
+        else if (t == typeof(string)) b.Write((string)v ?? "");
+        else WriteFields(b, v ?? Activator.CreateInstance(t), t);
+    }
+
+    // ---- skills and runes (job 16) ----
+
+    const int kSlash = 501, kSlashRune = 502, kTalent = 701;
+
+    void LoadSkillData()
+    {
+        LoadSkills(
+            new[] { Essence(kSlash, 1, 601), Essence(kSlashRune, 1, 601), Essence(kTalent, 3, 602) },
+            new[] { Learn(601, 1, new[] { 100, 200, 300 }, new int[0]), Learn(602, 5, new[] { 10, 20, 30 }, new[] { 1, 2, 3 }) });
+        // The host's profession: button 1 holds the slash (rune 0) or its rune (rune 1).
+        string xml = "<SkillShortcutList><shortcutSet id=\"1\"><macro id=\"1\">"
+            + "<rune id=\"0\" defaultSkillId=\"" + kSlash + "\"/><rune id=\"1\" defaultSkillId=\"" + kSlashRune + "\"/>"
+            + "</macro></shortcutSet><profession id=\"" + UEGlobal.GetHostPlayer().Profession + "\" name=\"p\">"
+            + "<branch branch=\"0\" shortcutsetID=\"1\"/></profession></SkillShortcutList>";
+        Assert.True(UEXmlConfigMan.GetInstance().GetConfig<UESkillShortcutConfig>(UEXmlConfigMan.ConfigType.SkillShortcut).LoadXml(xml));
+    }
+
+    [Fact]
+    public void SkillAndRuneCommandsUpdateTheSkillsAndTheSkillTabShowsThem()
+    {
+        LoadSkillData();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        host.Level = 10;
+
+        // The host's skills as the server sends them after entering the world.
+        UEGSS2CHostSkillData data = new UEGSS2CHostSkillData
+        {
+            skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 2 } }
+        };
+        Assert.Equal(0, Receive(data));
+        Assert.Equal(2, UEGlobal.GetHostUserSkill().GetSkillLevel(kSlash));
+
+        // The skill screen opens on its active-skill tab, which shows button 1's skill.
+        UEGlobal.GetUIMan().OpenDialog<DlgSkillMain>(true);
+        DlgSkillActive tab = UEGlobal.GetUIMan().GetDialog<DlgSkillActive>();
+        Assert.True(tab.IsShow());
+        Assert.Equal(kSlash, tab.GetSelSkillID());
+        Assert.Equal("Lv.2", tab._lv.text);
+        Assert.Equal("300", tab._upgradeCostMoney.text);
+
+        // The rune of button 1 activated: the tab shows it (not learned yet) and the bar holds it.
+        Assert.Equal(0, Receive(new UEGSS2CActivateRuneSkillRe { skill_type = 0, skill_id = kSlashRune }));
+        Assert.Equal(kSlashRune, tab.GetSelSkillID());
+        Assert.Equal("Lv.0", tab._lv.text);
+        UEShortcutSkill shortcut = UEShortcutMan.Get().GetNormalSCSet().GetShortcut(1) as UEShortcutSkill;
+        Assert.Null(shortcut.GetSkill());
+        Assert.False(shortcut.IsCurrentSkillDefault());
+
+        // Learned: the learn answer updates the skill list, the tab and the bar.
+        Assert.Equal(0, Receive(new UEGSS2CHostLearnSkill { skill_id = kSlashRune, real_level = 1, base_level = 1 }));
+        Assert.Equal("Lv.1", tab._lv.text);
+        Assert.Equal(kSlashRune, UEGlobal.GetActiveSkillID(1).GetSkillID());
+
+        // Raising it asks the server once the host has the money.
+        tab._upgradeBtn.SimulateClick();
+        Assert.Empty(Sent());
+        UEGlobal.GetHostTreasure().Money = 1000;
+        tab._upgradeBtn.SimulateClick();
+        UEGSC2SLearnSkill learn = Assert.IsType<UEGSC2SLearnSkill>(Assert.Single(Sent()));
+        Assert.Equal(kSlashRune, learn.skill_id);
+        Assert.False(learn.to_max);
+    }
+
+    [Fact]
+    public void SkillAtThePlayersLevelIsNotRaised()
+    {
+        LoadSkillData();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        host.Level = 2;
+        UEGlobal.GetHostTreasure().Money = 1000;
+        Receive(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 2 } } });
+
+        UEGlobal.GetUIMan().OpenDialog<DlgSkillMain>(true);
+        UEGlobal.GetUIMan().GetDialog<DlgSkillActive>()._upgradeBtn.SimulateClick();
+        Assert.Empty(Sent());
+    }
+
+    [Fact]
+    public void PassiveTalentRulesUnlockLevelPremiseCostsAndRelatedLimit()
+    {
+        LoadSkillData();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        UEPassiveSkillMan passiveMan = UEGlobal.GetPassiveSkillMan();
+        // A talent tied to the slash: unlocked once the slash is at 2, at most one level above it.
+        UESkillPassive talent = new UESkillPassive(new CHARACTER_CLASS_CONFIG.PASSIVE_SKILL
+        {
+            skill_id = kTalent, premise_skill_id = kSlash, premise_skill_level = 2, related_skill_id = kSlash, related_skill_enhance_lvl = 1
+        });
+        passiveMan.mPassiveSkills[0] = talent;
+        Receive(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 1 } } });
+
+        host.Level = 4;
+        Assert.True(talent.IsLocked());
+        Assert.Equal(5, talent.GetUnlockLevel());
+        Assert.False(passiveMan.CheckPassiveSkillUpGrade(0));       // below the unlock level
+        host.Level = 5;
+        Assert.False(passiveMan.CheckPassiveSkillUpGrade(0));       // the slash is only at 1
+        Receive(new UEGSS2CHostLearnSkill { skill_id = kSlash, real_level = 2, base_level = 2 });
+        Assert.True(passiveMan.CheckPassiveSkillUpGrade(0));
+
+        // Unlocked at 1: the next level costs the learn record's second price.
+        talent.SetSkillLevel(1);
+        Assert.Equal(20, talent.GetUpgradeCostMoney());
+        Assert.Equal(2, talent.GetUpgradeCostLeagueContribute());
+        // At the slash's level plus one it goes no further; past the table it costs nothing.
+        talent.SetSkillLevel(3);
+        Assert.Equal(3, talent.GetMaxLevelLimit());
+        Assert.False(talent.CanUnlockOrUpgrade());
+        Assert.Equal(0, talent.GetUpgradeCostMoney());
+    }
+
+    // ---- mounts (job 18) ----
+
+    const int kHorse = 300;
+
+    static void LoadMountData()
+    {
+        MOUNT_STAGE_CONFIG stage1 = new MOUNT_STAGE_CONFIG
+        {
+            id = 310, up_star_need_money = 50, break_next_req_level = 20, break_next_need_money = 80,
+            attrs = new[] { new MOUNT_STAGE_CONFIG.Attr { is_open_attr = 1, attr_base = 5 }, new MOUNT_STAGE_CONFIG.Attr { is_open_attr = 0 } }
+        };
+        MOUNT_STAGE_CONFIG stage2 = new MOUNT_STAGE_CONFIG
+        {
+            id = 311, up_star_need_money = 60, break_next_req_level = 30,
+            attrs = new[] { new MOUNT_STAGE_CONFIG.Attr { is_open_attr = 1 }, new MOUNT_STAGE_CONFIG.Attr { is_open_attr = 1 } }
+        };
+        MOUNT_CONFIG horse = new MOUNT_CONFIG
+        {
+            id = kHorse, name = "horse", stage_config_ids = new uint[] { 310, 311 },
+            mount_slot = new[] { new MOUNT_CONFIG.MountSlot(), new MOUNT_CONFIG.MountSlot() }
+        };
+        LoadTemplates(stage1, stage2, horse);
+    }
+
+    static UEGSS2CMountInfo.MountData Horse(int level, params int[] stars)
+    {
+        return new UEGSS2CMountInfo.MountData { tid = kHorse, level = level, bless = 0.5f, stars = stars, equips = new int[2], cultivate_num = new int[2], quality = new[] { 1, 2 } };
+    }
+
+    [Fact]
+    public void MountInfoFillsTheHostMountAndUpgradeAndBreakAnswersMoveIt()
+    {
+        LoadMountData();
+        UEHostMount mount = UEGlobal.GetHostMount();
+
+        Assert.Equal(0, Receive(new UEGSS2CMountInfo { switch_tid = kHorse, mounts = new[] { Horse(1, 9, 0) } }));
+        Assert.Equal((uint)kHorse, mount.ActiveMount);
+        UEHostMount.MountInfo.UnLockMount horse = mount.GetCurMountInfo();
+        Assert.Equal(1, horse.MountLevel);
+        Assert.Equal(new List<uint> { 1, 2 }, mount.GetMountEquipSlotQuilty(kHorse));
+        Assert.Equal(2, mount.GetMountMaxStage(kHorse));
+        Assert.False(mount.IsMountStarFull(horse));
+        // The second attribute opens at stage 2.
+        Assert.Equal(2, mount.GetOpenLevel(kHorse, 1));
+        Assert.Equal(2, Assert.Single(mount.GetUnActiveList(kHorse)).activeStage);
+
+        // A star: the open attribute is full, the stage is not the last.
+        Assert.Equal(0, Receive(new UEGSS2CMountUpgrade { mount = Horse(1, 10, 0) }));
+        Assert.True(mount.IsMountStarFull(mount.GetUnlockMountInfo(kHorse)));
+        Assert.False(mount.IsFullMount(mount.GetUnlockMountInfo(kHorse)));
+
+        // The break to the last stage with every star: the mount is full, nothing to raise.
+        Assert.Equal(0, Receive(new UEGSS2CMountBreak { mount = Horse(2, 10, 10) }));
+        Assert.True(mount.IsFullMount(mount.GetUnlockMountInfo(kHorse)));
+        Assert.False(mount.CanMountBeUpgraded(kHorse));
+    }
+
+    [Fact]
+    public void MountStarNeedsTheStageLevelAndMoneyAndRidingNeedsAnUnlockedMount()
+    {
+        LoadMountData();
+        UEHostMount mount = UEGlobal.GetHostMount();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Receive(new UEGSS2CMountInfo { switch_tid = kHorse, mounts = new[] { Horse(1, 3, 0) } });
+
+        host.Level = 10;
+        Assert.Equal(UEHostMount.MountCheckResult.MCR_HOST_LEVEL_LOWER, mount.CheckMountUpStarCondition(kHorse, 1));
+        host.Level = 20;
+        Assert.Equal(UEHostMount.MountCheckResult.MCR_OK, mount.CheckMountUpStarCondition(kHorse, 1));
+        Assert.False(mount.CanMountBeUpgraded(kHorse));             // no money
+        UEGlobal.GetHostTreasure().Money = 50;
+        Assert.True(mount.CanMountBeUpgraded(kHorse));
+
+        // Riding a mount the host lacks sends nothing; its own horse goes out as a ride request.
+        mount.RequestMount((int)UEPlayerDef.MOUNT_REQUEST_TYPE.MOUNT, 999);
+        Assert.Empty(Sent());
+        mount.RequestMount((int)UEPlayerDef.MOUNT_REQUEST_TYPE.MOUNT, kHorse);
+        UEGSC2SMountRide ride = Assert.IsType<UEGSC2SMountRide>(Assert.Single(Sent()));
+        Assert.Equal(1, ride.type);
+        Assert.Equal(kHorse, ride.mount_id);
+    }
+
+    [Fact]
+    public void MountEquipmentAnswersFillTheSlots()
+    {
+        LoadMountData();
+        UEHostMount mount = UEGlobal.GetHostMount();
+        Receive(new UEGSS2CMountInfo { mounts = new[] { Horse(1, 0, 0) } });
+
+        Receive(new UEGSS2CMountEquipResult { mount_id = kHorse, slot = 1, equip_id = 4100 });
+        Assert.Equal(4100, mount.GetMountEquipIdBySlotPos(kHorse, 1));
+        Receive(new UEGSS2CMountEquipUpgradeResult { mount_id = kHorse, slot = 1, equip_id = 4101, power = 7 });
+        Assert.Equal(4101, mount.GetMountEquipIdBySlotPos(kHorse, 1));
+        Assert.Equal(7, mount.MountequipPower);
+        Receive(new UEGSS2CMountUnloadEquipResult { mount_id = kHorse, slot = 1 });
+        Assert.Equal(0, mount.GetMountEquipIdBySlotPos(kHorse, 1));
+
+        // A slot's cultivation: its quality rising is told apart from its progress only.
+        UEGSS2CMountEquipSlotCultivateRe re = new UEGSS2CMountEquipSlotCultivateRe { mountId = kHorse, slot = 0, cultivate_num = 40, quality = 1 };
+        Assert.Equal(DlgMountSealUpgrade.SlotUpgradeResult.LevelUp, mount.OnMsgMountSlotUpgrade(re));
+        re.quality = 2;
+        Assert.Equal(DlgMountSealUpgrade.SlotUpgradeResult.QualityUp, mount.OnMsgMountSlotUpgrade(re));
+        Assert.Equal(DlgMountSealUpgrade.SlotUpgradeResult.NoChange, mount.OnMsgMountSlotUpgrade(re));
+        Assert.Equal(new List<int> { 40, 0 }, mount.GetActiveMountSlotAddonPercent(kHorse));
+    }
+
+    // ---- wings (job 17) ----
+
+    [Fact]
+    public void WingTrainAnswerUpdatesTheHostWing()
+    {
+        WING_UPGRADE_CONFIG up = new WING_UPGRADE_CONFIG
+        {
+            id = 810, up_req_item = new[] { new WING_UPGRADE_CONFIG.UpReqItem() },
+            attr_item = new WING_UPGRADE_CONFIG.AttrItem[10]
+        };
+        for (int i = 0; i < 10; i++) up.attr_item[i] = new WING_UPGRADE_CONFIG.AttrItem { incr_attr_each_up = 15, is_open_attr = 1, attr_max_num = 4 };
+        LoadTemplates(up, new WING_CONFIG { id = 800, name = "wing", upgrade_tid = 810 });
+        UEHostWing wing = UEGlobal.GetHostUser().HostWing;
+
+        UEGSS2CWingInfo info = new UEGSS2CWingInfo
+        {
+            wingID = 800, go_ahead = 1, num = 1,
+            Info = new[] { new UEGSS2CWingInfo.InfoInfo { tid = 800, stage = 1, sub_level = new int[10], quenchingInfos = new UEGSS2CWingInfo.QuenchInfo[0] } }
+        };
+        Assert.Equal(0, Receive(info));
+        Assert.NotNull(wing.GetUnlockInfo(800));
+
+        int[] sub = new int[10];
+        sub[2] = 4;
+        Assert.Equal(0, Receive(new UEGSS2CWingTrain_Re { wingID = 800, sub_level = sub, item_index = 0 }));
+        Assert.Equal(60, wing.GetUnlockInfo(800).attrValue[2]);
+    }
+
+    // ---- servants (job 19) ----
+
+    [Fact]
+    public void ServantSummonIsRefusedWithoutAnOpenSlotAndSentIntoTheFreeOne()
+    {
+        UEHostServant servant = UEGlobal.GetHostServant();
+        servant.SummonLocationNum = 0;
+        servant.RequestSummonServant(77);
+        Assert.Empty(Sent());
+
+        servant.SummonLocationNum = 2;
+        servant.RequestSummonServant(77);
+        UEGSC2SSummonServant summon = Assert.IsType<UEGSC2SSummonServant>(Assert.Single(Sent()));
+        Assert.Equal(77u, summon.summons[0].tid);
+        Assert.Equal(0, summon.summons[0].location);
+    }
+
+    // ---- horcrux (job 20) ----
+
+    [Fact]
+    public void HorcruxUnlockAnswerUnlocksTheHorcruxAndItsCellShowsIt()
+    {
+        UEHostHorcrux horMan = UEGlobal.GetHostHorcruxMan();
+        UIDataHorcrux data = new UIDataHorcrux { tid = 900, name = "blade" };
+        GameObject go = new GameObject("cell");
+        DlgHorcruxCell cell = go.AddComponent<DlgHorcruxCell>();
+        cell.LockNode = new GameObject("lock");
+        cell.UnlockNode = new GameObject("unlock");
+        cell.Init(data);
+
+        cell.RefreshHorState();
+        Assert.True(cell.LockNode.activeSelf);
+        horMan.UnlockHorcrux(900);
+        cell.RefreshHorState();
+        Assert.False(cell.LockNode.activeSelf);
+        Assert.True(cell.UnlockNode.activeSelf);
+        UnityEngine.Object.Destroy(go);
+    }
+}
