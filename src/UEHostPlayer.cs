@@ -235,9 +235,10 @@ public class UEHostPlayer : UEPlayer
         return Reputation != null && index >= 0 && index < Reputation.Length ? Reputation[index] : 0;
     }
 
+    // the shape the host's servant shows; 0 with no servant out or no shape
     public uint GetServServantShapeID()
     {
-        throw new NotImplementedException();
+        return Servant != null && Servant.ShapeConf != null ? Servant.ShapeConf.id : 0;
     }
 
     /// <summary>
@@ -581,10 +582,22 @@ public class UEHostPlayer : UEPlayer
     }
 
     public uint WingID;
+
+    // the wing the host wears (the server's wing info); its shape keeps the transform's look
+    public override void SetWing(uint wingId, PLAYER_TRANSFORM_CONFIG shape)
+    {
+        WingID = wingId;
+    }
     public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
+    // on another player's multi-seat mount, or with others on the host's one
     public bool isRidingMultiMountWithOther()
     {
-        throw new NotImplementedException();
+        if (MultiMountLeader == 0)
+        {
+            return false;
+        }
+        UEHostUser user = UEGlobal.GetHostUser();
+        return MultiMountLeader != CID || (user != null && user.HostMount.GetMultiMountMemberNum() > 0);
     }
 
     public bool is_return_role;
