@@ -318,9 +318,12 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The server's stage gives extra experience (its enhance ratio is above none).
+    /// </summary>
     public bool IsInExpSpeedUp()
     {
-        throw new NotImplementedException();
+        return ServerExpRatio > 0;
     }
 
     public bool IsInLeagueWarState()
@@ -571,9 +574,13 @@ public class UEHostPlayer : UEPlayer
 
     public uint WingID;
     public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
+    /// <summary>
+    /// The host sits on another player's multi-seat mount (the main screen's mount button then
+    /// gets it off).
+    /// </summary>
     public bool isRidingMultiMountWithOther()
     {
-        throw new NotImplementedException();
+        return MultiMountLeader != 0 && MultiMountLeader != CID;
     }
 
     public bool is_return_role;

@@ -49,6 +49,9 @@ public class LoginTests : IDisposable
         // The login stage outlives a game object: its server choice and role list are put back.
         mSelectInfo = UELogin.Get().ServerListMan.SelectInfo;
         mRoleInfos = new List<NetRoleInfo>(UELogin.Get().GetRoleInfos());
+        // As a fresh process has them: no role listed, no login answer yet.
+        UELogin.Get().ClearRoleInfo();
+        msAnswer.SetValue(GLinkClient.GetInstance(), new Octets());
     }
 
     public void Dispose()
