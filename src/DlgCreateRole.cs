@@ -25,7 +25,6 @@ public class DlgCreateRole : DlgPanel
 
     private int mProf = (int)PROFESSION_TYPE.PT_WARRIOR;
     private int mGender = GENDER_MALE;
-    private bool mWaitRandomName = false;
 
     public int CurProf
     {
@@ -125,19 +124,13 @@ public class DlgCreateRole : DlgPanel
     }
 
     /// <summary>
-    /// A name drawn from the ones the server sent; when none is left, new ones are asked for and
-    /// the first fills the box when it arrives.
+    /// A name from the random-name generator (the names the server sent, else the local
+    /// generator): the server's GetRandomRoleName_Re is taken in the game state only, so at login
+    /// no request is made.
     /// </summary>
     private void OnRandomNameClick()
     {
-        SyraTix game = UEGlobal.GetGame();
-        if (game != null && game.CacheRoleName != null && game.CacheRoleName.Count > 0)
-        {
-            SetName(UIRandomname.GetRandomName());
-            return;
-        }
-        mWaitRandomName = true;
-        UEC2SDlv.GetRandomRoleName(0, (byte)mGender);
+        SetName(UIRandomname.GetRandomName());
     }
 
     private void SetName(string name)
@@ -194,20 +187,6 @@ public class DlgCreateRole : DlgPanel
         else
         {
             UEMainFrame.Get().LogoutGame(UEMainFrame.LOGOUT_TYPE.BACKLOGIN);
-        }
-    }
-
-    protected override void Tick()
-    {
-        base.Tick();
-        if (mWaitRandomName)
-        {
-            SyraTix game = UEGlobal.GetGame();
-            if (game != null && game.CacheRoleName != null && game.CacheRoleName.Count > 0)
-            {
-                mWaitRandomName = false;
-                SetName(UIRandomname.GetRandomName());
-            }
         }
     }
 }
