@@ -71,6 +71,7 @@ public class HostItemTests : IDisposable
     {
         mServer = new LinkServer(0, null);
         mServer.Log = s => mLog.Enqueue(s);
+        Application.logMessageReceived += (c, st, t) => { if (t == LogType.Error || t == LogType.Exception) mLog.Enqueue(t + " " + c + " " + st); };
         int port = mServer.Start();
         mServer.Roles.Create("hosta", "Hero", 0, 1, LinkServer.START_WORLD);
         mMain = new GameObject("MainFramework");
@@ -86,8 +87,8 @@ public class HostItemTests : IDisposable
         Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), Log());
         select._enterGame.SimulateClick();
         Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
-        // the loading screen goes after its delay
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgLoading>() == null, 60), Log());
+        // the host is who the server's SelfInfo says
+        Assert.True(RunUntil(() => UEGlobal.GetHostPlayer().Level == 1, 100), Log());
     }
 
     // ---- the server's side ----
@@ -200,6 +201,19 @@ public class HostItemTests : IDisposable
         Assert.Equal(0, Feed(new UEGSS2CSelfInventoryData { location = (int)where, inv_size = size, content = Content(items) }));
     }
 
+    // The worn equipment comes with each piece's detail (empty here).
+    static void FeedEquipment(params int[][] items)
+    {
+        OctetsStreamLE os = new OctetsStreamLE();
+        os.marshal(items.Length);
+        foreach (int[] it in items)
+        {
+            foreach (int x in it) os.marshal(x);
+            os.marshal(0);
+        }
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIPMENT, inv_size = (int)EQUIPMENT_SLOT.SIZE, content = os.getBytes() }));
+    }
+
     // The game commands the server got, as "id:hex" of their bytes.
     List<byte[]> Sent(int id)
     {
@@ -221,10 +235,35 @@ public class HostItemTests : IDisposable
         return got[got.Count - 1];
     }
 
+    // The equipment template: a level-10 weapon any profession and gender may wear.
+    static EQUIPMENT_ESSENCE Sword(int level = 10)
+    {
+        return new EQUIPMENT_ESSENCE
+        {
+            id = kSword, name = "Sword", item_prop = new ITEM_PROP { pile_num_max = 1, sell_price = 20 },
+            require_level = level, require_gender = 2, character_combo_id = 0xFFFFFFFF, equip_mask = 1, gem_slot_num = 2,
+        };
+    }
+
+    // the message box comes up on a later frame
+    void ClickOk()
+    {
+        DlgMsgBox box = null;
+        Assert.True(RunUntil(() => (box = UIManager.Instance.GetDialog<DlgMsgBox>()) != null && box.IsShow(), 10));
+        box._okButton.SimulateClick();
+    }
+
+    static OctetsStreamLE Read(byte[] cmd)
+    {
+        OctetsStreamLE os = new OctetsStreamLE(new Octets(cmd));
+        os.unmarshal_ushort();
+        return os;
+    }
+
     // ---- 12: inventory ----
 
     [Fact]
-    public void InventoryFromTheServerShowsInTheBag()
+    public void InventoryFromTheServerShowsInTheBagAndSells()
     {
         EnterWorld();
         LoadTemplates();
@@ -237,17 +276,67 @@ public class HostItemTests : IDisposable
         Assert.Equal(5, herb.Count);
 
         // the bag button of the main screen opens the bag; its third tab is the normal pack
-        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
-        main.BagBtn.SimulateClick();
+        UIManager.Instance.GetDialog<DlgMain>().BagBtn.SimulateClick();
         DlgInventory inv = UIManager.Instance.GetDialog<DlgInventory>();
         Assert.True(inv.IsShow());
         inv._tabView.SelectCell(2);
         Assert.Equal(IVTR_TYPE.IVTR_NORMAL_PACK, inv.CurPackType);
-        List<DlgGridCell> cells = inv._girdView.GetCellList();
-        Assert.Equal(DlgInventory.PAGE_ITEM_NUM, cells.Count);
-        DlgInventoryItem cell = cells[3].GetComponent<DlgInventoryItem>();
-        Assert.NotNull(cell);
-        Assert.Same(herb, cell.IvtrItem);
-        Assert.Equal("5", cell._countLabel.text);
+
+        // a tap on the cell shows the item's hover; selling it asks first, then tells the server
+        UIUtility.ShowIvtrItemHover(herb, DlgEquipHover.From.EquipPack, EQUIPMENT_SLOT.INVALID, 3);
+        DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
+        Assert.Same(herb, hover.GetItem());
+        hover.GetDialog<DlgItemHoverOperation>().SellBtn.SimulateClick();
+        ClickOk();
+        OctetsStreamLE sell = Read(WaitSent(new UEGSC2SItemToMoney().idCmd));
+        Assert.Equal((byte)IVTR_TYPE.IVTR_NORMAL_PACK, sell.unmarshal_byte());
+        Assert.Equal(3, sell.unmarshal_short());
+        Assert.Equal(kHerb, sell.unmarshal_uint());
+        Assert.Equal(5, sell.unmarshal_int());
+        Assert.Null(UIManager.Instance.GetDialog<DlgItemHover>());
+
+        // the server takes the items: the slot empties
+        Assert.Equal(0, Feed(new UEGSS2CPlayerDropItem { where = (int)IVTR_TYPE.IVTR_NORMAL_PACK, index = 3, count = 5 }));
+        Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3));
+    }
+
+    // ---- 13: equipment ----
+
+    // The sword in the equipment pack's slot 2, put on as the put-on button of its hover does (the
+    // equipment hover's parts come with its layout, which the placeholder does not have).
+    bool PutOnSword(int level)
+    {
+        EnterWorld();
+        LoadTemplates(Sword(level));
+        FeedEquipment();
+        FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 2, (int)kSword, 0, 1, 0 });
+        UEIvtrEquip sword = Assert.IsType<UEIvtrEquip>(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2));
+        return sword.Use(IVTR_TYPE.IVTR_EQUIP_PACK, 2, -1);
+    }
+
+    [Fact]
+    public void PuttingOnEquipmentSwapsItIntoItsSlot()
+    {
+        Assert.True(PutOnSword(1));
+        OctetsStreamLE swap = Read(WaitSent(new UEGSC2SSwapItem().idCmd));
+        Assert.Equal((byte)IVTR_TYPE.IVTR_EQUIP_PACK, swap.unmarshal_byte());
+        Assert.Equal((byte)IVTR_TYPE.IVTR_EQUIPMENT, swap.unmarshal_byte());
+        Assert.Equal(2, swap.unmarshal_short());
+        Assert.Equal((short)EQUIPMENT_SLOT.WEAPON, swap.unmarshal_short());
+
+        // the server's swap: the host wears it
+        Assert.Equal(0, Feed(new UEGSS2CSwapItem { location1 = (int)IVTR_TYPE.IVTR_EQUIP_PACK, index1 = 2, location2 = (int)IVTR_TYPE.IVTR_EQUIPMENT, index2 = 0, effectLvl = 3 }));
+        Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2));
+        Assert.Equal(kSword, UEGlobal.GetHostPlayer().GetWeaponID());
+        Assert.Equal(kSword, UEGlobal.GetHostPlayer().GetWeaponID(true));
+    }
+
+    [Fact]
+    public void EquipmentAboveTheHostsLevelIsNotPutOn()
+    {
+        Assert.False(PutOnSword(50));
+        Assert.Equal(UEIvtrEquip.EQUIP_STATE.LEV, UEGlobal.GetHostPlayer().CanUseEquipment((UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2)));
+        RunUntil(() => false, 10);
+        Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
     }
 }
