@@ -210,6 +210,9 @@ public class DlgPanel : DlgChild
             return null;
         }
         go.name = typeof(T).Name;
+        // A part starts hidden, as a layout keeps it until shown: showing it runs its OnInit and
+        // OnShow, and it does not tick before.
+        go.SetActive(false);
         go.transform.parent = transform;
         go.transform.localPosition = Vector3.zero;
         go.transform.localRotation = Quaternion.identity;
