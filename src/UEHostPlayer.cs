@@ -319,9 +319,12 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The server's stage gives extra experience (its enhance ratio is above none).
+    /// </summary>
     public bool IsInExpSpeedUp()
     {
-        throw new NotImplementedException();
+        return ServerExpRatio > 0;
     }
 
     public bool IsInLeagueWarState()
