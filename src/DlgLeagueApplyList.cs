@@ -1,16 +1,57 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GNET.Rpcdata;
 
 /// <summary>
-/// DlgLeagueApplyList: the members the code calls on it.
+/// The applications to join the host's league, a page at a time: name and level of each.
 /// </summary>
 public class DlgLeagueApplyList : DlgPanel
 {
-    public void SetData()
+    public DlgScrollView _applyList;
+
+    // page of the apply list shown
+    public int Page;
+
+    private List<LeagueApplyInfo> mApplies = new List<LeagueApplyInfo>();
+
+    public override void OnShow()
     {
-        throw new NotImplementedException();
+        base.OnShow();
+        SetData();
+        if (UEGlobal.GetLeagueMan() != null)
+        {
+            UEGlobal.GetLeagueMan().RequestLeagueApplyList(Page);
+        }
     }
 
-    public int Page;
+    public void SetData()
+    {
+        UELeague league = UEGlobal.GetHostLeague();
+        UELeagueDetail detail = league != null ? league.GetDetail() : null;
+        mApplies = detail != null ? new List<LeagueApplyInfo>(detail.GetLeagueApplyList()) : new List<LeagueApplyInfo>();
+        if (league != null)
+        {
+            Page = (int)league.ApplyPageNow;
+        }
+        if (_applyList != null)
+        {
+            _applyList.Init(mApplies.Count, OnCreateApplyCell, null);
+            _applyList.UpdateView();
+        }
+    }
+
+    private void OnCreateApplyCell(DlgGridCell cell, int index)
+    {
+        if (index < 0 || index >= mApplies.Count)
+        {
+            return;
+        }
+        UILabel label = UEMonoTools.GetComponentInChildren<UILabel>(cell.gameObject, true, true);
+        if (label != null)
+        {
+            LeagueApplyInfo apply = mApplies[index];
+            label.text = UEDataUtil.UnmarshalString(apply.name) + " " + apply.level;
+        }
+    }
 }

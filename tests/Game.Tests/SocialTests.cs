@@ -368,4 +368,59 @@ public class SocialTests : IDisposable
         Assert.Equal((int)NET_ERROR.ERR_TEAM_INVITE_FAILED, ((TeamInviteRqstRes)answer.GetResult()).retcode);
         Assert.Empty(UEGlobal.GetTeamMan().Invites);
     }
+
+    static LeagueMemberInfo Member(long id, string name, LEAGUE_CASTES caste)
+    {
+        LeagueMemberInfo m = new LeagueMemberInfo();
+        m.roleid = id;
+        m.name = new Octets(name);
+        m.caste = (byte)caste;
+        return m;
+    }
+
+    [Fact]
+    public void LeagueOpensFromTheMenuAndListsItsMembers()
+    {
+        // the main menu asks for the host's league; with none the league button offers join or create
+        UIManager.Instance.GetDialog<DlgMain>()._openMainButtons.SimulateClick();
+        DlgMainMenu menu = UIManager.Instance.GetDialog<DlgMainMenu>();
+        Assert.Equal(kHostId, Take<LeagueGet>().roleid);
+        menu.ButtonLeague.SimulateClick();
+        Assert.True(UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>().IsShow());
+        UIManager.Instance.CloseDialog<DlgLeagueJoinOrCreate>();
+
+        LeagueGet_Re re = new LeagueGet_Re();
+        re.roleid = kHostId;
+        re.league_info = new LeagueInfo();
+        re.league_info.league_id = 5;
+        re.league_info.name = new Octets("Guild");
+        re.league_info.level = 2;
+        re.league_info.members = new RpcDataVector<LeagueMemberInfo>();
+        re.league_info.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
+        Reply(re);
+        Assert.Equal(5, UEGlobal.GetHostPlayer().GetLeagueID());
+
+        // in the league: the league page shows it, and the member tab asks for the list
+        menu.ButtonLeague.SimulateClick();
+        DlgLeague page = UIManager.Instance.GetDialog<DlgLeague>();
+        Assert.Equal("Guild", page._nameLabel.text);
+        UIManager.Instance.GetDialog<DlgLeagueMain>()._gridViewTab.SelectCell(DlgLeagueMain.TAB_MEMBER, true);
+        DlgLeagueMember members = UIManager.Instance.GetDialog<DlgLeagueMember>();
+        Assert.True(members.IsShow());
+        Assert.Equal(0u, Take<GetLeagueMemberInfo>().page);
+
+        GetLeagueMemberInfo_Re list = new GetLeagueMemberInfo_Re();
+        list.roleid = kHostId;
+        list.page_total = 1;
+        list.members = new RpcDataVector<LeagueMemberInfo>();
+        list.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
+        list.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
+        Reply(list);
+        Assert.Equal(new long[] { kHostId, 9001 }, members.GetMembers().ConvertAll(m => m.roleid));
+        Assert.Equal(LEAGUE_CASTES.CASTE_MEMBER, UEGlobal.GetHostLeague().GetDetail().GetCaste(9001));
+
+        // the league channel is open now
+        Assert.True(UEGlobal.GetChatMan().SendMsg("hello guild", UENetDef.ChatChannel.LEAGUE));
+        Assert.Equal((byte)UENetDef.ChatChannel.LEAGUE, Take<PublicChat>().channel);
+    }
 }
