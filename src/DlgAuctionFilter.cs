@@ -3,12 +3,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgAuctionFilter: the members the code calls on it.
+/// The auction filter: when the mail list changes an auction mail may have come (a sale or a
+/// return), so the self shop with the auction's mails is asked for again.
 /// </summary>
 public class DlgAuctionFilter : DlgPanel
 {
     public void CheckAuctionMail()
     {
-        throw new NotImplementedException();
+        UEAuctionMan man = UEGlobal.GetAuctionMan();
+        if (man != null)
+        {
+            man.RequestSelfShop();
+        }
     }
 }

@@ -40,7 +40,34 @@ public static class UEPrtclAuction
 
     private static int On_AuctionBid_Re(Protocol protocol)
     {
-        CheckRet(((AuctionBid_Re)protocol).retcode);
+        AuctionBid_Re re = (AuctionBid_Re)protocol;
+        UEAuctionMan man = UEGlobal.GetAuctionMan();
+        if (CheckRet(re.retcode) && man != null)
+        {
+            man.OnBid(re.info);
+        }
+        return 0;
+    }
+
+    private static int On_AuctionListWithFilters_Re(Protocol protocol)
+    {
+        AuctionListWithFilters_Re re = (AuctionListWithFilters_Re)protocol;
+        UEAuctionMan man = UEGlobal.GetAuctionMan();
+        if (CheckRet(re.retcode) && man != null)
+        {
+            man.SetAuctionList(re.begin, re.total, re.auction_details);
+        }
+        return 0;
+    }
+
+    private static int On_AuctionOpenSelfShop_Re(Protocol protocol)
+    {
+        AuctionOpenSelfShop_Re re = (AuctionOpenSelfShop_Re)protocol;
+        UEAuctionMan man = UEGlobal.GetAuctionMan();
+        if (CheckRet(re.retcode) && man != null)
+        {
+            man.SetSelfShop(re.auction_details, re.auction_mails);
+        }
         return 0;
     }
 
@@ -64,5 +91,7 @@ public static class UEPrtclAuction
         handler.RegisterHandler(AuctionClose_Re.PROTOCOL_TYPE, new HandlerStub(On_AuctionClose_Re));
         handler.RegisterHandler(AuctionBid_Re.PROTOCOL_TYPE, new HandlerStub(On_AuctionBid_Re));
         handler.RegisterHandler(AuctionNotify.PROTOCOL_TYPE, new HandlerStub(On_AuctionNotify));
+        handler.RegisterHandler(AuctionListWithFilters_Re.PROTOCOL_TYPE, new HandlerStub(On_AuctionListWithFilters_Re));
+        handler.RegisterHandler(AuctionOpenSelfShop_Re.PROTOCOL_TYPE, new HandlerStub(On_AuctionOpenSelfShop_Re));
     }
 }

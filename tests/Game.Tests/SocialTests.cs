@@ -423,4 +423,55 @@ public class SocialTests : IDisposable
         Assert.True(UEGlobal.GetChatMan().SendMsg("hello guild", UENetDef.ChatChannel.LEAGUE));
         Assert.Equal((byte)UENetDef.ChatChannel.LEAGUE, Take<PublicChat>().channel);
     }
+
+    static AuctionDetail OnSale(long id, long seller, string name)
+    {
+        AuctionDetail d = new AuctionDetail();
+        d.info = new AuctionInfo();
+        d.info.auction_id = id;
+        d.info.seller_id = seller;
+        d.info.seller_name = new Octets(name);
+        d.info.count = 1;
+        d.info.price = 100;
+        d.item_data = new Octets();
+        return d;
+    }
+
+    [Fact]
+    public void AuctionListShownAndBids()
+    {
+        UIManager.Instance.GetDialog<DlgMain>()._openMainButtons.SimulateClick();
+        UIManager.Instance.GetDialog<DlgMainMenu>().ButtonAuction.SimulateClick();
+        DlgAuctionMain auction = UIManager.Instance.GetDialog<DlgAuctionMain>();
+        Assert.True(auction.IsShow());
+        Assert.Equal(0u, Take<AuctionListWithFilters>().begin);
+
+        AuctionListWithFilters_Re list = new AuctionListWithFilters_Re();
+        list.roleid = kHostId;
+        list.total = 2;
+        list.auction_details = new RpcDataVector<AuctionDetail>();
+        list.auction_details.Add(OnSale(31, 9001, "Other"));
+        list.auction_details.Add(OnSale(32, kHostId, "Host"));
+        Reply(list);
+        Assert.Equal(new long[] { 31, 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
+
+        // the host's own auction is not bought
+        auction.Bid(1);
+        Assert.True(NothingSent<AuctionBid>());
+
+        auction.Bid(0);
+        Assert.Equal(31u, Take<AuctionBid>().auction_id);
+        // refused (e.g. not enough money): the error shows and the auction stays
+        AuctionBid_Re refused = new AuctionBid_Re();
+        refused.retcode = (ushort)NET_ERROR.NETERR_FAIL;
+        refused.info = list.auction_details[0].info;
+        Assert.Equal(UEGlobal.GetNetErrorMsg(NET_ERROR.NETERR_FAIL), Notice(() => Reply(refused)));
+        Assert.Equal(2, auction.GetShownAuctions().Count);
+
+        AuctionBid_Re bought = new AuctionBid_Re();
+        bought.roleid = kHostId;
+        bought.info = list.auction_details[0].info;
+        Reply(bought);
+        Assert.Equal(new long[] { 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
+    }
 }
