@@ -176,7 +176,7 @@ public class DlgWelfareBtn : DlgChild
             {
                 // With 4 buttons of which 2 are visible, the visible two take XPosition[0] and [1]
                 // and the hidden two take [2] and [3].
-                if (buttonXpostion.Count > i)
+                if (buttonXpostion.Count > i && XPosition != null && XPosition.Length > i)
                 {
                     welfareButtonPostions[i].button.transform.localPosition = new Vector3(XPosition[i], welfareButtonPostions[i].button.transform.localPosition.y, welfareButtonPostions[i].button.transform.localPosition.z);
                 }

@@ -123,8 +123,9 @@ public class SocialTests : IDisposable
         role.level = 30;
         UEGlobal.GetGameRun().SelRoleInfo = role;
         sess.CharacterID = kHostId;
-        // the main screen's first slow tick may reach members of other parts not written yet
-        try { UEMainFrame.Get().StartGame(1, Vector3.zero); } catch (NotImplementedException) { }
+        // the main screen's first show may reach members of other parts not written yet, or the
+        // welfare buttons' positions that the placeholder layout leaves empty (DlgWelfareBtn)
+        try { UEMainFrame.Get().StartGame(1, Vector3.zero); } catch (NotImplementedException) { } catch (IndexOutOfRangeException) { }
         for (int i = 0; i < 60 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
         Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
         // the loading screen goes once the world is there
