@@ -42,9 +42,16 @@ public class ActivityTests : IDisposable
     public void Dispose()
     {
         UESession sess = UEGlobal.GetSession();
-        if (sess != null) sess.Close();
+        if (sess != null)
+        {
+            sess.Close();
+            for (int i = 0; i < 200 && sess.NetManager.linkState != GLinkClient.LinkState.CLOSED; i++) System.Threading.Thread.Sleep(10);
+        }
         // the role leaves the world first, so closing the dialogs finds no host
         if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
+        // the main screen first, so that closing the others does not bring it back
+        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+        if (main != null) main.Close();
         // a dialog whose closing runs members not written yet is logged and passed over, as the
         // engine does with a message that throws
         for (int i = 0; i < 10; i++)
