@@ -684,6 +684,16 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the host uses a piece of furniture at one of its hang points
+    public static void HomeInteraction(int furnitureIndex, int interactionIndex, long roleId)
+    {
+        UEGSC2SHomeInteraction cmd = new UEGSC2SHomeInteraction();
+        cmd.furniture_index = furnitureIndex;
+        cmd.interaction_index = interactionIndex;
+        cmd.roleId = roleId;
+        Send(cmd);
+    }
+
     public static void HomeInteractionEnd()
     {
         UEGSC2SHomeInteractionEnd cmd = new UEGSC2SHomeInteractionEnd();

@@ -53,23 +53,46 @@ public class UEHomeFurnitureNormal : UEHomeFurnitureObjBase
     /// <summary>Puts the piece on its cells (true) or takes it off them (false).</summary>
     public void PutFurniture(bool put)
     {
-        throw new NotImplementedException();
+        UEHomeCellMan cellMan = UEGlobal.GetHomeCellMan();
+        if (cellMan == null)
+            return;
+        cellMan.TakeFromCells(MID);
+        if (put)
+        {
+            cellMan.PutOnCell(MID, CellX, CellZ);
+        }
     }
 
     /// <summary>The put waits until decoration mode is really entered.</summary>
     public bool IsDelayPut()
     {
-        throw new NotImplementedException();
+        return !isBuy && !IsDecorating();
     }
 
     /// <summary>The removal waits (a bought piece is not removed while decorating).</summary>
     public bool isDelayDelete()
     {
-        throw new NotImplementedException();
+        return isBuy && IsDecorating() && !isLegal();
     }
 
+    /// <summary>The piece stands alone on its cell (notify: the player is told when it does not).</summary>
     public bool isLegal(bool notify = false)
     {
-        throw new NotImplementedException();
+        UEHomeCellMan cellMan = UEGlobal.GetHomeCellMan();
+        int other = cellMan != null ? cellMan.GetFurnitureOnCell(CellX, CellZ) : -1;
+        bool legal = other == -1 || other == MID;
+        if (!legal && notify)
+        {
+            string name = mFurnitureConfig != null ? mFurnitureConfig.name : string.Empty;
+            UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("HOME_DECORATION_PUT_ERR_POISITION"), name), DlgTipMan.MessageType.ERROR);
+        }
+        return legal;
+    }
+
+    // the host is decorating while the decoration dialog shows
+    private static bool IsDecorating()
+    {
+        DlgHomeDecoration dlg = UEGlobal.GetUIMan().GetDialog<DlgHomeDecoration>();
+        return dlg != null && dlg.IsShow();
     }
 }

@@ -61,14 +61,36 @@ public class UEHomeFurnitureObjBase : UEObject
         return mFurnitureConfig != null;
     }
 
+    // what a tap on the house hits, as UEHomeFurnitureMan reads it: furniture
+    public const uint TRACE_ENTITY_FURNITURE = 7u;
+
+    /// <summary>
+    /// The ray hits the piece's model nearer than anything hit before: the trace then names the
+    /// piece (furniture entity, object id). A piece whose model is not loaded is not hit.
+    /// </summary>
     public virtual bool RayTrace(BelraVex.UERayTrace traceInfo)
     {
-        throw new NotImplementedException();
+        BelraVex.UEActorEntity entity = GetActiveEntity();
+        float dist;
+        if (entity == null || !entity.IntersectRayForConvex(traceInfo, out dist))
+        {
+            return false;
+        }
+        if (traceInfo.traceRt.hitDist > 0f && dist >= traceInfo.traceRt.hitDist)
+        {
+            return false;
+        }
+        traceInfo.traceRt.hitDist = dist;
+        traceInfo.traceRt.hitPos = traceInfo.ray.origin + traceInfo.ray.direction * dist;
+        traceInfo.traceRt.hitEntity = TRACE_ENTITY_FURNITURE;
+        traceInfo.traceRt.objectID = MID;
+        return true;
     }
 
+    /// <summary>A brush trace request carries no shape (BrushTraceInfo), so it hits no piece, as it hits no other manager's objects.</summary>
     public virtual bool BrushTrace(BelraVex.BrushTraceInfo traceInfo)
     {
-        throw new NotImplementedException();
+        return false;
     }
 
     public virtual void OnClick()

@@ -22,6 +22,7 @@ public class UEHomeLandMan
     private List<int> mOpenWorlds = new List<int>();
     private HostHouseInfo mHostHomeInfo;
     private HostHouseInfo mOnBidHouseInfo;
+    private int mHostGiftCount;
 
     /// <summary>Owner of the house the host is in.</summary>
     public long CurrentHouseOwnerId { get; set; }
@@ -152,9 +153,15 @@ public class UEHomeLandMan
         return items;
     }
 
+    /// <summary>Gift bags wait on the host's own board (as the board last showed them).</summary>
     public bool IsHostHaveGift()
     {
-        throw new NotImplementedException();
+        return mHostGiftCount > 0;
+    }
+
+    public void SetHostGiftCount(int count)
+    {
+        mHostGiftCount = count;
     }
 
     public bool IsHostHaveLandMark()
@@ -255,6 +262,11 @@ public class UEHomeLandMan
         // the house the host is in: its owner, then its placed furniture
         CurrentHouseOwnerId = cmd.owner_id;
         CurrentHouseOwnerName = cmd.owner_name ?? string.Empty;
+        UEHomeMaidMan maidMan = UEGlobal.GetHomeMaidMan();
+        if (maidMan != null && cmd.owner_id == UEGlobal.GetHostPlayerID())
+        {
+            maidMan.SyncMaids(cmd.maids, cmd._active);
+        }
         UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
         if (furnitureMan == null || cmd.infos == null)
             return;

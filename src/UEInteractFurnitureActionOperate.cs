@@ -71,9 +71,11 @@ public class UEInteractFurnitureActionOperate
         return mHangs.Count;
     }
 
-    /// <summary>The host asks the server to use this piece.</summary>
+    /// <summary>The host asks the server to use this piece at its first hang point (INTERACTION_RE answers).</summary>
     public void RequestInteration()
     {
-        throw new NotImplementedException();
+        if (mFurniture == null || mHangs.Count == 0)
+            return;
+        UEC2SCmd.HomeInteraction(mFurniture.MID, 0, UEGlobal.GetHostPlayerID());
     }
 }
