@@ -247,14 +247,38 @@ public class UEHomeLandMan
         }
     }
 
+    /// <summary>
+    /// A player uses a piece of furniture (INTERACTION_RE). For the host the hang point is kept
+    /// and, in the furniture state, the host turns to the piece.
+    /// </summary>
     public void OnMsgStarInteractionAction(UEGSS2CHomeInteractionRe cmd)
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host == null || cmd.roleId != host.CID)
+            return;
+        host.furnitureInteract.hangInteractId = cmd.interaction_index;
+        host.furnitureInteract.mInInteraction = cmd.isEnter;
+        UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
+        UEHomeFurnitureObjBase furniture = furnitureMan != null ? furnitureMan.GetFurnitureObj(cmd.furniture_index) : null;
+        UEHostStateFunritureInteraction state = host.FSM != null ? host.FSM.curState as UEHostStateFunritureInteraction : null;
+        if (state != null && furniture != null)
+        {
+            state.RoteToInteract(furniture, cmd.isEnter);
+        }
     }
 
+    /// <summary>A player stops using a piece (INTERACTION_END_RE): the host leaves the furniture state.</summary>
     public void OnMsgEndInteractionAction(UEGSS2CHomeInteractionEndRe cmd)
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host == null || cmd.roleId != host.CID)
+            return;
+        // leaving the furniture state ends the interaction (BeforeLeaveState); otherwise it ends here
+        if (host.FSM == null || !(host.FSM.curState is UEHostStateFunritureInteraction)
+            || host.FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND) != EVENT_RET.PROCESSED)
+        {
+            host.EndFurnitureInteraction();
+        }
     }
 
     public void OnMsgSyncFurnitureInfo(UEGSS2CSyncFurnitureInfo cmd)

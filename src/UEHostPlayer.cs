@@ -152,9 +152,10 @@ public class UEHostPlayer : UEPlayer
         return GetBuffInfo(a0) != null;
     }
 
+    // the host no longer uses a piece of furniture
     public void EndFurnitureInteraction()
     {
-        throw new NotImplementedException();
+        furnitureInteract.mInInteraction = false;
     }
 
     public void EnterPrepareFighting()
