@@ -23,6 +23,7 @@ public class UEHomeLandMan
     private HostHouseInfo mHostHomeInfo;
     private HostHouseInfo mOnBidHouseInfo;
     private int mHostGiftCount;
+    private int mHostLandMarkTid;
 
     /// <summary>Owner of the house the host is in.</summary>
     public long CurrentHouseOwnerId { get; set; }
@@ -164,9 +165,10 @@ public class UEHomeLandMan
         mHostGiftCount = count;
     }
 
+    /// <summary>The host's own house has its landmark (as the house sync gave it).</summary>
     public bool IsHostHaveLandMark()
     {
-        throw new NotImplementedException();
+        return mHostHomeInfo != null && mHostLandMarkTid > 0;
     }
 
     public bool isAnyOneCanCompose()
@@ -283,13 +285,18 @@ public class UEHomeLandMan
 
     public void OnMsgSyncFurnitureInfo(UEGSS2CSyncFurnitureInfo cmd)
     {
-        // the house the host is in: its owner, then its placed furniture
+        // the house the host is in: its owner (the host's own: its landmark and maids), then its
+        // placed furniture
         CurrentHouseOwnerId = cmd.owner_id;
         CurrentHouseOwnerName = cmd.owner_name ?? string.Empty;
         UEHomeMaidMan maidMan = UEGlobal.GetHomeMaidMan();
-        if (maidMan != null && cmd.owner_id == UEGlobal.GetHostPlayerID())
+        if (cmd.owner_id == UEGlobal.GetHostPlayerID())
         {
-            maidMan.SyncMaids(cmd.maids, cmd._active);
+            mHostLandMarkTid = cmd.landmark_tid;
+            if (maidMan != null)
+            {
+                maidMan.SyncMaids(cmd.maids, cmd._active);
+            }
         }
         UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
         if (furnitureMan == null || cmd.infos == null)

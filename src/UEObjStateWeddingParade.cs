@@ -15,6 +15,6 @@ public class UEObjStateWeddingParade : UEObjState
     /// </summary>
     public void EndParade()
     {
-        throw new NotImplementedException();
+        ChangeToStand(EVENT_ID.EVENT_STAND);
     }
 }
