@@ -3,12 +3,27 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgActivityFestivalBattle: the members the code calls on it.
+/// The festival battlefield window: whether the host waits in its queue (register or cancel).
 /// </summary>
 public class DlgActivityFestivalBattle : DlgPanel
 {
+    // shown while the host waits in the battle's queue
+    public GameObject _registerObj;
+    public DlgButton _registerBtn;
+    public DlgButton _cancelBtn;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RefreshRegisterState();
+    }
+
     public void RefreshRegisterState()
     {
-        throw new NotImplementedException();
+        UEBattleMan man = UEGlobal.GetBattleMan();
+        bool registered = man != null && man.RegisterContain(man.GetInstanceId(UEBattleMan.FESTIVAL_BATTLE_ID));
+        if (_registerObj != null) _registerObj.SetActive(registered);
+        if (_registerBtn != null) _registerBtn.Show(!registered);
+        if (_cancelBtn != null) _cancelBtn.Show(registered);
     }
 }

@@ -3,12 +3,40 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgArena3V3Start: the members the code calls on it.
+/// The start of a 3v3 battle: the seconds counted down before the fight.
 /// </summary>
 public class DlgArena3V3Start : DlgPanel
 {
-    public void UpdataInfo(object info, object count_down)
+    public UILabel _countDownLabel;
+
+    private float mCountDown;
+
+    void ShowCountDown()
     {
-        throw new NotImplementedException();
+        if (_countDownLabel != null)
+        {
+            _countDownLabel.text = Mathf.CeilToInt(Mathf.Max(0, mCountDown)).ToString();
+        }
+    }
+
+    protected override void Tick()
+    {
+        base.Tick();
+        if (mCountDown <= 0)
+        {
+            return;
+        }
+        mCountDown -= Time.deltaTime;
+        ShowCountDown();
+        if (mCountDown <= 0)
+        {
+            Close();
+        }
+    }
+
+    public void UpdataInfo(int info, int count_down)
+    {
+        mCountDown = count_down;
+        ShowCountDown();
     }
 }

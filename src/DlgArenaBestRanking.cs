@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgArenaBestRanking: the members the code calls on it.
+/// A new best ladder rank: the rank and the bound cash it gives.
 /// </summary>
 public class DlgArenaBestRanking : DlgPanel
 {
+    public UILabel _rankLabel;
+    public UILabel _cashLabel;
 
     public void Init(int defenderRank, int bindCash)
     {
-        throw new NotImplementedException();
+        if (_rankLabel != null) _rankLabel.text = defenderRank.ToString();
+        if (_cashLabel != null) _cashLabel.text = bindCash.ToString();
     }
 }

@@ -3,12 +3,19 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgCampResult: the members the code calls on it.
+/// The end of the camp battle: which camp won, and whether it is the host's.
 /// </summary>
 public class DlgCampResult : DlgPanel
 {
+    public UILabel _winCampLabel;
+    public GameObject _winNode;
+    public GameObject _loseNode;
+
     public void SetWinCamp(UECampBattleMan.CAMP_ENUM arg0)
     {
-        throw new NotImplementedException();
+        bool hostWins = arg0 != UECampBattleMan.CAMP_ENUM.NONE_CAMP && arg0 == UECampBattleMan.GetHostPlayerCamp();
+        if (_winCampLabel != null) _winCampLabel.text = UEGlobal.GetString("CAMP_NAME_" + arg0.ToString());
+        if (_winNode != null) _winNode.SetActive(hostWins);
+        if (_loseNode != null) _loseNode.SetActive(!hostWins);
     }
 }

@@ -3,27 +3,57 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgCampSituation: the members the code calls on it.
+/// The camp battle under way: the time left and both camps' points and scores.
 /// </summary>
 public class DlgCampSituation : DlgPanel
 {
+    public UILabel _endTimeLabel;
+    public UILabel _campAPoint;
+    public UILabel _campBPoint;
+    public UILabel _campAScore;
+    public UILabel _campBScore;
+
+    // the server time the battle ends
+    private int mEndTime;
+
     public void SetEndTime(int arg0)
     {
-        throw new NotImplementedException();
+        mEndTime = arg0;
+        ShowTimeLeft();
     }
 
-    public void SetPvpPoint(object arg0, object arg1)
+    void ShowTimeLeft()
     {
-        throw new NotImplementedException();
+        SyraTix game = UEGlobal.GetGame();
+        if (_endTimeLabel != null && game != null)
+        {
+            _endTimeLabel.text = UIUtility.FormatCounterTime(mEndTime - game.GetServGMTTime(), 0);
+        }
     }
 
-    public void SetCampScore(object campAScore, object campBScore)
+    protected override void Tick()
     {
-        throw new NotImplementedException();
+        base.Tick();
+        ShowTimeLeft();
     }
 
+    public void SetPvpPoint(int arg0, int arg1)
+    {
+        if (_campAPoint != null) _campAPoint.text = arg0.ToString();
+        if (_campBPoint != null) _campBPoint.text = arg1.ToString();
+    }
+
+    public void SetCampScore(int campAScore, int campBScore)
+    {
+        if (_campAScore != null) _campAScore.text = campAScore.ToString();
+        if (_campBScore != null) _campBScore.text = campBScore.ToString();
+    }
+
+    /// <summary>
+    /// The instance's values changed: the time left is shown again.
+    /// </summary>
     public void RefreshSceneVarData()
     {
-        throw new NotImplementedException();
+        ShowTimeLeft();
     }
 }

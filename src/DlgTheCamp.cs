@@ -3,12 +3,45 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgTheCamp: the members the code calls on it.
+/// The camp battle window: the PVE award of each level (can not take, can take, taken), as the camp manager keeps them.
 /// </summary>
 public class DlgTheCamp : DlgPanel
 {
-    public void SetAwardState(object reward_level, UECampBattleMan.CAMP_PVE_AWARD_STATE arg1)
+    // one take button a level
+    public DlgButton[] _awardBtns;
+    // shown once a level's award is taken
+    public GameObject[] _awardTaken;
+
+    public override void OnShow()
     {
-        throw new NotImplementedException();
+        base.OnShow();
+        UECampBattleMan man = UEGlobal.GetCampBattleMan();
+        if (man != null)
+        {
+            foreach (KeyValuePair<int, UECampBattleMan.CAMP_PVE_AWARD_STATE> pair in man.Pve_Award_State)
+            {
+                ShowAwardState(pair.Key, pair.Value);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The award of level reward_level (1 up) changed state.
+    /// </summary>
+    public void SetAwardState(int reward_level, UECampBattleMan.CAMP_PVE_AWARD_STATE arg1)
+    {
+        ShowAwardState(reward_level - 1, arg1);
+    }
+
+    void ShowAwardState(int index, UECampBattleMan.CAMP_PVE_AWARD_STATE state)
+    {
+        if (_awardBtns != null && index >= 0 && index < _awardBtns.Length && _awardBtns[index] != null)
+        {
+            _awardBtns[index].Show(state == UECampBattleMan.CAMP_PVE_AWARD_STATE.CAN_GET);
+        }
+        if (_awardTaken != null && index >= 0 && index < _awardTaken.Length && _awardTaken[index] != null)
+        {
+            _awardTaken[index].SetActive(state == UECampBattleMan.CAMP_PVE_AWARD_STATE.GETTEN);
+        }
     }
 }

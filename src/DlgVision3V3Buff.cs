@@ -3,17 +3,30 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgVision3V3Buff: the members the code calls on it.
+/// The blood arena buffs: the time to choose one, and the bought one marked.
 /// </summary>
 public class DlgVision3V3Buff : DlgPanel
 {
+    public UILabel _timeLabel;
+    public GameObject _boughtMark;
+
     public void UpdateBuff(UEGSS2CBloodArenaBuffChoose bloodBuffChoose)
     {
-        throw new NotImplementedException();
+        if (_timeLabel != null && bloodBuffChoose != null)
+        {
+            _timeLabel.text = bloodBuffChoose.time_out.ToString();
+        }
+        if (_boughtMark != null)
+        {
+            _boughtMark.SetActive(false);
+        }
     }
 
     public void BuffBuyRe(UEGSS2CBloodBuffBuy bloodBuff)
     {
-        throw new NotImplementedException();
+        if (_boughtMark != null)
+        {
+            _boughtMark.SetActive(true);
+        }
     }
 }

@@ -3,12 +3,18 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgVision3V3Result: the members the code calls on it.
+/// The end of the blood arena: all sections cleared or not, and the sections passed.
 /// </summary>
 public class DlgVision3V3Result : DlgPanel
 {
-    public void ShowResult(bool all, object pass)
+    public GameObject _winNode;
+    public GameObject _loseNode;
+    public UILabel _passLabel;
+
+    public void ShowResult(bool all, int pass)
     {
-        throw new NotImplementedException();
+        if (_winNode != null) _winNode.SetActive(all);
+        if (_loseNode != null) _loseNode.SetActive(!all);
+        if (_passLabel != null) _passLabel.text = pass.ToString();
     }
 }

@@ -3,12 +3,40 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgVision3V3Start: the members the code calls on it.
+/// The start of a blood arena section: the seconds counted down before the fight.
 /// </summary>
 public class DlgVision3V3Start : DlgPanel
 {
-    public void UpdataInfo(UEGSS2CBloodArenaStart bloodArenaStart, object count_down)
+    public UILabel _countDownLabel;
+
+    private float mCountDown;
+
+    void ShowCountDown()
     {
-        throw new NotImplementedException();
+        if (_countDownLabel != null)
+        {
+            _countDownLabel.text = Mathf.CeilToInt(Mathf.Max(0, mCountDown)).ToString();
+        }
+    }
+
+    protected override void Tick()
+    {
+        base.Tick();
+        if (mCountDown <= 0)
+        {
+            return;
+        }
+        mCountDown -= Time.deltaTime;
+        ShowCountDown();
+        if (mCountDown <= 0)
+        {
+            Close();
+        }
+    }
+
+    public void UpdataInfo(UEGSS2CBloodArenaStart bloodArenaStart, int count_down)
+    {
+        mCountDown = count_down;
+        ShowCountDown();
     }
 }

@@ -3,12 +3,35 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgVision3V3Win: the members the code calls on it.
+/// A blood arena section won: the seconds left to choose a buff.
 /// </summary>
 public class DlgVision3V3Win : DlgPanel
 {
+    public UILabel _timeLabel;
+
+    private float mTimeLeft;
+
     public void SetInfo(UEGSS2CBloodArenaBuffChoose bloodBuffChoose, uint time)
     {
-        throw new NotImplementedException();
+        mTimeLeft = time;
+        ShowTime();
+    }
+
+    void ShowTime()
+    {
+        if (_timeLabel != null)
+        {
+            _timeLabel.text = Mathf.CeilToInt(Mathf.Max(0, mTimeLeft)).ToString();
+        }
+    }
+
+    protected override void Tick()
+    {
+        base.Tick();
+        if (mTimeLeft > 0)
+        {
+            mTimeLeft -= Time.deltaTime;
+            ShowTime();
+        }
     }
 }
