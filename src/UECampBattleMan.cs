@@ -54,9 +54,26 @@ public class UECampBattleMan
         return mOpenEndTime > 0f && UnityEngine.Time.realtimeSinceStartup < mOpenEndTime;
     }
 
+    /// <summary>
+    /// When the battle opens next (server local time): now while open, else the next open period of
+    /// the camp scene's instance config; now plus a day when none is known.
+    /// </summary>
     public DateTime GetNextOpenTime()
     {
-        throw new NotImplementedException();
+        SyraTix game = UEGlobal.GetGame();
+        DateTime now = game != null ? game.GetServLocalTime() : DateTime.Now;
+        if (IsInOpenTime())
+        {
+            return now;
+        }
+        UEClientSpecialConf conf = UEGlobal.GetClientSpecialConf();
+        DYNAMIC_INSTANCE_CONFIG instance = conf != null && conf.CampSceneId != 0 ? UEDataUtil.GetDungeonConfig((uint)conf.CampSceneId) : null;
+        int wait = 0;
+        if (instance != null && instance.openTimes != null && !UETimeUtil.InOpenTime(now, instance.openTimes, ref wait) && wait > 0)
+        {
+            return now.AddSeconds(wait);
+        }
+        return now.AddDays(1);
     }
 
     /// <summary>The host is in the camp battle scene (CampSceneId of the client settings).</summary>
@@ -67,14 +84,20 @@ public class UECampBattleMan
         return conf != null && world != null && conf.CampSceneId != 0 && world.InstanceID == conf.CampSceneId;
     }
 
+    /// <summary>
+    /// The map icon of a camp's tower, standing or destroyed.
+    /// </summary>
     public string GetTowerIcon(CAMP_ENUM camp, bool alive)
     {
-        throw new NotImplementedException();
+        return UEGlobal.GetString("CAMP_TOWER_ICON_" + camp.ToString() + (alive ? string.Empty : "_DEAD"));
     }
 
+    /// <summary>
+    /// The map icon of a strong point held by camp (NONE_CAMP: held by none).
+    /// </summary>
     public string GetStrongPointIcon(CAMP_ENUM camp)
     {
-        throw new NotImplementedException();
+        return UEGlobal.GetString("CAMP_POINT_ICON_" + camp.ToString());
     }
 
     public void Tick(uint delTime)
