@@ -294,4 +294,72 @@ public class TaskTests : IDisposable
         Assert.True(result.winNode.gameObject.activeSelf);
         Assert.False(result.loseNode.gameObject.activeSelf);
     }
+
+    // ---- arena and duel (job 27) ----
+
+    [Fact]
+    public void DuelInviteIsAnsweredAndTheDuelGetsReady()
+    {
+        // The inviter's name is not known yet: nothing is offered until it is.
+        UEGSS2CDuelRecvRequest invite = new UEGSS2CDuelRecvRequest { player_id = 777 };
+        Assert.Equal((int)UEGSCmdHandler.E_HANDLE_RESULT.HANDLE_RETURN, Receive(invite));
+        UEMessageCenterMan center = UEGlobal.GetMessageCenter();
+        Assert.Empty(center.GetMessages());
+
+        // Known (as the brief info brings it): the invite waits in the message center.
+        UEGlobal.GetPlayerInfoCache().CachePlayerName(777, "Rival");
+        Receive(invite);
+        UEMessageCenterMan.Message msg = Assert.Single(center.GetMessages());
+        Assert.Equal("Rival", ((UEMessageCenterMan.InviteInfo)msg.info).Name);
+
+        // Accepting sends the reply; the server then prepares the duel.
+        center.Respond(msg, true);
+        UEGSC2SDuelReply reply = Assert.IsType<UEGSC2SDuelReply>(Assert.Single(Sent()));
+        Assert.Equal(777, reply.who);
+        Assert.True(reply.agree);
+        Receive(new UEGSS2CDuelPrepare { player_id = 777, delay = 5 });
+        UEPlayer.DUEL_INFO duel = UEGlobal.GetHostPlayer().DuelInfo;
+        Assert.Equal(UEPlayer.DUEL_INFO.DUEL_STATE.STATE_PREPARE, duel.DuelState);
+        Assert.Equal(5000, duel.DuelTimeCnt);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgDuelPrepare>().IsShow());
+    }
+
+    static GNET.Rpcdata.PlatformMemberInfo Member(long id, string name)
+    {
+        return new GNET.Rpcdata.PlatformMemberInfo { roleid = id, name = new GNET.Common.Octets(Encoding.Unicode.GetBytes(name)) };
+    }
+
+    [Fact]
+    public void ArenaMatchIsShownWithWhoAccepted()
+    {
+        UEArenaMan arena = UEGlobal.GetArenaMan();
+        long host = UEGlobal.GetHostPlayerID();
+        // Signed up (the platform's reply), then matched with two others.
+        arena.RegisterRe(new GNET.PlatformRegister_Re { tid = UEArenaMan.ARENA3V3_INSTANCEID, pool_id = 1 });
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
+        GNET.PlatformTeamInvite found = new GNET.PlatformTeamInvite { tid = UEArenaMan.ARENA3V3_INSTANCEID, timeout = 20, wait_team_id = 9 };
+        found.member_list.Add(Member(host, "Me"));
+        found.member_list.Add(Member(2, "Ally"));
+        found.member_list.Add(Member(3, "Friend"));
+        arena.MatchOKRe(found);
+        EngineLoop.RunFrame(kFrame);
+        DlgArena3V3Match match = UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>();
+        Assert.True(match.IsShow());
+        Assert.Equal("0/3", match._readyLabel.text);
+
+        // The host and one other accepted, one still waits: the host is ready.
+        GNET.PlatformTeamInviteStatusNotify status = new GNET.PlatformTeamInviteStatusNotify { tid = UEArenaMan.ARENA3V3_INSTANCEID };
+        status.accept_list.Add(Member(host, "Me"));
+        status.accept_list.Add(Member(2, "Ally"));
+        status.wait_list.Add(Member(3, "Friend"));
+        arena.MemberStatusRe(status);
+        Assert.Equal("2/3", match._readyLabel.text);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Ready, arena.GetArenaState());
+
+        // One left the match: the sign-up goes back to waiting and the match closes.
+        status.wait_list.Clear();
+        arena.MemberStatusRe(status);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
+        Assert.Null(UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>());
+    }
 }
