@@ -390,9 +390,14 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The server starts a QTE on the host's path move: the host waits in it and the QTE
+    /// buttons show.
+    /// </summary>
     public void OnCmdQteNotify(UEGSS2CPlayerQTENotify a0)
     {
-        throw new NotImplementedException();
+        InQTEState = true;
+        UEGlobal.GetUIMan().OpenDialog<DlgQTE>(false);
     }
 
     /// <summary>

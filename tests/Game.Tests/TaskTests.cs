@@ -362,4 +362,44 @@ public class TaskTests : IDisposable
         Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
         Assert.Null(UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>());
     }
+
+    // ---- player transform and QTE (job 28) ----
+
+    [Fact]
+    public void TransformMatchEndsWithItsRanksAndAQteStartsOnTheServersWord()
+    {
+        UEPlayerTransformMan man = UEGlobal.GetPlayerTransformMan();
+        long host = UEGlobal.GetHostPlayerID();
+
+        // Matched: a cancel is refused from then on.
+        man.RegisterRe(new GNET.PlatformRegister_Re { tid = (int)UEPlayerTransformMan.PLAYER_TRANSFORM_INST_ID });
+        GNET.PlatformTeamInvite found = new GNET.PlatformTeamInvite { tid = (int)UEPlayerTransformMan.PLAYER_TRANSFORM_INST_ID, timeout = 20 };
+        found.member_list.Add(Member(host, "Me"));
+        man.MatchOKRe(found);
+        man.CancelRegister();
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.MatchOk, man.GetPlayerTransformState());
+
+        // The match's result: the ranks kept and the battle result shown.
+        UEGSS2CPlayerTransformInstResult result = new UEGSS2CPlayerTransformInstResult
+        {
+            player_count = 2,
+            playerInfos = new[]
+            {
+                new UEGSS2CPlayerTransformInstResult.Player_Transform_Result_Player_Info { roleId = 2, name = "Other", score = 40, rank = 2 },
+                new UEGSS2CPlayerTransformInstResult.Player_Transform_Result_Player_Info { roleId = host, name = "Me", score = 90, kill_player_num = 3, rank = 1 },
+            },
+        };
+        Assert.Equal(0, Receive(result));
+        UEPlayerTransformMan.PlayerScoreInfo mine = man.GetHostScoreInfo();
+        Assert.Equal(1, mine.rank);
+        Assert.Equal(90, mine.score);
+        Assert.Equal(2, man.GetAllCurrentPlayerInfos().Count);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgBattleResult>().IsShow());
+
+        // The server starts a QTE: the host waits in it and its buttons show.
+        Assert.False(UEGlobal.GetHostPlayer().InQTEState);
+        Receive(new UEGSS2CPlayerQTENotify());
+        Assert.True(UEGlobal.GetHostPlayer().InQTEState);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgQTE>().IsShow());
+    }
 }
