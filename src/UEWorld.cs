@@ -107,9 +107,13 @@ public class UEWorld
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The waypoints from the host to destPos in this world: the world holds no walk data (no
+    /// scene navigation), so the route is the straight way to destPos.
+    /// </summary>
     public List<Vector3> GetPathListBetweenTwoPosForHost(Vector3 destPos)
     {
-        throw new NotImplementedException();
+        return new List<Vector3> { destPos };
     }
 
     public UEScnData GetScnData(ScnDataType type, uint id)

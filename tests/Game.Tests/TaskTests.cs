@@ -402,4 +402,35 @@ public class TaskTests : IDisposable
         Assert.True(UEGlobal.GetHostPlayer().InQTEState);
         Assert.True(UEGlobal.GetUIMan().GetDialog<DlgQTE>().IsShow());
     }
+
+    // ---- map, auto move and quick goto (job 37) ----
+
+    [Fact]
+    public void WalkToAPointThenQuickGotoAsksTheServer()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        int map = UEGlobal.GetCurWorld().InstanceID;
+        Assert.False(host.IsAutoMoving());
+
+        // Nothing to go to (a map the game does not know): no move.
+        Assert.False(host.NavToPos(new Vector3(5, 0, 5), 99999));
+        Assert.False(host.IsAutoMoving());
+        // Quick goto needs a walk under way.
+        UEGlobal.GetQuickGoto().QuickGoto(true);
+        Assert.Empty(Sent());
+
+        // A point of this map: the host walks there by itself, the instruction waits for the end.
+        Vector3 dest = new Vector3(20, 0, 30);
+        Assert.True(host.NavToPos(dest, map));
+        Assert.True(host.IsAutoMoving());
+        Assert.False(host.IsAutoTracing());
+        Assert.Equal(dest, host.FSM.AfterMoveInstr.targetPos);
+
+        // The quick goto button takes the host there at once: the request names the place.
+        UEGlobal.GetQuickGoto().QuickGoto(true);
+        UEGSC2SQuickGoto go = Assert.IsType<UEGSC2SQuickGoto>(Assert.Single(Sent()));
+        Assert.True(go.use_item);
+        Assert.Equal(-1, go.instance_id);
+        Assert.Equal(dest, go.pos);
+    }
 }
