@@ -196,7 +196,31 @@ public class DlgPanel : DlgChild
         {
             return child;
         }
-        return UIManager.Instance.GetDialog(typeof(T).Name) as T;
+        child = UIManager.Instance.GetDialog(typeof(T).Name) as T;
+        if (child != null || typeof(DlgPanel).IsAssignableFrom(typeof(T)))
+        {
+            return child;
+        }
+        GameObject prefab = UEUITools.GetPrefab(UIManager.DIALOG_PREFAB_PATH + typeof(T).Name);
+        GameObject go = prefab != null ? UEMonoTools.Instantiate(prefab) as GameObject : null;
+        if (go == null)
+        {
+            return null;
+        }
+        go.name = typeof(T).Name;
+        // A part starts hidden, as a layout keeps it until shown: showing it runs its OnInit and
+        // OnShow, and it does not tick before.
+        go.SetActive(false);
+        go.transform.parent = transform;
+        go.transform.localPosition = Vector3.zero;
+        go.transform.localRotation = Quaternion.identity;
+        go.transform.localScale = Vector3.one;
+        child = go.GetComponent<T>();
+        if (child != null)
+        {
+            child.Init(this);
+        }
+        return child;
     }
 
     /// <summary>
