@@ -187,7 +187,9 @@ public class DlgPanel : DlgChild
     }
 
     /// <summary>
-    /// A child dialog of type T below this panel; failing that, the registered dialog of that type.
+    /// A child dialog of type T below this panel; failing that, the registered dialog of that type;
+    /// failing that, a part (not a panel) that this panel's layout lacks, made below it from the
+    /// part's own prefab when there is one.
     /// </summary>
     public T GetDialog<T>() where T : DlgChild
     {
