@@ -114,12 +114,12 @@ namespace UnityEngine
                     Fill(cur, Child(holder, f.Name), depth + 1);
                 }
             }
-            if (owner is MonoBehaviour) Layout(owner);
+            if (owner is MonoBehaviour) Layout(owner, depth);
         }
 
-        // The values a prefab would hold for a class whose code needs them (Assets/Layouts/<class>.json:
-        // field name -> value); none for the others.
-        static void Layout(object owner)
+        // The values a prefab would hold where the code needs them (Assets/Layouts/<class>.json: field name, or a
+        // dotted path of fields, -> value; for an object field, the name of the MonoBehaviour class it carries).
+        static void Layout(object owner, int depth)
         {
             string file = Path.Combine(Application.dataPath, "Layouts", owner.GetType().Name + ".json");
             if (!File.Exists(file)) return;
@@ -127,8 +127,25 @@ namespace UnityEngine
             {
                 foreach (JsonProperty p in doc.RootElement.EnumerateObject())
                 {
-                    FieldInfo f = owner.GetType().GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    if (f != null) f.SetValue(owner, p.Value.Deserialize(f.FieldType));
+                    object target = owner;
+                    FieldInfo f = null;
+                    foreach (string name in p.Name.Split('.'))
+                    {
+                        if (f != null) target = f.GetValue(target);
+                        f = target == null ? null : target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (f == null) break;
+                    }
+                    if (f == null) continue;
+                    GameObject go = f.GetValue(target) as GameObject;
+                    Type t;
+                    if (go != null && p.Value.ValueKind == JsonValueKind.String && Index().TryGetValue(p.Value.GetString(), out t))
+                    {
+                        if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
+                    }
+                    else
+                    {
+                        f.SetValue(target, p.Value.Deserialize(f.FieldType));
+                    }
                 }
             }
         }
