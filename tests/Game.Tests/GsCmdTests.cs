@@ -323,6 +323,11 @@ public class GsCmdTests : IDisposable
         main._robotBtn.SimulateClick();
         Assert.False(robot.IsRunning());
         Assert.Equal("main_hangup_btn_up", main._robotSprite.spriteName);
+
+        // offline auto-play refused by the server: the host stays in the world
+        Assert.Equal(0, Feed(new UEGSS2COfflineRobot { retcode = 5 }.Marshal()));
+        Assert.Equal(UEMainFrame.CLIENT_STATE.GAMEGAME, UEMainFrame.Get().ClientState);
+        Assert.NotNull(UEGlobal.GetHostPlayer());
     }
 
     [Fact]
