@@ -193,4 +193,114 @@ public class DialogTests
             Assert.Equal("Maintenance on Monday", text.text);
         }
     }
+
+    [Fact]
+    public void ScreenshotIsPreviewedAndItsShareCaptureSaved()
+    {
+        using (Started game = new Started())
+        {
+            // As DlgMain's screenshot button: the share dialog previews the main camera's picture.
+            DlgSharePictures dlg = UIManager.Instance.OpenDialog<DlgSharePictures>();
+            dlg.CaptureMainCamera();
+            Assert.Equal(Screen.width, dlg.Texture.mainTexture.width);
+            Assert.Same(dlg.Texture.mainTexture, UEWaterMark.GetShareUI().Picture.mainTexture);
+
+            // Ticking the power box shows the power on the dialog and on the shared picture.
+            Click(dlg.PowerCheckBox);
+            Assert.True(dlg.PowerNode.activeSelf);
+            Assert.True(UEWaterMark.GetShareUI().PowerObj.activeSelf);
+
+            // The share capture is saved where the share looks for it, as a JPEG of the screen.
+            string path;
+            if (UEUITools.GetScreenShotPathByWay(UEConfig.ScreenShotType.SST_SHARE, out path)) File.Delete(path);
+            Assert.False(UEUITools.GetScreenShotPathByWay(UEConfig.ScreenShotType.SST_SHARE, out path));
+            UEUITools.CaptureScreenByWay(UEConfig.ScreenShotType.SST_SHARE);
+            Assert.True(UEUITools.GetScreenShotPathByWay(UEConfig.ScreenShotType.SST_SHARE, out path));
+            Texture2D saved = new Texture2D(1, 1);
+            Assert.True(saved.LoadImage(File.ReadAllBytes(path)));
+            Assert.Equal(Screen.height, saved.height);
+
+            dlg.Close();
+            Assert.Null(dlg.Texture.mainTexture);
+        }
+    }
+
+    [Fact]
+    public void GameSettingsKeptByTheServerAreRestored()
+    {
+        using (Started game = new Started())
+        {
+            UEConfig config = UEGlobal.GetConfig();
+            config.GameSet.joyStickFollow = false;
+            config.GameSet.isReceivePush = false;
+            GNET.Common.OctetsStreamLE saved = config.MarshalGameConfig();
+            config.DefaultGameConfigs();
+            Assert.True(config.GameSet.joyStickFollow);
+
+            // The server's reply to the config request goes through its first-commit handler.
+            GNET.GetGameConfig_Re re = new GNET.GetGameConfig_Re();
+            re.game_config = saved;
+            UEPrtclMisc.On_Protocol_GetGameConfig_Re(re);
+            Assert.False(config.GameSet.joyStickFollow);
+            Assert.False(config.GameSet.isReceivePush);
+            Assert.False(config.IsDefaultState);
+
+            // A config cut short is dropped for the defaults.
+            config.DefaultGameConfigs();
+            GNET.Common.OctetsStreamLE cut = new GNET.Common.OctetsStreamLE();
+            cut.marshal(UEConfig.GAME_CONFIG_VERSION);
+            re.game_config = cut;
+            UEPrtclMisc.On_Protocol_GetGameConfig_Re(re);
+            Assert.True(config.GameSet.joyStickFollow);
+            Assert.True(config.GameSet.isReceivePush);
+        }
+    }
+
+    [Fact]
+    public void TutorialHintPointsAtItsButtonAndEndsOnItsClick()
+    {
+        using (Started game = new Started())
+        {
+            // A hint of the help config (the shipped one is empty): point at the login button,
+            // darken the rest, end when the button is clicked; shown once.
+            UEHelpInfoConf conf = UEXmlConfigMan.GetInstance().GetConfig<UEHelpInfoConf>(UEXmlConfigMan.ConfigType.HelpInfo);
+            conf.HelpInfos[900] = new HelpInfo
+            {
+                HelpId = 900, ReqLvlMin = -1, ReqLvlMax = -1, TrigTimesMax = 1, UseCover = true,
+                HintType = (int)HINT_TYPE.HINT_GRID, HintText = "Log in here", AlignImg = "DlgLogin\\_loginButton",
+                CellID = -1, DungeonId = -1, DungeonButton = -1, ActivityId = -1, SkillBtnId = -1, TrigCell = -1, TrigItemId = -1,
+                CloseType = (int)HINT_CLOSE_TYPE.HINT_CLICK, TimeOutCnt = 60000, GestureType = (int)UIManager.UIGestureType.PressDown, ClickTime = 1,
+            };
+            // The button's sprite, as its layout sizes it (the placeholder has none).
+            game.Login._loginButton.gameObject.AddComponent<UISprite>().SetDimensions(200, 80);
+            try
+            {
+                UEHelpHintMan man = new UEHelpHintMan();
+                Assert.True(man.Init());
+                man.TrigHelpHint(900);
+                for (int i = 0; i < 3; i++) man.Tick(33);
+
+                DlgHelpHint hint = UIManager.Instance.GetDialog<DlgHelpHint>();
+                Assert.NotNull(hint);
+                Assert.True(hint.IsShow());
+                Assert.Equal("Log in here", hint._hintText.text);
+                DlgHintCover cover = UIManager.Instance.GetDialog<DlgHintCover>();
+                Assert.True(cover.IsShow());
+                Assert.False(cover._fullCover.gameObject.activeSelf);
+                Assert.True(cover._leftCover.gameObject.activeSelf);
+
+                // Pressing the button it points at ends the hint; the config allows it once.
+                game.Login._loginButton.SimulatePressDown();
+                Assert.Null(man.GetCurHelpInfo());
+                man.Tick(33);
+                Assert.True(hint.IsClosed());
+                man.TrigHelpHint(900);
+                Assert.Null(man.GetCurHelpInfo());
+            }
+            finally
+            {
+                conf.HelpInfos.Remove(900);
+            }
+        }
+    }
 }
