@@ -291,10 +291,18 @@ public class GsCmdTests : IDisposable
         // the spread info reply names the leader: the page shows the leader instead of the input
         GetSpreadInfo_Re re = new GetSpreadInfo_Re();
         re.info.leader = new GNET.Rpcdata.SpreadMember { roleid = 77, name = new Octets("Lead") };
+        re.info.followers.Add(new GNET.Rpcdata.SpreadMember { roleid = 78, name = new Octets("One") });
+        re.info.followers.Add(new GNET.Rpcdata.SpreadMember { roleid = 79, name = new Octets("Two") });
+        re.online_members.Add(79);
         Assert.Equal(0, Reply(re));
         Assert.Equal(77L, UEGlobal.GetSpreadInfo().GetSpreadLeader().roleid);
         Assert.False(bind.BindRoot.activeSelf);
         Assert.True(bind.LeaderCell.gameObject.activeSelf);
+
+        // the other tab lists the two players who bound the host's code
+        DlgGeneralize followers = UEGlobal.GetUIMan().OpenDialog<DlgGeneralize>(false);
+        Assert.Equal(2, followers.ScrollView.GetCellCount());
+        Assert.False(followers.NoFollowerLabel.gameObject.activeSelf);
     }
 
     [Fact]
