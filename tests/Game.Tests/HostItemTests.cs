@@ -484,6 +484,17 @@ public class HostItemTests : IDisposable
     }
 
     [Fact]
+    public void VitalityFromTheServerShowsOnTheVitalityDialog()
+    {
+        EnterWorld();
+        DlgStrengthPoint dlg = UIManager.Instance.OpenDialog<DlgStrengthPoint>(false);
+        Assert.True(dlg.IsShow());
+        Assert.Equal(0, Feed(new UEGSS2CVitalInfo { reason = 0, vital = 80, times_today = 2, delta = 0 }));
+        Assert.Equal(80, UEGlobal.GetHostTreasure().CurVital);
+        Assert.Equal("2", dlg._timesLabel.text);
+    }
+
+    [Fact]
     public void ObservedEquipmentFillsTheObserverButTheWindowWaitsForTheRest()
     {
         EnterWorld();
