@@ -450,8 +450,12 @@ public class UEInventory
         InventoryItemChange();
     }
 
+    /// <summary>
+    /// Items of a slot went to the player who required them: the system chat says so.
+    /// </summary>
     public void ShowRemoveItemChatMesseage(string playerName, int slot, int count)
     {
-        throw new NotImplementedException();
+        string str = string.Format(UEGlobal.GetString("ITEM_REQUIRED_REMOVE"), playerName, count, slot);
+        UEGlobal.AddChatMessage(str, UENetDef.ChatChannel.SYSTEM);
     }
 }

@@ -484,6 +484,18 @@ public class HostItemTests : IDisposable
     }
 
     [Fact]
+    public void FightPowerIsTheSumOfItsPartsAndTheHelperListsTheWeakestFirst()
+    {
+        EnterWorld();
+        Assert.Equal(0, Feed(new UEGSS2CPlayerFightValue { self_power = 100, equip_power = 50, gem_power = 5, skill_power = 30, skill_power_for_helper = 20, wing_power = 7, mount_power = 9, servant_power = 1 }));
+        Assert.Equal(202, UEGlobal.GetHostPlayer().FightPower);
+        UEFightPowerMan fp = UEGlobal.GetFightPowerMan();
+        Assert.Equal(50, fp.getFightMyPower(UEFightPowerMan.FPType.EQUIP));
+        Assert.Equal(UEFightPowerMan.FPType.SERVANT, fp.mFightPowerDifferList[0].Key);
+        Assert.Equal(UEFightPowerMan.FPType.EQUIP, fp.mFightPowerDifferList[5].Key);
+    }
+
+    [Fact]
     public void VitalityFromTheServerShowsOnTheVitalityDialog()
     {
         EnterWorld();
