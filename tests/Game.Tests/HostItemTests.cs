@@ -151,6 +151,7 @@ public class HostItemTests : IDisposable
         else if (t == typeof(int) || t.IsEnum) b.Write(Convert.ToInt32(v));
         else if (t == typeof(uint)) b.Write((uint)v);
         else if (t == typeof(float)) b.Write((float)v);
+        else if (t == typeof(double)) b.Write((double)v);
         else if (t == typeof(long)) b.Write((long)v);
         else if (t == typeof(short)) b.Write((short)v);
         else if (t == typeof(byte)) b.Write((byte)v);
@@ -465,6 +466,28 @@ public class HostItemTests : IDisposable
         inlay._inlayBtn.SimulateClick();
         RunUntil(() => false, 10);
         Assert.Empty(Sent(new UEGSC2SGemInlay().idCmd));
+    }
+
+    // ---- 22: titles ----
+
+    [Fact]
+    public void OwnedTitleBecomesUsableAndTheServersChangeMakesItTheHostsTitle()
+    {
+        EnterWorld();
+        LoadTemplates(new TITLE_PROP_CONFIG { id = 77, id_title = 77 });
+        // the title table row (id, name, title id, image, unlock, time limit, type, colour, power)
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Title).LoadData(new List<string> { "1\t0\t77\timg\t0\t0\t1\tffffff\t10" }));
+        UETitleMan titles = UETitleMan.Get();
+        titles.Init();
+        Assert.False(titles.getTitleInfo(77).CanUse);
+
+        UEGSS2CTitleList list = new UEGSS2CTitleList { titles = new[] { new UEGSS2CTitleList.TitleInfo { title = 77, timeout = 0 } } };
+        Assert.Equal(0, Feed(list));
+        Assert.True(titles.getTitleInfo(77).CanUse);
+
+        Assert.Equal(0, Feed(new UEGSS2CPlayerChangeTitle { who = UEGlobal.GetHostPlayerID(), title = 77 }));
+        Assert.True(titles.getTitleInfo(77).isUsing);
+        Assert.Same(titles.getTitleInfo(77), UEGlobal.GetHostPlayer().mTitleInfo);
     }
 
     // ---- 23: properties, observe ----
