@@ -528,6 +528,19 @@ public class UEHostPlayer : UEPlayer
     }
 
     /// <summary>
+    /// The server put the host in skin skinId: the skin page follows.
+    /// </summary>
+    public override void SetNewSkin(uint skinId)
+    {
+        SkinID = skinId;
+        DlgSkin dlg = UEGlobal.GetUIMan().GetDialog<DlgSkin>();
+        if (dlg != null)
+        {
+            dlg.UpdateView();
+        }
+    }
+
+    /// <summary>
     /// A dead host is offered to revive (the revive dialog), once.
     /// </summary>
     public void ShowRevive()

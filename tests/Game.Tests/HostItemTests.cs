@@ -584,5 +584,10 @@ public class HostItemTests : IDisposable
         Assert.False(skin._unlockBtn.IsShow());
         skin._wearBtn.SimulateClick();
         Assert.Equal(5u, Read(WaitSent(new UEGSC2SPlayerSwitchSkin().idCmd)).unmarshal_uint());
+
+        // the server dresses the host: nothing left to wear
+        Assert.Equal(0, Feed(new UEGSS2CPlayerSwitchSkinRe { player_id = UEGlobal.GetHostPlayerID(), skin_id = 5 }));
+        Assert.Equal(5u, UEGlobal.GetHostPlayer().SkinID);
+        Assert.False(skin._wearBtn.IsShow());
     }
 }
