@@ -387,6 +387,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void CmdMountEquip(int mountId, int slot, short packIndex)
+    {
+        UEGSC2SMountEquip cmd = new UEGSC2SMountEquip();
+        cmd.mount_id = mountId;
+        cmd.slot = slot;
+        cmd.pack_index = packIndex;
+        Send(cmd);
+    }
+
     public static void CmdMountRide(int type, int mountId)
     {
         UEGSC2SMountRide cmd = new UEGSC2SMountRide();
@@ -732,6 +741,16 @@ public static class UEC2SCmd
         UEGSC2SOpenTowerLayer cmd = new UEGSC2SOpenTowerLayer();
         cmd.layer = layer;
         cmd.mode = mode;
+        Send(cmd);
+    }
+
+    // the host uses a piece of furniture at one of its hang points
+    public static void HomeInteraction(int furnitureIndex, int interactionIndex, long roleId)
+    {
+        UEGSC2SHomeInteraction cmd = new UEGSC2SHomeInteraction();
+        cmd.furniture_index = furnitureIndex;
+        cmd.interaction_index = interactionIndex;
+        cmd.roleId = roleId;
         Send(cmd);
     }
 
