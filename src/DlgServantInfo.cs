@@ -3,17 +3,97 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgServantInfo: the members the code calls on it.
+/// One servant's details: name, level, stars, fight power, attack, defence and hp; the back
+/// button closes it and calls back the page that opened it.
 /// </summary>
 public class DlgServantInfo : DlgPanel
 {
-    public void UpdateView(UEHostServant.ServantItem item, bool arg1 = false, System.Action backCallback = null)
+    public UILabel NameLabel;
+    public UILabel LevelLabel;
+    public UILabel StarLabel;
+    public UILabel FightPowerLabel;
+    public UILabel AttackLabel;
+    public UILabel DefenceLabel;
+    public UILabel HPLabel;
+    public DlgButton BackBtn;
+    public int ShowTweenGroup = 1;
+
+    private UEHostServant.ServantItem mItem;
+    private Action mBackCallback;
+
+    public UEHostServant.ServantItem Item
     {
-        throw new NotImplementedException();
+        get { return mItem; }
     }
 
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (BackBtn != null)
+        {
+            BackBtn.SetOnClickCallback(OnBackClick);
+        }
+    }
+
+    /// <summary>
+    /// Shows a servant; with playTween the panel's show tween plays.
+    /// </summary>
+    public void UpdateView(UEHostServant.ServantItem item, bool arg1 = false, System.Action backCallback = null)
+    {
+        mItem = item;
+        mBackCallback = backCallback;
+        UpdateView(arg1);
+    }
+
+    /// <summary>
+    /// Shows the servant again (its figures may have changed).
+    /// </summary>
     public void UpdateView(bool arg0)
     {
-        throw new NotImplementedException();
+        if (mItem == null)
+        {
+            return;
+        }
+        if (NameLabel != null)
+        {
+            NameLabel.text = mItem.GetName();
+        }
+        if (LevelLabel != null)
+        {
+            LevelLabel.text = UIUtility.GetLevelText(mItem.GetShowLevel());
+        }
+        if (StarLabel != null)
+        {
+            StarLabel.text = mItem.GetShowStarNum().ToString();
+        }
+        if (FightPowerLabel != null)
+        {
+            FightPowerLabel.text = mItem.GetShowFightPower().ToString();
+        }
+        if (AttackLabel != null)
+        {
+            AttackLabel.text = mItem.GetShowAttack().ToString();
+        }
+        if (DefenceLabel != null)
+        {
+            DefenceLabel.text = mItem.GetShowDefence().ToString();
+        }
+        if (HPLabel != null)
+        {
+            HPLabel.text = mItem.GetShowHP().ToString();
+        }
+        if (arg0)
+        {
+            UEUITools.PlayTween(gameObject, ShowTweenGroup, true);
+        }
+    }
+
+    void OnBackClick()
+    {
+        Close();
+        if (mBackCallback != null)
+        {
+            mBackCallback();
+        }
     }
 }

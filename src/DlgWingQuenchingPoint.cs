@@ -3,37 +3,95 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgWingQuenchingPoint: the members the code calls on it.
+/// One quenching (carving) point on a wing in DlgWingRefinement: locked, the next one to open
+/// (its tween plays), or carved with an element whose effect it shows. A click makes it the
+/// refinement's selected point.
 /// </summary>
 public class DlgWingQuenchingPoint : DlgChild
 {
+    public UISprite AttrSprite;
+    public GameObject LockNode;
+    public DlgButton PointBtn;
+    public string AttrSpritePre = "wing_quenching_point_";
+    public string EffectPathPre;        // + the element's number
+    public int TweenGroup = 1;
+
+    private DlgWingRefinement mOwner;
+    private int mIndex;
+    private UIEffect mEffect;
+
+    public int PointIndex
+    {
+        get { return mIndex; }
+    }
+
+    public QuenchingPointAttr Attr { get; private set; }
+
+    public bool IsLocked { get; private set; }
+
     public void SetPointEffect(QuenchingPointAttr arg0)
     {
-        throw new NotImplementedException();
+        RemoveEffect();
+        Attr = arg0;
+        SetPointLock(false);
+        if (AttrSprite != null)
+        {
+            UEUITools.SetSpriteName(AttrSprite, AttrSpritePre + (int)arg0);
+        }
+        if (!string.IsNullOrEmpty(EffectPathPre) && arg0 != QuenchingPointAttr.None)
+        {
+            UEGlobal.AddUIEffect(EffectPathPre + (int)arg0, transform, effect => { mEffect = effect; });
+        }
     }
 
     public void StopTween()
     {
-        throw new NotImplementedException();
+        UEUITools.ResetTween(gameObject, TweenGroup, true, true);
     }
 
-    public void SetPointLock(bool arg0 = false)
+    public void SetPointLock(bool arg0 = true)
     {
-        throw new NotImplementedException();
+        IsLocked = arg0;
+        if (LockNode != null)
+        {
+            LockNode.SetActive(arg0);
+        }
+        if (arg0)
+        {
+            RemoveEffect();
+            Attr = QuenchingPointAttr.None;
+        }
     }
 
     public void PlayTween()
     {
-        throw new NotImplementedException();
+        UEUITools.PlayTween(gameObject, TweenGroup, true);
     }
 
     public void RemoveEffect()
     {
-        throw new NotImplementedException();
+        if (mEffect != null)
+        {
+            mEffect.Destory();
+            mEffect = null;
+        }
     }
 
     public void Init(DlgWingRefinement owner, int index)
     {
-        throw new NotImplementedException();
+        mOwner = owner;
+        mIndex = index;
+        if (PointBtn != null)
+        {
+            PointBtn.SetOnClickCallback(OnPointClick);
+        }
+    }
+
+    void OnPointClick()
+    {
+        if (mOwner != null)
+        {
+            mOwner.SelectedQuenchingPoint = this;
+        }
     }
 }
