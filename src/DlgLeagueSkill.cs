@@ -3,19 +3,57 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgLeagueSkill: the members the code calls on it.
+/// The league skill panel: the league contribution the host can spend, the level of the skill
+/// last raised, and the button of the day's league welfare (enabled while it can be taken).
 /// </summary>
 public class DlgLeagueSkill : DlgPanel
 {
+    public DlgButton GetLeagueWelfareBtn;
+    public UILabel ContributeLabel;
+    public UILabel LastSkillLabel;
+    public string EffectPath;
+
+    private int mLastSkillId;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UpdateShow(true);
+    }
+
     public void PlayUpgradeEffect(object skill_id)
     {
-        throw new NotImplementedException();
+        mLastSkillId = skill_id != null ? Convert.ToInt32(skill_id) : 0;
+        if (!string.IsNullOrEmpty(EffectPath))
+        {
+            UEGlobal.AddUIEffect(EffectPath, transform);
+        }
     }
 
+    /// <summary>
+    /// Shows the figures again; with resetSelect the last raised skill is forgotten.
+    /// </summary>
     public void UpdateShow(bool arg0)
     {
-        throw new NotImplementedException();
+        if (arg0)
+        {
+            mLastSkillId = 0;
+        }
+        UESkillLeagueMan leagueMan = UEGlobal.GetSkillLeagueMan();
+        if (ContributeLabel != null)
+        {
+            ContributeLabel.text = UEGlobal.GetHostUsingContribute().ToString();
+        }
+        if (LastSkillLabel != null)
+        {
+            string desc, compare, name, level, nextDesc, nextCompare, icon;
+            bool hasNext;
+            UESkill.GetDesc(mLastSkillId, leagueMan != null ? leagueMan.GetSkillLevel(mLastSkillId) : 0, out desc, out compare, out name, out level, out nextDesc, out nextCompare, out hasNext, out icon);
+            LastSkillLabel.text = mLastSkillId > 0 ? name + " " + level : string.Empty;
+        }
+        if (GetLeagueWelfareBtn != null && leagueMan != null)
+        {
+            GetLeagueWelfareBtn.SetEnable(leagueMan.CanGetLeagueAward(), true);
+        }
     }
-
-    public DlgButton GetLeagueWelfareBtn;
 }

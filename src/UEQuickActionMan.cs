@@ -29,6 +29,9 @@ public class UEQuickActionMan
                 return new UEQuickUnlockSkin(this);
             case ActionType.UPGRADE_ADVENTURE:
                 return new UEQuickUpgradeAdventure(this);
+            case ActionType.MOUNT_UNLOCK:
+            case ActionType.MOUNT_TIME_LIMIT_ACTIVE:
+                return new UEQuickMountAction(type, this);
             default:
                 throw new NotImplementedException();
         }
