@@ -443,4 +443,34 @@ public class HostGrowthTests : IDisposable
         Assert.True(cell.UnlockNode.activeSelf);
         UnityEngine.Object.Destroy(go);
     }
+
+    [Fact]
+    public void LatticeNodeAnswerUnlocksTheNodeAndLinksSameColouredEdges()
+    {
+        // A horcrux of the horcrux table, as the lattice manager builds its lattice from it.
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Horcrux).LoadData(new List<string> { "1\t0\t900\t0\t910\t0" }));
+        UEHostHorcruxLattice latticeMan = UEGlobal.GetHostHorcruxLatticeMan();
+        Assert.True(latticeMan.Init());
+        UEHostHorcruxLattice.Lattice lattice = latticeMan.GetLatticeByHorcruxID(900);
+        Assert.Equal(UEHostHorcruxLattice.LatticeNodeState.Locked, latticeMan.GetLatticeNodeByID(lattice, 3).state);
+        Assert.False(latticeMan.CanUpgradeNode(900, 3));
+
+        // The server's unlock answer: node 3 open, link 1 joining two edges of the same colour.
+        UEGSS2CHorcruxLattice_Re re = new UEGSS2CHorcruxLattice_Re
+        {
+            op_type = 1, horcrux_id = 900, node_id = 3,
+            unlocked_node_size = 1, node_info = new[] { new UEGSS2CHorcruxLattice_Re.nodeInfo { node_id = 3, node_level = 0 } },
+            link_size = 1,
+            link_info = new[] { new UEGSS2CHorcruxLattice_Re.linkInfo { link_id = 1, edge_size = 2, edge = new[]
+            {
+                new UEGSS2CHorcruxLattice_Re.linkInfo.edges { edge_id = 9, edge_color = 2 },
+                new UEGSS2CHorcruxLattice_Re.linkInfo.edges { edge_id = 14, edge_color = 2 },
+            } } },
+        };
+        Assert.Equal(0, new UEGSCmdHandler().ProcessCmd(re));
+        Assert.Equal(UEHostHorcruxLattice.LatticeNodeState.Unlocked, latticeMan.GetLatticeNodeByID(lattice, 3).state);
+        UEHostHorcruxLattice.LatticeLink link = latticeMan.GetLatticeLinkByID(lattice, 1);
+        Assert.True(link.isActivated);
+        Assert.Equal((UEHostHorcruxLattice.EdgeColor)2, link.color);
+    }
 }
