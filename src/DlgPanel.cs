@@ -187,9 +187,7 @@ public class DlgPanel : DlgChild
     }
 
     /// <summary>
-    /// A child dialog of type T below this panel; failing that, the registered dialog of that type;
-    /// failing that, a part (not a panel) that this panel's layout lacks, made below it from the
-    /// part's own prefab when there is one.
+    /// A child dialog of type T below this panel; failing that, the registered dialog of that type.
     /// </summary>
     public T GetDialog<T>() where T : DlgChild
     {
@@ -210,6 +208,9 @@ public class DlgPanel : DlgChild
             return null;
         }
         go.name = typeof(T).Name;
+        // A part starts hidden, as a layout keeps it until shown: showing it runs its OnInit and
+        // OnShow, and it does not tick before.
+        go.SetActive(false);
         go.transform.parent = transform;
         go.transform.localPosition = Vector3.zero;
         go.transform.localRotation = Quaternion.identity;

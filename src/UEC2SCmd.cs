@@ -536,6 +536,31 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // a gem of the bag into a hole of a worn piece (DlgGemInlay)
+    public static void GemInlay(int equipIndex, int gemIndex, int slot)
+    {
+        UEGSC2SGemInlay cmd = new UEGSC2SGemInlay();
+        cmd.index = equipIndex;
+        cmd.gem_index = gemIndex;
+        cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // the skin page's unlock and wear buttons (DlgSkin)
+    public static void UnlockSkin(uint skinId)
+    {
+        UEGSC2SPlayerUnlockSkin cmd = new UEGSC2SPlayerUnlockSkin();
+        cmd.skin_id = skinId;
+        Send(cmd);
+    }
+
+    public static void SwitchSkin(uint skinId)
+    {
+        UEGSC2SPlayerSwitchSkin cmd = new UEGSC2SPlayerSwitchSkin();
+        cmd.skin_id = skinId;
+        Send(cmd);
+    }
+
     public static void CmdWingBreak(uint wingId)
     {
         UEGSC2SWingUpgrade cmd = new UEGSC2SWingUpgrade();
@@ -716,6 +741,16 @@ public static class UEC2SCmd
         UEGSC2SOpenTowerLayer cmd = new UEGSC2SOpenTowerLayer();
         cmd.layer = layer;
         cmd.mode = mode;
+        Send(cmd);
+    }
+
+    // the host uses a piece of furniture at one of its hang points
+    public static void HomeInteraction(int furnitureIndex, int interactionIndex, long roleId)
+    {
+        UEGSC2SHomeInteraction cmd = new UEGSC2SHomeInteraction();
+        cmd.furniture_index = furnitureIndex;
+        cmd.interaction_index = interactionIndex;
+        cmd.roleId = roleId;
         Send(cmd);
     }
 

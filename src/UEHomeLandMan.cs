@@ -22,6 +22,8 @@ public class UEHomeLandMan
     private List<int> mOpenWorlds = new List<int>();
     private HostHouseInfo mHostHomeInfo;
     private HostHouseInfo mOnBidHouseInfo;
+    private int mHostGiftCount;
+    private int mHostLandMarkTid;
 
     /// <summary>Owner of the house the host is in.</summary>
     public long CurrentHouseOwnerId { get; set; }
@@ -152,14 +154,21 @@ public class UEHomeLandMan
         return items;
     }
 
+    /// <summary>Gift bags wait on the host's own board (as the board last showed them).</summary>
     public bool IsHostHaveGift()
     {
-        throw new NotImplementedException();
+        return mHostGiftCount > 0;
     }
 
+    public void SetHostGiftCount(int count)
+    {
+        mHostGiftCount = count;
+    }
+
+    /// <summary>The host's own house has its landmark (as the house sync gave it).</summary>
     public bool IsHostHaveLandMark()
     {
-        throw new NotImplementedException();
+        return mHostHomeInfo != null && mHostLandMarkTid > 0;
     }
 
     public bool isAnyOneCanCompose()
@@ -240,21 +249,55 @@ public class UEHomeLandMan
         }
     }
 
+    /// <summary>
+    /// A player uses a piece of furniture (INTERACTION_RE). For the host the hang point is kept
+    /// and, in the furniture state, the host turns to the piece.
+    /// </summary>
     public void OnMsgStarInteractionAction(UEGSS2CHomeInteractionRe cmd)
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host == null || cmd.roleId != host.CID)
+            return;
+        host.furnitureInteract.hangInteractId = cmd.interaction_index;
+        host.furnitureInteract.mInInteraction = cmd.isEnter;
+        UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
+        UEHomeFurnitureObjBase furniture = furnitureMan != null ? furnitureMan.GetFurnitureObj(cmd.furniture_index) : null;
+        UEHostStateFunritureInteraction state = host.FSM != null ? host.FSM.curState as UEHostStateFunritureInteraction : null;
+        if (state != null && furniture != null)
+        {
+            state.RoteToInteract(furniture, cmd.isEnter);
+        }
     }
 
+    /// <summary>A player stops using a piece (INTERACTION_END_RE): the host leaves the furniture state.</summary>
     public void OnMsgEndInteractionAction(UEGSS2CHomeInteractionEndRe cmd)
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host == null || cmd.roleId != host.CID)
+            return;
+        // leaving the furniture state ends the interaction (BeforeLeaveState); otherwise it ends here
+        if (host.FSM == null || !(host.FSM.curState is UEHostStateFunritureInteraction)
+            || host.FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND) != EVENT_RET.PROCESSED)
+        {
+            host.EndFurnitureInteraction();
+        }
     }
 
     public void OnMsgSyncFurnitureInfo(UEGSS2CSyncFurnitureInfo cmd)
     {
-        // the house the host is in: its owner, then its placed furniture
+        // the house the host is in: its owner (the host's own: its landmark and maids), then its
+        // placed furniture
         CurrentHouseOwnerId = cmd.owner_id;
         CurrentHouseOwnerName = cmd.owner_name ?? string.Empty;
+        UEHomeMaidMan maidMan = UEGlobal.GetHomeMaidMan();
+        if (cmd.owner_id == UEGlobal.GetHostPlayerID())
+        {
+            mHostLandMarkTid = cmd.landmark_tid;
+            if (maidMan != null)
+            {
+                maidMan.SyncMaids(cmd.maids, cmd._active);
+            }
+        }
         UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
         if (furnitureMan == null || cmd.infos == null)
             return;

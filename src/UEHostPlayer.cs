@@ -161,9 +161,10 @@ public class UEHostPlayer : UEPlayer
         return GetBuffInfo(a0) != null;
     }
 
+    // the host no longer uses a piece of furniture
     public void EndFurnitureInteraction()
     {
-        throw new NotImplementedException();
+        furnitureInteract.mInInteraction = false;
     }
 
     public void EnterPrepareFighting()
@@ -319,9 +320,12 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The server's stage gives extra experience (its enhance ratio is above none).
+    /// </summary>
     public bool IsInExpSpeedUp()
     {
-        throw new NotImplementedException();
+        return ServerExpRatio > 0;
     }
 
     public bool IsInLeagueWarState()
@@ -400,9 +404,14 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The server starts a QTE on the host's path move: the host waits in it and the QTE
+    /// buttons show.
+    /// </summary>
     public void OnCmdQteNotify(UEGSS2CPlayerQTENotify a0)
     {
-        throw new NotImplementedException();
+        InQTEState = true;
+        UEGlobal.GetUIMan().OpenDialog<DlgQTE>(false);
     }
 
     /// <summary>
@@ -528,9 +537,20 @@ public class UEHostPlayer : UEPlayer
         mTransporting = a0;
     }
 
+    /// <summary>
+    /// A dead host is offered to revive (the revive dialog), once.
+    /// </summary>
     public void ShowRevive()
     {
-        throw new NotImplementedException();
+        if (!IsDead())
+        {
+            return;
+        }
+        DlgRevive dlg = UEGlobal.GetUIMan().GetDialog<DlgRevive>();
+        if (dlg == null || !dlg.IsShow())
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgRevive>();
+        }
     }
 
     public UEHostDef.SpecialBaseProp[] SpecialBaseProps;

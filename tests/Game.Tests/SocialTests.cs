@@ -123,8 +123,9 @@ public class SocialTests : IDisposable
         role.level = 30;
         UEGlobal.GetGameRun().SelRoleInfo = role;
         sess.CharacterID = kHostId;
-        // the main screen's first slow tick may reach members of other parts not written yet
-        try { UEMainFrame.Get().StartGame(1, Vector3.zero); } catch (NotImplementedException) { }
+        // the main screen's first show may reach members of other parts not written yet, or the
+        // welfare buttons' positions that the placeholder layout leaves empty (DlgWelfareBtn)
+        try { UEMainFrame.Get().StartGame(1, Vector3.zero); } catch (NotImplementedException) { } catch (IndexOutOfRangeException) { }
         for (int i = 0; i < 60 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
         Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
         // the loading screen goes once the world is there
@@ -367,5 +368,111 @@ public class SocialTests : IDisposable
         answer = Take<Rpc>(p => p.getProtocolType() == 606);
         Assert.Equal((int)NET_ERROR.ERR_TEAM_INVITE_FAILED, ((TeamInviteRqstRes)answer.GetResult()).retcode);
         Assert.Empty(UEGlobal.GetTeamMan().Invites);
+    }
+
+    static LeagueMemberInfo Member(long id, string name, LEAGUE_CASTES caste)
+    {
+        LeagueMemberInfo m = new LeagueMemberInfo();
+        m.roleid = id;
+        m.name = new Octets(name);
+        m.caste = (byte)caste;
+        return m;
+    }
+
+    [Fact]
+    public void LeagueOpensFromTheMenuAndListsItsMembers()
+    {
+        // the main menu asks for the host's league; with none the league button offers join or create
+        UIManager.Instance.GetDialog<DlgMain>()._openMainButtons.SimulateClick();
+        DlgMainMenu menu = UIManager.Instance.GetDialog<DlgMainMenu>();
+        Assert.Equal(kHostId, Take<LeagueGet>().roleid);
+        menu.ButtonLeague.SimulateClick();
+        Assert.True(UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>().IsShow());
+        UIManager.Instance.CloseDialog<DlgLeagueJoinOrCreate>();
+
+        LeagueGet_Re re = new LeagueGet_Re();
+        re.roleid = kHostId;
+        re.league_info = new LeagueInfo();
+        re.league_info.league_id = 5;
+        re.league_info.name = new Octets("Guild");
+        re.league_info.level = 2;
+        re.league_info.members = new RpcDataVector<LeagueMemberInfo>();
+        re.league_info.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
+        Reply(re);
+        Assert.Equal(5, UEGlobal.GetHostPlayer().GetLeagueID());
+
+        // in the league: the league page shows it, and the member tab asks for the list
+        menu.ButtonLeague.SimulateClick();
+        DlgLeague page = UIManager.Instance.GetDialog<DlgLeague>();
+        Assert.Equal("Guild", page._nameLabel.text);
+        UIManager.Instance.GetDialog<DlgLeagueMain>()._gridViewTab.SelectCell(DlgLeagueMain.TAB_MEMBER, true);
+        DlgLeagueMember members = UIManager.Instance.GetDialog<DlgLeagueMember>();
+        Assert.True(members.IsShow());
+        Assert.Equal(0u, Take<GetLeagueMemberInfo>().page);
+
+        GetLeagueMemberInfo_Re list = new GetLeagueMemberInfo_Re();
+        list.roleid = kHostId;
+        list.page_total = 1;
+        list.members = new RpcDataVector<LeagueMemberInfo>();
+        list.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
+        list.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
+        Reply(list);
+        Assert.Equal(new long[] { kHostId, 9001 }, members.GetMembers().ConvertAll(m => m.roleid));
+        Assert.Equal(LEAGUE_CASTES.CASTE_MEMBER, UEGlobal.GetHostLeague().GetDetail().GetCaste(9001));
+
+        // the league channel is open now
+        Assert.True(UEGlobal.GetChatMan().SendMsg("hello guild", UENetDef.ChatChannel.LEAGUE));
+        Assert.Equal((byte)UENetDef.ChatChannel.LEAGUE, Take<PublicChat>().channel);
+    }
+
+    static AuctionDetail OnSale(long id, long seller, string name)
+    {
+        AuctionDetail d = new AuctionDetail();
+        d.info = new AuctionInfo();
+        d.info.auction_id = id;
+        d.info.seller_id = seller;
+        d.info.seller_name = new Octets(name);
+        d.info.count = 1;
+        d.info.price = 100;
+        d.item_data = new Octets();
+        return d;
+    }
+
+    [Fact]
+    public void AuctionListShownAndBids()
+    {
+        UIManager.Instance.GetDialog<DlgMain>()._openMainButtons.SimulateClick();
+        UIManager.Instance.GetDialog<DlgMainMenu>().ButtonAuction.SimulateClick();
+        DlgAuctionMain auction = UIManager.Instance.GetDialog<DlgAuctionMain>();
+        Assert.True(auction.IsShow());
+        Assert.Equal(0u, Take<AuctionListWithFilters>().begin);
+
+        AuctionListWithFilters_Re list = new AuctionListWithFilters_Re();
+        list.roleid = kHostId;
+        list.total = 2;
+        list.auction_details = new RpcDataVector<AuctionDetail>();
+        list.auction_details.Add(OnSale(31, 9001, "Other"));
+        list.auction_details.Add(OnSale(32, kHostId, "Host"));
+        Reply(list);
+        Assert.Equal(new long[] { 31, 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
+
+        // the host's own auction is not bought
+        auction.Bid(1);
+        Assert.True(NothingSent<AuctionBid>());
+
+        auction.Bid(0);
+        Assert.Equal(31u, Take<AuctionBid>().auction_id);
+        // refused (e.g. not enough money): the error shows and the auction stays
+        AuctionBid_Re refused = new AuctionBid_Re();
+        refused.retcode = (ushort)NET_ERROR.NETERR_FAIL;
+        refused.info = list.auction_details[0].info;
+        Assert.Equal(UEGlobal.GetNetErrorMsg(NET_ERROR.NETERR_FAIL), Notice(() => Reply(refused)));
+        Assert.Equal(2, auction.GetShownAuctions().Count);
+
+        AuctionBid_Re bought = new AuctionBid_Re();
+        bought.roleid = kHostId;
+        bought.info = list.auction_details[0].info;
+        Reply(bought);
+        Assert.Equal(new long[] { 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
     }
 }

@@ -294,4 +294,143 @@ public class TaskTests : IDisposable
         Assert.True(result.winNode.gameObject.activeSelf);
         Assert.False(result.loseNode.gameObject.activeSelf);
     }
+
+    // ---- arena and duel (job 27) ----
+
+    [Fact]
+    public void DuelInviteIsAnsweredAndTheDuelGetsReady()
+    {
+        // The inviter's name is not known yet: nothing is offered until it is.
+        UEGSS2CDuelRecvRequest invite = new UEGSS2CDuelRecvRequest { player_id = 777 };
+        Assert.Equal((int)UEGSCmdHandler.E_HANDLE_RESULT.HANDLE_RETURN, Receive(invite));
+        UEMessageCenterMan center = UEGlobal.GetMessageCenter();
+        Assert.Empty(center.GetMessages());
+
+        // Known (as the brief info brings it): the invite waits in the message center.
+        UEGlobal.GetPlayerInfoCache().CachePlayerName(777, "Rival");
+        Receive(invite);
+        UEMessageCenterMan.Message msg = Assert.Single(center.GetMessages());
+        Assert.Equal("Rival", ((UEMessageCenterMan.InviteInfo)msg.info).Name);
+
+        // Accepting sends the reply; the server then prepares the duel.
+        center.Respond(msg, true);
+        UEGSC2SDuelReply reply = Assert.IsType<UEGSC2SDuelReply>(Assert.Single(Sent()));
+        Assert.Equal(777, reply.who);
+        Assert.True(reply.agree);
+        Receive(new UEGSS2CDuelPrepare { player_id = 777, delay = 5 });
+        UEPlayer.DUEL_INFO duel = UEGlobal.GetHostPlayer().DuelInfo;
+        Assert.Equal(UEPlayer.DUEL_INFO.DUEL_STATE.STATE_PREPARE, duel.DuelState);
+        Assert.Equal(5000, duel.DuelTimeCnt);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgDuelPrepare>().IsShow());
+    }
+
+    static GNET.Rpcdata.PlatformMemberInfo Member(long id, string name)
+    {
+        return new GNET.Rpcdata.PlatformMemberInfo { roleid = id, name = new GNET.Common.Octets(Encoding.Unicode.GetBytes(name)) };
+    }
+
+    [Fact]
+    public void ArenaMatchIsShownWithWhoAccepted()
+    {
+        UEArenaMan arena = UEGlobal.GetArenaMan();
+        long host = UEGlobal.GetHostPlayerID();
+        // Signed up (the platform's reply), then matched with two others.
+        arena.RegisterRe(new GNET.PlatformRegister_Re { tid = UEArenaMan.ARENA3V3_INSTANCEID, pool_id = 1 });
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
+        GNET.PlatformTeamInvite found = new GNET.PlatformTeamInvite { tid = UEArenaMan.ARENA3V3_INSTANCEID, timeout = 20, wait_team_id = 9 };
+        found.member_list.Add(Member(host, "Me"));
+        found.member_list.Add(Member(2, "Ally"));
+        found.member_list.Add(Member(3, "Friend"));
+        arena.MatchOKRe(found);
+        EngineLoop.RunFrame(kFrame);
+        DlgArena3V3Match match = UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>();
+        Assert.True(match.IsShow());
+        Assert.Equal("0/3", match._readyLabel.text);
+
+        // The host and one other accepted, one still waits: the host is ready.
+        GNET.PlatformTeamInviteStatusNotify status = new GNET.PlatformTeamInviteStatusNotify { tid = UEArenaMan.ARENA3V3_INSTANCEID };
+        status.accept_list.Add(Member(host, "Me"));
+        status.accept_list.Add(Member(2, "Ally"));
+        status.wait_list.Add(Member(3, "Friend"));
+        arena.MemberStatusRe(status);
+        Assert.Equal("2/3", match._readyLabel.text);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Ready, arena.GetArenaState());
+
+        // One left the match: the sign-up goes back to waiting and the match closes.
+        status.wait_list.Clear();
+        arena.MemberStatusRe(status);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
+        Assert.Null(UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>());
+    }
+
+    // ---- player transform and QTE (job 28) ----
+
+    [Fact]
+    public void TransformMatchEndsWithItsRanksAndAQteStartsOnTheServersWord()
+    {
+        UEPlayerTransformMan man = UEGlobal.GetPlayerTransformMan();
+        long host = UEGlobal.GetHostPlayerID();
+
+        // Matched: a cancel is refused from then on.
+        man.RegisterRe(new GNET.PlatformRegister_Re { tid = (int)UEPlayerTransformMan.PLAYER_TRANSFORM_INST_ID });
+        GNET.PlatformTeamInvite found = new GNET.PlatformTeamInvite { tid = (int)UEPlayerTransformMan.PLAYER_TRANSFORM_INST_ID, timeout = 20 };
+        found.member_list.Add(Member(host, "Me"));
+        man.MatchOKRe(found);
+        man.CancelRegister();
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.MatchOk, man.GetPlayerTransformState());
+
+        // The match's result: the ranks kept and the battle result shown.
+        UEGSS2CPlayerTransformInstResult result = new UEGSS2CPlayerTransformInstResult
+        {
+            player_count = 2,
+            playerInfos = new[]
+            {
+                new UEGSS2CPlayerTransformInstResult.Player_Transform_Result_Player_Info { roleId = 2, name = "Other", score = 40, rank = 2 },
+                new UEGSS2CPlayerTransformInstResult.Player_Transform_Result_Player_Info { roleId = host, name = "Me", score = 90, kill_player_num = 3, rank = 1 },
+            },
+        };
+        Assert.Equal(0, Receive(result));
+        UEPlayerTransformMan.PlayerScoreInfo mine = man.GetHostScoreInfo();
+        Assert.Equal(1, mine.rank);
+        Assert.Equal(90, mine.score);
+        Assert.Equal(2, man.GetAllCurrentPlayerInfos().Count);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgBattleResult>().IsShow());
+
+        // The server starts a QTE: the host waits in it and its buttons show.
+        Assert.False(UEGlobal.GetHostPlayer().InQTEState);
+        Receive(new UEGSS2CPlayerQTENotify());
+        Assert.True(UEGlobal.GetHostPlayer().InQTEState);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgQTE>().IsShow());
+    }
+
+    // ---- map, auto move and quick goto (job 37) ----
+
+    [Fact]
+    public void WalkToAPointThenQuickGotoAsksTheServer()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        int map = UEGlobal.GetCurWorld().InstanceID;
+        Assert.False(host.IsAutoMoving());
+
+        // Nothing to go to (a map the game does not know): no move.
+        Assert.False(host.NavToPos(new Vector3(5, 0, 5), 99999));
+        Assert.False(host.IsAutoMoving());
+        // Quick goto needs a walk under way.
+        UEGlobal.GetQuickGoto().QuickGoto(true);
+        Assert.Empty(Sent());
+
+        // A point of this map: the host walks there by itself, the instruction waits for the end.
+        Vector3 dest = new Vector3(20, 0, 30);
+        Assert.True(host.NavToPos(dest, map));
+        Assert.True(host.IsAutoMoving());
+        Assert.False(host.IsAutoTracing());
+        Assert.Equal(dest, host.FSM.AfterMoveInstr.targetPos);
+
+        // The quick goto button takes the host there at once: the request names the place.
+        UEGlobal.GetQuickGoto().QuickGoto(true);
+        UEGSC2SQuickGoto go = Assert.IsType<UEGSC2SQuickGoto>(Assert.Single(Sent()));
+        Assert.True(go.use_item);
+        Assert.Equal(-1, go.instance_id);
+        Assert.Equal(dest, go.pos);
+    }
 }
