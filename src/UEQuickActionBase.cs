@@ -6,7 +6,7 @@ using UnityEngine;
 /// One quick action offered to the player in DlgQuickAction (put on a new equipment, unlock a
 /// skin ...): its data, whether it may still be shown, and what its button does.
 /// </summary>
-public class UEQuickActionBase
+public abstract class UEQuickActionBase
 {
     public UEQuickActionMan.ActionType type;
     protected UEQuickActionMan mQuickActionMan;
@@ -17,20 +17,11 @@ public class UEQuickActionBase
         mQuickActionMan = quickActionMan;
     }
 
-    public virtual void SetData(object data)
-    {
-        throw new NotImplementedException();
-    }
+    public abstract void SetData(object data);
 
-    public virtual void DoAction()
-    {
-        throw new NotImplementedException();
-    }
+    public abstract void DoAction();
 
-    public virtual uint GetID()
-    {
-        throw new NotImplementedException();
-    }
+    public abstract uint GetID();
 
     public virtual bool CanShow()
     {
