@@ -164,7 +164,8 @@ public class DlgWelfareBtn : DlgChild
     }
 
     /// <summary>
-    /// The buttons take the x positions recorded in OnInit (buttonXpostion), in the sorted order.
+    /// Needs XPosition to have at least as many entries as there are buttons in the list, or
+    /// indexing XPosition throws.
     /// </summary>
     private void SetButtonPosition()
     {
@@ -173,11 +174,11 @@ public class DlgWelfareBtn : DlgChild
             welfareButtonPostions.Sort(SortByShow);
             for (int i = 0; i < welfareButtonPostions.Count; i++)
             {
-                // With 4 buttons of which 2 are visible, the visible two take the x positions [0] and
-                // [1] and the hidden two take [2] and [3].
+                // With 4 buttons of which 2 are visible, the visible two take XPosition[0] and [1]
+                // and the hidden two take [2] and [3].
                 if (buttonXpostion.Count > i)
                 {
-                    welfareButtonPostions[i].button.transform.localPosition = new Vector3(buttonXpostion[i], welfareButtonPostions[i].button.transform.localPosition.y, welfareButtonPostions[i].button.transform.localPosition.z);
+                    welfareButtonPostions[i].button.transform.localPosition = new Vector3(XPosition[i], welfareButtonPostions[i].button.transform.localPosition.y, welfareButtonPostions[i].button.transform.localPosition.z);
                 }
             }
         }
