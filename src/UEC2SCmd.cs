@@ -387,6 +387,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void CmdMountEquip(int mountId, int slot, short packIndex)
+    {
+        UEGSC2SMountEquip cmd = new UEGSC2SMountEquip();
+        cmd.mount_id = mountId;
+        cmd.slot = slot;
+        cmd.pack_index = packIndex;
+        Send(cmd);
+    }
+
     public static void CmdMountRide(int type, int mountId)
     {
         UEGSC2SMountRide cmd = new UEGSC2SMountRide();
@@ -524,6 +533,31 @@ public static class UEC2SCmd
     {
         UEGSC2SSortInventory cmd = new UEGSC2SSortInventory();
         cmd.where = (int)pack;
+        Send(cmd);
+    }
+
+    // a gem of the bag into a hole of a worn piece (DlgGemInlay)
+    public static void GemInlay(int equipIndex, int gemIndex, int slot)
+    {
+        UEGSC2SGemInlay cmd = new UEGSC2SGemInlay();
+        cmd.index = equipIndex;
+        cmd.gem_index = gemIndex;
+        cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // the skin page's unlock and wear buttons (DlgSkin)
+    public static void UnlockSkin(uint skinId)
+    {
+        UEGSC2SPlayerUnlockSkin cmd = new UEGSC2SPlayerUnlockSkin();
+        cmd.skin_id = skinId;
+        Send(cmd);
+    }
+
+    public static void SwitchSkin(uint skinId)
+    {
+        UEGSC2SPlayerSwitchSkin cmd = new UEGSC2SPlayerSwitchSkin();
+        cmd.skin_id = skinId;
         Send(cmd);
     }
 
@@ -707,6 +741,16 @@ public static class UEC2SCmd
         UEGSC2SOpenTowerLayer cmd = new UEGSC2SOpenTowerLayer();
         cmd.layer = layer;
         cmd.mode = mode;
+        Send(cmd);
+    }
+
+    // the host uses a piece of furniture at one of its hang points
+    public static void HomeInteraction(int furnitureIndex, int interactionIndex, long roleId)
+    {
+        UEGSC2SHomeInteraction cmd = new UEGSC2SHomeInteraction();
+        cmd.furniture_index = furnitureIndex;
+        cmd.interaction_index = interactionIndex;
+        cmd.roleId = roleId;
         Send(cmd);
     }
 
