@@ -475,4 +475,52 @@ public class SocialTests : IDisposable
         Reply(bought);
         Assert.Equal(new long[] { 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
     }
+
+    static PlatformMemberInfo Matched(long id, string name)
+    {
+        PlatformMemberInfo m = new PlatformMemberInfo();
+        m.roleid = id;
+        m.name = new Octets(name);
+        m.accountid = new Octets();
+        return m;
+    }
+
+    [Fact]
+    public void TeamDungeonSignUpMatchedAndAccepted()
+    {
+        UETeamDungeonMan man = UEGlobal.GetTeamDungeonMan();
+        man.DoRegister(1001);
+        PlatformRegister sign = Take<PlatformRegister>();
+        Assert.Equal(1001, sign.tid);
+        Assert.Equal(0L, sign.team_id);
+
+        PlatformRegister_Re signed = new PlatformRegister_Re();
+        signed.roleid = kHostId;
+        signed.tid = 1001;
+        signed.member_list = new RpcDataVector<PlatformMemberInfo>();
+        Reply(signed);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, man.GetRegisterState(1001));
+
+        // the main screen's match button shows the sign-ups waiting
+        UIManager.Instance.GetDialog<DlgMain>().TeamMatchBtn.SimulateClick();
+        Assert.Single(UIManager.Instance.GetDialog<DlgTeamWaiting>().GetRegisters());
+
+        PlatformTeamInvite matched = new PlatformTeamInvite();
+        matched.roleid = kHostId;
+        matched.tid = 1001;
+        matched.wait_team_id = 55;
+        matched.timeout = 30;
+        matched.member_list = new RpcDataVector<PlatformMemberInfo>();
+        matched.member_list.Add(Matched(kHostId, "Host"));
+        matched.member_list.Add(Matched(9001, "Other"));
+        Reply(matched);
+        DlgTeamMatch match = UIManager.Instance.GetDialog<DlgTeamMatch>();
+        Assert.True(match.IsShow());
+        Assert.True(match._agreeBtn.IsShow());
+
+        match._agreeBtn.SimulateClick();
+        PlatformTeamInvite_Re answer = Take<PlatformTeamInvite_Re>();
+        Assert.Equal(0, answer.retcode);
+        Assert.Equal(55L, answer.wait_team_id);
+    }
 }
