@@ -13,8 +13,12 @@ public class DlgChatInput : DlgChild
 
     public DlgButton RedPacketBtn;
 
+    /// <summary>
+    /// Forced stop of a voice recording (leaving the chat, a call coming in ...): the voice
+    /// service stops with no callback, so the clip is discarded rather than sent.
+    /// </summary>
     public void StopRecording()
     {
-        throw new NotImplementedException();
+        YunvaMan._instance.StopAudioRecord(null);
     }
 }

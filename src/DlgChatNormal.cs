@@ -3,17 +3,97 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgChatNormal: the members the code calls on it.
+/// The private talk with one role (a friend or a temporary friend): its name, the lines of the
+/// conversation, and the input (DlgChatInput's text) that sends to them.
 /// </summary>
 public class DlgChatNormal : DlgPanel
 {
-    public void Init(UEFriendMan.ROLE_BASE roleBase)
+    public UILabel _nameLabel;
+    public DlgScrollView _msgList;
+    public UIInput _input;
+    public DlgButton _sendBtn;
+
+    private long mPlayerID;
+    private List<ChatMsg> mMsgs = new List<ChatMsg>();
+
+    public long PlayerID
     {
-        throw new NotImplementedException();
+        get { return mPlayerID; }
     }
 
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_sendBtn != null)
+        {
+            _sendBtn.SetOnClickCallback(OnSendClick);
+        }
+    }
+
+    public override void OnClose()
+    {
+        base.OnClose();
+        if (UEGlobal.GetChatMan() != null)
+        {
+            UEGlobal.GetChatMan().CloseFriendChat();
+        }
+    }
+
+    public void Init(UEFriendMan.ROLE_BASE roleBase)
+    {
+        if (roleBase == null)
+        {
+            return;
+        }
+        if (_nameLabel != null)
+        {
+            _nameLabel.text = roleBase.GetName();
+        }
+        SelectPlayer(roleBase.id);
+    }
+
+    /// <summary>The talk with that role becomes the open one and its lines show.</summary>
     public void SelectPlayer(long playerID)
     {
-        throw new NotImplementedException();
+        mPlayerID = playerID;
+        UEChatMan chatMan = UEGlobal.GetChatMan();
+        mMsgs = new List<ChatMsg>();
+        if (chatMan != null && playerID > 0)
+        {
+            chatMan.RebuildFriendChatContent(playerID);
+            mMsgs.AddRange(chatMan.GetFriendMsgs(playerID));
+        }
+        if (_msgList != null)
+        {
+            _msgList.Init(mMsgs.Count, OnCreateMsgCell, null);
+            _msgList.UpdateView();
+        }
+    }
+
+    private void OnCreateMsgCell(DlgGridCell cell, int index)
+    {
+        if (index < 0 || index >= mMsgs.Count)
+        {
+            return;
+        }
+        UILabel label = UEMonoTools.GetComponentInChildren<UILabel>(cell.gameObject, true, true);
+        if (label != null)
+        {
+            label.text = mMsgs[index].playerName + ":" + UEChatMan.ChangeMsgToText(mMsgs[index].msg);
+        }
+    }
+
+    private void OnSendClick()
+    {
+        UEChatMan chatMan = UEGlobal.GetChatMan();
+        if (chatMan == null || _input == null || string.IsNullOrEmpty(_input.value) || mPlayerID <= 0)
+        {
+            return;
+        }
+        if (chatMan.SendPrivateMsg(_input.value, mPlayerID))
+        {
+            _input.value = string.Empty;
+            SelectPlayer(mPlayerID);
+        }
     }
 }

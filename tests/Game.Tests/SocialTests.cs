@@ -523,4 +523,45 @@ public class SocialTests : IDisposable
         Assert.Equal(0, answer.retcode);
         Assert.Equal(55L, answer.wait_team_id);
     }
+
+    [Fact]
+    public void LeagueJoinedFromTheListAndABadNameIsNotCreated()
+    {
+        UIManager.Instance.GetDialog<DlgMain>()._openMainButtons.SimulateClick();
+        UIManager.Instance.GetDialog<DlgMainMenu>().ButtonLeague.SimulateClick();
+        DlgLeagueJoinOrCreate choose = UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>();
+        choose._joinBtn.SimulateClick();
+        Assert.Equal(0u, Take<GetLeagueBasicInfoList>().page_num);
+
+        // no league on the server: told so, nothing listed
+        GetLeagueBasicInfoList_Re none = new GetLeagueBasicInfoList_Re();
+        none.leagues = new RpcDataVector<LeagueBasicInfo>();
+        Assert.Equal(UEGlobal.GetString("LEAGUE_NONE"), Notice(() => Reply(none)));
+
+        GetLeagueBasicInfoList_Re page = new GetLeagueBasicInfoList_Re();
+        page.roleid = kHostId;
+        page.page_total = 1;
+        page.leagues = new RpcDataVector<LeagueBasicInfo>();
+        LeagueBasicInfo guild = new LeagueBasicInfo();
+        guild.league_id = 6;
+        guild.name = new Octets("Guild");
+        guild.member_count = 3;
+        page.leagues.Add(guild);
+        Reply(page);
+        DlgLeagueJoin join = UIManager.Instance.GetDialog<DlgLeagueJoin>();
+        Assert.True(join.IsShow());
+        Assert.Single(join.GetLeagues());
+        join.Apply(0);
+        Assert.Equal(6L, Take<ApplyJoinLeague>().league_id);
+
+        // a league name with a bad word is refused before anything goes out
+        UEGlobal.GetGame().LstBadNames.Add("boss");
+        DlgLeagueCreate create = UIManager.Instance.OpenDialog<DlgLeagueCreate>(false);
+        create._nameInput.value = "thebossclub";
+        Assert.Equal(UEGlobal.GetString("INVALID_NAME"), Notice(() => create._createBtn.SimulateClick()));
+        Assert.True(NothingSent<CreateLeague>());
+        create._nameInput.value = "Heroes";
+        create._createBtn.SimulateClick();
+        Assert.Equal("Heroes", UEDataUtil.UnmarshalString(Take<CreateLeague>().league_name));
+    }
 }
