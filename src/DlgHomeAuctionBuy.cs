@@ -3,17 +3,49 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgHomeAuctionBuy: the members the code calls on it.
+/// Buying a house at the home auction: the house (its config) in its world and the price the
+/// host pays (the base price of a free house, 110% of the bid on one in auction).
 /// </summary>
 public class DlgHomeAuctionBuy : DlgPanel
 {
+    public UILabel _houseLabel;
+    public UILabel _priceLabel;
+
+    private HOME_CONFIG mHomeConfig;
+    private int mWorldId;
+    private int mPrice;
+
+    public HOME_CONFIG HomeConfig
+    {
+        get { return mHomeConfig; }
+    }
+
+    public int WorldId
+    {
+        get { return mWorldId; }
+    }
+
+    public int Price
+    {
+        get { return mPrice; }
+    }
+
     public void SetInfo(HOME_CONFIG homeconfig, object world_id)
     {
-        throw new NotImplementedException();
+        mHomeConfig = homeconfig;
+        mWorldId = world_id is int ? (int)world_id : 0;
+        if (_houseLabel != null && homeconfig != null)
+        {
+            _houseLabel.text = UEGlobal.GetDataMan().GetTextByID((uint)homeconfig.house_id_name) + " " + mWorldId;
+        }
     }
 
     public void SetPrice(int auction_base_price)
     {
-        throw new NotImplementedException();
+        mPrice = auction_base_price;
+        if (_priceLabel != null)
+        {
+            _priceLabel.text = auction_base_price.ToString();
+        }
     }
 }

@@ -3,22 +3,60 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgHomeAuctionFilterBuy: the members the code calls on it.
+/// The host's side of the home auction: the house the host holds (or bids for) and the houses of
+/// the world with their state and owner, as the homeland manager holds them.
 /// </summary>
 public class DlgHomeAuctionFilterBuy : DlgPanel
 {
-    public void SetHomeAllHouseData(UEGSS2CHomeGetAllHouseInfoRe cmd)
+    public UILabel _hostHouseLabel;
+    public DlgScrollView _houseList;
+
+    private List<UEGSS2CSyncHouseInfo.house_info> mHouses = new List<UEGSS2CSyncHouseInfo.house_info>();
+
+    public override void OnShow()
     {
-        throw new NotImplementedException();
+        base.OnShow();
+        ReFresh();
+        // the host's house and decoration plans (UEGSS2CHomeInvertoryQueryRe answers)
+        UEC2SCmd.HomeInventoryQuery();
     }
 
-    public void ReFresh()
+    public void SetHomeAllHouseData(UEGSS2CHomeGetAllHouseInfoRe cmd)
     {
-        throw new NotImplementedException();
+        ReFresh();
     }
 
     public void SetHomeAllHouseData(UEGSS2CHomeInvertoryQueryRe cmd)
     {
-        throw new NotImplementedException();
+        ReFresh();
+    }
+
+    public void ReFresh()
+    {
+        UEHomeLandMan man = UEGlobal.GetHomelandMan();
+        mHouses = man != null ? new List<UEGSS2CSyncHouseInfo.house_info>(man.houseInfoList) : new List<UEGSS2CSyncHouseInfo.house_info>();
+        if (_hostHouseLabel != null)
+        {
+            UEHomeLandMan.HostHouseInfo host = man != null ? (man.GetHostHomeInfo() ?? man.GetOnBidHouseInfo()) : null;
+            _hostHouseLabel.text = host != null ? host.world_id + "-" + host.house_id : string.Empty;
+        }
+        if (_houseList != null)
+        {
+            _houseList.Init(mHouses.Count, OnCreateHouseCell, null);
+            _houseList.UpdateView();
+        }
+    }
+
+    private void OnCreateHouseCell(DlgGridCell cell, int index)
+    {
+        if (index < 0 || index >= mHouses.Count || mHouses[index] == null)
+        {
+            return;
+        }
+        UILabel label = UEMonoTools.GetComponentInChildren<UILabel>(cell.gameObject, true, true);
+        if (label != null)
+        {
+            label.text = (mHouses[index].owner_name ?? string.Empty) + " " + mHouses[index].statu;
+        }
     }
 }
