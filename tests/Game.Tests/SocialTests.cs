@@ -475,4 +475,93 @@ public class SocialTests : IDisposable
         Reply(bought);
         Assert.Equal(new long[] { 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
     }
+
+    static PlatformMemberInfo Matched(long id, string name)
+    {
+        PlatformMemberInfo m = new PlatformMemberInfo();
+        m.roleid = id;
+        m.name = new Octets(name);
+        m.accountid = new Octets();
+        return m;
+    }
+
+    [Fact]
+    public void TeamDungeonSignUpMatchedAndAccepted()
+    {
+        UETeamDungeonMan man = UEGlobal.GetTeamDungeonMan();
+        man.DoRegister(1001);
+        PlatformRegister sign = Take<PlatformRegister>();
+        Assert.Equal(1001, sign.tid);
+        Assert.Equal(0L, sign.team_id);
+
+        PlatformRegister_Re signed = new PlatformRegister_Re();
+        signed.roleid = kHostId;
+        signed.tid = 1001;
+        signed.member_list = new RpcDataVector<PlatformMemberInfo>();
+        Reply(signed);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, man.GetRegisterState(1001));
+
+        // the main screen's match button shows the sign-ups waiting
+        UIManager.Instance.GetDialog<DlgMain>().TeamMatchBtn.SimulateClick();
+        Assert.Single(UIManager.Instance.GetDialog<DlgTeamWaiting>().GetRegisters());
+
+        PlatformTeamInvite matched = new PlatformTeamInvite();
+        matched.roleid = kHostId;
+        matched.tid = 1001;
+        matched.wait_team_id = 55;
+        matched.timeout = 30;
+        matched.member_list = new RpcDataVector<PlatformMemberInfo>();
+        matched.member_list.Add(Matched(kHostId, "Host"));
+        matched.member_list.Add(Matched(9001, "Other"));
+        Reply(matched);
+        DlgTeamMatch match = UIManager.Instance.GetDialog<DlgTeamMatch>();
+        Assert.True(match.IsShow());
+        Assert.True(match._agreeBtn.IsShow());
+
+        match._agreeBtn.SimulateClick();
+        PlatformTeamInvite_Re answer = Take<PlatformTeamInvite_Re>();
+        Assert.Equal(0, answer.retcode);
+        Assert.Equal(55L, answer.wait_team_id);
+    }
+
+    [Fact]
+    public void LeagueJoinedFromTheListAndABadNameIsNotCreated()
+    {
+        UIManager.Instance.GetDialog<DlgMain>()._openMainButtons.SimulateClick();
+        UIManager.Instance.GetDialog<DlgMainMenu>().ButtonLeague.SimulateClick();
+        DlgLeagueJoinOrCreate choose = UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>();
+        choose._joinBtn.SimulateClick();
+        Assert.Equal(0u, Take<GetLeagueBasicInfoList>().page_num);
+
+        // no league on the server: told so, nothing listed
+        GetLeagueBasicInfoList_Re none = new GetLeagueBasicInfoList_Re();
+        none.leagues = new RpcDataVector<LeagueBasicInfo>();
+        Assert.Equal(UEGlobal.GetString("LEAGUE_NONE"), Notice(() => Reply(none)));
+
+        GetLeagueBasicInfoList_Re page = new GetLeagueBasicInfoList_Re();
+        page.roleid = kHostId;
+        page.page_total = 1;
+        page.leagues = new RpcDataVector<LeagueBasicInfo>();
+        LeagueBasicInfo guild = new LeagueBasicInfo();
+        guild.league_id = 6;
+        guild.name = new Octets("Guild");
+        guild.member_count = 3;
+        page.leagues.Add(guild);
+        Reply(page);
+        DlgLeagueJoin join = UIManager.Instance.GetDialog<DlgLeagueJoin>();
+        Assert.True(join.IsShow());
+        Assert.Single(join.GetLeagues());
+        join.Apply(0);
+        Assert.Equal(6L, Take<ApplyJoinLeague>().league_id);
+
+        // a league name with a bad word is refused before anything goes out
+        UEGlobal.GetGame().LstBadNames.Add("boss");
+        DlgLeagueCreate create = UIManager.Instance.OpenDialog<DlgLeagueCreate>(false);
+        create._nameInput.value = "thebossclub";
+        Assert.Equal(UEGlobal.GetString("INVALID_NAME"), Notice(() => create._createBtn.SimulateClick()));
+        Assert.True(NothingSent<CreateLeague>());
+        create._nameInput.value = "Heroes";
+        create._createBtn.SimulateClick();
+        Assert.Equal("Heroes", UEDataUtil.UnmarshalString(Take<CreateLeague>().league_name));
+    }
 }
