@@ -217,6 +217,30 @@ public class ActivityTests : IDisposable
 
         // a host with a house may not bid for another
         Assert.False(home.CanHostBidHouse(false));
+
+        // in the host's own house: its landmark and maids (no furniture placed)
+        long hostId = UEGlobal.GetHostPlayerID();
+        byte[] name = Encoding.Unicode.GetBytes("Hero");
+        ServerCommand(os =>
+        {
+            os.marshal((ushort)299); os.marshal(501); os.marshal(77); os.marshal(hostId);
+            os.marshal(name.Length); foreach (byte b in name) os.marshal(b);
+            os.marshal(0); os.marshal(0);
+            os.marshal(1); os.marshal(2); os.marshal(9001);
+            os.marshal(2); os.marshal(9001);
+        });
+        Assert.Equal("Hero", home.CurrentHouseOwnerName);
+        Assert.True(home.IsHostHaveLandMark());
+        Assert.Equal(2, UEGlobal.GetHomeMaidMan().ActiveMaidIndex);
+
+        // the board: visitors' messages and the gift bags waiting for the host
+        DlgHomeBoard visitBoard = UIManager.Instance.OpenDialog<DlgHomeBoard>(false);
+        HomeGetVisitorMessage_Re visitors = new HomeGetVisitorMessage_Re();
+        visitors.message_vector.Add(new GNET.Rpcdata.VisitorMessage { msg = Octets.wrap("hi", "UNICODE") });
+        visitors.low = 2;
+        ServerProtocol(visitors);
+        Assert.Equal("hi", visitBoard.LastMessageLabel.text);
+        Assert.True(home.IsHostHaveGift());
     }
 
     // The shipped Assets with UI data rows added (tab-separated, id first), for a job whose
@@ -329,6 +353,16 @@ public class ActivityTests : IDisposable
         // engaged already: a proposal is refused before anything is sent
         Assert.False(marry.CanEngaged(777, false));
         Assert.True(marry.CanDoMarryOp(false));
+
+        // the spouse asks to open the wedding: the host agrees, answering the server's request
+        Rpc ask = (Rpc)Protocol.Create(884);
+        ask.xid &= 0x7fffffffu;
+        ServerProtocol(ask);
+        DlgMarriageOpenReady ready = UIManager.Instance.GetDialog<DlgMarriageOpenReady>();
+        Assert.True(ready.AnswerNode.activeSelf);
+        ready.AgreeBtn.SimulateClick();
+        Assert.True(Sent("protocol 884"), Log());
+        Assert.False(Shown<DlgMarriageOpenReady>());
     }
 
     [Fact]
