@@ -68,6 +68,32 @@ public static class UEC2SCmd
         UEGSC2STaskNotify((byte)notifyType, taskId);
     }
 
+    // The apocalypse maze (UEHostApocalypseMaze): floor, move, event choice, tickets, wipe-out.
+    public static void ApocalypseMazeChooseLayer(int layer)
+    {
+        Send(new UEGSC2SApocalypseChooseLayer { layer = layer });
+    }
+
+    public static void ApocalypseMazeMovePosition(int gridIndex)
+    {
+        Send(new UEGSC2SApocalypseMovePosition { grid_index = gridIndex });
+    }
+
+    public static void ApocalypseMazeSpecialBarrierChoose(int gridIndex, int chooseIndex)
+    {
+        Send(new UEGSC2SApocalypseSpecialBarrierChoose { grid_index = gridIndex, choose_index = chooseIndex });
+    }
+
+    public static void ApocalypseMazeBuyTicket()
+    {
+        Send(new UEGSC2SApocalypseBuyTicket());
+    }
+
+    public static void ApocalypseMazeWipeOut()
+    {
+        Send(new UEGSC2SApocalypseWipeOut());
+    }
+
     // One piece of furniture: index, direction, cell, state and template id.
     public static void PutFurniture(int index, int dir, int cellX, int cellZ, bool statu, int tid)
     {
@@ -361,6 +387,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void CmdMountEquip(int mountId, int slot, short packIndex)
+    {
+        UEGSC2SMountEquip cmd = new UEGSC2SMountEquip();
+        cmd.mount_id = mountId;
+        cmd.slot = slot;
+        cmd.pack_index = packIndex;
+        Send(cmd);
+    }
+
     public static void CmdMountRide(int type, int mountId)
     {
         UEGSC2SMountRide cmd = new UEGSC2SMountRide();
@@ -498,6 +533,31 @@ public static class UEC2SCmd
     {
         UEGSC2SSortInventory cmd = new UEGSC2SSortInventory();
         cmd.where = (int)pack;
+        Send(cmd);
+    }
+
+    // a gem of the bag into a hole of a worn piece (DlgGemInlay)
+    public static void GemInlay(int equipIndex, int gemIndex, int slot)
+    {
+        UEGSC2SGemInlay cmd = new UEGSC2SGemInlay();
+        cmd.index = equipIndex;
+        cmd.gem_index = gemIndex;
+        cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // the skin page's unlock and wear buttons (DlgSkin)
+    public static void UnlockSkin(uint skinId)
+    {
+        UEGSC2SPlayerUnlockSkin cmd = new UEGSC2SPlayerUnlockSkin();
+        cmd.skin_id = skinId;
+        Send(cmd);
+    }
+
+    public static void SwitchSkin(uint skinId)
+    {
+        UEGSC2SPlayerSwitchSkin cmd = new UEGSC2SPlayerSwitchSkin();
+        cmd.skin_id = skinId;
         Send(cmd);
     }
 

@@ -223,7 +223,7 @@ public class GsCmdTests : IDisposable
     }
 
     [Fact]
-    public void VipInfoIsKeptAndTheVipTabFollowsTheServerSwitch()
+    public void VipInfoShowsOnTheVipPageOnceTheServerSwitchesItOn()
     {
         EnterWorld();
         Assert.Equal(0, Feed(new UEGSS2CVIPInfo { viplevel = 3, cash_add = 100, vip_gift_received = 1 }.Marshal()));
@@ -237,6 +237,13 @@ public class GsCmdTests : IDisposable
         SwitchOn(UEFunctionSwtich.FUNC_TYPE.FUNC_OPEN_VIP);
         hub = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>();
         Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.VIP).IsShow());
+
+        // its VIP page: a VIP (level above 0) sees the progress page, not the no-VIP one
+        hub.ClickTab(DlgChargeMain.ChargeTab.VIP);
+        DlgChargeVIP vip = UEGlobal.GetUIMan().GetDialog<DlgChargeVIP>();
+        Assert.True(vip.IsShow());
+        Assert.True(vip.RootObj.activeSelf);
+        Assert.False(vip.RootObj0.activeSelf);
     }
 
     [Fact]
@@ -337,5 +344,76 @@ public class GsCmdTests : IDisposable
         Assert.False(UEDebugCmd.Get().Execute("nosuch 1"));
         Assert.False(UEDebugCmd.Get().Execute("gm x"));
         Assert.Equal(0, mServer.Available);
+    }
+
+    [Fact]
+    public void RankingsOpenAndAPageListsTheServersReply()
+    {
+        EnterWorld();
+        Link();
+        SwitchOn(UEFunctionSwtich.FUNC_TYPE.FUNC_GRAB_RANKLIST);
+        // the main menu's rankings button opens the window on its lists
+        UEGlobal.GetUIMan().OpenDialog<DlgRanksMain>(false);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgRanksList>().IsShow());
+
+        // the fight-point entry's page, opened as DlgRanksMainCell opens it, asks for its first page
+        DlgRankPlayerFightPoint page = UEGlobal.GetUIMan().OpenDialog<DlgRankPlayerFightPoint>(false);
+        page.Init((int)PLAYER_RANK_TYPE.RANK_PLAYER);
+        int type;
+        OctetsStream body = SentFrame(out type);
+        Assert.Equal(GetIntimeTop.PROTOCOL_TYPE, type);
+        GetIntimeTop req = new GetIntimeTop();
+        req.unmarshal(body);
+        Assert.Equal((int)PLAYER_RANK_TYPE.RANK_PLAYER, req.tid);
+        Assert.Equal(0, req.pageid);
+
+        // the reply lists three players, the host fifth
+        GetIntimeTop_Re re = new GetIntimeTop_Re();
+        re.tid = (int)RANK_LIST_ID.RANKLIST_PLAYERFIGHTPOINTTOP;
+        re.maxsize = 3;
+        re.selfrank = 5;
+        for (int i = 0; i < 3; i++) re.items.Add(new GNET.Rpcdata.TopItem { id = i + 1, name = new Octets("P" + i), value = 100 - i });
+        Assert.Equal(0, Reply(re));
+        Assert.Equal("5", page._hostRank.text);
+        Assert.Equal(3, page._scrollView.GetCellCount());
+    }
+
+    [Fact]
+    public void ChargeIsAnsweredNotPaidByTheBilling()
+    {
+        EnterWorld();
+        List<string> log = new List<string>();
+        Application.LogCallback keep = (text, trace, type) => log.Add(text);
+        string account = Environment.GetEnvironmentVariable("SDK_ACCOUNT");
+        bool noSdk = UEPlatform.Platform.ForceNoSDK;
+        Application.logMessageReceived += keep;
+        try
+        {
+            // the platform SDK set up and signed in, as the login screen does with the channel SDK
+            Environment.SetEnvironmentVariable("SDK_ACCOUNT", "buyer");
+            UEPlatform.Platform.ForceNoSDK = false;
+            SDKMan sdk = SDKMan.GetInstance();
+            sdk.InitSDK();
+            Frames(3);
+            sdk.Login();
+            Frames(3);
+
+            // a shop item bought as UEGlobal.BuyItem buys it: the billing answers not paid
+            UEHostTreasure treasure = UEGlobal.GetHostTreasure();
+            long cash = treasure.Cash;
+            sdk.Purchase(UEGlobal.GetHostPlayerID().ToString(), "1", "item.60", "60", "60 diamonds", "0.99", "60", "CASH", "1", cash.ToString());
+            Frames(3);
+            Assert.Contains(log, l => l.StartsWith("PayFailCallBack----not paid"));
+            Assert.DoesNotContain(log, l => l.StartsWith("PaySuccessCallBack"));
+            Assert.Equal(cash, treasure.Cash);
+        }
+        finally
+        {
+            Application.logMessageReceived -= keep;
+            // signed out again
+            SDKMan.GetInstance().Reset();
+            Environment.SetEnvironmentVariable("SDK_ACCOUNT", account);
+            UEPlatform.Platform.ForceNoSDK = noSdk;
+        }
     }
 }

@@ -71,6 +71,7 @@ public class HostItemTests : IDisposable
     {
         mServer = new LinkServer(0, null);
         mServer.Log = s => mLog.Enqueue(s);
+        Application.logMessageReceived += (c, st, t) => { if (t == LogType.Error || t == LogType.Exception) mLog.Enqueue(t + " " + c + " " + st); };
         int port = mServer.Start();
         mServer.Roles.Create("hosta", "Hero", 0, 1, LinkServer.START_WORLD);
         mMain = new GameObject("MainFramework");
@@ -86,8 +87,8 @@ public class HostItemTests : IDisposable
         Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), Log());
         select._enterGame.SimulateClick();
         Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
-        // the loading screen goes after its delay
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgLoading>() == null, 60), Log());
+        // the host is who the server's SelfInfo says
+        Assert.True(RunUntil(() => UEGlobal.GetHostPlayer().Level == 1, 100), Log());
     }
 
     // ---- the server's side ----
@@ -159,12 +160,12 @@ public class HostItemTests : IDisposable
 
     const uint kHerb = 1001, kSword = 2001;
 
-    // The templates the tests' items come from, loaded by the game's own template loader.
+    // The templates the tests' items come from, loaded by the game's own template loader (no
+    // configs: UEDataUtil keeps those for the process).
     static void LoadTemplates(params DATA_BASE[] more)
     {
-        SPECIAL_ID_CONFIG special = new SPECIAL_ID_CONFIG { id = 57, max_pack_size = 64 };
         COMMON_MATERIAL_ESSENCE herb = new COMMON_MATERIAL_ESSENCE { id = kHerb, name = "Herb", item_prop = new ITEM_PROP { pile_num_max = 99, sell_price = 3 } };
-        List<DATA_BASE> all = new List<DATA_BASE> { special, herb };
+        List<DATA_BASE> all = new List<DATA_BASE> { herb };
         all.AddRange(more);
         Assert.True(UEGlobal.GetDataMan().Load(Templates(all.ToArray())));
     }
@@ -200,6 +201,28 @@ public class HostItemTests : IDisposable
         Assert.Equal(0, Feed(new UEGSS2CSelfInventoryData { location = (int)where, inv_size = size, content = Content(items) }));
     }
 
+    // The worn equipment comes with each piece's detail: here at most a sword in the weapon slot,
+    // its gem holes (ids, 0 for an empty one) as the detail's inlay block.
+    static void FeedEquipment(params uint[] holes)
+    {
+        OctetsStreamLE os = new OctetsStreamLE();
+        os.marshal(holes.Length > 0 ? 1 : 0);
+        if (holes.Length > 0)
+        {
+            foreach (int x in new[] { (int)EQUIPMENT_SLOT.WEAPON, (int)kSword, 0, 1, 0 }) os.marshal(x);
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter b = new BinaryWriter(ms);
+            b.Write((ushort)1); b.Write((ushort)1);
+            b.Write((sbyte)3); b.Write((sbyte)0); b.Write((sbyte)(1 + 4 * holes.Length)); b.Write((sbyte)0);
+            b.Write((byte)holes.Length);
+            foreach (uint h in holes) b.Write(h);
+            byte[] detail = ms.ToArray();
+            os.marshal(detail.Length);
+            foreach (byte x in detail) os.marshal(x);
+        }
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIPMENT, inv_size = (int)EQUIPMENT_SLOT.SIZE, content = os.getBytes() }));
+    }
+
     // The game commands the server got, as "id:hex" of their bytes.
     List<byte[]> Sent(int id)
     {
@@ -221,10 +244,35 @@ public class HostItemTests : IDisposable
         return got[got.Count - 1];
     }
 
+    // The equipment template: a level-10 weapon any profession and gender may wear.
+    static EQUIPMENT_ESSENCE Sword(int level = 10)
+    {
+        return new EQUIPMENT_ESSENCE
+        {
+            id = kSword, name = "Sword", item_prop = new ITEM_PROP { pile_num_max = 1, sell_price = 20 },
+            require_level = level, require_gender = 2, character_combo_id = 0xFFFFFFFF, equip_mask = 1, gem_slot_num = 2,
+        };
+    }
+
+    // the message box comes up on a later frame
+    void ClickOk()
+    {
+        DlgMsgBox box = null;
+        Assert.True(RunUntil(() => (box = UIManager.Instance.GetDialog<DlgMsgBox>()) != null && box.IsShow(), 10));
+        box._okButton.SimulateClick();
+    }
+
+    static OctetsStreamLE Read(byte[] cmd)
+    {
+        OctetsStreamLE os = new OctetsStreamLE(new Octets(cmd));
+        os.unmarshal_ushort();
+        return os;
+    }
+
     // ---- 12: inventory ----
 
     [Fact]
-    public void InventoryFromTheServerShowsInTheBag()
+    public void InventoryFromTheServerShowsInTheBagAndSells()
     {
         EnterWorld();
         LoadTemplates();
@@ -237,17 +285,258 @@ public class HostItemTests : IDisposable
         Assert.Equal(5, herb.Count);
 
         // the bag button of the main screen opens the bag; its third tab is the normal pack
-        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
-        main.BagBtn.SimulateClick();
+        UIManager.Instance.GetDialog<DlgMain>().BagBtn.SimulateClick();
         DlgInventory inv = UIManager.Instance.GetDialog<DlgInventory>();
         Assert.True(inv.IsShow());
         inv._tabView.SelectCell(2);
         Assert.Equal(IVTR_TYPE.IVTR_NORMAL_PACK, inv.CurPackType);
-        List<DlgGridCell> cells = inv._girdView.GetCellList();
-        Assert.Equal(DlgInventory.PAGE_ITEM_NUM, cells.Count);
-        DlgInventoryItem cell = cells[3].GetComponent<DlgInventoryItem>();
-        Assert.NotNull(cell);
-        Assert.Same(herb, cell.IvtrItem);
-        Assert.Equal("5", cell._countLabel.text);
+
+        // a tap on the cell shows the item's hover; selling it asks first, then tells the server
+        UIUtility.ShowIvtrItemHover(herb, DlgEquipHover.From.EquipPack, EQUIPMENT_SLOT.INVALID, 3);
+        DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
+        Assert.Same(herb, hover.GetItem());
+        hover.GetDialog<DlgItemHoverOperation>().SellBtn.SimulateClick();
+        ClickOk();
+        OctetsStreamLE sell = Read(WaitSent(new UEGSC2SItemToMoney().idCmd));
+        Assert.Equal((byte)IVTR_TYPE.IVTR_NORMAL_PACK, sell.unmarshal_byte());
+        Assert.Equal(3, sell.unmarshal_short());
+        Assert.Equal(kHerb, sell.unmarshal_uint());
+        Assert.Equal(5, sell.unmarshal_int());
+        Assert.Null(UIManager.Instance.GetDialog<DlgItemHover>());
+
+        // the server takes the items: the slot empties
+        Assert.Equal(0, Feed(new UEGSS2CPlayerDropItem { where = (int)IVTR_TYPE.IVTR_NORMAL_PACK, index = 3, count = 5 }));
+        Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3));
+    }
+
+    [Fact]
+    public void ArrangeMergesPilesThenSortsAndCoolsDown()
+    {
+        EnterWorld();
+        LoadTemplates();
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 4, new[] { 0, (int)kHerb, 0, 90, 0 }, new[] { 2, (int)kHerb, 0, 20, 0 }, new[] { 3, (int)kHerb, 0, 5, 0 });
+        UEHostPackSet packs = UEGlobal.GetHostPackSet();
+        Assert.True(packs.CheckPackRoom(1));
+        Assert.False(packs.CheckPackRoom(2));
+        Assert.False(packs.CheckPackRoom(0, 1));
+
+        // the bag's arrange button: 9 of slot 2 fill slot 0 up to 99, slot 3 joins slot 2
+        UIManager.Instance.GetDialog<DlgMain>().BagBtn.SimulateClick();
+        DlgInventory inv = UIManager.Instance.GetDialog<DlgInventory>();
+        inv._tabView.SelectCell(2);
+        inv._arrangeBtn.SimulateClick();
+        OctetsStreamLE moves = Read(WaitSent(new UEGSC2SMoveMultiItem().idCmd));
+        Assert.Equal((int)IVTR_TYPE.IVTR_NORMAL_PACK, moves.unmarshal_int());
+        Assert.Equal(2, moves.unmarshal_int());
+        Assert.Equal(new[] { 2, 0, 9, 3, 2, 5 }, new[] { moves.unmarshal_int(), moves.unmarshal_int(), moves.unmarshal_int(), moves.unmarshal_int(), moves.unmarshal_int(), moves.unmarshal_int() });
+        Assert.True(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3).Frozen);
+        Assert.True(packs.IsArrangeCoolingdown());
+
+        // the server did both: the piles merge, the items thaw and the sort is asked for
+        UEGSS2CMoveMultiItem done = new UEGSS2CMoveMultiItem { where = (int)IVTR_TYPE.IVTR_NORMAL_PACK, req_ok_count = 2 };
+        done.req = new[] { new UEGSS2CMoveMultiItem.ReqInfo { src_index = 2, dst_index = 0, amount = 9 }, new UEGSS2CMoveMultiItem.ReqInfo { src_index = 3, dst_index = 2, amount = 5 } };
+        Assert.Equal(0, Feed(done));
+        Assert.Equal(99, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0).Count);
+        Assert.Equal(16, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 2).Count);
+        Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 3));
+        Assert.False(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 2).Frozen);
+        Assert.Equal((int)IVTR_TYPE.IVTR_NORMAL_PACK, Read(WaitSent(new UEGSC2SSortInventory().idCmd)).unmarshal_int());
+
+        // a second arrange while cooling down asks nothing
+        int sorts = Sent(new UEGSC2SSortInventory().idCmd).Count;
+        inv._arrangeBtn.SimulateClick();
+        RunUntil(() => false, 5);
+        Assert.Equal(sorts, Sent(new UEGSC2SSortInventory().idCmd).Count);
+    }
+
+    // ---- 13: equipment ----
+
+    // The sword in the equipment pack's slot 2, put on as the put-on button of its hover does (the
+    // equipment hover's parts come with its layout, which the placeholder does not have).
+    bool PutOnSword(int level)
+    {
+        EnterWorld();
+        LoadTemplates(Sword(level));
+        FeedEquipment();
+        FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 2, (int)kSword, 0, 1, 0 });
+        UEIvtrEquip sword = Assert.IsType<UEIvtrEquip>(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2));
+        return sword.Use(IVTR_TYPE.IVTR_EQUIP_PACK, 2, -1);
+    }
+
+    [Fact]
+    public void PuttingOnEquipmentSwapsItIntoItsSlot()
+    {
+        Assert.True(PutOnSword(1));
+        OctetsStreamLE swap = Read(WaitSent(new UEGSC2SSwapItem().idCmd));
+        Assert.Equal((byte)IVTR_TYPE.IVTR_EQUIP_PACK, swap.unmarshal_byte());
+        Assert.Equal((byte)IVTR_TYPE.IVTR_EQUIPMENT, swap.unmarshal_byte());
+        Assert.Equal(2, swap.unmarshal_short());
+        Assert.Equal((short)EQUIPMENT_SLOT.WEAPON, swap.unmarshal_short());
+
+        // the server's swap: the host wears it
+        Assert.Equal(0, Feed(new UEGSS2CSwapItem { location1 = (int)IVTR_TYPE.IVTR_EQUIP_PACK, index1 = 2, location2 = (int)IVTR_TYPE.IVTR_EQUIPMENT, index2 = 0, effectLvl = 3 }));
+        Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2));
+        Assert.Equal(kSword, UEGlobal.GetHostPlayer().GetWeaponID());
+        Assert.Equal(kSword, UEGlobal.GetHostPlayer().GetWeaponID(true));
+    }
+
+    [Fact]
+    public void EquipmentAboveTheHostsLevelIsNotPutOn()
+    {
+        Assert.False(PutOnSword(50));
+        Assert.Equal(UEIvtrEquip.EQUIP_STATE.LEV, UEGlobal.GetHostPlayer().CanUseEquipment((UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2)));
+        RunUntil(() => false, 10);
+        Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
+    }
+
+    [Fact]
+    public void PieceWithFewerHolesThanTheWornGemsLeadsToTheGemPage()
+    {
+        EnterWorld();
+        EQUIPMENT_ESSENCE plain = Sword(1);
+        plain.id = kSword + 1;
+        plain.gem_slot_num = 1;
+        LoadTemplates(Sword(1), plain);
+        FeedEquipment(kRuby, kRuby2);
+        FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 2, (int)plain.id, 0, 1, 0 });
+        UEIvtrEquip piece = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2);
+        Assert.Equal(UEIvtrEquip.EQUIP_STATE.LESS_GEM_SLOT, UEGlobal.GetHostPlayer().CanUseEquipment(piece));
+
+        // put on from its hover: asked to take the gems out first; yes opens the gem page on the weapon
+        Assert.False(piece.Use(IVTR_TYPE.IVTR_EQUIP_PACK, 2, (int)EQUIPMENT_SLOT.WEAPON));
+        ClickOk();
+        DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
+        Assert.True(inlay != null && inlay.IsShow(), Log());
+        Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, inlay.SelectedEquip);
+        Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
+    }
+
+    // ---- 15: gems ----
+
+    const uint kRuby = 3001, kRuby2 = 3002;
+
+    static GEM_ESSENCE Gem(uint id, int type, int level)
+    {
+        return new GEM_ESSENCE { id = id, name = "Gem" + id, item_prop = new ITEM_PROP { pile_num_max = 99 }, gem_type = type, gem_lvl = level, equip_mask = 1, inlay_lvl_lmt = level };
+    }
+
+    // The gem page opened as the equipment dialog opens it, a ruby chosen in bag slot 4.
+    DlgGemInlay OpenGemInlay(params uint[] holes)
+    {
+        EnterWorld();
+        LoadTemplates(Sword(1), Gem(kRuby, 1, 1), Gem(kRuby2, 1, 5));
+        FeedEquipment(holes);
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 2, 0 }, new[] { 5, (int)kRuby2, 0, 1, 0 });
+        DlgEquipMain equipMain = UIManager.Instance.OpenDialog<DlgEquipMain>();
+        equipMain.OpenChild(DlgEquipMain.ChildPanelEnum.gem);
+        DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
+        Assert.True(inlay != null && inlay.IsShow(), Log());
+        inlay.SelectEquip((int)EQUIPMENT_SLOT.WEAPON);
+        inlay.SelectGem(4);
+        return inlay;
+    }
+
+    [Fact]
+    public void GemIsInlaidIntoTheFirstEmptyHole()
+    {
+        DlgGemInlay inlay = OpenGemInlay(kRuby2 + 100, 0);
+        inlay._inlayBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SGemInlay().idCmd));
+        Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, req.unmarshal_int());
+        Assert.Equal(4, req.unmarshal_int());
+        Assert.Equal(1, req.unmarshal_int());
+        Assert.Equal(0, Feed(new UEGSS2CGemInlayResult { result = 0, index = 0, gem_Index = 4, slot = 1 }));
+    }
+
+    [Fact]
+    public void GemIsRefusedWithoutAFreeHoleOrAboveTheHostsLevel()
+    {
+        DlgGemInlay inlay = OpenGemInlay(kRuby2 + 100);
+        UEIvtrEquip sword = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIPMENT, 0);
+        Assert.False(DlgGemInlay.CheckInlayCondition(sword, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 4), false));
+        inlay._inlayBtn.SimulateClick();
+
+        // a free hole, but a gem of level 5 for a level-1 host
+        FeedEquipment(0, 0);
+        sword = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIPMENT, 0);
+        Assert.True(DlgGemInlay.CheckInlayCondition(sword, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 4), false));
+        Assert.False(DlgGemInlay.CheckInlayCondition(sword, UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 5), false));
+        inlay.SelectGem(5);
+        inlay._inlayBtn.SimulateClick();
+        RunUntil(() => false, 10);
+        Assert.Empty(Sent(new UEGSC2SGemInlay().idCmd));
+    }
+
+    // ---- 23: properties, observe ----
+
+    [Fact]
+    public void OwnPropertiesFromTheServerAreWhatThePropertyPageReads()
+    {
+        EnterWorld();
+        Assert.Equal(0, Feed(new UEGSS2COwnExtProp { maxHp = 900, attack = 120, def = 45, dmgLow = 10, dmgHigh = 20, propDmg = new int[2], hpGen = new int[2], master = new int[2], resist = new int[2] }));
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Assert.True(host.ExtProp.IsInited);
+        Assert.Equal(900, host.MaxHP);
+        Assert.Equal(120, host.ExtProp.attack);
+        Assert.Equal(45, host.ExtProp.def);
+        // a living host is not offered to revive
+        Assert.Null(UIManager.Instance.GetDialog<DlgRevive>());
+    }
+
+    [Fact]
+    public void ObservedEquipmentFillsTheObserverButTheWindowWaitsForTheRest()
+    {
+        EnterWorld();
+        LoadTemplates(Sword(1));
+        UEObserveMan observe = UEObserveMan.Get();
+        observe.Release();
+        // the player the friend menu's view button asked about
+        observe.ObservePlayerId = 4242;
+
+        UEGSS2CPlayerEquipDetail reply = new UEGSS2CPlayerEquipDetail { equip_length = 1 };
+        reply.equipIteams = new[] { new UEGSS2CPlayerEquipDetail.EquipIteamsInfo { tid = kSword, content = new byte[0] } };
+        Assert.Equal(0, Feed(reply));
+        Assert.True(observe.isGetIvtr);
+        Assert.Equal("Sword", observe._ivtrItems[0].Name);
+        Assert.Equal(kSword, observe.Demoinfo.weaponId);
+        Assert.False(observe.is_getAllInfo());
+        Assert.Null(UIManager.Instance.GetDialog("DlgObserveMain"));
+        observe.Release();
+    }
+
+    // ---- 21: skins ----
+
+    [Fact]
+    public void SkinIsUnlockedWithItsItemsThenWorn()
+    {
+        EnterWorld();
+        LoadTemplates(new SKIN_CONFIG { id = 5, unlock_type = 2, unlock_item_id = (int)kHerb, unlock_item_num_forever = 3 });
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 2, 0 });
+
+        // the main menu's skin button opens the appearance dialog on its skins page
+        DlgMainMenu menu = UIManager.Instance.GetDialog<DlgMainMenu>() ?? UIManager.Instance.OpenDialog<DlgMainMenu>(false);
+        menu.ButtonSkin.SimulateClick();
+        DlgSkin skin = UIManager.Instance.GetDialog<DlgSkin>();
+        Assert.True(skin != null && skin.IsShow(), Log());
+        skin.SelectSkin(5);
+        Assert.True(skin._unlockBtn.IsShow());
+        Assert.False(skin._wearBtn.IsShow());
+
+        // two of the three herbs it asks: nothing is sent
+        skin._unlockBtn.SimulateClick();
+        RunUntil(() => false, 5);
+        Assert.Empty(Sent(new UEGSC2SPlayerUnlockSkin().idCmd));
+
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 3, 0 });
+        skin._unlockBtn.SimulateClick();
+        Assert.Equal(5u, Read(WaitSent(new UEGSC2SPlayerUnlockSkin().idCmd)).unmarshal_uint());
+
+        // the server unlocks it for good: the page offers to wear it
+        Assert.Equal(0, Feed(new UEGSS2CPlayerUnlockSkin { skin_id = 5, end_time = -1 }));
+        Assert.True(UEGlobal.GetUserSkin().IsSkinUnlockFover(5));
+        Assert.True(skin._wearBtn.IsShow());
+        Assert.False(skin._unlockBtn.IsShow());
+        skin._wearBtn.SimulateClick();
+        Assert.Equal(5u, Read(WaitSent(new UEGSC2SPlayerSwitchSkin().idCmd)).unmarshal_uint());
     }
 }

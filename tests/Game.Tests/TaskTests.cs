@@ -191,4 +191,246 @@ public class TaskTests : IDisposable
         Assert.False(host.CheckCanReceiveTaskMannually(101));
         Assert.Empty(Sent());
     }
+
+    // ---- dungeons: the apocalypse maze (job 26) ----
+
+    // The template data with one instance config: id, type, then the record as load_data reads it.
+    static void LoadInstance(uint id, UEDungeon.DUNGEON_TYPE type)
+    {
+        MemoryStream body = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(body, Encoding.UTF8, true);
+        b.Write(id); b.Write("maze");
+        b.Write((int)id); b.Write((int)type);
+        for (int i = 0; i < 11; i++) b.Write(0);      // difficulty .. copy_wipeout_id
+        b.Write(0);                                    // open times
+        b.Write(0); b.Write(0); b.Write(0);            // premise item
+        b.Write(0); b.Write(0);                        // premise dungeons, evaluations
+        for (int i = 0; i < 6; i++) b.Write(0);       // first three-star rewards
+        b.Write(0);                                    // reward items
+        b.Flush();
+
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
+        w.Write(1); w.Write(1);
+        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+        w.Write(1);
+        w.Write((int)DATA_TYPE.DT_DYNAMIC_INSTANCE_CONFIG); w.Write(1); w.Write((int)body.Length); w.Write(body.ToArray());
+        ms.Position = 0;
+        Assert.True(UEGlobal.GetDataMan().Load(ms));
+    }
+
+    // Floor 2, the host on grid 12 (the middle of the 5 x 5 board); grid 13 walls off the right.
+    static UEGSS2CApocalypseMazeInfo MazeInfo()
+    {
+        UEGSS2CApocalypseMazeInfo info = new UEGSS2CApocalypseMazeInfo
+        {
+            instance_cur_hp = 800, instance_cur_layer = 2, instance_cur_grid = 12,
+        };
+        for (int i = 0; i < info.buff_data.Length; i++) info.buff_data[i] = new UEGSS2CApocalypseMazeInfo.buff_info();
+        info.buff_data[0] = new UEGSS2CApocalypseMazeInfo.buff_info { buff_id = 71, buff_count = 2 };
+        for (int i = 0; i < info.grid_data.Length; i++)
+        {
+            info.grid_data[i] = new UEGSS2CApocalypseMazeInfo.grid_info { grid_type = (int)UEHostApocalypseMaze.MAP_GRID_TYPE.APOCALYPSE_MAZE_NORMAL_MAP, map_type = 1, instance_id = 3001 };
+        }
+        info.grid_data[12].is_pass = 1;
+        info.grid_data[13].grid_type = (int)UEHostApocalypseMaze.MAP_GRID_TYPE.APOCALYPSE_MAZE_CANNOT_GO;
+        return info;
+    }
+
+    [Fact]
+    public void MazeStateIsShownMovesAreAskedForAndTheFightEndsWithItsResult()
+    {
+        UEHostApocalypseMaze maze = UEGlobal.GetApocalypseMazeMan();
+        Assert.True(maze.IsNeedToSelectLayer());
+
+        // With no floor going on, the board hands over to the floor selection.
+        DlgApocalypseMaze board = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseMaze>(false);
+        Assert.False(board.IsShow());
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgApocalypseFloorSelection>().IsShow());
+
+        // The server's maze state, then back on the board (as after a fight).
+        Assert.Equal(0, Receive(MazeInfo()));
+        Assert.False(maze.IsNeedToSelectLayer());
+        Assert.Equal(2, maze.curFloorInfo.curFloor);
+        Assert.True(maze.IsInPlayerCurrentPosition(12));
+        UEHostApocalypseMaze.MazeBuffInfo buff = Assert.Single(maze.GetHostMazeBuffInfo());
+        Assert.Equal(71, buff.buffId);
+        maze.OnBackToGlobalWorld();
+        EngineLoop.RunFrame(kFrame);
+        board = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMaze>();
+        Assert.True(board.IsShow());
+        Assert.Equal(string.Format(UEGlobal.GetString("APOCAL_PLAYER_LIFE"), 800), board.playerLife_Label.text);
+
+        // Only the free neighbours can be walked to: not the wall, not a far grid.
+        Assert.True(maze.IsPositionCanMove(11));
+        Assert.False(maze.IsPositionCanMove(13));
+        Assert.False(maze.IsPositionCanMove(0));
+        Assert.False(maze.IsPositionCanMove(12));
+        UEHostApocalypseMaze.GridMoveInfo[] moves = maze.GetMoveGridInfos(12);
+        Assert.True(moves[1].isPositionValid);   // left
+        Assert.False(moves[3].isPositionValid);  // right: the wall
+
+        // Stepping onto grid 7 (above) asks the server; a wall asks nothing.
+        maze.EnterGrid(13, false);
+        Assert.Empty(Sent());
+        maze.EnterGrid(7, false);
+        UEGSC2SApocalypseMovePosition move = Assert.IsType<UEGSC2SApocalypseMovePosition>(Assert.Single(Sent()));
+        Assert.Equal(7, move.grid_index);
+
+        // A floor above the next one is locked; floor 1 is asked for.
+        Sent().Clear();
+        maze.SelectMazeLayer(5, false);
+        Assert.Empty(Sent());
+        maze.SelectMazeLayer(1, false);
+        Assert.Equal(1, Assert.IsType<UEGSC2SApocalypseChooseLayer>(Assert.Single(Sent())).layer);
+
+        // Money dropped in the fight, then the fight's grade: the maze result shows the win.
+        Receive(new UEGSS2CApocalypseMazeDrop { drop_id = 0, drop_num = 30 });
+        Assert.Equal(30, maze.GetHostMazeMoney());
+        LoadInstance(3001, UEDungeon.DUNGEON_TYPE.APOCALYPSE_MAZE);
+        Assert.Equal(0, Receive(new UEGSS2CInstanceGrade { inst_id = 3001, grade = 2 }));
+        DlgApocalypseMazeResult result = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMazeResult>();
+        Assert.True(result.IsShow());
+        Assert.True(result.winNode.gameObject.activeSelf);
+        Assert.False(result.loseNode.gameObject.activeSelf);
+    }
+
+    // ---- arena and duel (job 27) ----
+
+    [Fact]
+    public void DuelInviteIsAnsweredAndTheDuelGetsReady()
+    {
+        // The inviter's name is not known yet: nothing is offered until it is.
+        UEGSS2CDuelRecvRequest invite = new UEGSS2CDuelRecvRequest { player_id = 777 };
+        Assert.Equal((int)UEGSCmdHandler.E_HANDLE_RESULT.HANDLE_RETURN, Receive(invite));
+        UEMessageCenterMan center = UEGlobal.GetMessageCenter();
+        Assert.Empty(center.GetMessages());
+
+        // Known (as the brief info brings it): the invite waits in the message center.
+        UEGlobal.GetPlayerInfoCache().CachePlayerName(777, "Rival");
+        Receive(invite);
+        UEMessageCenterMan.Message msg = Assert.Single(center.GetMessages());
+        Assert.Equal("Rival", ((UEMessageCenterMan.InviteInfo)msg.info).Name);
+
+        // Accepting sends the reply; the server then prepares the duel.
+        center.Respond(msg, true);
+        UEGSC2SDuelReply reply = Assert.IsType<UEGSC2SDuelReply>(Assert.Single(Sent()));
+        Assert.Equal(777, reply.who);
+        Assert.True(reply.agree);
+        Receive(new UEGSS2CDuelPrepare { player_id = 777, delay = 5 });
+        UEPlayer.DUEL_INFO duel = UEGlobal.GetHostPlayer().DuelInfo;
+        Assert.Equal(UEPlayer.DUEL_INFO.DUEL_STATE.STATE_PREPARE, duel.DuelState);
+        Assert.Equal(5000, duel.DuelTimeCnt);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgDuelPrepare>().IsShow());
+    }
+
+    static GNET.Rpcdata.PlatformMemberInfo Member(long id, string name)
+    {
+        return new GNET.Rpcdata.PlatformMemberInfo { roleid = id, name = new GNET.Common.Octets(Encoding.Unicode.GetBytes(name)) };
+    }
+
+    [Fact]
+    public void ArenaMatchIsShownWithWhoAccepted()
+    {
+        UEArenaMan arena = UEGlobal.GetArenaMan();
+        long host = UEGlobal.GetHostPlayerID();
+        // Signed up (the platform's reply), then matched with two others.
+        arena.RegisterRe(new GNET.PlatformRegister_Re { tid = UEArenaMan.ARENA3V3_INSTANCEID, pool_id = 1 });
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
+        GNET.PlatformTeamInvite found = new GNET.PlatformTeamInvite { tid = UEArenaMan.ARENA3V3_INSTANCEID, timeout = 20, wait_team_id = 9 };
+        found.member_list.Add(Member(host, "Me"));
+        found.member_list.Add(Member(2, "Ally"));
+        found.member_list.Add(Member(3, "Friend"));
+        arena.MatchOKRe(found);
+        EngineLoop.RunFrame(kFrame);
+        DlgArena3V3Match match = UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>();
+        Assert.True(match.IsShow());
+        Assert.Equal("0/3", match._readyLabel.text);
+
+        // The host and one other accepted, one still waits: the host is ready.
+        GNET.PlatformTeamInviteStatusNotify status = new GNET.PlatformTeamInviteStatusNotify { tid = UEArenaMan.ARENA3V3_INSTANCEID };
+        status.accept_list.Add(Member(host, "Me"));
+        status.accept_list.Add(Member(2, "Ally"));
+        status.wait_list.Add(Member(3, "Friend"));
+        arena.MemberStatusRe(status);
+        Assert.Equal("2/3", match._readyLabel.text);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Ready, arena.GetArenaState());
+
+        // One left the match: the sign-up goes back to waiting and the match closes.
+        status.wait_list.Clear();
+        arena.MemberStatusRe(status);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
+        Assert.Null(UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>());
+    }
+
+    // ---- player transform and QTE (job 28) ----
+
+    [Fact]
+    public void TransformMatchEndsWithItsRanksAndAQteStartsOnTheServersWord()
+    {
+        UEPlayerTransformMan man = UEGlobal.GetPlayerTransformMan();
+        long host = UEGlobal.GetHostPlayerID();
+
+        // Matched: a cancel is refused from then on.
+        man.RegisterRe(new GNET.PlatformRegister_Re { tid = (int)UEPlayerTransformMan.PLAYER_TRANSFORM_INST_ID });
+        GNET.PlatformTeamInvite found = new GNET.PlatformTeamInvite { tid = (int)UEPlayerTransformMan.PLAYER_TRANSFORM_INST_ID, timeout = 20 };
+        found.member_list.Add(Member(host, "Me"));
+        man.MatchOKRe(found);
+        man.CancelRegister();
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.MatchOk, man.GetPlayerTransformState());
+
+        // The match's result: the ranks kept and the battle result shown.
+        UEGSS2CPlayerTransformInstResult result = new UEGSS2CPlayerTransformInstResult
+        {
+            player_count = 2,
+            playerInfos = new[]
+            {
+                new UEGSS2CPlayerTransformInstResult.Player_Transform_Result_Player_Info { roleId = 2, name = "Other", score = 40, rank = 2 },
+                new UEGSS2CPlayerTransformInstResult.Player_Transform_Result_Player_Info { roleId = host, name = "Me", score = 90, kill_player_num = 3, rank = 1 },
+            },
+        };
+        Assert.Equal(0, Receive(result));
+        UEPlayerTransformMan.PlayerScoreInfo mine = man.GetHostScoreInfo();
+        Assert.Equal(1, mine.rank);
+        Assert.Equal(90, mine.score);
+        Assert.Equal(2, man.GetAllCurrentPlayerInfos().Count);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgBattleResult>().IsShow());
+
+        // The server starts a QTE: the host waits in it and its buttons show.
+        Assert.False(UEGlobal.GetHostPlayer().InQTEState);
+        Receive(new UEGSS2CPlayerQTENotify());
+        Assert.True(UEGlobal.GetHostPlayer().InQTEState);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgQTE>().IsShow());
+    }
+
+    // ---- map, auto move and quick goto (job 37) ----
+
+    [Fact]
+    public void WalkToAPointThenQuickGotoAsksTheServer()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        int map = UEGlobal.GetCurWorld().InstanceID;
+        Assert.False(host.IsAutoMoving());
+
+        // Nothing to go to (a map the game does not know): no move.
+        Assert.False(host.NavToPos(new Vector3(5, 0, 5), 99999));
+        Assert.False(host.IsAutoMoving());
+        // Quick goto needs a walk under way.
+        UEGlobal.GetQuickGoto().QuickGoto(true);
+        Assert.Empty(Sent());
+
+        // A point of this map: the host walks there by itself, the instruction waits for the end.
+        Vector3 dest = new Vector3(20, 0, 30);
+        Assert.True(host.NavToPos(dest, map));
+        Assert.True(host.IsAutoMoving());
+        Assert.False(host.IsAutoTracing());
+        Assert.Equal(dest, host.FSM.AfterMoveInstr.targetPos);
+
+        // The quick goto button takes the host there at once: the request names the place.
+        UEGlobal.GetQuickGoto().QuickGoto(true);
+        UEGSC2SQuickGoto go = Assert.IsType<UEGSC2SQuickGoto>(Assert.Single(Sent()));
+        Assert.True(go.use_item);
+        Assert.Equal(-1, go.instance_id);
+        Assert.Equal(dest, go.pos);
+    }
 }
