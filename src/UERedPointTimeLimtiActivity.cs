@@ -1,19 +1,22 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A time-limited welfare activity runs (sign-in ones aside): the welfare menu.
+/// </summary>
 public class UERedPointTimeLimtiActivity : UERedPointBase
 {
     public override bool CanShow()
     {
-        throw new NotImplementedException();
+        UEWelfareMan man = UEGlobal.GetWelfareMan();
+        return man != null && man.CheckTimeLimitActivity();
     }
 
-    /// <summary>
-    /// No button carries this dot until its rule (CanShow) is written, so the refresh never asks
-    /// for it.
-    /// </summary>
     protected override void SetRedPointBtns()
     {
+        DlgMainMenu mainMenuDlg = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
+        if (mainMenuDlg != null)
+        {
+            AddBtn(mainMenuDlg._welfareButton);
+        }
     }
 }
