@@ -171,9 +171,36 @@ public class UEHomeLandMan
         return mHostHomeInfo != null && mHostLandMarkTid > 0;
     }
 
+    /// <summary>
+    /// Some piece of the furniture shop (HomeFurniture rows) is made by composing and the host
+    /// holds every material it takes.
+    /// </summary>
     public bool isAnyOneCanCompose()
     {
-        throw new NotImplementedException();
+        List<UIDataHomeFurniture> rows = UEGlobal.GetUIDataMan().GetDataList<UIDataHomeFurniture>(UIDataType.HomeFurniture);
+        UEHostPackSet packs = UEGlobal.GetHostPackSet();
+        DataMan data = UEGlobal.GetDataMan();
+        if (rows == null || packs == null || data == null)
+            return false;
+        for (int i = 0; i < rows.Count; i++)
+        {
+            DATA_TYPE dt;
+            FURNITURE_CONFIG config = data.GetData(rows[i].DataID, ID_SPACE.ID_SPACE_CONFIG, out dt) as FURNITURE_CONFIG;
+            if (config == null || config.buy_type != (int)FURNITURE_CONFIG.BuyType.COMPOSE)
+                continue;
+            bool enough = false;
+            for (int j = 0; j < config.mixture.Length; j++)
+            {
+                if (config.mixture[j] <= 0)
+                    continue;
+                enough = packs.GetItemNum(config.mixture[j], true) >= config.mixture_number[j];
+                if (!enough)
+                    break;
+            }
+            if (enough)
+                return true;
+        }
+        return false;
     }
 
     public void OnMsgHouseInfo(UEGSS2CHomeAcutionRe.InfoInfo info)
