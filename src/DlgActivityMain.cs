@@ -36,7 +36,8 @@ public class DlgActivityMain : DlgPanel
             _gridViewTab.Init(names, OnSelectTab);
             _gridViewTab.UpdateView(0);
         }
-        else
+        // the window opens on its first tab (a tab view without cells selects none)
+        if (mChildDlgs[(int)ActivityTab.NORMAL] == null)
         {
             SelectTab(ActivityTab.NORMAL);
         }

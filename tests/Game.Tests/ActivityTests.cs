@@ -291,6 +291,28 @@ public class ActivityTests : IDisposable
         Assert.Equal(UEWelfare.BatchAwardState.Unfinished, signIn.GetAwardStateByIndex(today + 1));
     }
 
+    [Fact]
+    public void ActivityWindowOpensAndTheGameServersAwardInfoIsKept()
+    {
+        // a first-charge welfare (102), whose awards the game server counts
+        UseAssetsWith("ActivityAwardTempl", "102\tcharge\t0\t0\t\t0\t0\t0\t\t\t0\t0\t6\t0\t0\t0\t\t1,2,3\t\t\t\t\t\t\t\t");
+        UseAssetsWith("Welfare", "2\t\t\t\t\t\t2\t0\t0\t102\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
+        EnterWorld();
+        UIManager.Instance.OpenDialog<DlgMainMenu>(false)._activeButton.SimulateClick();
+        Assert.True(Shown<DlgActivityMain>());
+        Assert.True(Shown<DlgActivity>());
+
+        UEWelfareActivity charge = UEGlobal.GetWelfareMan().GetActivityByID(102) as UEWelfareActivity;
+        Assert.NotNull(charge);
+        UEGSS2CActivityAwardInfo info = new UEGSS2CActivityAwardInfo();
+        info.info = new[] { new UEGSS2CActivityAwardInfo.InfoInfo { tid = 102, award_idx = 1, award_mask = 2 } };
+        info.number_infos = new UEGSS2CActivityAwardInfo.Number_infosInfo[0];
+        ServerCommand(info);
+        Assert.Equal(UEWelfare.BatchAwardState.Geted, charge.GetAwardStateByIndex(0));
+        Assert.Equal(UEWelfare.BatchAwardState.Ungeted, charge.GetAwardStateByIndex(1));
+        Assert.Equal(UEWelfare.BatchAwardState.Unfinished, charge.GetAwardStateByIndex(2));
+    }
+
     // sign-in awards come from the delivery server (the game server's award info is for the
     // activities it counts itself)
     static ChargeAwardNotify AwardNotify(int tid, int idx, int mask)
