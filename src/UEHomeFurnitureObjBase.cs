@@ -93,9 +93,22 @@ public class UEHomeFurnitureObjBase : UEObject
         return false;
     }
 
+    /// <summary>
+    /// A tap on a piece one can use (outside decorating): the host walks to it and then asks to use
+    /// it (INSTR_HOME_TRACE).
+    /// </summary>
     public virtual void OnClick()
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (InteractOperate == null || host == null || world == null)
+            return;
+        DlgHomeDecoration decoration = UEGlobal.GetUIMan().GetDialog<DlgHomeDecoration>();
+        if (decoration != null && decoration.IsShow())
+            return;
+        UEHostInstr instr = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_HOME_TRACE);
+        instr.idTarget = MID;
+        host.NavToPos(ObjTransform.position, world.InstanceID, instr);
     }
 
     public virtual void PlayAction(int action, bool loop = false)
