@@ -22,7 +22,13 @@ public class TaskTests : IDisposable
         string root = AppContext.BaseDirectory;
         while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
         mData = Path.Combine(Path.GetTempPath(), "TaskTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
+        // The shipped data, with an achievement table: main category 1 holds sub-category 2,
+        // which holds achievements 300 and 301.
+        string assets = Path.Combine(mData, "Assets");
+        CopyDir(Path.Combine(root, "Assets"), assets);
+        File.WriteAllText(Path.Combine(assets, "Resources", "UIData", "Achievement.txt"),
+            "1\t11\ticon_main\t0\t2\t\n2\t12\ticon_sub\t1\t\t300,301\n");
+        EngineLoop.Initialize(assets, mData);
         Directory.CreateDirectory(mData);
         File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
         UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
@@ -54,6 +60,13 @@ public class TaskTests : IDisposable
         try { Directory.Delete(mData, true); } catch (IOException) { }
     }
 
+    static void CopyDir(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+        foreach (string dir in Directory.GetDirectories(from)) CopyDir(dir, Path.Combine(to, Path.GetFileName(dir)));
+    }
+
     // The commands that waited for the session (no link in the tests), oldest first.
     static List<UEGSCmd> Sent()
     {
@@ -76,9 +89,11 @@ public class TaskTests : IDisposable
         BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
         w.Write(1); w.Write(2);                 // version, dataVersion
         w.Write(1); w.Write(900u); w.Write("Talk to the smith");
-        w.Write(2);
+        w.Write(4);
         WriteTask(w, 100u, "Find the smith", UETaskDef.TaskType.TASK_KEY, -1, false, 0u, 10);
         WriteTask(w, 101u, "Ore for the forge", UETaskDef.TaskType.TASK_BRANCH, 7, true, 2u, 0);
+        WriteTask(w, 300u, "First blood", UETaskDef.TaskType.TASK_ACHIEVEMENT, -1, false, 0u, 0);
+        WriteTask(w, 301u, "Hundred foes", UETaskDef.TaskType.TASK_ACHIEVEMENT, -1, false, 0u, 0);
         ms.Position = 0;
         Assert.True(UEGlobal.GetTaskMan().Load(ms));
     }
@@ -432,5 +447,43 @@ public class TaskTests : IDisposable
         Assert.True(go.use_item);
         Assert.Equal(-1, go.instance_id);
         Assert.Equal(dest, go.pos);
+    }
+
+    // ---- adventure and achievements (job 24) ----
+
+    [Fact]
+    public void AchievementAwardIsAskedForOnceItWaits()
+    {
+        LoadTasks();
+        // The server's list: achievement 300 done with its award waiting.
+        UEGSS2CTaskList list = new UEGSS2CTaskList();
+        list._achievementList.Add(300);
+        Receive(list);
+        UEHostTask host = UEGlobal.GetHostTaskMan();
+        Assert.True(host.CanGetTaskAward(300));
+        Assert.False(host.CanGetTaskAward(301));
+
+        // The achievement tab of the adventure window opens it (the tab cells are laid out in the
+        // prefab, so the tab's open is made here as its select callback makes it).
+        DlgAdventureAchieve achieve = UEGlobal.GetUIMan().OpenDialog<DlgAdventureAchieve>(false);
+        EngineLoop.RunFrame(kFrame);
+        Assert.True(achieve.IsShow());
+        // one main category, whose sub-category lists both achievements
+        Assert.Equal(1, achieve._categoryView.GetCellCount());
+        Assert.Equal(2, achieve._contentView.GetCellCount());
+
+        // Only the waiting award is asked for.
+        achieve.GetAward(301);
+        Assert.Empty(Sent());
+        achieve.GetAward(300);
+        UEGSC2STaskNotify ask = Assert.IsType<UEGSC2STaskNotify>(Assert.Single(Sent()));
+        Assert.Equal((byte)UETaskDef.SCTaskOperation.enumTOGetAward, ask.notify_type);
+        Assert.Equal(300u, ask.task_id);
+
+        // The server gave it: it waits no more.
+        UEGSS2CTaskVARData given = new UEGSS2CTaskVARData();
+        given.taskBase = new UEGSS2CTaskVARData.TaskBaseInfo { id = 300, reason = (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_COMPLETE_AWARD };
+        Receive(given);
+        Assert.False(host.CanGetTaskAward(300));
     }
 }
