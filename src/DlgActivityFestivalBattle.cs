@@ -3,14 +3,26 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The festival battlefield window: whether the host waits in its queue (register or cancel).
+/// The festival battle: sign-up for its battlefield (UEBattleMan, the festival battle config)
+/// and its cancel, one button shown as the registration stands.
 /// </summary>
 public class DlgActivityFestivalBattle : DlgPanel
 {
-    // shown while the host waits in the battle's queue
-    public GameObject _registerObj;
-    public DlgButton _registerBtn;
-    public DlgButton _cancelBtn;
+    public DlgButton RegisterBtn;
+    public DlgButton CancelBtn;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (RegisterBtn != null)
+        {
+            RegisterBtn.SetOnClickCallback(OnRegisterClick);
+        }
+        if (CancelBtn != null)
+        {
+            CancelBtn.SetOnClickCallback(OnCancelClick);
+        }
+    }
 
     public override void OnShow()
     {
@@ -21,9 +33,28 @@ public class DlgActivityFestivalBattle : DlgPanel
     public void RefreshRegisterState()
     {
         UEBattleMan man = UEGlobal.GetBattleMan();
-        bool registered = man != null && man.RegisterContain(man.GetInstanceId(UEBattleMan.FESTIVAL_BATTLE_ID));
-        if (_registerObj != null) _registerObj.SetActive(registered);
-        if (_registerBtn != null) _registerBtn.Show(!registered);
-        if (_cancelBtn != null) _cancelBtn.Show(registered);
+        if (man == null)
+            return;
+        bool registered = man.GetRegisterState(man.GetInstanceId(UEBattleMan.FESTIVAL_BATTLE_ID)) != UETeamPlatformBaseMan.TeamPlatform_STATE.UnRegister;
+        if (RegisterBtn != null) RegisterBtn.Show(!registered);
+        if (CancelBtn != null) CancelBtn.Show(registered);
+    }
+
+    private void OnRegisterClick()
+    {
+        UEBattleMan man = UEGlobal.GetBattleMan();
+        if (man != null)
+        {
+            man.DoRegister(man.GetInstanceId(UEBattleMan.FESTIVAL_BATTLE_ID));
+        }
+    }
+
+    private void OnCancelClick()
+    {
+        UEBattleMan man = UEGlobal.GetBattleMan();
+        if (man != null)
+        {
+            man.DoRegisterCancel(man.GetInstanceId(UEBattleMan.FESTIVAL_BATTLE_ID));
+        }
     }
 }

@@ -18,6 +18,15 @@ public class UEHostPlayer : UEPlayer
 
     public override bool IsHostPlayer() { return true; }
 
+    /// <summary>
+    /// Each frame: the object's own tick (the facing lock), then the state the host is in.
+    /// </summary>
+    public override void Tick(uint deltime)
+    {
+        base.Tick(deltime);
+        FSM.Tick(deltime);
+    }
+
     // 1 while the host forces attacks on others (the pk mode the server set)
     sbyte mPkMask;
     // the host is being carried to another place
@@ -152,9 +161,10 @@ public class UEHostPlayer : UEPlayer
         return GetBuffInfo(a0) != null;
     }
 
+    // the host no longer uses a piece of furniture
     public void EndFurnitureInteraction()
     {
-        throw new NotImplementedException();
+        furnitureInteract.mInInteraction = false;
     }
 
     public void EnterPrepareFighting()
@@ -226,9 +236,10 @@ public class UEHostPlayer : UEPlayer
         return Reputation != null && index >= 0 && index < Reputation.Length ? Reputation[index] : 0;
     }
 
+    // the shape the host's servant shows; 0 with no servant out or no shape
     public uint GetServServantShapeID()
     {
-        throw new NotImplementedException();
+        return Servant != null && Servant.ShapeConf != null ? Servant.ShapeConf.id : 0;
     }
 
     /// <summary>
@@ -309,9 +320,12 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The server's stage gives extra experience (its enhance ratio is above none).
+    /// </summary>
     public bool IsInExpSpeedUp()
     {
-        throw new NotImplementedException();
+        return ServerExpRatio > 0;
     }
 
     public bool IsInLeagueWarState()
@@ -523,9 +537,20 @@ public class UEHostPlayer : UEPlayer
         mTransporting = a0;
     }
 
+    /// <summary>
+    /// A dead host is offered to revive (the revive dialog), once.
+    /// </summary>
     public void ShowRevive()
     {
-        throw new NotImplementedException();
+        if (!IsDead())
+        {
+            return;
+        }
+        DlgRevive dlg = UEGlobal.GetUIMan().GetDialog<DlgRevive>();
+        if (dlg == null || !dlg.IsShow())
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgRevive>();
+        }
     }
 
     public UEHostDef.SpecialBaseProp[] SpecialBaseProps;
@@ -566,10 +591,22 @@ public class UEHostPlayer : UEPlayer
     }
 
     public uint WingID;
+
+    // the wing the host wears (the server's wing info); its shape keeps the transform's look
+    public override void SetWing(uint wingId, PLAYER_TRANSFORM_CONFIG shape)
+    {
+        WingID = wingId;
+    }
     public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
+    // on another player's multi-seat mount, or with others on the host's one
     public bool isRidingMultiMountWithOther()
     {
-        throw new NotImplementedException();
+        if (MultiMountLeader == 0)
+        {
+            return false;
+        }
+        UEHostUser user = UEGlobal.GetHostUser();
+        return MultiMountLeader != CID || (user != null && user.HostMount.GetMultiMountMemberNum() > 0);
     }
 
     public bool is_return_role;
