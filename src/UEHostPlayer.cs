@@ -259,7 +259,11 @@ public class UEHostPlayer : UEPlayer
 
     public void HandleTeamDungeonError(GNET.NET_ERROR a0, long a1, int a2, int a3)
     {
-        throw new NotImplementedException();
+        // a team dungeon (instance a3 of key a1, zone a2) could not be opened: the server's reason
+        if (a0 != GNET.NET_ERROR.ERROR_SUCCESS)
+        {
+            UEGlobal.NotifyNetError(a0, false);
+        }
     }
 
     public void Healed(long a0, int a1)
@@ -346,7 +350,7 @@ public class UEHostPlayer : UEPlayer
 
     public bool IsTracingMine()
     {
-        throw new NotImplementedException();
+        return IsAutoTracing() && FSM.AfterMoveInstr.instrType == UEHostInstr.INSTR_TYPE.INSTR_MINE;
     }
 
     public bool IsUsingShapedSkill()
