@@ -29,6 +29,8 @@ public class TaskTests : IDisposable
         File.WriteAllText(Path.Combine(assets, "Resources", "UIData", "Achievement.txt"),
             "1\t11\ticon_main\t0\t2\t\n2\t12\ticon_sub\t1\t\t300,301\n");
         EngineLoop.Initialize(assets, mData);
+        // Assets an earlier test loaded from its own data folder are dropped.
+        Resources.UnloadUnusedAssets();
         Directory.CreateDirectory(mData);
         File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
         UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
@@ -303,6 +305,10 @@ public class TaskTests : IDisposable
         Receive(new UEGSS2CApocalypseMazeDrop { drop_id = 0, drop_num = 30 });
         Assert.Equal(30, maze.GetHostMazeMoney());
         LoadInstance(3001, UEDungeon.DUNGEON_TYPE.APOCALYPSE_MAZE);
+        // The main screen's instance timer, made by an earlier test's main screen, has no layout
+        // here (its pass tweens are laid out in the prefab): it is dropped before the grade.
+        DlgInstanceTime timer = UEGlobal.GetUIMan().GetDialog<DlgInstanceTime>();
+        if (timer != null) UnityEngine.Object.DestroyImmediate(timer.gameObject);
         Assert.Equal(0, Receive(new UEGSS2CInstanceGrade { inst_id = 3001, grade = 2 }));
         DlgApocalypseMazeResult result = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMazeResult>();
         Assert.True(result.IsShow());
