@@ -9,9 +9,15 @@ public class UEHostFSM : UEObjFSM
     /// </summary>
     public class AutoMoveState
     {
+        // milliseconds the automatic move has gone on without getting closer to its goal
+        public uint StuckCnt;
+
+        /// <summary>
+        /// Starts the stuck check again (a world was just loaded: the load time is no stuck time).
+        /// </summary>
         public void ResetCnt()
         {
-            throw new NotImplementedException();
+            StuckCnt = 0;
         }
     }
 
