@@ -263,6 +263,8 @@ public class LoginTests : IDisposable
         Assert.Equal(7, host.Level);
         Assert.Equal(3, host.Profession);
         Assert.Null(Shown<DlgSelectRole>());
+        // the loading screen goes after its delay, letting the host into the world
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgLoading>() == null));
     }
 
     [Fact]
