@@ -5,6 +5,10 @@ using System;
 /// </summary>
 public static class UIRandomname
 {
+    /// <summary>
+    /// Takes the next cached name. With none left it asks the server for more (in the world only,
+    /// as the rename dialog does) and gives an empty name until the reply refills the cache.
+    /// </summary>
     public static string GetRandomName()
     {
         SyraTix game = UEGlobal.GetGame();
@@ -19,6 +23,12 @@ public static class UIRandomname
                 }
             }
         }
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        UESession session = UEGlobal.GetSession();
+        if (host != null && session != null && session.IsSessionGameState())
+        {
+            UEC2SDlv.GetRandomRoleName(host.CID, (byte)host.Gender);
+        }
+        return string.Empty;
     }
 }
