@@ -231,4 +231,23 @@ public class EquipSoulTests : IDisposable
         RunUntil(() => false, 10);
         Assert.Empty(Sent(new UEGSC2SEquipSoulReinforce().idCmd));
     }
+
+    // ---- 23: rename (the random name of the rename dialog) ----
+
+    [Fact]
+    public void RandomNameIsAskedFromTheServerWhenNoneIsCached()
+    {
+        EnterWorld();
+        UEGlobal.GetGame().CacheRoleName = null;
+        DlgChangeName dlg = UIManager.Instance.OpenDialog<DlgChangeName>();
+        dlg._randomName.SimulateClick();
+        Assert.Equal("", dlg._newName.value);
+
+        // the server's names fill the cache: the next click shows one of them
+        Assert.True(RunUntil(() => UEGlobal.GetGame().CacheRoleName != null && UEGlobal.GetGame().CacheRoleName.Count > 0, 100), Log());
+        string next = UEGlobal.GetGame().CacheRoleName.Peek();
+        dlg._randomName.SimulateClick();
+        Assert.False(string.IsNullOrEmpty(next));
+        Assert.Equal(next, dlg._newName.value);
+    }
 }
