@@ -180,9 +180,9 @@ public class EquipSoulTests : IDisposable
         return got;
     }
 
-    // A one-star soul in equip pack slot 6 whose first reinforce costs three herbs; the souls'
-    // page opened from the equipment dialog on its reinforce tab.
-    DlgEquipSoulReinforce OpenReinforce(int herbs)
+    // In the world with a one-star soul in equip pack slot 6 whose first reinforce costs three
+    // herbs, and the herbs given in the bag.
+    void EnterWithSoul(int herbs)
     {
         EnterWorld();
         EQUIPSOUL_REINFORCE_CONFIG conf = new EQUIPSOUL_REINFORCE_CONFIG { id = kReinforceConf };
@@ -191,10 +191,15 @@ public class EquipSoulTests : IDisposable
             new COMMON_MATERIAL_ESSENCE { id = kHerb, name = "Herb", item_prop = new ITEM_PROP { pile_num_max = 99 } },
             new EQUIPSOUL_ESSENCE { id = kSoul, name = "Soul", item_prop = new ITEM_PROP { pile_num_max = 1 }, equip_soul_mask = 1, equip_soul_stars = 1, max_upgrade_level = 5, id_enhance_conf = kReinforceConf },
             conf,
-            new SPECIAL_ID_CONFIG { id = kSpecialConf, equip_soul_open_max_star = 3 })));
+            new SPECIAL_ID_CONFIG { id = kSpecialConf, equip_soul_open_max_star = 3, max_pack_size = 32 })));
         FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 6, (int)kSoul, 0, 1, 0 });
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, herbs, 0 });
+    }
 
+    // The souls' page opened from the equipment dialog on its reinforce tab.
+    DlgEquipSoulReinforce OpenReinforce(int herbs)
+    {
+        EnterWithSoul(herbs);
         DlgEquipMain equipMain = UIManager.Instance.OpenDialog<DlgEquipMain>();
         DlgEquipSoul souls = Assert.IsType<DlgEquipSoul>(equipMain.OpenChild(DlgEquipMain.ChildPanelEnum.equipSoul));
         souls.ShowChild(DlgEquipSoul.CHILD_TYPE.EQUIP_SOUL_REINFORCE);
@@ -230,6 +235,21 @@ public class EquipSoulTests : IDisposable
         dlg.ReinforceBtn.SimulateClick();
         RunUntil(() => false, 10);
         Assert.Empty(Sent(new UEGSC2SEquipSoulReinforce().idCmd));
+    }
+
+    [Fact]
+    public void SoulTappedInTheBagShowsTheSoulHover()
+    {
+        EnterWithSoul(0);
+        // the bag's first tab is the equip pack; its cells carry their item (Assets/Layouts/DlgInventory.json)
+        UIManager.Instance.GetDialog<DlgMain>().BagBtn.SimulateClick();
+        DlgInventory inv = UIManager.Instance.GetDialog<DlgInventory>();
+        inv._tabView.SelectCell(0);
+        Assert.Equal(IVTR_TYPE.IVTR_EQUIP_PACK, inv.CurPackType);
+        inv._girdView.SelectCell(6);
+        DlgEquipSoulHover hover = UIManager.Instance.GetDialog<DlgEquipSoulHover>();
+        Assert.True(hover != null && hover.IsShow(), Log());
+        Assert.Same(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 6), hover.IvtrSoul);
     }
 
     // ---- 23: rename (the random name of the rename dialog) ----
