@@ -193,9 +193,12 @@ public class UEPlayer : UEObject
         mLeague = league;
     }
 
+    /// <summary>
+    /// The team changed: the head shows no team mark of its own (the head dialogs draw name, hp,
+    /// title, buff and speech only), so only a head name shown again would pick up Team.
+    /// </summary>
     public virtual void UpdateHeadTeamFlag()
     {
-        throw new NotImplementedException();
     }
 
     public virtual void SetServerEffectLv(int effectLv)

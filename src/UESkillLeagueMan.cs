@@ -65,9 +65,23 @@ public class UESkillLeagueMan
         mSkillLevels[a0] = a1;
     }
 
+    /// <summary>
+    /// The league skill items left for each caste, as LeagueGet_Re carries them: (caste, count)
+    /// byte pairs, the form of the LEAGUE_MSG_SKILL_ITEM_NUM_CHANGED message that changes one.
+    /// </summary>
     public void SetLeagueSkillItemInfo(GNET.Common.Octets a0)
     {
-        throw new NotImplementedException();
+        mItemNums.Clear();
+        if (a0 == null || a0.size() < 2)
+        {
+            return;
+        }
+        GNET.Common.OctetsStream os = new GNET.Common.OctetsStream(a0);
+        while (os.remain() >= 2)
+        {
+            LEAGUE_CASTES caste = (LEAGUE_CASTES)os.unmarshal_byte();
+            ChangeLeagueSkillItemNum(caste, os.unmarshal_byte());
+        }
     }
 
     public void Tick(uint a0)
