@@ -3,12 +3,38 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgLeagueDonation: the members the code calls on it.
+/// League donation: the three donation tasks (736, 884, 885) and how often each was done, shown
+/// again when one of them completes.
 /// </summary>
 public class DlgLeagueDonation : DlgPanel
 {
+    public static readonly uint[] DONATION_TASKS = { 736, 884, 885 };
+
+    public UILabel[] _timesLabels;
+
+    private int[] mTimes = new int[DONATION_TASKS.Length];
+
+    public int GetTimes(int index)
+    {
+        return index >= 0 && index < mTimes.Length ? mTimes[index] : 0;
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RefreshTimes();
+    }
+
     public void RefreshTimes()
     {
-        throw new NotImplementedException();
+        UEHostTask tasks = UEGlobal.GetHostTaskMan();
+        for (int i = 0; i < DONATION_TASKS.Length; i++)
+        {
+            mTimes[i] = tasks != null ? tasks.GetTaskCompleteCount(DONATION_TASKS[i]) : 0;
+            if (_timesLabels != null && i < _timesLabels.Length && _timesLabels[i] != null)
+            {
+                _timesLabels[i].text = mTimes[i].ToString();
+            }
+        }
     }
 }

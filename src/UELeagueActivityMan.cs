@@ -86,8 +86,10 @@ public class UELeagueActivityMan
         return mEndTime <= 0f || Time.realtimeSinceStartup >= mEndTime;
     }
 
+    /// <summary>The day's league war is fought on the special (purgatory) war map.</summary>
     public bool IsPurgatoryDay()
     {
-        throw new NotImplementedException();
+        UEClientSpecialConf conf = UEGlobal.GetClientSpecialConf();
+        return conf != null && mWarMaps.Contains(conf.SpecialLeagueWarMapid);
     }
 }
