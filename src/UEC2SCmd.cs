@@ -744,6 +744,16 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the pieces of the home's shopping cart bought in one go
+    public static void BuyFurniture(int buyType, List<UEGSC2SBuyFurniture.BuyInfo> infos)
+    {
+        UEGSC2SBuyFurniture cmd = new UEGSC2SBuyFurniture();
+        cmd.buyType = buyType;
+        cmd.info = infos;
+        cmd.size = infos.Count;
+        Send(cmd);
+    }
+
     // the host uses a piece of furniture at one of its hang points
     public static void HomeInteraction(int furnitureIndex, int interactionIndex, long roleId)
     {

@@ -473,6 +473,13 @@ public class ActivityTests : IDisposable
 
         random.RefreshBtn.SimulateClick();
         Assert.True(Sent("game command 88"), Log());
+
+        // the home's shopping cart with nothing previewed buys nothing
+        DlgHomeShoppingCart cart = UIManager.Instance.OpenDialog<DlgHomeShoppingCart>(false);
+        Assert.Equal("0", cart.CountLabel.text);
+        cart.BuyBtn.SimulateClick();
+        Assert.True(Noticed("HOME_SHOPPINGCART_EMPTY"), Log());
+        Assert.False(Sent("game command 163"), Log());
     }
 
     [Fact]
