@@ -60,7 +60,7 @@ public class DlgExchange : DlgPanel
     }
 
     /// <summary>The goods of a shop: exchange configs with ids from its fromIndex on, in order.</summary>
-    public static List<ITEM_EXCHANGE_CONFIG> GetShopGoods(UIDataExchange shop)
+    private static List<ITEM_EXCHANGE_CONFIG> GetShopGoods(UIDataExchange shop)
     {
         List<ITEM_EXCHANGE_CONFIG> goods = new List<ITEM_EXCHANGE_CONFIG>();
         DataMan dataMan = UEGlobal.GetDataMan();

@@ -19,11 +19,6 @@ public class UEHomeMaidMan
         return true;
     }
 
-    public bool HasMaid(int index)
-    {
-        return mMaids.ContainsKey(index);
-    }
-
     /// <summary>The host's house as the server syncs it: the maids owned and the one at work.</summary>
     public void SyncMaids(UEGSS2CSyncFurnitureInfo.Maid_Info[] maids, UEGSS2CSyncFurnitureInfo.Maid_Info active)
     {
