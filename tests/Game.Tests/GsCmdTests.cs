@@ -291,10 +291,18 @@ public class GsCmdTests : IDisposable
         // the spread info reply names the leader: the page shows the leader instead of the input
         GetSpreadInfo_Re re = new GetSpreadInfo_Re();
         re.info.leader = new GNET.Rpcdata.SpreadMember { roleid = 77, name = new Octets("Lead") };
+        re.info.followers.Add(new GNET.Rpcdata.SpreadMember { roleid = 78, name = new Octets("One") });
+        re.info.followers.Add(new GNET.Rpcdata.SpreadMember { roleid = 79, name = new Octets("Two") });
+        re.online_members.Add(79);
         Assert.Equal(0, Reply(re));
         Assert.Equal(77L, UEGlobal.GetSpreadInfo().GetSpreadLeader().roleid);
         Assert.False(bind.BindRoot.activeSelf);
         Assert.True(bind.LeaderCell.gameObject.activeSelf);
+
+        // the other tab lists the two players who bound the host's code
+        DlgGeneralize followers = UEGlobal.GetUIMan().OpenDialog<DlgGeneralize>(false);
+        Assert.Equal(2, followers.ScrollView.GetCellCount());
+        Assert.False(followers.NoFollowerLabel.gameObject.activeSelf);
     }
 
     [Fact]
@@ -323,6 +331,11 @@ public class GsCmdTests : IDisposable
         main._robotBtn.SimulateClick();
         Assert.False(robot.IsRunning());
         Assert.Equal("main_hangup_btn_up", main._robotSprite.spriteName);
+
+        // offline auto-play refused by the server: the host stays in the world
+        Assert.Equal(0, Feed(new UEGSS2COfflineRobot { retcode = 5 }.Marshal()));
+        Assert.Equal(UEMainFrame.CLIENT_STATE.GAMEGAME, UEMainFrame.Get().ClientState);
+        Assert.NotNull(UEGlobal.GetHostPlayer());
     }
 
     [Fact]

@@ -151,6 +151,7 @@ public class HostItemTests : IDisposable
         else if (t == typeof(int) || t.IsEnum) b.Write(Convert.ToInt32(v));
         else if (t == typeof(uint)) b.Write((uint)v);
         else if (t == typeof(float)) b.Write((float)v);
+        else if (t == typeof(double)) b.Write((double)v);
         else if (t == typeof(long)) b.Write((long)v);
         else if (t == typeof(short)) b.Write((short)v);
         else if (t == typeof(byte)) b.Write((byte)v);
@@ -467,6 +468,28 @@ public class HostItemTests : IDisposable
         Assert.Empty(Sent(new UEGSC2SGemInlay().idCmd));
     }
 
+    // ---- 22: titles ----
+
+    [Fact]
+    public void OwnedTitleBecomesUsableAndTheServersChangeMakesItTheHostsTitle()
+    {
+        EnterWorld();
+        LoadTemplates(new TITLE_PROP_CONFIG { id = 77, id_title = 77 });
+        // the title table row (id, name, title id, image, unlock, time limit, type, colour, power)
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Title).LoadData(new List<string> { "1\t0\t77\timg\t0\t0\t1\tffffff\t10" }));
+        UETitleMan titles = UETitleMan.Get();
+        titles.Init();
+        Assert.False(titles.getTitleInfo(77).CanUse);
+
+        UEGSS2CTitleList list = new UEGSS2CTitleList { titles = new[] { new UEGSS2CTitleList.TitleInfo { title = 77, timeout = 0 } } };
+        Assert.Equal(0, Feed(list));
+        Assert.True(titles.getTitleInfo(77).CanUse);
+
+        Assert.Equal(0, Feed(new UEGSS2CPlayerChangeTitle { who = UEGlobal.GetHostPlayerID(), title = 77 }));
+        Assert.True(titles.getTitleInfo(77).isUsing);
+        Assert.Same(titles.getTitleInfo(77), UEGlobal.GetHostPlayer().mTitleInfo);
+    }
+
     // ---- 23: properties, observe ----
 
     [Fact]
@@ -481,6 +504,29 @@ public class HostItemTests : IDisposable
         Assert.Equal(45, host.ExtProp.def);
         // a living host is not offered to revive
         Assert.Null(UIManager.Instance.GetDialog<DlgRevive>());
+    }
+
+    [Fact]
+    public void FightPowerIsTheSumOfItsPartsAndTheHelperListsTheWeakestFirst()
+    {
+        EnterWorld();
+        Assert.Equal(0, Feed(new UEGSS2CPlayerFightValue { self_power = 100, equip_power = 50, gem_power = 5, skill_power = 30, skill_power_for_helper = 20, wing_power = 7, mount_power = 9, servant_power = 1 }));
+        Assert.Equal(202, UEGlobal.GetHostPlayer().FightPower);
+        UEFightPowerMan fp = UEGlobal.GetFightPowerMan();
+        Assert.Equal(50, fp.getFightMyPower(UEFightPowerMan.FPType.EQUIP));
+        Assert.Equal(UEFightPowerMan.FPType.SERVANT, fp.mFightPowerDifferList[0].Key);
+        Assert.Equal(UEFightPowerMan.FPType.EQUIP, fp.mFightPowerDifferList[5].Key);
+    }
+
+    [Fact]
+    public void VitalityFromTheServerShowsOnTheVitalityDialog()
+    {
+        EnterWorld();
+        DlgStrengthPoint dlg = UIManager.Instance.OpenDialog<DlgStrengthPoint>(false);
+        Assert.True(dlg.IsShow());
+        Assert.Equal(0, Feed(new UEGSS2CVitalInfo { reason = 0, vital = 80, times_today = 2, delta = 0 }));
+        Assert.Equal(80, UEGlobal.GetHostTreasure().CurVital);
+        Assert.Equal("2", dlg._timesLabel.text);
     }
 
     [Fact]
@@ -538,5 +584,10 @@ public class HostItemTests : IDisposable
         Assert.False(skin._unlockBtn.IsShow());
         skin._wearBtn.SimulateClick();
         Assert.Equal(5u, Read(WaitSent(new UEGSC2SPlayerSwitchSkin().idCmd)).unmarshal_uint());
+
+        // the server dresses the host: nothing left to wear
+        Assert.Equal(0, Feed(new UEGSS2CPlayerSwitchSkinRe { player_id = UEGlobal.GetHostPlayerID(), skin_id = 5 }));
+        Assert.Equal(5u, UEGlobal.GetHostPlayer().SkinID);
+        Assert.False(skin._wearBtn.IsShow());
     }
 }
