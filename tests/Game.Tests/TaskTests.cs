@@ -382,6 +382,18 @@ public class TaskTests : IDisposable
         arena.MemberStatusRe(status);
         Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
         Assert.Null(UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>());
+
+        // A ladder fight won to a new best rank: the result and the best rank show.
+        Receive(new UEGSS2CPvpladderChallengeAward { iswin = 1, last_high_rank = 50, defender_rank = 30, bind_cash = 100 });
+        DlgArenaResult result = UEGlobal.GetUIMan().GetDialog<DlgArenaResult>();
+        Assert.True(result.IsShow());
+        Assert.True(result._winNode.activeSelf);
+        Assert.Equal("30", UEGlobal.GetUIMan().GetDialog<DlgArenaBestRanking>()._rankLabel.text);
+        // A win that is no new best shows no best rank.
+        UEGlobal.GetUIMan().CloseDialog<DlgArenaBestRanking>();
+        Receive(new UEGSS2CPvpladderChallengeAward { iswin = 1, last_high_rank = 20, defender_rank = 30 });
+        DlgArenaBestRanking best = UEGlobal.GetUIMan().GetDialog<DlgArenaBestRanking>();
+        Assert.True(best == null || !best.IsShow());
     }
 
     // ---- player transform and QTE (job 28) ----
