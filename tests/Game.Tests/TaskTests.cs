@@ -212,13 +212,16 @@ public class TaskTests : IDisposable
     // ---- dungeons: the apocalypse maze (job 26) ----
 
     // The template data with one instance config: id, type, then the record as load_data reads it.
-    static void LoadInstance(uint id, UEDungeon.DUNGEON_TYPE type)
+    static void LoadInstance(uint id, UEDungeon.DUNGEON_TYPE type, int level = 0, int dailyLimit = 0)
     {
         MemoryStream body = new MemoryStream();
         BinaryWriter b = new BinaryWriter(body, Encoding.UTF8, true);
         b.Write(id); b.Write("maze");
         b.Write((int)id); b.Write((int)type);
-        for (int i = 0; i < 11; i++) b.Write(0);      // difficulty .. copy_wipeout_id
+        b.Write(0); b.Write(level); b.Write(level);   // difficulty, level, min_player_level
+        b.Write(0); b.Write(0); b.Write(0);           // max_player_level, min_team_members, min_fight_value
+        b.Write(dailyLimit);
+        for (int i = 0; i < 4; i++) b.Write(0);       // last_seconds .. copy_wipeout_id
         b.Write(0);                                    // open times
         b.Write(0); b.Write(0); b.Write(0);            // premise item
         b.Write(0); b.Write(0);                        // premise dungeons, evaluations
@@ -503,5 +506,44 @@ public class TaskTests : IDisposable
         given.taskBase = new UEGSS2CTaskVARData.TaskBaseInfo { id = 300, reason = (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_COMPLETE_AWARD };
         Receive(given);
         Assert.False(host.CanGetTaskAward(300));
+    }
+
+    // ---- dungeons: entering a single dungeon (job 26) ----
+
+    [Fact]
+    public void DungeonIsEnteredWithinItsLevelAndDailyCount()
+    {
+        LoadInstance(3101, UEDungeon.DUNGEON_TYPE.SINGLE, 10, 2);
+        // The dungeon list's row, as its cell prefab shows it.
+        GameObject prefab = UEUITools.GetPrefab(UIManager.DIALOG_PREFAB_PATH + "DlgDungeonCell");
+        DlgDungeonCell cell = ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<DlgDungeonCell>();
+        cell.Init(0, new UIDataDungeon { name = "Cave", sp_id = 3101 });
+        Assert.Equal("Cave", cell._name.text);
+        Assert.True(cell.NormalEnterBtn.IsShow());
+        Assert.False(cell.NormalTeamEnterBtn.IsShow());
+
+        // Below the dungeon's level: refused.
+        UEGlobal.GetHostPlayer().Level = 9;
+        cell.NormalEnterBtn.SimulateClick();
+        Assert.Empty(Sent());
+
+        // At its level: the enter request names the dungeon.
+        UEGlobal.GetHostPlayer().Level = 10;
+        cell.NormalEnterBtn.SimulateClick();
+        Assert.Equal(3101, Assert.IsType<UEGSC2SCreateInstance>(Assert.Single(Sent())).instance_id);
+
+        // Both runs of the day used (the server's counts): refused.
+        Sent().Clear();
+        UEGSS2CPlayerInstanceTimesData times = new UEGSS2CPlayerInstanceTimesData
+        {
+            count1 = 1,
+            InstTimes = new[] { new UEGSS2CPlayerInstanceTimesData.InstTimesInfo { instance_tid = 3101, daily_times = 2 } },
+            count2 = 0,
+            ResetTimes = new UEGSS2CPlayerInstanceTimesData.ResetTimesInfo[0],
+        };
+        Receive(times);
+        cell.NormalEnterBtn.SimulateClick();
+        Assert.Empty(Sent());
+        UnityEngine.Object.Destroy(cell.gameObject);
     }
 }
