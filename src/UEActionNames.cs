@@ -6,14 +6,21 @@ using BelraVex;
 /// </summary>
 public class UEActionNames
 {
+    /// <summary>
+    /// The name the player's action has in the model data: the action's own name; null for an
+    /// id that names no action.
+    /// </summary>
     public string GetPlayerActionName(int action)
     {
-        throw new System.NotImplementedException();
+        return System.Enum.GetName(typeof(UEPlayerDef.PLAYER_ACTION), action);
     }
 
+    /// <summary>
+    /// The same for an NPC's action.
+    /// </summary>
     public string GetNPCActionName(int action)
     {
-        throw new System.NotImplementedException();
+        return System.Enum.GetName(typeof(UENPCDef.NPC_ACTION), action);
     }
 
     public string GetNPCActionName(UENPCDef.NPC_ACTION action)

@@ -40,9 +40,16 @@ public class UEElsePlayer : UEPlayer
     public UENPCStateMove MoveInfo { get; private set; }
     public UEActorEntity MountEntity { get; private set; }
 
+    /// <summary>
+    /// The player's base facts, as the server answers the base info request.
+    /// </summary>
     public void SetPlayerBaseInfo(GNET.Rpcdata.ElsePlayerBaseInfo info)
     {
-        throw new NotImplementedException();
+        Name = info.name.getString("UNICODE");
+        Gender = info.gender;
+        Profession = info.prof;
+        Level = info.level;
+        BaseInfoReady = true;
     }
 
     public void ChangeEquipments(bool reset, int effectLvl, int crc, ulong mask, uint count, uint[] data)
@@ -83,7 +90,9 @@ public class UEElsePlayer : UEPlayer
 
     public void Healed(long healer, int life)
     {
-        throw new NotImplementedException();
+        if (CurHP <= 0)
+            return;
+        CurHP = Math.Min(MaxHP, CurHP + life);
     }
 
     public void OnGSCmdStopSkill(UEGSS2CStopSkill cmd)

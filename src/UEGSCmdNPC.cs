@@ -1,6 +1,6 @@
 /// <summary>
-/// Registers the NPC game commands. The first commit holds no code that acts on them (the
-/// managers that would are missing), so their handlers accept them and change nothing.
+/// Registers the NPC game commands: NPCs entering the host's sight and dying go to the NPC
+/// manager; the others are accepted and change nothing.
 /// </summary>
 public static class UEGSCmdNPC
 {
@@ -13,18 +13,31 @@ public static class UEGSCmdNPC
     // UEGSS2CNPCEnterSlice (6)
     public static int On_GSCmd_NPCEnterSlice(UEGSCmd gsCmd)
     {
+        UEGSS2CNPCEnterSlice cmd = gsCmd as UEGSS2CNPCEnterSlice;
+        UENPCMan npcMan = UEGlobal.GetNPCMan();
+        if (npcMan != null)
+            npcMan.NPCEnter(cmd.info, false);
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
     // UEGSS2CNPCEnterWorld (11)
     public static int On_GSCmd_NPCEnterWorld(UEGSCmd gsCmd)
     {
+        UEGSS2CNPCEnterWorld cmd = gsCmd as UEGSS2CNPCEnterWorld;
+        UENPCMan npcMan = UEGlobal.GetNPCMan();
+        if (npcMan != null)
+            npcMan.NPCEnter(cmd.info, true);
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
     // UEGSS2CNPCDied (15)
     public static int On_GSCmd_NPCDied(UEGSCmd gsCmd)
     {
+        UEGSS2CNPCDied cmd = gsCmd as UEGSS2CNPCDied;
+        UENPCMan npcMan = UEGlobal.GetNPCMan();
+        UENPC npc = npcMan != null ? npcMan.GetNPC(cmd.idNPC) : null;
+        if (npc != null)
+            npc.Killed(cmd.idKiller);
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

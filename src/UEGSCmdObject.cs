@@ -1,6 +1,6 @@
 /// <summary>
-/// Registers the Object game commands. The first commit holds no code that acts on them (the
-/// managers that would are missing), so their handlers accept them and change nothing.
+/// Registers the Object game commands: an object leaving the world goes to the manager of its
+/// kind; the others are accepted and change nothing.
 /// </summary>
 public static class UEGSCmdObject
 {
@@ -25,6 +25,26 @@ public static class UEGSCmdObject
     // UEGSS2CObjectLeaveWorld (14)
     public static int On_GSCmd_ObjectLeaveWorld(UEGSCmd gsCmd)
     {
+        // the object goes to the manager of its kind (by its id)
+        UEGSS2CObjectLeaveWorld cmd = gsCmd as UEGSS2CObjectLeaveWorld;
+        if (UENetDef.IsPlayerID(cmd.id))
+        {
+            UEPlayerMan playerMan = UEGlobal.GetPlayerMan();
+            if (playerMan != null)
+                playerMan.ElsePlayerLeave(cmd.id);
+        }
+        else if (UENetDef.IsNPCID(cmd.id))
+        {
+            UENPCMan npcMan = UEGlobal.GetNPCMan();
+            if (npcMan != null)
+                npcMan.NPCLeave(cmd.id);
+        }
+        else if (UENetDef.IsMatterID(cmd.id))
+        {
+            UEMatterMan matterMan = UEGlobal.GetMatterMan();
+            if (matterMan != null)
+                matterMan.MatterLeave(cmd.id);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

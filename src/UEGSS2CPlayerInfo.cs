@@ -1,4 +1,5 @@
 using GNET.Common;
+using UnityEngine;
 
 /// <summary>
 /// Server-to-client game command 0: one nearby player. Its INFO record is the player record every
@@ -31,6 +32,8 @@ public class UEGSS2CPlayerInfo : UEGSCmd
         public int level;
         public int title_big_level;
         public int title_small_level;
+        // where the player stands
+        public Vector3 pos;
 
         public void UnMarshal(OctetsStreamLE os)
         {
@@ -47,6 +50,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
             level = os.unmarshal_int();
             title_big_level = os.unmarshal_int();
             title_small_level = os.unmarshal_int();
+            pos = new Vector3(os.unmarshal_float(), os.unmarshal_float(), os.unmarshal_float());
         }
 
         public void Marshal(OctetsStreamLE os)
@@ -63,6 +67,9 @@ public class UEGSS2CPlayerInfo : UEGSCmd
             os.marshal(level);
             os.marshal(title_big_level);
             os.marshal(title_small_level);
+            os.marshal(pos.x);
+            os.marshal(pos.y);
+            os.marshal(pos.z);
         }
     }
 

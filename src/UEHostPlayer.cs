@@ -8,6 +8,8 @@ public class UEHostPlayer : UEPlayer
     {
         FSM = new UEHostFSM();
         FSM.HostPlayer = this;
+        FSM.AddState(new UEHostStateStand(FSM));
+        FSM.AddState(new UEHostStateDead(FSM));
         skillHandeler = new SkillHandler(this);
         ExtProp = new UEHostDef.HostProp();
         HostBaseProp = new UEHostDef.HostBaseProp();
@@ -99,9 +101,15 @@ public class UEHostPlayer : UEPlayer
     public E_BIND_MODE BindMode;
     public bool BornInSight;
     public int Branch;
+    /// <summary>
+    /// The host may start the work now.
+    /// </summary>
     public bool CanDo(UEHostPlayer.CANDO_WORK a0)
     {
-        throw new NotImplementedException();
+        // nothing while dead, in a QTE, being carried elsewhere or controlled
+        if (IsDead() || InQTEState || mTransporting || FSM.GetCurStateAs_Controlled() != null)
+            return false;
+        return true;
     }
 
     /// <summary>
@@ -167,9 +175,13 @@ public class UEHostPlayer : UEPlayer
         furnitureInteract.mInInteraction = false;
     }
 
+    /// <summary>
+    /// The host takes its fighting stance; the prepare counter starts again.
+    /// </summary>
     public void EnterPrepareFighting()
     {
-        throw new NotImplementedException();
+        PrepareFighting = true;
+        CntPrepareFighting.Reset();
     }
 
     public uint[] Equips;
@@ -180,9 +192,12 @@ public class UEHostPlayer : UEPlayer
     public bool Fighting;
     public uint Flowers;
     public GatherInfo GatherParam = new GatherInfo();
+    /// <summary>
+    /// The model that shows the host now (its body; a0: the mount's counts too, the host has none).
+    /// </summary>
     public BelraVex.UEActorEntity GetActiveEntity(bool a0)
     {
-        throw new NotImplementedException();
+        return PlayerEntity;
     }
 
     public BuffInfo GetBuffInfo(uint a0)
@@ -225,9 +240,14 @@ public class UEHostPlayer : UEPlayer
         return mLeague != null ? (int)mLeague.GetId() : 0;
     }
 
+    /// <summary>
+    /// The speed the server gave: the mount's when riding, else the run speed.
+    /// </summary>
     public float GetMoveSpeed()
     {
-        throw new NotImplementedException();
+        if (ExtProp == null)
+            return 0f;
+        return MountID != 0 ? ExtProp.mountSpeed : ExtProp.runSpeed;
     }
 
     public int GetReputaionByIndex(UEHostDef.ReputationIndex a0)
@@ -266,9 +286,14 @@ public class UEHostPlayer : UEPlayer
         }
     }
 
+    /// <summary>
+    /// The host got a1 life from a0 (no more than its maximum; nothing when dead).
+    /// </summary>
     public void Healed(long a0, int a1)
     {
-        throw new NotImplementedException();
+        if (IsDead())
+            return;
+        CurHP = Math.Min(MaxHP, CurHP + a1);
     }
 
     public int HelpSacrificeTime;
@@ -314,14 +339,26 @@ public class UEHostPlayer : UEPlayer
         return FSM != null && FSM.curState is UEHostStateDead;
     }
 
+    /// <summary>
+    /// The host may attack the player a0.
+    /// </summary>
     public bool IsEnemyElsePlayer(UEElsePlayer a0, out UEHostPlayer.REASON a1)
     {
-        throw new NotImplementedException();
+        a1 = REASON.NONE;
+        if (a0 == null || a0.CurHP <= 0)
+            return false;
+        // the one the host duels, or anyone while the host forces attacks
+        if (DuelInfo.DuelState == DUEL_INFO.DUEL_STATE.STATE_IN_DUEL && DuelInfo.DuelTarget == a0.CID)
+            return true;
+        return mPkMask == 1;
     }
 
+    /// <summary>
+    /// The host may attack the NPC: a living monster.
+    /// </summary>
     public bool IsEnemyNPC(UENPC a0)
     {
-        throw new NotImplementedException();
+        return a0 != null && a0.IsMonsterNPC() && a0.CurHP > 0;
     }
 
     /// <summary>
@@ -353,19 +390,44 @@ public class UEHostPlayer : UEPlayer
         return IsAutoTracing() && FSM.AfterMoveInstr.instrType == UEHostInstr.INSTR_TYPE.INSTR_MINE;
     }
 
+    /// <summary>
+    /// The host is changed into a shape, whose skills it uses.
+    /// </summary>
     public bool IsUsingShapedSkill()
     {
-        throw new NotImplementedException();
+        return ChangedShapeConf != null;
     }
 
+    /// <summary>
+    /// The host was killed by a0 (a1: it comes back by itself): it leaves the fight and lies dead.
+    /// </summary>
     public void Killed(long a0, bool a1)
     {
-        throw new NotImplementedException();
+        CurHP = 0;
+        Fighting = false;
+        PrepareFighting = false;
+        DieInSight = true;
+        if (FSM.OnEvent(EVENT_ID.EVENT_DEAD) == EVENT_RET.NORESPONSE)
+        {
+            FSM.ChangeCurState(STATE_ID.STATE_DEAD, EVENT_ID.EVENT_DEAD);
+        }
+        // in the dead state the event plays the death action
+        FSM.OnEvent(EVENT_ID.EVENT_DEAD);
     }
 
+    /// <summary>
+    /// The host leaves its fighting stance; false when it was not in it.
+    /// </summary>
     public bool LeavePrepareFighting()
     {
-        throw new NotImplementedException();
+        if (!PrepareFighting)
+            return false;
+        PrepareFighting = false;
+        if (!IsDead())
+        {
+            PlayStandAction(false, false);
+        }
+        return true;
     }
 
     public List<BuffInfo> LstBuffInfo;
@@ -432,9 +494,15 @@ public class UEHostPlayer : UEPlayer
         }
     }
 
+    /// <summary>
+    /// The server stopped the host's skill: its showing stops.
+    /// </summary>
     public void OnGSCmdStopSkill(UEGSS2CStopSkill a0)
     {
-        throw new NotImplementedException();
+        if (FSM.SkillVisual != null)
+        {
+            FSM.SkillVisual.StopSkill(true);
+        }
     }
 
     public void OnMsgSetExtentProp(UEGSS2COwnExtProp a0)
@@ -470,19 +538,35 @@ public class UEHostPlayer : UEPlayer
         prop.IsInited = true;
     }
 
+    /// <summary>
+    /// The line changed: the host stands in the new line, no move goes on.
+    /// </summary>
     public void OnPlayerChangeLine_Re()
     {
-        throw new NotImplementedException();
+        mTransporting = false;
+        mAutoMoving = false;
     }
 
+    /// <summary>
+    /// The server put the host at a0 facing a1; a2: it stands there.
+    /// </summary>
     public void OnResetHostPosDir(Vector3 a0, Vector3 a1, bool a2)
     {
-        throw new NotImplementedException();
+        SetPos(a0);
+        SetServerPos(a0);
+        SetDir(a1);
+        if (a2 && !IsDead())
+        {
+            FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
+        }
     }
 
+    /// <summary>
+    /// The stand action, the fighting one while fighting (a0: from its start, a1: after the current).
+    /// </summary>
     public void PlayStandAction(bool a0, bool a1)
     {
-        throw new NotImplementedException();
+        PlayAction(Fighting || PrepareFighting ? UEPlayerDef.PLAYER_ACTION.ACT_FIGHT_STAND : UEPlayerDef.PLAYER_ACTION.ACT_STAND, a0, a1);
     }
 
     public bool PrepareFighting;
@@ -494,14 +578,21 @@ public class UEHostPlayer : UEPlayer
     public int RenameTime;
     public int[] Reputation;
     public int ReputationFlag;
+    /// <summary>
+    /// The host is no longer in a sanctuary (it left the place).
+    /// </summary>
     public void ResetSanctuary()
     {
-        throw new NotImplementedException();
+        InSanctuary = false;
     }
 
+    /// <summary>
+    /// The host came back to life: it stands again.
+    /// </summary>
     public void Revive(UEGSS2CPlayerRevive a0)
     {
-        throw new NotImplementedException();
+        DieInSight = false;
+        FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
     }
 
     public int Revive_Delay;
@@ -576,9 +667,16 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Every action but the death one stops.
+    /// </summary>
     public void StopActionExceptDeath()
     {
-        throw new NotImplementedException();
+        if (PlayerEntity == null)
+            return;
+        PlayerEntity.StopChannelAction(BelraVex.UEACTIONLAYER.STANDBY_LAYER);
+        PlayerEntity.StopChannelAction(BelraVex.UEACTIONLAYER.MOVE_LAYER);
+        PlayerEntity.StopChannelAction(BelraVex.UEACTIONLAYER.SKILL_LAYER);
     }
 
     public long StoreExp;

@@ -40,6 +40,30 @@ public class UENPC : UEObject
         get { return mEntity != null && mEntity.IsLoaded(); }
     }
 
+    /// <summary>
+    /// The monster configuration of the NPC's template (null for a service NPC); it names the NPC.
+    /// </summary>
+    public void SetConfig(ProtoTable.MONSTER_CONFIG conf)
+    {
+        MonDataConf = conf;
+        if (conf != null && conf.name != null)
+        {
+            Name = conf.name;
+        }
+    }
+
+    /// <summary>
+    /// The NPC died (killed by idKiller): it has no life left and its state machine hears of it.
+    /// </summary>
+    public void Killed(long idKiller)
+    {
+        CurHP = 0;
+        if (FSM.curState != null)
+        {
+            FSM.curState.OnEvent_Dead();
+        }
+    }
+
     public bool DoHaveState(ulong state)
     {
         return (States & state) != 0;

@@ -83,6 +83,45 @@ public class UENPCMan : UEManager
         return false;
     }
 
+    /// <summary>
+    /// An NPC came into sight (born: it was born here, not just came into the host's sight). A
+    /// template of the monster configurations makes a monster, any other a service NPC.
+    /// </summary>
+    public UENPC NPCEnter(UEGSS2CNPCEnterWorld.INFO info, bool born)
+    {
+        UENPC npc;
+        if (!mDictNPC.TryGetValue(info.nid, out npc))
+        {
+            DATA_TYPE dataType;
+            ProtoTable.MONSTER_CONFIG conf = UEGlobal.GetDataMan().GetData(info.tid, ID_SPACE.ID_SPACE_CONFIG, out dataType) as ProtoTable.MONSTER_CONFIG;
+            npc = conf != null ? (UENPC)new UENPCMonster(this) : new UENPCServer(this);
+            npc.NID = info.nid;
+            npc.TID = info.tid;
+            npc.SetConfig(conf);
+            npc.ObjTransform.parent = ManObj.transform;
+            mDictNPC.Add(info.nid, npc);
+        }
+        npc.CurHP = info.hp;
+        npc.MaxHP = info.maxHp;
+        npc.SetPos(info.pos);
+        npc.SetServerPos(info.pos);
+        npc.Visible = true;
+        return npc;
+    }
+
+    /// <summary>
+    /// The NPC nid went out of sight or out of the world: it is dropped.
+    /// </summary>
+    public void NPCLeave(long nid)
+    {
+        UENPC npc;
+        if (!mDictNPC.TryGetValue(nid, out npc))
+            return;
+
+        mDictNPC.Remove(nid);
+        npc.Release();
+    }
+
     public override void Tick(uint deltime)
     {
         foreach (KeyValuePair<long, UENPC> p in mDictNPC)

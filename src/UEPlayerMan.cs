@@ -72,7 +72,22 @@ public class UEPlayerMan : UEManager
         player.Level = info.level;
         player.MilitaryTitleBigLevel = info.title_big_level;
         player.MilitaryTitleSmallLevel = info.title_small_level;
+        player.SetPos(info.pos);
+        player.SetServerPos(info.pos);
         return player;
+    }
+
+    /// <summary>
+    /// The player cid went out of sight (or out of the world): it is dropped.
+    /// </summary>
+    public void ElsePlayerLeave(long cid)
+    {
+        UEElsePlayer player;
+        if (!mDictPlayer.TryGetValue(cid, out player))
+            return;
+
+        mDictPlayer.Remove(cid);
+        player.Release();
     }
 
     public override void Tick(uint deltime)
