@@ -57,10 +57,50 @@ public class UEFightPowerMan
         mFightPowerDifferList.Sort((a, b) => a.Value.CompareTo(b.Value));
     }
 
+    /// <summary>
+    /// Stars (0 to 5) of a source: the host's power of it over the star length the helper table
+    /// (FightPowerHelper) gives that source at the host's level (the row of the highest level not
+    /// above it); 0 without a row or length.
+    /// </summary>
     public int getStarNum(FPType type)
     {
-        throw new NotImplementedException();
+        UIDataFPHelper row = null;
+        UIDataMan dataMan = UEGlobal.GetUIDataMan();
+        List<UIDataFPHelper> rows = dataMan != null ? dataMan.GetDataList<UIDataFPHelper>(UIDataType.FightPowerHelper) : null;
+        int level = UEGlobal.GetHostPlayerLevel();
+        if (rows != null)
+        {
+            foreach (UIDataFPHelper r in rows)
+            {
+                if (r.level <= level && (row == null || r.level > row.level))
+                {
+                    row = r;
+                }
+            }
+        }
+        if (row == null)
+        {
+            return 0;
+        }
+        int length = 0;
+        switch (type)
+        {
+            case FPType.EQUIP: length = row.equipFPStarLength; break;
+            case FPType.SERVANT: length = row.servantFPStarLength; break;
+            case FPType.GEM: length = row.gemFPStarLength; break;
+            case FPType.SKILL: length = row.skillFPStarLength; break;
+            case FPType.WING: length = row.wingFPStarLength; break;
+            case FPType.MOUNT: length = row.mountFPStarLength; break;
+        }
+        if (length <= 0)
+        {
+            return 0;
+        }
+        return Math.Max(0, Math.Min(MAX_STAR, getFightMyPower(type) / length));
     }
+
+    // the star strip of a helper row has five slots
+    private const int MAX_STAR = 5;
 
     public int GetDialogLimitID(FPType type)
     {
