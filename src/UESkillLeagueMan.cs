@@ -28,6 +28,12 @@ public class UESkillLeagueMan
         return mItemNums.TryGetValue(caste, out num) ? num : 0;
     }
 
+    /// <summary>The league skills learned, by id, with their levels.</summary>
+    public Dictionary<int, int> GetSkillLevels()
+    {
+        return mSkillLevels;
+    }
+
     public int GetSkillLevel(int skillId)
     {
         int level;
