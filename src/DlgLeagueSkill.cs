@@ -3,22 +3,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The host's league skills with their levels; an upgrade plays its effect on the skill's cell
-/// (a child "EffectNode"), then the list is drawn again.
+/// The league skill panel: the league contribution the host can spend, the level of the skill
+/// last raised, and the button of the day's league welfare (enabled while it can be taken).
 /// </summary>
 public class DlgLeagueSkill : DlgPanel
 {
-    public DlgScrollView _skillList;
-    public string _effectPath;
-
     public DlgButton GetLeagueWelfareBtn;
+    public UILabel ContributeLabel;
+    public UILabel LastSkillLabel;
+    public string EffectPath;
 
-    private List<int> mSkillIds = new List<int>();
-
-    public List<int> GetSkillIds()
-    {
-        return mSkillIds;
-    }
+    private int mLastSkillId;
 
     public override void OnShow()
     {
@@ -28,43 +23,37 @@ public class DlgLeagueSkill : DlgPanel
 
     public void PlayUpgradeEffect(object skill_id)
     {
-        int index = mSkillIds.IndexOf(Convert.ToInt32(skill_id));
-        DlgGridCell cell = _skillList != null && index >= 0 ? _skillList.GetCell(index) : null;
-        Transform node = cell != null ? cell.transform.Find("EffectNode") : null;
-        if (node != null && !string.IsNullOrEmpty(_effectPath))
+        mLastSkillId = skill_id != null ? Convert.ToInt32(skill_id) : 0;
+        if (!string.IsNullOrEmpty(EffectPath))
         {
-            UEGlobal.AddUIEffect(_effectPath, node);
+            UEGlobal.AddUIEffect(EffectPath, transform);
         }
     }
 
-    /// <summary>Draws the skills again; toTop scrolls back to the first.</summary>
+    /// <summary>
+    /// Shows the figures again; with resetSelect the last raised skill is forgotten.
+    /// </summary>
     public void UpdateShow(bool arg0)
     {
-        UESkillLeagueMan man = UEGlobal.GetSkillLeagueMan();
-        mSkillIds = man != null ? new List<int>(man.GetSkillLevels().Keys) : new List<int>();
-        mSkillIds.Sort();
-        if (_skillList != null)
+        if (arg0)
         {
-            _skillList.Init(mSkillIds.Count, OnCreateCell, null);
-            _skillList.UpdateView();
-            if (arg0)
-            {
-                _skillList.ScrollToTop();
-            }
+            mLastSkillId = 0;
         }
-    }
-
-    private void OnCreateCell(DlgGridCell cell, int index)
-    {
-        UESkillLeagueMan man = UEGlobal.GetSkillLeagueMan();
-        if (man == null || index < 0 || index >= mSkillIds.Count)
+        UESkillLeagueMan leagueMan = UEGlobal.GetSkillLeagueMan();
+        if (ContributeLabel != null)
         {
-            return;
+            ContributeLabel.text = UEGlobal.GetHostUsingContribute().ToString();
         }
-        UILabel label = UEMonoTools.GetComponentInChildren<UILabel>(cell.gameObject, true, true);
-        if (label != null)
+        if (LastSkillLabel != null)
         {
-            label.text = mSkillIds[index] + " " + man.GetSkillLevel(mSkillIds[index]);
+            string desc, compare, name, level, nextDesc, nextCompare, icon;
+            bool hasNext;
+            UESkill.GetDesc(mLastSkillId, leagueMan != null ? leagueMan.GetSkillLevel(mLastSkillId) : 0, out desc, out compare, out name, out level, out nextDesc, out nextCompare, out hasNext, out icon);
+            LastSkillLabel.text = mLastSkillId > 0 ? name + " " + level : string.Empty;
+        }
+        if (GetLeagueWelfareBtn != null && leagueMan != null)
+        {
+            GetLeagueWelfareBtn.SetEnable(leagueMan.CanGetLeagueAward(), true);
         }
     }
 }

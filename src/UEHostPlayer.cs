@@ -8,6 +8,8 @@ public class UEHostPlayer : UEPlayer
     {
         FSM = new UEHostFSM();
         FSM.HostPlayer = this;
+        FSM.AddState(new UEHostStateStand(FSM));
+        FSM.AddState(new UEHostStateDead(FSM));
         skillHandeler = new SkillHandler(this);
         ExtProp = new UEHostDef.HostProp();
         HostBaseProp = new UEHostDef.HostBaseProp();
@@ -99,9 +101,15 @@ public class UEHostPlayer : UEPlayer
     public E_BIND_MODE BindMode;
     public bool BornInSight;
     public int Branch;
+    /// <summary>
+    /// The host may start the work now.
+    /// </summary>
     public bool CanDo(UEHostPlayer.CANDO_WORK a0)
     {
-        throw new NotImplementedException();
+        // nothing while dead, in a QTE, being carried elsewhere or controlled
+        if (IsDead() || InQTEState || mTransporting || FSM.GetCurStateAs_Controlled() != null)
+            return false;
+        return true;
     }
 
     /// <summary>
@@ -161,14 +169,19 @@ public class UEHostPlayer : UEPlayer
         return GetBuffInfo(a0) != null;
     }
 
+    // the host no longer uses a piece of furniture
     public void EndFurnitureInteraction()
     {
-        throw new NotImplementedException();
+        furnitureInteract.mInInteraction = false;
     }
 
+    /// <summary>
+    /// The host takes its fighting stance; the prepare counter starts again.
+    /// </summary>
     public void EnterPrepareFighting()
     {
-        throw new NotImplementedException();
+        PrepareFighting = true;
+        CntPrepareFighting.Reset();
     }
 
     public uint[] Equips;
@@ -179,9 +192,12 @@ public class UEHostPlayer : UEPlayer
     public bool Fighting;
     public uint Flowers;
     public GatherInfo GatherParam = new GatherInfo();
+    /// <summary>
+    /// The model that shows the host now (its body; a0: the mount's counts too, the host has none).
+    /// </summary>
     public BelraVex.UEActorEntity GetActiveEntity(bool a0)
     {
-        throw new NotImplementedException();
+        return PlayerEntity;
     }
 
     public BuffInfo GetBuffInfo(uint a0)
@@ -224,9 +240,14 @@ public class UEHostPlayer : UEPlayer
         return mLeague != null ? (int)mLeague.GetId() : 0;
     }
 
+    /// <summary>
+    /// The speed the server gave: the mount's when riding, else the run speed.
+    /// </summary>
     public float GetMoveSpeed()
     {
-        throw new NotImplementedException();
+        if (ExtProp == null)
+            return 0f;
+        return MountID != 0 ? ExtProp.mountSpeed : ExtProp.runSpeed;
     }
 
     public int GetReputaionByIndex(UEHostDef.ReputationIndex a0)
@@ -235,9 +256,10 @@ public class UEHostPlayer : UEPlayer
         return Reputation != null && index >= 0 && index < Reputation.Length ? Reputation[index] : 0;
     }
 
+    // the shape the host's servant shows; 0 with no servant out or no shape
     public uint GetServServantShapeID()
     {
-        throw new NotImplementedException();
+        return Servant != null && Servant.ShapeConf != null ? Servant.ShapeConf.id : 0;
     }
 
     /// <summary>
@@ -257,12 +279,21 @@ public class UEHostPlayer : UEPlayer
 
     public void HandleTeamDungeonError(GNET.NET_ERROR a0, long a1, int a2, int a3)
     {
-        throw new NotImplementedException();
+        // a team dungeon (instance a3 of key a1, zone a2) could not be opened: the server's reason
+        if (a0 != GNET.NET_ERROR.ERROR_SUCCESS)
+        {
+            UEGlobal.NotifyNetError(a0, false);
+        }
     }
 
+    /// <summary>
+    /// The host got a1 life from a0 (no more than its maximum; nothing when dead).
+    /// </summary>
     public void Healed(long a0, int a1)
     {
-        throw new NotImplementedException();
+        if (IsDead())
+            return;
+        CurHP = Math.Min(MaxHP, CurHP + a1);
     }
 
     public int HelpSacrificeTime;
@@ -308,19 +339,34 @@ public class UEHostPlayer : UEPlayer
         return FSM != null && FSM.curState is UEHostStateDead;
     }
 
+    /// <summary>
+    /// The host may attack the player a0.
+    /// </summary>
     public bool IsEnemyElsePlayer(UEElsePlayer a0, out UEHostPlayer.REASON a1)
     {
-        throw new NotImplementedException();
+        a1 = REASON.NONE;
+        if (a0 == null || a0.CurHP <= 0)
+            return false;
+        // the one the host duels, or anyone while the host forces attacks
+        if (DuelInfo.DuelState == DUEL_INFO.DUEL_STATE.STATE_IN_DUEL && DuelInfo.DuelTarget == a0.CID)
+            return true;
+        return mPkMask == 1;
     }
 
+    /// <summary>
+    /// The host may attack the NPC: a living monster.
+    /// </summary>
     public bool IsEnemyNPC(UENPC a0)
     {
-        throw new NotImplementedException();
+        return a0 != null && a0.IsMonsterNPC() && a0.CurHP > 0;
     }
 
+    /// <summary>
+    /// The server's stage gives extra experience (its enhance ratio is above none).
+    /// </summary>
     public bool IsInExpSpeedUp()
     {
-        throw new NotImplementedException();
+        return ServerExpRatio > 0;
     }
 
     public bool IsInLeagueWarState()
@@ -341,22 +387,47 @@ public class UEHostPlayer : UEPlayer
 
     public bool IsTracingMine()
     {
-        throw new NotImplementedException();
+        return IsAutoTracing() && FSM.AfterMoveInstr.instrType == UEHostInstr.INSTR_TYPE.INSTR_MINE;
     }
 
+    /// <summary>
+    /// The host is changed into a shape, whose skills it uses.
+    /// </summary>
     public bool IsUsingShapedSkill()
     {
-        throw new NotImplementedException();
+        return ChangedShapeConf != null;
     }
 
+    /// <summary>
+    /// The host was killed by a0 (a1: it comes back by itself): it leaves the fight and lies dead.
+    /// </summary>
     public void Killed(long a0, bool a1)
     {
-        throw new NotImplementedException();
+        CurHP = 0;
+        Fighting = false;
+        PrepareFighting = false;
+        DieInSight = true;
+        if (FSM.OnEvent(EVENT_ID.EVENT_DEAD) == EVENT_RET.NORESPONSE)
+        {
+            FSM.ChangeCurState(STATE_ID.STATE_DEAD, EVENT_ID.EVENT_DEAD);
+        }
+        // in the dead state the event plays the death action
+        FSM.OnEvent(EVENT_ID.EVENT_DEAD);
     }
 
+    /// <summary>
+    /// The host leaves its fighting stance; false when it was not in it.
+    /// </summary>
     public bool LeavePrepareFighting()
     {
-        throw new NotImplementedException();
+        if (!PrepareFighting)
+            return false;
+        PrepareFighting = false;
+        if (!IsDead())
+        {
+            PlayStandAction(false, false);
+        }
+        return true;
     }
 
     public List<BuffInfo> LstBuffInfo;
@@ -399,9 +470,14 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The server starts a QTE on the host's path move: the host waits in it and the QTE
+    /// buttons show.
+    /// </summary>
     public void OnCmdQteNotify(UEGSS2CPlayerQTENotify a0)
     {
-        throw new NotImplementedException();
+        InQTEState = true;
+        UEGlobal.GetUIMan().OpenDialog<DlgQTE>(false);
     }
 
     /// <summary>
@@ -418,9 +494,15 @@ public class UEHostPlayer : UEPlayer
         }
     }
 
+    /// <summary>
+    /// The server stopped the host's skill: its showing stops.
+    /// </summary>
     public void OnGSCmdStopSkill(UEGSS2CStopSkill a0)
     {
-        throw new NotImplementedException();
+        if (FSM.SkillVisual != null)
+        {
+            FSM.SkillVisual.StopSkill(true);
+        }
     }
 
     public void OnMsgSetExtentProp(UEGSS2COwnExtProp a0)
@@ -456,19 +538,35 @@ public class UEHostPlayer : UEPlayer
         prop.IsInited = true;
     }
 
+    /// <summary>
+    /// The line changed: the host stands in the new line, no move goes on.
+    /// </summary>
     public void OnPlayerChangeLine_Re()
     {
-        throw new NotImplementedException();
+        mTransporting = false;
+        mAutoMoving = false;
     }
 
+    /// <summary>
+    /// The server put the host at a0 facing a1; a2: it stands there.
+    /// </summary>
     public void OnResetHostPosDir(Vector3 a0, Vector3 a1, bool a2)
     {
-        throw new NotImplementedException();
+        SetPos(a0);
+        SetServerPos(a0);
+        SetDir(a1);
+        if (a2 && !IsDead())
+        {
+            FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
+        }
     }
 
+    /// <summary>
+    /// The stand action, the fighting one while fighting (a0: from its start, a1: after the current).
+    /// </summary>
     public void PlayStandAction(bool a0, bool a1)
     {
-        throw new NotImplementedException();
+        PlayAction(Fighting || PrepareFighting ? UEPlayerDef.PLAYER_ACTION.ACT_FIGHT_STAND : UEPlayerDef.PLAYER_ACTION.ACT_STAND, a0, a1);
     }
 
     public bool PrepareFighting;
@@ -480,14 +578,21 @@ public class UEHostPlayer : UEPlayer
     public int RenameTime;
     public int[] Reputation;
     public int ReputationFlag;
+    /// <summary>
+    /// The host is no longer in a sanctuary (it left the place).
+    /// </summary>
     public void ResetSanctuary()
     {
-        throw new NotImplementedException();
+        InSanctuary = false;
     }
 
+    /// <summary>
+    /// The host came back to life: it stands again.
+    /// </summary>
     public void Revive(UEGSS2CPlayerRevive a0)
     {
-        throw new NotImplementedException();
+        DieInSight = false;
+        FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
     }
 
     public int Revive_Delay;
@@ -527,9 +632,33 @@ public class UEHostPlayer : UEPlayer
         mTransporting = a0;
     }
 
+    /// <summary>
+    /// The server put the host in skin skinId: the skin page follows.
+    /// </summary>
+    public override void SetNewSkin(uint skinId)
+    {
+        SkinID = skinId;
+        DlgSkin dlg = UEGlobal.GetUIMan().GetDialog<DlgSkin>();
+        if (dlg != null)
+        {
+            dlg.UpdateView();
+        }
+    }
+
+    /// <summary>
+    /// A dead host is offered to revive (the revive dialog), once.
+    /// </summary>
     public void ShowRevive()
     {
-        throw new NotImplementedException();
+        if (!IsDead())
+        {
+            return;
+        }
+        DlgRevive dlg = UEGlobal.GetUIMan().GetDialog<DlgRevive>();
+        if (dlg == null || !dlg.IsShow())
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgRevive>();
+        }
     }
 
     public UEHostDef.SpecialBaseProp[] SpecialBaseProps;
@@ -538,9 +667,16 @@ public class UEHostPlayer : UEPlayer
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Every action but the death one stops.
+    /// </summary>
     public void StopActionExceptDeath()
     {
-        throw new NotImplementedException();
+        if (PlayerEntity == null)
+            return;
+        PlayerEntity.StopChannelAction(BelraVex.UEACTIONLAYER.STANDBY_LAYER);
+        PlayerEntity.StopChannelAction(BelraVex.UEACTIONLAYER.MOVE_LAYER);
+        PlayerEntity.StopChannelAction(BelraVex.UEACTIONLAYER.SKILL_LAYER);
     }
 
     public long StoreExp;
@@ -570,10 +706,22 @@ public class UEHostPlayer : UEPlayer
     }
 
     public uint WingID;
+
+    // the wing the host wears (the server's wing info); its shape keeps the transform's look
+    public override void SetWing(uint wingId, PLAYER_TRANSFORM_CONFIG shape)
+    {
+        WingID = wingId;
+    }
     public FurnitureInteractInfo furnitureInteract = new FurnitureInteractInfo();
+    // on another player's multi-seat mount, or with others on the host's one
     public bool isRidingMultiMountWithOther()
     {
-        throw new NotImplementedException();
+        if (MultiMountLeader == 0)
+        {
+            return false;
+        }
+        UEHostUser user = UEGlobal.GetHostUser();
+        return MultiMountLeader != CID || (user != null && user.HostMount.GetMultiMountMemberNum() > 0);
     }
 
     public bool is_return_role;

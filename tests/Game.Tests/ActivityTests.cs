@@ -42,9 +42,16 @@ public class ActivityTests : IDisposable
     public void Dispose()
     {
         UESession sess = UEGlobal.GetSession();
-        if (sess != null) sess.Close();
+        if (sess != null)
+        {
+            sess.Close();
+            for (int i = 0; i < 200 && sess.NetManager.linkState != GLinkClient.LinkState.CLOSED; i++) System.Threading.Thread.Sleep(10);
+        }
         // the role leaves the world first, so closing the dialogs finds no host
         if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
+        // the main screen first, so that closing the others does not bring it back
+        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+        if (main != null) main.Close();
         // a dialog whose closing runs members not written yet is logged and passed over, as the
         // engine does with a message that throws
         for (int i = 0; i < 10; i++)
@@ -210,6 +217,30 @@ public class ActivityTests : IDisposable
 
         // a host with a house may not bid for another
         Assert.False(home.CanHostBidHouse(false));
+
+        // in the host's own house: its landmark and maids (no furniture placed)
+        long hostId = UEGlobal.GetHostPlayerID();
+        byte[] name = Encoding.Unicode.GetBytes("Hero");
+        ServerCommand(os =>
+        {
+            os.marshal((ushort)299); os.marshal(501); os.marshal(77); os.marshal(hostId);
+            os.marshal(name.Length); foreach (byte b in name) os.marshal(b);
+            os.marshal(0); os.marshal(0);
+            os.marshal(1); os.marshal(2); os.marshal(9001);
+            os.marshal(2); os.marshal(9001);
+        });
+        Assert.Equal("Hero", home.CurrentHouseOwnerName);
+        Assert.True(home.IsHostHaveLandMark());
+        Assert.Equal(2, UEGlobal.GetHomeMaidMan().ActiveMaidIndex);
+
+        // the board: visitors' messages and the gift bags waiting for the host
+        DlgHomeBoard visitBoard = UIManager.Instance.OpenDialog<DlgHomeBoard>(false);
+        HomeGetVisitorMessage_Re visitors = new HomeGetVisitorMessage_Re();
+        visitors.message_vector.Add(new GNET.Rpcdata.VisitorMessage { msg = Octets.wrap("hi", "UNICODE") });
+        visitors.low = 2;
+        ServerProtocol(visitors);
+        Assert.Equal("hi", visitBoard.LastMessageLabel.text);
+        Assert.True(home.IsHostHaveGift());
     }
 
     // The shipped Assets with UI data rows added (tab-separated, id first), for a job whose
@@ -258,6 +289,28 @@ public class ActivityTests : IDisposable
         Assert.False(welfare.CanSignInToday());
         Assert.Equal(UEWelfare.BatchAwardState.Geted, signIn.GetAwardStateByIndex(today));
         Assert.Equal(UEWelfare.BatchAwardState.Unfinished, signIn.GetAwardStateByIndex(today + 1));
+    }
+
+    [Fact]
+    public void ActivityWindowOpensAndTheGameServersAwardInfoIsKept()
+    {
+        // a first-charge welfare (102), whose awards the game server counts
+        UseAssetsWith("ActivityAwardTempl", "102\tcharge\t0\t0\t\t0\t0\t0\t\t\t0\t0\t6\t0\t0\t0\t\t1,2,3\t\t\t\t\t\t\t\t");
+        UseAssetsWith("Welfare", "2\t\t\t\t\t\t2\t0\t0\t102\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
+        EnterWorld();
+        UIManager.Instance.OpenDialog<DlgMainMenu>(false)._activeButton.SimulateClick();
+        Assert.True(Shown<DlgActivityMain>());
+        Assert.True(Shown<DlgActivity>());
+
+        UEWelfareActivity charge = UEGlobal.GetWelfareMan().GetActivityByID(102) as UEWelfareActivity;
+        Assert.NotNull(charge);
+        UEGSS2CActivityAwardInfo info = new UEGSS2CActivityAwardInfo();
+        info.info = new[] { new UEGSS2CActivityAwardInfo.InfoInfo { tid = 102, award_idx = 1, award_mask = 2 } };
+        info.number_infos = new UEGSS2CActivityAwardInfo.Number_infosInfo[0];
+        ServerCommand(info);
+        Assert.Equal(UEWelfare.BatchAwardState.Geted, charge.GetAwardStateByIndex(0));
+        Assert.Equal(UEWelfare.BatchAwardState.Ungeted, charge.GetAwardStateByIndex(1));
+        Assert.Equal(UEWelfare.BatchAwardState.Unfinished, charge.GetAwardStateByIndex(2));
     }
 
     // sign-in awards come from the delivery server (the game server's award info is for the
@@ -322,6 +375,16 @@ public class ActivityTests : IDisposable
         // engaged already: a proposal is refused before anything is sent
         Assert.False(marry.CanEngaged(777, false));
         Assert.True(marry.CanDoMarryOp(false));
+
+        // the spouse asks to open the wedding: the host agrees, answering the server's request
+        Rpc ask = (Rpc)Protocol.Create(884);
+        ask.xid &= 0x7fffffffu;
+        ServerProtocol(ask);
+        DlgMarriageOpenReady ready = UIManager.Instance.GetDialog<DlgMarriageOpenReady>();
+        Assert.True(ready.AnswerNode.activeSelf);
+        ready.AgreeBtn.SimulateClick();
+        Assert.True(Sent("protocol 884"), Log());
+        Assert.False(Shown<DlgMarriageOpenReady>());
     }
 
     [Fact]
@@ -410,6 +473,13 @@ public class ActivityTests : IDisposable
 
         random.RefreshBtn.SimulateClick();
         Assert.True(Sent("game command 88"), Log());
+
+        // the home's shopping cart with nothing previewed buys nothing
+        DlgHomeShoppingCart cart = UIManager.Instance.OpenDialog<DlgHomeShoppingCart>(false);
+        Assert.Equal("0", cart.CountLabel.text);
+        cart.BuyBtn.SimulateClick();
+        Assert.True(Noticed("HOME_SHOPPINGCART_EMPTY"), Log());
+        Assert.False(Sent("game command 163"), Log());
     }
 
     [Fact]

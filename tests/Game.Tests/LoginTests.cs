@@ -49,6 +49,9 @@ public class LoginTests : IDisposable
         // The login stage outlives a game object: its server choice and role list are put back.
         mSelectInfo = UELogin.Get().ServerListMan.SelectInfo;
         mRoleInfos = new List<NetRoleInfo>(UELogin.Get().GetRoleInfos());
+        // As a fresh process has them: no role listed, no login answer yet.
+        UELogin.Get().ClearRoleInfo();
+        msAnswer.SetValue(GLinkClient.GetInstance(), new Octets());
     }
 
     public void Dispose()
@@ -260,6 +263,8 @@ public class LoginTests : IDisposable
         Assert.Equal(7, host.Level);
         Assert.Equal(3, host.Profession);
         Assert.Null(Shown<DlgSelectRole>());
+        // the loading screen goes after its delay, letting the host into the world
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgLoading>() == null));
     }
 
     [Fact]

@@ -22,7 +22,15 @@ public class TaskTests : IDisposable
         string root = AppContext.BaseDirectory;
         while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
         mData = Path.Combine(Path.GetTempPath(), "TaskTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
+        // The shipped data, with an achievement table: main category 1 holds sub-category 2,
+        // which holds achievements 300 and 301.
+        string assets = Path.Combine(mData, "Assets");
+        CopyDir(Path.Combine(root, "Assets"), assets);
+        File.WriteAllText(Path.Combine(assets, "Resources", "UIData", "Achievement.txt"),
+            "1\t11\ticon_main\t0\t2\t\n2\t12\ticon_sub\t1\t\t300,301\n");
+        EngineLoop.Initialize(assets, mData);
+        // Assets an earlier test loaded from its own data folder are dropped.
+        Resources.UnloadUnusedAssets();
         Directory.CreateDirectory(mData);
         File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
         UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
@@ -54,6 +62,13 @@ public class TaskTests : IDisposable
         try { Directory.Delete(mData, true); } catch (IOException) { }
     }
 
+    static void CopyDir(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+        foreach (string dir in Directory.GetDirectories(from)) CopyDir(dir, Path.Combine(to, Path.GetFileName(dir)));
+    }
+
     // The commands that waited for the session (no link in the tests), oldest first.
     static List<UEGSCmd> Sent()
     {
@@ -76,9 +91,11 @@ public class TaskTests : IDisposable
         BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
         w.Write(1); w.Write(2);                 // version, dataVersion
         w.Write(1); w.Write(900u); w.Write("Talk to the smith");
-        w.Write(2);
+        w.Write(4);
         WriteTask(w, 100u, "Find the smith", UETaskDef.TaskType.TASK_KEY, -1, false, 0u, 10);
         WriteTask(w, 101u, "Ore for the forge", UETaskDef.TaskType.TASK_BRANCH, 7, true, 2u, 0);
+        WriteTask(w, 300u, "First blood", UETaskDef.TaskType.TASK_ACHIEVEMENT, -1, false, 0u, 0);
+        WriteTask(w, 301u, "Hundred foes", UETaskDef.TaskType.TASK_ACHIEVEMENT, -1, false, 0u, 0);
         ms.Position = 0;
         Assert.True(UEGlobal.GetTaskMan().Load(ms));
     }
@@ -195,13 +212,16 @@ public class TaskTests : IDisposable
     // ---- dungeons: the apocalypse maze (job 26) ----
 
     // The template data with one instance config: id, type, then the record as load_data reads it.
-    static void LoadInstance(uint id, UEDungeon.DUNGEON_TYPE type)
+    static void LoadInstance(uint id, UEDungeon.DUNGEON_TYPE type, int level = 0, int dailyLimit = 0)
     {
         MemoryStream body = new MemoryStream();
         BinaryWriter b = new BinaryWriter(body, Encoding.UTF8, true);
         b.Write(id); b.Write("maze");
         b.Write((int)id); b.Write((int)type);
-        for (int i = 0; i < 11; i++) b.Write(0);      // difficulty .. copy_wipeout_id
+        b.Write(0); b.Write(level); b.Write(level);   // difficulty, level, min_player_level
+        b.Write(0); b.Write(0); b.Write(0);           // max_player_level, min_team_members, min_fight_value
+        b.Write(dailyLimit);
+        for (int i = 0; i < 4; i++) b.Write(0);       // last_seconds .. copy_wipeout_id
         b.Write(0);                                    // open times
         b.Write(0); b.Write(0); b.Write(0);            // premise item
         b.Write(0); b.Write(0);                        // premise dungeons, evaluations
@@ -288,10 +308,242 @@ public class TaskTests : IDisposable
         Receive(new UEGSS2CApocalypseMazeDrop { drop_id = 0, drop_num = 30 });
         Assert.Equal(30, maze.GetHostMazeMoney());
         LoadInstance(3001, UEDungeon.DUNGEON_TYPE.APOCALYPSE_MAZE);
+        // The main screen's instance timer, made by an earlier test's main screen, has no layout
+        // here (its pass tweens are laid out in the prefab): it is dropped before the grade.
+        DlgInstanceTime timer = UEGlobal.GetUIMan().GetDialog<DlgInstanceTime>();
+        if (timer != null) UnityEngine.Object.DestroyImmediate(timer.gameObject);
         Assert.Equal(0, Receive(new UEGSS2CInstanceGrade { inst_id = 3001, grade = 2 }));
         DlgApocalypseMazeResult result = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMazeResult>();
         Assert.True(result.IsShow());
         Assert.True(result.winNode.gameObject.activeSelf);
         Assert.False(result.loseNode.gameObject.activeSelf);
+    }
+
+    // ---- arena and duel (job 27) ----
+
+    [Fact]
+    public void DuelInviteIsAnsweredAndTheDuelGetsReady()
+    {
+        // The inviter's name is not known yet: nothing is offered until it is.
+        UEGSS2CDuelRecvRequest invite = new UEGSS2CDuelRecvRequest { player_id = 777 };
+        Assert.Equal((int)UEGSCmdHandler.E_HANDLE_RESULT.HANDLE_RETURN, Receive(invite));
+        UEMessageCenterMan center = UEGlobal.GetMessageCenter();
+        Assert.Empty(center.GetMessages());
+
+        // Known (as the brief info brings it): the invite waits in the message center.
+        UEGlobal.GetPlayerInfoCache().CachePlayerName(777, "Rival");
+        Receive(invite);
+        UEMessageCenterMan.Message msg = Assert.Single(center.GetMessages());
+        Assert.Equal("Rival", ((UEMessageCenterMan.InviteInfo)msg.info).Name);
+
+        // Accepting sends the reply; the server then prepares the duel.
+        center.Respond(msg, true);
+        UEGSC2SDuelReply reply = Assert.IsType<UEGSC2SDuelReply>(Assert.Single(Sent()));
+        Assert.Equal(777, reply.who);
+        Assert.True(reply.agree);
+        Receive(new UEGSS2CDuelPrepare { player_id = 777, delay = 5 });
+        UEPlayer.DUEL_INFO duel = UEGlobal.GetHostPlayer().DuelInfo;
+        Assert.Equal(UEPlayer.DUEL_INFO.DUEL_STATE.STATE_PREPARE, duel.DuelState);
+        Assert.Equal(5000, duel.DuelTimeCnt);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgDuelPrepare>().IsShow());
+    }
+
+    static GNET.Rpcdata.PlatformMemberInfo Member(long id, string name)
+    {
+        return new GNET.Rpcdata.PlatformMemberInfo { roleid = id, name = new GNET.Common.Octets(Encoding.Unicode.GetBytes(name)) };
+    }
+
+    [Fact]
+    public void ArenaMatchIsShownWithWhoAccepted()
+    {
+        UEArenaMan arena = UEGlobal.GetArenaMan();
+        long host = UEGlobal.GetHostPlayerID();
+        // Signed up (the platform's reply), then matched with two others.
+        arena.RegisterRe(new GNET.PlatformRegister_Re { tid = UEArenaMan.ARENA3V3_INSTANCEID, pool_id = 1 });
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
+        GNET.PlatformTeamInvite found = new GNET.PlatformTeamInvite { tid = UEArenaMan.ARENA3V3_INSTANCEID, timeout = 20, wait_team_id = 9 };
+        found.member_list.Add(Member(host, "Me"));
+        found.member_list.Add(Member(2, "Ally"));
+        found.member_list.Add(Member(3, "Friend"));
+        arena.MatchOKRe(found);
+        EngineLoop.RunFrame(kFrame);
+        DlgArena3V3Match match = UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>();
+        Assert.True(match.IsShow());
+        Assert.Equal("0/3", match._readyLabel.text);
+
+        // The host and one other accepted, one still waits: the host is ready.
+        GNET.PlatformTeamInviteStatusNotify status = new GNET.PlatformTeamInviteStatusNotify { tid = UEArenaMan.ARENA3V3_INSTANCEID };
+        status.accept_list.Add(Member(host, "Me"));
+        status.accept_list.Add(Member(2, "Ally"));
+        status.wait_list.Add(Member(3, "Friend"));
+        arena.MemberStatusRe(status);
+        Assert.Equal("2/3", match._readyLabel.text);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Ready, arena.GetArenaState());
+
+        // One left the match: the sign-up goes back to waiting and the match closes.
+        status.wait_list.Clear();
+        arena.MemberStatusRe(status);
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, arena.GetArenaState());
+        Assert.Null(UEGlobal.GetUIMan().GetDialog<DlgArena3V3Match>());
+
+        // A ladder fight won to a new best rank: the result and the best rank show.
+        Receive(new UEGSS2CPvpladderChallengeAward { iswin = 1, last_high_rank = 50, defender_rank = 30, bind_cash = 100 });
+        DlgArenaResult result = UEGlobal.GetUIMan().GetDialog<DlgArenaResult>();
+        Assert.True(result.IsShow());
+        Assert.True(result._winNode.activeSelf);
+        Assert.Equal("30", UEGlobal.GetUIMan().GetDialog<DlgArenaBestRanking>()._rankLabel.text);
+        // A win that is no new best shows no best rank.
+        UEGlobal.GetUIMan().CloseDialog<DlgArenaBestRanking>();
+        Receive(new UEGSS2CPvpladderChallengeAward { iswin = 1, last_high_rank = 20, defender_rank = 30 });
+        DlgArenaBestRanking best = UEGlobal.GetUIMan().GetDialog<DlgArenaBestRanking>();
+        Assert.True(best == null || !best.IsShow());
+    }
+
+    // ---- player transform and QTE (job 28) ----
+
+    [Fact]
+    public void TransformMatchEndsWithItsRanksAndAQteStartsOnTheServersWord()
+    {
+        UEPlayerTransformMan man = UEGlobal.GetPlayerTransformMan();
+        long host = UEGlobal.GetHostPlayerID();
+
+        // Matched: a cancel is refused from then on.
+        man.RegisterRe(new GNET.PlatformRegister_Re { tid = (int)UEPlayerTransformMan.PLAYER_TRANSFORM_INST_ID });
+        GNET.PlatformTeamInvite found = new GNET.PlatformTeamInvite { tid = (int)UEPlayerTransformMan.PLAYER_TRANSFORM_INST_ID, timeout = 20 };
+        found.member_list.Add(Member(host, "Me"));
+        man.MatchOKRe(found);
+        man.CancelRegister();
+        Assert.Equal(UETeamPlatformBaseMan.TeamPlatform_STATE.MatchOk, man.GetPlayerTransformState());
+
+        // The match's result: the ranks kept and the battle result shown.
+        UEGSS2CPlayerTransformInstResult result = new UEGSS2CPlayerTransformInstResult
+        {
+            player_count = 2,
+            playerInfos = new[]
+            {
+                new UEGSS2CPlayerTransformInstResult.Player_Transform_Result_Player_Info { roleId = 2, name = "Other", score = 40, rank = 2 },
+                new UEGSS2CPlayerTransformInstResult.Player_Transform_Result_Player_Info { roleId = host, name = "Me", score = 90, kill_player_num = 3, rank = 1 },
+            },
+        };
+        Assert.Equal(0, Receive(result));
+        UEPlayerTransformMan.PlayerScoreInfo mine = man.GetHostScoreInfo();
+        Assert.Equal(1, mine.rank);
+        Assert.Equal(90, mine.score);
+        Assert.Equal(2, man.GetAllCurrentPlayerInfos().Count);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgBattleResult>().IsShow());
+
+        // The server starts a QTE: the host waits in it and its buttons show.
+        Assert.False(UEGlobal.GetHostPlayer().InQTEState);
+        Receive(new UEGSS2CPlayerQTENotify());
+        Assert.True(UEGlobal.GetHostPlayer().InQTEState);
+        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgQTE>().IsShow());
+    }
+
+    // ---- map, auto move and quick goto (job 37) ----
+
+    [Fact]
+    public void WalkToAPointThenQuickGotoAsksTheServer()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        int map = UEGlobal.GetCurWorld().InstanceID;
+        Assert.False(host.IsAutoMoving());
+
+        // Nothing to go to (a map the game does not know): no move.
+        Assert.False(host.NavToPos(new Vector3(5, 0, 5), 99999));
+        Assert.False(host.IsAutoMoving());
+        // Quick goto needs a walk under way.
+        UEGlobal.GetQuickGoto().QuickGoto(true);
+        Assert.Empty(Sent());
+
+        // A point of this map: the host walks there by itself, the instruction waits for the end.
+        Vector3 dest = new Vector3(20, 0, 30);
+        Assert.True(host.NavToPos(dest, map));
+        Assert.True(host.IsAutoMoving());
+        Assert.False(host.IsAutoTracing());
+        Assert.Equal(dest, host.FSM.AfterMoveInstr.targetPos);
+
+        // The quick goto button takes the host there at once: the request names the place.
+        UEGlobal.GetQuickGoto().QuickGoto(true);
+        UEGSC2SQuickGoto go = Assert.IsType<UEGSC2SQuickGoto>(Assert.Single(Sent()));
+        Assert.True(go.use_item);
+        Assert.Equal(-1, go.instance_id);
+        Assert.Equal(dest, go.pos);
+    }
+
+    // ---- adventure and achievements (job 24) ----
+
+    [Fact]
+    public void AchievementAwardIsAskedForOnceItWaits()
+    {
+        LoadTasks();
+        // The server's list: achievement 300 done with its award waiting.
+        UEGSS2CTaskList list = new UEGSS2CTaskList();
+        list._achievementList.Add(300);
+        Receive(list);
+        UEHostTask host = UEGlobal.GetHostTaskMan();
+        Assert.True(host.CanGetTaskAward(300));
+        Assert.False(host.CanGetTaskAward(301));
+
+        // The achievement tab of the adventure window opens it (the tab cells are laid out in the
+        // prefab, so the tab's open is made here as its select callback makes it).
+        DlgAdventureAchieve achieve = UEGlobal.GetUIMan().OpenDialog<DlgAdventureAchieve>(false);
+        EngineLoop.RunFrame(kFrame);
+        Assert.True(achieve.IsShow());
+        // one main category, whose sub-category lists both achievements
+        Assert.Equal(1, achieve._categoryView.GetCellCount());
+        Assert.Equal(2, achieve._contentView.GetCellCount());
+
+        // Only the waiting award is asked for.
+        achieve.GetAward(301);
+        Assert.Empty(Sent());
+        achieve.GetAward(300);
+        UEGSC2STaskNotify ask = Assert.IsType<UEGSC2STaskNotify>(Assert.Single(Sent()));
+        Assert.Equal((byte)UETaskDef.SCTaskOperation.enumTOGetAward, ask.notify_type);
+        Assert.Equal(300u, ask.task_id);
+
+        // The server gave it: it waits no more.
+        UEGSS2CTaskVARData given = new UEGSS2CTaskVARData();
+        given.taskBase = new UEGSS2CTaskVARData.TaskBaseInfo { id = 300, reason = (byte)UETaskDef.ServerNotification.TASK_SVR_NOTIFY_COMPLETE_AWARD };
+        Receive(given);
+        Assert.False(host.CanGetTaskAward(300));
+    }
+
+    // ---- dungeons: entering a single dungeon (job 26) ----
+
+    [Fact]
+    public void DungeonIsEnteredWithinItsLevelAndDailyCount()
+    {
+        LoadInstance(3101, UEDungeon.DUNGEON_TYPE.SINGLE, 10, 2);
+        // The dungeon list's row, as its cell prefab shows it.
+        GameObject prefab = UEUITools.GetPrefab(UIManager.DIALOG_PREFAB_PATH + "DlgDungeonCell");
+        DlgDungeonCell cell = ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<DlgDungeonCell>();
+        cell.Init(0, new UIDataDungeon { name = "Cave", sp_id = 3101 });
+        Assert.Equal("Cave", cell._name.text);
+        Assert.True(cell.NormalEnterBtn.IsShow());
+        Assert.False(cell.NormalTeamEnterBtn.IsShow());
+
+        // Below the dungeon's level: refused.
+        UEGlobal.GetHostPlayer().Level = 9;
+        cell.NormalEnterBtn.SimulateClick();
+        Assert.Empty(Sent());
+
+        // At its level: the enter request names the dungeon.
+        UEGlobal.GetHostPlayer().Level = 10;
+        cell.NormalEnterBtn.SimulateClick();
+        Assert.Equal(3101, Assert.IsType<UEGSC2SCreateInstance>(Assert.Single(Sent())).instance_id);
+
+        // Both runs of the day used (the server's counts): refused.
+        Sent().Clear();
+        UEGSS2CPlayerInstanceTimesData times = new UEGSS2CPlayerInstanceTimesData
+        {
+            count1 = 1,
+            InstTimes = new[] { new UEGSS2CPlayerInstanceTimesData.InstTimesInfo { instance_tid = 3101, daily_times = 2 } },
+            count2 = 0,
+            ResetTimes = new UEGSS2CPlayerInstanceTimesData.ResetTimesInfo[0],
+        };
+        Receive(times);
+        cell.NormalEnterBtn.SimulateClick();
+        Assert.Empty(Sent());
+        UnityEngine.Object.Destroy(cell.gameObject);
     }
 }
