@@ -247,6 +247,15 @@ public class SocialTests : IDisposable
 
         read._getAttachBtn.SimulateClick();
         Assert.Equal((ushort)7, Take<GetMailAttach>().mail_id);
+        // refused (e.g. the packs are full): the error shows and the mail stays open
+        GetMailAttach_Re full = new GetMailAttach_Re();
+        full.mail_id = 7;
+        full.retcode = (int)NET_ERROR.ERROR_MAIL_EXCEED_INV_CAP;
+        Assert.Equal(UEGlobal.GetNetErrorMsg(NET_ERROR.ERROR_MAIL_EXCEED_INV_CAP), Notice(() => Reply(full)));
+        Assert.True(read.IsShow());
+
+        read._getAttachBtn.SimulateClick();
+        Assert.Equal((ushort)7, Take<GetMailAttach>().mail_id);
         GetMailAttach_Re taken = new GetMailAttach_Re();
         taken.mail_id = 7;
         Reply(taken);
