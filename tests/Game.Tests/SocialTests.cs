@@ -573,4 +573,30 @@ public class SocialTests : IDisposable
         create._createBtn.SimulateClick();
         Assert.Equal("Heroes", UEDataUtil.UnmarshalString(Take<CreateLeague>().league_name));
     }
+
+    [Fact]
+    public void BlacklistedFriendIsDroppedAndTheirInviteIgnored()
+    {
+        AddFriend_Re friend = new AddFriend_Re();
+        friend.friendinfo = new FriendInfo();
+        friend.friendinfo.roleid = 9003;
+        friend.friendinfo.name = new Octets("Pest");
+        Reply(friend);
+        Assert.True(UEGlobal.GetFriendMan().isFriend(9003));
+
+        UEC2SDlv.AddToBlackList(9003);
+        Assert.Equal(9003L, Take<GNET.AddToBlackList>().dst_roleid);
+        AddToBlackList_Re re = new AddToBlackList_Re();
+        re.blackinfo = new BlackInfo();
+        re.blackinfo.roleid = 9003;
+        re.blackinfo.name = new Octets("Pest");
+        Reply(re);
+        Assert.True(UEGlobal.IsInBlackList(9003));
+        Assert.False(UEGlobal.GetFriendMan().isFriend(9003));
+
+        // their team invite is neither shown nor answered
+        Reply(Invite(9003, "Pest"));
+        Assert.Null(UIManager.Instance.GetDialog<DlgMsgBox>());
+        Assert.True(NothingSent<Rpc>());
+    }
 }
