@@ -247,6 +247,15 @@ public class SocialTests : IDisposable
 
         read._getAttachBtn.SimulateClick();
         Assert.Equal((ushort)7, Take<GetMailAttach>().mail_id);
+        // refused (e.g. the packs are full): the error shows and the mail stays open
+        GetMailAttach_Re full = new GetMailAttach_Re();
+        full.mail_id = 7;
+        full.retcode = (int)NET_ERROR.ERROR_MAIL_EXCEED_INV_CAP;
+        Assert.Equal(UEGlobal.GetNetErrorMsg(NET_ERROR.ERROR_MAIL_EXCEED_INV_CAP), Notice(() => Reply(full)));
+        Assert.True(read.IsShow());
+
+        read._getAttachBtn.SimulateClick();
+        Assert.Equal((ushort)7, Take<GetMailAttach>().mail_id);
         GetMailAttach_Re taken = new GetMailAttach_Re();
         taken.mail_id = 7;
         Reply(taken);
@@ -563,5 +572,31 @@ public class SocialTests : IDisposable
         create._nameInput.value = "Heroes";
         create._createBtn.SimulateClick();
         Assert.Equal("Heroes", UEDataUtil.UnmarshalString(Take<CreateLeague>().league_name));
+    }
+
+    [Fact]
+    public void BlacklistedFriendIsDroppedAndTheirInviteIgnored()
+    {
+        AddFriend_Re friend = new AddFriend_Re();
+        friend.friendinfo = new FriendInfo();
+        friend.friendinfo.roleid = 9003;
+        friend.friendinfo.name = new Octets("Pest");
+        Reply(friend);
+        Assert.True(UEGlobal.GetFriendMan().isFriend(9003));
+
+        UEC2SDlv.AddToBlackList(9003);
+        Assert.Equal(9003L, Take<GNET.AddToBlackList>().dst_roleid);
+        AddToBlackList_Re re = new AddToBlackList_Re();
+        re.blackinfo = new BlackInfo();
+        re.blackinfo.roleid = 9003;
+        re.blackinfo.name = new Octets("Pest");
+        Reply(re);
+        Assert.True(UEGlobal.IsInBlackList(9003));
+        Assert.False(UEGlobal.GetFriendMan().isFriend(9003));
+
+        // their team invite is neither shown nor answered
+        Reply(Invite(9003, "Pest"));
+        Assert.Null(UIManager.Instance.GetDialog<DlgMsgBox>());
+        Assert.True(NothingSent<Rpc>());
     }
 }
