@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -12,85 +11,8 @@ using Xunit;
 // The host's items, equipment, gems, skins, titles and properties: the game started, logged in to
 // a server stand-in of our own and in the world; the server's replies are fed to the first-commit
 // command handler, and the client's requests are read from the stand-in's log.
-public class HostItemTests : IDisposable
+public class HostItemTests : TestGame
 {
-    const float kFrame = 1f / 30f;
-
-    readonly string mData;
-    readonly RES_LOAD_TYPE mLoadType;
-    GameObject mMain;
-    LinkServer mServer;
-    readonly ConcurrentQueue<string> mLog = new ConcurrentQueue<string>();
-
-    public HostItemTests()
-    {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        mData = Path.Combine(Path.GetTempPath(), "HostItemTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
-    }
-
-    public void Dispose()
-    {
-        UESession sess = UEGlobal.GetSession();
-        if (sess != null) sess.Close();
-        if (mMain != null) UnityEngine.Object.Destroy(mMain);
-        // the main screen first: closing a dialog over it would show it again
-        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
-        if (main != null) main.Close();
-        UIManager.Instance.CloseAllDialogBut(null);
-        EngineLoop.RunFrame(kFrame);
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
-        if (mServer != null) mServer.Stop();
-        try { Directory.Delete(mData, true); } catch (IOException) { }
-    }
-
-    bool RunUntil(Func<bool> done, int frames = 600)
-    {
-        for (int i = 0; i < frames; i++)
-        {
-            EngineLoop.RunFrame(kFrame);
-            if (done()) return true;
-            System.Threading.Thread.Sleep(2);
-        }
-        return false;
-    }
-
-    string Log()
-    {
-        return string.Join("\n", mLog);
-    }
-
-    // Start, log in and enter the world with a role the server holds.
-    void EnterWorld()
-    {
-        mServer = new LinkServer(0, null);
-        mServer.Log = s => mLog.Enqueue(s);
-        Application.logMessageReceived += (c, st, t) => { if (t == LogType.Error || t == LogType.Exception) mLog.Enqueue(t + " " + c + " " + st); };
-        int port = mServer.Start();
-        mServer.Roles.Create("hosta", "Hero", 0, 1, LinkServer.START_WORLD);
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        DlgLogin login = null;
-        Assert.True(RunUntil(() => (login = UIManager.Instance.GetDialog<DlgLogin>()) != null && login.IsShow()));
-        UEGlobal.GetServerListMan().SetSelectID(0, 0);
-        Assert.True(UEGlobal.GetServerListMan().GetSelectServer().SetPorts(port.ToString()));
-        login._account.value = "hosta";
-        login._password.value = "pw";
-        login._loginButton.SimulateClick();
-        DlgSelectRole select = null;
-        Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), Log());
-        select._enterGame.SimulateClick();
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
-        // the host is who the server's SelfInfo says
-        Assert.True(RunUntil(() => UEGlobal.GetHostPlayer().Level == 1, 100), Log());
-    }
-
     // ---- the server's side ----
 
     // A template file as DataMan.Load reads it, records written field by field in their declared
@@ -275,7 +197,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void InventoryFromTheServerShowsInTheBagAndSells()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         LoadTemplates();
         FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32);
         FeedPack(IVTR_TYPE.IVTR_MINION_PACK, 32);
@@ -313,7 +235,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void ArrangeMergesPilesThenSortsAndCoolsDown()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         LoadTemplates();
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 4, new[] { 0, (int)kHerb, 0, 90, 0 }, new[] { 2, (int)kHerb, 0, 20, 0 }, new[] { 3, (int)kHerb, 0, 5, 0 });
         UEHostPackSet packs = UEGlobal.GetHostPackSet();
@@ -356,7 +278,7 @@ public class HostItemTests : IDisposable
     // equipment hover's parts come with its layout, which the placeholder does not have).
     bool PutOnSword(int level)
     {
-        EnterWorld();
+        EnterWorld("hosta");
         LoadTemplates(Sword(level));
         FeedEquipment();
         FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 2, (int)kSword, 0, 1, 0 });
@@ -393,7 +315,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void PieceWithFewerHolesThanTheWornGemsLeadsToTheGemPage()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         EQUIPMENT_ESSENCE plain = Sword(1);
         plain.id = kSword + 1;
         plain.gem_slot_num = 1;
@@ -424,7 +346,7 @@ public class HostItemTests : IDisposable
     // The gem page opened as the equipment dialog opens it, a ruby chosen in bag slot 4.
     DlgGemInlay OpenGemInlay(params uint[] holes)
     {
-        EnterWorld();
+        EnterWorld("hosta");
         LoadTemplates(Sword(1), Gem(kRuby, 1, 1), Gem(kRuby2, 1, 5));
         FeedEquipment(holes);
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 2, 0 }, new[] { 5, (int)kRuby2, 0, 1, 0 });
@@ -473,7 +395,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void OwnedTitleBecomesUsableAndTheServersChangeMakesItTheHostsTitle()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         LoadTemplates(new TITLE_PROP_CONFIG { id = 77, id_title = 77 });
         // the title table row (id, name, title id, image, unlock, time limit, type, colour, power)
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Title).LoadData(new List<string> { "1\t0\t77\timg\t0\t0\t1\tffffff\t10" }));
@@ -495,7 +417,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void OwnPropertiesFromTheServerAreWhatThePropertyPageReads()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         Assert.Equal(0, Feed(new UEGSS2COwnExtProp { maxHp = 900, attack = 120, def = 45, dmgLow = 10, dmgHigh = 20, propDmg = new int[2], hpGen = new int[2], master = new int[2], resist = new int[2] }));
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         Assert.True(host.ExtProp.IsInited);
@@ -509,7 +431,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void FightPowerIsTheSumOfItsPartsAndTheHelperListsTheWeakestFirst()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         Assert.Equal(0, Feed(new UEGSS2CPlayerFightValue { self_power = 100, equip_power = 50, gem_power = 5, skill_power = 30, skill_power_for_helper = 20, wing_power = 7, mount_power = 9, servant_power = 1 }));
         Assert.Equal(202, UEGlobal.GetHostPlayer().FightPower);
         UEFightPowerMan fp = UEGlobal.GetFightPowerMan();
@@ -521,7 +443,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void VitalityFromTheServerShowsOnTheVitalityDialog()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         DlgStrengthPoint dlg = UIManager.Instance.OpenDialog<DlgStrengthPoint>(false);
         Assert.True(dlg.IsShow());
         Assert.Equal(0, Feed(new UEGSS2CVitalInfo { reason = 0, vital = 80, times_today = 2, delta = 0 }));
@@ -532,7 +454,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void ObservedEquipmentFillsTheObserverButTheWindowWaitsForTheRest()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         LoadTemplates(Sword(1));
         UEObserveMan observe = UEObserveMan.Get();
         observe.Release();
@@ -555,7 +477,7 @@ public class HostItemTests : IDisposable
     [Fact]
     public void SkinIsUnlockedWithItsItemsThenWorn()
     {
-        EnterWorld();
+        EnterWorld("hosta");
         LoadTemplates(new SKIN_CONFIG { id = 5, unlock_type = 2, unlock_item_id = (int)kHerb, unlock_item_num_forever = 3 });
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 2, 0 });
 

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using BelraVex;
+using GameServer;
+using GNET;
+using Xunit;
+
+// The game as the tests start it: a data folder of its own with the shipped settings, the start
+// (UEMainFrame on "MainFramework") run up to the login screen, and the world entered either
+// through the game-server stand-in (EnterWorld) or straight as SelectRole_Re enters it (StartGame).
+// Dispose puts the process's global state back.
+public class TestGame : IDisposable
+{
+    public const float kFrame = 1f / 30f;
+
+    public static readonly string Root = FindRoot();
+    protected readonly string mData;
+    readonly RES_LOAD_TYPE mLoadType;
+    protected GameObject mMain;
+    protected LinkServer mServer;
+    protected int mPort;
+    // What the server stand-in logged and the errors the game logged, in order.
+    protected readonly ConcurrentQueue<string> mLog = new ConcurrentQueue<string>();
+
+    public TestGame()
+    {
+        mData = Path.Combine(Path.GetTempPath(), GetType().Name, Guid.NewGuid().ToString("N"));
+        EngineLoop.Initialize(Path.Combine(Root, "Assets"), mData);
+        // The shipped settings file, as the player puts it into a fresh data folder; the settings
+        // path is fixed once a process, and earlier tests used other data folders.
+        Directory.CreateDirectory(mData);
+        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
+        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
+        mLoadType = UEPlatform.Platform.CurResLoadType;
+        Application.logMessageReceived += OnLog;
+    }
+
+    static string FindRoot()
+    {
+        string root = AppContext.BaseDirectory;
+        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        return root;
+    }
+
+    void OnLog(string text, string stack, LogType type)
+    {
+        if (type == LogType.Error || type == LogType.Exception) mLog.Enqueue(type + " " + text + " " + stack);
+    }
+
+    public virtual void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        // Closing the session closes every GNET link of the process, the server's too.
+        UESession sess = UEGlobal.GetSession();
+        if (sess != null)
+        {
+            sess.Close();
+            for (int i = 0; i < 200 && sess.NetManager.linkState != GLinkClient.LinkState.CLOSED; i++) Thread.Sleep(10);
+        }
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        // out of the world first, so no dialog closing acts on the host
+        if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
+        // the main screen first: closing a dialog over it would show it again
+        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+        if (main != null) main.Close();
+        // a dialog whose closing runs members not written yet is logged and passed over, as the
+        // engine does with a message that throws
+        for (int i = 0; i < 10; i++)
+        {
+            try { UIManager.Instance.CloseAllDialogBut(null); break; }
+            catch (NotImplementedException ex) { Debug.LogException(ex); }
+        }
+        if (mMain != null) UnityEngine.Object.Destroy(mMain);
+        EngineLoop.RunFrame(kFrame);
+        // resources of an Assets copy are not kept for later tests
+        Resources.UnloadUnusedAssets();
+        EngineLoop.RunFrame(kFrame);
+        // The start set up the resource manager; other tests load without it.
+        BelraVexRoot.Release();
+        UEPlatform.Platform.CurResLoadType = mLoadType;
+        if (mServer != null) mServer.Stop();
+        try { Directory.Delete(mData, true); } catch (IOException) { }
+    }
+
+    // Runs frames, giving the network threads time, until the condition holds.
+    public static bool RunUntil(Func<bool> done, int frames = 600)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            EngineLoop.RunFrame(kFrame);
+            if (done()) return true;
+            Thread.Sleep(2);
+        }
+        return false;
+    }
+
+    public static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++) EngineLoop.RunFrame(kFrame);
+    }
+
+    // The dialog if it is open and shown, else null.
+    public static T Shown<T>() where T : DlgPanel
+    {
+        T dlg = UIManager.Instance.GetDialog<T>();
+        return dlg != null && dlg.IsShow() ? dlg : null;
+    }
+
+    public string Log()
+    {
+        return string.Join("\n", mLog);
+    }
+
+    // The shipped Assets copied into the data folder (once), with rows added to a UI data table,
+    // taken as the game's assets.
+    public void UseAssetsWith(string table, params string[] rows)
+    {
+        string from = Path.Combine(Root, "Assets"), assets = Path.Combine(mData, "Assets");
+        if (!Directory.Exists(assets))
+        {
+            foreach (string dir in Directory.GetDirectories(from, "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(dir.Replace(from, assets));
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+                File.Copy(file, file.Replace(from, assets));
+        }
+        File.AppendAllLines(Path.Combine(assets, "Resources", "UIData", table + ".txt"), rows);
+        EngineLoop.Initialize(assets, mData);
+        // loaded resources are kept by path: the shipped ones go
+        Resources.UnloadUnusedAssets();
+    }
+
+    // The start up to the login screen (null if it never shows).
+    public DlgLogin StartToLogin()
+    {
+        mMain = new GameObject("MainFramework");
+        mMain.AddComponent<UEMainFrame>();
+        DlgLogin dlg = null;
+        RunUntil(() => (dlg = Shown<DlgLogin>()) != null);
+        return dlg;
+    }
+
+    // The server stand-in on a free port, logging to mLog; accounts null lets every account in.
+    public void StartServer(System.Collections.Generic.Dictionary<string, string> accounts = null)
+    {
+        mServer = new LinkServer(0, accounts);
+        mServer.Log = s => mLog.Enqueue(s);
+        mPort = mServer.Start();
+    }
+
+    // Start, log in to the server stand-in and enter the world with a level 1 role it holds.
+    public void EnterWorld(string account)
+    {
+        StartServer();
+        mServer.Roles.Create(account, "Hero", 0, 1, LinkServer.START_WORLD);
+        DlgLogin login = StartToLogin();
+        Assert.NotNull(login);
+        // the server chosen as DlgServerSelect chooses it, at the port of our stand-in
+        UEGlobal.GetServerListMan().SetSelectID(0, 0);
+        Assert.True(UEGlobal.GetServerListMan().GetSelectServer().SetPorts(mPort.ToString()));
+        login._account.value = account;
+        login._password.value = "pw";
+        login._loginButton.SimulateClick();
+        DlgSelectRole select = null;
+        Assert.True(RunUntil(() => (select = Shown<DlgSelectRole>()) != null), Log());
+        select._enterGame.SimulateClick();
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
+        // the host is who the server's SelfInfo says
+        Assert.True(RunUntil(() => UEGlobal.GetHostPlayer().Level == 1, 100), Log());
+    }
+
+    // From the login screen, the world (tid 1) entered as SelectRole_Re enters it, with no link;
+    // the commands the start queued are dropped.
+    public static void StartGame()
+    {
+        UEGlobal.GetGameRun().StartGame(1, Vector3.zero);
+        EngineLoop.RunFrame(kFrame);
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+    }
+}
