@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,111 +14,8 @@ using Xunit;
 // screen: the game logs in to a server stand-in of its own and enters the world; what the client
 // sends is what the server receives, and the server's replies go in where the link hands them to
 // the session (LineData for game commands).
-public class ActivityTests : IDisposable
+public class ActivityTests : TestGame
 {
-    const float kFrame = 1f / 30f;
-
-    readonly string mData;
-    readonly string mRoot;
-    readonly RES_LOAD_TYPE mLoadType;
-    GameObject mMain;
-    LinkServer mServer;
-    readonly ConcurrentQueue<string> mLog = new ConcurrentQueue<string>();
-
-    public ActivityTests()
-    {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        mRoot = root;
-        mData = Path.Combine(Path.GetTempPath(), "ActivityTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
-    }
-
-    public void Dispose()
-    {
-        UESession sess = UEGlobal.GetSession();
-        if (sess != null)
-        {
-            sess.Close();
-            for (int i = 0; i < 200 && sess.NetManager.linkState != GLinkClient.LinkState.CLOSED; i++) System.Threading.Thread.Sleep(10);
-        }
-        // the role leaves the world first, so closing the dialogs finds no host
-        if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
-        // the main screen first, so that closing the others does not bring it back
-        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
-        if (main != null) main.Close();
-        // a dialog whose closing runs members not written yet is logged and passed over, as the
-        // engine does with a message that throws
-        for (int i = 0; i < 10; i++)
-        {
-            try { UIManager.Instance.CloseAllDialogBut(null); break; }
-            catch (NotImplementedException ex) { Debug.LogException(ex); }
-        }
-        if (mMain != null) UnityEngine.Object.Destroy(mMain);
-        EngineLoop.RunFrame(kFrame);
-        // resources of an Assets copy are not kept for later tests
-        Resources.UnloadUnusedAssets();
-        EngineLoop.RunFrame(kFrame);
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
-        if (mServer != null) mServer.Stop();
-        try { Directory.Delete(mData, true); } catch (IOException) { }
-    }
-
-    static bool Shown<T>() where T : DlgPanel
-    {
-        T dlg = UIManager.Instance.GetDialog<T>();
-        return dlg != null && dlg.IsShow();
-    }
-
-    bool RunUntil(Func<bool> done, int frames = 600)
-    {
-        for (int i = 0; i < frames; i++)
-        {
-            EngineLoop.RunFrame(kFrame);
-            if (done()) return true;
-            System.Threading.Thread.Sleep(2);
-        }
-        return false;
-    }
-
-    void Frames(int n)
-    {
-        for (int i = 0; i < n; i++) EngineLoop.RunFrame(kFrame);
-    }
-
-    // Start, log in and enter the world with the role the server holds.
-    void EnterWorld()
-    {
-        mServer = new LinkServer(0, null);
-        mServer.Log = s => mLog.Enqueue(s);
-        int port = mServer.Start();
-        mServer.Roles.Create("socialb", "Hero", 0, 1, LinkServer.START_WORLD);
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        DlgLogin login = null;
-        Assert.True(RunUntil(() => (login = UIManager.Instance.GetDialog<DlgLogin>()) != null && login.IsShow()));
-        // the server chosen as DlgServerSelect chooses it, at the port of our stand-in
-        UEGlobal.GetServerListMan().SetSelectID(0, 0);
-        Assert.True(UEGlobal.GetServerListMan().GetSelectServer().SetPorts(port.ToString()));
-        login._account.value = "socialb";
-        login._password.value = "pw";
-        login._loginButton.SimulateClick();
-        DlgSelectRole select = null;
-        Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), Log());
-        select._enterGame.SimulateClick();
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
-    }
-
-    string Log()
-    {
-        return string.Join("\n", mLog);
-    }
-
     // The server saw the game command / protocol (it logs each one it does not answer).
     bool Sent(string what)
     {
@@ -190,7 +86,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void HomeInfoFromTheServerFillsTheHomeLandAndTheHomeTab()
     {
-        EnterWorld();
+        EnterWorld("socialb");
         // the home tab of the host's page asks for its board, visit settings
         DlgHomeInfo info = UIManager.Instance.OpenDialog<DlgHomeInfo>(false);
         Assert.NotNull(info);
@@ -243,24 +139,6 @@ public class ActivityTests : IDisposable
         Assert.True(home.IsHostHaveGift());
     }
 
-    // The shipped Assets with UI data rows added (tab-separated, id first), for a job whose
-    // rows the shipped files leave empty.
-    void UseAssetsWith(string table, params string[] rows)
-    {
-        string assets = Path.Combine(mData, "Assets");
-        if (!Directory.Exists(assets))
-        {
-            foreach (string dir in Directory.GetDirectories(Path.Combine(mRoot, "Assets"), "*", SearchOption.AllDirectories))
-                Directory.CreateDirectory(dir.Replace(Path.Combine(mRoot, "Assets"), assets));
-            foreach (string file in Directory.GetFiles(Path.Combine(mRoot, "Assets"), "*", SearchOption.AllDirectories))
-                File.Copy(file, file.Replace(Path.Combine(mRoot, "Assets"), assets));
-        }
-        File.AppendAllLines(Path.Combine(assets, "Resources", "UIData", table + ".txt"), rows);
-        EngineLoop.Initialize(assets, mData);
-        // loaded resources are kept by path: the shipped ones go
-        Resources.UnloadUnusedAssets();
-    }
-
     [Fact]
     public void SignInIsSentAndTheServersAnswerMarksTheDayTaken()
     {
@@ -268,7 +146,7 @@ public class ActivityTests : IDisposable
         string days = string.Join(",", Enumerable.Range(1, 31));
         UseAssetsWith("ActivityAwardTempl", "101\tsignin\t0\t0\t\t0\t0\t0\t\t\t0\t0\t3\t0\t0\t0\t\t" + days + "\t\t\t\t\t\t\t\t");
         UseAssetsWith("Welfare", "1\t\t\t\t\t\t2\t0\t0\t101\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
-        EnterWorld();
+        EnterWorld("socialb");
         UEWelfareMan welfare = UEGlobal.GetWelfareMan();
         UEWelfareActivity signIn = welfare.GetSignInActivity();
         Assert.NotNull(signIn);
@@ -297,10 +175,10 @@ public class ActivityTests : IDisposable
         // a first-charge welfare (102), whose awards the game server counts
         UseAssetsWith("ActivityAwardTempl", "102\tcharge\t0\t0\t\t0\t0\t0\t\t\t0\t0\t6\t0\t0\t0\t\t1,2,3\t\t\t\t\t\t\t\t");
         UseAssetsWith("Welfare", "2\t\t\t\t\t\t2\t0\t0\t102\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
-        EnterWorld();
+        EnterWorld("socialb");
         UIManager.Instance.OpenDialog<DlgMainMenu>(false)._activeButton.SimulateClick();
-        Assert.True(Shown<DlgActivityMain>());
-        Assert.True(Shown<DlgActivity>());
+        Assert.NotNull(Shown<DlgActivityMain>());
+        Assert.NotNull(Shown<DlgActivity>());
 
         UEWelfareActivity charge = UEGlobal.GetWelfareMan().GetActivityByID(102) as UEWelfareActivity;
         Assert.NotNull(charge);
@@ -326,7 +204,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void HouseBidNeedsTheHomeCash()
     {
-        EnterWorld();
+        EnterWorld("socialb");
         LoadData(Section(DATA_TYPE.DT_HOME_CONFIG, w => { w.Write(600u); w.Write("villa"); w.Write(12); w.Write(0); w.Write(5000); }));
         UEHomeLandMan home = UEGlobal.GetHomelandMan();
         Assert.True(home.CanHostBidHouse(false));
@@ -353,7 +231,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void CoupleInfoSetsTheMarriageStateAndEngagedHostsCannotProposeAgain()
     {
-        EnterWorld();
+        EnterWorld("socialb");
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         SyncCoupleInfoToClient sync = new SyncCoupleInfoToClient();
         sync.handle = 1;
@@ -384,13 +262,13 @@ public class ActivityTests : IDisposable
         Assert.True(ready.AnswerNode.activeSelf);
         ready.AgreeBtn.SimulateClick();
         Assert.True(Sent("protocol 884"), Log());
-        Assert.False(Shown<DlgMarriageOpenReady>());
+        Assert.Null(Shown<DlgMarriageOpenReady>());
     }
 
     [Fact]
     public void GrabbingARedPacketShowsTheAmount()
     {
-        EnterWorld();
+        EnterWorld("socialb");
         LoadData(Section(DATA_TYPE.DT_RED_PACKET_CONFIG, w =>
         {
             w.Write(UEDataUtil.RED_PACKET_CONFIG_TID); w.Write("red");
@@ -421,14 +299,14 @@ public class ActivityTests : IDisposable
         // a refused grab shows no amount
         grab.Close();
         ServerCommand(os => { os.marshal((ushort)338); os.marshal(1); os.marshal(31u); os.marshal(0); os.marshal(0); });
-        Assert.False(Shown<DlgRedPacketGrab>());
-        Assert.False(Shown<DlgRedPacketNothing>());
+        Assert.Null(Shown<DlgRedPacketGrab>());
+        Assert.Null(Shown<DlgRedPacketNothing>());
     }
 
     [Fact]
     public void LotteryDrawIsSentAndItsPrizesShown()
     {
-        EnterWorld();
+        EnterWorld("socialb");
         DlgMainMenu menu = UIManager.Instance.OpenDialog<DlgMainMenu>(false);
         menu.ButtonLottery.SimulateClick();
         Assert.True(Sent("game command 38"), Log());
@@ -451,13 +329,13 @@ public class ActivityTests : IDisposable
         // a refused draw opens no result
         UIManager.Instance.CloseDialog<DlgLotteryResult>();
         ServerCommand(new UEGSS2CLuckyDrawResult { retcode = 5 });
-        Assert.False(Shown<DlgLotteryResult>());
+        Assert.Null(Shown<DlgLotteryResult>());
     }
 
     [Fact]
     public void RandomShopShowsTheServersGoodsAndAsksForNewOnes()
     {
-        EnterWorld();
+        EnterWorld("socialb");
         LoadData(Section(DATA_TYPE.DT_ITEM_EXCHANGE_CONFIG, Exchange(801, 0), Exchange(802, 0)));
         UIManager.Instance.OpenDialog<DlgMainMenu>(false).ButtonExchange.SimulateClick();
         DlgExchangeMain main = UIManager.Instance.GetDialog<DlgExchangeMain>();
@@ -485,7 +363,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void ExchangeStopsWithoutMoneyAndKeepsTheDailyLimits()
     {
-        EnterWorld();
+        EnterWorld("socialb");
         LoadData(Section(DATA_TYPE.DT_ITEM_EXCHANGE_CONFIG, Exchange(801, 100)));
         DATA_TYPE dt;
         ITEM_EXCHANGE_CONFIG config = (ITEM_EXCHANGE_CONFIG)UEGlobal.GetDataMan().GetData(801, ID_SPACE.ID_SPACE_CONFIG, out dt);
