@@ -11,43 +11,18 @@ using Xunit;
 // The host's growth jobs (skills and runes, wings, mounts, servants, horcrux) through the first
 // commit's handlers, managers and dialogs, with the host entered into a world as the game does it
 // (start, then SyraTixRun.StartGame).
-public class HostGrowthTests : IDisposable
+public class HostGrowthTests : TestGame
 {
-    const float kFrame = 1f / 30f;
-    readonly string mData;
-    readonly RES_LOAD_TYPE mLoadType;
-    readonly GameObject mMain;
-
     public HostGrowthTests()
     {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        mData = Path.Combine(Path.GetTempPath(), "HostGrowthTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        for (int i = 0; i < 600 && !(UIManager.Instance.GetDialog<DlgLogin>() != null && UIManager.Instance.GetDialog<DlgLogin>().IsShow()); i++)
-            EngineLoop.RunFrame(kFrame);
-        UEGlobal.GetGameRun().StartGame(1, Vector3.zero);
-        EngineLoop.RunFrame(kFrame);
-        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        StartToLogin();
+        StartGame();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        UEC2SCmd.GetCmdCache().RemoveAllCmds();
         UEXmlConfigMan.GetInstance().GetConfig<UESkillShortcutConfig>(UEXmlConfigMan.ConfigType.SkillShortcut).LoadXml("<SkillShortcutList/>");
-        UEGlobal.GetGameRun().EndGame();
-        UnityEngine.Object.Destroy(mMain);
-        UIManager.Instance.CloseAllDialogBut(null);
-        EngineLoop.RunFrame(kFrame);
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
-        try { Directory.Delete(mData, true); } catch (IOException) { }
+        base.Dispose();
     }
 
     // The commands that waited for the session (no link in the tests), oldest first.
