@@ -10,63 +10,21 @@ using Xunit;
 // The host's jobs (tasks, adventure, dungeons, arena and duel, transform, quick goto) through the
 // first commit's managers, handlers and dialogs, with the host entered into a world as the game
 // does it (start, then SyraTixRun.StartGame).
-public class TaskTests : IDisposable
+public class TaskTests : TestGame
 {
-    const float kFrame = 1f / 30f;
-    readonly string mData;
-    readonly RES_LOAD_TYPE mLoadType;
-    readonly GameObject mMain;
-
     public TaskTests()
     {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        mData = Path.Combine(Path.GetTempPath(), "TaskTests", Guid.NewGuid().ToString("N"));
         // The shipped data, with an achievement table: main category 1 holds sub-category 2,
         // which holds achievements 300 and 301.
-        string assets = Path.Combine(mData, "Assets");
-        CopyDir(Path.Combine(root, "Assets"), assets);
-        File.WriteAllText(Path.Combine(assets, "Resources", "UIData", "Achievement.txt"),
-            "1\t11\ticon_main\t0\t2\t\n2\t12\ticon_sub\t1\t\t300,301\n");
-        EngineLoop.Initialize(assets, mData);
-        // Assets an earlier test loaded from its own data folder are dropped.
-        Resources.UnloadUnusedAssets();
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        for (int i = 0; i < 600 && !(UIManager.Instance.GetDialog<DlgLogin>() != null && UIManager.Instance.GetDialog<DlgLogin>().IsShow()); i++)
-            EngineLoop.RunFrame(kFrame);
+        UseAssetsWith("Achievement", "1\t11\ticon_main\t0\t2\t", "2\t12\ticon_sub\t1\t\t300,301");
+        StartToLogin();
         // The server chosen on the server list (the shipped list's local one), as the session keeps
         // it once connected.
         UEGlobal.GetServerListMan().SetSelectID(1, 0);
         UEServerInfo server = UEGlobal.GetServerListMan().GetSelectServer();
         Assert.NotNull(server);
         typeof(UESession).GetProperty("curSever").SetValue(UEGlobal.GetSession(), server);
-        UEGlobal.GetGameRun().StartGame(1, Vector3.zero);
-        EngineLoop.RunFrame(kFrame);
-        UEC2SCmd.GetCmdCache().RemoveAllCmds();
-    }
-
-    public void Dispose()
-    {
-        UEC2SCmd.GetCmdCache().RemoveAllCmds();
-        UEGlobal.GetGameRun().EndGame();
-        UnityEngine.Object.Destroy(mMain);
-        UIManager.Instance.CloseAllDialogBut(null);
-        EngineLoop.RunFrame(kFrame);
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
-        try { Directory.Delete(mData, true); } catch (IOException) { }
-    }
-
-    static void CopyDir(string from, string to)
-    {
-        Directory.CreateDirectory(to);
-        foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-        foreach (string dir in Directory.GetDirectories(from)) CopyDir(dir, Path.Combine(to, Path.GetFileName(dir)));
+        StartGame();
     }
 
     // The commands that waited for the session (no link in the tests), oldest first.
