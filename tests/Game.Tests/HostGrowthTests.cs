@@ -25,24 +25,6 @@ public class HostGrowthTests : TestGame
         base.Dispose();
     }
 
-    // The commands that waited for the session (no link in the tests), oldest first.
-    static List<UEGSCmd> Sent()
-    {
-        FieldInfo f = typeof(UEC2SCmd.CmdCache).GetField("mCmds", BindingFlags.NonPublic | BindingFlags.Instance);
-        return (List<UEGSCmd>)f.GetValue(UEC2SCmd.GetCmdCache());
-    }
-
-    // A server command as the receive path gets it: written, read back, handled.
-    static int Receive(UEGSCmd sent)
-    {
-        OctetsStreamLE data = sent.Marshal();
-        data.position(0);
-        UEGSCmd cmd = UEGSCmd.CreateS2CCmd(data.unmarshal_ushort());
-        data.position(0);
-        cmd.UnMarshal(data);
-        return new UEGSCmdHandler().ProcessCmd(cmd);
-    }
-
     // ---- data, as the game's loaders read it ----
 
     // Skill records into the game's skill tables, one section a kind in SkillsMan's file form.
@@ -164,7 +146,7 @@ public class HostGrowthTests : TestGame
         {
             skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 2 } }
         };
-        Assert.Equal(0, Receive(data));
+        Assert.Equal(0, Feed(data));
         Assert.Equal(2, UEGlobal.GetHostUserSkill().GetSkillLevel(kSlash));
 
         // The skill screen opens on its active-skill tab, which shows button 1's skill.
@@ -176,7 +158,7 @@ public class HostGrowthTests : TestGame
         Assert.Equal("300", tab._upgradeCostMoney.text);
 
         // The rune of button 1 activated: the tab shows it (not learned yet) and the bar holds it.
-        Assert.Equal(0, Receive(new UEGSS2CActivateRuneSkillRe { skill_type = 0, skill_id = kSlashRune }));
+        Assert.Equal(0, Feed(new UEGSS2CActivateRuneSkillRe { skill_type = 0, skill_id = kSlashRune }));
         Assert.Equal(kSlashRune, tab.GetSelSkillID());
         Assert.Equal("Lv.0", tab._lv.text);
         UEShortcutSkill shortcut = UEShortcutMan.Get().GetNormalSCSet().GetShortcut(1) as UEShortcutSkill;
@@ -184,7 +166,7 @@ public class HostGrowthTests : TestGame
         Assert.False(shortcut.IsCurrentSkillDefault());
 
         // Learned: the learn answer updates the skill list, the tab and the bar.
-        Assert.Equal(0, Receive(new UEGSS2CHostLearnSkill { skill_id = kSlashRune, real_level = 1, base_level = 1 }));
+        Assert.Equal(0, Feed(new UEGSS2CHostLearnSkill { skill_id = kSlashRune, real_level = 1, base_level = 1 }));
         Assert.Equal("Lv.1", tab._lv.text);
         Assert.Equal(kSlashRune, UEGlobal.GetActiveSkillID(1).GetSkillID());
 
@@ -205,7 +187,7 @@ public class HostGrowthTests : TestGame
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         host.Level = 2;
         UEGlobal.GetHostTreasure().Money = 1000;
-        Receive(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 2 } } });
+        Feed(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 2 } } });
 
         UEGlobal.GetUIMan().OpenDialog<DlgSkillMain>(true);
         UEGlobal.GetUIMan().GetDialog<DlgSkillActive>()._upgradeBtn.SimulateClick();
@@ -224,7 +206,7 @@ public class HostGrowthTests : TestGame
             skill_id = kTalent, premise_skill_id = kSlash, premise_skill_level = 2, related_skill_id = kSlash, related_skill_enhance_lvl = 1
         });
         passiveMan.mPassiveSkills[0] = talent;
-        Receive(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 1 } } });
+        Feed(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 1 } } });
 
         host.Level = 4;
         Assert.True(talent.IsLocked());
@@ -232,7 +214,7 @@ public class HostGrowthTests : TestGame
         Assert.False(passiveMan.CheckPassiveSkillUpGrade(0));       // below the unlock level
         host.Level = 5;
         Assert.False(passiveMan.CheckPassiveSkillUpGrade(0));       // the slash is only at 1
-        Receive(new UEGSS2CHostLearnSkill { skill_id = kSlash, real_level = 2, base_level = 2 });
+        Feed(new UEGSS2CHostLearnSkill { skill_id = kSlash, real_level = 2, base_level = 2 });
         Assert.True(passiveMan.CheckPassiveSkillUpGrade(0));
 
         // Unlocked at 1: the next level costs the learn record's second price.
@@ -281,7 +263,7 @@ public class HostGrowthTests : TestGame
         LoadMountData();
         UEHostMount mount = UEGlobal.GetHostMount();
 
-        Assert.Equal(0, Receive(new UEGSS2CMountInfo { switch_tid = kHorse, mounts = new[] { Horse(1, 9, 0) } }));
+        Assert.Equal(0, Feed(new UEGSS2CMountInfo { switch_tid = kHorse, mounts = new[] { Horse(1, 9, 0) } }));
         Assert.Equal((uint)kHorse, mount.ActiveMount);
         UEHostMount.MountInfo.UnLockMount horse = mount.GetCurMountInfo();
         Assert.Equal(1, horse.MountLevel);
@@ -293,12 +275,12 @@ public class HostGrowthTests : TestGame
         Assert.Equal(2, Assert.Single(mount.GetUnActiveList(kHorse)).activeStage);
 
         // A star: the open attribute is full, the stage is not the last.
-        Assert.Equal(0, Receive(new UEGSS2CMountUpgrade { mount = Horse(1, 10, 0) }));
+        Assert.Equal(0, Feed(new UEGSS2CMountUpgrade { mount = Horse(1, 10, 0) }));
         Assert.True(mount.IsMountStarFull(mount.GetUnlockMountInfo(kHorse)));
         Assert.False(mount.IsFullMount(mount.GetUnlockMountInfo(kHorse)));
 
         // The break to the last stage with every star: the mount is full, nothing to raise.
-        Assert.Equal(0, Receive(new UEGSS2CMountBreak { mount = Horse(2, 10, 10) }));
+        Assert.Equal(0, Feed(new UEGSS2CMountBreak { mount = Horse(2, 10, 10) }));
         Assert.True(mount.IsFullMount(mount.GetUnlockMountInfo(kHorse)));
         Assert.False(mount.CanMountBeUpgraded(kHorse));
     }
@@ -309,7 +291,7 @@ public class HostGrowthTests : TestGame
         LoadMountData();
         UEHostMount mount = UEGlobal.GetHostMount();
         UEHostPlayer host = UEGlobal.GetHostPlayer();
-        Receive(new UEGSS2CMountInfo { switch_tid = kHorse, mounts = new[] { Horse(1, 3, 0) } });
+        Feed(new UEGSS2CMountInfo { switch_tid = kHorse, mounts = new[] { Horse(1, 3, 0) } });
 
         host.Level = 10;
         Assert.Equal(UEHostMount.MountCheckResult.MCR_HOST_LEVEL_LOWER, mount.CheckMountUpStarCondition(kHorse, 1));
@@ -333,14 +315,14 @@ public class HostGrowthTests : TestGame
     {
         LoadMountData();
         UEHostMount mount = UEGlobal.GetHostMount();
-        Receive(new UEGSS2CMountInfo { mounts = new[] { Horse(1, 0, 0) } });
+        Feed(new UEGSS2CMountInfo { mounts = new[] { Horse(1, 0, 0) } });
 
-        Receive(new UEGSS2CMountEquipResult { mount_id = kHorse, slot = 1, equip_id = 4100 });
+        Feed(new UEGSS2CMountEquipResult { mount_id = kHorse, slot = 1, equip_id = 4100 });
         Assert.Equal(4100, mount.GetMountEquipIdBySlotPos(kHorse, 1));
-        Receive(new UEGSS2CMountEquipUpgradeResult { mount_id = kHorse, slot = 1, equip_id = 4101, power = 7 });
+        Feed(new UEGSS2CMountEquipUpgradeResult { mount_id = kHorse, slot = 1, equip_id = 4101, power = 7 });
         Assert.Equal(4101, mount.GetMountEquipIdBySlotPos(kHorse, 1));
         Assert.Equal(7, mount.MountequipPower);
-        Receive(new UEGSS2CMountUnloadEquipResult { mount_id = kHorse, slot = 1 });
+        Feed(new UEGSS2CMountUnloadEquipResult { mount_id = kHorse, slot = 1 });
         Assert.Equal(0, mount.GetMountEquipIdBySlotPos(kHorse, 1));
 
         // A slot's cultivation: its quality rising is told apart from its progress only.
@@ -371,12 +353,12 @@ public class HostGrowthTests : TestGame
             wingID = 800, go_ahead = 1, num = 1,
             Info = new[] { new UEGSS2CWingInfo.InfoInfo { tid = 800, stage = 1, sub_level = new int[10], quenchingInfos = new UEGSS2CWingInfo.QuenchInfo[0] } }
         };
-        Assert.Equal(0, Receive(info));
+        Assert.Equal(0, Feed(info));
         Assert.NotNull(wing.GetUnlockInfo(800));
 
         int[] sub = new int[10];
         sub[2] = 4;
-        Assert.Equal(0, Receive(new UEGSS2CWingTrain_Re { wingID = 800, sub_level = sub, item_index = 0 }));
+        Assert.Equal(0, Feed(new UEGSS2CWingTrain_Re { wingID = 800, sub_level = sub, item_index = 0 }));
         Assert.Equal(60, wing.GetUnlockInfo(800).attrValue[2]);
     }
 

@@ -93,22 +93,6 @@ public class HostItemTests : TestGame
         Assert.True(UEGlobal.GetDataMan().Load(Templates(all.ToArray())));
     }
 
-    static UEGSCmd Receive(UEGSCmd sent)
-    {
-        OctetsStreamLE data = sent.Marshal();
-        data.position(0);
-        UEGSCmd cmd = UEGSCmd.CreateS2CCmd(data.unmarshal_ushort());
-        data.position(0);
-        cmd.UnMarshal(data);
-        return cmd;
-    }
-
-    // A server command through the first-commit handlers, as the session hands it over.
-    static int Feed(UEGSCmd sent)
-    {
-        return new UEGSCmdHandler().ProcessCmd(Receive(sent));
-    }
-
     // A pack's content as the inventory commands carry it: count, then slot, tid, expire, amount,
     // bind state a item.
     static byte[] Content(params int[][] items)

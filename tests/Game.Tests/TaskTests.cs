@@ -27,13 +27,8 @@ public class TaskTests : TestGame
         StartGame();
     }
 
-    // The commands that waited for the session (no link in the tests), oldest first.
-    static List<UEGSCmd> Sent()
-    {
-        FieldInfo f = typeof(UEC2SCmd.CmdCache).GetField("mCmds", BindingFlags.NonPublic | BindingFlags.Instance);
-        return (List<UEGSCmd>)f.GetValue(UEC2SCmd.GetCmdCache());
-    }
-
+    // Handled as it is, not read back: some of these commands do not unmarshal what their Marshal
+    // writes.
     static int Receive(UEGSCmd cmd)
     {
         return new UEGSCmdHandler().ProcessCmd(cmd);

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using BelraVex;
 using GameServer;
 using GNET;
+using GNET.Common;
 using Xunit;
 
 // The game as the tests start it: a data folder of its own with the shipped settings, the start
@@ -143,7 +146,7 @@ public class TestGame : IDisposable
     }
 
     // The server stand-in on a free port, logging to mLog; accounts null lets every account in.
-    public void StartServer(System.Collections.Generic.Dictionary<string, string> accounts = null)
+    public void StartServer(Dictionary<string, string> accounts = null)
     {
         mServer = new LinkServer(0, accounts);
         mServer.Log = s => mLog.Enqueue(s);
@@ -178,5 +181,24 @@ public class TestGame : IDisposable
         UEGlobal.GetGameRun().StartGame(1, Vector3.zero);
         EngineLoop.RunFrame(kFrame);
         UEC2SCmd.GetCmdCache().RemoveAllCmds();
+    }
+
+    // The commands that waited for the session (no link), oldest first.
+    public static List<UEGSCmd> Sent()
+    {
+        FieldInfo f = typeof(UEC2SCmd.CmdCache).GetField("mCmds", BindingFlags.NonPublic | BindingFlags.Instance);
+        return (List<UEGSCmd>)f.GetValue(UEC2SCmd.GetCmdCache());
+    }
+
+    // A server command as the receive path gets it: written, read back (code first, CreateS2CCmd,
+    // UnMarshal from the rewound stream), handled by the first-commit command handler.
+    public static int Feed(UEGSCmd sent)
+    {
+        OctetsStreamLE data = sent.Marshal();
+        data.position(0);
+        UEGSCmd cmd = UEGSCmd.CreateS2CCmd(data.unmarshal_ushort());
+        data.position(0);
+        cmd.UnMarshal(data);
+        return new UEGSCmdHandler().ProcessCmd(cmd);
     }
 }
