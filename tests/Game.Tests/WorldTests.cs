@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Text;
+using BelraVex;
+using GNET;
+using GNET.Common;
+using GNET.Rpcdata;
+using UnityEngine;
+using Xunit;
+
+// The world after entering it: players and NPCs entering and leaving the host's sight, NPC death,
+// the host killed and revived, each fed as the server sends it through the first-commit handlers.
+public class WorldTests : IDisposable
+{
+    const float kFrame = 1f / 30f;
+
+    readonly string mData;
+    readonly RES_LOAD_TYPE mLoadType;
+    GameObject mMain;
+
+    public WorldTests()
+    {
+        string root = AppContext.BaseDirectory;
+        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        mData = Path.Combine(Path.GetTempPath(), "WorldTests", Guid.NewGuid().ToString("N"));
+        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
+        Directory.CreateDirectory(mData);
+        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
+        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
+        mLoadType = UEPlatform.Platform.CurResLoadType;
+
+        // the start up to the login screen, then the world entered as SelectRole_Re enters it
+        mMain = new GameObject("MainFramework");
+        mMain.AddComponent<UEMainFrame>();
+        for (int i = 0; i < 600 && UIManager.Instance.GetDialog<DlgLogin>() == null; i++) EngineLoop.RunFrame(kFrame);
+        UEMainFrame.Get().StartGame(1, Vector3.zero);
+        for (int i = 0; i < 600 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) EngineLoop.RunFrame(kFrame);
+        Assert.NotNull(UEGlobal.GetHostPlayer());
+    }
+
+    public void Dispose()
+    {
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
+        if (mMain != null) UnityEngine.Object.Destroy(mMain);
+        UIManager.Instance.CloseAllDialogBut(null);
+        EngineLoop.RunFrame(kFrame);
+        BelraVexRoot.Release();
+        UEPlatform.Platform.CurResLoadType = mLoadType;
+        try { Directory.Delete(mData, true); } catch (IOException) { }
+    }
+
+    // A protocol as the server sends it, through the session's protocol handler.
+    static int Reply(Protocol p)
+    {
+        ProtocolHandler handler = new ProtocolHandler();
+        handler.RegisterPrtHandler();
+        return handler.Process(p);
+    }
+
+    // A game command as the server sends it (LineData -> ProtocolHandler -> UEGSCmdHandler).
+    static int Feed(UEGSCmd cmd)
+    {
+        LineData data = new LineData();
+        data.command_data = cmd.Marshal();
+        return Reply(data);
+    }
+
+    [Fact]
+    public void ElsePlayerEntersWithNameAndPositionThenLeaves()
+    {
+        const long cid = 5001;
+        UEGSS2CPlayerInfo.INFO info = new UEGSS2CPlayerInfo.INFO { cid = cid, level = 12, pos = new Vector3(10f, 0f, -4f) };
+        Assert.Equal(0, Feed(new UEGSS2CPlayerEnterWorld { playerInfo = info }));
+        UEElsePlayer player = UEGlobal.GetPlayerMan().GetElsePlayer(cid);
+        Assert.NotNull(player);
+        Assert.Equal(new Vector3(10f, 0f, -4f), player.GetPos());
+        Assert.Equal(12, player.Level);
+
+        // the base info the client asked for names it
+        ElsePlayerBaseInfo baseInfo = new ElsePlayerBaseInfo { id = cid, level = 12 };
+        baseInfo.name = new Octets(Encoding.Unicode.GetBytes("Wanderer"));
+        Reply(new GetPlayerBaseInfo_Re { player = baseInfo });
+        Assert.Equal("Wanderer", player.Name);
+        Assert.True(player.BaseInfoReady);
+
+        Assert.Equal(0, Feed(new UEGSS2CObjectLeaveWorld { id = cid }));
+        Assert.Null(UEGlobal.GetPlayerMan().GetElsePlayer(cid));
+        Assert.Null(player.ObjTransform);
+    }
+
+    [Fact]
+    public void NpcEntersDiesAndLeaves()
+    {
+        long nid = UENetDef.OBJPREFLAG_NPC | 77;
+        UEGSS2CNPCEnterWorld.INFO info = new UEGSS2CNPCEnterWorld.INFO { nid = nid, tid = 1, hp = 50, maxHp = 50, pos = new Vector3(3f, 0f, 3f) };
+        Assert.Equal(0, Feed(new UEGSS2CNPCEnterSlice { info = info }));
+        UENPC npc = UEGlobal.GetNPCMan().GetNPC(nid);
+        Assert.NotNull(npc);
+        Assert.Equal(new Vector3(3f, 0f, 3f), npc.GetPos());
+        Assert.Same(npc, UEGlobal.GetCurWorld().GetObject(nid));
+
+        Assert.Equal(0, Feed(new UEGSS2CNPCDied { idNPC = nid, idKiller = UEGlobal.GetHostPlayerID() }));
+        Assert.Equal(0, npc.CurHP);
+        Assert.Null(UEGlobal.GetNPCMan().GetNPC(nid, 0, true));
+        Assert.False(UEGlobal.GetHostPlayer().IsEnemyNPC(npc));
+
+        Assert.Equal(0, Feed(new UEGSS2CObjectLeaveWorld { id = nid }));
+        Assert.Null(UEGlobal.GetNPCMan().GetNPC(nid));
+    }
+
+    [Fact]
+    public void HostKilledThenRevived()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        host.Fighting = true;
+        Assert.False(host.IsDead());
+        Assert.True(host.CanDo(UEHostPlayer.CANDO_WORK.AUTOMOVE));
+
+        Assert.Equal(0, Feed(new UEGSS2CHostDied { idKiller = 0, autoRevive = true }));
+        Assert.True(host.IsDead());
+        Assert.False(host.Fighting);
+        Assert.False(host.CanDo(UEHostPlayer.CANDO_WORK.AUTOMOVE));
+
+        Assert.Equal(0, Feed(new UEGSS2CPlayerRevive { idPlayer = UEGlobal.GetHostPlayerID() }));
+        Assert.False(host.IsDead());
+        Assert.Equal(STATE_ID.STATE_STAND, host.FSM.curState.idState);
+    }
+}
