@@ -52,9 +52,32 @@ public class UEElsePlayer : UEPlayer
         BaseInfoReady = true;
     }
 
+    // the template ids worn, by EQUIPMENT_SLOT; the check sum and glow level the server sent
+    public uint[] Equips { get; private set; }
+    public int EquipCrc { get; private set; }
+    public int EquipEffectLv { get; private set; }
+
+    /// <summary>
+    /// The equipment the player wears: data holds one id for each bit of mask, in slot order
+    /// (reset: the slots not in mask are empty).
+    /// </summary>
     public void ChangeEquipments(bool reset, int effectLvl, int crc, ulong mask, uint count, uint[] data)
     {
-        throw new NotImplementedException();
+        if (Equips == null || reset)
+        {
+            Equips = new uint[(int)EQUIPMENT_SLOT.SIZE];
+        }
+        int j = 0;
+        for (int slot = 0; slot < Equips.Length && data != null && j < data.Length; slot++)
+        {
+            if ((mask & (1ul << slot)) != 0)
+            {
+                Equips[slot] = data[j++];
+            }
+        }
+        EquipCrc = crc;
+        EquipEffectLv = effectLvl;
+        EquipInfoReady = true;
     }
 
     public void SetPathMoveNextSeg(int pathTid, int segment)

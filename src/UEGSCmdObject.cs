@@ -1,6 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// Registers the Object game commands: an object leaving the world goes to the manager of its
-/// kind; the others are accepted and change nothing.
+/// Registers the Object game commands: another object moving or stopping moves it, an object
+/// leaving the world goes to the manager of its kind; the others are accepted and change nothing.
 /// </summary>
 public static class UEGSCmdObject
 {
@@ -19,6 +21,14 @@ public static class UEGSCmdObject
     // UEGSS2CObjectMove (10)
     public static int On_GSCmd_ObjectMove(UEGSCmd gsCmd)
     {
+        // another object walks there; the host's own moves are its own
+        UEGSS2CObjectMove cmd = gsCmd as UEGSS2CObjectMove;
+        UEObject obj = UEGlobal.GetObject(cmd.id);
+        if (obj != null && !obj.IsHostPlayer())
+        {
+            obj.SetServerPos(cmd.dest);
+            obj.MoveTo(cmd.dest, (uint)Mathf.Max(0, cmd.time));
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
@@ -81,6 +91,12 @@ public static class UEGSCmdObject
     // UEGSS2CObjectStopMove (30)
     public static int On_GSCmd_ObjectStopMove(UEGSCmd gsCmd)
     {
+        UEGSS2CObjectStopMove cmd = gsCmd as UEGSS2CObjectStopMove;
+        UEObject obj = UEGlobal.GetObject(cmd.id);
+        if (obj != null && !obj.IsHostPlayer())
+        {
+            obj.StopMoveAt(cmd.pos);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

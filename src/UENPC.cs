@@ -119,9 +119,14 @@ public class UENPC : UEObject
         UEObjectUtil.EntityPlayQueueAction(mEntity, param, queue);
     }
 
+    /// <summary>
+    /// The NPC's life and target, as the server sends them while it is in sight.
+    /// </summary>
     public void SetNPCInfo0(UEGSS2CNPCInfo0 cmd)
     {
-        throw new NotImplementedException();
+        CurHP = cmd.hp;
+        MaxHP = cmd.maxHp;
+        SetSelTarget(cmd.target);
     }
 
     public void OnGSCmdStopSkill(UEGSS2CStopSkill cmd)

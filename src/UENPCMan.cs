@@ -32,16 +32,12 @@ public class UENPCMan : UEManager
     }
 
     /// <summary>
-    /// The NPC nid if it is in sight; the server is asked about an unknown one.
+    /// The NPC nid if it is in sight; null for an unknown one (no command asks the server about
+    /// an object: it sends each one as it comes into sight).
     /// </summary>
     public UENPC SeekOutNPC(long nid)
     {
-        UENPC npc = GetNPC(nid);
-        if (npc == null)
-        {
-            throw new NotImplementedException();
-        }
-        return npc;
+        return GetNPC(nid);
     }
 
     /// <summary>

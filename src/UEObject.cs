@@ -14,6 +14,9 @@ public class UEObject
     // the object keeps facing this one until the time ends
     private long mFaceTarget = 0;
     private uint mFaceTime = 0;
+    // the place the object walks to, and the milliseconds left to get there
+    private Vector3 mMoveDest;
+    private uint mMoveTime = 0;
 
     public UEObject()
     {
@@ -115,6 +118,37 @@ public class UEObject
         mFaceTime = idTarget != 0 ? time : 0;
     }
 
+    /// <summary>
+    /// Walks to dest, arriving in time milliseconds (at once for 0), facing the way it goes.
+    /// </summary>
+    public void MoveTo(Vector3 dest, uint time)
+    {
+        Vector3 d = dest - GetPos();
+        d.y = 0f;
+        SetDir(d);
+        mMoveDest = dest;
+        mMoveTime = time;
+        if (time == 0)
+        {
+            SetPos(dest);
+        }
+    }
+
+    /// <summary>
+    /// Stops where the server says it stands.
+    /// </summary>
+    public void StopMoveAt(Vector3 pos)
+    {
+        mMoveTime = 0;
+        SetPos(pos);
+        SetServerPos(pos);
+    }
+
+    public bool IsMoving()
+    {
+        return mMoveTime > 0;
+    }
+
     public virtual void PlaySkillAction(string actName, bool restart, int time, SkillATTParam att)
     {
         throw new NotImplementedException();
@@ -150,6 +184,20 @@ public class UEObject
 
     public virtual void Tick(uint deltime)
     {
+        if (mMoveTime > 0)
+        {
+            // the part of the way left that this frame covers
+            if (deltime >= mMoveTime)
+            {
+                mMoveTime = 0;
+                SetPos(mMoveDest);
+            }
+            else
+            {
+                SetPos(Vector3.Lerp(GetPos(), mMoveDest, (float)deltime / mMoveTime));
+                mMoveTime -= deltime;
+            }
+        }
         if (mFaceTarget != 0)
         {
             UEObject target = UEGlobal.GetObject(mFaceTarget);

@@ -41,16 +41,12 @@ public class UEPlayerMan : UEManager
     }
 
     /// <summary>
-    /// The player cid if it is in sight; the server is asked about an unknown one.
+    /// The player cid if it is in sight; null for an unknown one (no command asks the server
+    /// about an object: it sends each one as it comes into sight).
     /// </summary>
     public UEElsePlayer SeekOutElsePlayer(long cid)
     {
-        UEElsePlayer player = GetElsePlayer(cid);
-        if (player == null)
-        {
-            throw new NotImplementedException();
-        }
-        return player;
+        return GetElsePlayer(cid);
     }
 
     /// <summary>

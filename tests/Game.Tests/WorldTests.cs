@@ -84,6 +84,12 @@ public class WorldTests : IDisposable
         Assert.Equal("Wanderer", player.Name);
         Assert.True(player.BaseInfoReady);
 
+        // it walks where the server moves it, over the frames of the move's time
+        Assert.Equal(0, Feed(new UEGSS2CObjectMove { id = cid, dest = new Vector3(20f, 0f, -4f), time = 300 }));
+        Assert.True(player.IsMoving());
+        for (int i = 0; i < 30 && player.IsMoving(); i++) EngineLoop.RunFrame(kFrame);
+        Assert.Equal(new Vector3(20f, 0f, -4f), player.GetPos());
+
         Assert.Equal(0, Feed(new UEGSS2CObjectLeaveWorld { id = cid }));
         Assert.Null(UEGlobal.GetPlayerMan().GetElsePlayer(cid));
         Assert.Null(player.ObjTransform);
