@@ -1,5 +1,6 @@
 using System;
 using BelraVex;
+using UnityEngine;
 
 /// <summary>
 /// A picked matter flying to its picker: the fly effect, then the hit effect where it lands.
@@ -25,11 +26,45 @@ public class UEMatterPickFly
     /// </summary>
     public bool Tick(uint deltime)
     {
-        throw new NotImplementedException();
+        UEObject picker = UEGlobal.GetObject(mPickerId);
+        if (mFlyEffect == null || picker == null)
+            return true;
+
+        // the effect flies at its speed toward the picker's chest
+        Vector3 target = picker.GetPos() + Vector3.up * kChestHeight;
+        Vector3 d = target - mFlyEffect.Position;
+        float step = kFlySpeed * deltime * 0.001f;
+        if (d.magnitude > step)
+        {
+            mFlyEffect.Position = mFlyEffect.Position + d.normalized * step;
+            return false;
+        }
+
+        // it landed: the hit effect plays there
+        mFlyEffect.Position = target;
+        if (!string.IsNullOrEmpty(mHitEffectPath))
+        {
+            BelraVex.EffectParam param = new BelraVex.EffectParam();
+            param.Name = mHitEffectPath;
+            param.Position = target;
+            UEGlobal.AddSceneEffect(param);
+        }
+        return true;
     }
 
+    /// <summary>
+    /// The fly effect is gone.
+    /// </summary>
     public void Release()
     {
-        throw new NotImplementedException();
+        if (mFlyEffect != null)
+        {
+            mFlyEffect.Destroy();
+            mFlyEffect = null;
+        }
     }
+
+    // metres a second the effect flies, and the height it flies to above the picker's feet
+    private const float kFlySpeed = 12f;
+    private const float kChestHeight = 1f;
 }

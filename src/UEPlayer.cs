@@ -201,9 +201,12 @@ public class UEPlayer : UEObject
     {
     }
 
+    // the glow level of the player's equipment, as the server sent it
+    public int ServerEffectLv { get; protected set; }
+
     public virtual void SetServerEffectLv(int effectLv)
     {
-        throw new NotImplementedException();
+        ServerEffectLv = effectLv;
     }
 
     public void PopDuelSpeakInfo(DUEL_SPEAK_TYPE type, string name)
@@ -237,18 +240,40 @@ public class UEPlayer : UEObject
         CureParam.idDyingPlayer = 0;
     }
 
+    // the mine the player gathers, 0 for none
+    public long GatherMine { get; protected set; }
+
+    /// <summary>
+    /// The player gathers the mine mid for useTime milliseconds: it turns to it and plays the
+    /// mine's gathering action.
+    /// </summary>
     public virtual void StartGatherOperation(long mid, uint useTime, string action)
     {
-        throw new NotImplementedException();
+        GatherMine = mid;
+        LockFaceTo(mid, useTime);
+        if (PlayerEntity != null && !string.IsNullOrEmpty(action))
+        {
+            UEActionParam param = new UEActionParam(action);
+            param.restart = true;
+            UEObjectUtil.EntityPlayQueueAction(PlayerEntity, param, false);
+        }
     }
 
+    /// <summary>
+    /// The gathering was broken off: the player stands again.
+    /// </summary>
     public virtual void StopGatherOperation()
     {
-        throw new NotImplementedException();
+        GatherMine = 0;
+        LockFaceTo(0);
+        PlayAction(UEPlayerDef.PLAYER_ACTION.ACT_STAND);
     }
 
+    /// <summary>
+    /// The gathering was done: the player stands again.
+    /// </summary>
     public virtual void EndGatherOperation()
     {
-        throw new NotImplementedException();
+        StopGatherOperation();
     }
 }
