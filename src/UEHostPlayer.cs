@@ -570,9 +570,15 @@ public class UEHostPlayer : UEPlayer
     }
 
     public bool PrepareFighting;
+    // the level kept when a dungeon starts, to tell the levels gained in it
+    public int RecordedLevel { get; private set; }
+
+    /// <summary>
+    /// Keeps the host's level now (a dungeon starts).
+    /// </summary>
     public void RecordPlayerLevel()
     {
-        throw new NotImplementedException();
+        RecordedLevel = Level;
     }
 
     public int RenameTime;

@@ -116,9 +116,18 @@ public class UEWorld
         return new List<Vector3> { destPos };
     }
 
+    /// <summary>
+    /// The scene's data piece of that kind and id (a path, a region ...); null when the scene has
+    /// none.
+    /// </summary>
     public UEScnData GetScnData(ScnDataType type, uint id)
     {
-        throw new NotImplementedException();
+        UEScene scene = BelraVexRoot.Scene;
+        Dictionary<uint, UEScnData> dict = scene != null ? scene.GetScnDataDict(type) : null;
+        UEScnData data;
+        if (dict == null || !dict.TryGetValue(id, out data))
+            return null;
+        return data;
     }
 
     public string GetScnDataMd5()
@@ -126,9 +135,14 @@ public class UEWorld
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The host stands in the scene's region regionId.
+    /// </summary>
     public bool IsInRegion(int regionId)
     {
-        throw new NotImplementedException();
+        UEScnDataRegion region = GetScnData(ScnDataType.SDT_REGION, (uint)regionId) as UEScnDataRegion;
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        return region != null && host != null && region.IsPointIn(host.GetPos());
     }
 
     public bool IsInLeagueWarRegion()
