@@ -78,9 +78,8 @@ public class SocialTests : IDisposable
         // the main screen first, so that closing the others does not bring it back
         DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
         if (main != null) main.Close();
-        // the loading screen's close lets the host into the world, which throws while unwritten
         DlgLoading loading = UIManager.Instance.GetDialog<DlgLoading>();
-        try { if (loading != null) loading.Close(); } catch (NotImplementedException) { }
+        if (loading != null) loading.Close();
         UIManager.Instance.CloseAllDialogBut(null);
         EngineLoop.RunFrame(kFrame);
         BelraVexRoot.Release();
@@ -123,9 +122,7 @@ public class SocialTests : IDisposable
         role.level = 30;
         UEGlobal.GetGameRun().SelRoleInfo = role;
         sess.CharacterID = kHostId;
-        // the main screen's first show may reach members of other parts not written yet, or the
-        // welfare buttons' positions that the placeholder layout leaves empty (DlgWelfareBtn)
-        try { UEMainFrame.Get().StartGame(1, Vector3.zero); } catch (NotImplementedException) { } catch (IndexOutOfRangeException) { }
+        UEMainFrame.Get().StartGame(1, Vector3.zero);
         for (int i = 0; i < 60 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
         Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
         // the loading screen goes once the world is there
