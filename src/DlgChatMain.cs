@@ -22,6 +22,12 @@ public class DlgChatMain : DlgPanel
         get { return mUserChannel; }
     }
 
+    /// <summary>The lines shown, of the selected channel.</summary>
+    public List<ChatMsg> GetShownMsgs()
+    {
+        return mMsgs;
+    }
+
     public override void OnInit()
     {
         base.OnInit();

@@ -144,6 +144,12 @@ public class UEChatMan
         {
             mAllMsgs.RemoveAt(0);
         }
+        // the open chat shows the line at once
+        DlgChatMain dlg = UEGlobal.GetUIMan() != null ? UEGlobal.GetUIMan().GetDialog<DlgChatMain>() : null;
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.RefreshMsgs();
+        }
     }
 
     public List<ChatMsg> GetChannelMsgs(UENetDef.ChatChannel channel)

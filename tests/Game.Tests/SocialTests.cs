@@ -190,9 +190,10 @@ public class SocialTests : IDisposable
     [Fact]
     public void WorldChatGoesOutAndTheServersLineShowsInTheChat()
     {
-        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
-        DlgChatMain chat = UIManager.Instance.OpenDialog<DlgChatMain>(false);
-        chat.SelectUserChannel((int)UENetDef.ChatChannel.WORLD);
+        // the main screen's mini chat opens the chat on the last channel (world at first)
+        UEGlobal.GetChatMan().OpenLastSelectChannel();
+        DlgChatMain chat = UIManager.Instance.GetDialog<DlgChatMain>();
+        Assert.Equal((int)UENetDef.ChatChannel.WORLD, chat.CurUserChannel);
         chat._input.value = "hello all";
         chat._sendBtn.SimulateClick();
         PublicChat sent = Take<PublicChat>();
@@ -206,6 +207,7 @@ public class SocialTests : IDisposable
         line.msg = new Octets("good day");
         Reply(line);
         Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
+        Assert.Contains(chat.GetShownMsgs(), m => m.msg.Contains("good day") && m.playerID == 9001);
     }
 
     [Fact]
