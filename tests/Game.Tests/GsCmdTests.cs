@@ -12,63 +12,29 @@ using Xunit;
 
 // Game commands both ways and the jobs that run on them (VIP/charge/Midas, spread/server
 // level/rankings, robot, GM console), in the world entered as the program enters it.
-public class GsCmdTests : IDisposable
+public class GsCmdTests : TestGame
 {
-    const float kFrame = 1f / 30f;
-
-    readonly string mData;
-    readonly RES_LOAD_TYPE mLoadType;
     readonly ulong mFuncMask = UEFunctionSwtich.Get().FuncMask;
-    GameObject mMain;
     TcpListener mListener;
-    Socket mServer;
+    Socket mSocket;
 
-    public GsCmdTests()
+    public override void Dispose()
     {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        mData = Path.Combine(Path.GetTempPath(), "GsCmdTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
-    }
-
-    public void Dispose()
-    {
-        if (mServer != null)
+        UEFunctionSwtich.Get().FuncMask = mFuncMask;
+        base.Dispose();
+        if (mSocket != null)
         {
-            UEGlobal.GetSession().Close();
-            mServer.Close();
+            mSocket.Close();
             mListener.Stop();
         }
-        UEC2SCmd.GetCmdCache().RemoveAllCmds();
-        UEFunctionSwtich.Get().FuncMask = mFuncMask;
-        // out of the world first, so no dialog closing acts on the host
-        if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
-        if (mMain != null) UnityEngine.Object.Destroy(mMain);
-        UIManager.Instance.CloseAllDialogBut(null);
-        EngineLoop.RunFrame(kFrame);
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
-        try { Directory.Delete(mData, true); } catch (IOException) { }
-    }
-
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++) EngineLoop.RunFrame(kFrame);
     }
 
     // The start up to the login screen, then the world entered as SelectRole_Re enters it.
     void EnterWorld()
     {
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        for (int i = 0; i < 600 && UIManager.Instance.GetDialog<DlgLogin>() == null; i++) Frames(1);
+        Assert.NotNull(StartToLogin());
         UEMainFrame.Get().StartGame(1, Vector3.zero);
-        for (int i = 0; i < 600 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
-        Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null));
     }
 
     // The session's link to a socket of the test's, taken to the game state as the login leaves it.
@@ -78,7 +44,7 @@ public class GsCmdTests : IDisposable
         mListener.Start();
         GLinkClient link = UEGlobal.GetSession().NetManager;
         Assert.True(link.Connect("127.0.0.1", (ushort)((IPEndPoint)mListener.LocalEndpoint).Port));
-        mServer = mListener.AcceptSocket();
+        mSocket = mListener.AcceptSocket();
         for (int i = 0; i < 100 && link.session == null; i++) Thread.Sleep(20);
         link.ChangeState(link.session, StateDef.State_DataExchgClient);
         Assert.True(UEGlobal.GetSession().IsSessionGameState());
@@ -90,7 +56,7 @@ public class GsCmdTests : IDisposable
     OctetsStream SentFrame(out int type)
     {
         byte[] buf = new byte[4096];
-        mServer.ReceiveTimeout = 5000;
+        mSocket.ReceiveTimeout = 5000;
         while (true)
         {
             OctetsStream os = OctetsStream.wrap(mGot);
@@ -109,7 +75,7 @@ public class GsCmdTests : IDisposable
             {
                 // not all there yet
             }
-            int n = mServer.Receive(buf);
+            int n = mSocket.Receive(buf);
             Assert.True(n > 0, "link closed");
             mGot.insert(mGot.size(), buf, 0, n);
         }
@@ -356,7 +322,7 @@ public class GsCmdTests : IDisposable
         // an unknown name or a word for a number sends nothing
         Assert.False(UEDebugCmd.Get().Execute("nosuch 1"));
         Assert.False(UEDebugCmd.Get().Execute("gm x"));
-        Assert.Equal(0, mServer.Available);
+        Assert.Equal(0, mSocket.Available);
     }
 
     [Fact]
