@@ -118,21 +118,6 @@ public class GsCmdTests : TestGame
         Reply(notify);
     }
 
-    // The receive path's own steps on one command: the code read first, CreateS2CCmd, then
-    // UnMarshal from the rewound stream.
-    private static UEGSCmd Receive(OctetsStreamLE data)
-    {
-        data.position(0);
-        ushort id = data.unmarshal_ushort();
-        UEGSCmd cmd = UEGSCmd.CreateS2CCmd(id);
-        if (cmd != null)
-        {
-            data.position(0);
-            cmd.UnMarshal(data);
-        }
-        return cmd;
-    }
-
     [Fact]
     public void ServerCommandIsReadBackAndDispatched()
     {

@@ -190,15 +190,23 @@ public class TestGame : IDisposable
         return (List<UEGSCmd>)f.GetValue(UEC2SCmd.GetCmdCache());
     }
 
-    // A server command as the receive path gets it: written, read back (code first, CreateS2CCmd,
-    // UnMarshal from the rewound stream), handled by the first-commit command handler.
-    public static int Feed(UEGSCmd sent)
+    // A server command as the receive path reads it: the code first, CreateS2CCmd, then UnMarshal
+    // from the rewound stream (null for a code no command has).
+    public static UEGSCmd Receive(OctetsStreamLE data)
     {
-        OctetsStreamLE data = sent.Marshal();
         data.position(0);
         UEGSCmd cmd = UEGSCmd.CreateS2CCmd(data.unmarshal_ushort());
-        data.position(0);
-        cmd.UnMarshal(data);
-        return new UEGSCmdHandler().ProcessCmd(cmd);
+        if (cmd != null)
+        {
+            data.position(0);
+            cmd.UnMarshal(data);
+        }
+        return cmd;
+    }
+
+    // A server command written, read back and handled by the first-commit command handler.
+    public static int Feed(UEGSCmd sent)
+    {
+        return new UEGSCmdHandler().ProcessCmd(Receive(sent.Marshal()));
     }
 }
