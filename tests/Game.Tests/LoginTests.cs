@@ -13,38 +13,18 @@ using Xunit;
 // The start (UEMainFrame on "MainFramework") run by the stand-in engine, and the login against the
 // game-server stand-in run in this process on a free loopback port: GLinkClient, UESession and
 // UEPrtclLogin from the challenge to the main screen and back.
-public class LoginTests : IDisposable
+public class LoginTests : TestGame
 {
-    const float kFrame = 1f / 30f;
-
-    readonly string mData;
-    readonly RES_LOAD_TYPE mLoadType;
     readonly UEServerInfo mSelectInfo;
     readonly List<NetRoleInfo> mRoleInfos;
-    readonly bool mForceNoSDK;
-    readonly string mSdkAccount;
+    readonly bool mForceNoSDK = UEPlatform.Platform.ForceNoSDK;
+    readonly string mSdkAccount = Environment.GetEnvironmentVariable(AndroidSdkBridge.ACCOUNT_VARIABLE);
     // The link client (one a process) keeps the last login answer, which keys the next SDK link.
     static readonly System.Reflection.FieldInfo msAnswer = typeof(GLinkClient).GetField("_nonce", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
     readonly Octets mAnswer;
-    GameObject mMain;
-    LinkServer mServer;
-    int mPort;
 
     public LoginTests()
     {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        Assert.NotNull(root);
-        mData = Path.Combine(Path.GetTempPath(), "LoginTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-        // The shipped settings file, as the player puts it into a fresh data folder.
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        // The settings path is fixed once a process; earlier tests used other data folders.
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
-        mForceNoSDK = UEPlatform.Platform.ForceNoSDK;
-        mSdkAccount = Environment.GetEnvironmentVariable(AndroidSdkBridge.ACCOUNT_VARIABLE);
         mAnswer = (Octets)msAnswer.GetValue(GLinkClient.GetInstance());
         // The login stage outlives a game object: its server choice and role list are put back.
         mSelectInfo = UELogin.Get().ServerListMan.SelectInfo;
@@ -54,66 +34,15 @@ public class LoginTests : IDisposable
         msAnswer.SetValue(GLinkClient.GetInstance(), new Octets());
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        // Closing the session closes every GNET link of the process, the server's too.
-        UESession sess = UEGlobal.GetSession();
-        if (mServer != null && sess != null) sess.Close();
-        if (mServer != null) mServer.Stop();
-        if (mMain != null) UnityEngine.Object.Destroy(mMain);
-        EngineLoop.RunFrame(kFrame);
-        UIManager.Instance.CloseAllDialogBut(null);
-        EngineLoop.RunFrame(kFrame);
-        // The start set up the resource manager; other tests load without it.
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
+        base.Dispose();
         UEPlatform.Platform.ForceNoSDK = mForceNoSDK;
         Environment.SetEnvironmentVariable(AndroidSdkBridge.ACCOUNT_VARIABLE, mSdkAccount);
         msAnswer.SetValue(GLinkClient.GetInstance(), mAnswer);
         UELogin.Get().ServerListMan.SelectInfo = mSelectInfo;
         UELogin.Get().ClearRoleInfo();
         foreach (NetRoleInfo role in mRoleInfos) UELogin.Get().AddRole(role, true);
-        try { Directory.Delete(mData, true); } catch (IOException) { }
-    }
-
-    // Runs frames, giving the network threads time, until the condition holds (false after 10 s).
-    static bool RunUntil(Func<bool> done)
-    {
-        DateTime end = DateTime.UtcNow.AddSeconds(10);
-        while (DateTime.UtcNow < end)
-        {
-            EngineLoop.RunFrame(kFrame);
-            if (done()) return true;
-            Thread.Sleep(2);
-        }
-        return false;
-    }
-
-    static T Shown<T>() where T : DlgPanel
-    {
-        T dlg = UIManager.Instance.GetDialog<T>();
-        return dlg != null && dlg.IsShow() ? dlg : null;
-    }
-
-    DlgLogin StartToLogin()
-    {
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        for (int i = 0; i < 600; i++)
-        {
-            EngineLoop.RunFrame(kFrame);
-            DlgLogin dlg = Shown<DlgLogin>();
-            if (dlg != null) return dlg;
-        }
-        return null;
-    }
-
-    // The stand-in on a free port; accounts null lets every account in.
-    void StartServer(Dictionary<string, string> accounts = null)
-    {
-        mServer = new LinkServer(0, accounts);
-        mServer.Log = s => { };
-        mPort = mServer.Start();
     }
 
     // Start and pick the server: a first start has no server saved, so the list is open, and

@@ -88,10 +88,12 @@ public class TestGame : IDisposable
         try { Directory.Delete(mData, true); } catch (IOException) { }
     }
 
-    // Runs frames, giving the network threads time, until the condition holds.
-    public static bool RunUntil(Func<bool> done, int frames = 600)
+    // Runs frames, giving the network threads time, until the condition holds: at most the given
+    // frames, or by default 600 frames and at least 10 s.
+    public static bool RunUntil(Func<bool> done, int frames = 0)
     {
-        for (int i = 0; i < frames; i++)
+        DateTime end = DateTime.UtcNow.AddSeconds(10);
+        for (int i = 0; i < (frames > 0 ? frames : 600) || (frames == 0 && DateTime.UtcNow < end); i++)
         {
             EngineLoop.RunFrame(kFrame);
             if (done()) return true;
