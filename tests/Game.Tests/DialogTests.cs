@@ -7,45 +7,16 @@ using Xunit;
 
 public class DialogTests
 {
-    const float kFrame = 1f / 30f;
-
     // The start (UEMainFrame on "MainFramework") run up to the login screen, for the tests that need
     // the game (its config, the login's managers); Dispose puts the global state back.
-    sealed class Started : IDisposable
+    sealed class Started : TestGame
     {
-        readonly string mData;
-        readonly RES_LOAD_TYPE mLoadType;
-        readonly GameObject mMain;
         public readonly DlgLogin Login;
 
         public Started()
         {
-            string root = RepoRoot();
-            mData = Path.Combine(Path.GetTempPath(), "DialogTests", Guid.NewGuid().ToString("N"));
-            EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-            Directory.CreateDirectory(mData);
-            File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-            UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-            mLoadType = UEPlatform.Platform.CurResLoadType;
-            mMain = new GameObject("MainFramework");
-            mMain.AddComponent<UEMainFrame>();
-            for (int i = 0; i < 600 && Login == null; i++)
-            {
-                EngineLoop.RunFrame(kFrame);
-                DlgLogin dlg = UIManager.Instance.GetDialog<DlgLogin>();
-                if (dlg != null && dlg.IsShow()) Login = dlg;
-            }
+            Login = StartToLogin();
             Assert.NotNull(Login);
-        }
-
-        public void Dispose()
-        {
-            UnityEngine.Object.Destroy(mMain);
-            UIManager.Instance.CloseAllDialogBut(null);
-            EngineLoop.RunFrame(kFrame);
-            BelraVexRoot.Release();
-            UEPlatform.Platform.CurResLoadType = mLoadType;
-            try { Directory.Delete(mData, true); } catch (IOException) { }
         }
     }
 
@@ -53,20 +24,13 @@ public class DialogTests
     static void Click(DlgButton button)
     {
         UICamera.Notify(button.gameObject, "OnClick", null);
-        EngineLoop.RunFrame(kFrame);
-    }
-
-    static string RepoRoot()
-    {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        return root;
+        EngineLoop.RunFrame(TestGame.kFrame);
     }
 
     static UIManager FreshManager(string rejectXml)
     {
         // The engine as the player sets it up (playing, the repository's assets), before the UI is made.
-        EngineLoop.Initialize(Path.Combine(RepoRoot(), "Assets"), null);
+        EngineLoop.Initialize(Path.Combine(TestGame.Root, "Assets"), null);
         UIManager man = UIManager.Instance;
         man.CloseAllDialogBut(null);
         man.Tick();
