@@ -66,57 +66,6 @@ public class HostGrowthTests : TestGame
         };
     }
 
-    // Template records into the game's templates, in DataMan's file form: each record's fields in
-    // their declared order, arrays with their length first.
-    static void LoadTemplates(params DATA_CONFIG[] records)
-    {
-        MemoryStream ms = new MemoryStream();
-        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
-        w.Write(1); w.Write(1);
-        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
-        w.Write(records.Length);
-        foreach (DATA_CONFIG rec in records)
-        {
-            MemoryStream part = new MemoryStream();
-            BinaryWriter b = new BinaryWriter(part, Encoding.UTF8, true);
-            b.Write(rec.id);
-            b.Write(rec.name ?? "");
-            WriteFields(b, rec, rec.GetType());
-            b.Flush();
-            w.Write((int)Enum.Parse(typeof(DATA_TYPE), "DT_" + rec.GetType().Name));
-            w.Write(1);
-            w.Write((int)part.Length);
-            w.Write(part.ToArray());
-        }
-        ms.Position = 0;
-        Assert.True(UEGlobal.GetDataMan().Load(ms));
-    }
-
-    static void WriteFields(BinaryWriter b, object o, Type t)
-    {
-        foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-        {
-            object v = f.GetValue(o);
-            if (f.FieldType.IsArray)
-            {
-                Array a = (Array)v ?? Array.CreateInstance(f.FieldType.GetElementType(), 0);
-                b.Write(a.Length);
-                foreach (object x in a) WriteValue(b, x, f.FieldType.GetElementType());
-            }
-            else WriteValue(b, v, f.FieldType);
-        }
-    }
-
-    static void WriteValue(BinaryWriter b, object v, Type t)
-    {
-        if (t == typeof(bool)) b.Write((bool)v ? 1 : 0);
-        else if (t == typeof(int) || t.IsEnum) b.Write(Convert.ToInt32(v));
-        else if (t == typeof(uint)) b.Write((uint)v);
-        else if (t == typeof(float)) b.Write((float)v);
-        else if (t == typeof(string)) b.Write((string)v ?? "");
-        else WriteFields(b, v ?? Activator.CreateInstance(t), t);
-    }
-
     // ---- skills and runes (job 16) ----
 
     const int kSlash = 501, kSlashRune = 502, kTalent = 701;
@@ -249,7 +198,7 @@ public class HostGrowthTests : TestGame
             id = kHorse, name = "horse", stage_config_ids = new uint[] { 310, 311 },
             mount_slot = new[] { new MOUNT_CONFIG.MountSlot(), new MOUNT_CONFIG.MountSlot() }
         };
-        LoadTemplates(stage1, stage2, horse);
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(stage1, stage2, horse)));
     }
 
     static UEGSS2CMountInfo.MountData Horse(int level, params int[] stars)
@@ -345,7 +294,7 @@ public class HostGrowthTests : TestGame
             attr_item = new WING_UPGRADE_CONFIG.AttrItem[10]
         };
         for (int i = 0; i < 10; i++) up.attr_item[i] = new WING_UPGRADE_CONFIG.AttrItem { incr_attr_each_up = 15, is_open_attr = 1, attr_max_num = 4 };
-        LoadTemplates(up, new WING_CONFIG { id = 800, name = "wing", upgrade_tid = 810 });
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(up, new WING_CONFIG { id = 800, name = "wing", upgrade_tid = 810 })));
         UEHostWing wing = UEGlobal.GetHostUser().HostWing;
 
         UEGSS2CWingInfo info = new UEGSS2CWingInfo

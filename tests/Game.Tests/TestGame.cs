@@ -211,4 +211,70 @@ public class TestGame : IDisposable
     {
         return new UEGSCmdHandler().ProcessCmd(Receive(sent.Marshal()));
     }
+
+    // A template file as DataMan.Load reads it, records written field by field in their declared
+    // order: bool as int, a fixed array (made by the record) without its length, others with it.
+    public static MemoryStream Templates(params DATA_BASE[] records)
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, System.Text.Encoding.UTF8, true);
+        w.Write(1); w.Write(1);
+        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+        w.Write(records.Length);
+        foreach (DATA_BASE rec in records)
+        {
+            MemoryStream part = new MemoryStream();
+            BinaryWriter b = new BinaryWriter(part, System.Text.Encoding.UTF8, true);
+            b.Write(rec.id);
+            if (rec is DATA_ESSENCE e)
+            {
+                b.Write(e.name ?? "");
+                WriteFields(b, e.item_prop ?? new ITEM_PROP(), typeof(ITEM_PROP));
+            }
+            else if (rec is DATA_CONFIG c)
+            {
+                b.Write(c.name ?? "");
+            }
+            List<Type> chain = new List<Type>();
+            for (Type t = rec.GetType(); t != typeof(DATA_ESSENCE) && t != typeof(DATA_CONFIG) && t != typeof(DATA_BASE); t = t.BaseType) chain.Insert(0, t);
+            foreach (Type t in chain) WriteFields(b, rec, t);
+            b.Flush();
+            w.Write((int)Enum.Parse(typeof(DATA_TYPE), "DT_" + rec.GetType().Name));
+            w.Write(1);
+            w.Write((int)part.Length);
+            w.Write(part.ToArray());
+        }
+        ms.Position = 0;
+        return ms;
+    }
+
+    public static void WriteFields(BinaryWriter b, object o, Type t)
+    {
+        object fresh = Activator.CreateInstance(t);
+        foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            object v = f.GetValue(o);
+            if (f.FieldType.IsArray)
+            {
+                Array a = (Array)v ?? Array.CreateInstance(f.FieldType.GetElementType(), 0);
+                if (f.GetValue(fresh) == null) b.Write(a.Length);
+                foreach (object x in a) WriteValue(b, x, f.FieldType.GetElementType());
+            }
+            else WriteValue(b, v, f.FieldType);
+        }
+    }
+
+    static void WriteValue(BinaryWriter b, object v, Type t)
+    {
+        if (t == typeof(bool)) b.Write((bool)v ? 1 : 0);
+        else if (t == typeof(int) || t.IsEnum) b.Write(Convert.ToInt32(v));
+        else if (t == typeof(uint)) b.Write((uint)v);
+        else if (t == typeof(float)) b.Write((float)v);
+        else if (t == typeof(double)) b.Write((double)v);
+        else if (t == typeof(long)) b.Write((long)v);
+        else if (t == typeof(short)) b.Write((short)v);
+        else if (t == typeof(byte)) b.Write((byte)v);
+        else if (t == typeof(string)) b.Write((string)v ?? "");
+        else WriteFields(b, v ?? Activator.CreateInstance(t), t);
+    }
 }
