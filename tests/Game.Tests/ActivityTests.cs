@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using BelraVex;
-using GameServer;
 using GNET;
 using GNET.Common;
 using Xunit;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using BelraVex;
 using GNET;
 using GNET.Common;
 using UnityEngine;

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using UnityEngine;
-using BelraVex;
-using GNET.Common;
 using Xunit;
 
 // The host's growth jobs (skills and runes, wings, mounts, servants, horcrux) through the first

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using UnityEngine;
-using BelraVex;
-using GameServer;
 using GNET;
 using GNET.Common;
 using Xunit;

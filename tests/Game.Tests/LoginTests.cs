@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using UnityEngine;
-using BelraVex;
 using GameServer;
 using GNET;
 using GNET.Common;

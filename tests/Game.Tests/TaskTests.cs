@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
-using BelraVex;
 using Xunit;
 
 // The host's jobs (tasks, adventure, dungeons, arena and duel, transform, quick goto) through the
