@@ -78,9 +78,8 @@ public class SocialTests : IDisposable
         // the main screen first, so that closing the others does not bring it back
         DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
         if (main != null) main.Close();
-        // the loading screen's close lets the host into the world, which throws while unwritten
         DlgLoading loading = UIManager.Instance.GetDialog<DlgLoading>();
-        try { if (loading != null) loading.Close(); } catch (NotImplementedException) { }
+        if (loading != null) loading.Close();
         UIManager.Instance.CloseAllDialogBut(null);
         EngineLoop.RunFrame(kFrame);
         BelraVexRoot.Release();
@@ -123,9 +122,7 @@ public class SocialTests : IDisposable
         role.level = 30;
         UEGlobal.GetGameRun().SelRoleInfo = role;
         sess.CharacterID = kHostId;
-        // the main screen's first show may reach members of other parts not written yet, or the
-        // welfare buttons' positions that the placeholder layout leaves empty (DlgWelfareBtn)
-        try { UEMainFrame.Get().StartGame(1, Vector3.zero); } catch (NotImplementedException) { } catch (IndexOutOfRangeException) { }
+        UEMainFrame.Get().StartGame(1, Vector3.zero);
         for (int i = 0; i < 60 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
         Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
         // the loading screen goes once the world is there
@@ -244,6 +241,15 @@ public class SocialTests : IDisposable
         DlgSystemMail read = UIManager.Instance.GetDialog<DlgSystemMail>();
         Assert.Equal("for you", read._contentLabel.text);
         Assert.Equal(0, UEGlobal.GetMailMan().GetNewMailNum());
+
+        read._getAttachBtn.SimulateClick();
+        Assert.Equal((ushort)7, Take<GetMailAttach>().mail_id);
+        // refused (e.g. the packs are full): the error shows and the mail stays open
+        GetMailAttach_Re full = new GetMailAttach_Re();
+        full.mail_id = 7;
+        full.retcode = (int)NET_ERROR.ERROR_MAIL_EXCEED_INV_CAP;
+        Assert.Equal(UEGlobal.GetNetErrorMsg(NET_ERROR.ERROR_MAIL_EXCEED_INV_CAP), Notice(() => Reply(full)));
+        Assert.True(read.IsShow());
 
         read._getAttachBtn.SimulateClick();
         Assert.Equal((ushort)7, Take<GetMailAttach>().mail_id);
@@ -563,5 +569,31 @@ public class SocialTests : IDisposable
         create._nameInput.value = "Heroes";
         create._createBtn.SimulateClick();
         Assert.Equal("Heroes", UEDataUtil.UnmarshalString(Take<CreateLeague>().league_name));
+    }
+
+    [Fact]
+    public void BlacklistedFriendIsDroppedAndTheirInviteIgnored()
+    {
+        AddFriend_Re friend = new AddFriend_Re();
+        friend.friendinfo = new FriendInfo();
+        friend.friendinfo.roleid = 9003;
+        friend.friendinfo.name = new Octets("Pest");
+        Reply(friend);
+        Assert.True(UEGlobal.GetFriendMan().isFriend(9003));
+
+        UEC2SDlv.AddToBlackList(9003);
+        Assert.Equal(9003L, Take<GNET.AddToBlackList>().dst_roleid);
+        AddToBlackList_Re re = new AddToBlackList_Re();
+        re.blackinfo = new BlackInfo();
+        re.blackinfo.roleid = 9003;
+        re.blackinfo.name = new Octets("Pest");
+        Reply(re);
+        Assert.True(UEGlobal.IsInBlackList(9003));
+        Assert.False(UEGlobal.GetFriendMan().isFriend(9003));
+
+        // their team invite is neither shown nor answered
+        Reply(Invite(9003, "Pest"));
+        Assert.Null(UIManager.Instance.GetDialog<DlgMsgBox>());
+        Assert.True(NothingSent<Rpc>());
     }
 }
