@@ -88,10 +88,12 @@ public class TestGame : IDisposable
         try { Directory.Delete(mData, true); } catch (IOException) { }
     }
 
-    // Runs frames, giving the network threads time, until the condition holds.
-    public static bool RunUntil(Func<bool> done, int frames = 600)
+    // Runs frames, giving the network threads time, until the condition holds: at most the given
+    // frames, or by default 600 frames and at least 10 s.
+    public static bool RunUntil(Func<bool> done, int frames = 0)
     {
-        for (int i = 0; i < frames; i++)
+        DateTime end = DateTime.UtcNow.AddSeconds(10);
+        for (int i = 0; i < (frames > 0 ? frames : 600) || (frames == 0 && DateTime.UtcNow < end); i++)
         {
             EngineLoop.RunFrame(kFrame);
             if (done()) return true;
@@ -190,15 +192,89 @@ public class TestGame : IDisposable
         return (List<UEGSCmd>)f.GetValue(UEC2SCmd.GetCmdCache());
     }
 
-    // A server command as the receive path gets it: written, read back (code first, CreateS2CCmd,
-    // UnMarshal from the rewound stream), handled by the first-commit command handler.
-    public static int Feed(UEGSCmd sent)
+    // A server command as the receive path reads it: the code first, CreateS2CCmd, then UnMarshal
+    // from the rewound stream (null for a code no command has).
+    public static UEGSCmd Receive(OctetsStreamLE data)
     {
-        OctetsStreamLE data = sent.Marshal();
         data.position(0);
         UEGSCmd cmd = UEGSCmd.CreateS2CCmd(data.unmarshal_ushort());
-        data.position(0);
-        cmd.UnMarshal(data);
-        return new UEGSCmdHandler().ProcessCmd(cmd);
+        if (cmd != null)
+        {
+            data.position(0);
+            cmd.UnMarshal(data);
+        }
+        return cmd;
+    }
+
+    // A server command written, read back and handled by the first-commit command handler.
+    public static int Feed(UEGSCmd sent)
+    {
+        return new UEGSCmdHandler().ProcessCmd(Receive(sent.Marshal()));
+    }
+
+    // A template file as DataMan.Load reads it, records written field by field in their declared
+    // order: bool as int, a fixed array (made by the record) without its length, others with it.
+    public static MemoryStream Templates(params DATA_BASE[] records)
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, System.Text.Encoding.UTF8, true);
+        w.Write(1); w.Write(1);
+        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+        w.Write(records.Length);
+        foreach (DATA_BASE rec in records)
+        {
+            MemoryStream part = new MemoryStream();
+            BinaryWriter b = new BinaryWriter(part, System.Text.Encoding.UTF8, true);
+            b.Write(rec.id);
+            if (rec is DATA_ESSENCE e)
+            {
+                b.Write(e.name ?? "");
+                WriteFields(b, e.item_prop ?? new ITEM_PROP(), typeof(ITEM_PROP));
+            }
+            else if (rec is DATA_CONFIG c)
+            {
+                b.Write(c.name ?? "");
+            }
+            List<Type> chain = new List<Type>();
+            for (Type t = rec.GetType(); t != typeof(DATA_ESSENCE) && t != typeof(DATA_CONFIG) && t != typeof(DATA_BASE); t = t.BaseType) chain.Insert(0, t);
+            foreach (Type t in chain) WriteFields(b, rec, t);
+            b.Flush();
+            w.Write((int)Enum.Parse(typeof(DATA_TYPE), "DT_" + rec.GetType().Name));
+            w.Write(1);
+            w.Write((int)part.Length);
+            w.Write(part.ToArray());
+        }
+        ms.Position = 0;
+        return ms;
+    }
+
+    public static void WriteFields(BinaryWriter b, object o, Type t)
+    {
+        object fresh = Activator.CreateInstance(t);
+        foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            object v = f.GetValue(o);
+            if (f.FieldType.IsArray)
+            {
+                Array a = (Array)v ?? Array.CreateInstance(f.FieldType.GetElementType(), 0);
+                if (f.GetValue(fresh) == null) b.Write(a.Length);
+                foreach (object x in a) WriteValue(b, x, f.FieldType.GetElementType());
+            }
+            else WriteValue(b, v, f.FieldType);
+        }
+    }
+
+    static void WriteValue(BinaryWriter b, object v, Type t)
+    {
+        if (t == typeof(bool)) b.Write((bool)v ? 1 : 0);
+        else if (t == typeof(int) || t.IsEnum) b.Write(Convert.ToInt32(v));
+        else if (t == typeof(uint)) b.Write((uint)v);
+        else if (t == typeof(float)) b.Write((float)v);
+        else if (t == typeof(double)) b.Write((double)v);
+        else if (t == typeof(long)) b.Write((long)v);
+        else if (t == typeof(short)) b.Write((short)v);
+        else if (t == typeof(byte)) b.Write((byte)v);
+        else if (t == typeof(string)) b.Write((string)v ?? "");
+        else WriteFields(b, v ?? Activator.CreateInstance(t), t);
     }
 }
