@@ -114,12 +114,13 @@ namespace UnityEngine
                     Fill(cur, Child(holder, f.Name), depth + 1);
                 }
             }
-            if (owner is MonoBehaviour) Layout(owner, depth);
+            if (owner is MonoBehaviour) Layout(owner, holder, depth);
         }
 
         // The values a prefab would hold where the code needs them (Assets/Layouts/<class>.json: field name, or a
-        // dotted path of fields, -> value; for an object field, the name of the MonoBehaviour class it carries).
-        static void Layout(object owner, int depth)
+        // dotted path of fields, -> value; for an object field, the name of the MonoBehaviour class it carries;
+        // for an array or list of objects or components, the class names of its child objects, one each).
+        static void Layout(object owner, GameObject holder, int depth)
         {
             string file = Path.Combine(Application.dataPath, "Layouts", owner.GetType().Name + ".json");
             if (!File.Exists(file)) return;
@@ -136,6 +137,12 @@ namespace UnityEngine
                         if (f == null) break;
                     }
                     if (f == null) continue;
+                    if (p.Value.ValueKind == JsonValueKind.Array && ObjectElement(f.FieldType) != null)
+                    {
+                        Component c = target as Component;
+                        f.SetValue(target, Children(f, p.Value, c != null ? c.gameObject : holder, depth, file));
+                        continue;
+                    }
                     GameObject go = f.GetValue(target) as GameObject;
                     Type t;
                     if (go != null && p.Value.ValueKind == JsonValueKind.String && Index().TryGetValue(p.Value.GetString(), out t))
@@ -148,6 +155,44 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // The element type of an array or list of objects or components, else null.
+        static Type ObjectElement(Type t)
+        {
+            Type e = t.IsArray ? t.GetElementType()
+                : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+            return e != null && (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e)) ? e : null;
+        }
+
+        // One child object a class name ("GameObject" for a bare one), carrying that class, as the field's array or list.
+        static object Children(FieldInfo f, JsonElement names, GameObject holder, int depth, string file)
+        {
+            Type elem = ObjectElement(f.FieldType);
+            IList items = new List<object>();
+            foreach (JsonElement n in names.EnumerateArray())
+            {
+                string name = n.GetString();
+                GameObject child = Child(holder, f.Name);
+                object item = child;
+                if (name != "GameObject")
+                {
+                    Type t;
+                    if (!Index().TryGetValue(name, out t)) throw new InvalidDataException(file + ": " + f.Name + ": no class " + name);
+                    Component c = child.AddComponent(t);
+                    Fill(c, child, depth + 1);
+                    if (elem != typeof(GameObject)) item = c;
+                }
+                if (!elem.IsInstanceOfType(item)) throw new InvalidDataException(file + ": " + f.Name + ": " + name + " is no " + elem.Name);
+                items.Add(item);
+            }
+            IList result = f.FieldType.IsArray ? Array.CreateInstance(elem, items.Count) : (IList)Activator.CreateInstance(f.FieldType);
+            for (int i = 0; i < items.Count; i++)
+            {
+                if (f.FieldType.IsArray) result[i] = items[i];
+                else result.Add(items[i]);
+            }
+            return result;
         }
 
         static bool IsSerializableClass(Type t)

@@ -430,4 +430,40 @@ public class HostGrowthTests : TestGame
         Assert.True(link.isActivated);
         Assert.Equal((UEHostHorcruxLattice.EdgeColor)2, link.color);
     }
+    // ---- the wing and mount dialogs (jobs 17, 18) ----
+
+    [Fact]
+    public void WingDialogUpgradeButtonSendsTheTrainRequestAndItsAnswerIsShown()
+    {
+        WING_UPGRADE_CONFIG up = new WING_UPGRADE_CONFIG
+        {
+            id = 810, up_req_item = new[] { new WING_UPGRADE_CONFIG.UpReqItem() }, attr_item = new WING_UPGRADE_CONFIG.AttrItem[10]
+        };
+        for (int i = 0; i < 10; i++) up.attr_item[i] = new WING_UPGRADE_CONFIG.AttrItem { attr_base = 7, incr_attr_each_up = 15, is_open_attr = i < 2 ? 1 : 0, attr_max_num = 60 };
+        LoadTemplates(up, new WING_CONFIG { id = 800, name = "wing", upgrade_tid = 810, time_limit_active = new[] { new WING_CONFIG.TimeLimitActive(), new WING_CONFIG.TimeLimitActive() } });
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Wing).LoadData(new List<string> { "1\t0\t800\t1\t0\t\t1\t" + (int)WING_UI_TYPE.Wing }));
+        Feed(new UEGSS2CWingInfo
+        {
+            wingID = 800, go_ahead = 1, num = 1,
+            Info = new[] { new UEGSS2CWingInfo.InfoInfo { tid = 800, stage = 1, sub_level = new int[10], quenchingInfos = new UEGSS2CWingInfo.QuenchInfo[0] } }
+        });
+
+        // Opened as the wing screen's training tab opens it: the wing in training is shown.
+        DlgWing dlg = UEGlobal.GetUIMan().OpenDialog<DlgWing>();
+        dlg.InitWingDisPlayType(WING_UI_TYPE.Wing);
+        Assert.Equal(800, dlg.mCurSelWingID);
+        Assert.Equal("+0", dlg.AttrValueUpgrade[1].text);
+
+        dlg.UpgradeBtn.SimulateClick();
+        UEGSC2SWingTrain train = Assert.IsType<UEGSC2SWingTrain>(Assert.Single(Sent()));
+        Assert.Equal(800u, train.wing_id);
+        Assert.False(train.use_item);
+
+        // The answer: the second attribute trained twice.
+        int[] sub = new int[10];
+        sub[1] = 2;
+        Assert.Equal(0, Feed(new UEGSS2CWingTrain_Re { wingID = 800, sub_level = sub }));
+        Assert.Equal("+30", dlg.AttrValueUpgrade[1].text);
+        Assert.Equal(0.5f, dlg.AttrProgressBarUpgrade[1].value);
+    }
 }
