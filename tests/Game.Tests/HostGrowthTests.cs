@@ -466,4 +466,21 @@ public class HostGrowthTests : TestGame
         Assert.Equal("+30", dlg.AttrValueUpgrade[1].text);
         Assert.Equal(0.5f, dlg.AttrProgressBarUpgrade[1].value);
     }
+
+    [Fact]
+    public void MountDialogShowsTheSelectedMountsStageProgress()
+    {
+        LoadMountData();
+        Feed(new UEGSS2CMountInfo { switch_tid = kHorse, mounts = new[] { Horse(1, 3, 0) } });
+
+        // Opened as the mount screen's first tab opens it: the horse is selected, at stage 1 of 2.
+        DlgMount dlg = UEGlobal.GetUIMan().OpenDialog<DlgMount>(false);
+        dlg.InitDisPlayDataAndPanel(MountDisPlayType.All);
+        Assert.True(dlg.ProgressRoot[0].activeSelf);
+        Assert.False(dlg.ProgressRoot[2].activeSelf);
+        Assert.Equal("1", dlg.ProgressRootSprite1[1].text);
+        Assert.True(dlg.ProgressRootSprite1[4].gameObject.activeSelf);
+        Assert.Equal("2", dlg.ProgressRootSprite1[4].text);
+        Assert.False(dlg.ProgressRootSprite1[5].gameObject.activeSelf);
+    }
 }
