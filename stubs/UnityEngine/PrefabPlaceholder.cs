@@ -165,7 +165,7 @@ namespace UnityEngine
             return e != null && (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e)) ? e : null;
         }
 
-        // One child object a class name ("GameObject" for a bare one), carrying that class, as the field's array or list.
+        // One child object per class name ("GameObject" for a bare one), carrying that class: the field's array or list.
         static object Children(FieldInfo f, JsonElement names, GameObject holder, int depth, string file)
         {
             Type elem = ObjectElement(f.FieldType);
