@@ -197,6 +197,20 @@ public class SyraTixRun
     /// </summary>
     public void PostMessage(int msg, int param1, int param2, int param3, int param4, int param5)
     {
+        if (msg == WM_COMBAT && param1 == COMBAT_DECOMBAT)
+        {
+            // the host puts its weapon away: it leaves its fighting stance
+            UEHostPlayer host = UEGlobal.GetHostPlayer();
+            if (host != null)
+            {
+                host.LeavePrepareFighting();
+            }
+            return;
+        }
         throw new NotImplementedException();
     }
+
+    // the combat message and its "leave the fighting stance" parameter, as DlgMain sends them
+    private const int WM_COMBAT = 204;
+    private const int COMBAT_DECOMBAT = 0;
 }

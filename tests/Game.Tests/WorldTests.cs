@@ -132,4 +132,24 @@ public class WorldTests : IDisposable
         Assert.False(host.IsDead());
         Assert.Equal(STATE_ID.STATE_STAND, host.FSM.curState.idState);
     }
+
+    [Fact]
+    public void HostEntersFightingStanceAndTheMainScreenPutsItAway()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Assert.Equal(0, Feed(new UEGSS2CSelfInfo0 { level = 3, hp = 80, maxHp = 100, fight = 1 }));
+        Assert.True(host.Fighting);
+        Assert.True(host.PrepareFighting);
+        Assert.Equal(80, host.CurHP);
+
+        // healing stops at the maximum
+        host.Healed(0, 50);
+        Assert.Equal(100, host.CurHP);
+
+        // the main screen's tab button posts the combat message: the stance ends, once
+        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+        main.TabButtonOnClick();
+        Assert.False(host.PrepareFighting);
+        Assert.False(host.LeavePrepareFighting());
+    }
 }
