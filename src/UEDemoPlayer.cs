@@ -53,12 +53,16 @@ public class UEDemoPlayer : UEObject
     /// </summary>
     public bool IsResComplete()
     {
-        throw new NotImplementedException();
+        // the body carries the other parts: they are there once it has loaded
+        return PlayerEntity != null && PlayerEntity.IsLoaded();
     }
 
+    /// <summary>
+    /// The preview wears the skin skinId from now on.
+    /// </summary>
     public void SetNewSkin(uint skinId)
     {
-        throw new NotImplementedException();
+        Info.skinId = (ushort)skinId;
     }
 
     /// <summary>

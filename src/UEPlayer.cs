@@ -165,9 +165,12 @@ public class UEPlayer : UEObject
         }
     }
 
+    /// <summary>
+    /// The player wears the skin skinId from now on.
+    /// </summary>
     public virtual void SetNewSkin(uint skinId)
     {
-        throw new NotImplementedException();
+        SkinID = skinId;
     }
 
     public virtual void SetWing(uint wingId, PLAYER_TRANSFORM_CONFIG shape)
