@@ -1,6 +1,6 @@
 /// <summary>
-/// Registers the Matter game commands. The first commit holds no code that acts on them (the
-/// managers that would are missing), so their handlers accept them and change nothing.
+/// Registers the Matter game commands: matters dropping in sight and picked up go to the matter
+/// manager; the others are accepted and change nothing.
 /// </summary>
 public static class UEGSCmdMatter
 {
@@ -13,12 +13,20 @@ public static class UEGSCmdMatter
     // UEGSS2CMatterEnterWorld (13)
     public static int On_GSCmd_MatterEnterWorld(UEGSCmd gsCmd)
     {
+        UEGSS2CMatterEnterWorld cmd = gsCmd as UEGSS2CMatterEnterWorld;
+        UEMatterMan matterMan = UEGlobal.GetMatterMan();
+        if (matterMan != null)
+            matterMan.MatterEnter(cmd.info, true);
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
     // UEGSS2CMatterPickup (25)
     public static int On_GSCmd_MatterPickup(UEGSCmd gsCmd)
     {
+        UEGSS2CMatterPickup cmd = gsCmd as UEGSS2CMatterPickup;
+        UEMatterMan matterMan = UEGlobal.GetMatterMan();
+        if (matterMan != null)
+            matterMan.MatterPickup(cmd.mid, cmd.cid);
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

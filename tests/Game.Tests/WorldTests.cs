@@ -152,4 +152,20 @@ public class WorldTests : IDisposable
         Assert.False(host.PrepareFighting);
         Assert.False(host.LeavePrepareFighting());
     }
+
+    [Fact]
+    public void MatterDropsAndIsPickedUp()
+    {
+        long mid = UENetDef.OBJPREFLAG_MATTER | 9;
+        InfoMatter info = new InfoMatter { mid = mid, tid = 1, type = 16, pos = new Vector3(1f, 0f, 1f), money = 30 };
+        Assert.Equal(0, Feed(new UEGSS2CMatterEnterWorld { info = info }));
+        UEMatter matter = UEGlobal.GetMatterMan().GetMatter(mid);
+        Assert.True(matter.IsMoney());
+        Assert.Equal(new Vector3(1f, 0f, 1f), matter.GetPos());
+
+        // the host picks it: it goes from the world on the manager's next tick
+        Assert.Equal(0, Feed(new UEGSS2CMatterPickup { mid = mid, cid = UEGlobal.GetHostPlayerID() }));
+        for (int i = 0; i < 5; i++) EngineLoop.RunFrame(kFrame);
+        Assert.Null(UEGlobal.GetMatterMan().GetMatter(mid));
+    }
 }
