@@ -83,14 +83,55 @@ public class UENPC : UEObject
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The NPC is fading out of the world. An NPC leaving goes at once (NPCLeave), so none is.
+    /// </summary>
     public bool IsDiappearing()
     {
-        throw new NotImplementedException();
+        return false;
     }
 
+    /// <summary>
+    /// Loads the model path (a ".mod" asset) that shows the NPC, under its scene object; one
+    /// loaded before is dropped.
+    /// </summary>
     public void LoadNPCModel(string path, LOADPRIORITY priority, bool async)
     {
-        throw new NotImplementedException();
+        if (mEntity != null)
+        {
+            mEntity.Destroy();
+        }
+        mEntity = (UEActorEntity)BelraVexRoot.Scene.AddActor(GetType().Name);
+        mEntity.PathName = path;
+        mEntity.LoadPriority = priority;
+        mEntity.Parent = ObjTransform;
+        mEntity.Load();
+    }
+
+    public override void StopLayerAction(UEACTIONLAYER layer)
+    {
+        if (mEntity != null)
+        {
+            mEntity.StopChannelAction(layer);
+        }
+    }
+
+    /// <summary>
+    /// Plays a skill's action on the NPC's model, aimed where att says.
+    /// </summary>
+    public override void PlaySkillAction(string actName, bool restart, int time, SkillATTParam att)
+    {
+        PlayEntitySkillAction(mEntity, actName, restart, time, att);
+    }
+
+    public override void Release()
+    {
+        if (mEntity != null)
+        {
+            mEntity.Destroy();
+            mEntity = null;
+        }
+        base.Release();
     }
 
     /// <summary>

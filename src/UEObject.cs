@@ -154,6 +154,25 @@ public class UEObject
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Plays a skill's action on the model entity, aimed where att says (nothing without a model).
+    /// </summary>
+    protected static void PlayEntitySkillAction(UEActorEntity entity, string actName, bool restart, int time, SkillATTParam att)
+    {
+        if (entity == null || string.IsNullOrEmpty(actName))
+            return;
+
+        UEActionParam param = new UEActionParam(actName);
+        param.restart = restart;
+        param.playTime = time;
+        if (att != null)
+        {
+            param.targetPos = att.CastPos;
+            param.targetentityid = att.Target != null ? att.Target.ID : 0;
+        }
+        entity.PlayAttackActionByName(param);
+    }
+
     public virtual void StopLayerAction(UEACTIONLAYER layer)
     {
         throw new NotImplementedException();

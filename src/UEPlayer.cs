@@ -168,6 +168,14 @@ public class UEPlayer : UEObject
     /// <summary>
     /// The player wears the skin skinId from now on.
     /// </summary>
+    /// <summary>
+    /// Plays a skill's action on the player's model, aimed where att says.
+    /// </summary>
+    public override void PlaySkillAction(string actName, bool restart, int time, SkillATTParam att)
+    {
+        PlayEntitySkillAction(PlayerEntity, actName, restart, time, att);
+    }
+
     public virtual void SetNewSkin(uint skinId)
     {
         SkinID = skinId;
