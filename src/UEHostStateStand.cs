@@ -12,8 +12,12 @@ public class UEHostStateStand : UEHostState
         idState = STATE_ID.STATE_STAND;
     }
 
+    /// <summary>
+    /// Stands again: the stand action that fits (the fighting one while fighting).
+    /// </summary>
     public override EVENT_RET OnEvent_Stand()
     {
+        mHostPlayer.PlayStandAction(false, false);
         return EVENT_RET.PROCESSED;
     }
 

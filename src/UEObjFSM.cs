@@ -52,21 +52,35 @@ public class UEObjFSM
     }
 
     /// <summary>
-    /// The owner's dying bit changed: the machine goes to the state that fits it.
+    /// The owner's dying bit changed: a standing owner stands again in the pose that fits it.
     /// </summary>
     public void OnDyingStateChanged()
     {
-        throw new System.NotImplementedException();
+        Restand();
     }
 
+    /// <summary>
+    /// The owner's floating bit changed: the same.
+    /// </summary>
     public void OnFloatingStateChanged()
     {
-        throw new System.NotImplementedException();
+        Restand();
     }
 
+    /// <summary>
+    /// The owner went into or out of fighting: a standing owner takes the stance that fits.
+    /// </summary>
     public void OnFighingStateChanged()
     {
-        throw new System.NotImplementedException();
+        Restand();
+    }
+
+    private void Restand()
+    {
+        if (curState != null && curState.idState == STATE_ID.STATE_STAND)
+        {
+            curState.OnEvent_Stand();
+        }
     }
 
     public bool Tick(uint deltime)
