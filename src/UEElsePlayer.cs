@@ -118,8 +118,11 @@ public class UEElsePlayer : UEPlayer
         CurHP = Math.Min(MaxHP, CurHP + life);
     }
 
+    /// <summary>
+    /// The server stopped the player's skill: its skill action stops.
+    /// </summary>
     public void OnGSCmdStopSkill(UEGSS2CStopSkill cmd)
     {
-        throw new NotImplementedException();
+        StopLayerAction(UEACTIONLAYER.SKILL_LAYER);
     }
 }

@@ -170,8 +170,11 @@ public class UENPC : UEObject
         SetSelTarget(cmd.target);
     }
 
+    /// <summary>
+    /// The server stopped the NPC's skill: its skill action stops.
+    /// </summary>
     public void OnGSCmdStopSkill(UEGSS2CStopSkill cmd)
     {
-        throw new NotImplementedException();
+        StopLayerAction(UEACTIONLAYER.SKILL_LAYER);
     }
 }

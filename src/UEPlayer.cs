@@ -181,19 +181,32 @@ public class UEPlayer : UEObject
         SkinID = skinId;
     }
 
+    // the wing the player wears, 0 for none; the object that follows it (a dart), 0 for none
+    public uint CurWingID { get; protected set; }
+    public uint FollowingID { get; protected set; }
+
+    /// <summary>
+    /// The player wears the wing wingId (0: none); a changed shape keeps its own look.
+    /// </summary>
     public virtual void SetWing(uint wingId, PLAYER_TRANSFORM_CONFIG shape)
     {
-        throw new NotImplementedException();
+        CurWingID = wingId;
     }
 
+    /// <summary>
+    /// The player rides the mount mountId (active), or gets off it.
+    /// </summary>
     public virtual void MountPet(uint mountId, bool active)
     {
-        throw new NotImplementedException();
+        MountID = active ? mountId : 0;
     }
 
+    /// <summary>
+    /// The object followingId follows the player from now on (0: none does).
+    /// </summary>
     public virtual void SetFollowing(uint followingId)
     {
-        throw new NotImplementedException();
+        FollowingID = followingId;
     }
 
     // the league the player belongs to; null for none
