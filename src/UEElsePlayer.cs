@@ -80,14 +80,43 @@ public class UEElsePlayer : UEPlayer
         EquipInfoReady = true;
     }
 
+    // the path the player moves along (by the server's path move) and its segment now
+    public int PathTid { get; private set; }
+    public int PathSegment { get; private set; }
+
+    /// <summary>
+    /// The player goes on along the path pathTid, on its segment segment.
+    /// </summary>
     public void SetPathMoveNextSeg(int pathTid, int segment)
     {
-        throw new NotImplementedException();
+        PathTid = pathTid;
+        PathSegment = segment;
     }
 
+    // the player carrying and the one carried, while two are bound; 0 when not
+    public long Hugger { get; private set; }
+    public long Hugged { get; private set; }
+
+    /// <summary>
+    /// hugger carries hugged (this player is one of them); the carried one stays with the carrier.
+    /// </summary>
     public void StartHug(long hugger, long hugged)
     {
-        throw new NotImplementedException();
+        Hugger = hugger;
+        Hugged = hugged;
+    }
+
+    public override void Tick(uint deltime)
+    {
+        base.Tick(deltime);
+        if (Hugged == CID && Hugger != 0)
+        {
+            UEObject carrier = UEGlobal.GetObject(Hugger);
+            if (carrier != null)
+            {
+                SetPos(carrier.GetPos());
+            }
+        }
     }
 
     /// <summary>
