@@ -386,7 +386,7 @@ public class HostGrowthTests : TestGame
             id = 810, up_req_item = new[] { new WING_UPGRADE_CONFIG.UpReqItem() }, attr_item = new WING_UPGRADE_CONFIG.AttrItem[10]
         };
         for (int i = 0; i < 10; i++) up.attr_item[i] = new WING_UPGRADE_CONFIG.AttrItem { attr_base = 7, incr_attr_each_up = 15, is_open_attr = i < 2 ? 1 : 0, attr_max_num = 60 };
-        LoadTemplates(up, new WING_CONFIG { id = 800, name = "wing", upgrade_tid = 810, time_limit_active = new[] { new WING_CONFIG.TimeLimitActive(), new WING_CONFIG.TimeLimitActive() } });
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(up, new WING_CONFIG { id = 800, name = "wing", upgrade_tid = 810, time_limit_active = new[] { new WING_CONFIG.TimeLimitActive(), new WING_CONFIG.TimeLimitActive() } })));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Wing).LoadData(new List<string> { "1\t0\t800\t1\t0\t\t1\t" + (int)WING_UI_TYPE.Wing }));
         Feed(new UEGSS2CWingInfo
         {
