@@ -21,6 +21,9 @@ public class UEElsePlayer : UEPlayer
     {
         PlayerMan = man;
         FSM = new UEObjFSM();
+        FSM.AddState(new UEObjStateStand(FSM));
+        FSM.AddState(new UEObjStateDead(FSM));
+        FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
     }
 
     public override bool IsElsePlayer() { return true; }

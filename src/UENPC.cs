@@ -15,6 +15,9 @@ public class UENPC : UEObject
     {
         NPCMan = man;
         FSM = new UEObjFSM();
+        FSM.AddState(new UEObjStateStand(FSM));
+        FSM.AddState(new UEObjStateDead(FSM));
+        FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
         Name = string.Empty;
     }
 

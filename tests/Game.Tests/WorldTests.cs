@@ -84,6 +84,12 @@ public class WorldTests : IDisposable
         Assert.Equal("Wanderer", player.Name);
         Assert.True(player.BaseInfoReady);
 
+        // it dies and comes back
+        Assert.Equal(0, Feed(new UEGSS2CPlayerDied { idPlayer = cid, idKiller = 1 }));
+        Assert.Equal(STATE_ID.STATE_DEAD, player.FSM.curState.idState);
+        Assert.Equal(0, Feed(new UEGSS2CPlayerRevive { idPlayer = cid }));
+        Assert.Equal(STATE_ID.STATE_STAND, player.FSM.curState.idState);
+
         // it walks where the server moves it, over the frames of the move's time
         Assert.Equal(0, Feed(new UEGSS2CObjectMove { id = cid, dest = new Vector3(20f, 0f, -4f), time = 300 }));
         Assert.True(player.IsMoving());
@@ -108,6 +114,7 @@ public class WorldTests : IDisposable
 
         Assert.Equal(0, Feed(new UEGSS2CNPCDied { idNPC = nid, idKiller = UEGlobal.GetHostPlayerID() }));
         Assert.Equal(0, npc.CurHP);
+        Assert.Equal(STATE_ID.STATE_DEAD, npc.FSM.curState.idState);
         Assert.Null(UEGlobal.GetNPCMan().GetNPC(nid, 0, true));
         Assert.False(UEGlobal.GetHostPlayer().IsEnemyNPC(npc));
 
