@@ -1,10 +1,4 @@
-using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.IO;
-using UnityEngine;
-using BelraVex;
-using GameServer;
 using GNET;
 using GNET.Common;
 using Xunit;
@@ -12,152 +6,9 @@ using Xunit;
 // Equipment souls: the game started, in the world on a server stand-in of our own (as HostItemTests
 // does it); the souls' page opened from the equipment dialog, its requests read from the stand-in's
 // log and the server's replies fed to the first-commit command handler.
-public class EquipSoulTests : IDisposable
+public class EquipSoulTests : TestGame
 {
-    const float kFrame = 1f / 30f;
     const uint kHerb = 1001, kSoul = 4001, kReinforceConf = 4101, kSpecialConf = 57;
-
-    readonly string mData;
-    readonly RES_LOAD_TYPE mLoadType;
-    GameObject mMain;
-    LinkServer mServer;
-    readonly ConcurrentQueue<string> mLog = new ConcurrentQueue<string>();
-
-    public EquipSoulTests()
-    {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        mData = Path.Combine(Path.GetTempPath(), "EquipSoulTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
-    }
-
-    public void Dispose()
-    {
-        UESession sess = UEGlobal.GetSession();
-        if (sess != null) sess.Close();
-        if (mMain != null) UnityEngine.Object.Destroy(mMain);
-        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
-        if (main != null) main.Close();
-        UIManager.Instance.CloseAllDialogBut(null);
-        EngineLoop.RunFrame(kFrame);
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
-        if (mServer != null) mServer.Stop();
-        try { Directory.Delete(mData, true); } catch (IOException) { }
-    }
-
-    bool RunUntil(Func<bool> done, int frames = 600)
-    {
-        for (int i = 0; i < frames; i++)
-        {
-            EngineLoop.RunFrame(kFrame);
-            if (done()) return true;
-            System.Threading.Thread.Sleep(2);
-        }
-        return false;
-    }
-
-    string Log()
-    {
-        return string.Join("\n", mLog);
-    }
-
-    void EnterWorld()
-    {
-        mServer = new LinkServer(0, null);
-        mServer.Log = s => mLog.Enqueue(s);
-        Application.logMessageReceived += (c, st, t) => { if (t == LogType.Error || t == LogType.Exception) mLog.Enqueue(t + " " + c + " " + st); };
-        int port = mServer.Start();
-        mServer.Roles.Create("soul", "Hero", 0, 1, LinkServer.START_WORLD);
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        DlgLogin login = null;
-        Assert.True(RunUntil(() => (login = UIManager.Instance.GetDialog<DlgLogin>()) != null && login.IsShow()));
-        UEGlobal.GetServerListMan().SetSelectID(0, 0);
-        Assert.True(UEGlobal.GetServerListMan().GetSelectServer().SetPorts(port.ToString()));
-        login._account.value = "soul";
-        login._password.value = "pw";
-        login._loginButton.SimulateClick();
-        DlgSelectRole select = null;
-        Assert.True(RunUntil(() => (select = UIManager.Instance.GetDialog<DlgSelectRole>()) != null && select.IsShow()), Log());
-        select._enterGame.SimulateClick();
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()), Log());
-        Assert.True(RunUntil(() => UEGlobal.GetHostPlayer().Level == 1, 100), Log());
-    }
-
-    // A template file as DataMan.Load reads it (the form HostItemTests writes).
-    static MemoryStream Templates(params DATA_BASE[] records)
-    {
-        MemoryStream ms = new MemoryStream();
-        BinaryWriter w = new BinaryWriter(ms, System.Text.Encoding.UTF8, true);
-        w.Write(1); w.Write(1);
-        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
-        w.Write(records.Length);
-        foreach (DATA_BASE rec in records)
-        {
-            MemoryStream part = new MemoryStream();
-            BinaryWriter b = new BinaryWriter(part, System.Text.Encoding.UTF8, true);
-            b.Write(rec.id);
-            if (rec is DATA_ESSENCE e)
-            {
-                b.Write(e.name ?? "");
-                WriteFields(b, e.item_prop ?? new ITEM_PROP(), typeof(ITEM_PROP));
-            }
-            else if (rec is DATA_CONFIG c)
-            {
-                b.Write(c.name ?? "");
-            }
-            List<Type> chain = new List<Type>();
-            for (Type t = rec.GetType(); t != typeof(DATA_ESSENCE) && t != typeof(DATA_CONFIG) && t != typeof(DATA_BASE); t = t.BaseType) chain.Insert(0, t);
-            foreach (Type t in chain) WriteFields(b, rec, t);
-            b.Flush();
-            w.Write((int)Enum.Parse(typeof(DATA_TYPE), "DT_" + rec.GetType().Name));
-            w.Write(1);
-            w.Write((int)part.Length);
-            w.Write(part.ToArray());
-        }
-        ms.Position = 0;
-        return ms;
-    }
-
-    static void WriteFields(BinaryWriter b, object o, Type t)
-    {
-        object fresh = Activator.CreateInstance(t);
-        foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
-        {
-            object v = f.GetValue(o);
-            if (f.FieldType.IsArray)
-            {
-                Array a = (Array)v ?? Array.CreateInstance(f.FieldType.GetElementType(), 0);
-                if (f.GetValue(fresh) == null) b.Write(a.Length);
-                foreach (object x in a) WriteValue(b, x, f.FieldType.GetElementType());
-            }
-            else WriteValue(b, v, f.FieldType);
-        }
-    }
-
-    static void WriteValue(BinaryWriter b, object v, Type t)
-    {
-        if (t == typeof(bool)) b.Write((bool)v ? 1 : 0);
-        else if (t == typeof(int) || t.IsEnum) b.Write(Convert.ToInt32(v));
-        else if (t == typeof(uint)) b.Write((uint)v);
-        else if (t == typeof(float)) b.Write((float)v);
-        else if (t == typeof(double)) b.Write((double)v);
-        else if (t == typeof(long)) b.Write((long)v);
-        else if (t == typeof(short)) b.Write((short)v);
-        else if (t == typeof(byte)) b.Write((byte)v);
-        else if (t == typeof(string)) b.Write((string)v ?? "");
-        else WriteFields(b, v ?? Activator.CreateInstance(t), t);
-    }
-
-    static int Feed(UEGSCmd cmd)
-    {
-        return new UEGSCmdHandler().ProcessCmd(cmd);
-    }
 
     // A pack's content: count, then slot, tid, expire, amount, bind state a item.
     static void FeedPack(IVTR_TYPE where, int size, params int[][] items)
@@ -168,23 +19,11 @@ public class EquipSoulTests : IDisposable
         Assert.Equal(0, Feed(new UEGSS2CSelfInventoryData { location = (int)where, inv_size = size, content = os.getBytes() }));
     }
 
-    List<byte[]> Sent(int id)
-    {
-        List<byte[]> got = new List<byte[]>();
-        foreach (string line in mLog)
-        {
-            int at = line.IndexOf(": ");
-            if (line.StartsWith("game command " + id + " ") && at > 0)
-                got.Add(Array.ConvertAll(line.Substring(at + 2).Split('-'), h => Convert.ToByte(h, 16)));
-        }
-        return got;
-    }
-
     // In the world with a one-star soul in equip pack slot 6 whose first reinforce costs three
     // herbs, and the herbs given in the bag.
     void EnterWithSoul(int herbs)
     {
-        EnterWorld();
+        EnterWorld("soul");
         EQUIPSOUL_REINFORCE_CONFIG conf = new EQUIPSOUL_REINFORCE_CONFIG { id = kReinforceConf };
         for (int i = 0; i < conf.items.Length; i++) conf.items[i] = new EQUIPSOUL_REINFORCE_CONFIG.material { reinforce_item_id = kHerb, reinforce_item_num = 3 };
         Assert.True(UEGlobal.GetDataMan().Load(Templates(
@@ -223,8 +62,9 @@ public class EquipSoulTests : IDisposable
         Assert.Equal(0u, req.unmarshal_uint());
         Assert.Equal(kSoul, req.unmarshal_uint());
 
-        // the server's answer reaches the page and is told to the player
-        Assert.Equal(0, Feed(new UEGSS2CEquipSoulReinforce_Re { retcode = 0, packType = IVTR_TYPE.IVTR_EQUIP_PACK, index = 6 }));
+        // the server's answer reaches the page and is told to the player (handed over as is: the
+        // command has no Marshal to write it with)
+        Assert.Equal(0, new UEGSCmdHandler().ProcessCmd(new UEGSS2CEquipSoulReinforce_Re { retcode = 0, packType = IVTR_TYPE.IVTR_EQUIP_PACK, index = 6 }));
         Assert.DoesNotContain("Exception", Log());
     }
 
@@ -257,7 +97,7 @@ public class EquipSoulTests : IDisposable
     [Fact]
     public void RandomNameIsAskedFromTheServerWhenNoneIsCached()
     {
-        EnterWorld();
+        EnterWorld("soul");
         UEGlobal.GetGame().CacheRoleName = null;
         DlgChangeName dlg = UIManager.Instance.OpenDialog<DlgChangeName>();
         dlg._randomName.SimulateClick();
@@ -276,7 +116,7 @@ public class EquipSoulTests : IDisposable
     [Fact]
     public void FightPowerStarsCountTheStarLengthsOfTheHostsLevelUpToFive()
     {
-        EnterWorld();
+        EnterWorld("soul");
         // helper rows (id, name, level, then value, weight, star length of equip, skill, servant, mount, wing, gem)
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.FightPowerHelper).LoadData(new List<string>
         {

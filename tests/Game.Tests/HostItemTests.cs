@@ -61,20 +61,6 @@ public class HostItemTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIPMENT, inv_size = (int)EQUIPMENT_SLOT.SIZE, content = os.getBytes() }));
     }
 
-    // The game commands the server got, as "id:hex" of their bytes.
-    List<byte[]> Sent(int id)
-    {
-        List<byte[]> got = new List<byte[]>();
-        foreach (string line in mLog)
-        {
-            string head = "game command " + id + " ";
-            int at = line.IndexOf(": ");
-            if (line.StartsWith(head) && at > 0)
-                got.Add(Array.ConvertAll(line.Substring(at + 2).Split('-'), h => Convert.ToByte(h, 16)));
-        }
-        return got;
-    }
-
     byte[] WaitSent(int id)
     {
         List<byte[]> got = null;

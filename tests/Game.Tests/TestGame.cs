@@ -192,6 +192,19 @@ public class TestGame : IDisposable
         return (List<UEGSCmd>)f.GetValue(UEC2SCmd.GetCmdCache());
     }
 
+    // The bytes of the game commands with this id that the server stand-in got, from its log.
+    public List<byte[]> Sent(int id)
+    {
+        List<byte[]> got = new List<byte[]>();
+        foreach (string line in mLog)
+        {
+            int at = line.IndexOf(": ");
+            if (line.StartsWith("game command " + id + " ") && at > 0)
+                got.Add(Array.ConvertAll(line.Substring(at + 2).Split('-'), h => Convert.ToByte(h, 16)));
+        }
+        return got;
+    }
+
     // A server command as the receive path reads it: the code first, CreateS2CCmd, then UnMarshal
     // from the rewound stream (null for a code no command has).
     public static UEGSCmd Receive(OctetsStreamLE data)
