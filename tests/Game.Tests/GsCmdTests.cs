@@ -27,14 +27,6 @@ public class GsCmdTests : TestGame
         }
     }
 
-    // The start up to the login screen, then the world entered as SelectRole_Re enters it.
-    void EnterWorld()
-    {
-        Assert.NotNull(StartToLogin());
-        UEMainFrame.Get().StartGame(1, Vector3.zero);
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null));
-    }
-
     // The session's link to a socket of the test's, taken to the game state as the login leaves it.
     void Link()
     {
@@ -92,22 +84,6 @@ public class GsCmdTests : TestGame
         return data.command_data;
     }
 
-    // A protocol as the server sends it, through the session's protocol handler.
-    static int Reply(Protocol p)
-    {
-        ProtocolHandler handler = new ProtocolHandler();
-        handler.RegisterPrtHandler();
-        return handler.Process(p);
-    }
-
-    // A game command as the server sends it, through the receive path (LineData -> ProtocolHandler).
-    static int Feed(OctetsStreamLE command)
-    {
-        LineData data = new LineData();
-        data.command_data = command;
-        return Reply(data);
-    }
-
     // The server's function switches: the given functions on.
     static void SwitchOn(params UEFunctionSwtich.FUNC_TYPE[] funcs)
     {
@@ -127,7 +103,7 @@ public class GsCmdTests : TestGame
 
         // The host's money goes through the protocol handler to its first-commit handler, which
         // sets the host's treasure.
-        EnterWorld();
+        StartToWorld();
         UEHostTreasure treasure = UEGlobal.GetHostTreasure();
         Assert.NotEqual(5000L, treasure.Money);
         Assert.Equal(0, Feed(new UEGSS2CGetHostMoney { amount = 5000, capacity = 90000 }.Marshal()));
@@ -138,7 +114,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void UnknownAndTruncatedCommandsAreDropped()
     {
-        EnterWorld();
+        StartToWorld();
         // An unknown code builds no command: the protocol handler drops it (1) and nothing changes.
         OctetsStreamLE unknown = new OctetsStreamLE();
         unknown.marshal((ushort)999);
@@ -158,7 +134,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void ClientCommandGoesOutAsLineDataInTheServersOrder()
     {
-        EnterWorld();
+        StartToWorld();
         Link();
         // the spread code a player binds, sent by its UEC2SCmd sender through SendGameData
         UEC2SCmd.BindSpreadCode(new byte[] { 7, 8, 9 });
@@ -174,7 +150,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void VipInfoShowsOnTheVipPageOnceTheServerSwitchesItOn()
     {
-        EnterWorld();
+        StartToWorld();
         Assert.Equal(0, Feed(new UEGSS2CVIPInfo { viplevel = 3, cash_add = 100, vip_gift_received = 1 }.Marshal()));
         Assert.Equal(3, UEGlobal.GetVipInfo().VipLevel);
 
@@ -198,7 +174,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void MidasExchangeIsAskedAndItsReplyPaysGold()
     {
-        EnterWorld();
+        StartToWorld();
         Link();
         Feed(new UEGSS2CGetHostMoney { amount = 5000, capacity = 90000 }.Marshal());
         // the exchange button's request (DlgMidas.DoGetMoney)
@@ -213,7 +189,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void SpreadCodeIsBoundAndTheLeaderShows()
     {
-        EnterWorld();
+        StartToWorld();
         Link();
         SwitchOn(UEFunctionSwtich.FUNC_TYPE.FUNC_OPEN_SPREAD);
         // the charge hub asks for the spread info as it opens, then its spread tab shows the pages
@@ -257,7 +233,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void ServerLevelChangeIsKeptAndAnnounced()
     {
-        EnterWorld();
+        StartToWorld();
         Assert.Equal(0, Feed(new UEGSS2CServerStageChange { new_server_stage = 2, online_change = 1, exp_enhance_ratio = 150 }.Marshal()));
         Assert.Equal(2, UEGlobal.GetHostPlayer().ServerStage);
         Frames(5);
@@ -270,7 +246,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void RobotStartedStopsFromTheMainScreen()
     {
-        EnterWorld();
+        StartToWorld();
         DlgMain main = UEGlobal.GetUIMan().GetDialog<DlgMain>();
         UERobot robot = UEGlobal.GetRobot();
         // started (as a paid revive starts it), the main screen's button stops it with no checks
@@ -290,7 +266,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void ConsoleLineIsParsedAndSentAsDebugCommand()
     {
-        EnterWorld();
+        StartToWorld();
         Link();
         DlgConsole console = UEGlobal.GetUIMan().OpenDialog<DlgConsole>(false);
         console.InputBox.value = "gm 12 3 -4";
@@ -311,7 +287,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void RankingsOpenAndAPageListsTheServersReply()
     {
-        EnterWorld();
+        StartToWorld();
         Link();
         SwitchOn(UEFunctionSwtich.FUNC_TYPE.FUNC_GRAB_RANKLIST);
         // the main menu's rankings button opens the window on its lists
@@ -343,7 +319,7 @@ public class GsCmdTests : TestGame
     [Fact]
     public void ChargeIsAnsweredNotPaidByTheBilling()
     {
-        EnterWorld();
+        StartToWorld();
         List<string> log = new List<string>();
         Application.LogCallback keep = (text, trace, type) => log.Add(text);
         string account = Environment.GetEnvironmentVariable("SDK_ACCOUNT");

@@ -176,6 +176,14 @@ public class TestGame : IDisposable
         Assert.True(RunUntil(() => UEGlobal.GetHostPlayer().Level == 1, 100), Log());
     }
 
+    // The start up to the login screen, then the world entered as SelectRole_Re enters it, with no link.
+    public void StartToWorld()
+    {
+        Assert.NotNull(StartToLogin());
+        UEMainFrame.Get().StartGame(1, Vector3.zero);
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null));
+    }
+
     // From the login screen, the world (tid 1) entered as SelectRole_Re enters it, with no link;
     // the commands the start queued are dropped.
     public static void StartGame()
@@ -223,6 +231,22 @@ public class TestGame : IDisposable
     public static int Feed(UEGSCmd sent)
     {
         return new UEGSCmdHandler().ProcessCmd(Receive(sent.Marshal()));
+    }
+
+    // A protocol as the server sends it, through the session's protocol handler.
+    public static int Reply(Protocol p)
+    {
+        ProtocolHandler handler = new ProtocolHandler();
+        handler.RegisterPrtHandler();
+        return handler.Process(p);
+    }
+
+    // A game command as the server sends it, through the receive path (LineData -> ProtocolHandler).
+    public static int Feed(OctetsStreamLE command)
+    {
+        LineData data = new LineData();
+        data.command_data = command;
+        return Reply(data);
     }
 
     // A template file as DataMan.Load reads it, records written field by field in their declared

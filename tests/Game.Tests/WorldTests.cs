@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Text;
 using BelraVex;
 using GNET;
@@ -10,60 +8,18 @@ using Xunit;
 
 // The world after entering it: players and NPCs entering and leaving the host's sight, NPC death,
 // the host killed and revived, each fed as the server sends it through the first-commit handlers.
-public class WorldTests : IDisposable
+public class WorldTests : TestGame
 {
-    const float kFrame = 1f / 30f;
-
-    readonly string mData;
-    readonly RES_LOAD_TYPE mLoadType;
-    GameObject mMain;
-
     public WorldTests()
     {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        mData = Path.Combine(Path.GetTempPath(), "WorldTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
-
-        // the start up to the login screen, then the world entered as SelectRole_Re enters it
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        for (int i = 0; i < 600 && UIManager.Instance.GetDialog<DlgLogin>() == null; i++) EngineLoop.RunFrame(kFrame);
-        UEMainFrame.Get().StartGame(1, Vector3.zero);
-        for (int i = 0; i < 600 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) EngineLoop.RunFrame(kFrame);
+        StartToWorld();
         Assert.NotNull(UEGlobal.GetHostPlayer());
     }
 
-    public void Dispose()
-    {
-        UEC2SCmd.GetCmdCache().RemoveAllCmds();
-        if (UEGlobal.GetGameRun() != null) UEGlobal.GetGameRun().EndGame();
-        if (mMain != null) UnityEngine.Object.Destroy(mMain);
-        UIManager.Instance.CloseAllDialogBut(null);
-        EngineLoop.RunFrame(kFrame);
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
-        try { Directory.Delete(mData, true); } catch (IOException) { }
-    }
-
-    // A protocol as the server sends it, through the session's protocol handler.
-    static int Reply(Protocol p)
-    {
-        ProtocolHandler handler = new ProtocolHandler();
-        handler.RegisterPrtHandler();
-        return handler.Process(p);
-    }
-
     // A game command as the server sends it (LineData -> ProtocolHandler -> UEGSCmdHandler).
-    static int Feed(UEGSCmd cmd)
+    static new int Feed(UEGSCmd cmd)
     {
-        LineData data = new LineData();
-        data.command_data = cmd.Marshal();
-        return Reply(data);
+        return Feed(cmd.Marshal());
     }
 
     [Fact]
@@ -93,7 +49,7 @@ public class WorldTests : IDisposable
         // it walks where the server moves it, over the frames of the move's time
         Assert.Equal(0, Feed(new UEGSS2CObjectMove { id = cid, dest = new Vector3(20f, 0f, -4f), time = 300 }));
         Assert.True(player.IsMoving());
-        for (int i = 0; i < 30 && player.IsMoving(); i++) EngineLoop.RunFrame(kFrame);
+        RunUntil(() => !player.IsMoving(), 30);
         Assert.Equal(new Vector3(20f, 0f, -4f), player.GetPos());
 
         Assert.Equal(0, Feed(new UEGSS2CObjectLeaveWorld { id = cid }));
@@ -172,7 +128,7 @@ public class WorldTests : IDisposable
 
         // the host picks it: it goes from the world on the manager's next tick
         Assert.Equal(0, Feed(new UEGSS2CMatterPickup { mid = mid, cid = UEGlobal.GetHostPlayerID() }));
-        for (int i = 0; i < 5; i++) EngineLoop.RunFrame(kFrame);
+        Frames(5);
         Assert.Null(UEGlobal.GetMatterMan().GetMatter(mid));
     }
 }
