@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
-using System.IO;
 using UnityEngine;
-using BelraVex;
 using GNET;
 using GNET.Common;
 using GNET.IO;
@@ -13,9 +11,8 @@ using Xunit;
 // starts it, its session linked to a listener of the test and the host in the world (as SelectRole_Re
 // puts it there). What the client sends is read off the link; the server's replies go back over it
 // and through the session's own handlers.
-public class SocialTests : IDisposable
+public class SocialTests : TestGame
 {
-    const float kFrame = 1f / 30f;
     const long kHostId = 8192;
 
     // the link server's side: keeps what arrives, sends what the test gives it
@@ -37,23 +34,11 @@ public class SocialTests : IDisposable
         public override string Identification() { return "listener"; }
     }
 
-    readonly string mData;
-    readonly RES_LOAD_TYPE mLoadType;
-    readonly Listener mServer = new Listener();
+    readonly Listener mLink = new Listener();
     AcceptIO mAcceptor;
-    GameObject mMain;
 
     public SocialTests()
     {
-        string root = AppContext.BaseDirectory;
-        while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        Assert.NotNull(root);
-        mData = Path.Combine(Path.GetTempPath(), "SocialTests", Guid.NewGuid().ToString("N"));
-        EngineLoop.Initialize(Path.Combine(root, "Assets"), mData);
-        Directory.CreateDirectory(mData);
-        File.Copy(Path.Combine(Application.streamingAssetsPath, "debugconf.txt"), Path.Combine(mData, "debugconf.txt"));
-        UEPlatform.Platform.DEBUG_CONFIG_FILE = Path.Combine(mData, "debugconf.txt");
-        mLoadType = UEPlatform.Platform.CurResLoadType;
         try
         {
             EnterWorld();
@@ -65,40 +50,17 @@ public class SocialTests : IDisposable
         }
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        UESession sess = UEGlobal.GetSession();
-        if (sess != null)
-        {
-            sess.Close();
-            for (int i = 0; i < 200 && sess.NetManager.linkState != GLinkClient.LinkState.CLOSED; i++) System.Threading.Thread.Sleep(10);
-        }
+        base.Dispose();
         if (mAcceptor != null) mAcceptor.Stop();
-        if (mMain != null) UnityEngine.Object.Destroy(mMain);
-        // the main screen first, so that closing the others does not bring it back
-        DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
-        if (main != null) main.Close();
-        DlgLoading loading = UIManager.Instance.GetDialog<DlgLoading>();
-        if (loading != null) loading.Close();
-        UIManager.Instance.CloseAllDialogBut(null);
-        EngineLoop.RunFrame(kFrame);
-        BelraVexRoot.Release();
-        UEPlatform.Platform.CurResLoadType = mLoadType;
-        try { Directory.Delete(mData, true); } catch (IOException) { }
-    }
-
-    void Frames(int n)
-    {
-        for (int i = 0; i < n; i++) EngineLoop.RunFrame(kFrame);
     }
 
     // start up to the login screen, open the session to the listener (the selected server's port
     // is the listener's), then the selected role enters the world as SelectRole_Re makes it
     void EnterWorld()
     {
-        mMain = new GameObject("MainFramework");
-        mMain.AddComponent<UEMainFrame>();
-        for (int i = 0; i < 600 && (UIManager.Instance.GetDialog<DlgLogin>() == null || !UIManager.Instance.GetDialog<DlgLogin>().IsShow()); i++) Frames(1);
+        StartToLogin();
         // the shipped list's local server, picked as the server list picks it
         UEServerMan servers = UEGlobal.GetServerListMan();
         int zone = 0, index = 0;
@@ -106,12 +68,12 @@ public class SocialTests : IDisposable
         servers.SetSelectID(zone, index);
         Assert.NotNull(servers.GetSelectServer());
 
-        mAcceptor = Protocol.Server(mServer);
+        mAcceptor = Protocol.Server(mLink);
         PollIO.Init();
         servers.GetSelectServer().SetPorts(mAcceptor.LocalPort.ToString());
         UESession sess = UEGlobal.GetSession();
         Assert.True(sess.Open());
-        for (int i = 0; i < 200 && (mServer.Link == null || !sess.Connected); i++) System.Threading.Thread.Sleep(10);
+        for (int i = 0; i < 200 && (mLink.Link == null || !sess.Connected); i++) System.Threading.Thread.Sleep(10);
         Assert.True(sess.Connected);
         // the login's challenge timer, stopped as the login answers stop it
         sess.DoOvertimeCheck(false, 0, 0);
@@ -123,11 +85,10 @@ public class SocialTests : IDisposable
         UEGlobal.GetGameRun().SelRoleInfo = role;
         sess.CharacterID = kHostId;
         UEMainFrame.Get().StartGame(1, Vector3.zero);
-        for (int i = 0; i < 60 && UIManager.Instance.GetDialog<DlgMain>() == null; i++) Frames(1);
-        Assert.NotNull(UIManager.Instance.GetDialog<DlgMain>());
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null, 60));
         // the loading screen goes once the world is there
         DlgLoading loading = UIManager.Instance.GetDialog<DlgLoading>();
-        for (int i = 0; i < 60 && loading != null && !loading.IsClosed(); i++) Frames(1);
+        RunUntil(() => loading == null || loading.IsClosed(), 60);
         Assert.IsType<EnterWorld>(Take<Protocol>(p => p is EnterWorld));
     }
 
@@ -135,7 +96,7 @@ public class SocialTests : IDisposable
     T Take<T>(Func<Protocol, bool> match = null) where T : Protocol
     {
         Protocol p;
-        while (mServer.Received.TryTake(out p, 3000))
+        while (mLink.Received.TryTake(out p, 3000))
         {
             if (p is T && (match == null || match(p))) return (T)p;
         }
@@ -155,7 +116,7 @@ public class SocialTests : IDisposable
     {
         Frames(2);
         Protocol p;
-        while (mServer.Received.TryTake(out p, 200))
+        while (mLink.Received.TryTake(out p, 200))
         {
             if (p is T) return false;
         }
@@ -163,9 +124,9 @@ public class SocialTests : IDisposable
     }
 
     // the server's reply: over the link, then handled as the frames run
-    void Reply(Protocol p)
+    new void Reply(Protocol p)
     {
-        Assert.True(mServer.Send(mServer.Link, p));
+        Assert.True(mLink.Send(mLink.Link, p));
         for (int i = 0; i < 50; i++)
         {
             System.Threading.Thread.Sleep(10);
