@@ -10,15 +10,6 @@ public class EquipSoulTests : TestGame
 {
     const uint kHerb = 1001, kSoul = 4001, kReinforceConf = 4101, kSpecialConf = 57;
 
-    // A pack's content: count, then slot, tid, expire, amount, bind state a item.
-    static void FeedPack(IVTR_TYPE where, int size, params int[][] items)
-    {
-        OctetsStreamLE os = new OctetsStreamLE();
-        os.marshal(items.Length);
-        foreach (int[] it in items) foreach (int x in it) os.marshal(x);
-        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryData { location = (int)where, inv_size = size, content = os.getBytes() }));
-    }
-
     // In the world with a one-star soul in equip pack slot 6 whose first reinforce costs three
     // herbs, and the herbs given in the bag.
     void EnterWithSoul(int herbs)
@@ -42,8 +33,8 @@ public class EquipSoulTests : TestGame
         DlgEquipMain equipMain = UIManager.Instance.OpenDialog<DlgEquipMain>();
         DlgEquipSoul souls = Assert.IsType<DlgEquipSoul>(equipMain.OpenChild(DlgEquipMain.ChildPanelEnum.equipSoul));
         souls.ShowChild(DlgEquipSoul.CHILD_TYPE.EQUIP_SOUL_REINFORCE);
-        DlgEquipSoulReinforce dlg = UIManager.Instance.GetDialog<DlgEquipSoulReinforce>();
-        Assert.True(dlg != null && dlg.IsShow(), Log());
+        DlgEquipSoulReinforce dlg = Shown<DlgEquipSoulReinforce>();
+        Assert.True(dlg != null, Log());
         return dlg;
     }
 
@@ -87,8 +78,8 @@ public class EquipSoulTests : TestGame
         inv._tabView.SelectCell(0);
         Assert.Equal(IVTR_TYPE.IVTR_EQUIP_PACK, inv.CurPackType);
         inv._girdView.SelectCell(6);
-        DlgEquipSoulHover hover = UIManager.Instance.GetDialog<DlgEquipSoulHover>();
-        Assert.True(hover != null && hover.IsShow(), Log());
+        DlgEquipSoulHover hover = Shown<DlgEquipSoulHover>();
+        Assert.True(hover != null, Log());
         Assert.Same(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 6), hover.IvtrSoul);
     }
 

@@ -24,21 +24,6 @@ public class HostItemTests : TestGame
         Assert.True(UEGlobal.GetDataMan().Load(Templates(all.ToArray())));
     }
 
-    // A pack's content as the inventory commands carry it: count, then slot, tid, expire, amount,
-    // bind state a item.
-    static byte[] Content(params int[][] items)
-    {
-        OctetsStreamLE os = new OctetsStreamLE();
-        os.marshal(items.Length);
-        foreach (int[] it in items) foreach (int x in it) os.marshal(x);
-        return os.getBytes();
-    }
-
-    static void FeedPack(IVTR_TYPE where, int size, params int[][] items)
-    {
-        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryData { location = (int)where, inv_size = size, content = Content(items) }));
-    }
-
     // The worn equipment comes with each piece's detail: here at most a sword in the weapon slot,
     // its gem holes (ids, 0 for an empty one) as the detail's inlay block.
     static void FeedEquipment(params uint[] holes)

@@ -233,6 +233,16 @@ public class TestGame : IDisposable
         return new UEGSCmdHandler().ProcessCmd(Receive(sent.Marshal()));
     }
 
+    // A pack fed as the server sends it: its content is the count, then slot, tid, expire, amount,
+    // bind state a item.
+    public static void FeedPack(IVTR_TYPE where, int size, params int[][] items)
+    {
+        OctetsStreamLE os = new OctetsStreamLE();
+        os.marshal(items.Length);
+        foreach (int[] it in items) foreach (int x in it) os.marshal(x);
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryData { location = (int)where, inv_size = size, content = os.getBytes() }));
+    }
+
     // A protocol as the server sends it, through the session's protocol handler.
     public static int Reply(Protocol p)
     {
