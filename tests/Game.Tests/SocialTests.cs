@@ -173,8 +173,8 @@ public class SocialTests : TestGame
     {
         DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
         main.MailBtn.SimulateClick();
-        DlgChatMail list = UIManager.Instance.GetDialog<DlgChatMail>();
-        Assert.True(list.IsShow());
+        DlgChatMail list = Shown<DlgChatMail>();
+        Assert.NotNull(list);
         Assert.Equal(kHostId, Take<GetMailList>().roleid);
 
         GetMailList_Re re = new GetMailList_Re();
@@ -313,8 +313,8 @@ public class SocialTests : TestGame
     public void TeamInviteAnsweredAndJoined()
     {
         Reply(Invite(9001, "Leader"));
-        DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
-        Assert.True(box.IsShow());
+        DlgMsgBox box = Shown<DlgMsgBox>();
+        Assert.NotNull(box);
         Assert.Equal(string.Format(UEGlobal.GetString("TEAM_INVITE1"), "Leader", UEGlobal.GetHostPlayerName()), box._textLabel.text);
         box._okButton.SimulateClick();
         Rpc answer = Take<Rpc>(p => p.getProtocolType() == 606);
@@ -356,7 +356,7 @@ public class SocialTests : TestGame
         DlgMainMenu menu = UIManager.Instance.GetDialog<DlgMainMenu>();
         Assert.Equal(kHostId, Take<LeagueGet>().roleid);
         menu.ButtonLeague.SimulateClick();
-        Assert.True(UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>().IsShow());
+        Assert.NotNull(Shown<DlgLeagueJoinOrCreate>());
         UIManager.Instance.CloseDialog<DlgLeagueJoinOrCreate>();
 
         LeagueGet_Re re = new LeagueGet_Re();
@@ -375,8 +375,8 @@ public class SocialTests : TestGame
         DlgLeague page = UIManager.Instance.GetDialog<DlgLeague>();
         Assert.Equal("Guild", page._nameLabel.text);
         UIManager.Instance.GetDialog<DlgLeagueMain>()._gridViewTab.SelectCell(DlgLeagueMain.TAB_MEMBER, true);
-        DlgLeagueMember members = UIManager.Instance.GetDialog<DlgLeagueMember>();
-        Assert.True(members.IsShow());
+        DlgLeagueMember members = Shown<DlgLeagueMember>();
+        Assert.NotNull(members);
         Assert.Equal(0u, Take<GetLeagueMemberInfo>().page);
 
         GetLeagueMemberInfo_Re list = new GetLeagueMemberInfo_Re();
@@ -412,8 +412,8 @@ public class SocialTests : TestGame
     {
         UIManager.Instance.GetDialog<DlgMain>()._openMainButtons.SimulateClick();
         UIManager.Instance.GetDialog<DlgMainMenu>().ButtonAuction.SimulateClick();
-        DlgAuctionMain auction = UIManager.Instance.GetDialog<DlgAuctionMain>();
-        Assert.True(auction.IsShow());
+        DlgAuctionMain auction = Shown<DlgAuctionMain>();
+        Assert.NotNull(auction);
         Assert.Equal(0u, Take<AuctionListWithFilters>().begin);
 
         AuctionListWithFilters_Re list = new AuctionListWithFilters_Re();
@@ -483,8 +483,8 @@ public class SocialTests : TestGame
         matched.member_list.Add(Matched(kHostId, "Host"));
         matched.member_list.Add(Matched(9001, "Other"));
         Reply(matched);
-        DlgTeamMatch match = UIManager.Instance.GetDialog<DlgTeamMatch>();
-        Assert.True(match.IsShow());
+        DlgTeamMatch match = Shown<DlgTeamMatch>();
+        Assert.NotNull(match);
         Assert.True(match._agreeBtn.IsShow());
 
         match._agreeBtn.SimulateClick();
@@ -517,8 +517,8 @@ public class SocialTests : TestGame
         guild.member_count = 3;
         page.leagues.Add(guild);
         Reply(page);
-        DlgLeagueJoin join = UIManager.Instance.GetDialog<DlgLeagueJoin>();
-        Assert.True(join.IsShow());
+        DlgLeagueJoin join = Shown<DlgLeagueJoin>();
+        Assert.NotNull(join);
         Assert.Single(join.GetLeagues());
         join.Apply(0);
         Assert.Equal(6L, Take<ApplyJoinLeague>().league_id);
