@@ -77,24 +77,60 @@ public class UEHostPlayer : UEPlayer
             mHost = host;
         }
 
+        /// <summary>
+        /// Casts the learned skill idSkill on the selected target: false when the host lacks the
+        /// skill, it is not ready (cool-down) or the host cannot act now.
+        /// </summary>
         public bool CastSkill(int idSkill, bool combo, int comboIndex, bool showHint)
         {
+            UEHostUserSkill hostSkill = UEGlobal.GetHostUserSkill();
+            UESkill skill = hostSkill != null ? hostSkill.GetSkill(idSkill) : null;
+            if (skill == null || !skill.ReadyToCast() || mHost.IsDead() || mHost.InQTEState)
+            {
+                return false;
+            }
+            // no client-to-server sender of the cast command (game command 9) is written yet
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The target is within the skill's reach of the host: the skill tables carry no cast
+        /// range, so the reach is both touch radii, measured to the target's server position.
+        /// </summary>
         public bool CanSkillTouchTarget(UESkill skill, UEObject target, bool tracing = false)
         {
-            throw new NotImplementedException();
+            if (skill == null || target == null)
+            {
+                return false;
+            }
+            float dist = BelraVex.UEMathUtil.MagnitudeH(mHost.GetPos() - target.GetServerPos());
+            return dist <= mHost.TouchRadius + target.TouchRadius;
         }
 
+        /// <summary>
+        /// The id of the nearest living enemy NPC within the robot's fight range; 0 for none.
+        /// </summary>
         public long AutoSelectTarget()
         {
-            throw new NotImplementedException();
+            UENPCMan npcMan = UEGlobal.GetNPCMan();
+            UERobot robot = UEGlobal.GetRobot();
+            if (npcMan == null || robot == null)
+            {
+                return 0;
+            }
+            UENPC npc = npcMan.FindNearestEnemyNPC(mHost, robot.GetCurFightRange());
+            return npc != null ? npc.NID : 0;
         }
 
+        /// <summary>
+        /// Walks up to the target, then casts the skill on it (the cast instruction runs on arrival).
+        /// </summary>
         public void DoSkillTraceCast(UESkill skill, long idTarget)
         {
-            throw new NotImplementedException();
+            UEHostInstr instr = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_CASTSKILL);
+            instr.SetSkillCastParam(skill, idTarget);
+            mHost.FSM.AfterMoveInstr = instr;
+            mHost.FSM.OnEvent(EVENT_ID.EVENT_HP_TRACE);
         }
     }
 
@@ -686,9 +722,13 @@ public class UEHostPlayer : UEPlayer
     }
 
     public long StoreExp;
+    /// <summary>
+    /// The user (or the robot for it) selects a0 as the target. The select command (game
+    /// command 2) has no sender yet, so only the host's selection changes.
+    /// </summary>
     public void UCSelectTarget(long a0, bool a1 = false)
     {
-        throw new NotImplementedException();
+        SetSelTarget(a0);
     }
 
     public void UNSelectTarget()

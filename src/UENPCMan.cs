@@ -80,6 +80,29 @@ public class UENPCMan : UEManager
     }
 
     /// <summary>
+    /// The nearest NPC host may attack (UEHostPlayer.IsEnemyNPC) within range metres of it
+    /// (horizontally); null for none.
+    /// </summary>
+    public UENPC FindNearestEnemyNPC(UEHostPlayer host, float range)
+    {
+        UENPC nearest = null;
+        float dist = range;
+        foreach (KeyValuePair<long, UENPC> p in mDictNPC)
+        {
+            UENPC npc = p.Value;
+            if (!host.IsEnemyNPC(npc))
+                continue;
+            float d = BelraVex.UEMathUtil.MagnitudeH(npc.GetPos() - host.GetPos());
+            if (d <= dist)
+            {
+                dist = d;
+                nearest = npc;
+            }
+        }
+        return nearest;
+    }
+
+    /// <summary>
     /// An NPC came into sight (born: it was born here, not just came into the host's sight). A
     /// template of the monster configurations makes a monster, any other a service NPC.
     /// </summary>
