@@ -131,4 +131,28 @@ public class WorldTests : TestGame
         Frames(5);
         Assert.Null(UEGlobal.GetMatterMan().GetMatter(mid));
     }
+
+    [Fact]
+    public void RobotSelectsTheNearestEnemyAndAnUnlearnedSkillIsNotCast()
+    {
+        long near = UENetDef.OBJPREFLAG_NPC | 81, far = UENetDef.OBJPREFLAG_NPC | 82;
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Vector3 at = host.GetPos();
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(new ProtoTable.MONSTER_CONFIG { id = 600, name = "wolf" })));
+        Feed(new UEGSS2CNPCEnterSlice { info = new UEGSS2CNPCEnterWorld.INFO { nid = far, tid = 600, hp = 50, maxHp = 50, pos = at + new Vector3(40f, 0f, 0f) } });
+        Feed(new UEGSS2CNPCEnterSlice { info = new UEGSS2CNPCEnterWorld.INFO { nid = near, tid = 600, hp = 50, maxHp = 50, pos = at + new Vector3(5f, 0f, 0f) } });
+        Assert.True(host.IsEnemyNPC(UEGlobal.GetNPCMan().GetNPC(near)));
+
+        // the robot's open-world fight range (30) leaves the far one out
+        long target = host.skillHandeler.AutoSelectTarget();
+        Assert.Equal(near, target);
+        host.UCSelectTarget(target, false);
+        Assert.Equal(near, host.GetSelTarget());
+        Assert.False(host.skillHandeler.CanSkillTouchTarget(new UESkill(1, 1), UEGlobal.GetObject(near)));
+
+        // a skill the host has not learned is not cast
+        int sent = Sent().Count;
+        Assert.False(host.skillHandeler.CastSkill(12345, false, 0, true));
+        Assert.Equal(sent, Sent().Count);
+    }
 }
