@@ -26,6 +26,13 @@ namespace GameServer
         public const int DEFAULT_LINE = 1;
         private const int NONCE_SIZE = 16;
         private const int RANDOM_NAME_COUNT = 10;
+        // every function switch open (UEFunctionSwtich: one bit per FUNC_TYPE)
+        public const long FUNC_MASK = -1L;
+        // what a role holds on entering the world: money (and the most it may hold), diamonds, bound diamonds
+        public const long START_MONEY = 10000;
+        public const long MONEY_CAPACITY = 2000000000;
+        public const long START_CASH = 0;
+        public const int START_BIND_CASH = 0;
 
         // what the server knows of one connected client
         private class Link
@@ -111,6 +118,7 @@ namespace GameServer
             // minutes to add to local time to get GMT, as the client subtracts it
             c.timezone_bias = -(int)TimeZoneInfo.Local.GetUtcOffset(now).TotalMinutes;
             c.version = SERVER_VERSION;
+            c.func_mask = FUNC_MASK;
             Send(session, c);
         }
 
@@ -389,7 +397,7 @@ namespace GameServer
         }
 
         // the host enters the world: SelfInfo carries who it is (id, name, profession, gender,
-        // level; the client's wait for the world ends with it)
+        // level; the client's wait for the world ends with it), then its money, diamonds and bound diamonds
         private void OnEnterWorld(Session session, Link link, EnterWorld p)
         {
             if (link.roleId == 0 || p.roleid != link.roleId)
@@ -407,8 +415,23 @@ namespace GameServer
             self.prof = role.prof;
             self.gender = role.gender;
             self.level = role.level;
+            SendCmd(session, self);
+            UEGSS2CGetHostMoney money = new UEGSS2CGetHostMoney();
+            money.amount = START_MONEY;
+            money.capacity = MONEY_CAPACITY;
+            SendCmd(session, money);
+            UEGSS2CHostCash cash = new UEGSS2CHostCash();
+            cash.amount = START_CASH;
+            SendCmd(session, cash);
+            UEGSS2CHostBindCash bindCash = new UEGSS2CHostBindCash();
+            bindCash.amount = START_BIND_CASH;
+            SendCmd(session, bindCash);
+        }
+
+        private void SendCmd(Session session, UEGSCmd cmd)
+        {
             LineData data = new LineData();
-            data.command_data = self.Marshal();
+            data.command_data = cmd.Marshal();
             Send(session, data);
         }
 
