@@ -2,12 +2,13 @@ using GNET;
 using GNET.Rpcdata;
 
 /// <summary>
-/// A ranking row: rank number and name; the list sets the alternating backgrounds Back1/Back2.
+/// A ranking row: rank number, name and ranked value; the list sets the alternating backgrounds Back1/Back2.
 /// </summary>
 public class DlgRankCell : DlgGridCell
 {
     public UILabel rankLabel;
     public UILabel nameLabel;
+    public UILabel valueLabel;
     public UnityEngine.GameObject Back1;
     public UnityEngine.GameObject Back2;
 
@@ -15,7 +16,7 @@ public class DlgRankCell : DlgGridCell
     protected int mRank;
 
     /// <summary>
-    /// Shows the row's rank (1-based) and name.
+    /// Shows the row's rank (1-based), name and value.
     /// </summary>
     public virtual void Init(TopItem data, int rank)
     {
@@ -28,6 +29,10 @@ public class DlgRankCell : DlgGridCell
         if (nameLabel != null && data != null)
         {
             nameLabel.text = UEDataUtil.UnmarshalString(data.name);
+        }
+        if (valueLabel != null && data != null)
+        {
+            valueLabel.text = data.value.ToString();
         }
     }
 }

@@ -615,6 +615,12 @@ public class UEPrtclMisc
             dlg.UpdateUI();
         }
 
+        DlgGeneralize followers = UEGlobal.GetUIMan().GetDialog<DlgGeneralize>();
+        if (followers)
+        {
+            followers.UpdateUI();
+        }
+
         return 0;
     }
 

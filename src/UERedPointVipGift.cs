@@ -27,9 +27,20 @@ public class UERedPointVipGift : UERedPointBase
     }
 
     /// <summary>
-    /// No button of the code is known to carry this dot, so the refresh never asks for it.
+    /// The main menu's welfare button and the charge hub's VIP tab.
     /// </summary>
     protected override void SetRedPointBtns()
     {
+        DlgMainMenu mainMenuDlg = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
+        if (mainMenuDlg != null)
+        {
+            AddBtn(mainMenuDlg._welfareButton);
+        }
+
+        DlgChargeMain chargeMainDlg = UEGlobal.GetUIMan().GetDialog<DlgChargeMain>();
+        if (chargeMainDlg != null)
+        {
+            AddBtn(chargeMainDlg.GetCell(DlgChargeMain.ChargeTab.VIP));
+        }
     }
 }

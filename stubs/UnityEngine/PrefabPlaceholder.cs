@@ -118,7 +118,7 @@ namespace UnityEngine
         }
 
         // The values a prefab would hold where the code needs them (Assets/Layouts/<class>.json: field name, or a
-        // dotted path of fields, -> value; for an object field, the name of the MonoBehaviour class it carries;
+        // dotted path of fields and element numbers, -> value; for an object field, the name of the MonoBehaviour class it carries;
         // for an array or list of objects or components, the class names of its child objects, one each).
         static void Layout(object owner, GameObject holder, int depth)
         {
@@ -133,6 +133,15 @@ namespace UnityEngine
                     foreach (string name in p.Name.Split('.'))
                     {
                         if (f != null) target = f.GetValue(target);
+                        // a number names an element of the array or list reached
+                        int at;
+                        IList items = target as IList;
+                        if (items != null && int.TryParse(name, out at))
+                        {
+                            target = at < items.Count ? items[at] : null;
+                            f = null;
+                            continue;
+                        }
                         f = target == null ? null : target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                         if (f == null) break;
                     }

@@ -213,6 +213,10 @@ public class GsCmdTests : TestGame
         Assert.Equal(5, cmd.unmarshal_int());
         Assert.Equal((byte)'A', cmd.unmarshal_byte());
 
+        // the other tab, open before the reply, lists no one yet
+        DlgGeneralize followers = UEGlobal.GetUIMan().OpenDialog<DlgGeneralize>(false);
+        Assert.True(followers.NoFollowerLabel.gameObject.activeSelf);
+
         // the spread info reply names the leader: the page shows the leader instead of the input
         GetSpreadInfo_Re re = new GetSpreadInfo_Re();
         re.info.leader = new GNET.Rpcdata.SpreadMember { roleid = 77, name = new Octets("Lead") };
@@ -224,8 +228,7 @@ public class GsCmdTests : TestGame
         Assert.False(bind.BindRoot.activeSelf);
         Assert.True(bind.LeaderCell.gameObject.activeSelf);
 
-        // the other tab lists the two players who bound the host's code
-        DlgGeneralize followers = UEGlobal.GetUIMan().OpenDialog<DlgGeneralize>(false);
+        // and the other tab lists the two players who bound the host's code
         Assert.Equal(2, followers.ScrollView.GetCellCount());
         Assert.False(followers.NoFollowerLabel.gameObject.activeSelf);
     }
@@ -314,12 +317,29 @@ public class GsCmdTests : TestGame
         Assert.Equal(0, Reply(re));
         Assert.Equal("5", page._hostRank.text);
         Assert.Equal(3, page._scrollView.GetCellCount());
+        DlgRankCell first = page._scrollView.GetCell(0).GetComponent<DlgRankCell>();
+        Assert.Equal("P0", first.nameLabel.text);
+        Assert.Equal("100", first.valueLabel.text);
     }
 
     [Fact]
-    public void ChargeIsAnsweredNotPaidByTheBilling()
+    public void ChargePageListsTheShopAndABuyIsAnsweredNotPaid()
     {
-        StartToWorld();
+        // the server stand-in opens every function and pays the starting money on entering
+        EnterWorld("buyer");
+        Assert.Equal(GameServer.LinkServer.START_MONEY, UEGlobal.GetHostTreasure().Money);
+        Assert.Equal(GameServer.LinkServer.START_CASH, UEGlobal.GetHostTreasure().Cash);
+        DlgChargeMain hub = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>();
+        Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.VIP).IsShow());
+        Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.CHARGE).IsShow());
+        // the VIP page of a role with no VIP level opens on its first level
+        hub.ClickTab(DlgChargeMain.ChargeTab.VIP);
+        Assert.NotNull(Shown<DlgChargeVIP>());
+        hub.ClickTab(DlgChargeMain.ChargeTab.CHARGE);
+        DlgCharge shop = Shown<DlgCharge>();
+        Assert.Equal(3, shop._gridView.GetCellCount());
+        Assert.Equal("charge_300", ((DlgChargeCell)shop._gridView.GetCell(1))._itemData.itemID);
+
         List<string> log = new List<string>();
         Application.LogCallback keep = (text, trace, type) => log.Add(text);
         string account = Environment.GetEnvironmentVariable("SDK_ACCOUNT");
@@ -336,14 +356,12 @@ public class GsCmdTests : TestGame
             sdk.Login();
             Frames(3);
 
-            // a shop item bought as UEGlobal.BuyItem buys it: the billing answers not paid
-            UEHostTreasure treasure = UEGlobal.GetHostTreasure();
-            long cash = treasure.Cash;
-            sdk.Purchase(UEGlobal.GetHostPlayerID().ToString(), "1", "item.60", "60", "60 diamonds", "0.99", "60", "CASH", "1", cash.ToString());
+            // a tap on the first shop cell buys it: the billing answers not paid
+            UICamera.Notify(shop._gridView.GetCell(0).gameObject, "OnClick", null);
             Frames(3);
             Assert.Contains(log, l => l.StartsWith("PayFailCallBack----not paid"));
             Assert.DoesNotContain(log, l => l.StartsWith("PaySuccessCallBack"));
-            Assert.Equal(cash, treasure.Cash);
+            Assert.Equal(GameServer.LinkServer.START_CASH, UEGlobal.GetHostTreasure().Cash);
         }
         finally
         {
