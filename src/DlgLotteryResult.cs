@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The prizes of a draw (UEGSS2CLuckyDrawResult), one item icon a prize, and the button that
+/// The prizes of the last draw (UELottery.LastPrizes), one item icon a prize, and the button that
 /// draws the same kind again.
 /// </summary>
 public class DlgLotteryResult : DlgPanel
@@ -12,8 +12,6 @@ public class DlgLotteryResult : DlgPanel
     public UILabel PrizeCountLabel;
     public DlgButton AgainBtn;
 
-    private UELottery.FUND_TYPE mFundType;
-    private UELottery.DRAW_TYPE mDrawType;
     private UEGSS2CLuckyDrawResult.Prize[] mPrizes = new UEGSS2CLuckyDrawResult.Prize[0];
 
     public override void OnInit()
@@ -25,11 +23,12 @@ public class DlgLotteryResult : DlgPanel
         }
     }
 
-    public void SetResult(UELottery.FUND_TYPE fundType, UELottery.DRAW_TYPE drawType, UEGSS2CLuckyDrawResult.Prize[] prizes)
+    // the last draw's prizes, each time the dialog shows
+    public override void OnShow()
     {
-        mFundType = fundType;
-        mDrawType = drawType;
-        mPrizes = prizes ?? new UEGSS2CLuckyDrawResult.Prize[0];
+        base.OnShow();
+        UELottery lottery = UEGlobal.GetLottery();
+        mPrizes = lottery != null ? lottery.LastPrizes : new UEGSS2CLuckyDrawResult.Prize[0];
         if (PrizeCountLabel != null)
         {
             PrizeCountLabel.text = mPrizes.Length.ToString();
@@ -56,6 +55,10 @@ public class DlgLotteryResult : DlgPanel
 
     private void OnAgainClick()
     {
-        UEC2SCmd.CmdLuckyDraw(mFundType, mDrawType);
+        UELottery lottery = UEGlobal.GetLottery();
+        if (lottery != null)
+        {
+            UEC2SCmd.CmdLuckyDraw(lottery.LastFundType, lottery.LastDrawType);
+        }
     }
 }

@@ -30,6 +30,13 @@ public class DlgRedPacketMain : DlgPanel
         mChildDlgs = new DlgPanel[3];
         _gridViewTab.Init(tabTitles, OnSelectTab);
         _gridViewTab.UpdateView(0);
+
+        // The guild's packets come with the brief-info reply.
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null)
+        {
+            UEC2SDlv.QueryRedPacketBriefInfo(host.CID, (byte)RedPacketType.League);
+        }
     }
 
     private void OnSelectTab(DlgGridCell item, int index)

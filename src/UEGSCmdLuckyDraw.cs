@@ -1,6 +1,6 @@
 /// <summary>
 /// The lottery game commands: the free draws left (into the host's UELottery) and the answer to
-/// a draw (the prizes in DlgLotteryResult, or the server's reason).
+/// a draw (its prizes kept in UELottery and shown by DlgLottery's result display, or the server's reason).
 /// </summary>
 public static class UEGSCmdLuckyDraw
 {
@@ -35,10 +35,21 @@ public static class UEGSCmdLuckyDraw
             UEGlobal.ShowNotify(UEGlobal.GetGSErrorMsg((GNET.GS_ERROR)cmd.retcode), DlgTipMan.MessageType.ERROR);
             return (int)UEGSCmdRet.ERR_SUCCESS;
         }
-        DlgLotteryResult result = UEGlobal.GetUIMan().OpenDialog<DlgLotteryResult>(false);
-        if (result != null)
+        UELottery lottery = UEGlobal.GetLottery();
+        if (lottery != null)
         {
-            result.SetResult((UELottery.FUND_TYPE)cmd.fund_type, (UELottery.DRAW_TYPE)cmd.draw_type, cmd.prizes);
+            lottery.LastFundType = (UELottery.FUND_TYPE)cmd.fund_type;
+            lottery.LastDrawType = (UELottery.DRAW_TYPE)cmd.draw_type;
+            lottery.LastPrizes = cmd.prizes ?? new UEGSS2CLuckyDrawResult.Prize[0];
+        }
+        DlgLottery dlg = UEGlobal.GetUIMan().GetDialog<DlgLottery>();
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.ShowLotteryResult();
+        }
+        else
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgLotteryResult>(false);
         }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The host's lottery (UEHostUser.LuckyDraw): the draw kinds of the lottery dialog and the result
-/// lines kept back while the host's own lottery dialog is open.
+/// The host's lottery (UEHostUser.LuckyDraw): the draw kinds of the lottery dialog, the last draw's
+/// prizes and the result lines kept back while the host's own lottery dialog is open.
 /// </summary>
 public class UELottery : UELotteryMan
 {
@@ -41,4 +41,9 @@ public class UELottery : UELotteryMan
     }
 
     public List<LotteryResultChatInfo> ResultChatInfos = new List<LotteryResultChatInfo>();
+
+    // the last draw the server answered (UEGSS2CLuckyDrawResult), shown by DlgLotteryResult
+    public FUND_TYPE LastFundType;
+    public DRAW_TYPE LastDrawType;
+    public UEGSS2CLuckyDrawResult.Prize[] LastPrizes = new UEGSS2CLuckyDrawResult.Prize[0];
 }

@@ -20,6 +20,12 @@ public class ActivityTests : TestGame
         return RunUntil(() => mLog.Any(l => l.StartsWith(what + " ")), 100);
     }
 
+    // A part of a dialog the tests cannot name (its class is internal), by its field.
+    static T Part<T>(DlgPanel dlg, string field)
+    {
+        return (T)dlg.GetType().GetField(field).GetValue(dlg);
+    }
+
     // A game command from the server, as the link hands it to the session.
     void ServerCommand(Action<OctetsStreamLE> write)
     {
@@ -264,6 +270,36 @@ public class ActivityTests : TestGame
     }
 
     [Fact]
+    public void RedPacketWindowAsksForTheGuildsPacketsAndSendsWithTheShippedConfig()
+    {
+        EnterWorld("packets");
+        // the window, as the chat input's red-packet button opens it, asks for the guild's packets
+        DlgRedPacketMain main = UIManager.Instance.OpenDialog<DlgRedPacketMain>(false);
+        Assert.True(UIManager.Instance.GetDialog("DlgRedPacketWorld").IsShow());
+        Assert.True(Sent("protocol " + QueryRedPacketBrief.PROTOCOL_TYPE), Log());
+        QueryRedPacketBrief_Re re = new QueryRedPacketBrief_Re();
+        re.redpacket_list.Add(new GNET.Rpcdata.RedPacketBrief { id = 41, sender_id = 98, sender_name = Octets.wrap("Bo", "UNICODE"), total_amount = 300 });
+        ServerProtocol(re);
+        Assert.True(UEGlobal.GetRedPacketMan().HasUnReceivedLeaguePacket());
+
+        // the send tab starts at the config's least count and sum, and sends what it shows
+        main.ClickTab(DlgRedPacketMain.TaskTab.Tab_Send);
+        DlgPanel send = UIManager.Instance.GetDialog("DlgRedPacketSend");
+        Assert.True(send.IsShow());
+        RED_PACKET_CONFIG conf = UEDataUtil.GetRedPacketConfig();
+        Assert.NotNull(conf);
+        Part<DlgButton>(send, "AddCountBtn").SimulateClick();
+        Frames(2);
+        Assert.Equal((conf.min_split_num + 1).ToString(), Part<UIInput>(send, "CountInput").value);
+        Assert.Equal(conf.min_total_amout.ToString(), Part<UIInput>(send, "AwardSumInput").value);
+        Part<DlgButton>(send, "SendButton").SimulateClick();
+        DlgMsgBox box = Shown<DlgMsgBox>();
+        Assert.NotNull(box);
+        box._okButton.SimulateClick();
+        Assert.True(Sent("game command 200"), Log());
+    }
+
+    [Fact]
     public void GrabbingARedPacketShowsTheAmount()
     {
         EnterWorld("socialb");
@@ -322,6 +358,9 @@ public class ActivityTests : TestGame
         UEGSS2CLuckyDrawResult result = new UEGSS2CLuckyDrawResult();
         result.prizes = new[] { new UEGSS2CLuckyDrawResult.Prize { tid = 11, count = 1 }, new UEGSS2CLuckyDrawResult.Prize { tid = 12, count = 2 } };
         ServerCommand(result);
+        // the lottery plays its result effect, then shows the prizes
+        Assert.Null(Shown<DlgLotteryResult>());
+        Assert.True(RunUntil(() => Shown<DlgLotteryResult>() != null, (int)(lottery.ShowResultDlgTime * 30) + 10));
         Assert.Equal("2", UIManager.Instance.GetDialog<DlgLotteryResult>().PrizeCountLabel.text);
 
         // a refused draw opens no result
