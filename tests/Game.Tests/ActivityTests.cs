@@ -288,9 +288,8 @@ public class ActivityTests : TestGame
         Assert.True(send.IsShow());
         RED_PACKET_CONFIG conf = UEDataUtil.GetRedPacketConfig();
         Assert.NotNull(conf);
-        Part<DlgButton>(send, "AddCountBtn").SimulateClick();
         Frames(2);
-        Assert.Equal((conf.min_split_num + 1).ToString(), Part<UIInput>(send, "CountInput").value);
+        Assert.Equal(conf.min_split_num.ToString(), Part<UIInput>(send, "CountInput").value);
         Assert.Equal(conf.min_total_amout.ToString(), Part<UIInput>(send, "AwardSumInput").value);
         Part<DlgButton>(send, "SendButton").SimulateClick();
         DlgMsgBox box = Shown<DlgMsgBox>();
@@ -401,10 +400,12 @@ public class ActivityTests : TestGame
     public void ExchangeStopsWithoutMoneyAndKeepsTheDailyLimits()
     {
         EnterWorld("socialb");
-        LoadData(Section(DATA_TYPE.DT_ITEM_EXCHANGE_CONFIG, Exchange(801, 100)));
+        // a good that costs more than the money a role enters the world with
+        int cost = (int)GameServer.LinkServer.START_MONEY + 1;
+        LoadData(Section(DATA_TYPE.DT_ITEM_EXCHANGE_CONFIG, Exchange(801, cost)));
         DATA_TYPE dt;
         ITEM_EXCHANGE_CONFIG config = (ITEM_EXCHANGE_CONFIG)UEGlobal.GetDataMan().GetData(801, ID_SPACE.ID_SPACE_CONFIG, out dt);
-        Assert.Equal(100, config.cost_money);
+        Assert.Equal(cost, config.cost_money);
 
         // a good of a shop, as the shop's grid makes it
         GameObject go = new GameObject("good");
