@@ -16,6 +16,11 @@ public class DlgHomeInfo : DlgPanel
     public UILabel _houseLabel;
     public UILabel _maintainMoneyLabel;
     public UILabel _maintainTimeLabel;
+    // who may visit: friends, team mates, guild members, anyone else
+    public DlgCheckBox _visitFriend;
+    public DlgCheckBox _visitTeam;
+    public DlgCheckBox _visitLeague;
+    public DlgCheckBox _visitOther;
 
     public override void OnInit()
     {
@@ -24,6 +29,24 @@ public class DlgHomeInfo : DlgPanel
         {
             msgBtn.SetOnClickCallback(OnMsgBtnClick);
         }
+        DlgCheckBox[] boxes = { _visitFriend, _visitTeam, _visitLeague, _visitOther };
+        foreach (DlgCheckBox box in boxes)
+        {
+            if (box != null)
+            {
+                box.SetOnCheckCallback(OnVisitCheck);
+            }
+        }
+    }
+
+    private void OnVisitCheck(bool isChecked)
+    {
+        UEC2SDlv.UpdateHomeAccessControl(IsChecked(_visitFriend), IsChecked(_visitTeam), IsChecked(_visitLeague), IsChecked(_visitOther));
+    }
+
+    private static bool IsChecked(DlgCheckBox box)
+    {
+        return box != null && box.IsChecked();
     }
 
     public override void OnShow()
@@ -70,11 +93,24 @@ public class DlgHomeInfo : DlgPanel
     {
         if (resp.retcode == (int)GNET.NET_ERROR.ERROR_SUCCESS)
         {
+            SetChecked(_visitFriend, resp.is_friend);
+            SetChecked(_visitTeam, resp.is_team);
+            SetChecked(_visitLeague, resp.is_league);
+            SetChecked(_visitOther, resp.is_strange);
             UEGlobal.ShowNotify(UEGlobal.GetString("HOME_ACCESS_UPDATE_SUCCESS"), DlgTipMan.MessageType.SPECIAL);
         }
         else
         {
             UEGlobal.ShowNotify(UEGlobal.GetNetErrorMsg((GNET.NET_ERROR)resp.retcode), DlgTipMan.MessageType.ERROR);
+        }
+    }
+
+    // the setting as the server holds it (1 allowed), not sent again
+    private static void SetChecked(DlgCheckBox box, sbyte allowed)
+    {
+        if (box != null)
+        {
+            box.SetChecked(allowed != 0);
         }
     }
 

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The engaged couple's wedding page: the wedding chosen and the broken engagement in progress.
+/// The engaged couple's wedding page: the wedding chosen and the broken engagement in progress;
+/// its button chooses the wedding (the couple info's select-wedding sync refreshes the page).
 /// </summary>
 public class DlgMarriageInfoEngagedWedding : DlgPanel
 {
@@ -11,6 +12,25 @@ public class DlgMarriageInfoEngagedWedding : DlgPanel
     public UILabel WedTypeLabel;
     // shown while the engagement waits to be broken off
     public GameObject RemoveFlag;
+    public DlgButton SelectBtn;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (SelectBtn != null)
+        {
+            SelectBtn.SetOnClickCallback(OnSelectClick);
+        }
+    }
+
+    private void OnSelectClick()
+    {
+        UEHostMarry marry = UEGlobal.GetHostMerry();
+        if (marry != null && marry.CanDoMarryOp(true))
+        {
+            UEC2SCmd.SelectWedding();
+        }
+    }
 
     public override void OnShow()
     {

@@ -701,6 +701,22 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the engaged couple: choose the wedding, open it, mail its invitations
+    public static void SelectWedding()
+    {
+        Send(new UEGSC2SSelectWedding());
+    }
+
+    public static void GetMarried()
+    {
+        Send(new UEGSC2SGetMarried());
+    }
+
+    public static void SendInvitation()
+    {
+        Send(new UEGSC2SSendInvitation());
+    }
+
     public static void GainLeagueSkillItem()
     {
         UEGSC2SGainLeagueSkillItem cmd = new UEGSC2SGainLeagueSkillItem();

@@ -33,6 +33,8 @@ namespace GameServer
         public const long MONEY_CAPACITY = 2000000000;
         public const long START_CASH = 0;
         public const int START_BIND_CASH = 0;
+        // the couple info sync's reason at login (UEPrtclMarry.COUPLE_HANDLE.MARRY_HANDLE_LOGIN_ON)
+        private const int COUPLE_SYNC_LOGIN = 6;
 
         // what the server knows of one connected client
         private class Link
@@ -397,7 +399,8 @@ namespace GameServer
         }
 
         // the host enters the world: SelfInfo carries who it is (id, name, profession, gender,
-        // level; the client's wait for the world ends with it), then its money, diamonds and bound diamonds
+        // level; the client's wait for the world ends with it), then its money, diamonds and bound
+        // diamonds, and its marriage state (single, as the couple info sync at login gives it)
         private void OnEnterWorld(Session session, Link link, EnterWorld p)
         {
             if (link.roleId == 0 || p.roleid != link.roleId)
@@ -426,6 +429,11 @@ namespace GameServer
             UEGSS2CHostBindCash bindCash = new UEGSS2CHostBindCash();
             bindCash.amount = START_BIND_CASH;
             SendCmd(session, bindCash);
+            SyncCoupleInfoToClient couple = new SyncCoupleInfoToClient();
+            couple.roleid = role.id;
+            couple.member.marry_status = (int)UEPlayerDef.MARRIAGE_STATE.SINGLE;
+            couple.handle = COUPLE_SYNC_LOGIN;
+            Send(session, couple);
         }
 
         private void SendCmd(Session session, UEGSCmd cmd)

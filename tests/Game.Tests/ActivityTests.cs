@@ -115,6 +115,13 @@ public class ActivityTests : TestGame
         ServerProtocol(board);
         Assert.Equal("welcome", info._boardLabel.text);
 
+        // a tick of a visit box sends the visit settings; the server's answer sets the boxes
+        info._visitFriend.SimulateClick();
+        Assert.True(Sent("protocol " + HomeAccessUpdate.PROTOCOL_TYPE), Log());
+        ServerProtocol(new HomeAccessUpdate_Re { is_team = 1 });
+        Assert.True(info._visitTeam.IsChecked());
+        Assert.False(info._visitFriend.IsChecked());
+
         // a host with a house may not bid for another
         Assert.False(home.CanHostBidHouse(false));
 
@@ -237,6 +244,21 @@ public class ActivityTests : TestGame
     {
         EnterWorld("socialb");
         UEHostPlayer host = UEGlobal.GetHostPlayer();
+        // the marriage part of the host's page: a single host's button opens the single page,
+        // which proposes to the selected player only (none selected: nothing sent)
+        GameObject part = new GameObject("marry");
+        DlgHostMarryInfo marryInfo = part.AddComponent<DlgHostMarryInfo>();
+        marryInfo.MarryStateBtn = new GameObject("MarryStateBtn").AddComponent<DlgButton>();
+        marryInfo.MarryStateBtn.transform.parent = part.transform;
+        marryInfo.OnInit();
+        marryInfo.MarryStateBtn.SimulateClick();
+        DlgMarriageInfoSingle single = Shown<DlgMarriageInfoSingle>();
+        Assert.NotNull(single);
+        single.EngageBtn.SimulateClick();
+        Assert.True(Noticed("ENGAGE_TARGET_INVALID"), Log());
+        Assert.False(Sent("game command 135"), Log());
+        single.Close();
+
         SyncCoupleInfoToClient sync = new SyncCoupleInfoToClient();
         sync.handle = 1;
         sync.member = new GNET.Rpcdata.CoupleMember();
@@ -257,6 +279,27 @@ public class ActivityTests : TestGame
         // engaged already: a proposal is refused before anything is sent
         Assert.False(marry.CanEngaged(777, false));
         Assert.True(marry.CanDoMarryOp(false));
+
+        // the engaged window: choose the wedding, open it, mail the invitations
+        UIManager.Instance.CloseDialog<DlgMarryEngaged>();
+        marryInfo.MarryStateBtn.SimulateClick();
+        DlgMarriageInfoEngagedMain engaged = Shown<DlgMarriageInfoEngagedMain>();
+        Assert.NotNull(engaged);
+        Shown<DlgMarriageInfoEngagedWedding>().SelectBtn.SimulateClick();
+        Assert.True(Sent("game command 136"), Log());
+        engaged.ClickTab(DlgMarriageInfoEngagedMain.EngagedTab.WeddingOpen);
+        Shown<DlgMarriageInfoEngagedWeddingOpen>().OpenBtn.SimulateClick();
+        Assert.True(Sent("game command 137"), Log());
+        engaged.ClickTab(DlgMarriageInfoEngagedMain.EngagedTab.SendInvite);
+        DlgMarriageInfoEngagedSendInvite invite = Shown<DlgMarriageInfoEngagedSendInvite>();
+        invite.SendBtn.SimulateClick();
+        Assert.True(Sent("game command 138"), Log());
+        sync.handle = 13;
+        ServerProtocol(sync);
+        Assert.True(invite.SentNode.activeSelf);
+        Assert.False(invite.SendBtn.gameObject.activeSelf);
+        engaged.Close();
+        UnityEngine.Object.Destroy(part);
 
         // the spouse asks to open the wedding: the host agrees, answering the server's request
         Rpc ask = (Rpc)Protocol.Create(884);
