@@ -278,6 +278,16 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the host's skill cast (SkillHandler.CastSkill)
+    public static void CmdCastSkill(int skillId, long targetId, int comboIndex)
+    {
+        UEGSC2SCastSkill cmd = new UEGSC2SCastSkill();
+        cmd.skill_id = skillId;
+        cmd.target = targetId;
+        cmd.combo_index = comboIndex;
+        Send(cmd);
+    }
+
     public static void CmdClearFatigue()
     {
         UEGSC2SClearFatigue cmd = new UEGSC2SClearFatigue();

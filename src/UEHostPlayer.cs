@@ -11,6 +11,7 @@ public class UEHostPlayer : UEPlayer
         FSM.AddState(new UEHostStateStand(FSM));
         FSM.AddState(new UEHostStateDead(FSM));
         skillHandeler = new SkillHandler(this);
+        FSM.SkillVisual = new UESkillVisual(this);
         ExtProp = new UEHostDef.HostProp();
         HostBaseProp = new UEHostDef.HostBaseProp();
         LstBuffInfo = new List<BuffInfo>();
@@ -21,12 +22,14 @@ public class UEHostPlayer : UEPlayer
     public override bool IsHostPlayer() { return true; }
 
     /// <summary>
-    /// Each frame: the object's own tick (the facing lock), then the state the host is in.
+    /// Each frame: the object's own tick (the facing lock), the state the host is in, then the
+    /// skill it shows.
     /// </summary>
     public override void Tick(uint deltime)
     {
         base.Tick(deltime);
         FSM.Tick(deltime);
+        FSM.SkillVisual.Tick(deltime);
     }
 
     // 1 while the host forces attacks on others (the pk mode the server set)
@@ -89,8 +92,21 @@ public class UEHostPlayer : UEPlayer
             {
                 return false;
             }
-            // no client-to-server sender of the cast command (game command 9) is written yet
-            throw new NotImplementedException();
+            long idTarget = mHost.GetSelTarget();
+            UEC2SCmd.CmdCastSkill(idSkill, idTarget, comboIndex);
+            mHost.EnterPrepareFighting();
+
+            // the first process of the skill shows on the host, aimed at the target
+            UEObject target = idTarget != 0 ? UEGlobal.GetObject(idTarget, 0, false) : null;
+            GNETSKILL.EventParamPerform param = new GNETSKILL.EventParamPerform();
+            param.skill = skill;
+            param.nPerform = 0;
+            param.idTarget = idTarget;
+            param.castPos = target != null ? target.GetPos() : mHost.GetPos();
+            param.movePos = UEGlobal.INVALID_POS;
+            param.dwDuration = (uint)Mathf.Max(0, skill.GetActTime(0));
+            mHost.FSM.SkillVisual.ShowSkillVisual(param);
+            return true;
         }
 
         /// <summary>

@@ -114,34 +114,42 @@ public class UESkill
         return UEGlobal.GetSkillMan().GetProcess(essence.process_id[index]);
     }
 
+    /// <summary>
+    /// Milliseconds the process's action plays; 0 (its own length) for no such process.
+    /// </summary>
     public int GetActTime(int processIndex)
     {
-        throw new NotImplementedException();
+        SkillExpTypes.SKILL_PROCESS process = GetProcessByIndex(processIndex);
+        return process != null ? process.act_time : 0;
     }
 
     public string GetServantActName(int processIndex)
     {
-        throw new NotImplementedException();
+        SkillExpTypes.SKILL_PROCESS process = GetProcessByIndex(processIndex);
+        return process != null ? process.servant_act : string.Empty;
     }
 
+    // the servant's and the follower's actions play as long as the caster's
     public int GetServantActTime(int processIndex)
     {
-        throw new NotImplementedException();
+        return GetActTime(processIndex);
     }
 
     public GNETSKILL.SKILL_SELECT_TYPE GetSelectType()
     {
-        throw new NotImplementedException();
+        SkillExpTypes.SKILL_ESSENCE essence = GetEssence();
+        return essence != null ? (GNETSKILL.SKILL_SELECT_TYPE)essence.select_type : 0;
     }
 
     public string GetFollowingActName(int processIndex)
     {
-        throw new NotImplementedException();
+        SkillExpTypes.SKILL_PROCESS process = GetProcessByIndex(processIndex);
+        return process != null ? process.following_act : string.Empty;
     }
 
     public int GetFollowingActTime(int processIndex)
     {
-        throw new NotImplementedException();
+        return GetActTime(processIndex);
     }
 
     public string GetActName(int processIndex)

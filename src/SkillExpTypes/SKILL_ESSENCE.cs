@@ -3,8 +3,8 @@ using System.IO;
 namespace SkillExpTypes
 {
     /// <summary>
-    /// A skill: its kind (3 = passive), cool-down, learn record and the processes it plays in
-    /// order.
+    /// A skill: its kind (3 = passive), cool-down, learn record, the processes it plays in order
+    /// and how it picks its target (GNETSKILL.SKILL_SELECT_TYPE).
     /// </summary>
     public class SKILL_ESSENCE : SKILL_DATA_BASE
     {
@@ -13,6 +13,7 @@ namespace SkillExpTypes
         public uint learn_id;
         public float fight_value;
         public uint[] process_id;
+        public int select_type;
 
         /// <summary>
         /// Number of processes the skill plays.
@@ -34,6 +35,7 @@ namespace SkillExpTypes
             {
                 process_id[i] = br.ReadUInt32();
             }
+            select_type = br.ReadInt32();
         }
 
         /// <summary>

@@ -174,6 +174,22 @@ public class HostGrowthTests : TestGame
         Assert.Equal(0, talent.GetUpgradeCostMoney());
     }
 
+    [Fact]
+    public void SkillButtonCastsItsSkillOnTheTarget()
+    {
+        LoadSkillData();
+        Feed(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 1 } } });
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        long wolf = UENetDef.OBJPREFLAG_NPC | 81;
+        host.UCSelectTarget(wolf);
+
+        (UEShortcutMan.Get().GetNormalSCSet().GetShortcut(1) as UEShortcutSkill).Execute(true, false);
+        UEGSC2SCastSkill cast = Assert.IsType<UEGSC2SCastSkill>(Assert.Single(Sent()));
+        Assert.Equal(kSlash, cast.skill_id);
+        Assert.Equal(wolf, cast.target);
+        Assert.True(host.PrepareFighting);
+    }
+
     // ---- mounts (job 18) ----
 
     const int kHorse = 300;
