@@ -49,7 +49,7 @@ public class DlgWelfareCashBuy : DlgWelfareBase
         uint itemID = 0;
         UEWelfareActivity.CostType costType = activity.GetCostType(ref itemID);
 
-        // Invalide is priced like Cash. The BindCash comparison passed to CheckCash is always
+        // Default is priced like Cash. The BindCash comparison passed to CheckCash is always
         // false in this branch and always true in the next, so each branch fixes which balance is
         // checked.
         if (costType == UEWelfareActivity.CostType.Cash || costType == UEWelfareActivity.CostType.Default)

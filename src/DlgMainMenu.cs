@@ -498,13 +498,13 @@ public class DlgMainMenu : DlgPanel
 			// below; later active entries have no effect on either flag.
 			for (int i = 0; i < list.Count; i++)
 			{
-				if (list[i].state != UETeamPlatformBaseMan.TeamPlatform_STATE.UnRegister)
+				if (list[i].state != UETeamPlatformBaseMan.RegistState.OUT_TIME)
 				{
 					if(list[i].type == UETeamPlatformBaseMan.ClientPlatformType.RANDOM_INSTANCE)
 					{
 						registRandom	= true;
 					}
-					if (list[i].type == UETeamPlatformBaseMan.ClientPlatformType.TEAM_INSTANCE)
+					if (list[i].type == UETeamPlatformBaseMan.ClientPlatformType.TEAMLEADER)
 					{
 						show = true;
 					}

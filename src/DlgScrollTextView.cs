@@ -10,7 +10,7 @@ public class DlgScrollTextView : DlgScrollView
 
 	/// <summary>
 	/// Rebuilds the view as a single cell each time and writes the text into that cell's first
-	/// UILabel (the cell's own label when its layout has none).
+	/// UILabel.
 	/// </summary>
 	public void SetText(string text)
 	{
@@ -24,11 +24,6 @@ public class DlgScrollTextView : DlgScrollView
 		if (cell != null)
 		{
 			this.mTextLabel = cell.GetCellComponent<UILabel>(0);
-			if (this.mTextLabel == null)
-			{
-				// A cell laid out without a label shows the text in one of its own.
-				this.mTextLabel = UEMonoTools.GetOrAddComponent<UILabel>(cell.gameObject);
-			}
 			if (this.mTextLabel != null)
 			{
 				this.mTextLabel.text = this.mText;

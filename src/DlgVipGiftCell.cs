@@ -164,7 +164,7 @@ public class DlgVipGiftCell : DlgGridCell
 
         // Checks the sale price, spending bound currency first; on failure a notice shows and
         // nothing is sent.
-        if (!hostTreasure.CheckCash(conf.level_conf[mCellIndex + 1].award_gift_price,ref cost, true, notify: true))
+        if (!hostTreasure.CheckCash(conf.level_conf[mCellIndex + 1].award_gift_price,ref cost, true))
         {            
             UEGlobal.ShowNotify(UEGlobal.GetString("VIPGIFT_LACK_MONEY"), DlgTipMan.MessageType.ERROR);
             return;

@@ -28,11 +28,6 @@ public class UEArenaMan : UETeamPlatformBaseMan
     {
     }
 
-    /// <summary>
-    /// Only the leader of a team of at most MaxMemberNum may register; a solo player skips the team
-    /// checks. Being in an instance or the chaos maze map blocks it, and the dungeon's own check
-    /// gets the last word.
-    /// </summary>
     // DlgArena3V3 signs up and cancels with no id: the arena has the one 3v3 instance.
     public void DoRegister()
     {
@@ -44,6 +39,11 @@ public class UEArenaMan : UETeamPlatformBaseMan
         DoRegisterCancel((uint)ARENA3V3_INSTANCEID);
     }
 
+    /// <summary>
+    /// Only the leader of a team of at most MaxMemberNum may register; a solo player skips the team
+    /// checks. Being in an instance or the chaos maze map blocks it, and the dungeon's own check
+    /// gets the last word.
+    /// </summary>
     public override bool CheckCanRegister(uint instanceid)
     {
         UEHostPlayer Player = UEGlobal.GetHostPlayer();

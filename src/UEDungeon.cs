@@ -85,8 +85,8 @@ public class UEDungeon {
         Invalid = -1,
         Normal,
         Challenge,
-        Hundred,
         Count,
+        Hundred = Normal,   // the tower result dialog's name of the normal mode
     }
 
     // Why the server ends a dungeon (UEGSS2CInstanceLeaveTimeNotify.reason). The code shows no

@@ -2054,7 +2054,7 @@ public class UEIvtrEquip : UEIvtrItem
         REFINE_ADDON_CONFIG w_conf = UEGlobal.GetDataMan().GetData(id, ID_SPACE.ID_SPACE_CONFIG, out dataType) as REFINE_ADDON_CONFIG;
         if (w_conf != null && dataType == DATA_TYPE.DT_REFINE_ADDON_CONFIG)
         {
-            if ((uint)PropType.PROPERTY_GEM_MAX_NUM == w_conf.prop_type)
+            if ((uint)my_const.PROPERTY_GEM_MAX_NUM == w_conf.prop_type)
             {
                 return true;
             }
@@ -2354,7 +2354,7 @@ public class UEIvtrEquip : UEIvtrItem
 
     public bool HaveGemSlotProp()
     {
-        int index = GetRefineIndex((int)PropType.PROPERTY_GEM_MAX_NUM);
+        int index = GetRefineIndex((int)my_const.PROPERTY_GEM_MAX_NUM);
         return index >= 0;
     }
 

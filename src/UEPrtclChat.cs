@@ -1,9 +1,7 @@
 using UnityEngine;
 using ProtoTable;
 
-using ProtoTable;
 using EditItemType = UEEditItemType;
-using MONSTER_CONFIG = ProtoTable.MONSTER_CONFIG;
 
 
 //chat protocols handlers

@@ -205,8 +205,7 @@ public class UEPrtclTeamPlatform
             arenaMan.MyRank = (int)re.arena_rank;
             arenaMan.SetArenaStatus((int)re.arena_status);
             arenaMan.TodayWinNum = (int)re.arena_day_win;
-            // Fail counts come from total minus wins. With total 5 and wins 3 that gives 2 fails.
-            // If wins exceed total, the uint cast wraps to a very large value.
+            // If wins exceed total, the difference wraps and the int cast gives a negative count.
             arenaMan.TodayFailNum = (int)(re.arena_day_total - re.arena_day_win);
             arenaMan.WeekWinNum = (int)re.arena_week_win;
             arenaMan.WeekFailNum = (int)(re.arena_week_total - re.arena_week_win);

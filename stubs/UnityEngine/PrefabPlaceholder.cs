@@ -118,7 +118,7 @@ namespace UnityEngine
         }
 
         // The values a prefab would hold where the code needs them (Assets/Layouts/<class>.json: field name, or a
-        // dotted path of fields, -> value; for an object field, the name of the MonoBehaviour class it carries;
+        // dotted path of fields (through an object, its component's), -> value; for an object field, the name of the MonoBehaviour class it carries;
         // for an array or list of objects or components, the class names of its child objects, one each).
         static void Layout(object owner, GameObject holder, int depth)
         {
@@ -133,7 +133,10 @@ namespace UnityEngine
                     foreach (string name in p.Name.Split('.'))
                     {
                         if (f != null) target = f.GetValue(target);
-                        f = target == null ? null : target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        // through an object, the field of the component on it that has one
+                        if (target is GameObject)
+                            target = Array.Find(((GameObject)target).GetComponents<Component>(), c => Field(c, name) != null);
+                        f = target == null ? null : Field(target, name);
                         if (f == null) break;
                     }
                     if (f == null) continue;
@@ -155,6 +158,11 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        static FieldInfo Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         }
 
         // The element type of an array or list of objects or components, else null.

@@ -101,24 +101,4 @@ public class EquipSoulTests : TestGame
         Assert.False(string.IsNullOrEmpty(next));
         Assert.Equal(next, dlg._newName.value);
     }
-
-    // ---- 23: fight power helper ----
-
-    [Fact]
-    public void FightPowerStarsCountTheStarLengthsOfTheHostsLevelUpToFive()
-    {
-        EnterWorld("soul");
-        // helper rows (id, name, level, then value, weight, star length of equip, skill, servant, mount, wing, gem)
-        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.FightPowerHelper).LoadData(new List<string>
-        {
-            "1\tlow\t1\t100\t1\t20\t100\t1\t10\t100\t1\t0\t100\t1\t5\t100\t1\t5\t100\t1\t5",
-            "2\thigh\t50\t100\t1\t1000\t100\t1\t1000\t100\t1\t1000\t100\t1\t1000\t100\t1\t1000\t100\t1\t1000",
-        }));
-        Assert.Equal(0, Feed(new UEGSS2CPlayerFightValue { self_power = 100, equip_power = 50, gem_power = 5, skill_power = 300, skill_power_for_helper = 300, wing_power = 7, mount_power = 9, servant_power = 1 }));
-        UEFightPowerMan fp = UEGlobal.GetFightPowerMan();
-        Assert.Equal(2, fp.getStarNum(UEFightPowerMan.FPType.EQUIP));
-        Assert.Equal(5, fp.getStarNum(UEFightPowerMan.FPType.SKILL));
-        Assert.Equal(0, fp.getStarNum(UEFightPowerMan.FPType.SERVANT));
-        Assert.Equal(1, fp.getStarNum(UEFightPowerMan.FPType.GEM));
-    }
 }

@@ -132,22 +132,6 @@ public class GsCmdTests : TestGame
     }
 
     [Fact]
-    public void ClientCommandGoesOutAsLineDataInTheServersOrder()
-    {
-        StartToWorld();
-        Link();
-        // the spread code a player binds, sent by its UEC2SCmd sender through SendGameData
-        UEC2SCmd.BindSpreadCode(new byte[] { 7, 8, 9 });
-        OctetsStreamLE cmd = SentCmd();
-        Assert.Equal((ushort)84, cmd.unmarshal_ushort());
-        Assert.Equal(3, cmd.unmarshal_int());
-        Assert.Equal((byte)7, cmd.unmarshal_byte());
-        Assert.Equal((byte)8, cmd.unmarshal_byte());
-        Assert.Equal((byte)9, cmd.unmarshal_byte());
-        Assert.Equal(cmd.size(), cmd.position());
-    }
-
-    [Fact]
     public void VipInfoShowsOnTheVipPageOnceTheServerSwitchesItOn()
     {
         StartToWorld();

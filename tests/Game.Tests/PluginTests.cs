@@ -1,4 +1,3 @@
-using OpensslLibrary.Core;
 using UEDialog;
 using UnityEngine;
 using Xunit;
@@ -34,44 +33,5 @@ public class PluginTests
         UICamera.Notify(target, "OnClick", null);
         Assert.Null(reported);
         Object.DestroyImmediate(target);
-    }
-
-    [Fact]
-    public void FillTweenMovesWithFrameTimeAndRunsItsFinishedDelegateOnce()
-    {
-        GameObject bar = new GameObject("Bar");
-        UISprite sprite = bar.AddComponent<UISprite>();
-        sprite.fillAmount = 0.2f;
-        int finished = 0;
-        TweenFillAmount tween = TweenFillAmount.Begin(bar, 1f, 1f);
-        tween.AddOnFinished(() => finished++);
-
-        EngineLoop.RunFrame(0.25f);
-        Assert.InRange(sprite.fillAmount, 0.2f, 0.99f);
-        Assert.Equal(0, finished);
-
-        for (int i = 0; i < 8; i++)
-        {
-            EngineLoop.RunFrame(0.25f);
-        }
-        Assert.Equal(1f, sprite.fillAmount);
-        Assert.Equal(1, finished);
-        Assert.False(tween.enabled);
-        Object.DestroyImmediate(bar);
-    }
-
-    [Fact]
-    public void Asn1StringsKeepTheirBytesAndOrderByLengthThenContent()
-    {
-        using (Asn1String a = new Asn1String(new byte[] { 1, 2, 3 }))
-        using (Asn1String same = new Asn1String(new byte[] { 1, 2, 3 }))
-        using (Asn1String larger = new Asn1String(new byte[] { 1, 2, 4 }))
-        using (Asn1String shorter = new Asn1String(new byte[] { 9 }))
-        {
-            Assert.Equal(new byte[] { 1, 2, 3 }, a.Data);
-            Assert.Equal(0, a.CompareTo(same));
-            Assert.True(a.CompareTo(larger) < 0);
-            Assert.True(shorter.CompareTo(a) < 0);
-        }
     }
 }

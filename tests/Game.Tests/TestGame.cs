@@ -14,7 +14,7 @@ using Xunit;
 // The game as the tests start it: a data folder of its own with the shipped settings, the start
 // (UEMainFrame on "MainFramework") run up to the login screen, and the world entered either
 // through the game-server stand-in (EnterWorld) or straight as SelectRole_Re enters it (StartGame).
-// Dispose puts the process's global state back.
+// Dispose puts the process's global state back, and fails the test if the game logged an exception.
 public class TestGame : IDisposable
 {
     public const float kFrame = 1f / 30f;
@@ -55,7 +55,6 @@ public class TestGame : IDisposable
 
     public virtual void Dispose()
     {
-        Application.logMessageReceived -= OnLog;
         // Closing the session closes every GNET link of the process, the server's too.
         UESession sess = UEGlobal.GetSession();
         if (sess != null)
@@ -69,13 +68,7 @@ public class TestGame : IDisposable
         // the main screen first: closing a dialog over it would show it again
         DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
         if (main != null) main.Close();
-        // a dialog whose closing runs members not written yet is logged and passed over, as the
-        // engine does with a message that throws
-        for (int i = 0; i < 10; i++)
-        {
-            try { UIManager.Instance.CloseAllDialogBut(null); break; }
-            catch (NotImplementedException ex) { Debug.LogException(ex); }
-        }
+        UIManager.Instance.CloseAllDialogBut(null);
         if (mMain != null) UnityEngine.Object.Destroy(mMain);
         EngineLoop.RunFrame(kFrame);
         // resources of an Assets copy are not kept for later tests
@@ -86,6 +79,9 @@ public class TestGame : IDisposable
         UEPlatform.Platform.CurResLoadType = mLoadType;
         if (mServer != null) mServer.Stop();
         try { Directory.Delete(mData, true); } catch (IOException) { }
+        Application.logMessageReceived -= OnLog;
+        // a frame that logged an exception fails the test
+        foreach (string line in mLog) Assert.False(line.StartsWith("Exception "), line);
     }
 
     // Runs frames, giving the network threads time, until the condition holds: at most the given
