@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// DlgDuelResult: the members the code calls on it.
-/// </summary>
 public class DlgDuelResult : DlgPanel
 {
     public enum DUEL_RESULT

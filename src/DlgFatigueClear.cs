@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// DlgFatigueClear: the members the code calls on it.
-/// </summary>
 public class DlgFatigueClear : DlgPanel
 {
 }

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// DlgGemSlotRefine: the members the code calls on it.
-/// </summary>
 public class DlgGemSlotRefine : DlgPanel
 {
     // the piece the last refine was for

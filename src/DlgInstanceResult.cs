@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// DlgInstanceResult: the members the code calls on it.
-/// </summary>
 public class DlgInstanceResult : DlgPanel
 {
     public UILabel _counterLabel;

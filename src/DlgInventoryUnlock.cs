@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// DlgInventoryUnlock: the members the code calls on it.
-/// </summary>
 public class DlgInventoryUnlock : DlgPanel
 {
     public UILabel _countLabel;

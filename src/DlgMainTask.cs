@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// DlgMainTask: the members the code calls on it.
-/// </summary>
 public class DlgMainTask : DlgChild
 {
     public class TaskAniParam

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// DlgMarriageInfoEngagedSendInvite: the members the code calls on it.
-/// </summary>
 public class DlgMarriageInfoEngagedSendInvite : DlgPanel
 {
     public void RefreshFirstState()

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// DlgTiemr: the members the code calls on it.
-/// </summary>
 public class DlgTiemr : DlgChild
 {
     public static uint ONE_THOUSAND_MSEC;

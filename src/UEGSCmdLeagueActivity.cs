@@ -1,6 +1,5 @@
 /// <summary>
-/// Registers the LeagueActivity game commands. The first commit holds no code that acts on them (the
-/// managers that would are missing), so their handlers accept them and change nothing.
+/// Registers the LeagueActivity game commands. Their handlers accept them and change nothing.
 /// </summary>
 public static class UEGSCmdLeagueActivity
 {

@@ -1,7 +1,6 @@
 /// <summary>
 /// Registers the remaining game commands. The scene PK mask goes to the scene info and the
-/// competition info to the PK watch; for the others the first commit holds no code that acts on
-/// them (the managers that would are missing), so their handlers accept them and change nothing.
+/// competition info to the PK watch; the others are accepted and change nothing.
 /// </summary>
 public static class UEGSCmdMisc
 {

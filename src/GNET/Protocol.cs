@@ -143,7 +143,7 @@ namespace GNET
 
         /// <summary>
         /// Listens on manager.HostName:Port; each accepted connection gets its own Session of
-        /// manager. Used by the accepting side (the server stand-in).
+        /// manager. Used by the accepting side.
         /// </summary>
         public static AcceptIO Server(Manager manager)
         {

@@ -160,7 +160,7 @@ public class DialogTests
             UELogin.Get().NoticeMan.NoticeContent = "Maintenance on Monday";
             DlgGameNotice dlg = UIManager.Instance.OpenDialog<DlgGameNotice>(false);
             Assert.True(dlg.IsShow());
-            UILabel text = dlg.Notice.GetCell(0).GetComponentInChildren<UILabel>();
+            UILabel text = dlg.Notice.GetCell(0).GetCellComponent<UILabel>(0);
             Assert.Equal("Maintenance on Monday", text.text);
         }
     }
