@@ -146,6 +146,29 @@ public class DlgPanel : DlgChild
         return ret;
     }
 
+    /// <summary>
+    /// Before the panel's own OnInit, its parts show: the child dialogs right below it whose
+    /// objects are active in its layout. The panel's OnInit may hide them again.
+    /// </summary>
+    public override void TryOnPreInit()
+    {
+        if (!mIsCalledOnPreInit)
+        {
+            DlgChild[] children = UEMonoTools.GetComponentsInChildren<DlgChild>(gameObject, true, false) ?? new DlgChild[0];
+            for (int i = 0; i < children.Length; i++)
+            {
+                DlgChild part = children[i];
+                if (part != null && part != this && part.gameObject.activeSelf && !part.IsShow()
+                    && UEMonoTools.FindInParents<DlgChild>(part.transform.parent.gameObject, true) == this)
+                {
+                    part.Init(this);
+                    part.ActiveShow();
+                }
+            }
+        }
+        base.TryOnPreInit();
+    }
+
     public override void Hide()
     {
         bool wasShow = mIsShow;

@@ -122,6 +122,11 @@ public class SyraTixRun
             mEnterOnLoad = false;
             UEC2SDlv.StartGame();
             uiMan.OpenDialog<DlgMain>();
+            // The joystick opens with the main screen; in the tutorial the moving guide opens it.
+            if (!UEPlayerUtil.IsHostInNewbieInstance())
+            {
+                uiMan.OpenDialog<DlgJoystick>(false);
+            }
         }
         DlgLoading loading = uiMan.GetDialog<DlgLoading>();
         if (loading != null)

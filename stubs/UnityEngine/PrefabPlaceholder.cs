@@ -118,7 +118,7 @@ namespace UnityEngine
         }
 
         // The values a prefab would hold where the code needs them (Assets/Layouts/<class>.json: field name, or a
-        // dotted path of fields, -> value; for an object field, the name of the MonoBehaviour class it carries;
+        // dotted path of fields, -> value; for an object or component field, the name of a class its object carries;
         // for an array or list of objects or components, the class names of its child objects, one each).
         static void Layout(object owner, GameObject holder, int depth)
         {
@@ -128,6 +128,11 @@ namespace UnityEngine
             {
                 foreach (JsonProperty p in doc.RootElement.EnumerateObject())
                 {
+                    if (p.Name.StartsWith("/"))
+                    {
+                        Part(holder, p.Name.Substring(1).Split('/'), p.Value.GetString(), depth, file);
+                        continue;
+                    }
                     object target = owner;
                     FieldInfo f = null;
                     foreach (string name in p.Name.Split('.'))
@@ -143,7 +148,8 @@ namespace UnityEngine
                         f.SetValue(target, Children(f, p.Value, c != null ? c.gameObject : holder, depth, file));
                         continue;
                     }
-                    GameObject go = f.GetValue(target) as GameObject;
+                    object cur = f.GetValue(target);
+                    GameObject go = cur is Component ? ((Component)cur).gameObject : cur as GameObject;
                     Type t;
                     if (go != null && p.Value.ValueKind == JsonValueKind.String && Index().TryGetValue(p.Value.GetString(), out t))
                     {
@@ -155,6 +161,21 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // A part that no field holds ("/PATH": class): the object at that path of names below the holder (made where
+        // missing) carries the class, its fields filled from its own layout.
+        static void Part(GameObject holder, string[] path, string name, int depth, string file)
+        {
+            Type t;
+            if (!Index().TryGetValue(name, out t)) throw new InvalidDataException(file + ": /" + string.Join("/", path) + ": no class " + name);
+            GameObject go = holder;
+            foreach (string n in path)
+            {
+                Transform found = go.mTransform.mChildren.Find(c => c.gameObject.name == n);
+                go = found != null ? found.gameObject : Child(go, n);
+            }
+            if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
         }
 
         // The element type of an array or list of objects or components, else null.
