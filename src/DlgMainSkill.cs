@@ -13,6 +13,33 @@ public class DlgMainSkill : DlgChild
 
     private bool mUnfold;
 
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_skillBtns == null)
+        {
+            return;
+        }
+        for (int i = 0; i < _skillBtns.Length; i++)
+        {
+            int index = i;
+            if (_skillBtns[i] != null)
+            {
+                _skillBtns[i].SetOnClickCallback(() => OnSkillBtnClick(index));
+            }
+        }
+    }
+
+    // casts the skill on shortcut index of the normal bar
+    void OnSkillBtnClick(int index)
+    {
+        UEShortcutSkill shortcut = UEShortcutMan.Get().GetNormalSCSet().GetShortcut(index) as UEShortcutSkill;
+        if (shortcut != null)
+        {
+            shortcut.Execute(true, true);
+        }
+    }
+
     public bool IsUnfold()
     {
         return mUnfold;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The active-skill tab of DlgSkillMain: the skill on one shortcut button of the host's branch
 /// (the activated rune skill, else the button's default), its level and texts, and the button
-/// that asks the server to raise it.
+/// that asks the server to raise it; rune button r activates the button's rune r.
 /// </summary>
 public class DlgSkillActive : DlgPanel
 {
@@ -15,6 +15,7 @@ public class DlgSkillActive : DlgPanel
     public UILabel _upgradeCostMoney;
     public DlgButton _upgradeBtn;
     public DlgButton _nextSkillBtn;         // shows the skill of the next shortcut button
+    public DlgButton[] _runeBtns;           // by rune position
     public string _effectPath;              // played on the panel after an upgrade
     public int _skillBtnCount = 5;          // shortcut buttons 1 .. count hold skills
 
@@ -32,6 +33,14 @@ public class DlgSkillActive : DlgPanel
         if (_nextSkillBtn != null)
         {
             _nextSkillBtn.SetOnClickCallback(OnNextSkillBtnClick);
+        }
+        for (int i = 0; _runeBtns != null && i < _runeBtns.Length; i++)
+        {
+            int rune = i;
+            if (_runeBtns[i] != null)
+            {
+                _runeBtns[i].SetOnClickCallback(() => OnRuneBtnClick(rune));
+            }
         }
     }
 
@@ -142,5 +151,21 @@ public class DlgSkillActive : DlgPanel
             return;
         }
         UEC2SCmd.CmdLearnSkill(skillId, false);
+    }
+
+    /// <summary>
+    /// Asks the server to activate rune runePos of the shown button, when the button has that
+    /// rune and it is not the skill the button casts now.
+    /// </summary>
+    void OnRuneBtnClick(int runePos)
+    {
+        SkillShortcutSet set = UESkillRuneMan.GetShortcutSet(mBranch);
+        SkillMacro macro = set != null ? set.GetSkillMacro(mSelBtn) : null;
+        RuneSkill rune = macro != null ? macro.GetRuneSkill(runePos) : null;
+        if (rune == null || rune.defaultSkillId == GetSelSkillID())
+        {
+            return;
+        }
+        UEC2SCmd.ActivateRuneSkill(mSelBtn - 1, rune.defaultSkillId);
     }
 }

@@ -138,6 +138,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the rune a skill button casts (DlgSkillActive)
+    public static void ActivateRuneSkill(int skillType, int skillId)
+    {
+        UEGSC2SActivateRuneSkill cmd = new UEGSC2SActivateRuneSkill();
+        cmd.skill_type = skillType;
+        cmd.skill_id = skillId;
+        Send(cmd);
+    }
+
     public static void Arena3V3ResetRecord()
     {
         UEGSC2SResetArenaRecord cmd = new UEGSC2SResetArenaRecord();

@@ -103,7 +103,10 @@ public class HostGrowthTests : TestGame
         Assert.Equal("Lv.2", tab._lv.text);
         Assert.Equal("300", tab._upgradeCostMoney.text);
 
-        // The rune of button 1 activated: the tab shows it (not learned yet) and the bar holds it.
+        // Its rune 1 asked for, then activated: the tab shows it (not learned yet) and the bar holds it.
+        tab._runeBtns[1].SimulateClick();
+        Assert.Equal(kSlashRune, Assert.IsType<UEGSC2SActivateRuneSkill>(Assert.Single(Sent())).skill_id);
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
         Assert.Equal(0, Feed(new UEGSS2CActivateRuneSkillRe { skill_type = 0, skill_id = kSlashRune }));
         Assert.Equal(kSlashRune, tab.GetSelSkillID());
         Assert.Equal("Lv.0", tab._lv.text);
