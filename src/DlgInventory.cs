@@ -192,6 +192,38 @@ public class DlgInventory : DlgPanel
     {
         base.OnShow();
         RefreshItemNum();
+        foreach (IVTR_TYPE type in mCurPackInfos.Keys)
+        {
+            UEInventory pack = UEGlobal.GetHostPack(type);
+            if (pack != null)
+            {
+                pack.OnItemChange -= OnPackChange;
+                pack.OnItemChange += OnPackChange;
+            }
+        }
+    }
+
+    public override void OnHide()
+    {
+        base.OnHide();
+        foreach (IVTR_TYPE type in mCurPackInfos.Keys)
+        {
+            UEInventory pack = UEGlobal.GetHostPack(type);
+            if (pack != null)
+            {
+                pack.OnItemChange -= OnPackChange;
+            }
+        }
+    }
+
+    // a pack changed while the bag is shown: the pack on show is redrawn, and the tab counts
+    private void OnPackChange(UEInventory pack)
+    {
+        if (pack.mIvtrType == CurPackType)
+        {
+            UpdateShow();
+        }
+        RefreshItemNum();
     }
 
     #region Page Logic

@@ -287,6 +287,7 @@ public class UEInventory
         {
             item.Count -= count;
         }
+        InventoryItemChange();
     }
 
     public void SwapItem(int slot1, int slot2)
@@ -298,6 +299,7 @@ public class UEInventory
         UEIvtrItem item = mItems[slot1];
         mItems[slot1] = mItems[slot2];
         mItems[slot2] = item;
+        InventoryItemChange();
     }
 
     /// <summary>
@@ -328,6 +330,7 @@ public class UEInventory
                 mItems[dest] = UEIvtrItem.CreateItem(srcItem.Tid, srcItem.ExpireDate, count);
                 srcItem.Count -= count;
             }
+            InventoryItemChange();
         }
         else if (destItem.Tid == srcItem.Tid)
         {
@@ -366,6 +369,7 @@ public class UEInventory
             }
         }
         mItems = items;
+        InventoryItemChange();
     }
 
     public void UnfreezeAllItems()

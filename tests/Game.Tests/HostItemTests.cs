@@ -156,6 +156,13 @@ public class HostItemTests : TestGame
         inv._arrangeBtn.SimulateClick();
         RunUntil(() => false, 5);
         Assert.Equal(sorts, Sent(new UEGSC2SSortInventory().idCmd).Count);
+
+        // the server's sort puts slot 2's pile into slot 1: the open bag shows it there
+        UEGSS2CSortInventory sorted = new UEGSS2CSortInventory { where = (int)IVTR_TYPE.IVTR_NORMAL_PACK };
+        sorted.req = new[] { new UEGSS2CSortInventory.ReqInfo { srcIndex = 2, dstIndex = 1 }, new UEGSS2CSortInventory.ReqInfo { srcIndex = 1, dstIndex = 2 } };
+        Assert.Equal(0, Feed(sorted));
+        Assert.Equal(16, inv._girdView.GetCell(1).GetComponent<DlgInventoryItem>().IvtrItem.Count);
+        Assert.Null(inv._girdView.GetCell(2).GetComponent<DlgInventoryItem>().IvtrItem);
     }
 
     // ---- 13: equipment ----
