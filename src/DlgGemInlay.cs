@@ -3,17 +3,22 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The gem inlay page: a worn piece of equipment is chosen, then a gem of the bag, and the inlay
-/// button asks the server to set the gem into the piece's first empty hole. The server's answer
-/// (UEGSCmdHost) comes back through InlayResult / UnlayResult.
+/// The gem inlay page: a worn piece of equipment is chosen, then a gem of the bag from the gem
+/// list, and the inlay button asks the server to set the gem into the piece's first empty hole;
+/// a hole's unlay button asks it to take that hole's gem out. The server's answer (UEGSCmdHost)
+/// comes back through InlayResult / UnlayResult.
 /// </summary>
 public class DlgGemInlay : DlgPanel
 {
     public DlgButton _inlayBtn;
+    public DlgGridView _gemView;        // the bag's gems, one a cell
+    public DlgButton[] _unlayBtns;      // by hole of the chosen piece
 
     // the worn piece chosen (its equipment slot) and the gem chosen (its bag slot, -1: none)
     private int mEquipSlot = (int)EQUIPMENT_SLOT.WEAPON;
     private int mGemSlot = -1;
+    // the bag slots of the gems listed
+    private List<int> mGemSlots = new List<int>();
 
     public override void OnInit()
     {
@@ -21,6 +26,39 @@ public class DlgGemInlay : DlgPanel
         if (_inlayBtn != null)
         {
             _inlayBtn.SetOnClickCallback(OnInlayClick);
+        }
+        for (int i = 0; _unlayBtns != null && i < _unlayBtns.Length; i++)
+        {
+            int hole = i;
+            if (_unlayBtns[i] != null)
+            {
+                _unlayBtns[i].SetOnClickCallback(() => OnUnlayClick(hole));
+            }
+        }
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UpdateGemList();
+    }
+
+    // lists the gems of the bag; a tap on one chooses it
+    private void UpdateGemList()
+    {
+        UEInventory pack = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK);
+        List<UEIvtrItem> gems = pack != null ? pack.GetAllItemsByIDClassWithItemIndexs(IVTR_ITEMCLASS.ICID_GEM, out mGemSlots) : new List<UEIvtrItem>();
+        if (_gemView != null)
+        {
+            _gemView.Init(gems.Count, (cell, index) =>
+            {
+                DlgInventoryItem item = cell.GetComponent<DlgInventoryItem>();
+                if (item != null)
+                {
+                    item.SetItem(gems[index]);
+                }
+            }, (cell, index) => SelectGem(mGemSlots[index]));
+            _gemView.UpdateView();
         }
     }
 
@@ -101,6 +139,18 @@ public class DlgGemInlay : DlgPanel
         UEC2SCmd.GemInlay(mEquipSlot, mGemSlot, hole);
     }
 
+    private void OnUnlayClick(int hole)
+    {
+        UEIvtrEquip equip = UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIPMENT, mEquipSlot) as UEIvtrEquip;
+        uint[] holes = equip != null && equip.DynaData != null ? equip.GetInlayGem() : null;
+        if (holes == null || hole >= holes.Length || holes[hole] == 0 || equip.CheckCanUninlay() != UI_ERROR_CODE.ERRORCODE_SUCCESS)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("GEM_CHANGE_NOGEM"), DlgTipMan.MessageType.ERROR);
+            return;
+        }
+        UEC2SCmd.GemUnlay(mEquipSlot, hole);
+    }
+
     /// <summary>
     /// The server set the gem of bag slot gemIndex into hole slot of worn piece equipIndex (the
     /// pieces themselves come with their item commands): that piece stays chosen, the gem is used.
@@ -112,6 +162,7 @@ public class DlgGemInlay : DlgPanel
         {
             mGemSlot = -1;
         }
+        UpdateGemList();
         UEGlobal.ShowNotify(UEGlobal.GetString("GEM_INLAY_SUCCESS"), DlgTipMan.MessageType.SUCCES);
     }
 
@@ -122,6 +173,7 @@ public class DlgGemInlay : DlgPanel
     {
         SelectEquip(arg0);
         mGemSlot = arg2;
+        UpdateGemList();
         UEGlobal.ShowNotify(UEGlobal.GetString("GEM_UNLAY_SUCCESS"), DlgTipMan.MessageType.SUCCES);
     }
 }

@@ -565,6 +565,23 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // a gem out of a hole of a worn piece into the bag (DlgGemInlay)
+    public static void GemUnlay(int equipIndex, int slot)
+    {
+        UEGSC2SGemUnlay cmd = new UEGSC2SGemUnlay();
+        cmd.index = equipIndex;
+        cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // one gem composed from its material gems (DlgGemCompose)
+    public static void GemCompose(uint gemId)
+    {
+        UEGSC2SGemCompose cmd = new UEGSC2SGemCompose();
+        cmd.gem_id = (int)gemId;
+        Send(cmd);
+    }
+
     // the skin page's unlock and wear buttons (DlgSkin)
     public static void UnlockSkin(uint skinId)
     {

@@ -24,6 +24,7 @@ public class UEXmlConfigMan
         LoginRole,
         SkillShortcut,
         SystemSetting,
+        GemCompose,
     }
 
     public const string CONFIG_ROOT_PATH = "Config&";

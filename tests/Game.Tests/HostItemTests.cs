@@ -248,7 +248,9 @@ public class HostItemTests : TestGame
         DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
         Assert.True(inlay != null && inlay.IsShow(), Log());
         inlay.SelectEquip((int)EQUIPMENT_SLOT.WEAPON);
-        inlay.SelectGem(4);
+        // the page lists the bag's gems: the first is the ruby
+        Assert.Equal(2, inlay._gemView.GetCellCount());
+        inlay._gemView.SelectCell(0);
         return inlay;
     }
 
@@ -262,6 +264,34 @@ public class HostItemTests : TestGame
         Assert.Equal(4, req.unmarshal_int());
         Assert.Equal(1, req.unmarshal_int());
         Assert.Equal(0, Feed(new UEGSS2CGemInlayResult { result = 0, index = 0, gem_Index = 4, slot = 1 }));
+
+        // hole 0's gem taken out; the empty hole 1 asks nothing
+        inlay._unlayBtns[1].SimulateClick();
+        inlay._unlayBtns[0].SimulateClick();
+        OctetsStreamLE unlay = Read(WaitSent(new UEGSC2SGemUnlay().idCmd));
+        Assert.Equal(new[] { (int)EQUIPMENT_SLOT.WEAPON, 0 }, new[] { unlay.unmarshal_int(), unlay.unmarshal_int() });
+        Assert.Single(Sent(new UEGSC2SGemUnlay().idCmd));
+    }
+
+    [Fact]
+    public void GemIsComposedOnceTheBagHoldsItsMaterials()
+    {
+        DlgGemInlay inlay = OpenGemInlay();
+        GEM_ESSENCE ruby = Gem(kRuby, 1, 1);
+        ruby.compose_need_essence = 3;
+        LoadTemplates(ruby, Gem(kRuby2, 1, 1));
+        UEXmlConfigMan.GetInstance().GetConfig<UEGemComposeConf>(UEXmlConfigMan.ConfigType.GemCompose)
+            .LoadXml("<Root><type name=\"red\"><gem id=\"" + kRuby2 + "\" materialGemId=\"" + kRuby + "\"/></type></Root>");
+        UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_COMPOSE);
+        DlgGemCompose compose = UIManager.Instance.GetDialog<DlgGemCompose>();
+        Assert.True(compose.IsShow());
+
+        // two rubies of the three one compose needs: refused
+        compose._composeBtn.SimulateClick();
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 3, 0 });
+        compose._composeBtn.SimulateClick();
+        Assert.Equal((int)kRuby2, Read(WaitSent(new UEGSC2SGemCompose().idCmd)).unmarshal_int());
+        Assert.Single(Sent(new UEGSC2SGemCompose().idCmd));
     }
 
     [Fact]
