@@ -129,9 +129,58 @@ public class UEEqiupForgeMan
         return lst;
     }
 
+    /// <summary>
+    /// What a compose of the piece takes from its compose config: hasMaterial when the bag holds
+    /// every material, materialEnough when it does with substitutes standing in for the missing
+    /// ones (only with useLock), lockEnough when the host has the compose money. With fillList the
+    /// materials (a substitute where it stands in) go into the list.
+    /// </summary>
     public void CheckComposeCondition(EQUIPMENT_ESSENCE essence, bool useLock, bool fillList, ref List<COMPOSE_MATERIAL> materials,
         ref bool hasMaterial, ref bool materialEnough, ref bool lockEnough)
     {
-        throw new NotImplementedException();
+        DATA_TYPE dt;
+        EQUIPMENT_COMPOSE_CONFIG config = essence != null ? UEGlobal.GetDataMan().GetData(essence.compose_conf_id, ID_SPACE.ID_SPACE_CONFIG, out dt) as EQUIPMENT_COMPOSE_CONFIG : null;
+        UEInventory pack = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK);
+        UEHostTreasure treasure = UEGlobal.GetHostTreasure();
+        hasMaterial = false;
+        materialEnough = false;
+        lockEnough = false;
+        if (config == null || config.materials == null || pack == null)
+        {
+            return;
+        }
+        hasMaterial = true;
+        materialEnough = useLock;
+        for (int i = 0; i < config.materials.Length; i++)
+        {
+            EQUIPMENT_COMPOSE_CONFIG.Material m = config.materials[i];
+            if (m == null || m.id == 0)
+            {
+                continue;
+            }
+            uint id = m.id;
+            int need = m.num;
+            int have = pack.GetItemTotalNum(m.id);
+            if (have < need)
+            {
+                hasMaterial = false;
+                int subHave = m.sub_id != 0 ? pack.GetItemTotalNum(m.sub_id) : 0;
+                if (m.sub_id == 0 || subHave < m.sub_num)
+                {
+                    materialEnough = false;
+                }
+                else if (useLock)
+                {
+                    id = m.sub_id;
+                    need = m.sub_num;
+                    have = subHave;
+                }
+            }
+            if (fillList && materials != null)
+            {
+                materials.Add(new COMPOSE_MATERIAL { requireItem = UEIvtrItem.CreateItem(id, 0, 1), needCount = need, bagCount = have });
+            }
+        }
+        lockEnough = treasure != null && treasure.Money >= essence.money_compose;
     }
 }

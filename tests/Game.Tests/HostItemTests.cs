@@ -227,6 +227,32 @@ public class HostItemTests : TestGame
         Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
     }
 
+    [Fact]
+    public void ComposeTakesItsMaterialsOrWithTheCheckboxTheirSubstitutesAndItsMoney()
+    {
+        EnterWorld("hosta");
+        EQUIPMENT_ESSENCE sword = Sword();
+        sword.compose_conf_id = 90;
+        sword.money_compose = 50;
+        EQUIPMENT_COMPOSE_CONFIG conf = new EQUIPMENT_COMPOSE_CONFIG { id = 90, materials = new[] { new EQUIPMENT_COMPOSE_CONFIG.Material { id = kHerb, num = 3, sub_id = kRuby, sub_num = 1 } } };
+        LoadTemplates(sword, conf, Gem(kRuby, 1, 1));
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 2, 0 }, new[] { 1, (int)kRuby, 0, 1, 0 });
+        UEGlobal.GetHostTreasure().Money = 49;
+
+        List<UEEqiupForgeMan.COMPOSE_MATERIAL> list = new List<UEEqiupForgeMan.COMPOSE_MATERIAL>();
+        bool has = true, enough = true, money = true;
+        UEEqiupForgeMan.GetInstance().CheckComposeCondition(sword, false, true, ref list, ref has, ref enough, ref money);
+        Assert.Equal(new[] { false, false, false }, new[] { has, enough, money });
+        Assert.Equal(new[] { (int)kHerb, 2, 3 }, new[] { (int)list[0].requireItem.Tid, list[0].bagCount, list[0].needCount });
+
+        // two herbs of three: the ruby stands in once the checkbox allows it
+        list.Clear();
+        UEGlobal.GetHostTreasure().Money = 50;
+        UEEqiupForgeMan.GetInstance().CheckComposeCondition(sword, true, true, ref list, ref has, ref enough, ref money);
+        Assert.Equal(new[] { false, true, true }, new[] { has, enough, money });
+        Assert.Equal(kRuby, Assert.Single(list).requireItem.Tid);
+    }
+
     // ---- 15: gems ----
 
     const uint kRuby = 3001, kRuby2 = 3002;
