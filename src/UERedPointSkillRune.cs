@@ -17,10 +17,24 @@ public class UERedPointSkillRune : UERedPointBase
     }
 
     /// <summary>
-    /// No button carries this dot until its rule (CanShow) is written, so the refresh never asks
-    /// for it.
+    /// The main screen's menu and skill buttons and the skill page's tab.
     /// </summary>
     protected override void SetRedPointBtns()
     {
+        DlgMain main = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (main != null)
+        {
+            AddBtn(main._openMainButtons);
+        }
+        DlgMainMenu menu = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
+        if (menu != null)
+        {
+            AddBtn(menu._skillButton);
+        }
+        DlgSkillMain skillMain = UEGlobal.GetUIMan().GetDialog<DlgSkillMain>();
+        if (skillMain != null)
+        {
+            AddBtn(skillMain.GetActiveSkillTab());
+        }
     }
 }
