@@ -548,6 +548,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // slots of a pack bought open (DlgInventoryUnlock)
+    public static void CmdSetInventorySize(IVTR_TYPE pack, int newSize)
+    {
+        UEGSC2SSetInventorySize cmd = new UEGSC2SSetInventorySize();
+        cmd.location = (int)pack;
+        cmd.new_size = newSize;
+        Send(cmd);
+    }
+
     public static void CmdSortInventory(IVTR_TYPE pack)
     {
         UEGSC2SSortInventory cmd = new UEGSC2SSortInventory();

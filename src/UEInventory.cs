@@ -351,6 +351,7 @@ public class UEInventory
         UEIvtrItem[] items = new UEIvtrItem[Math.Max(0, size)];
         Array.Copy(mItems, items, Math.Min(items.Length, mItems.Length));
         mItems = items;
+        InventoryItemChange();
     }
 
     /// <summary>

@@ -165,6 +165,23 @@ public class HostItemTests : TestGame
         Assert.Null(inv._girdView.GetCell(2).GetComponent<DlgInventoryItem>().IvtrItem);
     }
 
+    [Fact]
+    public void UnlockPageBuysSlotsAndTheBagGrows()
+    {
+        EnterWorld("hosta");
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 4);
+        DlgInventoryUnlock unlock = UIManager.Instance.OpenDialog<DlgInventoryUnlock>();
+        unlock.InitData(10);
+        unlock.CurPackType = IVTR_TYPE.IVTR_NORMAL_PACK;
+        unlock.setBuyCount(3);
+        unlock._buyBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SSetInventorySize().idCmd));
+        Assert.Equal(new[] { (int)IVTR_TYPE.IVTR_NORMAL_PACK, 7 }, new[] { req.unmarshal_int(), req.unmarshal_int() });
+        unlock.Close();
+        Assert.Equal(0, Feed(new UEGSS2CPlayerChangeInventorySize { location = (int)IVTR_TYPE.IVTR_NORMAL_PACK, new_size = 7 }));
+        Assert.Equal(7, UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetSize());
+    }
+
     // ---- 13: equipment ----
 
     // The sword in the equipment pack's slot 2, put on as the put-on button of its hover does (the
