@@ -186,7 +186,8 @@ public class HostGrowthTests : TestGame
         long wolf = UENetDef.OBJPREFLAG_NPC | 81;
         host.UCSelectTarget(wolf);
 
-        (UEShortcutMan.Get().GetNormalSCSet().GetShortcut(1) as UEShortcutSkill).Execute(true, false);
+        // the main screen's skill button 1
+        UEGlobal.GetUIMan().GetDialog<DlgMainSkill>()._skillBtns[1].SimulateClick();
         UEGSC2SCastSkill cast = Assert.IsType<UEGSC2SCastSkill>(Assert.Single(Sent()));
         Assert.Equal(kSlash, cast.skill_id);
         Assert.Equal(wolf, cast.target);
