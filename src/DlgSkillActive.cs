@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The active-skill tab of DlgSkillMain: the skill on one shortcut button of the host's branch
 /// (the activated rune skill, else the button's default), its level and texts, and the button
-/// that asks the server to raise it; rune button r activates the button's rune r.
+/// that asks the server to raise it, or to raise the skills of all the buttons at once; rune button
+/// r activates the button's rune r.
 /// </summary>
 public class DlgSkillActive : DlgPanel
 {
@@ -14,6 +15,7 @@ public class DlgSkillActive : DlgPanel
     public UILabel _desc;
     public UILabel _upgradeCostMoney;
     public DlgButton _upgradeBtn;
+    public DlgButton _upgradeAllBtn;
     public DlgButton _nextSkillBtn;         // shows the skill of the next shortcut button
     public DlgButton[] _runeBtns;           // by rune position
     public string _effectPath;              // played on the panel after an upgrade
@@ -29,6 +31,10 @@ public class DlgSkillActive : DlgPanel
         if (_upgradeBtn != null)
         {
             _upgradeBtn.SetOnClickCallback(OnUpgradeBtnClick);
+        }
+        if (_upgradeAllBtn != null)
+        {
+            _upgradeAllBtn.SetOnClickCallback(OnUpgradeAllBtnClick);
         }
         if (_nextSkillBtn != null)
         {
@@ -167,5 +173,36 @@ public class DlgSkillActive : DlgPanel
             return;
         }
         UEC2SCmd.ActivateRuneSkill(mSelBtn - 1, rune.defaultSkillId);
+    }
+
+    /// <summary>
+    /// Asks the server to raise at once every learned skill of the buttons that is below the
+    /// player's level; with none, the player is told the skills are at their limit.
+    /// </summary>
+    void OnUpgradeAllBtnClick()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        UEHostUserSkill userSkill = UEGlobal.GetHostUserSkill();
+        UESkillRuneMan runeMan = UEGlobal.GetSkillRuneMan();
+        if (host == null || userSkill == null || runeMan == null)
+        {
+            return;
+        }
+        List<int> ids = new List<int>();
+        for (int btn = 1; btn <= _skillBtnCount; btn++)
+        {
+            int id = runeMan.GetDefaultSkillID(mBranch, btn);
+            int level = userSkill.GetSkillLevel(id);
+            if (id > 0 && level > 0 && level < host.Level && !ids.Contains(id))
+            {
+                ids.Add(id);
+            }
+        }
+        if (ids.Count == 0)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("SKILL_ACHIVE_MAX_LIMIT"), DlgTipMan.MessageType.ERROR);
+            return;
+        }
+        UEC2SCmd.BatchLearnSkill(ids.ToArray());
     }
 }

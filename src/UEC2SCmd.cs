@@ -180,6 +180,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the skills of the skill page raised at once (DlgSkillActive)
+    public static void BatchLearnSkill(int[] skillIds)
+    {
+        UEGSC2SBatchLearnSkill cmd = new UEGSC2SBatchLearnSkill();
+        cmd.skill_ids = skillIds;
+        Send(cmd);
+    }
+
     public static void BindItem(byte packType, ushort packIndex)
     {
         UEGSC2SBindItem cmd = new UEGSC2SBindItem();

@@ -5,12 +5,12 @@ using UnityEngine;
 public class UESkillRune
 {
     /// <summary>
-    /// The host's rune (active) skills: the level of each learned one and, by skill type (the
-    /// shortcut button less one), the rune skill the host activated on it.
+    /// The host's rune (active) skills: the level of each learned one (kept with the host's
+    /// learned skills, UEHostUserSkill) and, by skill type (the shortcut button less one), the
+    /// rune skill the host activated on it.
     /// </summary>
     public class UESkillRuneMan
     {
-        protected Dictionary<int, int> mSkillLevels = new Dictionary<int, int>();
         protected Dictionary<int, int> mActiveSkills = new Dictionary<int, int>();
 
         public void ActivateRuneSkill(int a0, int a1)
@@ -23,20 +23,17 @@ public class UESkillRune
         /// </summary>
         public void LearnSkill(int a0, int a1)
         {
-            if (a1 > 0)
+            UEHostUserSkill userSkill = UEGlobal.GetHostUserSkill();
+            if (userSkill != null)
             {
-                mSkillLevels[a0] = a1;
-            }
-            else
-            {
-                mSkillLevels.Remove(a0);
+                userSkill.OnHostLearnSkill((ushort)a0, (byte)a1);
             }
         }
 
         public int GetSkillLevel(int skillId)
         {
-            int level;
-            return mSkillLevels.TryGetValue(skillId, out level) ? level : 0;
+            UEHostUserSkill userSkill = UEGlobal.GetHostUserSkill();
+            return userSkill != null ? userSkill.GetSkillLevel(skillId) : 0;
         }
 
         /// <summary>

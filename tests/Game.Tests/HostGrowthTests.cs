@@ -127,6 +127,14 @@ public class HostGrowthTests : TestGame
         UEGSC2SLearnSkill learn = Assert.IsType<UEGSC2SLearnSkill>(Assert.Single(Sent()));
         Assert.Equal(kSlashRune, learn.skill_id);
         Assert.False(learn.to_max);
+
+        // All at once: the learned skills of the buttons, then their new levels from the answer.
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        tab._upgradeAllBtn.SimulateClick();
+        Assert.Equal(new[] { kSlashRune }, Assert.IsType<UEGSC2SBatchLearnSkill>(Assert.Single(Sent())).skill_ids);
+        UEGSS2CBatchLearnSkillRe raised = new UEGSS2CBatchLearnSkillRe { learn_pair = new[] { new UEGSS2CBatchLearnSkillRe.Learn_pairInfo { skill_id = kSlashRune, base_level = 2 } } };
+        Assert.Equal(0, Feed(raised));
+        Assert.Equal("Lv.2", tab._lv.text);
     }
 
     [Fact]
