@@ -138,6 +138,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the rune a skill button casts (DlgSkillActive)
+    public static void ActivateRuneSkill(int skillType, int skillId)
+    {
+        UEGSC2SActivateRuneSkill cmd = new UEGSC2SActivateRuneSkill();
+        cmd.skill_type = skillType;
+        cmd.skill_id = skillId;
+        Send(cmd);
+    }
+
     public static void Arena3V3ResetRecord()
     {
         UEGSC2SResetArenaRecord cmd = new UEGSC2SResetArenaRecord();
@@ -168,6 +177,14 @@ public static class UEC2SCmd
     {
         UEGSC2SAwakeStar cmd = new UEGSC2SAwakeStar();
         cmd.LuckyID = luckyId;
+        Send(cmd);
+    }
+
+    // the skills of the skill page raised at once (DlgSkillActive)
+    public static void BatchLearnSkill(int[] skillIds)
+    {
+        UEGSC2SBatchLearnSkill cmd = new UEGSC2SBatchLearnSkill();
+        cmd.skill_ids = skillIds;
         Send(cmd);
     }
 
@@ -539,6 +556,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // slots of a pack bought open (DlgInventoryUnlock)
+    public static void CmdSetInventorySize(IVTR_TYPE pack, int newSize)
+    {
+        UEGSC2SSetInventorySize cmd = new UEGSC2SSetInventorySize();
+        cmd.location = (int)pack;
+        cmd.new_size = newSize;
+        Send(cmd);
+    }
+
     public static void CmdSortInventory(IVTR_TYPE pack)
     {
         UEGSC2SSortInventory cmd = new UEGSC2SSortInventory();
@@ -553,6 +579,23 @@ public static class UEC2SCmd
         cmd.index = equipIndex;
         cmd.gem_index = gemIndex;
         cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // a gem out of a hole of a worn piece into the bag (DlgGemInlay)
+    public static void GemUnlay(int equipIndex, int slot)
+    {
+        UEGSC2SGemUnlay cmd = new UEGSC2SGemUnlay();
+        cmd.index = equipIndex;
+        cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // one gem composed from its material gems (DlgGemCompose)
+    public static void GemCompose(uint gemId)
+    {
+        UEGSC2SGemCompose cmd = new UEGSC2SGemCompose();
+        cmd.gem_id = (int)gemId;
         Send(cmd);
     }
 

@@ -287,6 +287,7 @@ public class UEInventory
         {
             item.Count -= count;
         }
+        InventoryItemChange();
     }
 
     public void SwapItem(int slot1, int slot2)
@@ -298,6 +299,7 @@ public class UEInventory
         UEIvtrItem item = mItems[slot1];
         mItems[slot1] = mItems[slot2];
         mItems[slot2] = item;
+        InventoryItemChange();
     }
 
     /// <summary>
@@ -328,6 +330,7 @@ public class UEInventory
                 mItems[dest] = UEIvtrItem.CreateItem(srcItem.Tid, srcItem.ExpireDate, count);
                 srcItem.Count -= count;
             }
+            InventoryItemChange();
         }
         else if (destItem.Tid == srcItem.Tid)
         {
@@ -348,6 +351,7 @@ public class UEInventory
         UEIvtrItem[] items = new UEIvtrItem[Math.Max(0, size)];
         Array.Copy(mItems, items, Math.Min(items.Length, mItems.Length));
         mItems = items;
+        InventoryItemChange();
     }
 
     /// <summary>
@@ -366,6 +370,7 @@ public class UEInventory
             }
         }
         mItems = items;
+        InventoryItemChange();
     }
 
     public void UnfreezeAllItems()
