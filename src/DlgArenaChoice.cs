@@ -3,8 +3,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgArenaChoice: the members the code calls on it.
+/// Activity list panel showing the PVP parent type.
 /// </summary>
 public class DlgArenaChoice : DlgActivityBase
 {
+    public override void OnInit()
+    {
+        // The parent type must be set before base.OnInit.
+        mParentType = ACTIVITY_PARENT_TYPE.PVP;
+        base.OnInit();
+    }
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Ranking page: the arena ladder (paging, requests and rows come from DlgRankingBase).
+/// Ranking page: the arena ladder (paging from DlgRankingBase; requests and rows from DlgRankPage).
 /// </summary>
-public class DlgArenaRankings : DlgRankingBase
+public class DlgArenaRankings : DlgRankPage
 {
 }

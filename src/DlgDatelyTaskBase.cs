@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Base of the daily and weekly task dialogs: the periodic tasks of one kind (from the daily task
-/// table, by task_type) and how many of them are done.
+/// table, by task_type) and how many of them are done. A chosen row claims its task's award when
+/// it waits, as DlgFeederTask does, and otherwise goes to the task (its help).
 /// </summary>
 public class DlgDatelyTaskBase : DlgPanel
 {
@@ -43,7 +44,7 @@ public class DlgDatelyTaskBase : DlgPanel
         }
         if (_taskList != null)
         {
-            _taskList.Init(mTasks.Count, OnCreateTaskCell, null);
+            _taskList.Init(mTasks.Count, OnCreateTaskCell, OnSelectTaskCell);
             _taskList.UpdateView();
         }
         if (_completeLabel != null && hostTask != null)
@@ -68,6 +69,24 @@ public class DlgDatelyTaskBase : DlgPanel
         if (label != null)
         {
             label.text = mTasks[index].name;
+        }
+    }
+
+    private void OnSelectTaskCell(DlgGridCell cell, int index)
+    {
+        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
+        if (hostTask == null || index < 0 || index >= mTasks.Count || mTasks[index].taskID <= 0)
+        {
+            return;
+        }
+        uint taskID = (uint)mTasks[index].taskID;
+        if (hostTask.GetTaskState(taskID) == UEHostTask.TaskState.OnSelf_CanGetPrize)
+        {
+            UEC2SCmd.UEGSC2STaskNotify((byte)UETaskDef.SCTaskOperation.enumTOGetAward, taskID);
+        }
+        else
+        {
+            UETaskUtil.HandleTaskHelpOperation(taskID, true);
         }
     }
 }

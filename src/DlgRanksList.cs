@@ -20,6 +20,9 @@ public class DlgRanksList : DlgPanel
         TOWER_RANK = 1,
     }
 
+    // the sub page key of the arena 3V3 ranking, after the MainType pages
+    private const int ARENA3V3_SUB_UI = (int)MainType.HundredTower + 1;
+
     private readonly Dictionary<int, DlgRankingBase> mSubUIs = new Dictionary<int, DlgRankingBase>();
 
     /// <summary>
@@ -28,10 +31,17 @@ public class DlgRanksList : DlgPanel
     public void SelectRank(RankType type, int subIndex)
     {
         // the category group of each kind (DlgRanksMainCell opens the hundred tower pages for 11);
-        // the arena 3V3 ranking has no group in the category cells
-        if (type != RankType.TOWER_RANK)
+        // the arena 3V3 ranking has no group in the category cells: its page opens by itself
+        if (type == RankType.ARENA3V3_RANK)
         {
-            throw new NotImplementedException();
+            HideAllSubUI(ARENA3V3_SUB_UI);
+            DlgRank3V3 page = UEGlobal.GetUIMan().OpenDialog<DlgRank3V3>(false);
+            if (page != null)
+            {
+                AddSubUI(ARENA3V3_SUB_UI, page);
+                page.Init((int)GNET.RANK_LIST_ID.RANKLIST_PK3V3);
+            }
+            return;
         }
         int category = FindCategory(11);
         if (category < 0 || ScrollView == null)

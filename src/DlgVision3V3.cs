@@ -3,12 +3,18 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgVision3V3: the members the code calls on it.
+/// The blood arena page: its sections (the blood arena config's section count).
 /// </summary>
 public class DlgVision3V3 : DlgPanel
 {
+    public UILabel _sectionLabel;
+
     public void UpdateSectoinInformation()
     {
-        throw new NotImplementedException();
+        BLOOD_ARENA_CONFIG config = UEBloodArenaMan.GetBloodArenaConfig();
+        if (_sectionLabel != null && config != null)
+        {
+            _sectionLabel.text = config.section_num.ToString();
+        }
     }
 }

@@ -21,9 +21,11 @@ public class UEBloodArenaMan : UETeamPlatformBaseMan
         return conf != null && world != null && conf.BloodArenaSceneId != 0 && world.InstanceID == conf.BloodArenaSceneId;
     }
 
-    /// <summary>The server's pass records of the blood arena.</summary>
+    /// <summary>The server's last pass records of the blood arena.</summary>
+    public static UEGSS2CBloodArenaPASSDATA PassData { get; private set; }
+
     public static void UpdatePassData(UEGSS2CBloodArenaPASSDATA data)
     {
-        throw new NotImplementedException();
+        PassData = data;
     }
 }

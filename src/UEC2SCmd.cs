@@ -1131,4 +1131,43 @@ public static class UEC2SCmd
         cmd.isSave = save;
         Send(cmd);
     }
+
+    // The ladder: its data and challengers asked for when its window opens, a challenge of the
+    // player at a rank, leaving the window, buying a challenge.
+    public static void QueryPvpLadderData()
+    {
+        Send(new UEGSC2SQueryPvpLadderData());
+    }
+
+    public static void EnterPVPLadderCombat(int defenderRank)
+    {
+        UEGSC2SEnterPVPLadderCombat cmd = new UEGSC2SEnterPVPLadderCombat();
+        cmd.defender_rank = defenderRank;
+        Send(cmd);
+    }
+
+    public static void PlayerLeaveOfflineArena()
+    {
+        Send(new UEGSC2SPlayerLeaveOfflineArena());
+    }
+
+    public static void PlayerChargePvpladderCount()
+    {
+        Send(new UEGSC2SPlayerChargePvpladderCount());
+    }
+
+    public static void CmdDuelRequest(long roleId)
+    {
+        UEGSC2SDuelRequest cmd = new UEGSC2SDuelRequest();
+        cmd.who = roleId;
+        Send(cmd);
+    }
+
+    // The end of a QTE on the host's path move: pressed in time or not.
+    public static void PathMoveQTE(bool success)
+    {
+        UEGSC2SPathMoveQTE cmd = new UEGSC2SPathMoveQTE();
+        cmd.success = success;
+        Send(cmd);
+    }
 }

@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 89. It carries no fields beyond the command code.
+/// Client-to-server game command 89. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SDuelRequest : UEGSCmd
 {
+    public long who;
+
     public UEGSC2SDuelRequest() : base(89) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(who);
+        return os;
+    }
 }

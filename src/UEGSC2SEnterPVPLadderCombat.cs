@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 114. It carries no fields beyond the command code.
+/// Client-to-server game command 114. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SEnterPVPLadderCombat : UEGSCmd
 {
+    public int defender_rank;
+
     public UEGSC2SEnterPVPLadderCombat() : base(114) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(defender_rank);
+        return os;
+    }
 }

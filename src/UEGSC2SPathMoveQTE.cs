@@ -3,9 +3,18 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 36. It carries no fields beyond the command code.
+/// Client-to-server game command 36. Its fields are the arguments of its UEC2SCmd sender, in that order.
 /// </summary>
 public class UEGSC2SPathMoveQTE : UEGSCmd
 {
+    public bool success;
+
     public UEGSC2SPathMoveQTE() : base(36) { }
+
+    public override OctetsStreamLE Marshal()
+    {
+        OctetsStreamLE os = base.Marshal();
+        os.marshal(success);
+        return os;
+    }
 }

@@ -4,9 +4,13 @@ using UnityEngine;
 
 public class UEHostInteratorMan
 {
+    /// <summary>
+    /// True while the host prepares or fights a duel with another player.
+    /// </summary>
     public bool IsInPVPInteraction()
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        return host != null && host.DuelInfo.DuelState != UEPlayer.DUEL_INFO.DUEL_STATE.STATE_NONE;
     }
 
     public void Tick(uint a0)

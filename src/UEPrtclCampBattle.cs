@@ -1,6 +1,6 @@
 using GNET;
 
-/// <summary>Camp battle replies: joining a camp (the camp itself comes with the league broadcast or the camp self info).</summary>
+/// <summary>Camp battle replies: joining a camp (the camp itself comes with the league broadcast or the camp self info) and the camps' boom.</summary>
 public static class UEPrtclCampBattle
 {
     private static int On_JoinCamp_Re(Protocol protocol)
@@ -13,6 +13,16 @@ public static class UEPrtclCampBattle
         return 0;
     }
 
+    private static int On_GetAllCampInfo_Re(Protocol protocol)
+    {
+        DlgCampInfo dlg = UEGlobal.GetUIMan().GetDialog<DlgCampInfo>();
+        if (dlg != null)
+        {
+            dlg.RefreshBoom((GetAllCampInfo_Re)protocol);
+        }
+        return 0;
+    }
+
     public static void RegisterPrtclMarry(ProtocolHandler handler)
     {
         if (handler == null)
@@ -20,5 +30,6 @@ public static class UEPrtclCampBattle
             return;
         }
         handler.RegisterHandler(JoinCamp_Re.PROTOCOL_TYPE, new HandlerStub(On_JoinCamp_Re));
+        handler.RegisterHandler(GetAllCampInfo_Re.PROTOCOL_TYPE, new HandlerStub(On_GetAllCampInfo_Re));
     }
 }

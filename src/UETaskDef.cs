@@ -642,8 +642,9 @@ public class UETaskDef
         TASK_TREASURE = 8,
     }
 
-    // Notify types of UEGSC2STaskNotify share one id space (ECliNotif, uegsc2s.UEGSC2STaskNotify).
-    // The one number the code shows: DlgFeederTask claims a task's award with 1. The rest are picked.
+    // Notify types of UEGSC2STaskNotify share one id space (ECliNotif, uegsc2s.UEGSC2STaskNotify),
+    // one value a meaning. DlgFeederTask and DlgAdventureLevel claim a task's award with 1; the
+    // others show no number.
     public enum SCTaskOperation
     {
         enumTOGetAward = 1,
@@ -672,8 +673,7 @@ public class UETaskDef
         enumRoleCreate,
     }
 
-    // Asking for a task: the bounty dialog accepts its task with the same notify 3
-    // (uegsc2s.UEGSC2STaskNotify.BountyTask).
+    // Asking for a task.
     public enum ECliNotif
     {
         enumCliNotifyReqTask = 3,

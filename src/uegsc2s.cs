@@ -4,12 +4,13 @@
 public static class uegsc2s
 {
     /// <summary>
-    /// Notify types of UEGSC2STaskNotify for bounty tasks; they share the id space of
-    /// UETaskDef.ECliNotif / SCTaskOperation (0..2). The code shows no numbers: plainly picked after them.
+    /// Notify types of UEGSC2STaskNotify for bounty tasks, in the id space of UETaskDef.ECliNotif /
+    /// SCTaskOperation: the bounty's award is claimed as every task award is; the refresh is a
+    /// value of its own.
     /// </summary>
     public enum UEGSC2STaskNotify
     {
-        BountyTask = 3,
+        BountyTask = (int)UETaskDef.SCTaskOperation.enumTOGetAward,
         BountyTaskRefresh = 4,
     }
 }
