@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The sign-ups of the activity list, the PvP window and the dungeon list with the shipped rows
+// (ActivityInfo, Dungeon, instance configs), and the QTE: the game logs in to a server stand-in of
+// its own and enters the world; what the client sends is what the server logs.
+public class PvpTests : TestGame
+{
+    public PvpTests()
+    {
+        EnterWorld("pvp");
+    }
+
+    // The server saw the game command / protocol.
+    bool Sent(string what)
+    {
+        return RunUntil(() => mLog.Any(l => l.StartsWith(what + " ")), 100);
+    }
+
+    int Count(string what)
+    {
+        return mLog.Count(l => l.StartsWith(what + " "));
+    }
+
+    static void Click(DlgButton btn)
+    {
+        Assert.NotNull(btn);
+        btn.SimulateClick();
+        Frames(2);
+    }
+
+    // A sign-up asks to be confirmed while the ping is not good (none measured yet).
+    static void Confirm()
+    {
+        DlgMsgBox box = Shown<DlgMsgBox>();
+        if (box != null)
+        {
+            Click(box._okButton);
+        }
+    }
+
+    // The activity list's cell that shows an activity of that kind.
+    static void ClickActivity<T>(ACTIVITY_TYPE type) where T : DlgActivityBase
+    {
+        DlgActivityCell cell = Shown<T>().GetActivityCellByOpenType(type);
+        Assert.NotNull(cell);
+        Click(cell);
+    }
+
+    [Fact]
+    public void ActivityListOpensEachSignUpAndThePvpTabListsThePvpRows()
+    {
+        DlgMainMenu menu = UIManager.Instance.OpenDialog<DlgMainMenu>(false);
+        Click(menu._activeButton);
+        DlgActivity normal = Shown<DlgActivity>();
+        Assert.NotNull(normal);
+        Assert.Equal(5, normal.ActivityView.GetCellList().Count);
+
+        // player transform: its page signs up through the team platform (protocol 701)
+        ClickActivity<DlgActivity>(ACTIVITY_TYPE.ACTIVITY_PLAYERTRANSFORM);
+        Click(Shown<DlgPlayerTransform>().Register_Btn);
+        Confirm();
+        Assert.True(Sent("protocol 701"), Log());
+
+        // the battle's page signs up with the row's team dungeon
+        ClickActivity<DlgActivity>(ACTIVITY_TYPE.ACTIVITY_BATTLE);
+        Click(Shown<DlgActivityBattle>().RegisterBtn);
+        Assert.True(RunUntil(() => Count("protocol 701") == 2, 100), Log());
+
+        // the PvP tab lists the PvP rows, not the normal ones
+        UIManager.Instance.GetDialog<DlgActivityMain>().SelectTab(DlgActivityMain.ActivityTab.PVP);
+        Frames(2);
+        DlgArenaChoice pvp = Shown<DlgArenaChoice>();
+        Assert.Equal(4, pvp.ActivityView.GetCellList().Count);
+        Assert.NotNull(pvp.GetActivityCellByOpenType(ACTIVITY_TYPE.CAMP_BATTLE));
+        Assert.Null(pvp.GetActivityCellByOpenType(ACTIVITY_TYPE.ACTIVITY_BATTLE));
+    }
+
+    [Fact]
+    public void PvpWindowLeadsTo3v3TheLadderAndTheCampEachAskingTheServer()
+    {
+        DlgMainMenu menu = UIManager.Instance.OpenDialog<DlgMainMenu>(false);
+        Click(menu.ButtonPVP);
+        DlgArenaMain main = Shown<DlgArenaMain>();
+        Assert.NotNull(main);
+
+        // the first tab: 3v3, signed up with the arena instance
+        Click(Shown<DlgArena3V3>().JoinBtn);
+        Confirm();
+        Assert.True(Sent("protocol 701"), Log());
+
+        // the ladder: its data asked for on opening, a challenge bought, left on the next tab
+        main._gridViewTab.SelectCell((int)DlgArenaMain.ArenaTab.Ladder, true);
+        Frames(2);
+        Assert.Null(Shown<DlgArena3V3>());
+        Assert.True(Sent("game command 112"), Log());
+        Click(Shown<DlgArenaOffLine>()._buyBtn);
+        Assert.True(Sent("game command 116"), Log());
+
+        // the camp: the camps' boom asked for, a camp joined, its ranking asked for
+        main._gridViewTab.SelectCell((int)DlgArenaMain.ArenaTab.Camp, true);
+        Frames(2);
+        Assert.True(Sent("game command 115"), Log());
+        DlgCampInfo camp = Shown<DlgCampInfo>();
+        Assert.True(Sent("protocol 1107"), Log());
+        Click(camp._joinABtn);
+        Assert.True(Sent("protocol 1103"), Log());
+        Click(camp._rankBtn);
+        Assert.True(Sent("protocol 1115"), Log());
+
+        // the server's camp list shows each camp's boom
+        GNET.GetAllCampInfo_Re re = new GNET.GetAllCampInfo_Re();
+        re.camp_boom_infos.Add(new GNET.Rpcdata.CampBoomInfo { camp_id = 2, boom = 70 });
+        Reply(re);
+        Assert.Equal("70", camp._boomBLabel.text);
+    }
+
+    [Fact]
+    public void DungeonListEntersTheSingleAndSignsUpTheTeamDungeon()
+    {
+        DlgMainMenu menu = UIManager.Instance.OpenDialog<DlgMainMenu>(false);
+        Click(menu._dungeonButton);
+        DlgDungeon dungeon = Shown<DlgDungeon>();
+        Click(dungeon.VitalBtn);
+        Assert.NotNull(Shown<DlgStrengthPoint>());
+        Click(dungeon.HelpBtn);
+        Assert.NotNull(Shown<DlgDungeonHelp>());
+
+        DlgDungeonCell cell = dungeon._scrollView.GetCellList()[0].GetComponent<DlgDungeonCell>();
+        Click(cell.NormalEnterBtn);
+        Assert.True(Sent("game command 40"), Log());
+        Click(cell.NormalTeamEnterBtn);
+        Assert.True(Sent("protocol 701"), Log());
+
+        // in a duel a single dungeon is refused (the host is in a PvP interaction)
+        UEGlobal.GetHostPlayer().DuelInfo.DuelState = UEPlayer.DUEL_INFO.DUEL_STATE.STATE_PREPARE;
+        Assert.Equal(UEDungeon.DUNGEON_REGISTE_RESULT.OTHER, UEGlobal.GetDungeon().CheckRegister(101, false));
+        Assert.Equal(UEDungeon.DUNGEON_REGISTE_RESULT.REGISTE_OK, UEGlobal.GetDungeon().CheckRegister(201, false));
+        UEGlobal.GetHostPlayer().DuelInfo.Reset();
+        Assert.Equal(UEDungeon.DUNGEON_REGISTE_RESULT.REGISTE_OK, UEGlobal.GetDungeon().CheckRegister(101, false));
+    }
+
+    [Fact]
+    public void QteEndsOnItsPressOrItsTimeAndTheHostActsAgain()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Feed(new UEGSS2CPlayerQTENotify().Marshal());
+        Frames(2);
+        Assert.True(host.InQTEState);
+        DlgQTE qte = Shown<DlgQTE>();
+        Assert.NotNull(qte);
+
+        // pressed in time: the server hears it and the host is free
+        Click(qte._qteBtnObj.GetComponent<DlgQTEBtn>()._btn);
+        Assert.False(host.InQTEState);
+        Assert.Null(Shown<DlgQTE>());
+        Assert.True(Sent("game command 36"), Log());
+        Assert.Equal(new byte[] { 36, 0, 1 }, base.Sent(36)[0]);
+
+        // not pressed: it ends when its time is out
+        Feed(new UEGSS2CPlayerQTENotify().Marshal());
+        Frames(2);
+        Assert.True(host.InQTEState);
+        Assert.True(RunUntil(() => !host.InQTEState, (int)(DlgQTE.QTE_BTN_TIME / kFrame) + 10));
+        Assert.True(RunUntil(() => base.Sent(36).Count == 2, 100), Log());
+        Assert.Equal(new byte[] { 36, 0, 0 }, base.Sent(36)[1]);
+    }
+}
