@@ -3,8 +3,18 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgArena3V3Ticket: the members the code calls on it.
+/// The 3v3 ticket: bought from the server (cmd 75); the server's ticket state closes it.
 /// </summary>
 public class DlgArena3V3Ticket : DlgPanel
 {
+    public DlgButton _buyBtn;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_buyBtn != null)
+        {
+            _buyBtn.SetOnClickCallback(UEC2SCmd.PayArenaTicket);
+        }
+    }
 }

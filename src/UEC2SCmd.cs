@@ -1156,6 +1156,11 @@ public static class UEC2SCmd
         Send(new UEGSC2SPlayerChargePvpladderCount());
     }
 
+    public static void PayArenaTicket()
+    {
+        Send(new UEGSC2SPayArenaTicket());
+    }
+
     public static void CmdDuelRequest(long roleId)
     {
         UEGSC2SDuelRequest cmd = new UEGSC2SDuelRequest();
