@@ -15,6 +15,9 @@ public class TaskTests : TestGame
         // The shipped data, with an achievement table: main category 1 holds sub-category 2,
         // which holds achievements 300 and 301.
         UseAssetsWith("Achievement", "1\t11\ticon_main\t0\t2\t", "2\t12\ticon_sub\t1\t\t300,301");
+        // Daily tasks 100 and 101 (task_type 1), both in the one daily list.
+        UseAssetsWith("DailyTask", "1\tsmith\t100\t\t\t0\t\t1", "2\tore\t101\t\t\t0\t\t1");
+        UseAssetsWith("DailyTaskConf", "1\tdaily\t1,2");
         StartToLogin();
         // The server chosen on the server list (the shipped list's local one), as the session keeps
         // it once connected.
@@ -116,6 +119,29 @@ public class TaskTests : TestGame
         Assert.Equal("Find the smith", row.name);
         Assert.Equal(2u, row.curScore);
         Assert.Equal(3u, row.maxScore);
+    }
+
+    [Fact]
+    public void DailyRowClaimsTheAwardOfAFinishedTaskOnly()
+    {
+        LoadTasks();
+        // task 100 held and finished (state TS_FINISHED), 101 held and not yet
+        UEGSS2CTaskList list = new UEGSS2CTaskList();
+        list._taskList.Add(new InfoTask { taskTID = 100, taskState = 1, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
+            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int>() });
+        list._taskList.Add(new InfoTask { taskTID = 101, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
+            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int>() });
+        Receive(list);
+
+        DlgDailyTask daily = UEGlobal.GetUIMan().OpenDialog<DlgDailyTask>(false);
+        EngineLoop.RunFrame(kFrame);
+        Assert.Equal(2, daily.GetTasks().Count);
+        daily._taskList.SelectCell(1);
+        Assert.Empty(Sent());
+        daily._taskList.SelectCell(0);
+        UEGSC2STaskNotify claim = Assert.IsType<UEGSC2STaskNotify>(Assert.Single(Sent()));
+        Assert.Equal((byte)UETaskDef.SCTaskOperation.enumTOGetAward, claim.notify_type);
+        Assert.Equal(100u, claim.task_id);
     }
 
     [Fact]
