@@ -97,8 +97,18 @@ public class PvpTests : TestGame
         Frames(2);
         Assert.Null(Shown<DlgArena3V3>());
         Assert.True(Sent("game command 112"), Log());
-        Click(Shown<DlgArenaOffLine>()._buyBtn);
+        DlgArenaOffLine ladder = Shown<DlgArenaOffLine>();
+        Click(ladder._buyBtn);
         Assert.True(Sent("game command 116"), Log());
+        // the server's challengers: the one chosen (rank 7) is challenged
+        GNET.GetPvpTopSpec_Re top = new GNET.GetPvpTopSpec_Re { selfrank = 9 };
+        top.items.Add(new GNET.Rpcdata.TopItem { id = 5, name = new GNET.Common.Octets(System.Text.Encoding.Unicode.GetBytes("Rival")) });
+        top.poslist.Add(7);
+        Reply(top);
+        ladder._playerList.SelectCell(0);
+        Click(ladder._challengeBtn);
+        Assert.True(RunUntil(() => base.Sent(114).Count == 1, 100), Log());
+        Assert.Equal(new byte[] { 114, 0, 7, 0, 0, 0 }, base.Sent(114)[0]);
 
         // the camp: the camps' boom asked for, a camp joined, its ranking asked for
         main._gridViewTab.SelectCell((int)DlgArenaMain.ArenaTab.Camp, true);
