@@ -81,25 +81,17 @@ public class DlgQTE : DlgPanel
     {
         mRunning = false;
         UEC2SCmd.PathMoveQTE(success);
-        UEHostPlayer host = UEGlobal.GetHostPlayer();
-        if (host != null)
-        {
-            host.InQTEState = false;
-        }
         Close();
     }
 
     public override void OnClose()
     {
-        // closed before its end (leaving the world): the host does not stay in it
-        if (mRunning)
+        // the QTE is over (or the dialog closed with the world): the host may act again
+        mRunning = false;
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null)
         {
-            mRunning = false;
-            UEHostPlayer host = UEGlobal.GetHostPlayer();
-            if (host != null)
-            {
-                host.InQTEState = false;
-            }
+            host.InQTEState = false;
         }
         base.OnClose();
     }
