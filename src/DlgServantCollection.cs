@@ -3,14 +3,82 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The servant collection page: the active servants' list beside the summon slots; a servant
+/// The servant collection page: every servant (a click shows its details, where it is activated,
+/// upgraded and refined) beside the summon slots, and the button to the summon list; a servant
 /// recalled from a slot flies back into the list (and a summoned one the other way).
 /// </summary>
 public class DlgServantCollection : DlgPanel
 {
     public DlgScrollView AllItemsView;
+    public DlgButton SummonBtn;
     public DlgServantCell TweenCell;
     public float TweenPosTime = 1.0f;
+
+    private List<UEHostServant.ServantItem> mServantItems = new List<UEHostServant.ServantItem>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (SummonBtn != null)
+        {
+            SummonBtn.SetOnClickCallback(SummonBtnOnClick);
+        }
+        if (TweenCell != null)
+        {
+            TweenCell.Hide();
+        }
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEHostServant hostServant = UEGlobal.GetHostServant();
+        if (hostServant != null)
+        {
+            hostServant.SortItemList(hostServant.CurSortType, true);
+        }
+        UpdateView();
+    }
+
+    public void UpdateView()
+    {
+        UEHostServant hostServant = UEGlobal.GetHostServant();
+        mServantItems = hostServant != null ? hostServant.LstServantItem : new List<UEHostServant.ServantItem>();
+        if (AllItemsView != null)
+        {
+            AllItemsView.Init(mServantItems.Count, OnCreateItemCell, OnSelectItemCell);
+            AllItemsView.UpdateView(-1);
+        }
+        DlgServantSummonSlot summonSlot = GetDialog<DlgServantSummonSlot>();
+        if (summonSlot != null)
+        {
+            summonSlot.Show();
+            summonSlot.UpdateView();
+        }
+    }
+
+    private void OnCreateItemCell(DlgGridCell cell, int index)
+    {
+        DlgServantCell servantCell = cell as DlgServantCell;
+        if (servantCell != null)
+        {
+            servantCell.Init(mServantItems[index], false);
+        }
+    }
+
+    private void OnSelectItemCell(DlgGridCell cell, int index)
+    {
+        DlgServantInfo info = UEGlobal.GetUIMan().OpenDialog<DlgServantInfo>(false);
+        if (info != null)
+        {
+            info.UpdateView(mServantItems[index], true);
+        }
+    }
+
+    private void SummonBtnOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgServantSummon>(false);
+    }
 
     /// <summary>
     /// Flies a copy of the servant from a summon slot (index) to its list cell (toIndex), or the

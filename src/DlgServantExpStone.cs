@@ -9,9 +9,20 @@ using UnityEngine;
 public class DlgServantExpStone : DlgPanel
 {
     public DlgScrollView ServantView;
+    public DlgGridView StoneView;       // one cell a stone kind
     public UILabel StoneCountLabel;     // stones held, all kinds
 
     private List<UEHostServant.ServantItem> mServants = new List<UEHostServant.ServantItem>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (StoneView != null)
+        {
+            StoneView.Init((int)UEServantDef.ExpStoneType.StoneTypeCount, OnCreateStoneCell);
+            StoneView.UpdateView(-1);
+        }
+    }
 
     public override void OnShow()
     {
@@ -37,6 +48,15 @@ public class DlgServantExpStone : DlgPanel
                 count += UEServantUitl.GetServantExpStoneCount(t);
             }
             StoneCountLabel.text = count.ToString();
+        }
+    }
+
+    void OnCreateStoneCell(DlgGridCell cell, int index)
+    {
+        DlgServantStoneItemCell stoneCell = cell as DlgServantStoneItemCell;
+        if (stoneCell != null)
+        {
+            stoneCell.Init((UEServantDef.ExpStoneType)index);
         }
     }
 

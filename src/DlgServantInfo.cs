@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One servant's details: name, level, stars, fight power, attack, defence and hp; the back
-/// button closes it and calls back the page that opened it.
+/// One servant's details: name, level, stars, fight power, attack, defence and hp; the upgrade
+/// button activates the servant or raises its stars, the refine button refines an active one; the
+/// back button closes it and calls back the page that opened it.
 /// </summary>
 public class DlgServantInfo : DlgPanel
 {
@@ -16,6 +17,8 @@ public class DlgServantInfo : DlgPanel
     public UILabel DefenceLabel;
     public UILabel HPLabel;
     public DlgButton BackBtn;
+    public DlgButton UpgradeBtn;
+    public DlgButton RefineBtn;
     public int ShowTweenGroup = 1;
 
     private UEHostServant.ServantItem mItem;
@@ -32,6 +35,14 @@ public class DlgServantInfo : DlgPanel
         if (BackBtn != null)
         {
             BackBtn.SetOnClickCallback(OnBackClick);
+        }
+        if (UpgradeBtn != null)
+        {
+            UpgradeBtn.SetOnClickCallback(OnUpgradeClick);
+        }
+        if (RefineBtn != null)
+        {
+            RefineBtn.SetOnClickCallback(OnRefineClick);
         }
     }
 
@@ -85,6 +96,29 @@ public class DlgServantInfo : DlgPanel
         if (arg0)
         {
             UEUITools.PlayTween(gameObject, ShowTweenGroup, true);
+        }
+    }
+
+    // activation and star upgrades need the stones the servant common config asks, below 5 stars
+    void OnUpgradeClick()
+    {
+        if (mItem == null)
+        {
+            return;
+        }
+        if (!mItem.CanActive() && !mItem.CanUpgrade())
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("SERVANT_STONE_NOT_ENOUGH"), DlgTipMan.MessageType.ERROR);
+            return;
+        }
+        UEC2SCmd.CmdServantUpgrade(mItem.GetID());
+    }
+
+    void OnRefineClick()
+    {
+        if (mItem != null && mItem.Actived)
+        {
+            UEC2SCmd.CmdRefineServant(mItem.GetID());
         }
     }
 

@@ -503,6 +503,22 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // activates a servant or raises its stars (UEGSS2CServantUpgradeRe answers)
+    public static void CmdServantUpgrade(uint servantId)
+    {
+        UEGSC2SServantUpgrade cmd = new UEGSC2SServantUpgrade();
+        cmd.servant_id = servantId;
+        Send(cmd);
+    }
+
+    // refines a servant's factors (UEGSS2CRefineServantRe answers)
+    public static void CmdRefineServant(uint servantId)
+    {
+        UEGSC2SRefineServant cmd = new UEGSC2SRefineServant();
+        cmd.servantId = servantId;
+        Send(cmd);
+    }
+
     public static void CmdSummonServant(UEGSC2SSummonServant.SUMMON_INFO[] summons)
     {
         UEGSC2SSummonServant cmd = new UEGSC2SSummonServant();

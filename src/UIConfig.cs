@@ -107,6 +107,7 @@ public class UIConfig
 		// the same as its neighbours and only the whitespace differs.
 		UIManager.Register<DlgServantShape>(UIStage.UIStageType.Game);
         UIManager.Register<DlgServantCollection>(UIStage.UIStageType.Game);
+        UIManager.Register<DlgServantSummon>(UIStage.UIStageType.Game);
         UIManager.Register<DlgServantInfo>(UIStage.UIStageType.Game);
         UIManager.Register<DlgServantEquip>(UIStage.UIStageType.Game);
         UIManager.Register<DlgServantEquipDecompose>(UIStage.UIStageType.Game);

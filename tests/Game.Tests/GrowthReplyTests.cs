@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The server's replies for servants, horcrux, mounts, skins and fight power fed through the
+// program's own command handlers, and the pages that show them and send the requests, with the
+// host entered into a world as the game does it (start, then SyraTixRun.StartGame).
+public class GrowthReplyTests : TestGame
+{
+    public GrowthReplyTests()
+    {
+        StartToLogin();
+        StartGame();
+    }
+
+    // ---- servants (job 19) ----
+
+    const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123;
+
+    // A servant (its config and its row in the servant table), the stars' stone costs, the level
+    // table and one kind of experience stone worth 300 a stone.
+    static void LoadServant()
+    {
+        SERVANT_CONFIG wolf = new SERVANT_CONFIG { id = kWolf, name = "wolf", init_star = 1, skills = new SERVANT_CONFIG.SERVANT_SKILL[0] };
+        SERVANT_COMMNON_CONFIG common = new SERVANT_COMMNON_CONFIG
+        {
+            id = kCommonConf,
+            star_conf = new[] { new SERVANT_COMMNON_CONFIG.StarConf(), new SERVANT_COMMNON_CONFIG.StarConf(), new SERVANT_COMMNON_CONFIG.StarConf(), new SERVANT_COMMNON_CONFIG.StarConf() },
+            exp_stone_ids = new[] { kStone },
+            exp_stone_exps = new[] { 300 },
+        };
+        SERVANT_LEVELEXP_CONFIG levels = new SERVANT_LEVELEXP_CONFIG { id = kLevelConf, need_exp = new[] { 1000, 2000 } };
+        SERVANT_STONE_ESSENCE stone = new SERVANT_STONE_ESSENCE { id = kStone, name = "stone", item_prop = new ITEM_PROP { pile_num_max = 99 } };
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(wolf, common, levels, stone)));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantItem).LoadData(new List<string> { "1\t0\t" + kWolf + "\t0\t0" }));
+        UEGlobal.GetHostServant().Clear();
+        Assert.True(UEGlobal.GetHostServant().Init());
+    }
+
+    static UEGSS2CServantData.ServantInfo Wolf(int star, int level, long exp)
+    {
+        return new UEGSS2CServantData.ServantInfo { tid = kWolf, star = star, level = level, exp = exp, fight_power = 900 };
+    }
+
+    [Fact]
+    public void ServantDataActivatesTheServantAndItsPagesShowItAndSendUpgradeRefineAndSummon()
+    {
+        LoadServant();
+        UEHostServant host = UEGlobal.GetHostServant();
+        Assert.Equal(0, Feed(new UEGSS2CServantData
+        {
+            summon_location_num = 2,
+            servants = new[] { Wolf(2, 1, 0) },
+            summons = new[] { new UEGSC2SSummonServant.SUMMON_INFO { tid = kWolf, location = 0 } },
+        }));
+        Assert.True(host.GetServantItem(kWolf).Actived);
+        Assert.Same(host.GetServantItem(kWolf), host.GetSummonServant(0));
+
+        // the collection page: a click on the servant shows its details
+        DlgServantCollection collection = UIManager.Instance.OpenDialog<DlgServantCollection>();
+        collection.AllItemsView.SelectCell(0, true);
+        DlgServantInfo info = Shown<DlgServantInfo>();
+        Assert.Equal("900", info.FightPowerLabel.text);
+        Assert.Equal(0, Feed(new UEGSS2CServantUpgradeRe { servant_id = kWolf, star_num = 3 }));
+        Assert.Equal("3", info.StarLabel.text);
+
+        info.UpgradeBtn.SimulateClick();
+        info.RefineBtn.SimulateClick();
+        Assert.Equal(kWolf, Assert.IsType<UEGSC2SServantUpgrade>(Sent()[0]).servant_id);
+        Assert.Equal(kWolf, Assert.IsType<UEGSC2SRefineServant>(Sent()[1]).servantId);
+        Assert.Equal(0, Feed(new UEGSS2CRefineServantRe { servant_id = kWolf, attack_factor = 1.5f, defence_factor = 1f, hp_factor = 1f }));
+        Assert.Equal(1.5f, host.GetServantItem(kWolf).AttackFactor);
+
+        // recalled, it is summoned again from the summon list into the free slot
+        Assert.Equal(0, Feed(new UEGSS2CServantSummonRe { summons = new[] { new UEGSC2SSummonServant.SUMMON_INFO { tid = kWolf, location = -1 } } }));
+        Assert.Null(host.GetSummonServant(0));
+        collection.SummonBtn.SimulateClick();
+        DlgServantSummon summon = Shown<DlgServantSummon>();
+        summon.AllItemsView.SelectCell(0, true);
+        UEGSC2SSummonServant sent = Assert.IsType<UEGSC2SSummonServant>(Sent()[2]);
+        Assert.Equal(kWolf, sent.summons[0].tid);
+        Assert.Equal(0, sent.summons[0].location);
+    }
+
+    [Fact]
+    public void ExpStoneFeedsTheSelectedServantOnlyTheStonesItsLevelStillNeeds()
+    {
+        LoadServant();
+        UEGlobal.GetHostPlayer().Level = 10;
+        Feed(new UEGSS2CServantData { summon_location_num = 1, servants = new[] { Wolf(1, 0, 350) } });
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 8, new[] { 2, (int)kStone, 0, 9, 0 });
+        UIManager.Instance.OpenDialog<DlgServantMain>().ExpStoneBtn.SimulateClick();
+        DlgServantExpStone page = Shown<DlgServantExpStone>();
+        DlgServantStoneItemCell stone = page.StoneView.GetCell(0) as DlgServantStoneItemCell;
+
+        // 650 experience to the next level at 300 a stone: a hold feeds 3 of the 9 held, a tap one
+        stone.UseBtn.SimulatePressDown();
+        stone.UseBtn.SimulatePressUp();
+        stone.UseBtn.SimulateClick();
+        UEGSC2SPlayerFeedServant hold = Assert.IsType<UEGSC2SPlayerFeedServant>(Sent()[0]);
+        Assert.Equal(3, hold.count);
+        Assert.Equal((int)kStone, hold.stone_tid);
+        Assert.Equal(1, Assert.IsType<UEGSC2SPlayerFeedServant>(Sent()[1]).count);
+        Assert.Equal(0, Feed(new UEGSS2CServantGainExp { servant_id = kWolf, exp = 300 }));
+        Assert.Equal(650, UEGlobal.GetHostServant().GetServantItem(kWolf).Exp);
+    }
+}
