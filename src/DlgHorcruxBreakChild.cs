@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The break page of DlgHorcrux: the horcrux's stage and break chance, the break button (the
-/// upgrade request the server turns into a break at a break stage) and wielding it.
+/// break request) and wielding it.
 /// </summary>
 public class DlgHorcruxBreakChild : DlgChild
 {
@@ -111,7 +111,7 @@ public class DlgHorcruxBreakChild : DlgChild
         UnlockHorInfo info = GetInfo();
         if (info != null && info.CheckBreak(true))
         {
-            UEC2SCmd.HorcruxUpgrade(mUIData.tid);
+            UEC2SCmd.HorcruxBreak(mUIData.tid);
         }
     }
 }

@@ -800,6 +800,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // a break attempt of a horcrux at its stage's top (UEGSS2CHorcruxBreak answers)
+    public static void HorcruxBreak(uint horcruxId)
+    {
+        UEGSC2SHorcruxBreak cmd = new UEGSC2SHorcruxBreak();
+        cmd.horcruxId = horcruxId;
+        Send(cmd);
+    }
+
     public static void HorcruxLatticeUnlockNode(int horcruxId, long nodeId)
     {
         UEGSC2SHorcruxLatticeNodeUnlock cmd = new UEGSC2SHorcruxLatticeNodeUnlock();

@@ -1,8 +1,8 @@
 /// <summary>
 /// Registers the horcrux (spirit) game commands and applies them to the host's horcrux list
 /// (UEHostHorcrux): the full info and unlock replies fill it, upgrade and break replies update the
-/// stars, stage and break progress of the horcrux they name. The active-horcrux reply changes
-/// nothing here: the active horcrux is read from the host player.
+/// stars, stage and break progress of the horcrux they name, and the active-horcrux reply sets the
+/// host player's wielded horcrux. The horcrux page (DlgHorcrux) shows each result.
 /// </summary>
 public static class UEGSCmdHorcrux
 {
@@ -38,6 +38,11 @@ public static class UEGSCmdHorcrux
         {
             man.UnlockHorcrux(cmd.horcruxId);
         }
+        DlgHorcrux dlg = UEGlobal.GetUIMan().GetDialog<DlgHorcrux>();
+        if (dlg != null)
+        {
+            dlg.UnlockHorcrux(cmd.horcruxId);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
@@ -51,10 +56,16 @@ public static class UEGSCmdHorcrux
         {
             info.HorcruxStars = cmd.horcruxStar;
         }
+        DlgHorcrux dlg = UEGlobal.GetUIMan().GetDialog<DlgHorcrux>();
+        if (dlg != null)
+        {
+            dlg.HorcruxUpgradeRe(cmd.horcruxId, cmd.slot);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CHorcruxBreak (319): the stage, stars and break progress after a break attempt.
+    // UEGSS2CHorcruxBreak (319): the stage, stars and break progress after a break attempt; result
+    // 0 is a success.
     public static int On_GSCmd_HorcruxBreak(UEGSCmd gsCmd)
     {
         UEGSS2CHorcruxBreak cmd = gsCmd as UEGSS2CHorcruxBreak;
@@ -66,12 +77,30 @@ public static class UEGSCmdHorcrux
             info.HorcruxStars = cmd.horcruxStar;
             info.breakPro = cmd.bless;
         }
+        DlgHorcrux dlg = UEGlobal.GetUIMan().GetDialog<DlgHorcrux>();
+        if (dlg != null)
+        {
+            dlg.HorcruxBreakRe(cmd.horcruxId, cmd.result == 0);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CHorcruxActiveRe (320)
+    // UEGSS2CHorcruxActiveRe (320): the host wields the horcrux (active type 1) or puts it away.
     public static int On_GSCmd_HorcruxActiveRe(UEGSCmd gsCmd)
     {
+        UEGSS2CHorcruxActiveRe cmd = gsCmd as UEGSS2CHorcruxActiveRe;
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host == null || host.CID != cmd.playerId)
+        {
+            return (int)UEGSCmdRet.ERR_SUCCESS;
+        }
+        uint old = host.HorcruxId;
+        host.HorcruxId = cmd.activeType != 0 ? cmd.horcruxId : 0;
+        DlgHorcrux dlg = UEGlobal.GetUIMan().GetDialog<DlgHorcrux>();
+        if (dlg != null)
+        {
+            dlg.ActiveWeaponRe(old, host.HorcruxId);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

@@ -43,33 +43,6 @@ public class ActivityTests : TestGame
         Frames(3);
     }
 
-    // Template data in the form DataMan.Load reads it, into the game's data.
-    delegate void Record(BinaryWriter w);
-
-    static void LoadData(params KeyValuePair<DATA_TYPE, Record[]>[] sections)
-    {
-        MemoryStream ms = new MemoryStream();
-        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
-        w.Write(1); w.Write(1);
-        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
-        w.Write(sections.Length);
-        foreach (KeyValuePair<DATA_TYPE, Record[]> s in sections)
-        {
-            MemoryStream part = new MemoryStream();
-            BinaryWriter b = new BinaryWriter(part, Encoding.UTF8, true);
-            foreach (Record r in s.Value) r(b);
-            b.Flush();
-            w.Write((int)s.Key); w.Write(s.Value.Length); w.Write((int)part.Length); w.Write(part.ToArray());
-        }
-        ms.Position = 0;
-        Assert.True(UEGlobal.GetDataMan().Load(ms));
-    }
-
-    static KeyValuePair<DATA_TYPE, Record[]> Section(DATA_TYPE type, params Record[] records)
-    {
-        return new KeyValuePair<DATA_TYPE, Record[]>(type, records);
-    }
-
     // The notice shows (each stays a while on screen, the next waits).
     bool Noticed(string key)
     {

@@ -105,4 +105,44 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CServantGainExp { servant_id = kWolf, exp = 300 }));
         Assert.Equal(650, UEGlobal.GetHostServant().GetServantItem(kWolf).Exp);
     }
+
+    // ---- horcrux (job 20) ----
+
+    [Fact]
+    public void HorcruxRepliesShowOnItsPageBreakIsSentAs183AndWieldSetsTheHostsHorcrux()
+    {
+        // a horcrux whose first stage, with no attribute to raise, is at its break
+        LoadData(Section(DATA_TYPE.DT_HORCRUX_CONFIG, w =>
+        {
+            w.Write(900u); w.Write("blade");
+            w.Write(new byte[41 * 4]);
+            w.Write(910u);
+            w.Write(new byte[39 * 4]);
+        }), Section(DATA_TYPE.DT_HORCRUX_STAGE_CONFIG, w =>
+        {
+            w.Write(910u); w.Write("stage");
+            w.Write(new byte[3 * 4 + 8 * 7 * 4]);
+            w.Write(1u);
+            w.Write(new byte[9 * 4]);
+        }));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Horcrux).LoadData(new List<string> { "1\t0\t900\t0\t0\t0" }));
+        DlgHorcrux page = UIManager.Instance.OpenDialog<DlgHorcrux>();
+        page.InitDisPlayDataAndPanel();
+        page.HorScrollView.UpdateView(0);
+        DlgHorcruxCell cell = page.HorScrollView.GetCell(0) as DlgHorcruxCell;
+        Assert.True(cell.LockNode.activeSelf);
+
+        Assert.Equal(0, new UEGSCmdHandler().ProcessCmd(new UEGSS2CHorcruxUnlockRe { horcruxId = 900 }));
+        Assert.False(cell.LockNode.activeSelf);
+        page.BreakChild.ResetHorcruxInfo(UIDataUtil.GetLstHorcrux()[0]);
+        page.BreakChild.BreakBtn.SimulateClick();
+        Assert.Equal(900u, Assert.IsType<UEGSC2SHorcruxBreak>(Assert.Single(Sent())).horcruxId);
+
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Assert.Equal(0, new UEGSCmdHandler().ProcessCmd(new UEGSS2CHorcruxActiveRe { playerId = host.CID, horcruxId = 900, activeType = 1 }));
+        Assert.Equal(900u, host.HorcruxId);
+        Assert.True(page.BreakChild.UnActiveBtn.IsShow());
+        new UEGSCmdHandler().ProcessCmd(new UEGSS2CHorcruxActiveRe { playerId = host.CID + 1, horcruxId = 0, activeType = 0 });
+        Assert.Equal(900u, host.HorcruxId);
+    }
 }

@@ -295,6 +295,33 @@ public class TestGame : IDisposable
         return ms;
     }
 
+    // Template data in the form DataMan.Load reads it, into the game's data.
+    public delegate void Record(BinaryWriter w);
+
+    public static void LoadData(params KeyValuePair<DATA_TYPE, Record[]>[] sections)
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms, System.Text.Encoding.UTF8, true);
+        w.Write(1); w.Write(1);
+        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+        w.Write(sections.Length);
+        foreach (KeyValuePair<DATA_TYPE, Record[]> s in sections)
+        {
+            MemoryStream part = new MemoryStream();
+            BinaryWriter b = new BinaryWriter(part, System.Text.Encoding.UTF8, true);
+            foreach (Record r in s.Value) r(b);
+            b.Flush();
+            w.Write((int)s.Key); w.Write(s.Value.Length); w.Write((int)part.Length); w.Write(part.ToArray());
+        }
+        ms.Position = 0;
+        Assert.True(UEGlobal.GetDataMan().Load(ms));
+    }
+
+    public static KeyValuePair<DATA_TYPE, Record[]> Section(DATA_TYPE type, params Record[] records)
+    {
+        return new KeyValuePair<DATA_TYPE, Record[]>(type, records);
+    }
+
     public static void WriteFields(BinaryWriter b, object o, Type t)
     {
         object fresh = Activator.CreateInstance(t);
