@@ -916,6 +916,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // turns mount equipment in the normal pack into power (UEGSS2CMountEquipEmpowerResult answers)
+    public static void MountEquipEmpower(ushort[] slots)
+    {
+        UEGSC2SMountEquipEmpower cmd = new UEGSC2SMountEquipEmpower();
+        cmd.slots = slots;
+        Send(cmd);
+    }
+
     public static void MountEquipSlotUpgrade(int mountId, int slot)
     {
         UEGSC2SMountEquipSlotCultivate cmd = new UEGSC2SMountEquipSlotCultivate();

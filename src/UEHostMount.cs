@@ -556,6 +556,7 @@ public class UEHostMount
         {
             sealMan.NeedPlayEmpowerEffect = true;
         }
+        UEGlobal.GetUIMan().CloseDialog<DlgMountSealCompose>();
     }
 
     public void OnMsgMountEquipUpgrade(UEGSS2CMountEquipUpgradeResult a0)

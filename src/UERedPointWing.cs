@@ -25,11 +25,22 @@ public class UERedPointWing : UERedPointBase
         return false;
     }
 
-    /// <summary>
-    /// No button carries this dot until its rule (CanShow) is written, so the refresh never asks
-    /// for it.
-    /// </summary>
     protected override void SetRedPointBtns()
     {
+        DlgMain main = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (main != null)
+        {
+            AddBtn(main._openMainButtons);
+        }
+        DlgMainMenu menu = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
+        if (menu != null)
+        {
+            AddBtn(menu._minionButton);
+        }
+        DlgMinionMain minion = UEGlobal.GetUIMan().GetDialog<DlgMinionMain>();
+        if (minion != null)
+        {
+            AddBtn(minion.GetWingTab());
+        }
     }
 }

@@ -24,11 +24,16 @@ public class UERedPointWingQuenching : UERedPointBase
         return false;
     }
 
-    /// <summary>
-    /// No button carries this dot until its rule (CanShow) is written, so the refresh never asks
-    /// for it.
-    /// </summary>
     protected override void SetRedPointBtns()
     {
+        // the sub-tab under each top tab (only the selected top tab's sub-tabs exist)
+        DlgWingMain wingMain = UEGlobal.GetUIMan().GetDialog<DlgWingMain>();
+        if (wingMain != null)
+        {
+            for (int i = 0; i < (int)DlgWingMain.FirstLevelTab.Count; i++)
+            {
+                AddBtn(wingMain.GetSecondLevelTabByIndex(i, (int)DlgWingMain.WingTab.WingQuenching));
+            }
+        }
     }
 }

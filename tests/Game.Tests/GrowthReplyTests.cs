@@ -145,4 +145,27 @@ public class GrowthReplyTests : TestGame
         new UEGSCmdHandler().ProcessCmd(new UEGSS2CHorcruxActiveRe { playerId = host.CID + 1, horcruxId = 0, activeType = 0 });
         Assert.Equal(900u, host.HorcruxId);
     }
+
+    // ---- mounts (job 18) ----
+
+    [Fact]
+    public void EmpowerPageSendsTheTickedMountEquipmentAndItsAnswerSetsThePower()
+    {
+        MOUNT_EQUIP_ESSENCE shard = new MOUNT_EQUIP_ESSENCE { id = 4200, name = "shard", is_piece = 1, item_prop = new ITEM_PROP { pile_num_max = 99 } };
+        MOUNT_EQUIP_ESSENCE saddle = new MOUNT_EQUIP_ESSENCE { id = 4201, name = "saddle", level = 1, item_prop = new ITEM_PROP { pile_num_max = 1 } };
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(shard, saddle)));
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 8, new[] { 1, 4200, 0, 3, 0 }, new[] { 4, 4201, 0, 1, 0 });
+
+        // pieces start ticked, a slot once a piece; a tap ticks the saddle too
+        DlgMountSealCompose page = UIManager.Instance.OpenDialog<DlgMountSealCompose>();
+        page.EmpowerBtn.SimulateClick();
+        Assert.Equal(new ushort[] { 1, 1, 1 }, Assert.IsType<UEGSC2SMountEquipEmpower>(Assert.Single(Sent())).slots);
+        page.EquipView.SelectCell(1, true);
+        page.EmpowerBtn.SimulateClick();
+        Assert.Equal(new ushort[] { 1, 1, 1, 4 }, Assert.IsType<UEGSC2SMountEquipEmpower>(Sent()[1]).slots);
+
+        Assert.Equal(0, Feed(new UEGSS2CMountEquipEmpowerResult { power = 40 }));
+        Assert.Equal(40, UEGlobal.GetHostMount().MountequipPower);
+        Assert.Null(Shown<DlgMountSealCompose>());
+    }
 }
