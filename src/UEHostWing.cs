@@ -11,10 +11,10 @@ public enum WING_UI_TYPE
 	ExternValueTimeLimitActive = 4,	// 限时翅膀中的外域激活部分
 	InnerTimeLimitActive = 5,	// 限时翅膀中的内域激活部分
 	Max = 6,
-	// The two top tabs of DlgWingMain (ordinary and god wings); the code shows no numbers for them:
-	// plainly picked after Max.
-	Wing = 7,
-	GodWing = 8,
+	// The two top tabs of DlgWingMain (ordinary and god wings): its red-point refresh casts the tab
+	// index (FirstLevelTab) straight to this type, so they are 0 and 1.
+	Wing = 0,
+	GodWing = 1,
 	All = 10,
 };
 
