@@ -501,9 +501,17 @@ public class UEHostPlayer : UEPlayer
         return true;
     }
 
+    /// <summary>
+    /// The server has sent all the host's data (its skins last): the skins that the host's
+    /// equipment can unlock are offered as quick actions.
+    /// </summary>
     public void OnAllDataReady()
     {
-        throw new NotImplementedException();
+        UEHostUserSkin skins = UEGlobal.GetUserSkin();
+        if (skins != null)
+        {
+            skins.CheckUnlockSkin();
+        }
     }
 
     /// <summary>

@@ -168,4 +168,34 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(40, UEGlobal.GetHostMount().MountequipPower);
         Assert.Null(Shown<DlgMountSealCompose>());
     }
+
+    // ---- skins (job 21) ----
+
+    [Fact]
+    public void SkinPageListsTheHostsCostumesAndFashionsAndTheUnlockAnswersUngreyThem()
+    {
+        // a costume unlocked by equipment and a fashion unlocked by items, for every profession
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(
+            new SKIN_CONFIG { id = 600, name = "robe", prof_mask = -1, unlock_type = 1, unlock_equip_ids = new uint[0] },
+            new SKIN_CONFIG { id = 601, name = "gown", prof_mask = -1, unlock_type = 2, unlock_equip_ids = new uint[0] })));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Skin).LoadData(new List<string> { "1\t0\t600\t0", "2\t0\t601\t0" }));
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        host.Profession = 1;
+        host.Level = 10;
+        Assert.Equal(0, Feed(new UEGSS2CPlayerSkinData { count = 1, skinInfo = new[] { new UEGSS2CPlayerSkinData.SkinInfoInfo { unlock_skin_id = 601, end_time = -1 } } }));
+
+        DlgSkin page = UIManager.Instance.OpenDialog<DlgSkin>();
+        Assert.Equal(1, page._skinView.GetCellCount());
+        Assert.Equal(600u, page.SelectedSkin);
+        Assert.True(page._skinView.GetCell(0).IsGray());
+        Assert.True(page._unlockBtn.IsShow());
+        Assert.Equal(0, Feed(new UEGSS2CPlayerUnlockSkin { skin_id = 600, end_time = -1 }));
+        Assert.False(page._skinView.GetCell(0).IsGray());
+
+        // the fashion tab holds the unlocked gown, which is worn
+        page._typeTab.SelectCell(1, true);
+        Assert.Equal(601u, page.SelectedSkin);
+        page._wearBtn.SimulateClick();
+        Assert.Equal(601u, Assert.IsType<UEGSC2SPlayerSwitchSkin>(Assert.Single(Sent())).skin_id);
+    }
 }
