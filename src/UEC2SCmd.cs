@@ -530,6 +530,22 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // activates a servant or raises its stars (UEGSS2CServantUpgradeRe answers)
+    public static void CmdServantUpgrade(uint servantId)
+    {
+        UEGSC2SServantUpgrade cmd = new UEGSC2SServantUpgrade();
+        cmd.servant_id = servantId;
+        Send(cmd);
+    }
+
+    // refines a servant's factors (UEGSS2CRefineServantRe answers)
+    public static void CmdRefineServant(uint servantId)
+    {
+        UEGSC2SRefineServant cmd = new UEGSC2SRefineServant();
+        cmd.servantId = servantId;
+        Send(cmd);
+    }
+
     public static void CmdSummonServant(UEGSC2SSummonServant.SUMMON_INFO[] summons)
     {
         UEGSC2SSummonServant cmd = new UEGSC2SSummonServant();
@@ -853,6 +869,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // a break attempt of a horcrux at its stage's top (UEGSS2CHorcruxBreak answers)
+    public static void HorcruxBreak(uint horcruxId)
+    {
+        UEGSC2SHorcruxBreak cmd = new UEGSC2SHorcruxBreak();
+        cmd.horcruxId = horcruxId;
+        Send(cmd);
+    }
+
     public static void HorcruxLatticeUnlockNode(int horcruxId, long nodeId)
     {
         UEGSC2SHorcruxLatticeNodeUnlock cmd = new UEGSC2SHorcruxLatticeNodeUnlock();
@@ -958,6 +982,14 @@ public static class UEC2SCmd
     public static void MilitaryTitleUpgrade()
     {
         UEGSC2SMilitaryTitleUpgrade cmd = new UEGSC2SMilitaryTitleUpgrade();
+        Send(cmd);
+    }
+
+    // turns mount equipment in the normal pack into power (UEGSS2CMountEquipEmpowerResult answers)
+    public static void MountEquipEmpower(ushort[] slots)
+    {
+        UEGSC2SMountEquipEmpower cmd = new UEGSC2SMountEquipEmpower();
+        cmd.slots = slots;
         Send(cmd);
     }
 
