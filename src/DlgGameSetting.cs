@@ -22,6 +22,14 @@ public class DlgGameSetting : DlgPanel
         {
             _soundCheck.SetOnCheckCallback(OnSoundCheck);
         }
+        if (_musicVolume != null)
+        {
+            EventDelegate.Add(_musicVolume.onChange, OnMusicVolume);
+        }
+        if (_soundVolume != null)
+        {
+            EventDelegate.Add(_soundVolume.onChange, OnSoundVolume);
+        }
     }
 
     public override void OnShow()
@@ -74,6 +82,26 @@ public class DlgGameSetting : DlgPanel
         if (config != null)
         {
             config.SysSet.SoundOpen = isChecked;
+            config.ApplySystemSetting(true);
+        }
+    }
+
+    private void OnMusicVolume()
+    {
+        UEConfig config = UEGlobal.GetConfig();
+        if (config != null)
+        {
+            config.SysSet.MusicVolume = _musicVolume.value;
+            config.ApplySystemSetting(true);
+        }
+    }
+
+    private void OnSoundVolume()
+    {
+        UEConfig config = UEGlobal.GetConfig();
+        if (config != null)
+        {
+            config.SysSet.SoundVolume = _soundVolume.value;
             config.ApplySystemSetting(true);
         }
     }

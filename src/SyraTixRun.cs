@@ -121,6 +121,7 @@ public class SyraTixRun
         {
             mEnterOnLoad = false;
             UEC2SDlv.StartGame();
+            UEC2SDlv.LoadGameConfig();
             uiMan.OpenDialog<DlgMain>();
         }
         DlgLoading loading = uiMan.GetDialog<DlgLoading>();

@@ -46,8 +46,10 @@ public class UEHostFSM : UEObjFSM
                 return state.OnEvent_Controlled();
             case EVENT_ID.EVENT_DEAD:
                 return state.OnEvent_Dead();
+            case EVENT_ID.EVENT_SERVMOVE:
+                return state.OnEvent_ServMove();
             default:
-                throw new NotImplementedException();
+                return EVENT_RET.NORESPONSE;
         }
     }
 
@@ -66,7 +68,7 @@ public class UEHostFSM : UEObjFSM
 
     public UEHostStatePathMove GetCurStateAs_PathMove()
     {
-        throw new NotImplementedException();
+        return curState as UEHostStatePathMove;
     }
 
     public UEHostPlayer HostPlayer;

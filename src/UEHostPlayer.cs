@@ -10,6 +10,9 @@ public class UEHostPlayer : UEPlayer
         FSM.HostPlayer = this;
         FSM.AddState(new UEHostStateStand(FSM));
         FSM.AddState(new UEHostStateDead(FSM));
+        FSM.AddState(new UEHostStateAutoMove(FSM));
+        FSM.AddState(new UEHostStateTrace(FSM));
+        FSM.AddState(new UEHostStatePathMove(FSM));
         skillHandeler = new SkillHandler(this);
         ExtProp = new UEHostDef.HostProp();
         HostBaseProp = new UEHostDef.HostBaseProp();
@@ -192,9 +195,17 @@ public class UEHostPlayer : UEPlayer
     }
 
     public UECounter CntPrepareFighting = new UECounter();
+    /// <summary>
+    /// The server corrects the host's path move: path a0, segment a1, a2 milliseconds of it gone.
+    /// </summary>
     public void CorrectPathMove(int a0, int a1, int a2)
     {
-        throw new NotImplementedException();
+        StartPathMove(a0, a1);
+        UEHostStatePathMove state = FSM.GetCurStateAs_PathMove();
+        if (state != null)
+        {
+            state.TimeAcc = a2;
+        }
     }
 
     public int CurHP;
@@ -350,16 +361,12 @@ public class UEHostPlayer : UEPlayer
         Level = a0.level;
     }
 
-    // NavToPos started an automatic move (the agent holds its goals)
-    bool mAutoMoving;
-
     /// <summary>
-    /// The host walks by itself toward the goals of the auto move agent.
+    /// The host walks by itself: toward the goals of the auto move agent, or to an object.
     /// </summary>
     public bool IsAutoMoving()
     {
-        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
-        return mAutoMoving && agent != null && agent.GetGoalNodeNum() > 0;
+        return FSM.curState is UEHostStateAutoMove || FSM.curState is UEHostStateTrace;
     }
 
     /// <summary>
@@ -486,7 +493,6 @@ public class UEHostPlayer : UEPlayer
         }
         if (!agent.FindPathToPos(world.InstanceID, GetPos(), a1, a0, a3))
         {
-            mAutoMoving = false;
             return false;
         }
         if (a2 == null)
@@ -496,8 +502,54 @@ public class UEHostPlayer : UEPlayer
         a2.destInstanceID = a1;
         a2.targetPos = a0;
         FSM.AfterMoveInstr = a2;
-        mAutoMoving = true;
-        FSM.OnEvent(EVENT_ID.EVENT_HP_AUTOMOVE);
+        return FSM.OnEvent(EVENT_ID.EVENT_HP_AUTOMOVE) == EVENT_RET.PROCESSED;
+    }
+
+    /// <summary>
+    /// One frame of the host's own walk toward dest at its move speed (metres a second), facing
+    /// it; true once it stands on dest.
+    /// </summary>
+    public bool WalkToward(Vector3 dest, uint deltime)
+    {
+        Vector3 pos = GetPos();
+        Vector3 delta = dest - pos;
+        float dist = delta.magnitude;
+        float step = GetMoveSpeed() * deltime * 0.001f;
+        if (dist <= step)
+        {
+            SetPos(dest);
+            return true;
+        }
+        SetDir(new Vector3(delta.x, 0f, delta.z));
+        SetPos(pos + delta * (step / dist));
+        return false;
+    }
+
+    /// <summary>
+    /// The host's own walk reached its goal. The after-move instruction counts down its wait
+    /// (false while it still waits); then the host traces its object when that is not in reach
+    /// yet, or else stands and the instruction runs.
+    /// </summary>
+    public bool EndAutoMove(uint deltime)
+    {
+        UEHostInstr instr = FSM.AfterMoveInstr;
+        if (instr != null)
+        {
+            instr.Tick(deltime);
+            if (!instr.IsReady())
+                return false;
+            if (!(FSM.curState is UEHostStateTrace) && UEGlobal.GetObject(instr.idTarget) != null && !instr.CanTouchTarget(true))
+            {
+                FSM.ChangeCurState(STATE_ID.STATE_TRACE, EVENT_ID.EVENT_HP_TRACE);
+                return true;
+            }
+        }
+        FSM.AfterMoveInstr = null;
+        FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
+        if (instr != null && instr.CanTouchTarget())
+        {
+            instr.Excute();
+        }
         return true;
     }
 
@@ -523,6 +575,11 @@ public class UEHostPlayer : UEPlayer
     public void OnEnterWorld()
     {
         mTransporting = false;
+        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
+        if (agent != null)
+        {
+            agent.FinishedOnLoadWorld();
+        }
         UEDungeon dungeon = UEGlobal.GetDungeon();
         if (dungeon != null)
         {
@@ -580,7 +637,10 @@ public class UEHostPlayer : UEPlayer
     public void OnPlayerChangeLine_Re()
     {
         mTransporting = false;
-        mAutoMoving = false;
+        if (IsAutoMoving())
+        {
+            FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
+        }
     }
 
     /// <summary>
@@ -704,9 +764,16 @@ public class UEHostPlayer : UEPlayer
     }
 
     public UEHostDef.SpecialBaseProp[] SpecialBaseProps;
+    /// <summary>
+    /// The server moves the host along segment a1 of the scene's path a0.
+    /// </summary>
     public void StartPathMove(int a0, int a1)
     {
-        throw new NotImplementedException();
+        UEHostStatePathMove state = FSM.GetState(STATE_ID.STATE_PATHMOVE) as UEHostStatePathMove;
+        state.PathTid = a0;
+        state.PathSegment = a1;
+        state.TimeAcc = 0;
+        FSM.OnEvent(EVENT_ID.EVENT_SERVMOVE);
     }
 
     /// <summary>

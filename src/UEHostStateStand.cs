@@ -21,6 +21,21 @@ public class UEHostStateStand : UEHostState
         return EVENT_RET.PROCESSED;
     }
 
+    public override EVENT_RET OnEvent_AutoMove()
+    {
+        return ChangeCurState(STATE_ID.STATE_AUTOMOVE, EVENT_ID.EVENT_HP_AUTOMOVE);
+    }
+
+    public override EVENT_RET OnEvent_Trace()
+    {
+        return ChangeCurState(STATE_ID.STATE_TRACE, EVENT_ID.EVENT_HP_TRACE);
+    }
+
+    public override EVENT_RET OnEvent_ServMove()
+    {
+        return ChangeCurState(STATE_ID.STATE_PATHMOVE, EVENT_ID.EVENT_SERVMOVE);
+    }
+
     public override void BeforeChangeFromState(UEObjState preState, EVENT_ID evt)
     {
         base.BeforeChangeFromState(preState, evt);

@@ -187,6 +187,12 @@ public class UEMainFrame : MonoBehaviour
 
         mGame.Tick(delta, realDelta);
 
+        // the GM console opens on the back-quote key in the world
+        if (ClientState == CLIENT_STATE.GAMEGAME && Input.GetKeyDown(KeyCode.BackQuote))
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgConsole>(false);
+        }
+
         if (ClientState != CLIENT_STATE.GAMEGAME)
         {
             UELogin.Get().Tick(realDelta);

@@ -26,6 +26,8 @@ namespace GameServer
         public const int DEFAULT_LINE = 1;
         private const int NONCE_SIZE = 16;
         private const int RANDOM_NAME_COUNT = 10;
+        // the host's run speed (metres a second) told on entering the world
+        public const int RUN_SPEED = 5;
 
         // what the server knows of one connected client
         private class Link
@@ -92,6 +94,8 @@ namespace GameServer
             Protocol.Register(LineData.PROTOCOL_TYPE, new LineData());
             Protocol.Register(PingCounter.PROTOCOL_TYPE, new PingCounter());
             Protocol.Register(GetRandomRoleName.PROTOCOL_TYPE, new GetRandomRoleName());
+            Protocol.Register(GetGameConfig.PROTOCOL_TYPE, new GetGameConfig());
+            Protocol.Register(SetGameConfig.PROTOCOL_TYPE, new SetGameConfig());
         }
 
         protected override void OnAddSession(Session session)
@@ -179,6 +183,12 @@ namespace GameServer
                     break;
                 case EnterWorld.PROTOCOL_TYPE:
                     OnEnterWorld(session, link, (EnterWorld)protocol);
+                    break;
+                case GetGameConfig.PROTOCOL_TYPE:
+                    // the role's settings as the server keeps them: none kept, an empty blob
+                    GetGameConfig_Re config = new GetGameConfig_Re();
+                    config.roleid = link.roleId;
+                    Send(session, config);
                     break;
                 case KeepAlive.PROTOCOL_TYPE:
                 case PingCounter.PROTOCOL_TYPE:
@@ -409,6 +419,12 @@ namespace GameServer
             self.level = role.level;
             LineData data = new LineData();
             data.command_data = self.Marshal();
+            Send(session, data);
+            UEGSS2CUpdateSelfSpeed speed = new UEGSS2CUpdateSelfSpeed();
+            speed.speed = RUN_SPEED;
+            speed.mount_speed = RUN_SPEED;
+            data = new LineData();
+            data.command_data = speed.Marshal();
             Send(session, data);
         }
 

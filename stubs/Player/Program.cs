@@ -184,8 +184,13 @@ public static class Program
                     case "show":
                         Show();
                         break;
+                    case "key":
+                        KeyCode key;
+                        if (!Enum.TryParse(rest, out key)) Say("key: no key named '" + rest + "'");
+                        else EngineLoop.PressKey(key);
+                        break;
                     default:
-                        Say("unknown command '" + cmd + "' (click NAME, type NAME TEXT, show, wait N, quit)");
+                        Say("unknown command '" + cmd + "' (click NAME, type NAME TEXT, key NAME, show, wait N, quit)");
                         break;
                 }
             }

@@ -36,6 +36,13 @@ namespace UnityEngine
             Time.time += scaled;
             RunPending();
             Engine.RunFrame();
+            Input.EndFrame();
+        }
+
+        // The key is down for the next frame.
+        public static void PressKey(KeyCode key)
+        {
+            Input.Press(key);
         }
 
         // OnApplicationPause(paused) to every live behaviour.
