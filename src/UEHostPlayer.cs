@@ -13,6 +13,7 @@ public class UEHostPlayer : UEPlayer
         FSM.AddState(new UEHostStateAutoMove(FSM));
         FSM.AddState(new UEHostStateTrace(FSM));
         FSM.AddState(new UEHostStatePathMove(FSM));
+        FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
         skillHandeler = new SkillHandler(this);
         ExtProp = new UEHostDef.HostProp();
         HostBaseProp = new UEHostDef.HostBaseProp();

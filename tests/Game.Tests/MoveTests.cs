@@ -1,0 +1,81 @@
+using UnityEngine;
+using Xunit;
+
+// The host walking by itself: an auto move to a place, a trace to an object, and the robot's
+// walk back to its work place, through the host's state machine as the game ticks it.
+public class MoveTests : TestGame
+{
+    readonly UEHostPlayer mHost;
+
+    public MoveTests()
+    {
+        StartToWorld();
+        mHost = UEGlobal.GetHostPlayer();
+        // the run speed the server tells on entering the world (metres a second)
+        Assert.Equal(0, Feed(new UEGSS2CUpdateSelfSpeed { speed = 5 }));
+    }
+
+    [Fact]
+    public void AutoMoveTakesTheHostToItsGoalAndEnds()
+    {
+        Vector3 dest = mHost.GetPos() + new Vector3(6f, 0f, 8f);
+        Assert.True(mHost.NavToPos(dest, UEGlobal.GetCurWorld().InstanceID));
+        Assert.Equal(STATE_ID.STATE_AUTOMOVE, mHost.FSM.curState.idState);
+        Assert.True(mHost.IsAutoMoving());
+
+        // 10 m at 5 m/s: two seconds of frames
+        Frames(30);
+        Assert.True(mHost.IsAutoMoving());
+        Assert.True(RunUntil(() => !mHost.IsAutoMoving(), 60));
+        Assert.Equal(dest, mHost.GetPos());
+        Assert.Equal(STATE_ID.STATE_STAND, mHost.FSM.curState.idState);
+        Assert.Equal(0, UEGlobal.GetAutoMoveAgent().GetGoalNodeNum());
+        Assert.Null(mHost.FSM.AfterMoveInstr);
+    }
+
+    [Fact]
+    public void TraceWalksToTheObjectAndStopsWhenItIsGone()
+    {
+        long nid = UENetDef.OBJPREFLAG_NPC | 31;
+        Vector3 at = mHost.GetPos() + new Vector3(8f, 0f, 0f);
+        Assert.Equal(0, Feed(new UEGSS2CNPCEnterSlice { info = new UEGSS2CNPCEnterWorld.INFO { nid = nid, tid = 1, hp = 50, maxHp = 50, pos = at } }));
+        UEHostInstr talk = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_TALK);
+        talk.SetTalkParam(nid);
+        mHost.FSM.AfterMoveInstr = talk;
+        Assert.Equal(EVENT_RET.PROCESSED, mHost.FSM.OnEvent(EVENT_ID.EVENT_HP_TRACE));
+        Assert.True(mHost.IsAutoTracing());
+        Assert.True(RunUntil(() => !mHost.IsAutoMoving(), 90));
+        // it stops within touch of the NPC
+        UEObject npc = UEGlobal.GetObject(nid);
+        float dist = Vector3.Distance(mHost.GetPos(), at);
+        Assert.True(dist > 0f && dist <= mHost.TouchRadius + npc.TouchRadius, dist.ToString());
+
+        // a trace whose object leaves the world ends where the host is
+        mHost.FSM.AfterMoveInstr = talk;
+        mHost.SetPos(at + new Vector3(0f, 0f, 20f));
+        mHost.FSM.OnEvent(EVENT_ID.EVENT_HP_TRACE);
+        Frames(3);
+        Assert.Equal(0, Feed(new UEGSS2CObjectLeaveWorld { id = nid }));
+        Frames(2);
+        Assert.False(mHost.IsAutoMoving());
+        Assert.Equal(STATE_ID.STATE_STAND, mHost.FSM.curState.idState);
+    }
+
+    [Fact]
+    public void RobotWalksBackToItsWorkPlaceThenWorksAgain()
+    {
+        UERobot robot = UEGlobal.GetRobot();
+        Vector3 work = mHost.GetPos();
+        robot.SetRun(true);
+        Assert.Equal(work, robot.GetWorkPos());
+
+        // carried out of its fight range (30), with no enemy around: it walks back
+        mHost.SetPos(work + new Vector3(40f, 0f, 0f));
+        Assert.True(RunUntil(() => mHost.IsAutoMoving(), 30));
+        Assert.Equal(UERobot.WorkState.WORK_STATE_WAYBACK, robot.GetWorkState());
+        Assert.True(RunUntil(() => !mHost.IsAutoMoving(), 300));
+        Assert.Equal(work, mHost.GetPos());
+        Assert.True(RunUntil(() => robot.GetWorkState() == UERobot.WorkState.WORK_STATE_NORMAL, 30));
+        Assert.True(robot.IsRunning());
+    }
+}
