@@ -4,7 +4,7 @@ public class HelpMask
     /// <summary>Task events that can start a help hint.</summary>
     public enum HelpEvent
     {
-        EventTask = 1,
-        EventTaskDone = 2,
+        EventTask = HelpEventType.ACCEPT_TASK,
+        EventTaskDone = HelpEventType.FINISH_TASK,
     }
 }

@@ -1,5 +1,5 @@
 /// <summary>Help events by trigger.</summary>
 public enum HelpTriggerType
 {
-    HTT_GET_ITEM = 1,
+    HTT_GET_ITEM = HelpEventType.GAIN_SPEC_ITEM,
 }

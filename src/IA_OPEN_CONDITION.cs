@@ -1,5 +1,5 @@
 /// <summary>Condition that opens a help event.</summary>
 public enum IA_OPEN_CONDITION
 {
-    LEVEL = 1,
+    LEVEL = HelpEventType.REACH_LEVEL,
 }

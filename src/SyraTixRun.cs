@@ -42,6 +42,7 @@ public class SyraTixRun
     public SyraTixRun()
     {
         InputHandler = new UEInputHandler();
+        DialogMan = new UEDialogMan();
         MapIDLeagugeOccupationID = new Dictionary<int, GNET.Rpcdata.MapOwnerLeague>();
     }
 
@@ -194,7 +195,7 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// A message to the game run, e.g. WM_COMBAT from the main screen.
+    /// A message to the game run, e.g. WM_COMBAT from the main screen; others are ignored.
     /// </summary>
     public void PostMessage(int msg, int param1, int param2, int param3, int param4, int param5)
     {
@@ -206,9 +207,8 @@ public class SyraTixRun
             {
                 host.LeavePrepareFighting();
             }
-            return;
         }
-        throw new NotImplementedException();
+        // other messages are not for the game run
     }
 
     // the combat message and its "leave the fighting stance" parameter, as DlgMain sends them

@@ -58,9 +58,15 @@ public static class UEGSCmdObject
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CObjectDisappear (16)
+    // UEGSS2CObjectDisappear (16): a matter disappears (a mine with its action fades out)
     public static int On_GSCmd_ObjectDisappear(UEGSCmd gsCmd)
     {
+        UEGSS2CObjectDisappear cmd = (UEGSS2CObjectDisappear)gsCmd;
+        UEMatterMan matterMan = UEGlobal.GetMatterMan();
+        if (UENetDef.IsMatterID(cmd.id) && matterMan != null)
+        {
+            matterMan.MatterDisappear(cmd.id);
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

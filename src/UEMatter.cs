@@ -66,15 +66,34 @@ public class UEMatter : UEObject
         ObjTransform.parent = parent;
     }
 
+    /// <summary>
+    /// Whether the host may gather the matter now: _GC_SUCCESS, else the GATHER_CHECK bits of
+    /// checkmask that fail (already gathering counts only when not keeping on with it).
+    /// </summary>
     public virtual uint GatherCheck(bool keeping, uint checkmask = 0xFFFFFFFF)
     {
-        throw new NotImplementedException();
+        uint failed = 0;
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && host.GatherParam.isGathering && !keeping)
+            failed |= (uint)GATHER_CHECK._GC_GATHERING;
+        if (ShouldRemove || mFadeTime > 0)
+            failed |= (uint)GATHER_CHECK._GC_DISAPPEAR;
+        if (host == null || host.IsDead())
+            failed |= (uint)GATHER_CHECK._GC_HOST_DEAD;
+        return failed & checkmask;
     }
+
+    // the action the matter's model plays now
+    public string CurAction { get; private set; }
 
     public void PlaySkillAction(string action)
     {
-        throw new NotImplementedException();
+        CurAction = action;
     }
+
+    // milliseconds a fading matter has left; 0 when it does not fade
+    public const uint FADEOUT_TIME = 1000;
+    uint mFadeTime;
 
     /// <summary>
     /// Goes from the world; a fading matter is dropped once it faded.
@@ -86,18 +105,24 @@ public class UEMatter : UEObject
             ShouldRemove = true;
             return;
         }
-        throw new NotImplementedException();
+        mFadeTime = FADEOUT_TIME;
     }
 
     public virtual void Reset()
     {
         ShouldRemove = false;
         MapIndex = -1;
+        mFadeTime = 0;
     }
 
     public override void Tick(uint deltime)
     {
         base.Tick(deltime);
+        if (mFadeTime > 0)
+        {
+            mFadeTime = deltime >= mFadeTime ? 0 : mFadeTime - deltime;
+            ShouldRemove = mFadeTime == 0;
+        }
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         if (host != null)
         {

@@ -28,6 +28,7 @@ public class UEMatterMine : UEMatter
     /// </summary>
     public bool CanTouch()
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        return host != null && BelraVex.UEMathUtil.MagnitudeH(host.GetPos() - GetServerPos()) <= host.TouchRadius + TouchRadius;
     }
 }

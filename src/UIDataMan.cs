@@ -585,6 +585,11 @@ public class UIDataMan
                     data = new UIDataWhatsNew();
                 }
                 break;
+            case UIDataType.TalkProc:
+                {
+                    data = new TALK_PROC();
+                }
+                break;
             case UIDataType.MarriageInfo:
                 {
                     data = new UIDataMarriageInfo();

@@ -73,5 +73,6 @@ public enum UIDataType
     CommonCultivatePackage,
     FightPowerCompare,
     PropValueToFightPower,
+    TalkProc,
     MAX,
 }

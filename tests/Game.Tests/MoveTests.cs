@@ -78,4 +78,23 @@ public class MoveTests : TestGame
         Assert.True(RunUntil(() => robot.GetWorkState() == UERobot.WorkState.WORK_STATE_NORMAL, 30));
         Assert.True(robot.IsRunning());
     }
+
+    [Fact]
+    public void GatheredMineFadesOutThenGoes()
+    {
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(new MINE_CONFIG { id = 700, name = "ore", mine_action = "dig" })));
+        long mid = UENetDef.OBJPREFLAG_MATTER | 12;
+        Assert.Equal(0, Feed(new UEGSS2CMatterEnterWorld { info = new InfoMatter { mid = mid, tid = 700, type = 0, pos = mHost.GetPos() } }));
+        UEMatterMine mine = (UEMatterMine)UEGlobal.GetMatterMan().GetMatter(mid);
+        Assert.True(mine.CanTouch());
+        Assert.Equal((uint)GATHER_CHECK._GC_SUCCESS, mine.GatherCheck(false));
+
+        // the server takes it from the world: it plays its action and fades for a second
+        Assert.Equal(0, Feed(new UEGSS2CObjectDisappear { id = mid }));
+        Assert.Equal("dig", mine.CurAction);
+        Assert.NotEqual((uint)GATHER_CHECK._GC_SUCCESS, mine.GatherCheck(false));
+        Frames(15);
+        Assert.NotNull(UEGlobal.GetMatterMan().GetMatter(mid));
+        Assert.True(RunUntil(() => UEGlobal.GetMatterMan().GetMatter(mid) == null, 30));
+    }
 }
