@@ -124,6 +124,11 @@ public class SyraTixRun
             UEC2SDlv.StartGame();
             UEC2SDlv.LoadGameConfig();
             uiMan.OpenDialog<DlgMain>();
+            // The joystick opens with the main screen; in the tutorial the moving guide opens it.
+            if (!UEPlayerUtil.IsHostInNewbieInstance())
+            {
+                uiMan.OpenDialog<DlgJoystick>(false);
+            }
         }
         DlgLoading loading = uiMan.GetDialog<DlgLoading>();
         if (loading != null)
