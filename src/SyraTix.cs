@@ -280,9 +280,12 @@ public class SyraTix
         return UETimeUtil.MakeTime(stamp).AddMinutes(-TimeZonebias);
     }
 
+    // the server's opening time (a GMT stamp); 0 while the server has not told it
+    public int ServOpenStamp { get; set; }
+
     public int GetServOpenStampTime()
     {
-        throw new NotImplementedException();
+        return ServOpenStamp;
     }
 
     public int GetServerMerageStampTime()
