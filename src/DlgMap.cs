@@ -14,6 +14,52 @@ public class DlgMap : DlgPanel
     private readonly List<LineInfo> mLines = new List<LineInfo>();
     private readonly List<EnemyInfo> mEnemies = new List<EnemyInfo>();
 
+    // the map of the instance the host is in, and the zones of the world map
+    public DlgMapChild _mapChild;
+    public DlgMapSceneInstance[] _sceneInstances;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RequestEnemyInfo();
+        ShowSceneMap();
+    }
+
+    // the enemies' names come with GetEnemyList_Re (RefreshEnemy)
+    private void RequestEnemyInfo()
+    {
+        UEC2SDlv.GetEnemyInfo(UEGlobal.GetHostPlayerID());
+    }
+
+    /// <summary>
+    /// The current instance's map with its transfer points, and the world map's zones with their
+    /// names and travel.
+    /// </summary>
+    private void ShowSceneMap()
+    {
+        UEInstance conf = UEGlobal.GetInsanceConf();
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (conf == null || world == null)
+        {
+            return;
+        }
+        if (_mapChild != null)
+        {
+            _mapChild.ShowInstance(conf.GetInstanceInfo(world.InstanceID));
+        }
+        if (_sceneInstances == null)
+        {
+            return;
+        }
+        for (int i = 0; i < _sceneInstances.Length; i++)
+        {
+            InstanceInfo info = conf.GetInstanceInfo(_sceneInstances[i].SceneId);
+            _sceneInstances[i].Init();
+            _sceneInstances[i].SetName(info != null ? info.Name : string.Empty);
+            _sceneInstances[i].NeedLv = info != null ? info.needLv : 0;
+        }
+    }
+
     public List<LineInfo> GetLines()
     {
         return mLines;

@@ -103,6 +103,7 @@ namespace GameServer
             Protocol.Register(GetRandomRoleName.PROTOCOL_TYPE, new GetRandomRoleName());
             Protocol.Register(GetGameConfig.PROTOCOL_TYPE, new GetGameConfig());
             Protocol.Register(SetGameConfig.PROTOCOL_TYPE, new SetGameConfig());
+            Protocol.Register(GetEnemyList.PROTOCOL_TYPE, new GetEnemyList());
         }
 
         protected override void OnAddSession(Session session)

@@ -34,6 +34,20 @@ public class MoveTests : TestGame
     }
 
     [Fact]
+    public void MapTransferPointClickWalksTheHostThere()
+    {
+        // the shipped instance 1 has one transfer point, at 20,0,30
+        DlgMap map = UEGlobal.GetUIMan().OpenDialog<DlgMap>(false);
+        GameObject point = map._mapChild.transform.Find("TransPoint0").gameObject;
+        Assert.True(point.activeSelf);
+        UICamera.Notify(point, "OnClick", null);
+        Assert.True(mHost.IsAutoMoving());
+        Assert.True(mHost.FSM.AfterMoveInstr.isClickMap);
+        Assert.True(RunUntil(() => !mHost.IsAutoMoving(), 300));
+        Assert.Equal(new Vector3(20f, 0f, 30f), mHost.GetPos());
+    }
+
+    [Fact]
     public void TraceWalksToTheObjectAndStopsWhenItIsGone()
     {
         long nid = UENetDef.OBJPREFLAG_NPC | 31;
