@@ -26,6 +26,8 @@ namespace GameServer
         public const int DEFAULT_LINE = 1;
         private const int NONCE_SIZE = 16;
         private const int RANDOM_NAME_COUNT = 10;
+        // the host's run speed (metres a second) told on entering the world
+        public const int RUN_SPEED = 5;
         // every function switch open (UEFunctionSwtich: one bit per FUNC_TYPE)
         public const long FUNC_MASK = -1L;
         // what a role holds on entering the world: money (and the most it may hold), diamonds, bound diamonds
@@ -101,6 +103,9 @@ namespace GameServer
             Protocol.Register(LineData.PROTOCOL_TYPE, new LineData());
             Protocol.Register(PingCounter.PROTOCOL_TYPE, new PingCounter());
             Protocol.Register(GetRandomRoleName.PROTOCOL_TYPE, new GetRandomRoleName());
+            Protocol.Register(GetGameConfig.PROTOCOL_TYPE, new GetGameConfig());
+            Protocol.Register(SetGameConfig.PROTOCOL_TYPE, new SetGameConfig());
+            Protocol.Register(GetEnemyList.PROTOCOL_TYPE, new GetEnemyList());
         }
 
         protected override void OnAddSession(Session session)
@@ -189,6 +194,12 @@ namespace GameServer
                     break;
                 case EnterWorld.PROTOCOL_TYPE:
                     OnEnterWorld(session, link, (EnterWorld)protocol);
+                    break;
+                case GetGameConfig.PROTOCOL_TYPE:
+                    // the role's settings as the server keeps them: none kept, an empty blob
+                    GetGameConfig_Re config = new GetGameConfig_Re();
+                    config.roleid = link.roleId;
+                    Send(session, config);
                     break;
                 case KeepAlive.PROTOCOL_TYPE:
                 case PingCounter.PROTOCOL_TYPE:
@@ -434,6 +445,10 @@ namespace GameServer
             couple.member.marry_status = (int)UEPlayerDef.MARRIAGE_STATE.SINGLE;
             couple.handle = COUPLE_SYNC_LOGIN;
             Send(session, couple);
+            UEGSS2CUpdateSelfSpeed speed = new UEGSS2CUpdateSelfSpeed();
+            speed.speed = RUN_SPEED;
+            speed.mount_speed = RUN_SPEED;
+            SendCmd(session, speed);
         }
 
         private void SendCmd(Session session, UEGSCmd cmd)
