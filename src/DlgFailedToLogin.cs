@@ -34,9 +34,13 @@ public class DlgFailedToLogin : DlgPanel
         }
     }
 
+    /// <summary>
+    /// Sets the state and offers its choices.
+    /// </summary>
     public void SetWaitState(RECONNET_STATE state)
     {
         mState = state;
+        Reconnect();
     }
 
     /// <summary>

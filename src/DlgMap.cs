@@ -47,8 +47,38 @@ public class DlgMap : DlgPanel
         }
         if (_lineList != null)
         {
-            _lineList.Init(mLines.Count, OnCreateLineCell, null);
+            _lineList.Init(mLines.Count, OnCreateLineCell, OnSelectLineCell);
             _lineList.UpdateView();
+        }
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RequestLines();
+    }
+
+    /// <summary>
+    /// Asks the server for the lines; its LineList refreshes the open map.
+    /// </summary>
+    private void RequestLines()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null)
+        {
+            UEC2SDlv.GetLineList(host.CID);
+        }
+    }
+
+    /// <summary>
+    /// A line row chosen: the host changes to that line.
+    /// </summary>
+    private void OnSelectLineCell(DlgGridCell cell, int index)
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && index >= 0 && index < mLines.Count)
+        {
+            host.ChangeLine(mLines[index].line_id);
         }
     }
 

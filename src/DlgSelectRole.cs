@@ -21,6 +21,8 @@ public class DlgSelectRole : DlgPanel
 
     private List<NetRoleInfo> mRoles = new List<NetRoleInfo>();
     private int mSelected = -1;
+    // the role a delete or undo was last sent for, until a role enters the game
+    private static long msActedRoleId = 0;
 
     public override void OnInit()
     {
@@ -54,13 +56,18 @@ public class DlgSelectRole : DlgPanel
     }
 
     /// <summary>
-    /// Lists the account's roles and selects the one last played (else the first).
+    /// Lists the account's roles and selects the one a delete or undo was sent for, else the one
+    /// last played (else the first).
     /// </summary>
     public void RefreshRoles()
     {
         mRoles = new List<NetRoleInfo>(UELogin.Get().GetRoleInfos());
         int sel = 0;
         string saved = PlayerPrefs.GetString(SELECTED_ROLE_KEY, string.Empty);
+        if (UELogin.Get().GetRoleInfo(msActedRoleId) != null)
+        {
+            saved = msActedRoleId.ToString();
+        }
         for (int i = 0; i < mRoles.Count; i++)
         {
             if (mRoles[i].id.ToString() == saved)
@@ -151,6 +158,7 @@ public class DlgSelectRole : DlgPanel
             gameRun.SelRoleInfo = role;
         }
         PlayerPrefs.SetString(SELECTED_ROLE_KEY, role.id.ToString());
+        msActedRoleId = 0;
         if (_enterGame != null)
         {
             _enterGame.Hide();
@@ -177,6 +185,7 @@ public class DlgSelectRole : DlgPanel
     {
         if (btn == DlgMsgBox.MB_BUTTON.OK && roleId is long)
         {
+            msActedRoleId = (long)roleId;
             UEC2SDlv.DeleteRole((long)roleId);
         }
     }
@@ -186,6 +195,7 @@ public class DlgSelectRole : DlgPanel
         NetRoleInfo role = GetSelectedRole();
         if (role != null && role.delete_time > 0)
         {
+            msActedRoleId = role.id;
             UEC2SDlv.UndoDeleteRole(role.id);
         }
     }

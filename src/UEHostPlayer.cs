@@ -186,9 +186,18 @@ public class UEHostPlayer : UEPlayer
         return UEIvtrEquip.EQUIP_STATE.OK;
     }
 
+    /// <summary>
+    /// Changes to line a0: the server list keeps the change (so the half logout that takes the
+    /// role off its line does not go back to the role list) and the relogin on that line is sent;
+    /// PlayerChangeLine_Re puts the host on it.
+    /// </summary>
     public void ChangeLine(int a0)
     {
-        throw new NotImplementedException();
+        UEServerMan serverMan = UEGlobal.GetServerListMan();
+        serverMan.ChangeLine = true;
+        serverMan.ChangeLineID = a0;
+        serverMan.ChangeCharID = CID;
+        UEC2SDlv.ReLogin(CID, a0);
     }
 
     public UECounter CntPrepareFighting = new UECounter();
@@ -501,9 +510,17 @@ public class UEHostPlayer : UEPlayer
         return true;
     }
 
+    /// <summary>
+    /// The server has sent all the host's data (its skins last): the skins that the host's
+    /// equipment can unlock are offered as quick actions.
+    /// </summary>
     public void OnAllDataReady()
     {
-        throw new NotImplementedException();
+        UEHostUserSkin skins = UEGlobal.GetUserSkin();
+        if (skins != null)
+        {
+            skins.CheckUnlockSkin();
+        }
     }
 
     /// <summary>
@@ -575,12 +592,13 @@ public class UEHostPlayer : UEPlayer
     }
 
     /// <summary>
-    /// The line changed: the host stands in the new line, no move goes on.
+    /// The line changed: the host stands in the new line, no move goes on, no change is pending.
     /// </summary>
     public void OnPlayerChangeLine_Re()
     {
         mTransporting = false;
         mAutoMoving = false;
+        UEGlobal.GetServerListMan().ResetChangeLineInfo();
     }
 
     /// <summary>

@@ -268,6 +268,11 @@ public class UELogin
     {
         InVipQueue = vipQueue;
         QueueIndex = index;
+        DlgWaitingForLogin dlg = UEGlobal.GetUIMan().GetDialog<DlgWaitingForLogin>();
+        if (dlg != null)
+        {
+            dlg.RefreshQueue();
+        }
     }
 
     public void SetOriginalLinesInfo(GNET.LineList lineList)

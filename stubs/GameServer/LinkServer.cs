@@ -12,7 +12,8 @@ namespace GameServer
     /// <summary>
     /// Accepts game clients on 127.0.0.1 and takes each through the login: Challenge, Response (or
     /// CommonResponse for an SDK sign-in), KeyExchange, OnlineAnnounce, the role list, role
-    /// creation/deletion, SelectRole and EnterWorld. Every other protocol is logged and not answered.
+    /// creation/deletion, SelectRole, EnterWorld and the line list. Every other protocol is logged
+    /// and not answered.
     /// Runs on the GNET poll thread.
     /// </summary>
     public class LinkServer : Manager
@@ -92,6 +93,7 @@ namespace GameServer
             Protocol.Register(LineData.PROTOCOL_TYPE, new LineData());
             Protocol.Register(PingCounter.PROTOCOL_TYPE, new PingCounter());
             Protocol.Register(GetRandomRoleName.PROTOCOL_TYPE, new GetRandomRoleName());
+            Protocol.Register(GetLineList.PROTOCOL_TYPE, new GetLineList());
         }
 
         protected override void OnAddSession(Session session)
@@ -179,6 +181,9 @@ namespace GameServer
                     break;
                 case EnterWorld.PROTOCOL_TYPE:
                     OnEnterWorld(session, link, (EnterWorld)protocol);
+                    break;
+                case GetLineList.PROTOCOL_TYPE:
+                    OnGetLineList(session);
                     break;
                 case KeepAlive.PROTOCOL_TYPE:
                 case PingCounter.PROTOCOL_TYPE:
@@ -410,6 +415,17 @@ namespace GameServer
             LineData data = new LineData();
             data.command_data = self.Marshal();
             Send(session, data);
+        }
+
+        // the server's one line
+        private void OnGetLineList(Session session)
+        {
+            LineList list = new LineList();
+            LineInfo line = new LineInfo();
+            line.line_id = DEFAULT_LINE;
+            line.name = new Octets(DEFAULT_LINE.ToString());
+            list.linelist.Add(line);
+            Send(session, list);
         }
 
         private void Refuse(Session session, string why)

@@ -1,30 +1,39 @@
 using System;
 using System.Net.Sockets;
-using System.Threading.Tasks;
 
 namespace GNET.IO
 {
     /// <summary>
-    /// A connection being made. When the connect completes, a StreamIO takes the socket over (its
-    /// session then reports OnAddSession); when it fails the session reports OnAbortSession.
+    /// A connection being made. Open waits for the connect: when it completes, a StreamIO takes the
+    /// socket over (its session then reports OnAddSession); when it fails the session reports
+    /// OnAbortSession and IsNetSessionValid is false, so the caller's connect fails at once.
     /// </summary>
     public class ActiveIO : PollIO
     {
         private NetSession mSession;
-        private Task mConnect;
         private bool mFailed;
 
-        private ActiveIO(Socket sc, NetSession session, Task connect) : base(sc)
+        private ActiveIO(Socket sc, NetSession session) : base(sc)
         {
             mSession = session;
-            mConnect = connect;
         }
 
         public static ActiveIO Open(NetSession session, string host, int port)
         {
             Socket sc = new Socket(SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
-            Task connect = sc.ConnectAsync(host, port);
-            ActiveIO io = new ActiveIO(sc, session, connect);
+            ActiveIO io = new ActiveIO(sc, session);
+            try
+            {
+                sc.Connect(host, port);
+            }
+            catch (Exception e)
+            {
+                io.mFailed = true;
+                BelraVex.UELogMan.LogError("connect failed: " + e.GetBaseException().Message, BelraVex.LoggerFile.LF_DEFAULT);
+                sc.Close();
+                session.OnAbort();
+                return io;
+            }
             PollIO.register(io);
             return io;
         }
@@ -34,31 +43,13 @@ namespace GNET.IO
         /// </summary>
         public bool IsNetSessionValid()
         {
-            return mSession != null && !mFailed && !mConnect.IsFaulted && !mConnect.IsCanceled;
+            return mSession != null && !mFailed;
         }
 
         protected override uint UpdateEvent()
         {
             uint ev = 0;
-            if (!mConnect.IsCompleted)
-                return ev;
-            if (mConnect.IsFaulted || mConnect.IsCanceled)
-            {
-                mFailed = true;
-                BelraVex.UELogMan.LogError("connect failed: " + (mConnect.Exception != null ? mConnect.Exception.GetBaseException().Message : "canceled"), BelraVex.LoggerFile.LF_DEFAULT);
-                try
-                {
-                    channel.Close();
-                }
-                catch (Exception)
-                {
-                }
-                mSession.OnAbort();
-            }
-            else
-            {
-                PollIO.register(new StreamIO(channel, mSession));
-            }
+            PollIO.register(new StreamIO(channel, mSession));
             PollEvent.AddEvent(ref ev, PollEvent.IO_CLOSE);
             return ev;
         }
