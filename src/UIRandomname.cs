@@ -11,14 +11,13 @@ public static class UIRandomname
 {
     public const string FIRST_PARTS_PATH = "Config&Language&random_name_first";
     public const string LAST_PARTS_PATH = "Config&Language&random_name_last";
-    private const int MAX_TRIES = 20;
 
     private static List<string> msFirstParts = null;
     private static List<string> msLastParts = null;
 
     /// <summary>
-    /// A name of 2 to the longest allowed characters, without blanks and not a bad name; empty
-    /// when the parts give none.
+    /// One of the part pairs that make a name of 2 to the longest allowed characters, without
+    /// blanks and not a bad name; empty when no pair does.
     /// </summary>
     public static string GetRandomName()
     {
@@ -27,20 +26,19 @@ public static class UIRandomname
             msFirstParts = LoadParts(FIRST_PARTS_PATH);
             msLastParts = LoadParts(LAST_PARTS_PATH);
         }
-        if (msFirstParts.Count == 0 || msLastParts.Count == 0)
+        List<string> names = new List<string>();
+        for (int i = 0; i < msFirstParts.Count; i++)
         {
-            return string.Empty;
-        }
-        for (int i = 0; i < MAX_TRIES; i++)
-        {
-            string name = msFirstParts[UnityEngine.Random.Range(0, msFirstParts.Count)]
-                + msLastParts[UnityEngine.Random.Range(0, msLastParts.Count)];
-            if (name.Length > 1 && name.Length <= UEDistrictConf.GetMaxNameLen() && UEGlobal.CheckNameBadWords(name))
+            for (int j = 0; j < msLastParts.Count; j++)
             {
-                return name;
+                string name = msFirstParts[i] + msLastParts[j];
+                if (name.Length > 1 && name.Length <= UEDistrictConf.GetMaxNameLen() && UEGlobal.CheckNameBadWords(name))
+                {
+                    names.Add(name);
+                }
             }
         }
-        return string.Empty;
+        return names.Count > 0 ? names[UnityEngine.Random.Range(0, names.Count)] : string.Empty;
     }
 
     private static List<string> LoadParts(string path)

@@ -12,8 +12,8 @@ namespace GameServer
     /// <summary>
     /// Accepts game clients on 127.0.0.1 and takes each through the login: Challenge, Response (or
     /// CommonResponse for an SDK sign-in), KeyExchange, OnlineAnnounce, the role list, role
-    /// creation/deletion, SelectRole, EnterWorld and the line list. Every other protocol is logged
-    /// and not answered.
+    /// creation/deletion, SelectRole, EnterWorld, the line list and a change to its one line. Every
+    /// other protocol is logged and not answered.
     /// Runs on the GNET poll thread.
     /// </summary>
     public class LinkServer : Manager
@@ -94,6 +94,7 @@ namespace GameServer
             Protocol.Register(PingCounter.PROTOCOL_TYPE, new PingCounter());
             Protocol.Register(GetRandomRoleName.PROTOCOL_TYPE, new GetRandomRoleName());
             Protocol.Register(GetLineList.PROTOCOL_TYPE, new GetLineList());
+            Protocol.Register(ReLogin.PROTOCOL_TYPE, new ReLogin());
         }
 
         protected override void OnAddSession(Session session)
@@ -184,6 +185,9 @@ namespace GameServer
                     break;
                 case GetLineList.PROTOCOL_TYPE:
                     OnGetLineList(session);
+                    break;
+                case ReLogin.PROTOCOL_TYPE:
+                    OnReLogin(session, link, (ReLogin)protocol);
                     break;
                 case KeepAlive.PROTOCOL_TYPE:
                 case PingCounter.PROTOCOL_TYPE:
@@ -426,6 +430,28 @@ namespace GameServer
             line.name = new Octets(DEFAULT_LINE.ToString());
             list.linelist.Add(line);
             Send(session, list);
+        }
+
+        // a change of line: only the server's one line exists, and the role stays where it is
+        private void OnReLogin(Session session, Link link, ReLogin p)
+        {
+            NetRoleInfo role = link.roleId == p.roleid ? mRoles.GetRole(link.account, p.roleid) : null;
+            PlayerChangeLine_Re re = new PlayerChangeLine_Re();
+            re.roleid = p.roleid;
+            if (role == null || p.line_id != DEFAULT_LINE)
+            {
+                re.retcode = (int)NET_ERROR.NETERR_FAIL;
+                Send(session, re);
+                return;
+            }
+            re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+            re.line_id = DEFAULT_LINE;
+            re.world_tid = role.world_tid;
+            re.world_pos.x = role.posx;
+            re.world_pos.y = role.posy;
+            re.world_pos.z = role.posz;
+            Log("role " + role.id + " changes to line " + re.line_id);
+            Send(session, re);
         }
 
         private void Refuse(Session session, string why)

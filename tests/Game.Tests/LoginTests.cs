@@ -139,6 +139,93 @@ public class LoginTests : TestGame
         Assert.True(RunUntil(() => Shown<DlgFailedToLogin>() != null));
         Assert.Null(Shown<DlgSelectRole>());
         Assert.Null(Shown<DlgCreateRole>());
+        // refused, not lost: the box offers only the way back to login
+        DlgFailedToLogin box = Shown<DlgFailedToLogin>();
+        Assert.Equal(DlgFailedToLogin.RECONNET_STATE.BACK_TO_LOGIN, box.State);
+        Assert.False(box._reconnectBtn.IsShow());
+        Assert.True(box._backToLoginBtn.IsShow());
+    }
+
+    [Fact]
+    public void ARefusedConnectLetsTheNextLoginConnect()
+    {
+        // nothing listens on the port at the first try
+        StartServer();
+        mServer.Stop();
+        Login("ann", "pw");
+        DlgFailedToLogin box = null;
+        Assert.True(RunUntil(() => (box = Shown<DlgFailedToLogin>()) != null, 1000), Log());
+        Assert.Equal(GLinkClient.LinkState.CLOSED, UEGlobal.GetSession().NetManager.linkState);
+        box._backToLoginBtn.SimulateClick();
+        DlgLogin dlg = null;
+        Assert.True(RunUntil(() => (dlg = Shown<DlgLogin>()) != null));
+
+        mServer = new LinkServer((ushort)mPort, null);
+        mServer.Log = s => mLog.Enqueue(s);
+        mServer.Start();
+        UEGlobal.GetServerListMan().SelectInfo.SetPorts(mPort.ToString());
+        dlg._loginButton.SimulateClick();
+        Assert.True(RunUntil(() => Shown<DlgCreateRole>() != null), Log());
+    }
+
+    [Fact]
+    public void TheQueuePlaceShowsWhileTheLoginWaits()
+    {
+        Assert.NotNull(StartToLogin());
+        UELogin.Get().StartLoginWait();
+        QueueInfo queue = new QueueInfo();
+        queue.index = 12;
+        queue.vip_queue = 1;
+        Reply(queue);
+
+        DlgWaitingForLogin wait = Shown<DlgWaitingForLogin>();
+        Assert.Equal("12", wait._queueIndex.text);
+        Assert.True(wait._vipQueue.activeSelf);
+        UELogin.Get().EndLoginWait();
+        Assert.Null(Shown<DlgWaitingForLogin>());
+    }
+
+    [Fact]
+    public void TheRandomNameIsAGoodNameTheServerCreates()
+    {
+        StartServer();
+        Login("bob", "pw");
+        DlgCreateRole create = null;
+        Assert.True(RunUntil(() => (create = Shown<DlgCreateRole>()) != null));
+        // every first part but one is a bad name
+        string[] firsts = File.ReadAllLines(Path.Combine(Root, "Assets", "Resources", "Config", "Language", "random_name_first.txt"));
+        UEGlobal.GetGame().LstBadNames.AddRange(Array.FindAll(firsts, f => f != "Zan"));
+
+        create._randomNameBtn.SimulateClick();
+        string name = create._nameInput.value;
+        Assert.StartsWith("Zan", name);
+        Assert.InRange(name.Length, 2, UEDistrictConf.GetMaxNameLen());
+        create._createBtn.SimulateClick();
+        Assert.True(RunUntil(() => UEGlobal.GetGameRun().SelRoleInfo != null));
+        Assert.Equal(name, Assert.Single(mServer.Roles.GetRoles("bob")).name.getString());
+    }
+
+    [Fact]
+    public void AfterADeleteOrAnUndoTheListShowsTheRoleActedOn()
+    {
+        StartServer();
+        NetRoleInfo mira = mServer.Roles.Create("ann", "Mira", 1, 3, LinkServer.START_WORLD);
+        NetRoleInfo tess = mServer.Roles.Create("ann", "Tess", 1, 3, LinkServer.START_WORLD);
+        Login("ann", "pw");
+        DlgSelectRole select = null;
+        Assert.True(RunUntil(() => (select = Shown<DlgSelectRole>()) != null));
+        // Tess last played
+        PlayerPrefs.SetString(DlgSelectRole.SELECTED_ROLE_KEY, tess.id.ToString());
+        select.SelectRole(UELogin.Get().GetRoleInfos().FindIndex(r => r.id == mira.id));
+
+        select._deleteRole.SimulateClick();
+        Shown<DlgMsgBox>()._okButton.SimulateClick();
+        Assert.True(RunUntil(() => UELogin.Get().GetRoleInfo(mira.id).delete_time > 0 && Shown<DlgSelectRole>() != null));
+        Assert.Equal("Mira", Shown<DlgSelectRole>()._roleName.text);
+
+        Shown<DlgSelectRole>()._undoDelete.SimulateClick();
+        Assert.True(RunUntil(() => UELogin.Get().GetRoleInfo(mira.id).delete_time == 0 && Shown<DlgSelectRole>() != null));
+        Assert.Equal("Mira", Shown<DlgSelectRole>()._roleName.text);
     }
 
     [Fact]
@@ -192,6 +279,22 @@ public class LoginTests : TestGame
         Assert.Null(Shown<DlgSelectRole>());
         // the loading screen goes after its delay, letting the host into the world
         Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgLoading>() == null));
+    }
+
+    [Fact]
+    public void TheMapListsTheServersLinesAndARowChangesLine()
+    {
+        NetRoleInfo role = EnterWorld();
+        DlgMap map = UEGlobal.GetUIMan().OpenDialog<DlgMap>(false);
+        Assert.True(RunUntil(() => map.GetLines().Count == 1), Log());
+        Assert.Equal(LinkServer.DEFAULT_LINE, map.GetLines()[0].line_id);
+
+        map._lineList.SelectCell(0);
+        // the change is pending until the server puts the host on the line
+        Assert.True(UEGlobal.GetServerListMan().ChangeLine);
+        Assert.True(RunUntil(() => !UEGlobal.GetServerListMan().ChangeLine), Log());
+        Assert.Contains("role " + role.id + " changes to line " + LinkServer.DEFAULT_LINE, mLog);
+        Assert.Equal(LinkServer.DEFAULT_LINE, UEGlobal.GetServerListMan().CurLineID);
     }
 
     [Fact]
