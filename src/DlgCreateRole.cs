@@ -124,9 +124,7 @@ public class DlgCreateRole : DlgPanel
     }
 
     /// <summary>
-    /// A name from the random-name generator (the names the server sent, else the local
-    /// generator): the server's GetRandomRoleName_Re is taken in the game state only, so at login
-    /// no request is made.
+    /// A name from the local random-name generator.
     /// </summary>
     private void OnRandomNameClick()
     {

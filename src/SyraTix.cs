@@ -191,7 +191,7 @@ public class SyraTix
     }
 
     // one word a line
-    private static void LoadWordList(string path, List<string> list)
+    public static void LoadWordList(string path, List<string> list)
     {
         list.Clear();
         TextAsset ta = BelraVexRoot.ResMgr.GetAsset(path) as TextAsset;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
-using BelraVex;
 
 /// <summary>
 /// The local random-name generator: a first and a last name part, from the part lists beside the
@@ -21,10 +19,12 @@ public static class UIRandomname
     /// </summary>
     public static string GetRandomName()
     {
-        if (msFirstParts == null || msLastParts == null)
+        if (msFirstParts == null)
         {
-            msFirstParts = LoadParts(FIRST_PARTS_PATH);
-            msLastParts = LoadParts(LAST_PARTS_PATH);
+            msFirstParts = new List<string>();
+            msLastParts = new List<string>();
+            SyraTix.LoadWordList(FIRST_PARTS_PATH, msFirstParts);
+            SyraTix.LoadWordList(LAST_PARTS_PATH, msLastParts);
         }
         List<string> names = new List<string>();
         for (int i = 0; i < msFirstParts.Count; i++)
@@ -39,26 +39,5 @@ public static class UIRandomname
             }
         }
         return names.Count > 0 ? names[UnityEngine.Random.Range(0, names.Count)] : string.Empty;
-    }
-
-    private static List<string> LoadParts(string path)
-    {
-        List<string> parts = new List<string>();
-        TextAsset ta = BelraVexRoot.ResMgr.GetAsset(path) as TextAsset;
-        if (ta == null)
-        {
-            UELogMan.LogError("UIRandomname, name parts failed: " + path, LoggerFile.LF_DEFAULT);
-            return parts;
-        }
-        string[] lines = ta.text.Split(new string[] { "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
-        for (int i = 0; i < lines.Length; i++)
-        {
-            string part = lines[i].Trim();
-            if (part.Length > 0)
-            {
-                parts.Add(part);
-            }
-        }
-        return parts;
     }
 }
