@@ -278,6 +278,16 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the host's skill cast (SkillHandler.CastSkill)
+    public static void CmdCastSkill(int skillId, long targetId, int comboIndex)
+    {
+        UEGSC2SCastSkill cmd = new UEGSC2SCastSkill();
+        cmd.skill_id = skillId;
+        cmd.target = targetId;
+        cmd.combo_index = comboIndex;
+        Send(cmd);
+    }
+
     public static void CmdClearFatigue()
     {
         UEGSC2SClearFatigue cmd = new UEGSC2SClearFatigue();
@@ -699,6 +709,22 @@ public static class UEC2SCmd
     {
         UEGSC2SGOTOCouple cmd = new UEGSC2SGOTOCouple();
         Send(cmd);
+    }
+
+    // the engaged couple: choose the wedding, open it, mail its invitations
+    public static void SelectWedding()
+    {
+        Send(new UEGSC2SSelectWedding());
+    }
+
+    public static void GetMarried()
+    {
+        Send(new UEGSC2SGetMarried());
+    }
+
+    public static void SendInvitation()
+    {
+        Send(new UEGSC2SSendInvitation());
     }
 
     public static void GainLeagueSkillItem()
