@@ -60,6 +60,15 @@ public class LoginTests : TestGame
         return dlg;
     }
 
+    // The server stand-in started again on the port the client is pointed at.
+    void RestartServer()
+    {
+        mServer = new LinkServer((ushort)mPort, null);
+        mServer.Log = s => mLog.Enqueue(s);
+        mServer.Start();
+        UEGlobal.GetServerListMan().SelectInfo.SetPorts(mPort.ToString());
+    }
+
     void Login(string account, string password)
     {
         DlgLogin dlg = StartAndPickServer();
@@ -160,10 +169,7 @@ public class LoginTests : TestGame
         DlgLogin dlg = null;
         Assert.True(RunUntil(() => (dlg = Shown<DlgLogin>()) != null));
 
-        mServer = new LinkServer((ushort)mPort, null);
-        mServer.Log = s => mLog.Enqueue(s);
-        mServer.Start();
-        UEGlobal.GetServerListMan().SelectInfo.SetPorts(mPort.ToString());
+        RestartServer();
         dlg._loginButton.SimulateClick();
         Assert.True(RunUntil(() => Shown<DlgCreateRole>() != null), Log());
     }
@@ -243,6 +249,39 @@ public class LoginTests : TestGame
         dlg._loginButton.SimulateClick();
 
         Assert.True(RunUntil(() => Shown<DlgSelectRole>() != null));
+        Assert.Equal("Mira", Shown<DlgSelectRole>()._roleName.text);
+    }
+
+    [Fact]
+    public void SdkLogoutFromTheSettingsPageGoesBackToLoginAndLogsInAgain()
+    {
+        string conf = Path.Combine(mData, "debugconf.txt");
+        File.WriteAllText(conf, File.ReadAllText(conf).Replace("ForceNoSDK:true", "ForceNoSDK:false"));
+        Environment.SetEnvironmentVariable(AndroidSdkBridge.ACCOUNT_VARIABLE, "sdkuser");
+        StartServer();
+        mServer.Roles.Create("sdkuser", "Mira", 1, 3, LinkServer.START_WORLD);
+        DlgLogin dlg = StartAndPickServer();
+        Assert.True(RunUntil(() => SDKMan.GetInstance().IsLoginSucced()));
+        dlg._loginButton.SimulateClick();
+        Assert.True(RunUntil(() => Shown<DlgSelectRole>() != null));
+        Shown<DlgSelectRole>()._enterGame.SimulateClick();
+        Assert.True(RunUntil(() => Shown<DlgMain>() != null && UEGlobal.GetSession().IsSessionGameState()));
+
+        // the host portrait opens the character pages; their settings tab holds the logout
+        UIManager.Instance.GetDialog<DlgHostPlayer>()._prof.SimulateClick();
+        Shown<DlgHostMain>().TabSelect((int)DlgHostMain.HostTabType.GameSetting);
+        Shown<DlgPushSetting>().BtnLogout.SimulateClick();
+        Assert.True(RunUntil(() => (dlg = Shown<DlgLogin>()) != null));
+        Assert.Null(Shown<DlgMain>());
+        Assert.Equal(GLinkClient.LinkState.CLOSED, UEGlobal.GetSession().NetManager.linkState);
+
+        // the SDK signs in again by itself; the button logs the link in (closing the link closed
+        // the in-process server's too)
+        RestartServer();
+        mServer.Roles.Create("sdkuser", "Mira", 1, 3, LinkServer.START_WORLD);
+        Assert.True(RunUntil(() => SDKMan.GetInstance().IsLoginSucced()));
+        dlg._loginButton.SimulateClick();
+        Assert.True(RunUntil(() => Shown<DlgSelectRole>() != null), Log());
         Assert.Equal("Mira", Shown<DlgSelectRole>()._roleName.text);
     }
 
