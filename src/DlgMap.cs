@@ -22,6 +22,7 @@ public class DlgMap : DlgPanel
     {
         base.OnShow();
         RequestEnemyInfo();
+        RequestLines();
         ShowSceneMap();
     }
 
@@ -93,8 +94,32 @@ public class DlgMap : DlgPanel
         }
         if (_lineList != null)
         {
-            _lineList.Init(mLines.Count, OnCreateLineCell, null);
+            _lineList.Init(mLines.Count, OnCreateLineCell, OnSelectLineCell);
             _lineList.UpdateView();
+        }
+    }
+
+    /// <summary>
+    /// Asks the server for the lines; its LineList refreshes the open map.
+    /// </summary>
+    private void RequestLines()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null)
+        {
+            UEC2SDlv.GetLineList(host.CID);
+        }
+    }
+
+    /// <summary>
+    /// A line row chosen: the host changes to that line.
+    /// </summary>
+    private void OnSelectLineCell(DlgGridCell cell, int index)
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && index >= 0 && index < mLines.Count)
+        {
+            host.ChangeLine(mLines[index].line_id);
         }
     }
 

@@ -206,9 +206,18 @@ public class UEHostPlayer : UEPlayer
         return UEIvtrEquip.EQUIP_STATE.OK;
     }
 
+    /// <summary>
+    /// Changes to line a0: the server list keeps the change (so the half logout that takes the
+    /// role off its line does not go back to the role list) and the relogin on that line is sent;
+    /// PlayerChangeLine_Re puts the host on it.
+    /// </summary>
     public void ChangeLine(int a0)
     {
-        throw new NotImplementedException();
+        UEServerMan serverMan = UEGlobal.GetServerListMan();
+        serverMan.ChangeLine = true;
+        serverMan.ChangeLineID = a0;
+        serverMan.ChangeCharID = CID;
+        UEC2SDlv.ReLogin(CID, a0);
     }
 
     public UECounter CntPrepareFighting = new UECounter();
@@ -657,7 +666,7 @@ public class UEHostPlayer : UEPlayer
     }
 
     /// <summary>
-    /// The line changed: the host stands in the new line, no move goes on.
+    /// The line changed: the host stands in the new line, no move goes on, no change is pending.
     /// </summary>
     public void OnPlayerChangeLine_Re()
     {
@@ -666,6 +675,7 @@ public class UEHostPlayer : UEPlayer
         {
             FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
         }
+        UEGlobal.GetServerListMan().ResetChangeLineInfo();
     }
 
     /// <summary>

@@ -12,7 +12,8 @@ namespace GameServer
     /// <summary>
     /// Accepts game clients on 127.0.0.1 and takes each through the login: Challenge, Response (or
     /// CommonResponse for an SDK sign-in), KeyExchange, OnlineAnnounce, the role list, role
-    /// creation/deletion, SelectRole and EnterWorld. Every other protocol is logged and not answered.
+    /// creation/deletion, SelectRole, EnterWorld, the line list and a change to its one line. Every
+    /// other protocol is logged and not answered.
     /// Runs on the GNET poll thread.
     /// </summary>
     public class LinkServer : Manager
@@ -106,6 +107,8 @@ namespace GameServer
             Protocol.Register(GetGameConfig.PROTOCOL_TYPE, new GetGameConfig());
             Protocol.Register(SetGameConfig.PROTOCOL_TYPE, new SetGameConfig());
             Protocol.Register(GetEnemyList.PROTOCOL_TYPE, new GetEnemyList());
+            Protocol.Register(GetLineList.PROTOCOL_TYPE, new GetLineList());
+            Protocol.Register(ReLogin.PROTOCOL_TYPE, new ReLogin());
         }
 
         protected override void OnAddSession(Session session)
@@ -200,6 +203,12 @@ namespace GameServer
                     GetGameConfig_Re config = new GetGameConfig_Re();
                     config.roleid = link.roleId;
                     Send(session, config);
+                    break;
+                case GetLineList.PROTOCOL_TYPE:
+                    OnGetLineList(session);
+                    break;
+                case ReLogin.PROTOCOL_TYPE:
+                    OnReLogin(session, link, (ReLogin)protocol);
                     break;
                 case KeepAlive.PROTOCOL_TYPE:
                 case PingCounter.PROTOCOL_TYPE:
@@ -456,6 +465,39 @@ namespace GameServer
             LineData data = new LineData();
             data.command_data = cmd.Marshal();
             Send(session, data);
+        }
+
+        // the server's one line
+        private void OnGetLineList(Session session)
+        {
+            LineList list = new LineList();
+            LineInfo line = new LineInfo();
+            line.line_id = DEFAULT_LINE;
+            line.name = new Octets(DEFAULT_LINE.ToString());
+            list.linelist.Add(line);
+            Send(session, list);
+        }
+
+        // a change of line: only the server's one line exists, and the role stays where it is
+        private void OnReLogin(Session session, Link link, ReLogin p)
+        {
+            NetRoleInfo role = link.roleId == p.roleid ? mRoles.GetRole(link.account, p.roleid) : null;
+            PlayerChangeLine_Re re = new PlayerChangeLine_Re();
+            re.roleid = p.roleid;
+            if (role == null || p.line_id != DEFAULT_LINE)
+            {
+                re.retcode = (int)NET_ERROR.NETERR_FAIL;
+                Send(session, re);
+                return;
+            }
+            re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+            re.line_id = DEFAULT_LINE;
+            re.world_tid = role.world_tid;
+            re.world_pos.x = role.posx;
+            re.world_pos.y = role.posy;
+            re.world_pos.z = role.posz;
+            Log("role " + role.id + " changes to line " + re.line_id);
+            Send(session, re);
         }
 
         private void Refuse(Session session, string why)
