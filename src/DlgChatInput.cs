@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// DlgChatInput: the members the code calls on it.
+/// The input part of the chat dialogs: its buttons open the chat skins and the red packets.
 /// </summary>
 public class DlgChatInput : DlgChild
 {
@@ -12,6 +12,29 @@ public class DlgChatInput : DlgChild
     public DlgButton ChatSkinBtn;
 
     public DlgButton RedPacketBtn;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (ChatSkinBtn != null)
+        {
+            ChatSkinBtn.SetOnClickCallback(OnChatSkinClick);
+        }
+        if (RedPacketBtn != null)
+        {
+            RedPacketBtn.SetOnClickCallback(OnRedPacketClick);
+        }
+    }
+
+    private void OnChatSkinClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgChatSkin>(false);
+    }
+
+    private void OnRedPacketClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgRedPacketMain>(false);
+    }
 
     /// <summary>
     /// Forced stop of a voice recording (leaving the chat, a call coming in ...): the voice

@@ -39,12 +39,47 @@ public class DlgChatMain : DlgPanel
         {
             _mailBtn.SetOnClickCallback(ShowMailList);
         }
+        if (_gridViewTab != null)
+        {
+            string[] names = new string[(int)UENetDef.ChatChannel.COUNT];
+            for (int i = 0; i < names.Length; i++)
+            {
+                names[i] = UEChatMan.GetChannelName((UENetDef.ChatChannel)i);
+            }
+            _gridViewTab.Init(names, OnSelectTab);
+        }
     }
 
     public override void OnShow()
     {
         base.OnShow();
+        DlgChatInput input = GetDialog<DlgChatInput>();
+        if (input != null)
+        {
+            input.Show();
+        }
         RefreshMsgs();
+    }
+
+    public override void OnClose()
+    {
+        base.OnClose();
+        if (UEGlobal.GetChatMan() != null)
+        {
+            UEGlobal.GetChatMan().CloseFriendChat();
+        }
+    }
+
+    private void OnSelectTab(DlgGridCell cell, int index)
+    {
+        if (index == (int)UENetDef.ChatChannel.FRIEND)
+        {
+            SelectFriendTab(true);
+        }
+        else
+        {
+            SelectUserChannel(index);
+        }
     }
 
     /// <summary>
@@ -57,6 +92,10 @@ public class DlgChatMain : DlgPanel
         {
             dlg.SelectFriendTab(false);
             dlg.mFriendRoleId = roleid;
+            if (UEGlobal.GetChatMan() != null)
+            {
+                UEGlobal.GetChatMan().RebuildFriendChatContent(roleid);
+            }
             dlg.RefreshMsgs();
         }
     }

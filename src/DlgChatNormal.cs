@@ -30,6 +30,16 @@ public class DlgChatNormal : DlgPanel
         }
     }
 
+    public override void OnShow()
+    {
+        base.OnShow();
+        DlgChatInput input = GetDialog<DlgChatInput>();
+        if (input != null)
+        {
+            input.Show();
+        }
+    }
+
     public override void OnClose()
     {
         base.OnClose();

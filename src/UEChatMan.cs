@@ -150,6 +150,12 @@ public class UEChatMan
         {
             dlg.RefreshMsgs();
         }
+        DlgChatOutputMini mini = UEGlobal.GetUIMan() != null ? UEGlobal.GetUIMan().GetDialog<DlgChatOutputMini>() : null;
+        if (mini != null && mini.IsShow())
+        {
+            mini.Refresh();
+        }
+        DlgChatTip.ShowMsg(chat);
     }
 
     public List<ChatMsg> GetChannelMsgs(UENetDef.ChatChannel channel)
@@ -408,6 +414,12 @@ public class UEChatMan
         if (lst.Count > FRIEND_MSG_MAX)
         {
             lst.RemoveAt(0);
+        }
+        // the open chat shows the line of its talk at once
+        DlgChatMain dlg = UEGlobal.GetUIMan() != null ? UEGlobal.GetUIMan().GetDialog<DlgChatMain>() : null;
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.RefreshMsgs();
         }
         return chat;
     }

@@ -149,7 +149,9 @@ public class SocialTests : TestGame
     public void WorldChatGoesOutAndTheServersLineShowsInTheChat()
     {
         // the main screen's mini chat opens the chat on the last channel (world at first)
-        UEGlobal.GetChatMan().OpenLastSelectChannel();
+        DlgChatOutputMini mini = UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgChatOutputMini>();
+        mini.Show();
+        mini._openChatBtn.SimulateClick();
         DlgChatMain chat = UIManager.Instance.GetDialog<DlgChatMain>();
         Assert.Equal((int)UENetDef.ChatChannel.WORLD, chat.CurUserChannel);
         chat._input.value = "hello all";
@@ -166,6 +168,40 @@ public class SocialTests : TestGame
         Reply(line);
         Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
         Assert.Contains(chat.GetShownMsgs(), m => m.msg.Contains("good day") && m.playerID == 9001);
+        Assert.Contains(mini.GetShownMsgs(), m => m.msg.Contains("good day"));
+
+        // the local tab sends on its channel
+        chat._gridViewTab.SelectCell((int)UENetDef.ChatChannel.LOCAL, true);
+        chat._input.value = "hello here";
+        chat._sendBtn.SimulateClick();
+        Assert.Equal((byte)UENetDef.ChatChannel.LOCAL, Take<PublicChat>().channel);
+        // the input part opens the chat skins
+        UIManager.Instance.GetDialog<DlgChatMain>().GetDialog<DlgChatInput>().ChatSkinBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgChatSkin>());
+    }
+
+    [Fact]
+    public void PrivateReplyShowsInTheOpenTalkAndWaitsUnreadOnceClosed()
+    {
+        DlgChatMain.ChatWithFriend(9001);
+        DlgChatMain chat = Shown<DlgChatMain>();
+        chat._input.value = "hi there";
+        chat._sendBtn.SimulateClick();
+        Assert.Equal(9001L, Take<PrivateChat>().dst_roleid);
+
+        PrivateChat line = new PrivateChat();
+        line.src_roleid = 9001;
+        line.dst_roleid = kHostId;
+        line.src_name = new Octets("Other");
+        line.msg = new Octets("hi back");
+        Reply(line);
+        Assert.Contains(chat.GetShownMsgs(), m => m.msg == "hi back");
+        Assert.Equal(0, UEGlobal.GetChatMan().GetTempNewMsgNum());
+
+        // the chat closed: the next line waits as unread
+        chat.Close();
+        Reply(line);
+        Assert.Equal(1, UEGlobal.GetChatMan().GetTempNewMsgNum());
     }
 
     [Fact]
