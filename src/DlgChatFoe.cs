@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using GNET.Rpcdata;
 
 /// <summary>
-/// The enemy list of the chat window.
+/// The enemy list of the chat window, asked of the server when shown.
 /// </summary>
 public class DlgChatFoe : DlgPanel
 {
@@ -18,6 +18,7 @@ public class DlgChatFoe : DlgPanel
     public override void OnShow()
     {
         base.OnShow();
+        UEC2SDlv.GetEnemyInfo(UEGlobal.GetHostPlayerID());
         UpdateView();
     }
 

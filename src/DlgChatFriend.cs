@@ -1,11 +1,17 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The friend list of the chat window; choosing a friend opens the private talk with them.
+/// The friend list of the chat window (asked of the server when shown); choosing a friend opens
+/// the private talk with them and the actions on them. Its buttons open the temporary friends,
+/// the black list, the enemies and the account-friend invites.
 /// </summary>
 public class DlgChatFriend : DlgPanel
 {
     public DlgScrollView _friendList;
+    public DlgButton _tempFriendBtn;
+    public DlgButton _blackBtn;
+    public DlgButton _foeBtn;
+    public DlgButton _inviteBtn;
 
     private List<UEFriendMan.FRIEND> mFriends = new List<UEFriendMan.FRIEND>();
 
@@ -14,9 +20,31 @@ public class DlgChatFriend : DlgPanel
         return mFriends;
     }
 
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_tempFriendBtn != null)
+        {
+            _tempFriendBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatTempFriend>(false));
+        }
+        if (_blackBtn != null)
+        {
+            _blackBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatBlack>(false));
+        }
+        if (_foeBtn != null)
+        {
+            _foeBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatFoe>(false));
+        }
+        if (_inviteBtn != null)
+        {
+            _inviteBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatKakaoFriendInvite>(false));
+        }
+    }
+
     public override void OnShow()
     {
         base.OnShow();
+        UEC2SDlv.GetMailAndFriendData();
         UpdateView();
     }
 
@@ -55,7 +83,7 @@ public class DlgChatFriend : DlgPanel
     {
         if (index >= 0 && index < mFriends.Count)
         {
-            DlgChatMain.ChatWithFriend(mFriends[index].id);
+            DlgChatNormal.OpenTalk(mFriends[index]);
         }
     }
 }

@@ -49,6 +49,16 @@ public class DlgChatNormal : DlgPanel
         }
     }
 
+    /// <summary>Opens the talk with a role of the friend lists, and the actions on them.</summary>
+    public static void OpenTalk(UEFriendMan.ROLE_BASE roleBase)
+    {
+        DlgChatNormal chatDlg = UEGlobal.GetUIMan().OpenDialog<DlgChatNormal>(false);
+        if (chatDlg != null)
+        {
+            chatDlg.Init(roleBase);
+        }
+    }
+
     public void Init(UEFriendMan.ROLE_BASE roleBase)
     {
         if (roleBase == null)
@@ -60,6 +70,14 @@ public class DlgChatNormal : DlgPanel
             _nameLabel.text = roleBase.GetName();
         }
         SelectPlayer(roleBase.id);
+        DlgFriendOperation operation = GetDialog<DlgFriendOperation>();
+        if (operation != null)
+        {
+            operation.Show();
+            operation.Init(roleBase.IsGameFriend() ? DlgFriendOperation.OperType.Friend
+                : roleBase is UEFriendMan.TEMP_FRIEND ? DlgFriendOperation.OperType.TempFriend : DlgFriendOperation.OperType.Normal,
+                roleBase.id, roleBase.GetName());
+        }
     }
 
     /// <summary>The talk with that role becomes the open one and its lines show.</summary>

@@ -22,6 +22,13 @@ public class DlgChatTempFriend : DlgPanel
         }
     }
 
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEC2SDlv.GetTempFriendList();
+        UpdateView();
+    }
+
 	protected override void BackButtonOnClick()
 	{
 		base.BackButtonOnClick();

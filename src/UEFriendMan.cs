@@ -87,6 +87,11 @@ public class UEFriendMan
         {
             ResetFriendsNewMsgs(re.messages);
         }
+        DlgChatFriend dlg = UEGlobal.GetUIMan().GetDialog<DlgChatFriend>();
+        if (dlg != null)
+        {
+            dlg.UpdateView();
+        }
     }
 
     public void AddFriend(FriendInfo info)
@@ -154,11 +159,7 @@ public class UEFriendMan
     public void ResetTempFriendList(GetTempFriends_Re re)
     {
         mTempFriends.Clear();
-        if (re.value == null)
-        {
-            return;
-        }
-        for (int i = 0; i < re.value.Count; i++)
+        for (int i = 0; re.value != null && i < re.value.Count; i++)
         {
             TempFriendInfo info = re.value[i];
             if (mFriends.ContainsKey(info.roleid))
@@ -169,6 +170,11 @@ public class UEFriendMan
             t.id = info.roleid;
             t.name = UEDataUtil.UnmarshalString(info.name);
             mTempFriends.Add(t);
+        }
+        DlgChatTempFriend dlg = UEGlobal.GetUIMan().GetDialog<DlgChatTempFriend>();
+        if (dlg != null)
+        {
+            dlg.UpdateView();
         }
     }
 
@@ -236,13 +242,14 @@ public class UEFriendMan
     public void ResetBlackList(GetBlackList_Re re)
     {
         mBlackList.Clear();
-        if (re.value == null)
-        {
-            return;
-        }
-        for (int i = 0; i < re.value.Count; i++)
+        for (int i = 0; re.value != null && i < re.value.Count; i++)
         {
             AddToBlackList(re.value[i]);
+        }
+        DlgChatBlack dlg = UEGlobal.GetUIMan().GetDialog<DlgChatBlack>();
+        if (dlg != null)
+        {
+            dlg.UpdateView();
         }
     }
 
@@ -271,6 +278,11 @@ public class UEFriendMan
         if (re.invites != null)
         {
             mAccountInvites.AddRange(re.invites);
+        }
+        DlgChatKakaoFriendInvite dlg = UEGlobal.GetUIMan().GetDialog<DlgChatKakaoFriendInvite>();
+        if (dlg != null)
+        {
+            dlg.UpdateView();
         }
     }
 

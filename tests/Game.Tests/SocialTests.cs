@@ -335,6 +335,45 @@ public class SocialTests : TestGame
         Assert.True(UEGlobal.GetChatMan().GetTempNewMsgNum() > 0 || UEGlobal.GetChatMan().GetFriendMsgs(9001).Count > 0);
     }
 
+    [Fact]
+    public void FriendListAskedAFriendsActionsSentAndAMailWritten()
+    {
+        UIManager.Instance.GetDialog<DlgMain>().FriendBtn.SimulateClick();
+        DlgChatFriend friends = Shown<DlgChatFriend>();
+        Assert.Equal(kHostId, Take<GetMailAndFriend>().roleid);
+
+        GetMailAndFriend_Re re = new GetMailAndFriend_Re();
+        re.roleid = kHostId;
+        re.friends = new RpcDataVector<FriendInfo>();
+        FriendInfo other = new FriendInfo();
+        other.roleid = 9001;
+        other.name = new Octets("Other");
+        re.friends.Add(other);
+        Reply(re);
+        Assert.Single(friends.GetFriends());
+
+        // the row opens the talk with its actions
+        friends._friendList.SelectCell(0, true);
+        DlgFriendOperation operation = Shown<DlgChatNormal>().GetDialog<DlgFriendOperation>();
+        Assert.Equal(9001L, operation.GetRoleID());
+        Assert.Equal(DlgFriendOperation.OperType.Friend, operation.GetOperType());
+        operation.InviteTeamBtn[0].SimulateClick();
+        Assert.Equal(9001L, Take<TeamInvite>().invitee_id);
+
+        operation.SendMailBtn[0].SimulateClick();
+        DlgMailEdit edit = Shown<DlgMailEdit>();
+        edit._titleInput.value = "hello";
+        edit._contentInput.value = "a letter";
+        edit._sendBtn.SimulateClick();
+        PlayerSendMail mail = Take<PlayerSendMail>();
+        Assert.Equal(9001L, mail.receiver);
+        Assert.Equal("hello", UEDataUtil.UnmarshalString(mail.title));
+
+        Shown<DlgChatNormal>().GetDialog<DlgFriendOperation>().DeleteFriendBtn[0].SimulateClick();
+        Assert.Equal(9001L, Take<DelFriend>().dst_roleid);
+        Assert.NotNull(Shown<DlgChatFriend>());
+    }
+
     // the server's team invite request (an RPC the client answers on the same object)
     Rpc Invite(long inviter, string name)
     {
