@@ -41,11 +41,23 @@ public class UETeamMan
         return team;
     }
 
-    /// <summary>Someone asks to join the host's team.</summary>
+    /// <summary>Someone asks to join the host's team: the host is asked (yes takes them in, no refuses).</summary>
     public void TeamApply(TeamApplyRqstReq data, int sid)
     {
         mApplies.RemoveAll(r => r.roleid == data.applyer_id);
-        mApplies.Add(new PendingRequest { sid = sid, roleid = data.applyer_id, name = UEDataUtil.UnmarshalString(data.name), data = data });
+        PendingRequest apply = new PendingRequest { sid = sid, roleid = data.applyer_id, name = UEDataUtil.UnmarshalString(data.name), data = data };
+        mApplies.Add(apply);
+        string text = string.Format(UEGlobal.GetString("TEAM_APPLY1"), apply.name);
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, text, string.Empty, OnApplyAnswered, apply);
+    }
+
+    private void OnApplyAnswered(DlgMsgBox.MB_BUTTON whichBtn, object info1, object info2, object info3)
+    {
+        PendingRequest apply = info1 as PendingRequest;
+        if (apply != null && mApplies.Remove(apply))
+        {
+            UEC2SDlv.TeamApplyRqst(whichBtn == DlgMsgBox.MB_BUTTON.OK ? (int)GNET.NET_ERROR.ERR_SUCCESS : (int)GNET.NET_ERROR.ERR_TEAM_INVITE_FAILED, apply.sid);
+        }
     }
 
     /// <summary>
@@ -86,7 +98,50 @@ public class UETeamMan
     public void TeamRequireInvite(TeamInviteNotifyReq data, int sid)
     {
         mInvites.RemoveAll(r => r.sid == sid);
-        mInvites.Add(new PendingRequest { sid = sid, roleid = data.inviter_id, name = UEDataUtil.UnmarshalString(data.name), data = data });
+        PendingRequest notice = new PendingRequest { sid = sid, roleid = data.inviter_id, name = UEDataUtil.UnmarshalString(data.name), data = data };
+        mInvites.Add(notice);
+        string text = string.Format(UEGlobal.GetString("TEAM_INVITE1"), notice.name, UEGlobal.GetHostPlayerName());
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, text, string.Empty, OnRequireInviteAnswered, notice);
+    }
+
+    private void OnRequireInviteAnswered(DlgMsgBox.MB_BUTTON whichBtn, object info1, object info2, object info3)
+    {
+        PendingRequest notice = info1 as PendingRequest;
+        if (notice != null && mInvites.Remove(notice))
+        {
+            UEC2SDlv.TeamInviteNotify(whichBtn == DlgMsgBox.MB_BUTTON.OK ? (int)GNET.NET_ERROR.ERR_SUCCESS : (int)GNET.NET_ERROR.ERR_TEAM_INVITE_FAILED, notice.sid);
+        }
+    }
+
+    /// <summary>The team the host is in (also before the host's player knows it), else null.</summary>
+    public UETeam GetHostTeam()
+    {
+        long hostId = UEGlobal.GetHostPlayerID();
+        foreach (UETeam team in mTeams.Values)
+        {
+            if (team.IsContainMember(hostId))
+            {
+                return team;
+            }
+        }
+        return null;
+    }
+
+    // the team page is open while the host is in a team
+    private void RefreshTeamDlg()
+    {
+        if (GetHostTeam() != null)
+        {
+            DlgTeamMate dlg = UEGlobal.GetUIMan().OpenDialog<DlgTeamMate>(false);
+            if (dlg != null)
+            {
+                dlg.Refresh();
+            }
+        }
+        else
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgTeamMate>();
+        }
     }
 
     /// <summary>A member joined: a pending apply or invite of that role is answered by it.</summary>
@@ -97,6 +152,7 @@ public class UETeamMan
         {
             mInvites.Clear();
         }
+        RefreshTeamDlg();
     }
 
     /// <summary>The team changed (join, leave, list): a team left with no member is dropped.</summary>
@@ -114,6 +170,7 @@ public class UETeamMan
         {
             mTeams.Remove(empty[i]);
         }
+        RefreshTeamDlg();
     }
 
     /// <summary>The host's team has a new leader: requests to the old leader are void.</summary>

@@ -414,6 +414,52 @@ public class SocialTests : TestGame
         Assert.Empty(UEGlobal.GetTeamMan().Invites);
     }
 
+    static TeamMember Mate(long id, string name)
+    {
+        TeamMember m = new TeamMember();
+        m.roleid = id;
+        m.name = new Octets(name);
+        return m;
+    }
+
+    [Fact]
+    public void TeamPageOpensWithTheTeamAndTheLeaderActsOnIt()
+    {
+        TeamListNotify list = new TeamListNotify();
+        list.team_id = 77;
+        list.leader_id = kHostId;
+        list.members = new RpcDataVector<TeamMember>();
+        list.members.Add(Mate(kHostId, "Host"));
+        list.members.Add(Mate(9001, "Other"));
+        Reply(list);
+        DlgTeamMate page = Shown<DlgTeamMate>();
+        Assert.Equal(2, page.GetMembers().Count);
+
+        // a kick needs a member picked
+        page._kickBtn.SimulateClick();
+        Assert.True(NothingSent<TeamLeave>());
+        page._memberList.SelectCell(1, true);
+        page._kickBtn.SimulateClick();
+        TeamLeave kick = Take<TeamLeave>();
+        Assert.Equal(1, kick.reason);
+        Assert.Equal(9001L, kick.dest_role_id);
+
+        // someone asks to join: the leader's yes goes back on the request
+        Rpc ask = (Rpc)Protocol.Create(605);
+        TeamApplyRqstReq arg = (TeamApplyRqstReq)ask.GetArgument();
+        arg.applyer_id = 9002;
+        arg.name = new Octets("Newcomer");
+        Reply(ask);
+        Shown<DlgMsgBox>()._okButton.SimulateClick();
+        Rpc answer = Take<Rpc>(p => p.getProtocolType() == 605);
+        Assert.Equal((int)NET_ERROR.ERR_SUCCESS, ((TeamApplyRqstRes)answer.GetResult()).retcode);
+
+        // the team gone, the page closes
+        list.members.Clear();
+        Reply(list);
+        Assert.Null(Shown<DlgTeamMate>());
+    }
+
     static LeagueMemberInfo Member(long id, string name, LEAGUE_CASTES caste)
     {
         LeagueMemberInfo m = new LeagueMemberInfo();
