@@ -5,7 +5,9 @@ using GNET;
 
 /// <summary>
 /// The league page: name, level, member count and the inner announcement of the host's league;
-/// the impeach button shows while the chairman may be impeached.
+/// the impeach button shows while the chairman may be impeached (asked when shown). Its buttons
+/// raise the league's level, set the announcement typed in, leave or dismiss the league, and
+/// impeach the chairman.
 /// </summary>
 public class DlgLeague : DlgPanel
 {
@@ -14,11 +16,50 @@ public class DlgLeague : DlgPanel
     public UILabel _memberNumLabel;
     public UILabel _announceLabel;
     public DlgButton _impeachBtn;
+    public DlgButton _levelUpBtn;
+    public UIInput _announceInput;
+    public DlgButton _announceBtn;
+    public DlgButton _leaveBtn;
+    public DlgButton _dismissBtn;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_impeachBtn != null)
+        {
+            _impeachBtn.SetOnClickCallback(UEC2SDlv.ApplyLeagueAccuse);
+        }
+        if (_levelUpBtn != null)
+        {
+            _levelUpBtn.SetOnClickCallback(UEC2SDlv.LeagueLevelUp);
+        }
+        if (_announceBtn != null)
+        {
+            _announceBtn.SetOnClickCallback(OnAnnounceClick);
+        }
+        if (_leaveBtn != null)
+        {
+            _leaveBtn.SetOnClickCallback(UEC2SDlv.WithdrawLeague);
+        }
+        if (_dismissBtn != null)
+        {
+            _dismissBtn.SetOnClickCallback(UEC2SDlv.DismissLeague);
+        }
+    }
 
     public override void OnShow()
     {
         base.OnShow();
         SetData();
+        UEC2SDlv.GetLeagueAccuseInfo();
+    }
+
+    private void OnAnnounceClick()
+    {
+        if (_announceInput != null && !string.IsNullOrEmpty(_announceInput.value))
+        {
+            UEC2SDlv.RequestLeagueAnnouce(UEGlobal.FilterBadWords(_announceInput.value));
+        }
     }
 
     public void SetData()

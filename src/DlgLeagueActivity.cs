@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The league activities page: whether the league activity and the league war run now (and on which line), and the
-/// task experience the host gained from them.
+/// task experience the host gained from them (both asked when shown).
 /// </summary>
 public class DlgLeagueActivity : DlgChild
 {
@@ -15,6 +15,8 @@ public class DlgLeagueActivity : DlgChild
     public override void OnShow()
     {
         base.OnShow();
+        UEC2SDlv.GetLeagueActivity(UELeagueActivityMan.LeagueActivityType.LEAGUE_ACTIVITY);
+        UEC2SDlv.GetLeagueActivity(UELeagueActivityMan.LeagueActivityType.LEAGUE_WAR);
         RefreshActivity();
     }
 

@@ -9,11 +9,30 @@ using GNET.Rpcdata;
 public class DlgLeagueApplyList : DlgPanel
 {
     public DlgScrollView _applyList;
+    public DlgButton _refuseAllBtn;
 
     // page of the apply list shown
     public int Page;
 
     private List<LeagueApplyInfo> mApplies = new List<LeagueApplyInfo>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_refuseAllBtn != null)
+        {
+            _refuseAllBtn.SetOnClickCallback(UEC2SDlv.LeagueRefuseAllApply);
+        }
+    }
+
+    /// <summary>A row takes that applicant into the league.</summary>
+    private void OnSelectApplyCell(DlgGridCell cell, int index)
+    {
+        if (index >= 0 && index < mApplies.Count)
+        {
+            UEC2SDlv.LeagueAuditApply(mApplies[index].roleid, true);
+        }
+    }
 
     public override void OnShow()
     {
@@ -36,7 +55,7 @@ public class DlgLeagueApplyList : DlgPanel
         }
         if (_applyList != null)
         {
-            _applyList.Init(mApplies.Count, OnCreateApplyCell, null);
+            _applyList.Init(mApplies.Count, OnCreateApplyCell, OnSelectApplyCell);
             _applyList.UpdateView();
         }
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The host's league: a tab for the league page (DlgLeague) and one for its members
-/// (DlgLeagueMemberMain: members and applications).
+/// (DlgLeagueMemberMain: members and applications); its buttons open the league's other pages.
 /// </summary>
 public class DlgLeagueMain : DlgPanel
 {
@@ -12,6 +12,17 @@ public class DlgLeagueMain : DlgPanel
     public const int TAB_MEMBER = 1;
 
     public DlgTabView _gridViewTab;
+    public DlgButton _infoBtn;
+    public DlgButton _donationBtn;
+    public DlgButton _activityBtn;
+    public DlgButton _sacrificeBtn;
+    public DlgButton _bossBtn;
+    public DlgButton _welfareBtn;
+    public DlgButton _powerBtn;
+    public DlgButton _recordBtn;
+    public DlgButton _warBtn;
+    public DlgButton _rankBtn;
+    public DlgButton _dinnerBtn;
 
     private int mCurTab = -1;
 
@@ -21,6 +32,28 @@ public class DlgLeagueMain : DlgPanel
         if (_gridViewTab != null)
         {
             _gridViewTab.Init(new string[] { UEGlobal.GetString("LEAGUE_TAB_INFO"), UEGlobal.GetString("LEAGUE_TAB_MEMBER") }, OnSelectTab);
+        }
+        OpenOnClick<DlgLeagueInfoMain>(_infoBtn);
+        OpenOnClick<DlgLeagueDonation>(_donationBtn);
+        OpenOnClick<DlgLeagueSacrifice>(_sacrificeBtn);
+        OpenOnClick<DlgLeagueBoss>(_bossBtn);
+        OpenOnClick<DlgLeagueWelfare>(_welfareBtn);
+        OpenOnClick<DlgLeaguePower>(_powerBtn);
+        OpenOnClick<DlgLeagueRecord>(_recordBtn);
+        OpenOnClick<DlgLeagueWar>(_warBtn);
+        OpenOnClick<DlgLeagueRank>(_rankBtn);
+        OpenOnClick<DlgLeagueDinner>(_dinnerBtn);
+        if (_activityBtn != null)
+        {
+            _activityBtn.SetOnClickCallback(() => GetDialog<DlgLeagueActivity>().Show());
+        }
+    }
+
+    private static void OpenOnClick<T>(DlgButton btn) where T : DlgPanel
+    {
+        if (btn != null)
+        {
+            btn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<T>(false));
         }
     }
 

@@ -10,6 +10,24 @@ using GNET.Rpcdata;
 public class DlgLeaguePower : DlgPanel
 {
     public DlgScrollView _rightsList;
+    public DlgButton _saveBtn;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_saveBtn != null)
+        {
+            _saveBtn.SetOnClickCallback(OnSaveClick);
+        }
+    }
+
+    /// <summary>The rights shown are sent as the league's rights.</summary>
+    private void OnSaveClick()
+    {
+        GNET.Common.RpcDataVector<LeagueRightsInfo> rights = new GNET.Common.RpcDataVector<LeagueRightsInfo>();
+        rights.AddRange(mRights);
+        UEC2SDlv.LeaguePrivilege(rights);
+    }
 
     private List<LeagueRightsInfo> mRights = new List<LeagueRightsInfo>();
 

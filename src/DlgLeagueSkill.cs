@@ -15,6 +15,15 @@ public class DlgLeagueSkill : DlgPanel
 
     private int mLastSkillId;
 
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (GetLeagueWelfareBtn != null)
+        {
+            GetLeagueWelfareBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgLeagueWelfare>(false));
+        }
+    }
+
     public override void OnShow()
     {
         base.OnShow();

@@ -746,6 +746,24 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void Sacrifice()
+    {
+        UEGSC2SSacrifice cmd = new UEGSC2SSacrifice();
+        Send(cmd);
+    }
+
+    public static void LeagueDinnerDonate()
+    {
+        UEGSC2SLeagueDinnerDonate cmd = new UEGSC2SLeagueDinnerDonate();
+        Send(cmd);
+    }
+
+    public static void GetLeagueSkillItemInfo()
+    {
+        UEGSC2SGetLeagueSkillItemInfo cmd = new UEGSC2SGetLeagueSkillItemInfo();
+        Send(cmd);
+    }
+
     public static void GetTowerLayerInfo(int layer, byte mode)
     {
         UEGSC2SOpenTowerLayer cmd = new UEGSC2SOpenTowerLayer();

@@ -89,46 +89,72 @@ public class UESkillLeagueMan
         // no timed work: the skills change only on the server's commands
     }
 
+    /// <summary>The day's welfare of each caste, from the league config.</summary>
+    public List<LeagueWelfare> GetLeagueWelfares()
+    {
+        List<LeagueWelfare> lst = new List<LeagueWelfare>();
+        LEAGUE_CONFIG conf = UEDataUtil.GetLeagueConfig();
+        for (int i = 0; conf != null && conf.caste_welfare != null && i < conf.caste_welfare.Length; i++)
+        {
+            lst.Add(new LeagueWelfare(conf.caste_welfare[i]));
+        }
+        return lst;
+    }
+
+    /// <summary>
+    /// A caste's welfare: its item and reputation cost from the config, the items left today as
+    /// the server counts them.
+    /// </summary>
     public class LeagueWelfare
     {
+        private LEAGUE_CONFIG.CasteWelfare mConf;
+
+        public LeagueWelfare(LEAGUE_CONFIG.CasteWelfare conf)
+        {
+            mConf = conf;
+        }
+
         public LEAGUE_CASTES GetCaste()
         {
-            throw new NotImplementedException();
+            return (LEAGUE_CASTES)mConf.caste;
         }
 
         public string GetCasteName()
         {
-            throw new NotImplementedException();
+            return UELeagueUtils.GetCasteName(mConf.caste);
         }
 
         public long GetItemCount()
         {
-            throw new NotImplementedException();
+            return mConf.item_count;
         }
 
         public uint GetItemID()
         {
-            throw new NotImplementedException();
+            return mConf.item_id;
         }
 
         public int GetLeagueRepu()
         {
-            throw new NotImplementedException();
+            return mConf.repu;
         }
 
         public int GetLeftAwardNum()
         {
-            throw new NotImplementedException();
+            UESkillLeagueMan man = UEGlobal.GetSkillLeagueMan();
+            return man != null ? man.GetLeagueSkillItemNum(GetCaste()) : 0;
         }
 
         public int GetTotalAwardNum()
         {
-            throw new NotImplementedException();
+            return mConf.award_num;
         }
 
+        /// <summary>The welfare of the host's caste of the day.</summary>
         public bool IsHostWelfare()
         {
-            throw new NotImplementedException();
+            UESkillLeagueMan man = UEGlobal.GetSkillLeagueMan();
+            return man != null && man.GetCurDayLeagueCaste == GetCaste();
         }
     }
 }

@@ -515,6 +515,46 @@ public class SocialTests : TestGame
         Assert.Equal((byte)UENetDef.ChatChannel.LEAGUE, Take<PublicChat>().channel);
     }
 
+    [Fact]
+    public void LeaguePagesReachedFromTheLeagueAndTheirRequestsSent()
+    {
+        LeagueGet_Re re = new LeagueGet_Re();
+        re.roleid = kHostId;
+        re.league_info = new LeagueInfo();
+        re.league_info.league_id = 5;
+        re.league_info.name = new Octets("Guild");
+        re.league_info.members = new RpcDataVector<LeagueMemberInfo>();
+        re.league_info.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
+        re.league_info.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
+        Reply(re);
+        DlgLeagueMain main = UIManager.Instance.OpenDialog<DlgLeagueMain>(false);
+        DlgLeague page = Shown<DlgLeague>();
+        Take<LeagueImpeachApply>(p => ((LeagueImpeachApply)p).option == 0);
+        page._levelUpBtn.SimulateClick();
+        Assert.Equal(kHostId, Take<LeagueUpgrade>().roleid);
+
+        // the welfare page asks for the host's welfare, and its answer redraws it
+        main._welfareBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgLeagueWelfare>());
+        TakeCmd(145);
+        Assert.Equal(0, Feed(new UEGSS2CGetLeagueSkillItemInfoRe { res = 1, caste = 1, caste_cur_day = 1, league_cur_day = 5 }));
+        Assert.True(UEGlobal.GetSkillLeagueMan().HasGetLeagueAward);
+
+        main._sacrificeBtn.SimulateClick();
+        TakeCmd(85);
+        Shown<DlgLeagueSacrifice>()._sacrificeBtn.SimulateClick();
+        TakeCmd(86);
+        main._warBtn.SimulateClick();
+        Take<GetLeagueWarMapList>();
+
+        // a member picked on the member page is expelled
+        main._gridViewTab.SelectCell(DlgLeagueMain.TAB_MEMBER, true);
+        DlgLeagueMember members = Shown<DlgLeagueMember>();
+        members._memberList.SelectCell(1, true);
+        members._expelBtn.SimulateClick();
+        Assert.Equal(9001L, Take<LeagueExpel>().target_player_id);
+    }
+
     static AuctionDetail OnSale(long id, long seller, string name)
     {
         AuctionDetail d = new AuctionDetail();
