@@ -12,7 +12,7 @@ public class UELinkOperateMan
     public static class LinkID
     {
         public const int Decompose = 1;
-        public const int HomeWelfare = 2;
+        public const int HomeWelfare = 2135;
     }
 
     private List<OperateBase> mRunning = new List<OperateBase>();

@@ -120,17 +120,34 @@ namespace UnityEngine
         // The values a prefab would hold where the code needs them (Assets/Layouts/<class>.json: field name, or a
         // dotted path of fields, -> value; for an object or component field, the name of a class its object carries;
         // for an array or list of objects or components, the class names of its child objects, one each).
+        // A class's layout follows those of the classes it derives from.
         static void Layout(object owner, GameObject holder, int depth)
         {
-            string file = Path.Combine(Application.dataPath, "Layouts", owner.GetType().Name + ".json");
-            if (!File.Exists(file)) return;
+            List<Type> types = new List<Type>();
+            for (Type t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) types.Insert(0, t);
+            foreach (Type t in types)
+            {
+                string file = Path.Combine(Application.dataPath, "Layouts", t.Name + ".json");
+                if (File.Exists(file)) Layout(owner, holder, depth, file);
+            }
+        }
+
+        static void Layout(object owner, GameObject holder, int depth, string file)
+        {
             using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
             {
                 foreach (JsonProperty p in doc.RootElement.EnumerateObject())
                 {
                     if (p.Name.StartsWith("/"))
                     {
-                        Part(holder, p.Name.Substring(1).Split('/'), p.Value.GetString(), depth, file);
+                        if (p.Value.ValueKind == JsonValueKind.Array)
+                        {
+                            foreach (JsonElement c in p.Value.EnumerateArray()) Part(holder, p.Name.Substring(1).Split('/'), c.GetString(), depth, file);
+                        }
+                        else
+                        {
+                            Part(holder, p.Name.Substring(1).Split('/'), p.Value.GetString(), depth, file);
+                        }
                         continue;
                     }
                     object target = owner;
@@ -138,6 +155,15 @@ namespace UnityEngine
                     foreach (string name in p.Name.Split('.'))
                     {
                         if (f != null) target = f.GetValue(target);
+                        f = null;
+                        // after an object, a class name steps to the component of that class it carries
+                        Type ct;
+                        GameObject g = target as GameObject;
+                        if (g != null && Index().TryGetValue(name, out ct) && g.GetComponent(ct) != null)
+                        {
+                            target = g.GetComponent(ct);
+                            continue;
+                        }
                         f = target == null ? null : target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                         if (f == null) break;
                     }
@@ -163,7 +189,7 @@ namespace UnityEngine
             }
         }
 
-        // A part that no field holds ("/PATH": class): the object at that path of names below the holder (made where
+        // A part that no field holds ("/PATH": class, or an array of classes): the object at that path of names below the holder (made where
         // missing) carries the class, its fields filled from its own layout.
         static void Part(GameObject holder, string[] path, string name, int depth, string file)
         {
@@ -186,7 +212,8 @@ namespace UnityEngine
             return e != null && (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e)) ? e : null;
         }
 
-        // One child object per class name ("GameObject" for a bare one), carrying that class: the field's array or list.
+        // One child object per class name ("GameObject" for a bare one; "Class:name" names the object, else the field
+        // does), carrying that class: the field's array or list.
         static object Children(FieldInfo f, JsonElement names, GameObject holder, int depth, string file)
         {
             Type elem = ObjectElement(f.FieldType);
@@ -194,7 +221,9 @@ namespace UnityEngine
             foreach (JsonElement n in names.EnumerateArray())
             {
                 string name = n.GetString();
-                GameObject child = Child(holder, f.Name);
+                int colon = name.IndexOf(':');
+                GameObject child = Child(holder, colon > 0 ? name.Substring(colon + 1) : f.Name);
+                if (colon > 0) name = name.Substring(0, colon);
                 object item = child;
                 if (name != "GameObject")
                 {

@@ -62,11 +62,20 @@ public class UISprite : UIBasicSprite
     }
 
     /// <summary>
-    /// The atlas entry of the sprite name, or null when there is none.
+    /// The atlas entry of the sprite name, or null when its atlas has none; a sprite whose art is
+    /// missing (no atlas, or one with no sprites) answers a blank entry of its own size.
     /// </summary>
     public UISpriteData GetAtlasSprite()
     {
-        return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
+        if (mAtlas != null && mAtlas.spriteList.Count > 0)
+        {
+            return mAtlas.GetSprite(mSpriteName);
+        }
+        UISpriteData blank = new UISpriteData();
+        blank.name = mSpriteName ?? string.Empty;
+        blank.width = width;
+        blank.height = height;
+        return blank;
     }
 
     public override void MakePixelPerfect()
