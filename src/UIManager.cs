@@ -337,11 +337,21 @@ public class UIManager : UEUIMan
     }
 
     /// <summary>
-    /// Back button: closes the dialog and reopens the one before it in the history.
+    /// Back button: closes the dialog with the dialogs opened over it in the history (its
+    /// sub-dialogs), and reopens the one before it.
     /// </summary>
     public void Back(DlgPanel panel)
     {
         string name = panel != null ? panel.ObjName : null;
+        int at = mHistory.IndexOf(name);
+        if (at >= 0)
+        {
+            List<string> over = mHistory.GetRange(at + 1, mHistory.Count - at - 1);
+            for (int i = over.Count - 1; i >= 0; i--)
+            {
+                CloseDialog(over[i]);
+            }
+        }
         if (panel != null)
         {
             panel.Close();

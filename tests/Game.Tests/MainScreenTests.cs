@@ -131,4 +131,18 @@ public class MainScreenTests : TestGame
         UIManager.Instance.OpenDialog<DlgWeeklyTask>(false).CoinBtn.SimulateClick();
         Assert.NotNull(Shown<DlgHomeBoard>());
     }
+
+    // Back on a dialog closes the dialogs opened over it (the chat's mail list) and shows the
+    // one before it again.
+    [Fact]
+    public void BackClosesSubDialogs()
+    {
+        ToMain("back");
+        DlgChatMain chat = UIManager.Instance.OpenDialog<DlgChatMain>(false);
+        UIManager.Instance.OpenDialog<DlgChatMail>(false);
+        chat.BackButton.SimulateClick();
+        Assert.Null(UIManager.Instance.GetDialog<DlgChatMain>());
+        Assert.Null(UIManager.Instance.GetDialog<DlgChatMail>());
+        Assert.NotNull(Shown<DlgMain>());
+    }
 }
