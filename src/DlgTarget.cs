@@ -75,11 +75,16 @@ public class DlgTarget : DlgChild
     }
 
     /// <summary>
-    /// Refreshes the frame from the target NPC's current state.
+    /// Refreshes the frame from the target NPC's current state: its HP bar (no tween while the
+    /// frame switches target).
     /// </summary>
     protected virtual void UpdateTargetNpc(long iTargetID)
     {
-        throw new NotImplementedException();
+        UENPC npc = UEGlobal.GetNPC(iTargetID);
+        if (npc != null && _hpBar != null)
+        {
+            _hpBar.SetValue(npc.CurHP, npc.MaxHP, 1, !ChangeTarget);
+        }
     }
 
     protected override void Tick()

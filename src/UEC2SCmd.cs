@@ -384,6 +384,12 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void CmdGainCompensateExp()
+    {
+        UEGSC2SGainCompensateExp cmd = new UEGSC2SGainCompensateExp();
+        Send(cmd);
+    }
+
     public static void CmdMidasGetMoney()
     {
         UEGSC2SPlayerMidas cmd = new UEGSC2SPlayerMidas();

@@ -41,11 +41,8 @@ public class UEDemoPlayer : UEObject
 
     public bool IsResReady(UEMODEL_TYPE type)
     {
-        if (type == UEMODEL_TYPE.ENTITY)
-        {
-            return PlayerEntity != null && PlayerEntity.IsLoaded();
-        }
-        throw new NotImplementedException();
+        // the skin and the attachment are parts of the body's model: ready once it has loaded
+        return PlayerEntity != null && PlayerEntity.IsLoaded();
     }
 
     /// <summary>

@@ -14,9 +14,15 @@ public class UEExpCompensationMan
     {
     }
 
+    /// <summary>The server has compensation waiting: the button shows, and an open dialog with it.</summary>
     public void ExpCompensationComming(UEGSS2CCompensateExpInfo info)
     {
-        throw new NotImplementedException();
+        CanShowSmalExpBtn = true;
+        DlgExpCompensation dlg = UEGlobal.GetUIMan().GetDialog<DlgExpCompensation>();
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.UpdateView();
+        }
     }
 
     /// <summary>The compensation was collected: the button goes.</summary>

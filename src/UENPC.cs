@@ -79,11 +79,8 @@ public class UENPC : UEObject
 
     public bool IsResReady(UEMODEL_TYPE type)
     {
-        if (type == UEMODEL_TYPE.ENTITY)
-        {
-            return ResReady;
-        }
-        throw new NotImplementedException();
+        // the skin and the attachment are parts of the body's model: ready once it has loaded
+        return ResReady;
     }
 
     /// <summary>

@@ -119,11 +119,8 @@ public class UEPlayer : UEObject
     /// </summary>
     public virtual bool IsResReady(UEMODEL_TYPE type)
     {
-        if (type == UEMODEL_TYPE.ENTITY)
-        {
-            return PlayerEntity != null && PlayerEntity.IsLoaded();
-        }
-        throw new NotImplementedException();
+        // the skin and the attachment are parts of the body's model: ready once it has loaded
+        return PlayerEntity != null && PlayerEntity.IsLoaded();
     }
 
     public bool DoHaveState(ulong state)
@@ -233,9 +230,13 @@ public class UEPlayer : UEObject
         ServerEffectLv = effectLv;
     }
 
+    /// <summary>
+    /// What the player says over its head at a duel's request, acceptance or result: the text of
+    /// the type's name, with the other player's name where it has one.
+    /// </summary>
     public void PopDuelSpeakInfo(DUEL_SPEAK_TYPE type, string name)
     {
-        throw new NotImplementedException();
+        PopInfo(string.Format(UEGlobal.GetString(type.ToString()), name), -1);
     }
 
     public void SetBeingCured(long doctorPlayerId, uint useTime)

@@ -25,6 +25,8 @@ public class UEQuickActionMan
     {
         switch (type)
         {
+            case ActionType.NEW_EQUIP:
+                return new UEQuickNewEquip(this);
             case ActionType.UNLOCK_SKIN:
                 return new UEQuickUnlockSkin(this);
             case ActionType.UPGRADE_ADVENTURE:

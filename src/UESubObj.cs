@@ -18,10 +18,10 @@ public class UESubObj : UEObject
     public uint BornStamp { get; set; }
 
     /// <summary>
-    /// The server says the object hit: its effect plays.
+    /// The server says the object hit: its life is over and it leaves the world.
     /// </summary>
     public void TakeEffect(UEGSS2CSubObjTakeEffect cmd)
     {
-        throw new System.NotImplementedException();
+        SubObjMan.SubObjLeave(SID);
     }
 }

@@ -31,11 +31,32 @@ public class UESubObjMan : UEManager
     }
 
     /// <summary>
-    /// A sub-object came into sight (born: it was just made) at the real time enterTime.
+    /// A sub-object came into sight (born: it was just made) at the real time enterTime; info is its
+    /// id. One already in sight is kept.
     /// </summary>
     public void SubObjEnter(int info, bool born, float enterTime)
     {
-        throw new System.NotImplementedException();
+        if (mDictSubObj.ContainsKey(info))
+        {
+            return;
+        }
+        UESubObj obj = new UESubObj(this);
+        obj.SID = info;
+        obj.ObjTransform.parent = ManObj.transform;
+        mDictSubObj[info] = obj;
+    }
+
+    /// <summary>
+    /// The sub-object's life is over: it leaves the world.
+    /// </summary>
+    public void SubObjLeave(long sid)
+    {
+        UESubObj obj;
+        if (mDictSubObj.TryGetValue(sid, out obj))
+        {
+            mDictSubObj.Remove(sid);
+            obj.Release();
+        }
     }
 
     public override void Tick(uint deltime)

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A flying coin of the gold exchange: where it starts and lands, and the money it carries.
+/// A flying coin of the gold exchange: shown, it drops from the exchange button to the ground, lies
+/// there a while, then flies to the gold and adds the money it carries to the shown total.
 /// </summary>
 public class UIPara : MonoBehaviour
 {
@@ -18,8 +19,63 @@ public class UIPara : MonoBehaviour
     public int MoneyEachTime;
     public int MoneyGet;
 
+    // seconds of the drop, the rest on the ground and the flight to the gold
+    private const float kDropTime = 0.3f;
+    private const float kWaitTime = 1.0f;
+    private const float kFlyTime = 0.3f;
+
+    private float mTime;
+    private float mWaitTime;
+
+    void OnEnable()
+    {
+        mTime = 0f;
+        mWaitTime = kWaitTime;
+        if (StartObj != null)
+        {
+            transform.position = StartObj.transform.position;
+        }
+    }
+
+    void Update()
+    {
+        mTime += Time.deltaTime;
+        if (mTime < kDropTime)
+        {
+            Move(StartObj, Ground, mTime / kDropTime);
+        }
+        else if (mTime < kDropTime + mWaitTime)
+        {
+            Move(StartObj, Ground, 1f);
+        }
+        else if (mTime < kDropTime + mWaitTime + kFlyTime)
+        {
+            Move(Ground, EndObj, (mTime - kDropTime - mWaitTime) / kFlyTime);
+        }
+        else
+        {
+            DlgMidas dlg = UEGlobal.GetUIMan().GetDialog<DlgMidas>();
+            if (dlg != null)
+            {
+                dlg.SetGoldNum(MoneyGet);
+            }
+            gameObject.SetActive(false);
+        }
+    }
+
+    private void Move(GameObject from, GameObject to, float t)
+    {
+        if (from != null && to != null)
+        {
+            transform.position = Vector3.Lerp(from.transform.position, to.transform.position, t);
+        }
+    }
+
+    /// <summary>
+    /// The coin lies on the ground no longer: it flies to the gold now.
+    /// </summary>
     public void ReduceWaitTime()
     {
-        throw new NotImplementedException();
+        mWaitTime = Mathf.Min(mWaitTime, Mathf.Max(0f, mTime - kDropTime));
     }
 }

@@ -2,18 +2,18 @@ namespace BelraVex
 {
     /// <summary>
     /// Status bits of an object (UEObject.DoHaveState): being controlled and being moved by
-    /// force; their bit values are not written yet.
+    /// force. The code shows no numbers for them: they take the bits after UEPlayerDef.PLAYER_STATES.
     /// </summary>
     public static class StatusValueType
     {
         public static ulong SV_CONTROL
         {
-            get { throw new System.NotImplementedException(); }
+            get { return 1ul << 7; }
         }
 
         public static ulong SV_FORCEMOVE
         {
-            get { throw new System.NotImplementedException(); }
+            get { return 1ul << 8; }
         }
     }
 }

@@ -6,11 +6,12 @@ namespace UEngineTask
     public static class CoolTime
     {
         /// <summary>
-        /// The shared cool-down of task dice; its id is not written yet.
+        /// The shared cool-down of task dice. The code shows no number for it: it takes the first
+        /// fixed id after UENetDef.COOL_TIME's.
         /// </summary>
         public static int CT_TASKDICE
         {
-            get { throw new System.NotImplementedException(); }
+            get { return UENetDef.COOL_TIME.CT_USE_ITEM + 1; }
         }
     }
 }
