@@ -94,6 +94,23 @@ public class MoveTests : TestGame
     }
 
     [Fact]
+    public void ServerPathMoveHoldsTheHostUntilItsSegmentEnds()
+    {
+        long id = UEGlobal.GetHostPlayerID();
+        Assert.Equal(0, Feed(new UEGSS2CPlayerPathmoveStart { pid = id, path_tid = 4, path_segment = 0 }));
+        Assert.Equal(STATE_ID.STATE_PATHMOVE, mHost.FSM.curState.idState);
+        Assert.True(mHost.IsPathMoving());
+        // no walking of its own meanwhile
+        Assert.False(mHost.NavToPos(mHost.GetPos() + new Vector3(5f, 0f, 0f), UEGlobal.GetCurWorld().InstanceID));
+
+        Assert.Equal(0, Feed(new UEGSS2CPlayerPathmoveCorrect { pid = id, path_tid = 4, path_segment = 1, time_acc = 300 }));
+        Assert.Equal(1, mHost.FSM.GetCurStateAs_PathMove().PathSegment);
+        Assert.Equal(0, Feed(new UEGSS2CPlayerPathmoveSegmentEnd { pid = id, path_tid = 4, path_segment = 1 }));
+        Assert.Equal(STATE_ID.STATE_STAND, mHost.FSM.curState.idState);
+        Assert.False(mHost.IsPathMoving());
+    }
+
+    [Fact]
     public void GatheredMineFadesOutThenGoes()
     {
         Assert.True(UEGlobal.GetDataMan().Load(Templates(new MINE_CONFIG { id = 700, name = "ore", mine_action = "dig" })));
