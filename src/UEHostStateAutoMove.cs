@@ -5,7 +5,7 @@ using UnityEngine;
 /// one by one, then the next goal. At a transfer point into another map it asks to be carried
 /// there and waits for the new world. At the final goal the host ends its move (UEHostPlayer.EndAutoMove).
 /// </summary>
-public class UEHostStateAutoMove : UEHostState
+public class UEHostStateAutoMove : UEHostStateWalk
 {
     // the waypoint of the current map's route walked to now
     int mIndex;
@@ -43,21 +43,6 @@ public class UEHostStateAutoMove : UEHostState
         mIndex = 0;
         mHostFSM.AutoMove.ResetCnt();
         return EVENT_RET.PROCESSED;
-    }
-
-    public override EVENT_RET OnEvent_Trace()
-    {
-        return ChangeCurState(STATE_ID.STATE_TRACE, EVENT_ID.EVENT_HP_TRACE);
-    }
-
-    public override EVENT_RET OnEvent_Stand()
-    {
-        return ChangeToStand(EVENT_ID.EVENT_STAND);
-    }
-
-    public override EVENT_RET OnEvent_ServMove()
-    {
-        return ChangeCurState(STATE_ID.STATE_PATHMOVE, EVENT_ID.EVENT_SERVMOVE);
     }
 
     public override bool Tick(uint deltime)

@@ -3,7 +3,7 @@
 /// monster to hit, a mine) until it is in reach, then ends its move (UEHostPlayer.EndAutoMove).
 /// The host stands when the object is gone.
 /// </summary>
-public class UEHostStateTrace : UEHostState
+public class UEHostStateTrace : UEHostStateWalk
 {
     public UEHostStateTrace(UEHostFSM fsm)
         : base(fsm)
@@ -17,21 +17,6 @@ public class UEHostStateTrace : UEHostState
     public override EVENT_RET OnEvent_Trace()
     {
         return EVENT_RET.PROCESSED;
-    }
-
-    public override EVENT_RET OnEvent_AutoMove()
-    {
-        return ChangeCurState(STATE_ID.STATE_AUTOMOVE, EVENT_ID.EVENT_HP_AUTOMOVE);
-    }
-
-    public override EVENT_RET OnEvent_Stand()
-    {
-        return ChangeToStand(EVENT_ID.EVENT_STAND);
-    }
-
-    public override EVENT_RET OnEvent_ServMove()
-    {
-        return ChangeCurState(STATE_ID.STATE_PATHMOVE, EVENT_ID.EVENT_SERVMOVE);
     }
 
     public override bool Tick(uint deltime)
