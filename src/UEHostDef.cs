@@ -43,20 +43,22 @@ public class UEHostDef
         public int flySpeed;
         public int fortitude;
         public int healAddon;
-        public int[] hpGen = new int[0];
+        // Until PlayerExtProp fills them, the arrays hold zeros for the entries the property pages
+        // read: regeneration in and out of fight, and the five elements.
+        public int[] hpGen = new int[2];
         public float impairCritDmgRatio;
         public int impairCritRate;
         public int impale;
         public int intelligence;
         public int luckDmgRate;
         public int luckHealRate;
-        public int[] master = new int[0];
+        public int[] master = new int[5];
         public int maxXP;
         public int mountSpeed;
         public int mpGen;
-        public int[] propDef = new int[0];
-        public int[] propDmg = new int[0];
-        public int[] resist = new int[0];
+        public int[] propDef = new int[5];
+        public int[] propDmg = new int[5];
+        public int[] resist = new int[5];
         public int rout;
         public int runSpeed;
         public int specDamage;

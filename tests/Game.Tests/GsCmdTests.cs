@@ -200,8 +200,9 @@ public class GsCmdTests : TestGame
         hub.ClickTab(DlgChargeMain.ChargeTab.GENERALIZE);
         DlgGeneralizeMain main = UEGlobal.GetUIMan().GetDialog<DlgGeneralizeMain>();
         Assert.True(main.IsShow());
-        // its bind tab (the layout's tab cells are not here), opened as its TabSelect opens it
-        DlgGeneralizeBind bind = UEGlobal.GetUIMan().OpenDialog<DlgGeneralizeBind>(false);
+        // its bind tab
+        main.TabView.GetCell(1).SimulateClick();
+        DlgGeneralizeBind bind = UEGlobal.GetUIMan().GetDialog<DlgGeneralizeBind>();
         Assert.True(bind.IsShow());
         Assert.True(bind.BindRoot.activeSelf);
 
@@ -225,7 +226,8 @@ public class GsCmdTests : TestGame
         Assert.True(bind.LeaderCell.gameObject.activeSelf);
 
         // the other tab lists the two players who bound the host's code
-        DlgGeneralize followers = UEGlobal.GetUIMan().OpenDialog<DlgGeneralize>(false);
+        main.TabView.GetCell(0).SimulateClick();
+        DlgGeneralize followers = UEGlobal.GetUIMan().GetDialog<DlgGeneralize>();
         Assert.Equal(2, followers.ScrollView.GetCellCount());
         Assert.False(followers.NoFollowerLabel.gameObject.activeSelf);
     }

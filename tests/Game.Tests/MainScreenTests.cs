@@ -19,7 +19,7 @@ public class MainScreenTests : TestGame
     }
 
     // Entering the world shows the main screen with its parts shown and ticking; the host
-    // portrait's profession button opens the character pages.
+    // portrait's profession button opens the character pages, and their detail the properties.
     [Fact]
     public void MainScreenPartsShowAndTick()
     {
@@ -36,7 +36,8 @@ public class MainScreenTests : TestGame
 
         host._prof.SimulateClick();
         Assert.NotNull(Shown<DlgHostMain>());
-        Assert.NotNull(Shown<DlgHostInfo>());
+        Shown<DlgHostInfo>()._detailBtn.SimulateClick();
+        Assert.Equal(23, Shown<DlgPlayerProp>()._gridView.GetCellCount());
         Frames(2);
         Assert.DoesNotContain("Exception", Log());
     }
