@@ -124,7 +124,7 @@ public class DlgCreateRole : DlgPanel
     }
 
     /// <summary>
-    /// A name from the local random-name generator.
+    /// A name from the random-name generator: at login the local one makes it.
     /// </summary>
     private void OnRandomNameClick()
     {

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The local random-name generator: a first and a last name part, from the part lists beside the
-/// language lists (one part a line), joined into a name that passes the role-name rules.
+/// Random role names: the ones the server sent (GetRandomRoleName_Re fills the game's cache), else
+/// the local generator's: a first and a last name part, from the part lists beside the language
+/// lists (one part a line), joined into a name that passes the role-name rules.
 /// </summary>
 public static class UIRandomname
 {
@@ -14,10 +15,37 @@ public static class UIRandomname
     private static List<string> msLastParts = null;
 
     /// <summary>
+    /// Takes the next cached name. With none left it asks the server for more (in the world only,
+    /// as the rename dialog does) and makes one locally.
+    /// </summary>
+    public static string GetRandomName()
+    {
+        SyraTix game = UEGlobal.GetGame();
+        if (game != null && game.CacheRoleName != null)
+        {
+            while (game.CacheRoleName.Count > 0)
+            {
+                string name = game.CacheRoleName.Dequeue();
+                if (!string.IsNullOrEmpty(name))
+                {
+                    return name;
+                }
+            }
+        }
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        UESession session = UEGlobal.GetSession();
+        if (host != null && session != null && session.IsSessionGameState())
+        {
+            UEC2SDlv.GetRandomRoleName(host.CID, (byte)host.Gender);
+        }
+        return MakeName();
+    }
+
+    /// <summary>
     /// One of the part pairs that make a name of 2 to the longest allowed characters, without
     /// blanks and not a bad name; empty when no pair does.
     /// </summary>
-    public static string GetRandomName()
+    private static string MakeName()
     {
         if (msFirstParts == null)
         {

@@ -92,7 +92,8 @@ public class EquipSoulTests : TestGame
         UEGlobal.GetGame().CacheRoleName = null;
         DlgChangeName dlg = UIManager.Instance.OpenDialog<DlgChangeName>();
         dlg._randomName.SimulateClick();
-        Assert.Equal("", dlg._newName.value);
+        // meanwhile a name made on the client
+        Assert.True(UEGlobal.CheckNameBadWords(dlg._newName.value));
 
         // the server's names fill the cache: the next click shows one of them
         Assert.True(RunUntil(() => UEGlobal.GetGame().CacheRoleName != null && UEGlobal.GetGame().CacheRoleName.Count > 0, 100), Log());
