@@ -5,7 +5,8 @@ using GNET.Rpcdata;
 
 /// <summary>
 /// The auction house: a buy tab with the page of auctions on sale (choosing one bids for it) and
-/// a sell tab with the host's own auctions (its red point shows a sale).
+/// a sell tab with the host's own auctions (its red point shows a sale; choosing one takes it
+/// off sale, the sell button opens the items to put up).
 /// </summary>
 public class DlgAuctionMain : DlgPanel
 {
@@ -14,6 +15,7 @@ public class DlgAuctionMain : DlgPanel
 
     public DlgTabView TabView;
     public DlgScrollView _auctionList;
+    public DlgButton _sellBtn;
 
     private int mCurTab = TAB_BUY;
     private List<AuctionInfo> mShown = new List<AuctionInfo>();
@@ -34,6 +36,10 @@ public class DlgAuctionMain : DlgPanel
         if (TabView != null)
         {
             TabView.Init(new string[] { UEGlobal.GetString("AUCTION_TAB_BUY"), UEGlobal.GetString("AUCTION_TAB_SELL") }, OnSelectTab);
+        }
+        if (_sellBtn != null)
+        {
+            _sellBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgAuctionSell>(false));
         }
     }
 
@@ -126,6 +132,14 @@ public class DlgAuctionMain : DlgPanel
 
     private void OnSelectCell(DlgGridCell cell, int index)
     {
+        if (mCurTab == TAB_SELL)
+        {
+            if (index >= 0 && index < mShown.Count)
+            {
+                UEC2SDlv.AucionClose((uint)mShown[index].auction_id);
+            }
+            return;
+        }
         Bid(index);
     }
 

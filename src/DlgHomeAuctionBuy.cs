@@ -4,12 +4,14 @@ using UnityEngine;
 
 /// <summary>
 /// Buying a house at the home auction: the house (its config) in its world and the price the
-/// host pays (the base price of a free house, 110% of the bid on one in auction).
+/// host pays (the base price of a free house, 110% of the bid on one in auction); the buy button
+/// bids that price.
 /// </summary>
 public class DlgHomeAuctionBuy : DlgPanel
 {
     public UILabel _houseLabel;
     public UILabel _priceLabel;
+    public DlgButton _buyBtn;
 
     private HOME_CONFIG mHomeConfig;
     private int mWorldId;
@@ -28,6 +30,24 @@ public class DlgHomeAuctionBuy : DlgPanel
     public int Price
     {
         get { return mPrice; }
+    }
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_buyBtn != null)
+        {
+            _buyBtn.SetOnClickCallback(OnBuyClick);
+        }
+    }
+
+    private void OnBuyClick()
+    {
+        if (mHomeConfig != null)
+        {
+            UEC2SCmd.HomeAuction(mWorldId, mHomeConfig.house_id, mPrice);
+        }
+        Close();
     }
 
     public void SetInfo(HOME_CONFIG homeconfig, object world_id)

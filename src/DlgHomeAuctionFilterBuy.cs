@@ -4,14 +4,35 @@ using UnityEngine;
 
 /// <summary>
 /// The host's side of the home auction: the house the host holds (or bids for) and the houses of
-/// the world with their state and owner, as the homeland manager holds them.
+/// the world with their state and owner, as the homeland manager holds them; the cancel button
+/// takes back the bid for the host's house.
 /// </summary>
 public class DlgHomeAuctionFilterBuy : DlgPanel
 {
     public UILabel _hostHouseLabel;
     public DlgScrollView _houseList;
+    public DlgButton _cancelBidBtn;
 
     private List<UEGSS2CSyncHouseInfo.house_info> mHouses = new List<UEGSS2CSyncHouseInfo.house_info>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_cancelBidBtn != null)
+        {
+            _cancelBidBtn.SetOnClickCallback(OnCancelBidClick);
+        }
+    }
+
+    private void OnCancelBidClick()
+    {
+        UEHomeLandMan man = UEGlobal.GetHomelandMan();
+        UEHomeLandMan.HostHouseInfo bid = man != null ? (man.GetHostHomeInfo() ?? man.GetOnBidHouseInfo()) : null;
+        if (bid != null)
+        {
+            UEC2SCmd.CancelHouseBid(bid.world_id, bid.house_id);
+        }
+    }
 
     public override void OnShow()
     {

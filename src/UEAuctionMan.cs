@@ -41,13 +41,34 @@ public class UEAuctionMan
         {
             return;
         }
-        RemoveMyAuction(info.auction_id);
+        mMyAuctions.RemoveAll(a => a.auction_id == info.auction_id);
         mMyAuctions.Add(info);
+        RefreshDialog();
     }
 
     public void RemoveMyAuction(long auctionId)
     {
         mMyAuctions.RemoveAll(a => a.auction_id == auctionId);
+        RefreshDialog();
+    }
+
+    /// <summary>Puts count of the item of that template up for sale at a price.</summary>
+    public void RequestOpen(uint itemId, int count, long price)
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null || count <= 0 || price <= 0)
+        {
+            return;
+        }
+        GNET.AuctionOpen cm = new GNET.AuctionOpen();
+        cm.roleid = session.CharacterID;
+        cm.uclient_sid = 0;
+        cm.info.seller_id = session.CharacterID;
+        cm.info.seller_name = new Octets(UEGlobal.GetHostPlayerName() ?? string.Empty);
+        cm.info.item_id = (int)itemId;
+        cm.info.count = count;
+        cm.info.price = price;
+        session.SendNetData(cm);
     }
 
     /// <summary>A page of the auction list, from its first index (no filter, default order).</summary>

@@ -752,6 +752,23 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void HomeAuction(int worldId, int houseId, int price)
+    {
+        UEGSC2SHomeAuction cmd = new UEGSC2SHomeAuction();
+        cmd.world_id = worldId;
+        cmd.house_id = houseId;
+        cmd.price = price;
+        Send(cmd);
+    }
+
+    public static void CancelHouseBid(int worldId, int houseId)
+    {
+        UEGSC2SCancelHouseBid cmd = new UEGSC2SCancelHouseBid();
+        cmd.world_id = worldId;
+        cmd.house_id = houseId;
+        Send(cmd);
+    }
+
     public static void LeagueDinnerDonate()
     {
         UEGSC2SLeagueDinnerDonate cmd = new UEGSC2SLeagueDinnerDonate();

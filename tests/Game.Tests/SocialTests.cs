@@ -606,6 +606,43 @@ public class SocialTests : TestGame
         Assert.Equal(new long[] { 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
     }
 
+    [Fact]
+    public void ItemPutUpForAuctionAndTakenOffAgain()
+    {
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(new COMMON_MATERIAL_ESSENCE { id = 1001, name = "Herb", item_prop = new ITEM_PROP { pile_num_max = 99 } })));
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, 1001, 0, 5, 0 });
+        DlgAuctionMain auction = UIManager.Instance.OpenDialog<DlgAuctionMain>();
+        auction.SelectTabView(true);
+        Take<AuctionOpenSelfShop>();
+        auction._sellBtn.SimulateClick();
+        DlgAuctionSell sell = Shown<DlgAuctionSell>();
+        Assert.Single(sell.GetItems());
+        sell._itemList.SelectCell(0, true);
+        DlgAuctionSellSetting setting = Shown<DlgAuctionSellSetting>();
+        Assert.Equal("5", setting._countInput.value);
+
+        // more than the host holds is not put up
+        setting._countInput.value = "6";
+        setting._priceInput.value = "40";
+        setting._sellBtn.SimulateClick();
+        Assert.True(NothingSent<AuctionOpen>());
+        setting._countInput.value = "2";
+        setting._sellBtn.SimulateClick();
+        AuctionOpen open = Take<AuctionOpen>();
+        Assert.Equal(1001, open.info.item_id);
+        Assert.Equal(2, open.info.count);
+        Assert.Equal(40L, open.info.price);
+
+        // the server's answer shows the auction on the sell tab; choosing it takes it off sale
+        AuctionOpen_Re re = new AuctionOpen_Re();
+        re.roleid = kHostId;
+        re.auction_detail = OnSale(41, kHostId, "Host");
+        Reply(re);
+        Assert.Equal(41, Assert.Single(auction.GetShownAuctions()).auction_id);
+        auction._auctionList.SelectCell(0, true);
+        Assert.Equal(41u, Take<AuctionClose>().auction_id);
+    }
+
     static PlatformMemberInfo Matched(long id, string name)
     {
         PlatformMemberInfo m = new PlatformMemberInfo();
