@@ -180,6 +180,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the blood skill type perfused (DlgSkillPerfusion)
+    public static void BloodPerfusion(int op, int skillType)
+    {
+        UEGSC2SBloodPerfusionOperation cmd = new UEGSC2SBloodPerfusionOperation();
+        cmd.op = op;
+        cmd.skill_type = skillType;
+        Send(cmd);
+    }
+
     // the skills of the skill page raised at once (DlgSkillActive)
     public static void BatchLearnSkill(int[] skillIds)
     {
@@ -1080,6 +1089,14 @@ public static class UEC2SCmd
         cmd.param = param;
         cmd.use_protect = useProtect;
         cmd.bless_item_num = blessItemNum;
+        Send(cmd);
+    }
+
+    // the chosen blood skill type made the current one (DlgSkillPerfusion)
+    public static void SwitchBloodSkill(int skillType)
+    {
+        UEGSC2SSwitchBloodSKill cmd = new UEGSC2SSwitchBloodSKill();
+        cmd.skill_type = skillType;
         Send(cmd);
     }
 

@@ -1,6 +1,6 @@
 /// <summary>
-/// Registers the Skill game commands. The first commit holds no code that acts on them (the
-/// managers that would are missing), so their handlers accept them and change nothing.
+/// Registers the Skill game commands. The perfusion state goes to the blood skill manager and its
+/// page; the other handlers accept their commands and change nothing.
 /// </summary>
 public static class UEGSCmdSkill
 {
@@ -34,16 +34,38 @@ public static class UEGSCmdSkill
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CBloodPerfusionInfo (327)
+    // UEGSS2CBloodPerfusionInfo (327): the host's perfusion state, shown on the perfusion page
     public static int On_GSCmd_BloodPerfusionInfo(UEGSCmd gsCmd)
     {
+        UESkillBloodMan bloodMan = UEGlobal.GetSkillBloodMan();
+        if (bloodMan != null)
+        {
+            bloodMan.PerfusionInfo = gsCmd as UEGSS2CBloodPerfusionInfo;
+        }
+        UpdatePerfusionPage();
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CBloodPerfusionInfoAll (332)
+    // UEGSS2CBloodPerfusionInfoAll (332): the perfusion addon of each blood skill type
     public static int On_GSCmd_BloodPerfusionInfoAll(UEGSCmd gsCmd)
     {
+        UEGSS2CBloodPerfusionInfoAll cmd = gsCmd as UEGSS2CBloodPerfusionInfoAll;
+        UESkillBloodMan bloodMan = UEGlobal.GetSkillBloodMan();
+        if (bloodMan != null && cmd != null)
+        {
+            bloodMan.PerfusionAddons = cmd.skill_addons;
+        }
+        UpdatePerfusionPage();
         return (int)UEGSCmdRet.ERR_SUCCESS;
+    }
+
+    static void UpdatePerfusionPage()
+    {
+        DlgSkillPerfusion dlg = UEGlobal.GetUIMan().GetDialog<DlgSkillPerfusion>();
+        if (dlg != null)
+        {
+            dlg.UpdateShow();
+        }
     }
 
     public static void RegistGSCmdSkill(UEGSCmdHandler handler)

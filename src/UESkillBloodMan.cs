@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The host's blood (perfusion) skills: the level of each passive skill the server sent and the
-/// spare blood skill points it reports.
+/// The host's blood (perfusion) skills: the level of each passive skill the server sent, the
+/// spare blood skill points and the perfusion state it reports.
 /// </summary>
 public class UESkillBloodMan
 {
@@ -14,6 +14,16 @@ public class UESkillBloodMan
     /// Blood skill points not yet spent, as the server last reported them.
     /// </summary>
     public int SpareSkill { get; private set; }
+
+    /// <summary>
+    /// The perfusion state (current and chosen skill type, perfusion value); null until sent.
+    /// </summary>
+    public UEGSS2CBloodPerfusionInfo PerfusionInfo { get; set; }
+
+    /// <summary>
+    /// The perfusion addon of each blood skill type.
+    /// </summary>
+    public int[] PerfusionAddons { get; set; }
 
     public bool Init()
     {

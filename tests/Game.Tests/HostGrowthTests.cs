@@ -202,6 +202,38 @@ public class HostGrowthTests : TestGame
         Assert.True(host.PrepareFighting);
     }
 
+    // the perfusion state as the server writes it: current type, chosen type, its addon, its
+    // perfusion times, the perfusion value, the last refresh time
+    static int FeedPerfusionInfo(int cur, int choose, int value)
+    {
+        GNET.Common.OctetsStreamLE os = new GNET.Common.OctetsStreamLE();
+        os.marshal((ushort)327);
+        foreach (int x in new[] { cur, choose, 0, 0, value, 0 }) os.marshal(x);
+        return new UEGSCmdHandler().ProcessCmd(Receive(os));
+    }
+
+    [Fact]
+    public void PerfusionPageShowsTheServersStateAndAsksToPerfuseAndSwitch()
+    {
+        Assert.Equal(0, FeedPerfusionInfo(1, 1, 40));
+        UEGlobal.GetUIMan().OpenDialog<DlgSkillPerfusionTab>(false);
+        DlgSkillPerfusion page = Shown<DlgSkillPerfusion>();
+        Assert.NotNull(Shown<DlgSkillBlood>());
+        Assert.Equal("40", page._perfusionValue.text);
+
+        page._perfusionBtn.SimulateClick();
+        UEGSC2SBloodPerfusionOperation op = Assert.IsType<UEGSC2SBloodPerfusionOperation>(Assert.Single(Sent()));
+        Assert.Equal(new[] { DlgSkillPerfusion.OP_PERFUSION, 1 }, new[] { op.op, op.skill_type });
+
+        // the chosen type is the current one: nothing to switch; another one is switched to
+        page._switchBtn.SimulateClick();
+        Assert.Single(Sent());
+        Assert.Equal(0, FeedPerfusionInfo(1, 3, 40));
+        Assert.Equal("3", page._chooseSkillType.text);
+        page._switchBtn.SimulateClick();
+        Assert.Equal(3, Assert.IsType<UEGSC2SSwitchBloodSKill>(Sent()[1]).skill_type);
+    }
+
     // ---- mounts (job 18) ----
 
     const int kHorse = 300;
