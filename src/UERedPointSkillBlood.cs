@@ -21,20 +21,6 @@ public class UERedPointSkillBlood : UERedPointBase
     /// </summary>
     protected override void SetRedPointBtns()
     {
-        DlgMain main = UEGlobal.GetUIMan().GetDialog<DlgMain>();
-        if (main != null)
-        {
-            AddBtn(main._openMainButtons);
-        }
-        DlgMainMenu menu = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
-        if (menu != null)
-        {
-            AddBtn(menu._skillButton);
-        }
-        DlgSkillMain skillMain = UEGlobal.GetUIMan().GetDialog<DlgSkillMain>();
-        if (skillMain != null)
-        {
-            AddBtn(skillMain.GetBloodSkillTab());
-        }
+        UERedPointSkillRune.SkillBtns(m => m.GetBloodSkillTab()).ForEach(AddBtn);
     }
 }

@@ -21,20 +21,31 @@ public class UERedPointSkillRune : UERedPointBase
     /// </summary>
     protected override void SetRedPointBtns()
     {
+        SkillBtns(m => m.GetActiveSkillTab()).ForEach(AddBtn);
+    }
+
+    /// <summary>
+    /// The buttons a skill dot marks: the main screen's menu and skill buttons, and the tab of the
+    /// skill page that tabOf picks.
+    /// </summary>
+    public static List<DlgButton> SkillBtns(Func<DlgSkillMain, DlgButton> tabOf)
+    {
+        List<DlgButton> btns = new List<DlgButton>();
         DlgMain main = UEGlobal.GetUIMan().GetDialog<DlgMain>();
         if (main != null)
         {
-            AddBtn(main._openMainButtons);
+            btns.Add(main._openMainButtons);
         }
         DlgMainMenu menu = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
         if (menu != null)
         {
-            AddBtn(menu._skillButton);
+            btns.Add(menu._skillButton);
         }
         DlgSkillMain skillMain = UEGlobal.GetUIMan().GetDialog<DlgSkillMain>();
         if (skillMain != null)
         {
-            AddBtn(skillMain.GetActiveSkillTab());
+            btns.Add(tabOf(skillMain));
         }
+        return btns;
     }
 }
