@@ -539,6 +539,22 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // activates a servant or raises its stars (UEGSS2CServantUpgradeRe answers)
+    public static void CmdServantUpgrade(uint servantId)
+    {
+        UEGSC2SServantUpgrade cmd = new UEGSC2SServantUpgrade();
+        cmd.servant_id = servantId;
+        Send(cmd);
+    }
+
+    // refines a servant's factors (UEGSS2CRefineServantRe answers)
+    public static void CmdRefineServant(uint servantId)
+    {
+        UEGSC2SRefineServant cmd = new UEGSC2SRefineServant();
+        cmd.servantId = servantId;
+        Send(cmd);
+    }
+
     public static void CmdSummonServant(UEGSC2SSummonServant.SUMMON_INFO[] summons)
     {
         UEGSC2SSummonServant cmd = new UEGSC2SSummonServant();
@@ -763,6 +779,22 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the engaged couple: choose the wedding, open it, mail its invitations
+    public static void SelectWedding()
+    {
+        Send(new UEGSC2SSelectWedding());
+    }
+
+    public static void GetMarried()
+    {
+        Send(new UEGSC2SGetMarried());
+    }
+
+    public static void SendInvitation()
+    {
+        Send(new UEGSC2SSendInvitation());
+    }
+
     public static void GainLeagueSkillItem()
     {
         UEGSC2SGainLeagueSkillItem cmd = new UEGSC2SGainLeagueSkillItem();
@@ -795,6 +827,24 @@ public static class UEC2SCmd
     public static void GetSacrificeData()
     {
         UEGSC2SGetSacrificeData cmd = new UEGSC2SGetSacrificeData();
+        Send(cmd);
+    }
+
+    public static void Sacrifice()
+    {
+        UEGSC2SSacrifice cmd = new UEGSC2SSacrifice();
+        Send(cmd);
+    }
+
+    public static void LeagueDinnerDonate()
+    {
+        UEGSC2SLeagueDinnerDonate cmd = new UEGSC2SLeagueDinnerDonate();
+        Send(cmd);
+    }
+
+    public static void GetLeagueSkillItemInfo()
+    {
+        UEGSC2SGetLeagueSkillItemInfo cmd = new UEGSC2SGetLeagueSkillItemInfo();
         Send(cmd);
     }
 
@@ -843,6 +893,14 @@ public static class UEC2SCmd
         UEGSC2SHorcruxActive cmd = new UEGSC2SHorcruxActive();
         cmd.horcruxId = horcruxId;
         cmd.activeType = (byte)(active ? 1 : 0);
+        Send(cmd);
+    }
+
+    // a break attempt of a horcrux at its stage's top (UEGSS2CHorcruxBreak answers)
+    public static void HorcruxBreak(uint horcruxId)
+    {
+        UEGSC2SHorcruxBreak cmd = new UEGSC2SHorcruxBreak();
+        cmd.horcruxId = horcruxId;
         Send(cmd);
     }
 
@@ -951,6 +1009,14 @@ public static class UEC2SCmd
     public static void MilitaryTitleUpgrade()
     {
         UEGSC2SMilitaryTitleUpgrade cmd = new UEGSC2SMilitaryTitleUpgrade();
+        Send(cmd);
+    }
+
+    // turns mount equipment in the normal pack into power (UEGSS2CMountEquipEmpowerResult answers)
+    public static void MountEquipEmpower(ushort[] slots)
+    {
+        UEGSC2SMountEquipEmpower cmd = new UEGSC2SMountEquipEmpower();
+        cmd.slots = slots;
         Send(cmd);
     }
 
@@ -1199,6 +1265,50 @@ public static class UEC2SCmd
         cmd.wing_tid = wingTid;
         cmd.pointIndex = pointIndex;
         cmd.isSave = save;
+        Send(cmd);
+    }
+
+    // The ladder: its data and challengers asked for when its window opens, a challenge of the
+    // player at a rank, leaving the window, buying a challenge.
+    public static void QueryPvpLadderData()
+    {
+        Send(new UEGSC2SQueryPvpLadderData());
+    }
+
+    public static void EnterPVPLadderCombat(int defenderRank)
+    {
+        UEGSC2SEnterPVPLadderCombat cmd = new UEGSC2SEnterPVPLadderCombat();
+        cmd.defender_rank = defenderRank;
+        Send(cmd);
+    }
+
+    public static void PlayerLeaveOfflineArena()
+    {
+        Send(new UEGSC2SPlayerLeaveOfflineArena());
+    }
+
+    public static void PlayerChargePvpladderCount()
+    {
+        Send(new UEGSC2SPlayerChargePvpladderCount());
+    }
+
+    public static void PayArenaTicket()
+    {
+        Send(new UEGSC2SPayArenaTicket());
+    }
+
+    public static void CmdDuelRequest(long roleId)
+    {
+        UEGSC2SDuelRequest cmd = new UEGSC2SDuelRequest();
+        cmd.who = roleId;
+        Send(cmd);
+    }
+
+    // The end of a QTE on the host's path move: pressed in time or not.
+    public static void PathMoveQTE(bool success)
+    {
+        UEGSC2SPathMoveQTE cmd = new UEGSC2SPathMoveQTE();
+        cmd.success = success;
         Send(cmd);
     }
 }

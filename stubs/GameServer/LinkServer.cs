@@ -12,7 +12,8 @@ namespace GameServer
     /// <summary>
     /// Accepts game clients on 127.0.0.1 and takes each through the login: Challenge, Response (or
     /// CommonResponse for an SDK sign-in), KeyExchange, OnlineAnnounce, the role list, role
-    /// creation/deletion, SelectRole and EnterWorld. Every other protocol is logged and not answered.
+    /// creation/deletion, SelectRole, EnterWorld, the line list and a change to its one line. Every
+    /// other protocol is logged and not answered.
     /// Runs on the GNET poll thread.
     /// </summary>
     public class LinkServer : Manager
@@ -26,6 +27,8 @@ namespace GameServer
         public const int DEFAULT_LINE = 1;
         private const int NONCE_SIZE = 16;
         private const int RANDOM_NAME_COUNT = 10;
+        // the host's run speed (metres a second) told on entering the world
+        public const int RUN_SPEED = 5;
         // every function switch open (UEFunctionSwtich: one bit per FUNC_TYPE)
         public const long FUNC_MASK = -1L;
         // what a role holds on entering the world: money (and the most it may hold), diamonds, bound diamonds
@@ -33,6 +36,8 @@ namespace GameServer
         public const long MONEY_CAPACITY = 2000000000;
         public const long START_CASH = 0;
         public const int START_BIND_CASH = 0;
+        // the couple info sync's reason at login (UEPrtclMarry.COUPLE_HANDLE.MARRY_HANDLE_LOGIN_ON)
+        private const int COUPLE_SYNC_LOGIN = 6;
 
         // what the server knows of one connected client
         private class Link
@@ -99,6 +104,11 @@ namespace GameServer
             Protocol.Register(LineData.PROTOCOL_TYPE, new LineData());
             Protocol.Register(PingCounter.PROTOCOL_TYPE, new PingCounter());
             Protocol.Register(GetRandomRoleName.PROTOCOL_TYPE, new GetRandomRoleName());
+            Protocol.Register(GetGameConfig.PROTOCOL_TYPE, new GetGameConfig());
+            Protocol.Register(SetGameConfig.PROTOCOL_TYPE, new SetGameConfig());
+            Protocol.Register(GetEnemyList.PROTOCOL_TYPE, new GetEnemyList());
+            Protocol.Register(GetLineList.PROTOCOL_TYPE, new GetLineList());
+            Protocol.Register(ReLogin.PROTOCOL_TYPE, new ReLogin());
         }
 
         protected override void OnAddSession(Session session)
@@ -187,6 +197,18 @@ namespace GameServer
                     break;
                 case EnterWorld.PROTOCOL_TYPE:
                     OnEnterWorld(session, link, (EnterWorld)protocol);
+                    break;
+                case GetGameConfig.PROTOCOL_TYPE:
+                    // the role's settings as the server keeps them: none kept, an empty blob
+                    GetGameConfig_Re config = new GetGameConfig_Re();
+                    config.roleid = link.roleId;
+                    Send(session, config);
+                    break;
+                case GetLineList.PROTOCOL_TYPE:
+                    OnGetLineList(session);
+                    break;
+                case ReLogin.PROTOCOL_TYPE:
+                    OnReLogin(session, link, (ReLogin)protocol);
                     break;
                 case KeepAlive.PROTOCOL_TYPE:
                 case PingCounter.PROTOCOL_TYPE:
@@ -397,7 +419,8 @@ namespace GameServer
         }
 
         // the host enters the world: SelfInfo carries who it is (id, name, profession, gender,
-        // level; the client's wait for the world ends with it), then its money, diamonds and bound diamonds
+        // level; the client's wait for the world ends with it), then its money, diamonds and bound
+        // diamonds, and its marriage state (single, as the couple info sync at login gives it)
         private void OnEnterWorld(Session session, Link link, EnterWorld p)
         {
             if (link.roleId == 0 || p.roleid != link.roleId)
@@ -426,6 +449,15 @@ namespace GameServer
             UEGSS2CHostBindCash bindCash = new UEGSS2CHostBindCash();
             bindCash.amount = START_BIND_CASH;
             SendCmd(session, bindCash);
+            SyncCoupleInfoToClient couple = new SyncCoupleInfoToClient();
+            couple.roleid = role.id;
+            couple.member.marry_status = (int)UEPlayerDef.MARRIAGE_STATE.SINGLE;
+            couple.handle = COUPLE_SYNC_LOGIN;
+            Send(session, couple);
+            UEGSS2CUpdateSelfSpeed speed = new UEGSS2CUpdateSelfSpeed();
+            speed.speed = RUN_SPEED;
+            speed.mount_speed = RUN_SPEED;
+            SendCmd(session, speed);
         }
 
         private void SendCmd(Session session, UEGSCmd cmd)
@@ -433,6 +465,39 @@ namespace GameServer
             LineData data = new LineData();
             data.command_data = cmd.Marshal();
             Send(session, data);
+        }
+
+        // the server's one line
+        private void OnGetLineList(Session session)
+        {
+            LineList list = new LineList();
+            LineInfo line = new LineInfo();
+            line.line_id = DEFAULT_LINE;
+            line.name = new Octets(DEFAULT_LINE.ToString());
+            list.linelist.Add(line);
+            Send(session, list);
+        }
+
+        // a change of line: only the server's one line exists, and the role stays where it is
+        private void OnReLogin(Session session, Link link, ReLogin p)
+        {
+            NetRoleInfo role = link.roleId == p.roleid ? mRoles.GetRole(link.account, p.roleid) : null;
+            PlayerChangeLine_Re re = new PlayerChangeLine_Re();
+            re.roleid = p.roleid;
+            if (role == null || p.line_id != DEFAULT_LINE)
+            {
+                re.retcode = (int)NET_ERROR.NETERR_FAIL;
+                Send(session, re);
+                return;
+            }
+            re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+            re.line_id = DEFAULT_LINE;
+            re.world_tid = role.world_tid;
+            re.world_pos.x = role.posx;
+            re.world_pos.y = role.posy;
+            re.world_pos.z = role.posz;
+            Log("role " + role.id + " changes to line " + re.line_id);
+            Send(session, re);
         }
 
         private void Refuse(Session session, string why)

@@ -20,6 +20,12 @@ public class ActivityTests : TestGame
         return RunUntil(() => mLog.Any(l => l.StartsWith(what + " ")), 100);
     }
 
+    // A part of a dialog the tests cannot name (its class is internal), by its field.
+    static T Part<T>(DlgPanel dlg, string field)
+    {
+        return (T)dlg.GetType().GetField(field).GetValue(dlg);
+    }
+
     // A game command from the server, as the link hands it to the session.
     void ServerCommand(Action<OctetsStreamLE> write)
     {
@@ -41,33 +47,6 @@ public class ActivityTests : TestGame
     {
         UEGlobal.GetSession().AddNewProtocol(p);
         Frames(3);
-    }
-
-    // Template data in the form DataMan.Load reads it, into the game's data.
-    delegate void Record(BinaryWriter w);
-
-    static void LoadData(params KeyValuePair<DATA_TYPE, Record[]>[] sections)
-    {
-        MemoryStream ms = new MemoryStream();
-        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
-        w.Write(1); w.Write(1);
-        w.Write(0); w.Write(0); w.Write(0); w.Write(0);
-        w.Write(sections.Length);
-        foreach (KeyValuePair<DATA_TYPE, Record[]> s in sections)
-        {
-            MemoryStream part = new MemoryStream();
-            BinaryWriter b = new BinaryWriter(part, Encoding.UTF8, true);
-            foreach (Record r in s.Value) r(b);
-            b.Flush();
-            w.Write((int)s.Key); w.Write(s.Value.Length); w.Write((int)part.Length); w.Write(part.ToArray());
-        }
-        ms.Position = 0;
-        Assert.True(UEGlobal.GetDataMan().Load(ms));
-    }
-
-    static KeyValuePair<DATA_TYPE, Record[]> Section(DATA_TYPE type, params Record[] records)
-    {
-        return new KeyValuePair<DATA_TYPE, Record[]>(type, records);
     }
 
     // The notice shows (each stays a while on screen, the next waits).
@@ -108,6 +87,13 @@ public class ActivityTests : TestGame
         board.data = Octets.wrap("welcome", "UNICODE");
         ServerProtocol(board);
         Assert.Equal("welcome", info._boardLabel.text);
+
+        // a tick of a visit box sends the visit settings; the server's answer sets the boxes
+        info._visitFriend.SimulateClick();
+        Assert.True(Sent("protocol " + HomeAccessUpdate.PROTOCOL_TYPE), Log());
+        ServerProtocol(new HomeAccessUpdate_Re { is_team = 1 });
+        Assert.True(info._visitTeam.IsChecked());
+        Assert.False(info._visitFriend.IsChecked());
 
         // a host with a house may not bid for another
         Assert.False(home.CanHostBidHouse(false));
@@ -231,6 +217,21 @@ public class ActivityTests : TestGame
     {
         EnterWorld("socialb");
         UEHostPlayer host = UEGlobal.GetHostPlayer();
+        // the marriage part of the host's page: a single host's button opens the single page,
+        // which proposes to the selected player only (none selected: nothing sent)
+        GameObject part = new GameObject("marry");
+        DlgHostMarryInfo marryInfo = part.AddComponent<DlgHostMarryInfo>();
+        marryInfo.MarryStateBtn = new GameObject("MarryStateBtn").AddComponent<DlgButton>();
+        marryInfo.MarryStateBtn.transform.parent = part.transform;
+        marryInfo.OnInit();
+        marryInfo.MarryStateBtn.SimulateClick();
+        DlgMarriageInfoSingle single = Shown<DlgMarriageInfoSingle>();
+        Assert.NotNull(single);
+        single.EngageBtn.SimulateClick();
+        Assert.True(Noticed("ENGAGE_TARGET_INVALID"), Log());
+        Assert.False(Sent("game command 135"), Log());
+        single.Close();
+
         SyncCoupleInfoToClient sync = new SyncCoupleInfoToClient();
         sync.handle = 1;
         sync.member = new GNET.Rpcdata.CoupleMember();
@@ -252,6 +253,27 @@ public class ActivityTests : TestGame
         Assert.False(marry.CanEngaged(777, false));
         Assert.True(marry.CanDoMarryOp(false));
 
+        // the engaged window: choose the wedding, open it, mail the invitations
+        UIManager.Instance.CloseDialog<DlgMarryEngaged>();
+        marryInfo.MarryStateBtn.SimulateClick();
+        DlgMarriageInfoEngagedMain engaged = Shown<DlgMarriageInfoEngagedMain>();
+        Assert.NotNull(engaged);
+        Shown<DlgMarriageInfoEngagedWedding>().SelectBtn.SimulateClick();
+        Assert.True(Sent("game command 136"), Log());
+        engaged.ClickTab(DlgMarriageInfoEngagedMain.EngagedTab.WeddingOpen);
+        Shown<DlgMarriageInfoEngagedWeddingOpen>().OpenBtn.SimulateClick();
+        Assert.True(Sent("game command 137"), Log());
+        engaged.ClickTab(DlgMarriageInfoEngagedMain.EngagedTab.SendInvite);
+        DlgMarriageInfoEngagedSendInvite invite = Shown<DlgMarriageInfoEngagedSendInvite>();
+        invite.SendBtn.SimulateClick();
+        Assert.True(Sent("game command 138"), Log());
+        sync.handle = 13;
+        ServerProtocol(sync);
+        Assert.True(invite.SentNode.activeSelf);
+        Assert.False(invite.SendBtn.gameObject.activeSelf);
+        engaged.Close();
+        UnityEngine.Object.Destroy(part);
+
         // the spouse asks to open the wedding: the host agrees, answering the server's request
         Rpc ask = (Rpc)Protocol.Create(884);
         ask.xid &= 0x7fffffffu;
@@ -261,6 +283,35 @@ public class ActivityTests : TestGame
         ready.AgreeBtn.SimulateClick();
         Assert.True(Sent("protocol 884"), Log());
         Assert.Null(Shown<DlgMarriageOpenReady>());
+    }
+
+    [Fact]
+    public void RedPacketWindowAsksForTheGuildsPacketsAndSendsWithTheShippedConfig()
+    {
+        EnterWorld("packets");
+        // the window, as the chat input's red-packet button opens it, asks for the guild's packets
+        DlgRedPacketMain main = UIManager.Instance.OpenDialog<DlgRedPacketMain>(false);
+        Assert.True(UIManager.Instance.GetDialog("DlgRedPacketWorld").IsShow());
+        Assert.True(Sent("protocol " + QueryRedPacketBrief.PROTOCOL_TYPE), Log());
+        QueryRedPacketBrief_Re re = new QueryRedPacketBrief_Re();
+        re.redpacket_list.Add(new GNET.Rpcdata.RedPacketBrief { id = 41, sender_id = 98, sender_name = Octets.wrap("Bo", "UNICODE"), total_amount = 300 });
+        ServerProtocol(re);
+        Assert.True(UEGlobal.GetRedPacketMan().HasUnReceivedLeaguePacket());
+
+        // the send tab starts at the config's least count and sum, and sends what it shows
+        main.ClickTab(DlgRedPacketMain.TaskTab.Tab_Send);
+        DlgPanel send = UIManager.Instance.GetDialog("DlgRedPacketSend");
+        Assert.True(send.IsShow());
+        RED_PACKET_CONFIG conf = UEDataUtil.GetRedPacketConfig();
+        Assert.NotNull(conf);
+        Frames(2);
+        Assert.Equal(conf.min_split_num.ToString(), Part<UIInput>(send, "CountInput").value);
+        Assert.Equal(conf.min_total_amout.ToString(), Part<UIInput>(send, "AwardSumInput").value);
+        Part<DlgButton>(send, "SendButton").SimulateClick();
+        DlgMsgBox box = Shown<DlgMsgBox>();
+        Assert.NotNull(box);
+        box._okButton.SimulateClick();
+        Assert.True(Sent("game command 200"), Log());
     }
 
     [Fact]
@@ -322,6 +373,9 @@ public class ActivityTests : TestGame
         UEGSS2CLuckyDrawResult result = new UEGSS2CLuckyDrawResult();
         result.prizes = new[] { new UEGSS2CLuckyDrawResult.Prize { tid = 11, count = 1 }, new UEGSS2CLuckyDrawResult.Prize { tid = 12, count = 2 } };
         ServerCommand(result);
+        // the lottery plays its result effect, then shows the prizes
+        Assert.Null(Shown<DlgLotteryResult>());
+        Assert.True(RunUntil(() => Shown<DlgLotteryResult>() != null, (int)(lottery.ShowResultDlgTime * 30) + 10));
         Assert.Equal("2", UIManager.Instance.GetDialog<DlgLotteryResult>().PrizeCountLabel.text);
 
         // a refused draw opens no result
@@ -362,10 +416,12 @@ public class ActivityTests : TestGame
     public void ExchangeStopsWithoutMoneyAndKeepsTheDailyLimits()
     {
         EnterWorld("socialb");
-        LoadData(Section(DATA_TYPE.DT_ITEM_EXCHANGE_CONFIG, Exchange(801, 100)));
+        // a good that costs more than the money a role enters the world with
+        int cost = (int)GameServer.LinkServer.START_MONEY + 1;
+        LoadData(Section(DATA_TYPE.DT_ITEM_EXCHANGE_CONFIG, Exchange(801, cost)));
         DATA_TYPE dt;
         ITEM_EXCHANGE_CONFIG config = (ITEM_EXCHANGE_CONFIG)UEGlobal.GetDataMan().GetData(801, ID_SPACE.ID_SPACE_CONFIG, out dt);
-        Assert.Equal(100, config.cost_money);
+        Assert.Equal(cost, config.cost_money);
 
         // a good of a shop, as the shop's grid makes it
         GameObject go = new GameObject("good");

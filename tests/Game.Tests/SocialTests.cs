@@ -149,7 +149,9 @@ public class SocialTests : TestGame
     public void WorldChatGoesOutAndTheServersLineShowsInTheChat()
     {
         // the main screen's mini chat opens the chat on the last channel (world at first)
-        UEGlobal.GetChatMan().OpenLastSelectChannel();
+        DlgChatOutputMini mini = UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgChatOutputMini>();
+        mini.Show();
+        mini._openChatBtn.SimulateClick();
         DlgChatMain chat = UIManager.Instance.GetDialog<DlgChatMain>();
         Assert.Equal((int)UENetDef.ChatChannel.WORLD, chat.CurUserChannel);
         chat._input.value = "hello all";
@@ -166,6 +168,40 @@ public class SocialTests : TestGame
         Reply(line);
         Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
         Assert.Contains(chat.GetShownMsgs(), m => m.msg.Contains("good day") && m.playerID == 9001);
+        Assert.Contains(mini.GetShownMsgs(), m => m.msg.Contains("good day"));
+
+        // the local tab sends on its channel
+        chat._gridViewTab.SelectCell((int)UENetDef.ChatChannel.LOCAL, true);
+        chat._input.value = "hello here";
+        chat._sendBtn.SimulateClick();
+        Assert.Equal((byte)UENetDef.ChatChannel.LOCAL, Take<PublicChat>().channel);
+        // the input part opens the chat skins
+        UIManager.Instance.GetDialog<DlgChatMain>().GetDialog<DlgChatInput>().ChatSkinBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgChatSkin>());
+    }
+
+    [Fact]
+    public void PrivateReplyShowsInTheOpenTalkAndWaitsUnreadOnceClosed()
+    {
+        DlgChatMain.ChatWithFriend(9001);
+        DlgChatMain chat = Shown<DlgChatMain>();
+        chat._input.value = "hi there";
+        chat._sendBtn.SimulateClick();
+        Assert.Equal(9001L, Take<PrivateChat>().dst_roleid);
+
+        PrivateChat line = new PrivateChat();
+        line.src_roleid = 9001;
+        line.dst_roleid = kHostId;
+        line.src_name = new Octets("Other");
+        line.msg = new Octets("hi back");
+        Reply(line);
+        Assert.Contains(chat.GetShownMsgs(), m => m.msg == "hi back");
+        Assert.Equal(0, UEGlobal.GetChatMan().GetTempNewMsgNum());
+
+        // the chat closed: the next line waits as unread
+        chat.Close();
+        Reply(line);
+        Assert.Equal(1, UEGlobal.GetChatMan().GetTempNewMsgNum());
     }
 
     [Fact]
@@ -299,6 +335,45 @@ public class SocialTests : TestGame
         Assert.True(UEGlobal.GetChatMan().GetTempNewMsgNum() > 0 || UEGlobal.GetChatMan().GetFriendMsgs(9001).Count > 0);
     }
 
+    [Fact]
+    public void FriendListAskedAFriendsActionsSentAndAMailWritten()
+    {
+        UIManager.Instance.GetDialog<DlgMain>().FriendBtn.SimulateClick();
+        DlgChatFriend friends = Shown<DlgChatFriend>();
+        Assert.Equal(kHostId, Take<GetMailAndFriend>().roleid);
+
+        GetMailAndFriend_Re re = new GetMailAndFriend_Re();
+        re.roleid = kHostId;
+        re.friends = new RpcDataVector<FriendInfo>();
+        FriendInfo other = new FriendInfo();
+        other.roleid = 9001;
+        other.name = new Octets("Other");
+        re.friends.Add(other);
+        Reply(re);
+        Assert.Single(friends.GetFriends());
+
+        // the row opens the talk with its actions
+        friends._friendList.SelectCell(0, true);
+        DlgFriendOperation operation = Shown<DlgChatNormal>().GetDialog<DlgFriendOperation>();
+        Assert.Equal(9001L, operation.GetRoleID());
+        Assert.Equal(DlgFriendOperation.OperType.Friend, operation.GetOperType());
+        operation.InviteTeamBtn[0].SimulateClick();
+        Assert.Equal(9001L, Take<TeamInvite>().invitee_id);
+
+        operation.SendMailBtn[0].SimulateClick();
+        DlgMailEdit edit = Shown<DlgMailEdit>();
+        edit._titleInput.value = "hello";
+        edit._contentInput.value = "a letter";
+        edit._sendBtn.SimulateClick();
+        PlayerSendMail mail = Take<PlayerSendMail>();
+        Assert.Equal(9001L, mail.receiver);
+        Assert.Equal("hello", UEDataUtil.UnmarshalString(mail.title));
+
+        Shown<DlgChatNormal>().GetDialog<DlgFriendOperation>().DeleteFriendBtn[0].SimulateClick();
+        Assert.Equal(9001L, Take<DelFriend>().dst_roleid);
+        Assert.NotNull(Shown<DlgChatFriend>());
+    }
+
     // the server's team invite request (an RPC the client answers on the same object)
     Rpc Invite(long inviter, string name)
     {
@@ -337,6 +412,52 @@ public class SocialTests : TestGame
         answer = Take<Rpc>(p => p.getProtocolType() == 606);
         Assert.Equal((int)NET_ERROR.ERR_TEAM_INVITE_FAILED, ((TeamInviteRqstRes)answer.GetResult()).retcode);
         Assert.Empty(UEGlobal.GetTeamMan().Invites);
+    }
+
+    static TeamMember Mate(long id, string name)
+    {
+        TeamMember m = new TeamMember();
+        m.roleid = id;
+        m.name = new Octets(name);
+        return m;
+    }
+
+    [Fact]
+    public void TeamPageOpensWithTheTeamAndTheLeaderActsOnIt()
+    {
+        TeamListNotify list = new TeamListNotify();
+        list.team_id = 77;
+        list.leader_id = kHostId;
+        list.members = new RpcDataVector<TeamMember>();
+        list.members.Add(Mate(kHostId, "Host"));
+        list.members.Add(Mate(9001, "Other"));
+        Reply(list);
+        DlgTeamMate page = Shown<DlgTeamMate>();
+        Assert.Equal(2, page.GetMembers().Count);
+
+        // a kick needs a member picked
+        page._kickBtn.SimulateClick();
+        Assert.True(NothingSent<TeamLeave>());
+        page._memberList.SelectCell(1, true);
+        page._kickBtn.SimulateClick();
+        TeamLeave kick = Take<TeamLeave>();
+        Assert.Equal(1, kick.reason);
+        Assert.Equal(9001L, kick.dest_role_id);
+
+        // someone asks to join: the leader's yes goes back on the request
+        Rpc ask = (Rpc)Protocol.Create(605);
+        TeamApplyRqstReq arg = (TeamApplyRqstReq)ask.GetArgument();
+        arg.applyer_id = 9002;
+        arg.name = new Octets("Newcomer");
+        Reply(ask);
+        Shown<DlgMsgBox>()._okButton.SimulateClick();
+        Rpc answer = Take<Rpc>(p => p.getProtocolType() == 605);
+        Assert.Equal((int)NET_ERROR.ERR_SUCCESS, ((TeamApplyRqstRes)answer.GetResult()).retcode);
+
+        // the team gone, the page closes
+        list.members.Clear();
+        Reply(list);
+        Assert.Null(Shown<DlgTeamMate>());
     }
 
     static LeagueMemberInfo Member(long id, string name, LEAGUE_CASTES caste)
@@ -392,6 +513,46 @@ public class SocialTests : TestGame
         // the league channel is open now
         Assert.True(UEGlobal.GetChatMan().SendMsg("hello guild", UENetDef.ChatChannel.LEAGUE));
         Assert.Equal((byte)UENetDef.ChatChannel.LEAGUE, Take<PublicChat>().channel);
+    }
+
+    [Fact]
+    public void LeaguePagesReachedFromTheLeagueAndTheirRequestsSent()
+    {
+        LeagueGet_Re re = new LeagueGet_Re();
+        re.roleid = kHostId;
+        re.league_info = new LeagueInfo();
+        re.league_info.league_id = 5;
+        re.league_info.name = new Octets("Guild");
+        re.league_info.members = new RpcDataVector<LeagueMemberInfo>();
+        re.league_info.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
+        re.league_info.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
+        Reply(re);
+        DlgLeagueMain main = UIManager.Instance.OpenDialog<DlgLeagueMain>(false);
+        DlgLeague page = Shown<DlgLeague>();
+        Take<LeagueImpeachApply>(p => ((LeagueImpeachApply)p).option == 0);
+        page._levelUpBtn.SimulateClick();
+        Assert.Equal(kHostId, Take<LeagueUpgrade>().roleid);
+
+        // the welfare page asks for the host's welfare, and its answer redraws it
+        main._welfareBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgLeagueWelfare>());
+        TakeCmd(145);
+        Assert.Equal(0, Feed(new UEGSS2CGetLeagueSkillItemInfoRe { res = 1, caste = 1, caste_cur_day = 1, league_cur_day = 5 }));
+        Assert.True(UEGlobal.GetSkillLeagueMan().HasGetLeagueAward);
+
+        main._sacrificeBtn.SimulateClick();
+        TakeCmd(85);
+        Shown<DlgLeagueSacrifice>()._sacrificeBtn.SimulateClick();
+        TakeCmd(86);
+        main._warBtn.SimulateClick();
+        Take<GetLeagueWarMapList>();
+
+        // a member picked on the member page is expelled
+        main._gridViewTab.SelectCell(DlgLeagueMain.TAB_MEMBER, true);
+        DlgLeagueMember members = Shown<DlgLeagueMember>();
+        members._memberList.SelectCell(1, true);
+        members._expelBtn.SimulateClick();
+        Assert.Equal(9001L, Take<LeagueExpel>().target_player_id);
     }
 
     static AuctionDetail OnSale(long id, long seller, string name)
