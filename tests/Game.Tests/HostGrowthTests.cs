@@ -186,6 +186,20 @@ public class HostGrowthTests : TestGame
     }
 
     [Fact]
+    public void UnlearnedUnlockedSkillLightsTheMenusSkillButton()
+    {
+        LoadSkillData();
+        UEGlobal.GetHostPlayer().Level = 10;
+        UEGlobal.GetSkillRuneMan().UnlockSkills();
+        DlgMainMenu menu = UEGlobal.GetUIMan().OpenDialog<DlgMainMenu>(false);
+        Assert.True(RunUntil(() => menu._skillButton.IsRedPointNodeShow()));
+
+        // both skills of the set learned: the dot goes
+        Feed(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 1 }, new UEGSS2CHostSkillData.SkillData { idSkill = kSlashRune, level = 1 } } });
+        Assert.True(RunUntil(() => !menu._skillButton.IsRedPointNodeShow()));
+    }
+
+    [Fact]
     public void SkillButtonCastsItsSkillOnTheTarget()
     {
         LoadSkillData();
