@@ -3,8 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Fight power helper: the host's power of each source (SELF_POWER command) and the list of
-/// sources the helper dialog shows; the dialog is pointed at by a death, a lost fight or a failed
-/// dungeon (setOpenType).
+/// sources the helper dialog shows; a death, a lost fight or a failed dungeon (setOpenType) opens
+/// the power notice (DlgFightPointNotice) once its cool-down (FightPowerHelp of the client special
+/// config, by the host's level) has run out.
 /// </summary>
 public class UEFightPowerMan
 {
@@ -36,8 +37,18 @@ public class UEFightPowerMan
         return true;
     }
 
+    // milliseconds left before the notice may open again
+    private uint mCoolDown = 0;
+
     public void Tick(uint delTime)
     {
+        mCoolDown = mCoolDown > delTime ? mCoolDown - delTime : 0;
+        if (HasOpenRequest && mCoolDown == 0)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgFightPointNotice>(false);
+            HasOpenRequest = false;
+            SetCoolDownFightPower();
+        }
     }
 
     public int getFightMyPower(FPType type)
@@ -102,15 +113,37 @@ public class UEFightPowerMan
     // the star strip of a helper row has five slots
     private const int MAX_STAR = 5;
 
+    /// <summary>
+    /// The limit (UnLock table) of the main-menu button that opens the dialog a source leads to:
+    /// the equipment button for equipment and gems, the skill button for skills, the minion button
+    /// for servants, mounts and wings; 0 (no limit) without a row.
+    /// </summary>
     public int GetDialogLimitID(FPType type)
     {
-        throw new NotImplementedException();
+        string button = "_minionButton";
+        if (type == FPType.EQUIP || type == FPType.GEM)
+        {
+            button = "_equipButton";
+        }
+        else if (type == FPType.SKILL)
+        {
+            button = "_skillButton";
+        }
+        List<UIDataUnLock> rows = UIDataUtil.GetLstUnLock();
+        for (int i = 0; rows != null && i < rows.Count; i++)
+        {
+            if (rows[i].dlgName == "DlgMainMenu" && rows[i].btnPath != null && rows[i].btnPath.EndsWith(button))
+            {
+                return rows[i].limitId;
+            }
+        }
+        return 0;
     }
 
     /// <summary>What last pointed the player at the helper (and the revive type for REVIVE); read by the helper dialog.</summary>
     public OpenType LastOpenType { get; private set; }
     public int LastReviveType { get; private set; }
-    /// <summary>Set by setOpenType, cleared by SetCoolDownFightPower once the power is fresh again.</summary>
+    /// <summary>Set by setOpenType, cleared when Tick opens the notice.</summary>
     public bool HasOpenRequest { get; private set; }
 
     public void setOpenType(OpenType type, int reviveType = 0)
@@ -120,8 +153,18 @@ public class UEFightPowerMan
         HasOpenRequest = true;
     }
 
+    /// <summary>
+    /// Starts the notice's cool-down: FightPowerHelpLowLvTime below FightPowerHelpLvLimit, else
+    /// FightPowerHelpHighLvTime (milliseconds).
+    /// </summary>
     public void SetCoolDownFightPower()
     {
-        HasOpenRequest = false;
+        UEClientSpecialConf conf = UEGlobal.GetClientSpecialConf();
+        if (conf == null)
+        {
+            mCoolDown = 0;
+            return;
+        }
+        mCoolDown = UEGlobal.GetHostPlayerLevel() < conf.FightPowerHelpLvLimit ? conf.FightPowerHelpLowLvTime : conf.FightPowerHelpHighLvTime;
     }
 }

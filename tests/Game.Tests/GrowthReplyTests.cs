@@ -198,4 +198,42 @@ public class GrowthReplyTests : TestGame
         page._wearBtn.SimulateClick();
         Assert.Equal(601u, Assert.IsType<UEGSC2SPlayerSwitchSkin>(Assert.Single(Sent())).skin_id);
     }
+
+    // ---- fight power (job 23) ----
+
+    [Fact]
+    public void WeakestPowerSourceOpensItsPageOnceItsMenuButtonIsOpenAndALostFightShowsTheNotice()
+    {
+        // the minion button opens at level 30
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.GeneralLimit).LoadData(new List<string> { "7\tminion\t30\t0\t0" }));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.UnLock).LoadData(new List<string> { "1\tminion\t7\tDlgMainMenu\tRoot&_minionButton\t0\t0" }));
+        UEGlobal.GetHostPlayer().Level = 10;
+        Assert.Equal(0, Feed(new UEGSS2CPlayerFightValue { equip_power = 500, servant_power = 400, gem_power = 300, skill_power_for_helper = 200, wing_power = 100, mount_power = 50 }));
+
+        DlgPanel tip = UIManager.Instance.OpenDialog("DlgFightPointTip", false);
+        DlgGridView rows = tip.transform.Find("_girdView").GetComponent<DlgGridView>();
+        rows.SelectCell(0, true);
+        Assert.Null(Shown<DlgMinionMain>());
+        UEGlobal.GetHostPlayer().Level = 30;
+        rows.SelectCell(0, true);
+        Assert.Equal(1, Shown<DlgMinionMain>()._gridViewTab.CurSelectlIndex);
+
+        UEGlobal.GetFightPowerMan().setOpenType(UEFightPowerMan.OpenType.PKLOSEPVP);
+        Frames(2);
+        Assert.True(UIManager.Instance.GetDialog("DlgFightPointNotice").IsShow());
+    }
+
+    [Fact]
+    public void ObservedPlayersInfoPropsPowersAndEquipmentOpenTheObservePageOnceAllArrived()
+    {
+        UEObserveMan.Get().ObservePlayerId = 99;
+        UEGSCmdHandler handler = new UEGSCmdHandler();
+        Assert.Equal(0, handler.ProcessCmd(new UEGSS2CPlayerInfoForObserve { info = new UEGSS2CPlayerInfo.INFO { cid = 99, profession = 1, level = 12 } }));
+        Assert.Equal(0, handler.ProcessCmd(new UEGSS2CPlayerExtProp()));
+        Assert.Equal(0, handler.ProcessCmd(new UEGSS2CSendDetailFightValue { player_id = UEGlobal.GetHostPlayerID() }));
+        Assert.Equal(0, handler.ProcessCmd(new UEGSS2CSendDetailFightValue { player_id = 99 }));
+        Assert.Null(UIManager.Instance.GetDialog("DlgObserveMain"));
+        Assert.Equal(0, handler.ProcessCmd(new UEGSS2CPlayerEquipDetail { equip_length = 1, equipIteams = new[] { new UEGSS2CPlayerEquipDetail.EquipIteamsInfo { tid = 0, content = new byte[0] } } }));
+        Assert.True(UIManager.Instance.GetDialog("DlgObserveMain").IsShow());
+    }
 }
