@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The active-skill tab of DlgSkillMain: the skill on one shortcut button of the host's branch
 /// (the activated rune skill, else the button's default), its level and texts, and the button
-/// that asks the server to raise it.
+/// that asks the server to raise it, or to raise the skills of all the buttons at once; rune button
+/// r activates the button's rune r.
 /// </summary>
 public class DlgSkillActive : DlgPanel
 {
@@ -14,7 +15,9 @@ public class DlgSkillActive : DlgPanel
     public UILabel _desc;
     public UILabel _upgradeCostMoney;
     public DlgButton _upgradeBtn;
+    public DlgButton _upgradeAllBtn;
     public DlgButton _nextSkillBtn;         // shows the skill of the next shortcut button
+    public DlgButton[] _runeBtns;           // by rune position
     public string _effectPath;              // played on the panel after an upgrade
     public int _skillBtnCount = 5;          // shortcut buttons 1 .. count hold skills
 
@@ -29,9 +32,21 @@ public class DlgSkillActive : DlgPanel
         {
             _upgradeBtn.SetOnClickCallback(OnUpgradeBtnClick);
         }
+        if (_upgradeAllBtn != null)
+        {
+            _upgradeAllBtn.SetOnClickCallback(OnUpgradeAllBtnClick);
+        }
         if (_nextSkillBtn != null)
         {
             _nextSkillBtn.SetOnClickCallback(OnNextSkillBtnClick);
+        }
+        for (int i = 0; _runeBtns != null && i < _runeBtns.Length; i++)
+        {
+            int rune = i;
+            if (_runeBtns[i] != null)
+            {
+                _runeBtns[i].SetOnClickCallback(() => OnRuneBtnClick(rune));
+            }
         }
     }
 
@@ -142,5 +157,52 @@ public class DlgSkillActive : DlgPanel
             return;
         }
         UEC2SCmd.CmdLearnSkill(skillId, false);
+    }
+
+    /// <summary>
+    /// Asks the server to activate rune runePos of the shown button, when the button has that
+    /// rune and it is not the skill the button casts now.
+    /// </summary>
+    void OnRuneBtnClick(int runePos)
+    {
+        SkillShortcutSet set = UESkillRuneMan.GetShortcutSet(mBranch);
+        SkillMacro macro = set != null ? set.GetSkillMacro(mSelBtn) : null;
+        RuneSkill rune = macro != null ? macro.GetRuneSkill(runePos) : null;
+        if (rune == null || rune.defaultSkillId == GetSelSkillID())
+        {
+            return;
+        }
+        UEC2SCmd.ActivateRuneSkill(mSelBtn - 1, rune.defaultSkillId);
+    }
+
+    /// <summary>
+    /// Asks the server to raise at once every learned skill of the buttons that is below the
+    /// player's level; with none, the player is told the skills are at their limit.
+    /// </summary>
+    void OnUpgradeAllBtnClick()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        UEHostUserSkill userSkill = UEGlobal.GetHostUserSkill();
+        UESkillRuneMan runeMan = UEGlobal.GetSkillRuneMan();
+        if (host == null || userSkill == null || runeMan == null)
+        {
+            return;
+        }
+        List<int> ids = new List<int>();
+        for (int btn = 1; btn <= _skillBtnCount; btn++)
+        {
+            int id = runeMan.GetDefaultSkillID(mBranch, btn);
+            int level = userSkill.GetSkillLevel(id);
+            if (id > 0 && level > 0 && level < host.Level && !ids.Contains(id))
+            {
+                ids.Add(id);
+            }
+        }
+        if (ids.Count == 0)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("SKILL_ACHIVE_MAX_LIMIT"), DlgTipMan.MessageType.ERROR);
+            return;
+        }
+        UEC2SCmd.BatchLearnSkill(ids.ToArray());
     }
 }

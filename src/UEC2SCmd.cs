@@ -138,6 +138,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the rune a skill button casts (DlgSkillActive)
+    public static void ActivateRuneSkill(int skillType, int skillId)
+    {
+        UEGSC2SActivateRuneSkill cmd = new UEGSC2SActivateRuneSkill();
+        cmd.skill_type = skillType;
+        cmd.skill_id = skillId;
+        Send(cmd);
+    }
+
     public static void Arena3V3ResetRecord()
     {
         UEGSC2SResetArenaRecord cmd = new UEGSC2SResetArenaRecord();
@@ -168,6 +177,14 @@ public static class UEC2SCmd
     {
         UEGSC2SAwakeStar cmd = new UEGSC2SAwakeStar();
         cmd.LuckyID = luckyId;
+        Send(cmd);
+    }
+
+    // the skills of the skill page raised at once (DlgSkillActive)
+    public static void BatchLearnSkill(int[] skillIds)
+    {
+        UEGSC2SBatchLearnSkill cmd = new UEGSC2SBatchLearnSkill();
+        cmd.skill_ids = skillIds;
         Send(cmd);
     }
 
@@ -275,6 +292,16 @@ public static class UEC2SCmd
     public static void CmdBindPlayerCancel()
     {
         UEGSC2SBindPlayerCancel cmd = new UEGSC2SBindPlayerCancel();
+        Send(cmd);
+    }
+
+    // the host's skill cast (SkillHandler.CastSkill)
+    public static void CmdCastSkill(int skillId, long targetId, int comboIndex)
+    {
+        UEGSC2SCastSkill cmd = new UEGSC2SCastSkill();
+        cmd.skill_id = skillId;
+        cmd.target = targetId;
+        cmd.combo_index = comboIndex;
         Send(cmd);
     }
 
@@ -545,6 +572,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // slots of a pack bought open (DlgInventoryUnlock)
+    public static void CmdSetInventorySize(IVTR_TYPE pack, int newSize)
+    {
+        UEGSC2SSetInventorySize cmd = new UEGSC2SSetInventorySize();
+        cmd.location = (int)pack;
+        cmd.new_size = newSize;
+        Send(cmd);
+    }
+
     public static void CmdSortInventory(IVTR_TYPE pack)
     {
         UEGSC2SSortInventory cmd = new UEGSC2SSortInventory();
@@ -559,6 +595,23 @@ public static class UEC2SCmd
         cmd.index = equipIndex;
         cmd.gem_index = gemIndex;
         cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // a gem out of a hole of a worn piece into the bag (DlgGemInlay)
+    public static void GemUnlay(int equipIndex, int slot)
+    {
+        UEGSC2SGemUnlay cmd = new UEGSC2SGemUnlay();
+        cmd.index = equipIndex;
+        cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // one gem composed from its material gems (DlgGemCompose)
+    public static void GemCompose(uint gemId)
+    {
+        UEGSC2SGemCompose cmd = new UEGSC2SGemCompose();
+        cmd.gem_id = (int)gemId;
         Send(cmd);
     }
 
@@ -715,6 +768,22 @@ public static class UEC2SCmd
     {
         UEGSC2SGOTOCouple cmd = new UEGSC2SGOTOCouple();
         Send(cmd);
+    }
+
+    // the engaged couple: choose the wedding, open it, mail its invitations
+    public static void SelectWedding()
+    {
+        Send(new UEGSC2SSelectWedding());
+    }
+
+    public static void GetMarried()
+    {
+        Send(new UEGSC2SGetMarried());
+    }
+
+    public static void SendInvitation()
+    {
+        Send(new UEGSC2SSendInvitation());
     }
 
     public static void GainLeagueSkillItem()
@@ -1161,6 +1230,50 @@ public static class UEC2SCmd
         cmd.wing_tid = wingTid;
         cmd.pointIndex = pointIndex;
         cmd.isSave = save;
+        Send(cmd);
+    }
+
+    // The ladder: its data and challengers asked for when its window opens, a challenge of the
+    // player at a rank, leaving the window, buying a challenge.
+    public static void QueryPvpLadderData()
+    {
+        Send(new UEGSC2SQueryPvpLadderData());
+    }
+
+    public static void EnterPVPLadderCombat(int defenderRank)
+    {
+        UEGSC2SEnterPVPLadderCombat cmd = new UEGSC2SEnterPVPLadderCombat();
+        cmd.defender_rank = defenderRank;
+        Send(cmd);
+    }
+
+    public static void PlayerLeaveOfflineArena()
+    {
+        Send(new UEGSC2SPlayerLeaveOfflineArena());
+    }
+
+    public static void PlayerChargePvpladderCount()
+    {
+        Send(new UEGSC2SPlayerChargePvpladderCount());
+    }
+
+    public static void PayArenaTicket()
+    {
+        Send(new UEGSC2SPayArenaTicket());
+    }
+
+    public static void CmdDuelRequest(long roleId)
+    {
+        UEGSC2SDuelRequest cmd = new UEGSC2SDuelRequest();
+        cmd.who = roleId;
+        Send(cmd);
+    }
+
+    // The end of a QTE on the host's path move: pressed in time or not.
+    public static void PathMoveQTE(bool success)
+    {
+        UEGSC2SPathMoveQTE cmd = new UEGSC2SPathMoveQTE();
+        cmd.success = success;
         Send(cmd);
     }
 }

@@ -26,6 +26,17 @@ namespace GameServer
         public const int DEFAULT_LINE = 1;
         private const int NONCE_SIZE = 16;
         private const int RANDOM_NAME_COUNT = 10;
+        // the host's run speed (metres a second) told on entering the world
+        public const int RUN_SPEED = 5;
+        // every function switch open (UEFunctionSwtich: one bit per FUNC_TYPE)
+        public const long FUNC_MASK = -1L;
+        // what a role holds on entering the world: money (and the most it may hold), diamonds, bound diamonds
+        public const long START_MONEY = 10000;
+        public const long MONEY_CAPACITY = 2000000000;
+        public const long START_CASH = 0;
+        public const int START_BIND_CASH = 0;
+        // the couple info sync's reason at login (UEPrtclMarry.COUPLE_HANDLE.MARRY_HANDLE_LOGIN_ON)
+        private const int COUPLE_SYNC_LOGIN = 6;
 
         // what the server knows of one connected client
         private class Link
@@ -92,6 +103,9 @@ namespace GameServer
             Protocol.Register(LineData.PROTOCOL_TYPE, new LineData());
             Protocol.Register(PingCounter.PROTOCOL_TYPE, new PingCounter());
             Protocol.Register(GetRandomRoleName.PROTOCOL_TYPE, new GetRandomRoleName());
+            Protocol.Register(GetGameConfig.PROTOCOL_TYPE, new GetGameConfig());
+            Protocol.Register(SetGameConfig.PROTOCOL_TYPE, new SetGameConfig());
+            Protocol.Register(GetEnemyList.PROTOCOL_TYPE, new GetEnemyList());
         }
 
         protected override void OnAddSession(Session session)
@@ -111,6 +125,7 @@ namespace GameServer
             // minutes to add to local time to get GMT, as the client subtracts it
             c.timezone_bias = -(int)TimeZoneInfo.Local.GetUtcOffset(now).TotalMinutes;
             c.version = SERVER_VERSION;
+            c.func_mask = FUNC_MASK;
             Send(session, c);
         }
 
@@ -179,6 +194,12 @@ namespace GameServer
                     break;
                 case EnterWorld.PROTOCOL_TYPE:
                     OnEnterWorld(session, link, (EnterWorld)protocol);
+                    break;
+                case GetGameConfig.PROTOCOL_TYPE:
+                    // the role's settings as the server keeps them: none kept, an empty blob
+                    GetGameConfig_Re config = new GetGameConfig_Re();
+                    config.roleid = link.roleId;
+                    Send(session, config);
                     break;
                 case KeepAlive.PROTOCOL_TYPE:
                 case PingCounter.PROTOCOL_TYPE:
@@ -389,7 +410,8 @@ namespace GameServer
         }
 
         // the host enters the world: SelfInfo carries who it is (id, name, profession, gender,
-        // level; the client's wait for the world ends with it)
+        // level; the client's wait for the world ends with it), then its money, diamonds and bound
+        // diamonds, and its marriage state (single, as the couple info sync at login gives it)
         private void OnEnterWorld(Session session, Link link, EnterWorld p)
         {
             if (link.roleId == 0 || p.roleid != link.roleId)
@@ -407,8 +429,32 @@ namespace GameServer
             self.prof = role.prof;
             self.gender = role.gender;
             self.level = role.level;
+            SendCmd(session, self);
+            UEGSS2CGetHostMoney money = new UEGSS2CGetHostMoney();
+            money.amount = START_MONEY;
+            money.capacity = MONEY_CAPACITY;
+            SendCmd(session, money);
+            UEGSS2CHostCash cash = new UEGSS2CHostCash();
+            cash.amount = START_CASH;
+            SendCmd(session, cash);
+            UEGSS2CHostBindCash bindCash = new UEGSS2CHostBindCash();
+            bindCash.amount = START_BIND_CASH;
+            SendCmd(session, bindCash);
+            SyncCoupleInfoToClient couple = new SyncCoupleInfoToClient();
+            couple.roleid = role.id;
+            couple.member.marry_status = (int)UEPlayerDef.MARRIAGE_STATE.SINGLE;
+            couple.handle = COUPLE_SYNC_LOGIN;
+            Send(session, couple);
+            UEGSS2CUpdateSelfSpeed speed = new UEGSS2CUpdateSelfSpeed();
+            speed.speed = RUN_SPEED;
+            speed.mount_speed = RUN_SPEED;
+            SendCmd(session, speed);
+        }
+
+        private void SendCmd(Session session, UEGSCmd cmd)
+        {
             LineData data = new LineData();
-            data.command_data = self.Marshal();
+            data.command_data = cmd.Marshal();
             Send(session, data);
         }
 

@@ -103,7 +103,10 @@ public class HostGrowthTests : TestGame
         Assert.Equal("Lv.2", tab._lv.text);
         Assert.Equal("300", tab._upgradeCostMoney.text);
 
-        // The rune of button 1 activated: the tab shows it (not learned yet) and the bar holds it.
+        // Its rune 1 asked for, then activated: the tab shows it (not learned yet) and the bar holds it.
+        tab._runeBtns[1].SimulateClick();
+        Assert.Equal(kSlashRune, Assert.IsType<UEGSC2SActivateRuneSkill>(Assert.Single(Sent())).skill_id);
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
         Assert.Equal(0, Feed(new UEGSS2CActivateRuneSkillRe { skill_type = 0, skill_id = kSlashRune }));
         Assert.Equal(kSlashRune, tab.GetSelSkillID());
         Assert.Equal("Lv.0", tab._lv.text);
@@ -124,6 +127,14 @@ public class HostGrowthTests : TestGame
         UEGSC2SLearnSkill learn = Assert.IsType<UEGSC2SLearnSkill>(Assert.Single(Sent()));
         Assert.Equal(kSlashRune, learn.skill_id);
         Assert.False(learn.to_max);
+
+        // All at once: the learned skills of the buttons, then their new levels from the answer.
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        tab._upgradeAllBtn.SimulateClick();
+        Assert.Equal(new[] { kSlashRune }, Assert.IsType<UEGSC2SBatchLearnSkill>(Assert.Single(Sent())).skill_ids);
+        UEGSS2CBatchLearnSkillRe raised = new UEGSS2CBatchLearnSkillRe { learn_pair = new[] { new UEGSS2CBatchLearnSkillRe.Learn_pairInfo { skill_id = kSlashRune, base_level = 2 } } };
+        Assert.Equal(0, Feed(raised));
+        Assert.Equal("Lv.2", tab._lv.text);
     }
 
     [Fact]
@@ -172,6 +183,23 @@ public class HostGrowthTests : TestGame
         Assert.Equal(3, talent.GetMaxLevelLimit());
         Assert.False(talent.CanUnlockOrUpgrade());
         Assert.Equal(0, talent.GetUpgradeCostMoney());
+    }
+
+    [Fact]
+    public void SkillButtonCastsItsSkillOnTheTarget()
+    {
+        LoadSkillData();
+        Feed(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 1 } } });
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        long wolf = UENetDef.OBJPREFLAG_NPC | 81;
+        host.UCSelectTarget(wolf);
+
+        // the main screen's skill button 1
+        UEGlobal.GetUIMan().GetDialog<DlgMainSkill>()._skillBtns[1].SimulateClick();
+        UEGSC2SCastSkill cast = Assert.IsType<UEGSC2SCastSkill>(Assert.Single(Sent()));
+        Assert.Equal(kSlash, cast.skill_id);
+        Assert.Equal(wolf, cast.target);
+        Assert.True(host.PrepareFighting);
     }
 
     // ---- mounts (job 18) ----
