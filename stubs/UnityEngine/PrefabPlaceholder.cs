@@ -118,8 +118,8 @@ namespace UnityEngine
         }
 
         // The values a prefab would hold where the code needs them (Assets/Layouts/<class>.json: field name, or a
-        // dotted path of fields (through an object, its component's), -> value; for an object or component field, the
-        // name of a class its object carries;
+        // dotted path of fields and element numbers (through an object, its component's), -> value; for an object or
+        // component field, the name of a class its object carries;
         // for an array or list of objects or components, the class names of its child objects, one each).
         static void Layout(object owner, GameObject holder, int depth)
         {
@@ -139,6 +139,15 @@ namespace UnityEngine
                     foreach (string name in p.Name.Split('.'))
                     {
                         if (f != null) target = f.GetValue(target);
+                        // a number names an element of the array or list reached
+                        int at;
+                        IList items = target as IList;
+                        if (items != null && int.TryParse(name, out at))
+                        {
+                            target = at < items.Count ? items[at] : null;
+                            f = null;
+                            continue;
+                        }
                         // through an object, the field of the component on it that has one
                         if (target is GameObject)
                             target = Array.Find(((GameObject)target).GetComponents<Component>(), c => Field(c, name) != null);
