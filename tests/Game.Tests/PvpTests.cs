@@ -70,6 +70,11 @@ public class PvpTests : TestGame
         Click(Shown<DlgActivityBattle>().RegisterBtn);
         Assert.True(RunUntil(() => Count("protocol 701") == 2, 100), Log());
 
+        // the chaos maze signs up with its own command
+        ClickActivity<DlgActivity>(ACTIVITY_TYPE.ACTIVITY_CHAOSMAZE);
+        Click(Shown<DlgChaosMaze>().register_Btn);
+        Assert.True(Sent("game command 216"), Log());
+
         // the PvP tab lists the PvP rows, not the normal ones
         UIManager.Instance.GetDialog<DlgActivityMain>().SelectTab(DlgActivityMain.ActivityTab.PVP);
         Frames(2);
