@@ -16,6 +16,8 @@ public class DlgHomeInfo : DlgPanel
     public UILabel _houseLabel;
     public UILabel _maintainMoneyLabel;
     public UILabel _maintainTimeLabel;
+    // opens the page that changes the maintenance money
+    public DlgButton _maintainBtn;
     // who may visit: friends, team mates, guild members, anyone else
     public DlgCheckBox _visitFriend;
     public DlgCheckBox _visitTeam;
@@ -29,6 +31,10 @@ public class DlgHomeInfo : DlgPanel
         {
             msgBtn.SetOnClickCallback(OnMsgBtnClick);
         }
+        if (_maintainBtn != null)
+        {
+            _maintainBtn.SetOnClickCallback(OnMaintainBtnClick);
+        }
         DlgCheckBox[] boxes = { _visitFriend, _visitTeam, _visitLeague, _visitOther };
         foreach (DlgCheckBox box in boxes)
         {
@@ -37,6 +43,11 @@ public class DlgHomeInfo : DlgPanel
                 box.SetOnCheckCallback(OnVisitCheck);
             }
         }
+    }
+
+    private void OnMaintainBtnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgHomeMainTenanceDeposit>(false);
     }
 
     private void OnVisitCheck(bool isChecked)

@@ -711,6 +711,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the money the host's house pays for its maintenance each time
+    public static void MainTainMoneyChange(int money)
+    {
+        UEGSC2SMainTainMoneyChange cmd = new UEGSC2SMainTainMoneyChange();
+        cmd.money = money;
+        Send(cmd);
+    }
+
     // the engaged couple: choose the wedding, open it, mail its invitations
     public static void SelectWedding()
     {

@@ -122,6 +122,15 @@ public class ActivityTests : TestGame
         Assert.True(info._visitTeam.IsChecked());
         Assert.False(info._visitFriend.IsChecked());
 
+        // the maintenance page saves the money typed; the reply shows it on the tab
+        info._maintainBtn.SimulateClick();
+        DlgHomeMainTenanceDeposit deposit = Shown<DlgHomeMainTenanceDeposit>();
+        deposit.MoneyInput.value = "300";
+        deposit.SaveBtn.SimulateClick();
+        Assert.True(Sent("game command 178"), Log());
+        ServerCommand(os => { os.marshal((ushort)314); os.marshal(true); os.marshal(300); });
+        Assert.Equal("300", info._maintainMoneyLabel.text);
+
         // a host with a house may not bid for another
         Assert.False(home.CanHostBidHouse(false));
 
