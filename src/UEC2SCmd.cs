@@ -798,6 +798,17 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the host starts and ends decorating its house
+    public static void HomeBeginDecoration()
+    {
+        Send(new UEGSC2SHomeBeginDecoration());
+    }
+
+    public static void HomeEndDecoration()
+    {
+        Send(new UEGSC2SHomeEndDecoration());
+    }
+
     public static void HomeInteractionEnd()
     {
         UEGSC2SHomeInteractionEnd cmd = new UEGSC2SHomeInteractionEnd();

@@ -312,8 +312,8 @@ public class UEHomeLandMan
 
     public void OnMsgSyncFurnitureInfo(UEGSS2CSyncFurnitureInfo cmd)
     {
-        // the house the host is in: its owner (the host's own: its landmark and maids), then its
-        // placed furniture
+        // the house the host is in: its owner (the host's own: its landmark, maids and the button
+        // that starts decorating), then its placed furniture
         CurrentHouseOwnerId = cmd.owner_id;
         CurrentHouseOwnerName = cmd.owner_name ?? string.Empty;
         UEHomeMaidMan maidMan = UEGlobal.GetHomeMaidMan();
@@ -324,6 +324,11 @@ public class UEHomeLandMan
             {
                 maidMan.SyncMaids(cmd.maids, cmd._active);
             }
+            UEGlobal.GetUIMan().OpenDialog<DlgHomeDecorationPush>(false);
+        }
+        else
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgHomeDecorationPush>();
         }
         UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
         if (furnitureMan == null || cmd.infos == null)

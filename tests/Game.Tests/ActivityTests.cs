@@ -149,6 +149,18 @@ public class ActivityTests : TestGame
         Assert.True(home.IsHostHaveLandMark());
         Assert.Equal(2, UEGlobal.GetHomeMaidMan().ActiveMaidIndex);
 
+        // in its own house the host may decorate: the server's yes opens the decoration, whose
+        // shop button opens the furniture shop; closing it ends the decorating
+        Shown<DlgHomeDecorationPush>().decorationBtn.SimulateClick();
+        Assert.True(Sent("game command 169"), Log());
+        ServerCommand(os => { os.marshal((ushort)305); os.marshal(0); });
+        DlgHomeDecoration decoration = Shown<DlgHomeDecoration>();
+        decoration.shopBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgHomeFurnitureShop>());
+        decoration.Close();
+        Assert.Null(Shown<DlgHomeFurnitureShop>());
+        Assert.True(Sent("game command 170"), Log());
+
         // the board: visitors' messages and the gift bags waiting for the host
         DlgHomeBoard visitBoard = UIManager.Instance.OpenDialog<DlgHomeBoard>(false);
         HomeGetVisitorMessage_Re visitors = new HomeGetVisitorMessage_Re();
