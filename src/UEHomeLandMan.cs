@@ -121,9 +121,24 @@ public class UEHomeLandMan
         return refuse == null;
     }
 
+    /// <summary>
+    /// The host walks to the house houseTid of the home world worldId: to its point on the world's
+    /// map (the instance configuration's map points); a house the map does not show is not gone to.
+    /// </summary>
     public void NavToHome(uint houseTid, int worldId)
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        InstanceInfo info = UEGlobal.GetInstanceInfo(worldId);
+        if (host == null || info == null)
+            return;
+        foreach (InstanceInfo.MapPoint point in info.mapPointList)
+        {
+            if (point != null && point.homeTid == houseTid)
+            {
+                host.NavToPos(point.pos, worldId, null, true);
+                return;
+            }
+        }
     }
 
     public int GetLivabilityLv(ref HOME_LIVABLE_LEVEL_CONFIG.livable_info info)

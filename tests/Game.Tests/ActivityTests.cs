@@ -172,6 +172,29 @@ public class ActivityTests : TestGame
     }
 
     [Fact]
+    public void VisitingAHouseOfTheHomeRankingWalksToIt()
+    {
+        // the start world's map shows house 77
+        UseAssetsWith("VIP");
+        File.WriteAllText(Path.Combine(mData, "Assets", "Resources", "Config", "Instance.xml"),
+            "<InstanceConf><Instance id=\"1\"><MapPoint hometid=\"77\" pos=\"20,0,30\"/></Instance></InstanceConf>");
+        EnterWorld("visitor");
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        int map = UEGlobal.GetCurWorld().InstanceID;
+
+        // a row of the home ranking, as its list makes it: its visit button walks the host there
+        GameObject go = new GameObject("row");
+        DlgRankHomePointCell row = go.AddComponent<DlgRankHomePointCell>();
+        row.visit_Btn = new GameObject("visit_Btn").AddComponent<DlgButton>();
+        row.visit_Btn.transform.parent = go.transform;
+        row.Init(new GNET.Rpcdata.TopItem { name = new Octets("Ann"), value = 5, show1 = 77, show2 = map }, 1);
+        row.visit_Btn.SimulateClick();
+        Assert.True(host.IsAutoMoving(), Log());
+        Assert.Equal(new Vector3(20, 0, 30), host.FSM.AfterMoveInstr.targetPos);
+        UnityEngine.Object.Destroy(go);
+    }
+
+    [Fact]
     public void SignInIsSentAndTheServersAnswerMarksTheDayTaken()
     {
         // a sign-in welfare (101) with one award a day of the month
