@@ -174,13 +174,12 @@ public class ActivityTests : TestGame
     [Fact]
     public void VisitingAHouseOfTheHomeRankingWalksToIt()
     {
-        // the start world's map shows house 77
-        UseAssetsWith("VIP");
-        File.WriteAllText(Path.Combine(mData, "Assets", "Resources", "Config", "Instance.xml"),
-            "<InstanceConf><Instance id=\"1\"><MapPoint hometid=\"77\" pos=\"20,0,30\"/></Instance></InstanceConf>");
         EnterWorld("visitor");
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         int map = UEGlobal.GetCurWorld().InstanceID;
+        // the start world's map shows house 77 (the configuration is kept for the process: put back after)
+        UEInstance conf = UEGlobal.GetInsanceConf();
+        Assert.True(conf.LoadXml("<InstanceConf><Instance id=\"" + map + "\"><MapPoint hometid=\"77\" pos=\"20,0,30\"/></Instance></InstanceConf>"));
 
         // a row of the home ranking, as its list makes it: its visit button walks the host there
         GameObject go = new GameObject("row");
@@ -192,6 +191,7 @@ public class ActivityTests : TestGame
         Assert.True(host.IsAutoMoving(), Log());
         Assert.Equal(new Vector3(20, 0, 30), host.FSM.AfterMoveInstr.targetPos);
         UnityEngine.Object.Destroy(go);
+        conf.LoadXml(File.ReadAllText(Path.Combine(Root, "Assets", "Resources", "Config", "Instance.xml")));
     }
 
     [Fact]
