@@ -785,6 +785,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the money the host's house pays for its maintenance each time
+    public static void MainTainMoneyChange(int money)
+    {
+        UEGSC2SMainTainMoneyChange cmd = new UEGSC2SMainTainMoneyChange();
+        cmd.money = money;
+        Send(cmd);
+    }
+
     // the engaged couple: choose the wedding, open it, mail its invitations
     public static void SelectWedding()
     {
@@ -897,6 +905,17 @@ public static class UEC2SCmd
         cmd.interaction_index = interactionIndex;
         cmd.roleId = roleId;
         Send(cmd);
+    }
+
+    // the host starts and ends decorating its house
+    public static void HomeBeginDecoration()
+    {
+        Send(new UEGSC2SHomeBeginDecoration());
+    }
+
+    public static void HomeEndDecoration()
+    {
+        Send(new UEGSC2SHomeEndDecoration());
     }
 
     public static void HomeInteractionEnd()

@@ -121,9 +121,24 @@ public class UEHomeLandMan
         return refuse == null;
     }
 
+    /// <summary>
+    /// The host walks to the house houseTid of the home world worldId: to its point on the world's
+    /// map (the instance configuration's map points); a house the map does not show is not gone to.
+    /// </summary>
     public void NavToHome(uint houseTid, int worldId)
     {
-        throw new NotImplementedException();
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        InstanceInfo info = UEGlobal.GetInstanceInfo(worldId);
+        if (host == null || info == null)
+            return;
+        foreach (InstanceInfo.MapPoint point in info.mapPointList)
+        {
+            if (point != null && point.homeTid == houseTid)
+            {
+                host.NavToPos(point.pos, worldId, null, true);
+                return;
+            }
+        }
     }
 
     public int GetLivabilityLv(ref HOME_LIVABLE_LEVEL_CONFIG.livable_info info)
@@ -312,8 +327,8 @@ public class UEHomeLandMan
 
     public void OnMsgSyncFurnitureInfo(UEGSS2CSyncFurnitureInfo cmd)
     {
-        // the house the host is in: its owner (the host's own: its landmark and maids), then its
-        // placed furniture
+        // the house the host is in: its owner (the host's own: its landmark, maids and the button
+        // that starts decorating), then its placed furniture
         CurrentHouseOwnerId = cmd.owner_id;
         CurrentHouseOwnerName = cmd.owner_name ?? string.Empty;
         UEHomeMaidMan maidMan = UEGlobal.GetHomeMaidMan();
@@ -324,6 +339,11 @@ public class UEHomeLandMan
             {
                 maidMan.SyncMaids(cmd.maids, cmd._active);
             }
+            UEGlobal.GetUIMan().OpenDialog<DlgHomeDecorationPush>(false);
+        }
+        else
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgHomeDecorationPush>();
         }
         UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
         if (furnitureMan == null || cmd.infos == null)

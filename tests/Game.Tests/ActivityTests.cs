@@ -95,6 +95,15 @@ public class ActivityTests : TestGame
         Assert.True(info._visitTeam.IsChecked());
         Assert.False(info._visitFriend.IsChecked());
 
+        // the maintenance page saves the money typed; the reply shows it on the tab
+        info._maintainBtn.SimulateClick();
+        DlgHomeMainTenanceDeposit deposit = Shown<DlgHomeMainTenanceDeposit>();
+        deposit.MoneyInput.value = "300";
+        deposit.SaveBtn.SimulateClick();
+        Assert.True(Sent("game command 178"), Log());
+        ServerCommand(os => { os.marshal((ushort)314); os.marshal(true); os.marshal(300); });
+        Assert.Equal("300", info._maintainMoneyLabel.text);
+
         // a host with a house may not bid for another
         Assert.False(home.CanHostBidHouse(false));
 
@@ -113,6 +122,18 @@ public class ActivityTests : TestGame
         Assert.True(home.IsHostHaveLandMark());
         Assert.Equal(2, UEGlobal.GetHomeMaidMan().ActiveMaidIndex);
 
+        // in its own house the host may decorate: the server's yes opens the decoration, whose
+        // shop button opens the furniture shop; closing it ends the decorating
+        Shown<DlgHomeDecorationPush>().decorationBtn.SimulateClick();
+        Assert.True(Sent("game command 169"), Log());
+        ServerCommand(os => { os.marshal((ushort)305); os.marshal(0); });
+        DlgHomeDecoration decoration = Shown<DlgHomeDecoration>();
+        decoration.shopBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgHomeFurnitureShop>());
+        decoration.Close();
+        Assert.Null(Shown<DlgHomeFurnitureShop>());
+        Assert.True(Sent("game command 170"), Log());
+
         // the board: visitors' messages and the gift bags waiting for the host
         DlgHomeBoard visitBoard = UIManager.Instance.OpenDialog<DlgHomeBoard>(false);
         HomeGetVisitorMessage_Re visitors = new HomeGetVisitorMessage_Re();
@@ -121,6 +142,29 @@ public class ActivityTests : TestGame
         ServerProtocol(visitors);
         Assert.Equal("hi", visitBoard.LastMessageLabel.text);
         Assert.True(home.IsHostHaveGift());
+    }
+
+    [Fact]
+    public void VisitingAHouseOfTheHomeRankingWalksToIt()
+    {
+        EnterWorld("visitor");
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        int map = UEGlobal.GetCurWorld().InstanceID;
+        // the start world's map shows house 77 (the configuration is kept for the process: put back after)
+        UEInstance conf = UEGlobal.GetInsanceConf();
+        Assert.True(conf.LoadXml("<InstanceConf><Instance id=\"" + map + "\"><MapPoint hometid=\"77\" pos=\"20,0,30\"/></Instance></InstanceConf>"));
+
+        // a row of the home ranking, as its list makes it: its visit button walks the host there
+        GameObject go = new GameObject("row");
+        DlgRankHomePointCell row = go.AddComponent<DlgRankHomePointCell>();
+        row.visit_Btn = new GameObject("visit_Btn").AddComponent<DlgButton>();
+        row.visit_Btn.transform.parent = go.transform;
+        row.Init(new GNET.Rpcdata.TopItem { name = new Octets("Ann"), value = 5, show1 = 77, show2 = map }, 1);
+        row.visit_Btn.SimulateClick();
+        Assert.True(host.IsAutoMoving(), Log());
+        Assert.Equal(new Vector3(20, 0, 30), host.FSM.AfterMoveInstr.targetPos);
+        UnityEngine.Object.Destroy(go);
+        conf.LoadXml(File.ReadAllText(Path.Combine(Root, "Assets", "Resources", "Config", "Instance.xml")));
     }
 
     [Fact]
