@@ -66,12 +66,10 @@ public class DlgSkin : DlgPanel
         UEHostUserSkin.SKINTYPE type = GetSkinType(skinID);
         if (type != mType && _typeTab != null)
         {
-            _typeTab.SelectCell((int)type, true);
+            mType = type;
+            _typeTab.SelectCell((int)type, false);
         }
-        else
-        {
-            RefreshList();
-        }
+        RefreshList(true);
     }
 
     // costumes are unlocked by equipment, fashions by items (as UEHostUserSkin.DoHaveAllItems)
@@ -89,11 +87,12 @@ public class DlgSkin : DlgPanel
     private void OnSelectType(DlgGridCell cell, int index)
     {
         mType = (UEHostUserSkin.SKINTYPE)index;
-        RefreshList();
+        RefreshList(false);
     }
 
-    // the host's skins of the tab; the chosen one stays chosen when it is there, else the first
-    private void RefreshList()
+    // the host's skins of the tab; the chosen one stays chosen when it is there (or when kept),
+    // else the first
+    private void RefreshList(bool keepChosen)
     {
         UEHostUserSkin man = UEGlobal.GetUserSkin();
         List<UIDataSkin> skins = man != null ? man.GetHostSkins() : null;
@@ -110,7 +109,7 @@ public class DlgSkin : DlgPanel
                 mSkins.Add(skins[i]);
             }
         }
-        if (selected < 0)
+        if (selected < 0 && !keepChosen)
         {
             mSkinId = mSkins.Count > 0 ? mSkins[0].tid : 0;
             selected = mSkins.Count > 0 ? 0 : -1;
