@@ -17,15 +17,18 @@ public class UEServantDef
         UPGRADE,
     }
 
+    // The summon list's five sort tabs are the sorts 1 to 5 (DlgServantSummon: tab i is sort
+    // i + 1), in the order of UEHostServant.SortItemList; 0 is no sort chosen; the default order
+    // (the collection's) comes after them.
     public enum SORT_TYPE
     {
-        SORT_BY_ATTACK,
-        SORT_BY_DEFAULT,
-        SORT_BY_DEFENCE,
-        SORT_BY_FIGHTPOWER,
-        SORT_BY_HP,
-        SORT_BY_STAR,
-        SORT_NULL,
+        SORT_NULL = 0,
+        SORT_BY_STAR = 1,
+        SORT_BY_FIGHTPOWER = 2,
+        SORT_BY_ATTACK = 3,
+        SORT_BY_DEFENCE = 4,
+        SORT_BY_HP = 5,
+        SORT_BY_DEFAULT = 6,
     }
 
     public enum ServantAssistParamType
