@@ -825,8 +825,8 @@ public class UEHostPlayer : UEPlayer
 
     public long StoreExp;
     /// <summary>
-    /// The user (or the robot for it) selects a0 as the target. The select command (game
-    /// command 2) has no sender yet, so only the host's selection changes.
+    /// The user (or the robot for it) selects a0 as the target: the host's selection changes (a
+    /// cast names its target itself).
     /// </summary>
     public void UCSelectTarget(long a0, bool a1 = false)
     {
