@@ -120,6 +120,7 @@ public class UEChatMan
         chat.ChatSkin_ID = chatSkinID;
         chat.time = time >= 0 ? time : UETimeUtil.GetTime();
         chat.isFromSelf = !bNoSendChannel && idPlayer > 0 && idPlayer == UEGlobal.GetHostPlayerID();
+        SetVoiceItem(chat);
         man.AddToChannel(chat);
         return chat;
     }
@@ -156,6 +157,22 @@ public class UEChatMan
             mini.Refresh();
         }
         DlgChatTip.ShowMsg(chat);
+    }
+
+    /// <summary>A line that links a voice clip gets its clip, new (downloaded when clicked).</summary>
+    private static void SetVoiceItem(ChatMsg chat)
+    {
+        string url = UEEditItemBase.GetUrl(chat.msg);
+        if (string.IsNullOrEmpty(url) || UEEditItemBase.UnserializeItemType(url) != UEEditItemType.Voice)
+        {
+            return;
+        }
+        UELinkVoice link = UEEditItemBase.CreateItem(UEEditItemType.Voice) as UELinkVoice;
+        link.UnserializeContent(url);
+        chat.voiceItem = new VoiceItem(chat);
+        chat.voiceItem.url = link.filePath;
+        chat.voiceItem.duration = link.duration;
+        chat.voiceItem.state = VoiceItem.VoiceState.NEW_MSG;
     }
 
     public List<ChatMsg> GetChannelMsgs(UENetDef.ChatChannel channel)
@@ -404,6 +421,7 @@ public class UEChatMan
         {
             chat.playerName = UEGlobal.GetPlayerName(idPlayer, false) ?? string.Empty;
         }
+        SetVoiceItem(chat);
         List<ChatMsg> lst;
         if (!man.mFriendMsgs.TryGetValue(idPlayer, out lst))
         {

@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using BelraVex;
+using UnityEngine;
+using YunvaVoice;
 
 /// <summary>
-/// The game's voice-chat manager over the Yunva voice SDK. The SDK is not part of this build, so
-/// voice is unavailable: recording is refused, and uploads and downloads are answered as failed
-/// through the item callbacks the chat code registers.
+/// The game's voice-chat manager over the Yunva voice SDK: records a clip into the voice folder,
+/// uploads it (the url then goes out in a chat line), downloads a clip heard and plays it.
 /// </summary>
 public class YunvaMan
 {
@@ -20,37 +22,56 @@ public class YunvaMan
 
     public static YunvaMan _instance = new YunvaMan();
 
-    /// <summary>
-    /// Signs the role in to the voice service; without the SDK this only logs.
-    /// </summary>
+    private VoiceItem mPlaying;
+
+    // folder of the clips recorded and downloaded
+    private static string GetVoiceFolder()
+    {
+        return Path.Combine(Application.persistentDataPath, "voice");
+    }
+
+    /// <summary>Signs the role in to the voice service.</summary>
     public void CPLogin(string roleId)
     {
-        UELogMan.LogWarning("Voice service unavailable, no voice login for role " + roleId, LoggerFile.LF_DEFAULT);
+        YunvaVoiceService.Login(roleId);
     }
 
     /// <summary>
-    /// Returns false: nothing can record, so the caller does not enter the recording state.
+    /// Starts recording; false when the service refuses (a recording runs already), so the caller
+    /// does not enter the recording state.
     /// </summary>
     public bool StartAudioRecord(Action<bool, uint, string> recordOver)
     {
-        UELogMan.LogWarning("Voice service unavailable, recording refused", LoggerFile.LF_DEFAULT);
-        return false;
+        string path = Path.Combine(GetVoiceFolder(), DateTime.Now.Ticks + ".amr");
+        if (!YunvaVoiceService.StartRecord(path))
+        {
+            UELogMan.LogWarning("Voice recording refused", LoggerFile.LF_DEFAULT);
+            return false;
+        }
+        return true;
     }
 
     /// <summary>
-    /// Nothing was recorded, so a given callback hears that the recording failed.
+    /// Ends the recording: a given callback gets the clip; without one the clip is discarded.
     /// </summary>
     public void StopAudioRecord(Action<bool, uint, string> recordOver)
     {
+        string path;
+        uint seconds;
+        bool done = YunvaVoiceService.StopRecord(out path, out seconds);
         if (recordOver != null)
         {
-            recordOver(false, 0, string.Empty);
+            recordOver(done, seconds, path ?? string.Empty);
+        }
+        else if (done)
+        {
+            File.Delete(path);
         }
     }
 
     /// <summary>
-    /// End of a recording: a failed one is dropped; a finished one would be uploaded, which the
-    /// missing service cannot do.
+    /// End of a recording: a failed one is dropped; a finished one to send shows at once as the
+    /// host's line of the main voice button's channel and is uploaded (the upload sends it).
     /// </summary>
     public static void RecordOverCallBack(bool isSuccess, uint duration, string filePath, bool send)
     {
@@ -59,22 +80,42 @@ public class YunvaMan
             UELogMan.LogWarning("Voice recording failed", LoggerFile.LF_DEFAULT);
             return;
         }
-        UELogMan.LogError("Voice service unavailable, recording " + filePath + " (" + duration + ") not sent", LoggerFile.LF_DEFAULT);
+        DlgMainSendVoice voiceDlg = UEGlobal.GetUIMan().GetDialog<DlgMainSendVoice>();
+        if (!send || voiceDlg == null)
+        {
+            return;
+        }
+        UELinkVoice link = UEEditItemBase.CreateItem(UEEditItemType.Voice) as UELinkVoice;
+        link.filePath = filePath;
+        link.duration = duration;
+        link.CreateContent();
+        ChatMsg msg = UEChatMan.AddChatMessage(link.GetText(), voiceDlg.GetCurChannel(), UEGlobal.GetHostPlayerID(), UEGlobal.GetHostPlayerName());
+        if (msg == null)
+        {
+            return;
+        }
+        msg.voiceItem = new VoiceItem(msg);
+        msg.voiceItem.filePath = filePath;
+        msg.voiceItem.duration = duration;
+        msg.voiceItem.state = VoiceItem.VoiceState.UPLOADING;
+        _instance.UploadVoice(msg.voiceItem);
     }
 
     public void UploadVoice(VoiceItem item)
     {
         ResultData data = new ResultData();
-        data.isSuccess = false;
         data.filePath = item.filePath;
+        data.url = YunvaVoiceService.Upload(item.filePath);
+        data.isSuccess = data.url != null;
         item.UploadCallBack(data);
     }
 
     public void DownloadVoice(VoiceItem item)
     {
         ResultData data = new ResultData();
-        data.isSuccess = false;
         data.url = item.url;
+        data.filePath = Path.Combine(GetVoiceFolder(), Path.GetFileName(item.url ?? string.Empty));
+        data.isSuccess = YunvaVoiceService.Download(item.url, data.filePath);
         item.DownloadCallBack(data);
     }
 
@@ -83,15 +124,25 @@ public class YunvaMan
         PlayVoice(item);
     }
 
-    /// <summary>
-    /// Nothing can play; the item keeps its state.
-    /// </summary>
+    /// <summary>Plays the clip (the one playing stops); it plays until stopped.</summary>
     public void PlayVoice(VoiceItem item)
     {
-        UELogMan.LogWarning("Voice service unavailable, cannot play " + item.filePath, LoggerFile.LF_DEFAULT);
+        StopPlayVoice();
+        if (!YunvaVoiceService.Play(item.filePath))
+        {
+            UELogMan.LogWarning("Cannot play voice " + item.filePath, LoggerFile.LF_DEFAULT);
+            return;
+        }
+        item.state = VoiceItem.VoiceState.PLAYING;
+        mPlaying = item;
     }
 
     public void StopPlayVoice()
     {
+        if (mPlaying != null && mPlaying.state == VoiceItem.VoiceState.PLAYING)
+        {
+            mPlaying.state = VoiceItem.VoiceState.NORMAL;
+        }
+        mPlaying = null;
     }
 }

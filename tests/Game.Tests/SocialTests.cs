@@ -181,6 +181,40 @@ public class SocialTests : TestGame
     }
 
     [Fact]
+    public void VoiceRecordedIsSentAndAClipHeardIsFetchedAndPlayed()
+    {
+        DlgMainSendVoice voice = UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgMainSendVoice>();
+        voice.Show();
+        Assert.Equal(UENetDef.ChatChannel.WORLD, voice.GetCurChannel());
+        voice.LongPressCallBack();
+        Assert.True(voice.IsRecording());
+        voice.PressUpCallBack(true);
+        PublicChat sent = Take<PublicChat>();
+        Assert.Equal((byte)UENetDef.ChatChannel.WORLD, sent.channel);
+        ChatMsg mine = Assert.Single(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD));
+        Assert.Equal(VoiceItem.VoiceState.NORMAL, mine.voiceItem.state);
+        Assert.True(System.IO.File.Exists(mine.voiceItem.url));
+
+        // released off the button: the clip is dropped
+        voice.LongPressCallBack();
+        voice.PressUpCallBack(false);
+        Assert.True(NothingSent<PublicChat>());
+
+        // another's line with that clip: a click fetches it and plays it
+        WorldChat line = new WorldChat();
+        line.channel = (byte)UENetDef.ChatChannel.WORLD;
+        line.roleid = 9001;
+        line.name = new Octets("Other");
+        line.msg = sent.msg;
+        Reply(line);
+        ChatMsg heard = UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD).Find(m => m.playerID == 9001);
+        Assert.Equal(VoiceItem.VoiceState.NEW_MSG, heard.voiceItem.state);
+        heard.voiceItem.HandleClickVoiceItem();
+        Assert.Equal(VoiceItem.VoiceState.PLAYING, heard.voiceItem.state);
+        Assert.True(System.IO.File.Exists(heard.voiceItem.filePath));
+    }
+
+    [Fact]
     public void PrivateReplyShowsInTheOpenTalkAndWaitsUnreadOnceClosed()
     {
         DlgChatMain.ChatWithFriend(9001);
