@@ -138,6 +138,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the rune a skill button casts (DlgSkillActive)
+    public static void ActivateRuneSkill(int skillType, int skillId)
+    {
+        UEGSC2SActivateRuneSkill cmd = new UEGSC2SActivateRuneSkill();
+        cmd.skill_type = skillType;
+        cmd.skill_id = skillId;
+        Send(cmd);
+    }
+
     public static void Arena3V3ResetRecord()
     {
         UEGSC2SResetArenaRecord cmd = new UEGSC2SResetArenaRecord();
@@ -168,6 +177,23 @@ public static class UEC2SCmd
     {
         UEGSC2SAwakeStar cmd = new UEGSC2SAwakeStar();
         cmd.LuckyID = luckyId;
+        Send(cmd);
+    }
+
+    // the blood skill type perfused (DlgSkillPerfusion)
+    public static void BloodPerfusion(int op, int skillType)
+    {
+        UEGSC2SBloodPerfusionOperation cmd = new UEGSC2SBloodPerfusionOperation();
+        cmd.op = op;
+        cmd.skill_type = skillType;
+        Send(cmd);
+    }
+
+    // the skills of the skill page raised at once (DlgSkillActive)
+    public static void BatchLearnSkill(int[] skillIds)
+    {
+        UEGSC2SBatchLearnSkill cmd = new UEGSC2SBatchLearnSkill();
+        cmd.skill_ids = skillIds;
         Send(cmd);
     }
 
@@ -384,6 +410,12 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    public static void CmdGainCompensateExp()
+    {
+        UEGSC2SGainCompensateExp cmd = new UEGSC2SGainCompensateExp();
+        Send(cmd);
+    }
+
     public static void CmdMidasGetMoney()
     {
         UEGSC2SPlayerMidas cmd = new UEGSC2SPlayerMidas();
@@ -513,6 +545,22 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // activates a servant or raises its stars (UEGSS2CServantUpgradeRe answers)
+    public static void CmdServantUpgrade(uint servantId)
+    {
+        UEGSC2SServantUpgrade cmd = new UEGSC2SServantUpgrade();
+        cmd.servant_id = servantId;
+        Send(cmd);
+    }
+
+    // refines a servant's factors (UEGSS2CRefineServantRe answers)
+    public static void CmdRefineServant(uint servantId)
+    {
+        UEGSC2SRefineServant cmd = new UEGSC2SRefineServant();
+        cmd.servantId = servantId;
+        Send(cmd);
+    }
+
     public static void CmdSummonServant(UEGSC2SSummonServant.SUMMON_INFO[] summons)
     {
         UEGSC2SSummonServant cmd = new UEGSC2SSummonServant();
@@ -539,6 +587,15 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // slots of a pack bought open (DlgInventoryUnlock)
+    public static void CmdSetInventorySize(IVTR_TYPE pack, int newSize)
+    {
+        UEGSC2SSetInventorySize cmd = new UEGSC2SSetInventorySize();
+        cmd.location = (int)pack;
+        cmd.new_size = newSize;
+        Send(cmd);
+    }
+
     public static void CmdSortInventory(IVTR_TYPE pack)
     {
         UEGSC2SSortInventory cmd = new UEGSC2SSortInventory();
@@ -553,6 +610,23 @@ public static class UEC2SCmd
         cmd.index = equipIndex;
         cmd.gem_index = gemIndex;
         cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // a gem out of a hole of a worn piece into the bag (DlgGemInlay)
+    public static void GemUnlay(int equipIndex, int slot)
+    {
+        UEGSC2SGemUnlay cmd = new UEGSC2SGemUnlay();
+        cmd.index = equipIndex;
+        cmd.slot = slot;
+        Send(cmd);
+    }
+
+    // one gem composed from its material gems (DlgGemCompose)
+    public static void GemCompose(uint gemId)
+    {
+        UEGSC2SGemCompose cmd = new UEGSC2SGemCompose();
+        cmd.gem_id = (int)gemId;
         Send(cmd);
     }
 
@@ -711,6 +785,30 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the money the host's house pays for its maintenance each time
+    public static void MainTainMoneyChange(int money)
+    {
+        UEGSC2SMainTainMoneyChange cmd = new UEGSC2SMainTainMoneyChange();
+        cmd.money = money;
+        Send(cmd);
+    }
+
+    // the engaged couple: choose the wedding, open it, mail its invitations
+    public static void SelectWedding()
+    {
+        Send(new UEGSC2SSelectWedding());
+    }
+
+    public static void GetMarried()
+    {
+        Send(new UEGSC2SGetMarried());
+    }
+
+    public static void SendInvitation()
+    {
+        Send(new UEGSC2SSendInvitation());
+    }
+
     public static void GainLeagueSkillItem()
     {
         UEGSC2SGainLeagueSkillItem cmd = new UEGSC2SGainLeagueSkillItem();
@@ -809,6 +907,17 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the host starts and ends decorating its house
+    public static void HomeBeginDecoration()
+    {
+        Send(new UEGSC2SHomeBeginDecoration());
+    }
+
+    public static void HomeEndDecoration()
+    {
+        Send(new UEGSC2SHomeEndDecoration());
+    }
+
     public static void HomeInteractionEnd()
     {
         UEGSC2SHomeInteractionEnd cmd = new UEGSC2SHomeInteractionEnd();
@@ -826,6 +935,14 @@ public static class UEC2SCmd
         UEGSC2SHorcruxActive cmd = new UEGSC2SHorcruxActive();
         cmd.horcruxId = horcruxId;
         cmd.activeType = (byte)(active ? 1 : 0);
+        Send(cmd);
+    }
+
+    // a break attempt of a horcrux at its stage's top (UEGSS2CHorcruxBreak answers)
+    public static void HorcruxBreak(uint horcruxId)
+    {
+        UEGSC2SHorcruxBreak cmd = new UEGSC2SHorcruxBreak();
+        cmd.horcruxId = horcruxId;
         Send(cmd);
     }
 
@@ -934,6 +1051,14 @@ public static class UEC2SCmd
     public static void MilitaryTitleUpgrade()
     {
         UEGSC2SMilitaryTitleUpgrade cmd = new UEGSC2SMilitaryTitleUpgrade();
+        Send(cmd);
+    }
+
+    // turns mount equipment in the normal pack into power (UEGSS2CMountEquipEmpowerResult answers)
+    public static void MountEquipEmpower(ushort[] slots)
+    {
+        UEGSC2SMountEquipEmpower cmd = new UEGSC2SMountEquipEmpower();
+        cmd.slots = slots;
         Send(cmd);
     }
 
@@ -1075,6 +1200,14 @@ public static class UEC2SCmd
         Send(cmd);
     }
 
+    // the chosen blood skill type made the current one (DlgSkillPerfusion)
+    public static void SwitchBloodSkill(int skillType)
+    {
+        UEGSC2SSwitchBloodSKill cmd = new UEGSC2SSwitchBloodSKill();
+        cmd.skill_type = skillType;
+        Send(cmd);
+    }
+
     public static void TitleSelect(int type, long titleId)
     {
         UEGSC2STitleSelect cmd = new UEGSC2STitleSelect();
@@ -1174,6 +1307,50 @@ public static class UEC2SCmd
         cmd.wing_tid = wingTid;
         cmd.pointIndex = pointIndex;
         cmd.isSave = save;
+        Send(cmd);
+    }
+
+    // The ladder: its data and challengers asked for when its window opens, a challenge of the
+    // player at a rank, leaving the window, buying a challenge.
+    public static void QueryPvpLadderData()
+    {
+        Send(new UEGSC2SQueryPvpLadderData());
+    }
+
+    public static void EnterPVPLadderCombat(int defenderRank)
+    {
+        UEGSC2SEnterPVPLadderCombat cmd = new UEGSC2SEnterPVPLadderCombat();
+        cmd.defender_rank = defenderRank;
+        Send(cmd);
+    }
+
+    public static void PlayerLeaveOfflineArena()
+    {
+        Send(new UEGSC2SPlayerLeaveOfflineArena());
+    }
+
+    public static void PlayerChargePvpladderCount()
+    {
+        Send(new UEGSC2SPlayerChargePvpladderCount());
+    }
+
+    public static void PayArenaTicket()
+    {
+        Send(new UEGSC2SPayArenaTicket());
+    }
+
+    public static void CmdDuelRequest(long roleId)
+    {
+        UEGSC2SDuelRequest cmd = new UEGSC2SDuelRequest();
+        cmd.who = roleId;
+        Send(cmd);
+    }
+
+    // The end of a QTE on the host's path move: pressed in time or not.
+    public static void PathMoveQTE(bool success)
+    {
+        UEGSC2SPathMoveQTE cmd = new UEGSC2SPathMoveQTE();
+        cmd.success = success;
         Send(cmd);
     }
 }

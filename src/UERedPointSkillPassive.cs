@@ -17,10 +17,10 @@ public class UERedPointSkillPassive : UERedPointBase
     }
 
     /// <summary>
-    /// No button carries this dot until its rule (CanShow) is written, so the refresh never asks
-    /// for it.
+    /// The main screen's menu and skill buttons and the skill page's tab.
     /// </summary>
     protected override void SetRedPointBtns()
     {
+        UERedPointSkillRune.SkillBtns(m => m.GetPassiveSkillTab()).ForEach(AddBtn);
     }
 }

@@ -118,21 +118,61 @@ namespace UnityEngine
         }
 
         // The values a prefab would hold where the code needs them (Assets/Layouts/<class>.json: field name, or a
-        // dotted path of fields (through an object, its component's), -> value; for an object field, the name of the MonoBehaviour class it carries;
+        // dotted path of fields and element numbers (through an object, its component's), -> value; for an object or
+        // component field, the name of a class its object carries;
         // for an array or list of objects or components, the class names of its child objects, one each).
+        // A class's layout follows those of the classes it derives from.
         static void Layout(object owner, GameObject holder, int depth)
         {
-            string file = Path.Combine(Application.dataPath, "Layouts", owner.GetType().Name + ".json");
-            if (!File.Exists(file)) return;
+            List<Type> types = new List<Type>();
+            for (Type t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) types.Insert(0, t);
+            foreach (Type t in types)
+            {
+                string file = Path.Combine(Application.dataPath, "Layouts", t.Name + ".json");
+                if (File.Exists(file)) Layout(owner, holder, depth, file);
+            }
+        }
+
+        static void Layout(object owner, GameObject holder, int depth, string file)
+        {
             using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
             {
                 foreach (JsonProperty p in doc.RootElement.EnumerateObject())
                 {
+                    if (p.Name.StartsWith("/"))
+                    {
+                        if (p.Value.ValueKind == JsonValueKind.Array)
+                        {
+                            foreach (JsonElement c in p.Value.EnumerateArray()) Part(holder, p.Name.Substring(1).Split('/'), c.GetString(), depth, file);
+                        }
+                        else
+                        {
+                            Part(holder, p.Name.Substring(1).Split('/'), p.Value.GetString(), depth, file);
+                        }
+                        continue;
+                    }
                     object target = owner;
                     FieldInfo f = null;
                     foreach (string name in p.Name.Split('.'))
                     {
                         if (f != null) target = f.GetValue(target);
+                        f = null;
+                        // a number names an element of the array or list reached
+                        int at;
+                        IList items = target as IList;
+                        if (items != null && int.TryParse(name, out at))
+                        {
+                            target = at < items.Count ? items[at] : null;
+                            continue;
+                        }
+                        // after an object, a class name steps to the component of that class it carries
+                        Type ct;
+                        GameObject g = target as GameObject;
+                        if (g != null && Index().TryGetValue(name, out ct) && g.GetComponent(ct) != null)
+                        {
+                            target = g.GetComponent(ct);
+                            continue;
+                        }
                         // through an object, the field of the component on it that has one
                         if (target is GameObject)
                             target = Array.Find(((GameObject)target).GetComponents<Component>(), c => Field(c, name) != null);
@@ -146,7 +186,8 @@ namespace UnityEngine
                         f.SetValue(target, Children(f, p.Value, c != null ? c.gameObject : holder, depth, file));
                         continue;
                     }
-                    GameObject go = f.GetValue(target) as GameObject;
+                    object cur = f.GetValue(target);
+                    GameObject go = cur is Component ? ((Component)cur).gameObject : cur as GameObject;
                     Type t;
                     if (go != null && p.Value.ValueKind == JsonValueKind.String && Index().TryGetValue(p.Value.GetString(), out t))
                     {
@@ -165,6 +206,21 @@ namespace UnityEngine
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         }
 
+        // A part that no field holds ("/PATH": class, or an array of classes): the object at that path of names below the holder (made where
+        // missing) carries the class, its fields filled from its own layout.
+        static void Part(GameObject holder, string[] path, string name, int depth, string file)
+        {
+            Type t;
+            if (!Index().TryGetValue(name, out t)) throw new InvalidDataException(file + ": /" + string.Join("/", path) + ": no class " + name);
+            GameObject go = holder;
+            foreach (string n in path)
+            {
+                Transform found = go.mTransform.mChildren.Find(c => c.gameObject.name == n);
+                go = found != null ? found.gameObject : Child(go, n);
+            }
+            if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
+        }
+
         // The element type of an array or list of objects or components, else null.
         static Type ObjectElement(Type t)
         {
@@ -173,7 +229,8 @@ namespace UnityEngine
             return e != null && (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e)) ? e : null;
         }
 
-        // One child object per class name ("GameObject" for a bare one), carrying that class: the field's array or list.
+        // One child object per class name ("GameObject" for a bare one; "Class:name" names the object, else the field
+        // does), carrying that class: the field's array or list.
         static object Children(FieldInfo f, JsonElement names, GameObject holder, int depth, string file)
         {
             Type elem = ObjectElement(f.FieldType);
@@ -181,7 +238,9 @@ namespace UnityEngine
             foreach (JsonElement n in names.EnumerateArray())
             {
                 string name = n.GetString();
-                GameObject child = Child(holder, f.Name);
+                int colon = name.IndexOf(':');
+                GameObject child = Child(holder, colon > 0 ? name.Substring(colon + 1) : f.Name);
+                if (colon > 0) name = name.Substring(0, colon);
                 object item = child;
                 if (name != "GameObject")
                 {

@@ -156,6 +156,30 @@ public class HostItemTests : TestGame
         inv._arrangeBtn.SimulateClick();
         RunUntil(() => false, 5);
         Assert.Equal(sorts, Sent(new UEGSC2SSortInventory().idCmd).Count);
+
+        // the server's sort puts slot 2's pile into slot 1: the open bag shows it there
+        UEGSS2CSortInventory sorted = new UEGSS2CSortInventory { where = (int)IVTR_TYPE.IVTR_NORMAL_PACK };
+        sorted.req = new[] { new UEGSS2CSortInventory.ReqInfo { srcIndex = 2, dstIndex = 1 }, new UEGSS2CSortInventory.ReqInfo { srcIndex = 1, dstIndex = 2 } };
+        Assert.Equal(0, Feed(sorted));
+        Assert.Equal(16, inv._girdView.GetCell(1).GetComponent<DlgInventoryItem>().IvtrItem.Count);
+        Assert.Null(inv._girdView.GetCell(2).GetComponent<DlgInventoryItem>().IvtrItem);
+    }
+
+    [Fact]
+    public void UnlockPageBuysSlotsAndTheBagGrows()
+    {
+        EnterWorld("hosta");
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 4);
+        DlgInventoryUnlock unlock = UIManager.Instance.OpenDialog<DlgInventoryUnlock>();
+        unlock.InitData(10);
+        unlock.CurPackType = IVTR_TYPE.IVTR_NORMAL_PACK;
+        unlock.setBuyCount(3);
+        unlock._buyBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SSetInventorySize().idCmd));
+        Assert.Equal(new[] { (int)IVTR_TYPE.IVTR_NORMAL_PACK, 7 }, new[] { req.unmarshal_int(), req.unmarshal_int() });
+        unlock.Close();
+        Assert.Equal(0, Feed(new UEGSS2CPlayerChangeInventorySize { location = (int)IVTR_TYPE.IVTR_NORMAL_PACK, new_size = 7 }));
+        Assert.Equal(7, UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetSize());
     }
 
     // ---- 13: equipment ----
@@ -220,6 +244,32 @@ public class HostItemTests : TestGame
         Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
     }
 
+    [Fact]
+    public void ComposeTakesItsMaterialsOrWithTheCheckboxTheirSubstitutesAndItsMoney()
+    {
+        EnterWorld("hosta");
+        EQUIPMENT_ESSENCE sword = Sword();
+        sword.compose_conf_id = 90;
+        sword.money_compose = 50;
+        EQUIPMENT_COMPOSE_CONFIG conf = new EQUIPMENT_COMPOSE_CONFIG { id = 90, materials = new[] { new EQUIPMENT_COMPOSE_CONFIG.Material { id = kHerb, num = 3, sub_id = kRuby, sub_num = 1 } } };
+        LoadTemplates(sword, conf, Gem(kRuby, 1, 1));
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 2, 0 }, new[] { 1, (int)kRuby, 0, 1, 0 });
+        UEGlobal.GetHostTreasure().Money = 49;
+
+        List<UEEqiupForgeMan.COMPOSE_MATERIAL> list = new List<UEEqiupForgeMan.COMPOSE_MATERIAL>();
+        bool has = true, enough = true, money = true;
+        UEEqiupForgeMan.GetInstance().CheckComposeCondition(sword, false, true, ref list, ref has, ref enough, ref money);
+        Assert.Equal(new[] { false, false, false }, new[] { has, enough, money });
+        Assert.Equal(new[] { (int)kHerb, 2, 3 }, new[] { (int)list[0].requireItem.Tid, list[0].bagCount, list[0].needCount });
+
+        // two herbs of three: the ruby stands in once the checkbox allows it
+        list.Clear();
+        UEGlobal.GetHostTreasure().Money = 50;
+        UEEqiupForgeMan.GetInstance().CheckComposeCondition(sword, true, true, ref list, ref has, ref enough, ref money);
+        Assert.Equal(new[] { false, true, true }, new[] { has, enough, money });
+        Assert.Equal(kRuby, Assert.Single(list).requireItem.Tid);
+    }
+
     // ---- 15: gems ----
 
     const uint kRuby = 3001, kRuby2 = 3002;
@@ -241,7 +291,9 @@ public class HostItemTests : TestGame
         DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
         Assert.True(inlay != null && inlay.IsShow(), Log());
         inlay.SelectEquip((int)EQUIPMENT_SLOT.WEAPON);
-        inlay.SelectGem(4);
+        // the page lists the bag's gems: the first is the ruby
+        Assert.Equal(2, inlay._gemView.GetCellCount());
+        inlay._gemView.SelectCell(0);
         return inlay;
     }
 
@@ -255,6 +307,34 @@ public class HostItemTests : TestGame
         Assert.Equal(4, req.unmarshal_int());
         Assert.Equal(1, req.unmarshal_int());
         Assert.Equal(0, Feed(new UEGSS2CGemInlayResult { result = 0, index = 0, gem_Index = 4, slot = 1 }));
+
+        // hole 0's gem taken out; the empty hole 1 asks nothing
+        inlay._unlayBtns[1].SimulateClick();
+        inlay._unlayBtns[0].SimulateClick();
+        OctetsStreamLE unlay = Read(WaitSent(new UEGSC2SGemUnlay().idCmd));
+        Assert.Equal(new[] { (int)EQUIPMENT_SLOT.WEAPON, 0 }, new[] { unlay.unmarshal_int(), unlay.unmarshal_int() });
+        Assert.Single(Sent(new UEGSC2SGemUnlay().idCmd));
+    }
+
+    [Fact]
+    public void GemIsComposedOnceTheBagHoldsItsMaterials()
+    {
+        DlgGemInlay inlay = OpenGemInlay();
+        GEM_ESSENCE ruby = Gem(kRuby, 1, 1);
+        ruby.compose_need_essence = 3;
+        LoadTemplates(ruby, Gem(kRuby2, 1, 1));
+        UEXmlConfigMan.GetInstance().GetConfig<UEGemComposeConf>(UEXmlConfigMan.ConfigType.GemCompose)
+            .LoadXml("<Root><type name=\"red\"><gem id=\"" + kRuby2 + "\" materialGemId=\"" + kRuby + "\"/></type></Root>");
+        UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_COMPOSE);
+        DlgGemCompose compose = UIManager.Instance.GetDialog<DlgGemCompose>();
+        Assert.True(compose.IsShow());
+
+        // two rubies of the three one compose needs: refused
+        compose._composeBtn.SimulateClick();
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 3, 0 });
+        compose._composeBtn.SimulateClick();
+        Assert.Equal((int)kRuby2, Read(WaitSent(new UEGSC2SGemCompose().idCmd)).unmarshal_int());
+        Assert.Single(Sent(new UEGSC2SGemCompose().idCmd));
     }
 
     [Fact]
@@ -359,6 +439,19 @@ public class HostItemTests : TestGame
     }
 
     // ---- 21: skins ----
+
+    [Fact]
+    public void WithAllTheHostsDataInASkinItsItemsUnlockIsOffered()
+    {
+        UseAssetsWith("Skin", "1\t0\t5\t1");
+        EnterWorld("hosta");
+        LoadTemplates(new SKIN_CONFIG { id = 5, prof_mask = -1, unlock_type = 2, unlock_item_id = (int)kHerb, unlock_item_num_forever = 3 });
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 3, 0 });
+
+        // the host's skins come last of its data (none unlocked yet)
+        Assert.Equal(0, Feed(new UEGSS2CPlayerSkinData { count = 0, skinInfo = new UEGSS2CPlayerSkinData.SkinInfoInfo[0] }));
+        Assert.True(RunUntil(() => Shown<DlgQuickAction>() != null, 30), Log());
+    }
 
     [Fact]
     public void SkinIsUnlockedWithItsItemsThenWorn()
