@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The button shown in the host's own house that starts decorating it (the server's answer opens
-/// DlgHomeDecoration).
+/// DlgHomeDecoration); it closes once the host is out of the home maps.
 /// </summary>
 public class DlgHomeDecorationPush : DlgPanel
 {
@@ -16,6 +16,16 @@ public class DlgHomeDecorationPush : DlgPanel
         if (decorationBtn != null)
         {
             decorationBtn.SetOnClickCallback(UEC2SCmd.HomeBeginDecoration);
+        }
+    }
+
+    protected override void Tick()
+    {
+        base.Tick();
+        UEHomeLandMan homeland = UEGlobal.GetHomelandMan();
+        if (homeland == null || !homeland.IsInHomeInstance())
+        {
+            Close();
         }
     }
 }

@@ -339,6 +339,9 @@ public class UEHomeLandMan
             {
                 maidMan.SyncMaids(cmd.maids, cmd._active);
             }
+        }
+        if (cmd.owner_id == UEGlobal.GetHostPlayerID() && IsInHomeInstance())
+        {
             UEGlobal.GetUIMan().OpenDialog<DlgHomeDecorationPush>(false);
         }
         else

@@ -149,9 +149,11 @@ public class ActivityTests : TestGame
         Assert.True(home.IsHostHaveLandMark());
         Assert.Equal(2, UEGlobal.GetHomeMaidMan().ActiveMaidIndex);
 
-        // in its own house the host may decorate: the server's yes opens the decoration, whose
-        // shop button opens the furniture shop; closing it ends the decorating
-        Shown<DlgHomeDecorationPush>().decorationBtn.SimulateClick();
+        // in its own house (a home map, which this world is not) the host may decorate: the
+        // server's yes opens the decoration, whose shop button opens the furniture shop; closing
+        // it ends the decorating
+        Assert.Null(Shown<DlgHomeDecorationPush>());
+        UIManager.Instance.OpenDialog<DlgHomeDecorationPush>(false).decorationBtn.SimulateClick();
         Assert.True(Sent("game command 169"), Log());
         ServerCommand(os => { os.marshal((ushort)305); os.marshal(0); });
         DlgHomeDecoration decoration = Shown<DlgHomeDecoration>();
@@ -160,6 +162,8 @@ public class ActivityTests : TestGame
         decoration.Close();
         Assert.Null(Shown<DlgHomeFurnitureShop>());
         Assert.True(Sent("game command 170"), Log());
+        // out of the home maps the decorating button goes
+        Assert.Null(Shown<DlgHomeDecorationPush>());
 
         // the board: visitors' messages and the gift bags waiting for the host
         DlgHomeBoard visitBoard = UIManager.Instance.OpenDialog<DlgHomeBoard>(false);
