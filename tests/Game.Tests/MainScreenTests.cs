@@ -19,7 +19,8 @@ public class MainScreenTests : TestGame
     }
 
     // Entering the world shows the main screen with its parts shown and ticking; the host
-    // portrait's profession button opens the character pages, and their detail the properties.
+    // portrait's profession button opens the character pages: their detail the properties, the
+    // home tab the house and marriage info.
     [Fact]
     public void MainScreenPartsShowAndTick()
     {
@@ -38,6 +39,9 @@ public class MainScreenTests : TestGame
         Assert.NotNull(Shown<DlgHostMain>());
         Shown<DlgHostInfo>()._detailBtn.SimulateClick();
         Assert.Equal(23, Shown<DlgPlayerProp>()._gridView.GetCellCount());
+        // the home tab shows the marriage info among its parts
+        Tab(Shown<DlgHostMain>()._tabView, 1);
+        Assert.True(UIManager.Instance.GetDialog<DlgHostMarryInfo>().IsShow());
         Frames(2);
         Assert.DoesNotContain("Exception", Log());
     }
