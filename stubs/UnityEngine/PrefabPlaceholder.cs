@@ -138,7 +138,15 @@ namespace UnityEngine
             {
                 foreach (JsonProperty p in doc.RootElement.EnumerateObject())
                 {
-                    if (p.Name.StartsWith("/"))
+                    string key = p.Name;
+                    object target = owner;
+                    if (key.StartsWith("/") && key.IndexOf('.') > 0)
+                    {
+                        // "/PATH.Class.field": a field of a part laid out before
+                        target = Find(holder, key.Substring(1, key.IndexOf('.') - 1).Split('/'));
+                        key = key.Substring(key.IndexOf('.') + 1);
+                    }
+                    else if (key.StartsWith("/"))
                     {
                         if (p.Value.ValueKind == JsonValueKind.Array)
                         {
@@ -150,9 +158,8 @@ namespace UnityEngine
                         }
                         continue;
                     }
-                    object target = owner;
                     FieldInfo f = null;
-                    foreach (string name in p.Name.Split('.'))
+                    foreach (string name in key.Split('.'))
                     {
                         if (f != null) target = f.GetValue(target);
                         f = null;
@@ -202,6 +209,18 @@ namespace UnityEngine
                 go = found != null ? found.gameObject : Child(go, n);
             }
             if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
+        }
+
+        // The object at that path of names below the holder, else null.
+        static GameObject Find(GameObject holder, string[] path)
+        {
+            GameObject go = holder;
+            foreach (string n in path)
+            {
+                Transform found = go == null ? null : go.mTransform.mChildren.Find(c => c.gameObject.name == n);
+                go = found != null ? found.gameObject : null;
+            }
+            return go;
         }
 
         // The element type of an array or list of objects or components, else null.
