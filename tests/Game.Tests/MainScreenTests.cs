@@ -128,13 +128,16 @@ public class MainScreenTests : TestGame
     }
 
     // A link id runs the operations the shipped link config gives it: the weekly task's coin
-    // button opens the home board.
+    // button opens the home board, the decompose link the forge.
     [Fact]
     public void LinkOpensItsDialog()
     {
         ToMain("link");
         UIManager.Instance.OpenDialog<DlgWeeklyTask>(false).CoinBtn.SimulateClick();
         Assert.NotNull(Shown<DlgHomeBoard>());
+        // the item hover's decompose link: the equipment hub on its forge tab
+        Assert.True(UEGlobal.GetLinkOperateMan().LinkOperate(UELinkOperateMan.LinkID.Decompose));
+        Assert.NotNull(Shown<DlgEquipForge>());
     }
 
     // Back on a dialog closes the dialogs opened over it (the chat's mail list) and shows the
