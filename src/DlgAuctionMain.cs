@@ -6,7 +6,7 @@ using GNET.Rpcdata;
 /// <summary>
 /// The auction house: a buy tab with the page of auctions on sale (choosing one bids for it) and
 /// a sell tab with the host's own auctions (its red point shows a sale; choosing one takes it
-/// off sale, the sell button opens the items to put up).
+/// off sale, the sell button opens the items to put up); the search button looks for a name.
 /// </summary>
 public class DlgAuctionMain : DlgPanel
 {
@@ -16,6 +16,7 @@ public class DlgAuctionMain : DlgPanel
     public DlgTabView TabView;
     public DlgScrollView _auctionList;
     public DlgButton _sellBtn;
+    public DlgButton _searchBtn;
 
     private int mCurTab = TAB_BUY;
     private List<AuctionInfo> mShown = new List<AuctionInfo>();
@@ -36,6 +37,10 @@ public class DlgAuctionMain : DlgPanel
         if (TabView != null)
         {
             TabView.Init(new string[] { UEGlobal.GetString("AUCTION_TAB_BUY"), UEGlobal.GetString("AUCTION_TAB_SELL") }, OnSelectTab);
+        }
+        if (_searchBtn != null)
+        {
+            _searchBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgAuctionSearch>(false));
         }
         if (_sellBtn != null)
         {

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The private talk with one role (a friend or a temporary friend): its name, the lines of the
-/// conversation, and the input (DlgChatInput's text) that sends to them.
+/// conversation, and the input (DlgChatInput's text) that sends to them; the flower button opens
+/// the flowers to give them.
 /// </summary>
 public class DlgChatNormal : DlgPanel
 {
@@ -12,6 +13,7 @@ public class DlgChatNormal : DlgPanel
     public DlgScrollView _msgList;
     public UIInput _input;
     public DlgButton _sendBtn;
+    public DlgButton _flowerBtn;
 
     private long mPlayerID;
     private List<ChatMsg> mMsgs = new List<ChatMsg>();
@@ -27,6 +29,10 @@ public class DlgChatNormal : DlgPanel
         if (_sendBtn != null)
         {
             _sendBtn.SetOnClickCallback(OnSendClick);
+        }
+        if (_flowerBtn != null)
+        {
+            _flowerBtn.SetOnClickCallback(OnFlowerClick);
         }
     }
 
@@ -108,6 +114,15 @@ public class DlgChatNormal : DlgPanel
         if (label != null)
         {
             label.text = mMsgs[index].playerName + ":" + UEChatMan.ChangeMsgToText(mMsgs[index].msg);
+        }
+    }
+
+    private void OnFlowerClick()
+    {
+        DlgFlowerGive flower = UEGlobal.GetUIMan().OpenDialog<DlgFlowerGive>(false);
+        if (flower != null && mPlayerID > 0)
+        {
+            flower.SetTarget(mPlayerID, _nameLabel != null ? _nameLabel.text : string.Empty);
         }
     }
 

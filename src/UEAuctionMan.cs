@@ -71,7 +71,10 @@ public class UEAuctionMan
         session.SendNetData(cm);
     }
 
-    /// <summary>A page of the auction list, from its first index (no filter, default order).</summary>
+    /// <summary>Part of the name the auctions listed have (empty for all).</summary>
+    public string NameFilter { get; set; }
+
+    /// <summary>A page of the auction list, from its first index (by the name filter, default order).</summary>
     public void RequestAuctionList(uint begin)
     {
         UESession session = UEGlobal.GetSession();
@@ -84,7 +87,7 @@ public class UEAuctionMan
         cm.uclient_sid = 0;
         cm.begin = begin;
         cm.filter_mask = 0;
-        cm.filter_namesubstr = new Octets();
+        cm.filter_namesubstr = new Octets(System.Text.Encoding.UTF8.GetBytes(NameFilter ?? string.Empty));
         cm.filter_info = new AuctionFilterInfo();
         cm.sort_type = new AuctionSortType();
         session.SendNetData(cm);

@@ -638,6 +638,14 @@ public class SocialTests : TestGame
         bought.info = list.auction_details[0].info;
         Reply(bought);
         Assert.Equal(new long[] { 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
+
+        // a search lists from the first auction whose name holds the text
+        auction._searchBtn.SimulateClick();
+        Shown<DlgAuctionSearch>()._nameInput.value = "herb";
+        Shown<DlgAuctionSearch>()._searchBtn.SimulateClick();
+        AuctionListWithFilters search = Take<AuctionListWithFilters>();
+        Assert.Equal(0u, search.begin);
+        Assert.Equal("herb", System.Text.Encoding.UTF8.GetString(search.filter_namesubstr.getBytes()));
     }
 
     [Fact]
