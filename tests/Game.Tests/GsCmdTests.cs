@@ -281,9 +281,10 @@ public class GsCmdTests : TestGame
         UEGlobal.GetUIMan().OpenDialog<DlgRanksMain>(false);
         Assert.True(UEGlobal.GetUIMan().GetDialog<DlgRanksList>().IsShow());
 
-        // the fight-point entry's page, opened as DlgRanksMainCell opens it, asks for its first page
-        DlgRankPlayerFightPoint page = UEGlobal.GetUIMan().OpenDialog<DlgRankPlayerFightPoint>(false);
-        page.Init((int)PLAYER_RANK_TYPE.RANK_PLAYER);
+        // the first entry of the shipped ranking table, chosen as the list opens, shows the
+        // fight-point page, which asks for its first page
+        DlgRankPlayerFightPoint page = Shown<DlgRankPlayerFightPoint>();
+        Assert.NotNull(page);
         int type;
         OctetsStream body = SentFrame(out type);
         Assert.Equal(GetIntimeTop.PROTOCOL_TYPE, type);
