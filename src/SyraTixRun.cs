@@ -42,6 +42,7 @@ public class SyraTixRun
     public SyraTixRun()
     {
         InputHandler = new UEInputHandler();
+        DialogMan = new UEDialogMan();
         MapIDLeagugeOccupationID = new Dictionary<int, GNET.Rpcdata.MapOwnerLeague>();
     }
 
@@ -121,6 +122,7 @@ public class SyraTixRun
         {
             mEnterOnLoad = false;
             UEC2SDlv.StartGame();
+            UEC2SDlv.LoadGameConfig();
             uiMan.OpenDialog<DlgMain>();
             // The joystick opens with the main screen; in the tutorial the moving guide opens it.
             if (!UEPlayerUtil.IsHostInNewbieInstance())
@@ -198,7 +200,7 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// A message to the game run, e.g. WM_COMBAT from the main screen.
+    /// A message to the game run, e.g. WM_COMBAT from the main screen; others are ignored.
     /// </summary>
     public void PostMessage(int msg, int param1, int param2, int param3, int param4, int param5)
     {
@@ -210,9 +212,8 @@ public class SyraTixRun
             {
                 host.LeavePrepareFighting();
             }
-            return;
         }
-        throw new NotImplementedException();
+        // other messages are not for the game run
     }
 
     // the combat message and its "leave the fighting stance" parameter, as DlgMain sends them

@@ -120,6 +120,7 @@ public class UEChatMan
         chat.ChatSkin_ID = chatSkinID;
         chat.time = time >= 0 ? time : UETimeUtil.GetTime();
         chat.isFromSelf = !bNoSendChannel && idPlayer > 0 && idPlayer == UEGlobal.GetHostPlayerID();
+        SetVoiceItem(chat);
         man.AddToChannel(chat);
         return chat;
     }
@@ -150,6 +151,28 @@ public class UEChatMan
         {
             dlg.RefreshMsgs();
         }
+        DlgChatOutputMini mini = UEGlobal.GetUIMan() != null ? UEGlobal.GetUIMan().GetDialog<DlgChatOutputMini>() : null;
+        if (mini != null && mini.IsShow())
+        {
+            mini.Refresh();
+        }
+        DlgChatTip.ShowMsg(chat);
+    }
+
+    /// <summary>A line that links a voice clip gets its clip, new (downloaded when clicked).</summary>
+    private static void SetVoiceItem(ChatMsg chat)
+    {
+        string url = UEEditItemBase.GetUrl(chat.msg);
+        if (string.IsNullOrEmpty(url) || UEEditItemBase.UnserializeItemType(url) != UEEditItemType.Voice)
+        {
+            return;
+        }
+        UELinkVoice link = UEEditItemBase.CreateItem(UEEditItemType.Voice) as UELinkVoice;
+        link.UnserializeContent(url);
+        chat.voiceItem = new VoiceItem(chat);
+        chat.voiceItem.url = link.filePath;
+        chat.voiceItem.duration = link.duration;
+        chat.voiceItem.state = VoiceItem.VoiceState.NEW_MSG;
     }
 
     public List<ChatMsg> GetChannelMsgs(UENetDef.ChatChannel channel)
@@ -398,6 +421,7 @@ public class UEChatMan
         {
             chat.playerName = UEGlobal.GetPlayerName(idPlayer, false) ?? string.Empty;
         }
+        SetVoiceItem(chat);
         List<ChatMsg> lst;
         if (!man.mFriendMsgs.TryGetValue(idPlayer, out lst))
         {
@@ -408,6 +432,12 @@ public class UEChatMan
         if (lst.Count > FRIEND_MSG_MAX)
         {
             lst.RemoveAt(0);
+        }
+        // the open chat shows the line of its talk at once
+        DlgChatMain dlg = UEGlobal.GetUIMan() != null ? UEGlobal.GetUIMan().GetDialog<DlgChatMain>() : null;
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.RefreshMsgs();
         }
         return chat;
     }

@@ -17,10 +17,35 @@ public class UERedPointSkillRune : UERedPointBase
     }
 
     /// <summary>
-    /// No button carries this dot until its rule (CanShow) is written, so the refresh never asks
-    /// for it.
+    /// The main screen's menu and skill buttons and the skill page's tab.
     /// </summary>
     protected override void SetRedPointBtns()
     {
+        SkillBtns(m => m.GetActiveSkillTab()).ForEach(AddBtn);
+    }
+
+    /// <summary>
+    /// The buttons a skill dot marks: the main screen's menu and skill buttons, and the tab of the
+    /// skill page that tabOf picks.
+    /// </summary>
+    public static List<DlgButton> SkillBtns(Func<DlgSkillMain, DlgButton> tabOf)
+    {
+        List<DlgButton> btns = new List<DlgButton>();
+        DlgMain main = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (main != null)
+        {
+            btns.Add(main._openMainButtons);
+        }
+        DlgMainMenu menu = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
+        if (menu != null)
+        {
+            btns.Add(menu._skillButton);
+        }
+        DlgSkillMain skillMain = UEGlobal.GetUIMan().GetDialog<DlgSkillMain>();
+        if (skillMain != null)
+        {
+            btns.Add(tabOf(skillMain));
+        }
+        return btns;
     }
 }

@@ -184,8 +184,9 @@ public class GsCmdTests : TestGame
         hub.ClickTab(DlgChargeMain.ChargeTab.GENERALIZE);
         DlgGeneralizeMain main = UEGlobal.GetUIMan().GetDialog<DlgGeneralizeMain>();
         Assert.True(main.IsShow());
-        // its bind tab (the layout's tab cells are not here), opened as its TabSelect opens it
-        DlgGeneralizeBind bind = UEGlobal.GetUIMan().OpenDialog<DlgGeneralizeBind>(false);
+        // its bind tab
+        main.TabView.GetCell(1).SimulateClick();
+        DlgGeneralizeBind bind = UEGlobal.GetUIMan().GetDialog<DlgGeneralizeBind>();
         Assert.True(bind.IsShow());
         Assert.True(bind.BindRoot.activeSelf);
 

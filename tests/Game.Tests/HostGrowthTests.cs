@@ -103,7 +103,10 @@ public class HostGrowthTests : TestGame
         Assert.Equal("Lv.2", tab._lv.text);
         Assert.Equal("300", tab._upgradeCostMoney.text);
 
-        // The rune of button 1 activated: the tab shows it (not learned yet) and the bar holds it.
+        // Its rune 1 asked for, then activated: the tab shows it (not learned yet) and the bar holds it.
+        tab._runeBtns[1].SimulateClick();
+        Assert.Equal(kSlashRune, Assert.IsType<UEGSC2SActivateRuneSkill>(Assert.Single(Sent())).skill_id);
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
         Assert.Equal(0, Feed(new UEGSS2CActivateRuneSkillRe { skill_type = 0, skill_id = kSlashRune }));
         Assert.Equal(kSlashRune, tab.GetSelSkillID());
         Assert.Equal("Lv.0", tab._lv.text);
@@ -124,6 +127,14 @@ public class HostGrowthTests : TestGame
         UEGSC2SLearnSkill learn = Assert.IsType<UEGSC2SLearnSkill>(Assert.Single(Sent()));
         Assert.Equal(kSlashRune, learn.skill_id);
         Assert.False(learn.to_max);
+
+        // All at once: the learned skills of the buttons, then their new levels from the answer.
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        tab._upgradeAllBtn.SimulateClick();
+        Assert.Equal(new[] { kSlashRune }, Assert.IsType<UEGSC2SBatchLearnSkill>(Assert.Single(Sent())).skill_ids);
+        UEGSS2CBatchLearnSkillRe raised = new UEGSS2CBatchLearnSkillRe { learn_pair = new[] { new UEGSS2CBatchLearnSkillRe.Learn_pairInfo { skill_id = kSlashRune, base_level = 2 } } };
+        Assert.Equal(0, Feed(raised));
+        Assert.Equal("Lv.2", tab._lv.text);
     }
 
     [Fact]
@@ -175,6 +186,20 @@ public class HostGrowthTests : TestGame
     }
 
     [Fact]
+    public void UnlearnedUnlockedSkillLightsTheMenusSkillButton()
+    {
+        LoadSkillData();
+        UEGlobal.GetHostPlayer().Level = 10;
+        UEGlobal.GetSkillRuneMan().UnlockSkills();
+        DlgMainMenu menu = UEGlobal.GetUIMan().OpenDialog<DlgMainMenu>(false);
+        Assert.True(RunUntil(() => menu._skillButton.IsRedPointNodeShow()));
+
+        // both skills of the set learned: the dot goes
+        Feed(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash, level = 1 }, new UEGSS2CHostSkillData.SkillData { idSkill = kSlashRune, level = 1 } } });
+        Assert.True(RunUntil(() => !menu._skillButton.IsRedPointNodeShow()));
+    }
+
+    [Fact]
     public void SkillButtonCastsItsSkillOnTheTarget()
     {
         LoadSkillData();
@@ -183,11 +208,44 @@ public class HostGrowthTests : TestGame
         long wolf = UENetDef.OBJPREFLAG_NPC | 81;
         host.UCSelectTarget(wolf);
 
-        (UEShortcutMan.Get().GetNormalSCSet().GetShortcut(1) as UEShortcutSkill).Execute(true, false);
+        // the main screen's skill button 1
+        UEGlobal.GetUIMan().GetDialog<DlgMainSkill>()._skillBtns[1].SimulateClick();
         UEGSC2SCastSkill cast = Assert.IsType<UEGSC2SCastSkill>(Assert.Single(Sent()));
         Assert.Equal(kSlash, cast.skill_id);
         Assert.Equal(wolf, cast.target);
         Assert.True(host.PrepareFighting);
+    }
+
+    // the perfusion state as the server writes it: current type, chosen type, its addon, its
+    // perfusion times, the perfusion value, the last refresh time
+    static int FeedPerfusionInfo(int cur, int choose, int value)
+    {
+        GNET.Common.OctetsStreamLE os = new GNET.Common.OctetsStreamLE();
+        os.marshal((ushort)327);
+        foreach (int x in new[] { cur, choose, 0, 0, value, 0 }) os.marshal(x);
+        return new UEGSCmdHandler().ProcessCmd(Receive(os));
+    }
+
+    [Fact]
+    public void PerfusionPageShowsTheServersStateAndAsksToPerfuseAndSwitch()
+    {
+        Assert.Equal(0, FeedPerfusionInfo(1, 1, 40));
+        UEGlobal.GetUIMan().OpenDialog<DlgSkillPerfusionTab>(false);
+        DlgSkillPerfusion page = Shown<DlgSkillPerfusion>();
+        Assert.NotNull(Shown<DlgSkillBlood>());
+        Assert.Equal("40", page._perfusionValue.text);
+
+        page._perfusionBtn.SimulateClick();
+        UEGSC2SBloodPerfusionOperation op = Assert.IsType<UEGSC2SBloodPerfusionOperation>(Assert.Single(Sent()));
+        Assert.Equal(new[] { DlgSkillPerfusion.OP_PERFUSION, 1 }, new[] { op.op, op.skill_type });
+
+        // the chosen type is the current one: nothing to switch; another one is switched to
+        page._switchBtn.SimulateClick();
+        Assert.Single(Sent());
+        Assert.Equal(0, FeedPerfusionInfo(1, 3, 40));
+        Assert.Equal("3", page._chooseSkillType.text);
+        page._switchBtn.SimulateClick();
+        Assert.Equal(3, Assert.IsType<UEGSC2SSwitchBloodSKill>(Sent()[1]).skill_type);
     }
 
     // ---- mounts (job 18) ----

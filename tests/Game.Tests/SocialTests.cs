@@ -149,7 +149,9 @@ public class SocialTests : TestGame
     public void WorldChatGoesOutAndTheServersLineShowsInTheChat()
     {
         // the main screen's mini chat opens the chat on the last channel (world at first)
-        UEGlobal.GetChatMan().OpenLastSelectChannel();
+        DlgChatOutputMini mini = UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgChatOutputMini>();
+        mini.Show();
+        mini._openChatBtn.SimulateClick();
         DlgChatMain chat = UIManager.Instance.GetDialog<DlgChatMain>();
         Assert.Equal((int)UENetDef.ChatChannel.WORLD, chat.CurUserChannel);
         chat._input.value = "hello all";
@@ -166,6 +168,74 @@ public class SocialTests : TestGame
         Reply(line);
         Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
         Assert.Contains(chat.GetShownMsgs(), m => m.msg.Contains("good day") && m.playerID == 9001);
+        Assert.Contains(mini.GetShownMsgs(), m => m.msg.Contains("good day"));
+
+        // the local tab sends on its channel
+        chat._gridViewTab.SelectCell((int)UENetDef.ChatChannel.LOCAL, true);
+        chat._input.value = "hello here";
+        chat._sendBtn.SimulateClick();
+        Assert.Equal((byte)UENetDef.ChatChannel.LOCAL, Take<PublicChat>().channel);
+        // the input part opens the chat skins
+        UIManager.Instance.GetDialog<DlgChatMain>().GetDialog<DlgChatInput>().ChatSkinBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgChatSkin>());
+    }
+
+    [Fact]
+    public void VoiceRecordedIsSentAndAClipHeardIsFetchedAndPlayed()
+    {
+        DlgMainSendVoice voice = UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgMainSendVoice>();
+        voice.Show();
+        Assert.Equal(UENetDef.ChatChannel.WORLD, voice.GetCurChannel());
+        voice.LongPressCallBack();
+        Assert.True(voice.IsRecording());
+        voice.PressUpCallBack(true);
+        PublicChat sent = Take<PublicChat>();
+        Assert.Equal((byte)UENetDef.ChatChannel.WORLD, sent.channel);
+        ChatMsg mine = Assert.Single(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD));
+        Assert.Equal(VoiceItem.VoiceState.NORMAL, mine.voiceItem.state);
+        Assert.True(System.IO.File.Exists(mine.voiceItem.url));
+
+        // released off the button: the clip is dropped
+        voice.LongPressCallBack();
+        voice.PressUpCallBack(false);
+        Assert.True(NothingSent<PublicChat>());
+
+        // another's line with that clip: a click fetches it and plays it
+        WorldChat line = new WorldChat();
+        line.channel = (byte)UENetDef.ChatChannel.WORLD;
+        line.roleid = 9001;
+        line.name = new Octets("Other");
+        line.msg = sent.msg;
+        Reply(line);
+        ChatMsg heard = UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD).Find(m => m.playerID == 9001);
+        Assert.Equal(VoiceItem.VoiceState.NEW_MSG, heard.voiceItem.state);
+        heard.voiceItem.HandleClickVoiceItem();
+        Assert.Equal(VoiceItem.VoiceState.PLAYING, heard.voiceItem.state);
+        Assert.True(System.IO.File.Exists(heard.voiceItem.filePath));
+    }
+
+    [Fact]
+    public void PrivateReplyShowsInTheOpenTalkAndWaitsUnreadOnceClosed()
+    {
+        DlgChatMain.ChatWithFriend(9001);
+        DlgChatMain chat = Shown<DlgChatMain>();
+        chat._input.value = "hi there";
+        chat._sendBtn.SimulateClick();
+        Assert.Equal(9001L, Take<PrivateChat>().dst_roleid);
+
+        PrivateChat line = new PrivateChat();
+        line.src_roleid = 9001;
+        line.dst_roleid = kHostId;
+        line.src_name = new Octets("Other");
+        line.msg = new Octets("hi back");
+        Reply(line);
+        Assert.Contains(chat.GetShownMsgs(), m => m.msg == "hi back");
+        Assert.Equal(0, UEGlobal.GetChatMan().GetTempNewMsgNum());
+
+        // the chat closed: the next line waits as unread
+        chat.Close();
+        Reply(line);
+        Assert.Equal(1, UEGlobal.GetChatMan().GetTempNewMsgNum());
     }
 
     [Fact]
@@ -299,6 +369,45 @@ public class SocialTests : TestGame
         Assert.True(UEGlobal.GetChatMan().GetTempNewMsgNum() > 0 || UEGlobal.GetChatMan().GetFriendMsgs(9001).Count > 0);
     }
 
+    [Fact]
+    public void FriendListAskedAFriendsActionsSentAndAMailWritten()
+    {
+        UIManager.Instance.GetDialog<DlgMain>().FriendBtn.SimulateClick();
+        DlgChatFriend friends = Shown<DlgChatFriend>();
+        Assert.Equal(kHostId, Take<GetMailAndFriend>().roleid);
+
+        GetMailAndFriend_Re re = new GetMailAndFriend_Re();
+        re.roleid = kHostId;
+        re.friends = new RpcDataVector<FriendInfo>();
+        FriendInfo other = new FriendInfo();
+        other.roleid = 9001;
+        other.name = new Octets("Other");
+        re.friends.Add(other);
+        Reply(re);
+        Assert.Single(friends.GetFriends());
+
+        // the row opens the talk with its actions
+        friends._friendList.SelectCell(0, true);
+        DlgFriendOperation operation = Shown<DlgChatNormal>().GetDialog<DlgFriendOperation>();
+        Assert.Equal(9001L, operation.GetRoleID());
+        Assert.Equal(DlgFriendOperation.OperType.Friend, operation.GetOperType());
+        operation.InviteTeamBtn[0].SimulateClick();
+        Assert.Equal(9001L, Take<TeamInvite>().invitee_id);
+
+        operation.SendMailBtn[0].SimulateClick();
+        DlgMailEdit edit = Shown<DlgMailEdit>();
+        edit._titleInput.value = "hello";
+        edit._contentInput.value = "a letter";
+        edit._sendBtn.SimulateClick();
+        PlayerSendMail mail = Take<PlayerSendMail>();
+        Assert.Equal(9001L, mail.receiver);
+        Assert.Equal("hello", UEDataUtil.UnmarshalString(mail.title));
+
+        Shown<DlgChatNormal>().GetDialog<DlgFriendOperation>().DeleteFriendBtn[0].SimulateClick();
+        Assert.Equal(9001L, Take<DelFriend>().dst_roleid);
+        Assert.NotNull(Shown<DlgChatFriend>());
+    }
+
     // the server's team invite request (an RPC the client answers on the same object)
     Rpc Invite(long inviter, string name)
     {
@@ -337,6 +446,52 @@ public class SocialTests : TestGame
         answer = Take<Rpc>(p => p.getProtocolType() == 606);
         Assert.Equal((int)NET_ERROR.ERR_TEAM_INVITE_FAILED, ((TeamInviteRqstRes)answer.GetResult()).retcode);
         Assert.Empty(UEGlobal.GetTeamMan().Invites);
+    }
+
+    static TeamMember Mate(long id, string name)
+    {
+        TeamMember m = new TeamMember();
+        m.roleid = id;
+        m.name = new Octets(name);
+        return m;
+    }
+
+    [Fact]
+    public void TeamPageOpensWithTheTeamAndTheLeaderActsOnIt()
+    {
+        TeamListNotify list = new TeamListNotify();
+        list.team_id = 77;
+        list.leader_id = kHostId;
+        list.members = new RpcDataVector<TeamMember>();
+        list.members.Add(Mate(kHostId, "Host"));
+        list.members.Add(Mate(9001, "Other"));
+        Reply(list);
+        DlgTeamMate page = Shown<DlgTeamMate>();
+        Assert.Equal(2, page.GetMembers().Count);
+
+        // a kick needs a member picked
+        page._kickBtn.SimulateClick();
+        Assert.True(NothingSent<TeamLeave>());
+        page._memberList.SelectCell(1, true);
+        page._kickBtn.SimulateClick();
+        TeamLeave kick = Take<TeamLeave>();
+        Assert.Equal(1, kick.reason);
+        Assert.Equal(9001L, kick.dest_role_id);
+
+        // someone asks to join: the leader's yes goes back on the request
+        Rpc ask = (Rpc)Protocol.Create(605);
+        TeamApplyRqstReq arg = (TeamApplyRqstReq)ask.GetArgument();
+        arg.applyer_id = 9002;
+        arg.name = new Octets("Newcomer");
+        Reply(ask);
+        Shown<DlgMsgBox>()._okButton.SimulateClick();
+        Rpc answer = Take<Rpc>(p => p.getProtocolType() == 605);
+        Assert.Equal((int)NET_ERROR.ERR_SUCCESS, ((TeamApplyRqstRes)answer.GetResult()).retcode);
+
+        // the team gone, the page closes
+        list.members.Clear();
+        Reply(list);
+        Assert.Null(Shown<DlgTeamMate>());
     }
 
     static LeagueMemberInfo Member(long id, string name, LEAGUE_CASTES caste)
@@ -394,6 +549,46 @@ public class SocialTests : TestGame
         Assert.Equal((byte)UENetDef.ChatChannel.LEAGUE, Take<PublicChat>().channel);
     }
 
+    [Fact]
+    public void LeaguePagesReachedFromTheLeagueAndTheirRequestsSent()
+    {
+        LeagueGet_Re re = new LeagueGet_Re();
+        re.roleid = kHostId;
+        re.league_info = new LeagueInfo();
+        re.league_info.league_id = 5;
+        re.league_info.name = new Octets("Guild");
+        re.league_info.members = new RpcDataVector<LeagueMemberInfo>();
+        re.league_info.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
+        re.league_info.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
+        Reply(re);
+        DlgLeagueMain main = UIManager.Instance.OpenDialog<DlgLeagueMain>(false);
+        DlgLeague page = Shown<DlgLeague>();
+        Take<LeagueImpeachApply>(p => ((LeagueImpeachApply)p).option == 0);
+        page._levelUpBtn.SimulateClick();
+        Assert.Equal(kHostId, Take<LeagueUpgrade>().roleid);
+
+        // the welfare page asks for the host's welfare, and its answer redraws it
+        main._welfareBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgLeagueWelfare>());
+        TakeCmd(145);
+        Assert.Equal(0, Feed(new UEGSS2CGetLeagueSkillItemInfoRe { res = 1, caste = 1, caste_cur_day = 1, league_cur_day = 5 }));
+        Assert.True(UEGlobal.GetSkillLeagueMan().HasGetLeagueAward);
+
+        main._sacrificeBtn.SimulateClick();
+        TakeCmd(85);
+        Shown<DlgLeagueSacrifice>()._sacrificeBtn.SimulateClick();
+        TakeCmd(86);
+        main._warBtn.SimulateClick();
+        Take<GetLeagueWarMapList>();
+
+        // a member picked on the member page is expelled
+        main._gridViewTab.SelectCell(DlgLeagueMain.TAB_MEMBER, true);
+        DlgLeagueMember members = Shown<DlgLeagueMember>();
+        members._memberList.SelectCell(1, true);
+        members._expelBtn.SimulateClick();
+        Assert.Equal(9001L, Take<LeagueExpel>().target_player_id);
+    }
+
     static AuctionDetail OnSale(long id, long seller, string name)
     {
         AuctionDetail d = new AuctionDetail();
@@ -443,6 +638,43 @@ public class SocialTests : TestGame
         bought.info = list.auction_details[0].info;
         Reply(bought);
         Assert.Equal(new long[] { 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
+    }
+
+    [Fact]
+    public void ItemPutUpForAuctionAndTakenOffAgain()
+    {
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(new COMMON_MATERIAL_ESSENCE { id = 1001, name = "Herb", item_prop = new ITEM_PROP { pile_num_max = 99 } })));
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, 1001, 0, 5, 0 });
+        DlgAuctionMain auction = UIManager.Instance.OpenDialog<DlgAuctionMain>();
+        auction.SelectTabView(true);
+        Take<AuctionOpenSelfShop>();
+        auction._sellBtn.SimulateClick();
+        DlgAuctionSell sell = Shown<DlgAuctionSell>();
+        Assert.Single(sell.GetItems());
+        sell._itemList.SelectCell(0, true);
+        DlgAuctionSellSetting setting = Shown<DlgAuctionSellSetting>();
+        Assert.Equal("5", setting._countInput.value);
+
+        // more than the host holds is not put up
+        setting._countInput.value = "6";
+        setting._priceInput.value = "40";
+        setting._sellBtn.SimulateClick();
+        Assert.True(NothingSent<AuctionOpen>());
+        setting._countInput.value = "2";
+        setting._sellBtn.SimulateClick();
+        AuctionOpen open = Take<AuctionOpen>();
+        Assert.Equal(1001, open.info.item_id);
+        Assert.Equal(2, open.info.count);
+        Assert.Equal(40L, open.info.price);
+
+        // the server's answer shows the auction on the sell tab; choosing it takes it off sale
+        AuctionOpen_Re re = new AuctionOpen_Re();
+        re.roleid = kHostId;
+        re.auction_detail = OnSale(41, kHostId, "Host");
+        Reply(re);
+        Assert.Equal(41, Assert.Single(auction.GetShownAuctions()).auction_id);
+        auction._auctionList.SelectCell(0, true);
+        Assert.Equal(41u, Take<AuctionClose>().auction_id);
     }
 
     static PlatformMemberInfo Matched(long id, string name)
