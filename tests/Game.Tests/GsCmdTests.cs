@@ -282,8 +282,10 @@ public class GsCmdTests : TestGame
         UEGlobal.GetUIMan().OpenDialog<DlgRanksMain>(false);
         Assert.True(UEGlobal.GetUIMan().GetDialog<DlgRanksList>().IsShow());
 
-        // the first entry of the shipped ranking table, chosen as the list opens, shows the
-        // fight-point page, which asks for its first page
+        // a tap on the player category's first entry (fight points) shows its page, which asks
+        // for its first page
+        DlgRanksMainCell players = (DlgRanksMainCell)UEGlobal.GetUIMan().GetDialog<DlgRanksList>().ScrollView.GetCell(0);
+        UICamera.Notify(players.SubScrollView.GetCell(0).gameObject, "OnClick", null);
         DlgRankPlayerFightPoint page = Shown<DlgRankPlayerFightPoint>();
         Assert.NotNull(page);
         int type;
