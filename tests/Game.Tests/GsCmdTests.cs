@@ -282,9 +282,12 @@ public class GsCmdTests : TestGame
         UEGlobal.GetUIMan().OpenDialog<DlgRanksMain>(false);
         Assert.True(UEGlobal.GetUIMan().GetDialog<DlgRanksList>().IsShow());
 
-        // the fight-point entry's page, opened as DlgRanksMainCell opens it, asks for its first page
-        DlgRankPlayerFightPoint page = UEGlobal.GetUIMan().OpenDialog<DlgRankPlayerFightPoint>(false);
-        page.Init((int)PLAYER_RANK_TYPE.RANK_PLAYER);
+        // a tap on the player category's first entry (fight points) shows its page, which asks
+        // for its first page
+        DlgRanksMainCell players = (DlgRanksMainCell)UEGlobal.GetUIMan().GetDialog<DlgRanksList>().ScrollView.GetCell(0);
+        UICamera.Notify(players.SubScrollView.GetCell(0).gameObject, "OnClick", null);
+        DlgRankPlayerFightPoint page = Shown<DlgRankPlayerFightPoint>();
+        Assert.NotNull(page);
         int type;
         OctetsStream body = SentFrame(out type);
         Assert.Equal(GetIntimeTop.PROTOCOL_TYPE, type);
