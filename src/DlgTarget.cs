@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The selected target's frame: HP bar, break (shield) bar and the target's skill casting bar.
+/// The selected target's frame: portrait, HP bar, break (shield) bar and the target's skill casting
+/// bar.
 /// </summary>
 public class DlgTarget : DlgChild
 {
@@ -10,6 +11,7 @@ public class DlgTarget : DlgChild
     public UISlider _breakValue;
     public UISlider _skillProgress;
     public UILabel _skillName;
+    public DlgButton _prof;
 
     /// <summary>
     /// Set while the frame switches to another target (the HP tween is then not played).
@@ -20,6 +22,25 @@ public class DlgTarget : DlgChild
     private float mSkillTotal;
     private float mSkillCurrent;
     private bool mSkillRunning;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_prof != null)
+        {
+            _prof.SetOnClickCallback(OnClickHandler);
+        }
+    }
+
+    // a selected player's portrait opens the target menu
+    void OnClickHandler()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && UEGlobal.GetElsePlayer(host.GetSelTarget()) != null)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgTargetMenu>(false);
+        }
+    }
 
     /// <summary>
     /// Shows the casting bar: it fills (forward) or empties over totalTime, currentTime already

@@ -838,6 +838,21 @@ public class UEHostPlayer : UEPlayer
         SetSelTarget(0);
     }
 
+    // the target frame shows while the host has a target
+    public override void SetSelTarget(long id)
+    {
+        base.SetSelTarget(id);
+        UIManager uiMan = UEGlobal.GetUIMan();
+        if (uiMan != null && id != 0)
+        {
+            uiMan.OpenDialog<DlgTargetMain>(false);
+        }
+        else if (uiMan != null)
+        {
+            uiMan.CloseDialog<DlgTargetMain>();
+        }
+    }
+
     /// <summary>
     /// The equipment the host shows is what it wears now (one template a slot, 0 for none) at the
     /// effect level a0 the server sent.

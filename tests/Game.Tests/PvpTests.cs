@@ -183,4 +183,34 @@ public class PvpTests : TestGame
         Assert.True(RunUntil(() => base.Sent(36).Count == 2, 100), Log());
         Assert.Equal(new byte[] { 36, 0, 0 }, base.Sent(36)[1]);
     }
+
+    [Fact]
+    public void SelectedPlayersPortraitOpensTheTargetMenuWhichAsksForADuel()
+    {
+        const long cid = 5001;
+        long nid = UENetDef.OBJPREFLAG_NPC | 77;
+        Feed(new UEGSS2CPlayerEnterWorld { playerInfo = new UEGSS2CPlayerInfo.INFO { cid = cid, level = 12 } }.Marshal());
+        Feed(new UEGSS2CNPCEnterSlice { info = new UEGSS2CNPCEnterWorld.INFO { nid = nid, tid = 1, hp = 50, maxHp = 50 } }.Marshal());
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+
+        // an NPC's portrait has no menu
+        host.UCSelectTarget(nid);
+        Frames(2);
+        Click(UEGlobal.GetCurTargetUI()._prof);
+        Assert.Null(Shown<DlgTargetMenu>());
+
+        // the player's frame shows on selecting it; its portrait opens the menu, whose duel is asked
+        host.UCSelectTarget(cid);
+        Frames(2);
+        Click(UEGlobal.GetCurTargetUI()._prof);
+        Click(Shown<DlgTargetMenu>()._duelBtn);
+        Assert.Null(Shown<DlgTargetMenu>());
+        Assert.True(RunUntil(() => base.Sent(89).Count == 1, 100), Log());
+        Assert.Equal(new byte[] { 89, 0, 0x89, 0x13, 0, 0, 0, 0, 0, 0 }, base.Sent(89)[0]);
+
+        // unselected, the frame goes
+        host.UNSelectTarget();
+        Frames(2);
+        Assert.Null(UEGlobal.GetCurTargetUI());
+    }
 }
