@@ -459,6 +459,11 @@ public class SocialTests : TestGame
     [Fact]
     public void TeamPageOpensWithTheTeamAndTheLeaderActsOnIt()
     {
+        // the target's menu asks to join their team
+        UEGlobal.GetHostPlayer().UCSelectTarget(9001, false);
+        UIManager.Instance.OpenDialog<DlgTargetMenu>(false)._teamApplyBtn.SimulateClick();
+        Assert.Equal(9001L, Take<TeamApply>().dest_role_id);
+
         TeamListNotify list = new TeamListNotify();
         list.team_id = 77;
         list.leader_id = kHostId;
