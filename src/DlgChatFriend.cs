@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The friend list of the chat window (asked of the server when shown); choosing a friend opens
 /// the private talk with them and the actions on them. Its buttons open the temporary friends,
-/// the black list, the enemies and the account-friend invites.
+/// the black list, the enemies and (where the district opens them) the account-friend invites.
 /// </summary>
 public class DlgChatFriend : DlgPanel
 {
@@ -38,6 +38,7 @@ public class DlgChatFriend : DlgPanel
         if (_inviteBtn != null)
         {
             _inviteBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatKakaoFriendInvite>(false));
+            _inviteBtn.Show(UEDistrictConf.IsAccountFriendFuncOpen());
         }
     }
 
