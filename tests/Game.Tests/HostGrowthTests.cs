@@ -25,12 +25,12 @@ public class HostGrowthTests : TestGame
     // ---- data, as the game's loaders read it ----
 
     // Skill records into the game's skill tables, one section a kind in SkillsMan's file form.
-    static void LoadSkills(Action<BinaryWriter>[] essences, Action<BinaryWriter>[] learns)
+    static void LoadSkills(Action<BinaryWriter>[] essences, Action<BinaryWriter>[] learns, params Action<BinaryWriter>[] processes)
     {
         SkillsMan man = UEGlobal.GetSkillMan();
         MethodInfo read = typeof(SkillsMan).GetMethod("ReadData", BindingFlags.NonPublic | BindingFlags.Instance);
         MethodInfo map = typeof(SkillsMan).GetMethod("LoadDataMap", BindingFlags.NonPublic | BindingFlags.Instance);
-        foreach (var kind in new[] { (SkillExpTypes.SDATA_TYPE.SDT_SKILL_ESSENCE, essences), (SkillExpTypes.SDATA_TYPE.SDT_SKILL_LEARN, learns) })
+        foreach (var kind in new[] { (SkillExpTypes.SDATA_TYPE.SDT_SKILL_ESSENCE, essences), (SkillExpTypes.SDATA_TYPE.SDT_SKILL_LEARN, learns), (SkillExpTypes.SDATA_TYPE.SDT_SKILL_PROCESS, processes) })
         {
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
@@ -214,6 +214,24 @@ public class HostGrowthTests : TestGame
         Assert.Equal(kSlash, cast.skill_id);
         Assert.Equal(wolf, cast.target);
         Assert.True(host.PrepareFighting);
+    }
+
+    [Fact]
+    public void CastShowsTheSkillsFirstProcessForItsActionTime()
+    {
+        // a skill of one process (id 900) whose action plays 300 ms
+        LoadSkills(new Action<BinaryWriter>[] { w => { w.Write(kSlash + 10u); w.Write(1); w.Write(0); w.Write(0u); w.Write(0f); w.Write(1); w.Write(900u); } },
+            new Action<BinaryWriter>[0],
+            w => { w.Write(900u); w.Write("slash"); w.Write(0); w.Write(1); w.Write(0); w.Write(0); w.Write(0f); w.Write(300); w.Write(""); w.Write(""); });
+        Feed(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kSlash + 10, level = 1 } } });
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+
+        Assert.True(host.skillHandeler.CastSkill(kSlash + 10, false, 0, true));
+        Assert.True(host.FSM.SkillVisual.IsCurSkillValid());
+        host.Tick(200);
+        Assert.True(host.FSM.SkillVisual.IsCurSkillValid());
+        host.Tick(200);
+        Assert.False(host.FSM.SkillVisual.IsCurSkillValid());
     }
 
     // the perfusion state as the server writes it: current type, chosen type, its addon, its
