@@ -356,6 +356,37 @@ public class HostItemTests : TestGame
         Assert.Empty(Sent(new UEGSC2SGemInlay().idCmd));
     }
 
+    [Fact]
+    public void GemSlotRefineAsksForThePiecesGemSlotProperty()
+    {
+        OpenGemInlay();
+        UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_SLOT_REFINE);
+        DlgGemSlotRefine refine = Shown<DlgGemSlotRefine>();
+        // no piece worn: refused
+        refine._refineBtn.SimulateClick();
+
+        // the sword worn, its second refine addon the gem-slot property
+        LoadTemplates(Sword(1), new REFINE_ADDON_CONFIG { id = 77, prop_type = (uint)PropType.PROPERTY_GEM_MAX_NUM });
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(ms);
+        b.Write((ushort)1); b.Write((ushort)1);
+        b.Write((sbyte)1); b.Write((sbyte)0); b.Write((sbyte)80); b.Write((sbyte)0);
+        b.Write((short)0); b.Write(new byte[28]); b.Write(0u);
+        for (int i = 0; i < 6; i++) { b.Write((short)(i == 1 ? 77 : 0)); b.Write(0f); }
+        b.Write((short)0); b.Write(0u); b.Write(0);
+        OctetsStreamLE os = new OctetsStreamLE();
+        foreach (int x in new[] { 1, (int)EQUIPMENT_SLOT.WEAPON, (int)kSword, 0, 1, 0, (int)ms.Length }) os.marshal(x);
+        foreach (byte x in ms.ToArray()) os.marshal(x);
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIPMENT, inv_size = (int)EQUIPMENT_SLOT.SIZE, content = os.getBytes() }));
+
+        refine._refineBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SRefineEquip().idCmd));
+        Assert.Equal((byte)IVTR_TYPE.IVTR_EQUIPMENT, req.unmarshal_byte());
+        Assert.Equal((short)EQUIPMENT_SLOT.WEAPON, req.unmarshal_short());
+        Assert.Equal(1, req.unmarshal_int());
+        Assert.Single(Sent(new UEGSC2SRefineEquip().idCmd));
+    }
+
     // ---- 22: titles ----
 
     [Fact]
