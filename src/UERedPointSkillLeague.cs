@@ -10,8 +10,7 @@ public class UERedPointSkillLeague : UERedPointBase
     }
 
     /// <summary>
-    /// No button carries this dot until its rule (CanShow) is written, so the refresh never asks
-    /// for it.
+    /// No button carries this dot, so the refresh never asks for it.
     /// </summary>
     protected override void SetRedPointBtns()
     {
