@@ -288,8 +288,11 @@ public class SyraTix
         return ServOpenStamp;
     }
 
+    // the time the server was merged with others (a GMT stamp); 0 while the server has not told it
+    public int ServMergeStamp { get; set; }
+
     public int GetServerMerageStampTime()
     {
-        throw new NotImplementedException();
+        return ServMergeStamp;
     }
 }

@@ -33,14 +33,21 @@ public class UEActionNames
     /// </summary>
     public UEPlayerDef.PLAYER_ACTION GetParadeAction(SPECIAL_MOVE flag, bool isGroom, int gender, int otherGender)
     {
+        // on the plain way both riders stand in the car
+        if (flag == SPECIAL_MOVE.SPECIAL_PM_NONE)
+        {
+            return UEPlayerDef.PLAYER_ACTION.ACT_STAND;
+        }
         throw new System.NotImplementedException();
     }
 
     /// <summary>
-    /// The mount's action that matches a rider's action.
+    /// The mount's action that matches a rider's action: the one of the same name; ACT_INVALID
+    /// when the mount has none.
     /// </summary>
     public UENPCDef.NPC_ACTION GetPlayerToMountAtcion(UEPlayerDef.PLAYER_ACTION action)
     {
-        throw new System.NotImplementedException();
+        UENPCDef.NPC_ACTION mountAction;
+        return System.Enum.TryParse(action.ToString(), out mountAction) ? mountAction : UENPCDef.NPC_ACTION.ACT_INVALID;
     }
 }
