@@ -12,10 +12,13 @@ public class MARRIED_CONFIG : DATA_CONFIG
     public class stage
     {
         public int ring_id;
+        // seconds of the progress before the teleport to the spouse
+        public float goto_couple_sec;
 
         public void load_data(BinaryReader br)
         {
             ring_id = br.ReadInt32();
+            goto_couple_sec = br.ReadSingle();
         }
     }
 

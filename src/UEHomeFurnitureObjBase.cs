@@ -111,9 +111,18 @@ public class UEHomeFurnitureObjBase : UEObject
         host.NavToPos(ObjTransform.position, world.InstanceID, instr);
     }
 
-    public virtual void PlayAction(int action, bool loop = false)
+    /// <summary>
+    /// Plays the piece's action (an NPC action of the configurations) on its model; nothing while
+    /// the model is not there or the id names no action.
+    /// </summary>
+    public virtual void PlayAction(int action, bool restart = false)
     {
-        throw new NotImplementedException();
+        string actname = UEGlobal.GetActionNames().GetNPCActionName(action);
+        if (mEntity == null || string.IsNullOrEmpty(actname))
+            return;
+        BelraVex.UEActionParam param = new BelraVex.UEActionParam(actname);
+        param.restart = restart;
+        mEntity.PlayAction(param);
     }
 
     public virtual void DebugRender(bool show)

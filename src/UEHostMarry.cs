@@ -102,9 +102,15 @@ public class UEHostMarry
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Seconds of the progress before the teleport to the spouse: the marriage config's, of the
+    /// ring level the host wears; 0 (at once) without one.
+    /// </summary>
     public float GetCurMarryTransProgressSec()
     {
-        throw new NotImplementedException();
+        MARRIED_CONFIG config = UEDataUtil.GetMarryConfig();
+        int index = GetCurMarryLv() - 1;
+        return config != null && index >= 0 && index < config.stages.Length ? config.stages[index].goto_couple_sec : 0f;
     }
 
     /// <summary>The wedding the couple chose (MARRY_WEDDING_TYPE_n), empty before the choice.</summary>

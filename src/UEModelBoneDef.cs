@@ -3,19 +3,23 @@
 /// </summary>
 public static class UEModelBoneDef
 {
+    // the models name no hang points of the furniture: a blank name finds no bone, so nothing is
+    // attached, one name a hang point of a piece (FURNITURE_CONFIG.interation_infos)
+    private static readonly string[] msNoHangPoints = { string.Empty, string.Empty, string.Empty };
+
     /// <summary>
-    /// Hang points of home furniture that a player sits or lies on, by hang index.
+    /// The attacher of home furniture that holds the player who sits or lies on it, by hang index.
     /// </summary>
     public static string[] HomeFurnitureHanger
     {
-        get { throw new System.NotImplementedException(); }
+        get { return msNoHangPoints; }
     }
 
     /// <summary>
-    /// The player's bone that goes onto the furniture hang point, by hang index.
+    /// The furniture's bone that the player's CC_Ride goes onto, by hang index.
     /// </summary>
     public static string[] HHHomeFurniture
     {
-        get { throw new System.NotImplementedException(); }
+        get { return msNoHangPoints; }
     }
 }

@@ -53,7 +53,7 @@ public class UEPlayerDef
     public static class COOLDOWN_TYPE
     {
         // the couple's teleport to each other
-        public const int COUPLE_GO = 1;
+        public const int COUPLE_GO = UENetDef.COOL_TIME.CT_RELEASE_GOTO_COUPLE;
     }
 
     // the host mount's request: 0 gets off (as the mount's own code sends it)

@@ -271,6 +271,8 @@ public class ActivityTests : TestGame
         DlgHostMarryInfo marryInfo = part.AddComponent<DlgHostMarryInfo>();
         marryInfo.MarryStateBtn = new GameObject("MarryStateBtn").AddComponent<DlgButton>();
         marryInfo.MarryStateBtn.transform.parent = part.transform;
+        marryInfo.CoupleGoBtn = new GameObject("CoupleGoBtn").AddComponent<DlgButton>();
+        marryInfo.CoupleGoBtn.transform.parent = part.transform;
         marryInfo.OnInit();
         marryInfo.MarryStateBtn.SimulateClick();
         DlgMarriageInfoSingle single = Shown<DlgMarriageInfoSingle>();
@@ -320,6 +322,19 @@ public class ActivityTests : TestGame
         Assert.True(invite.SentNode.activeSelf);
         Assert.False(invite.SendBtn.gameObject.activeSelf);
         engaged.Close();
+
+        // going to the spouse waits for the server's cool time of it, then sends 139 after the progress
+        UEGSS2CSetCoolDown cool = new UEGSS2CSetCoolDown();
+        cool.idx = UENetDef.COOL_TIME.CT_RELEASE_GOTO_COUPLE;
+        cool.cdTime = 60000;
+        ServerCommand(cool);
+        marryInfo.CoupleGoBtn.SimulateClick();
+        Assert.True(Noticed("MARRY_COUPLE_GOTO_COOLDOWN"), Log());
+        Assert.False(Sent("game command 139"), Log());
+        cool.cdTime = 0;
+        ServerCommand(cool);
+        marryInfo.CoupleGoBtn.SimulateClick();
+        Assert.True(Sent("game command 139"), Log());
         UnityEngine.Object.Destroy(part);
 
         // the spouse asks to open the wedding: the host agrees, answering the server's request
