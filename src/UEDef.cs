@@ -4,7 +4,7 @@ public class UEDef
     /// <summary>Cool time indexes of the host (UEHostCoolTime.GetCoolTime).</summary>
     public enum HOST_COOLTIME
     {
-        // Normal slots run 1..99 (GetCoolTime answers none for 0); the PK state takes the first.
-        HOST_COOLTIME_PK_STATE = 1,
+        // the PK state: the cool time of switching the killing (PvP) mode
+        HOST_COOLTIME_PK_STATE = UENetDef.COOL_TIME.CT_SWITCH_BACK_KILLING_MODE,
     }
 }
