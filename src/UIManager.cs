@@ -116,7 +116,7 @@ public class UIManager : UEUIMan
     }
 
     /// <summary>
-    /// A dialog may not show while a shown dialog rejects it; a refused open (not a recovery) is
+    /// A dialog may not show while a shown dialog rejects it; a refused open or recovery is
     /// remembered, so the dialog shows once the rejecting one hides.
     /// </summary>
     public bool CanShow(DlgChild child, bool isRecover)
@@ -126,10 +126,7 @@ public class UIManager : UEUIMan
             DlgPanel shown = mShownPanels[i];
             if (shown != null && shown.IsShow() && Rejects(shown, child))
             {
-                if (!isRecover)
-                {
-                    AddRejected(shown, child);
-                }
+                AddRejected(shown, child);
                 return false;
             }
         }

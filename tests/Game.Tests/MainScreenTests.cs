@@ -153,4 +153,19 @@ public class MainScreenTests : TestGame
         Assert.Null(UIManager.Instance.GetDialog<DlgChatMail>());
         Assert.NotNull(Shown<DlgMain>());
     }
+
+    // Closing the host window from its settings tab (itself hiding the main screen) brings the
+    // main screen back.
+    [Fact]
+    public void HostWindowClosedFromSettingsTabShowsMainScreen()
+    {
+        DlgMain main = ToMain("closeset");
+        UIManager.Instance.GetDialog<DlgHostPlayer>()._prof.SimulateClick();
+        DlgHostMain host = Shown<DlgHostMain>();
+        Tab(host._tabView, (int)DlgHostMain.HostTabType.GameSetting);
+        Assert.False(main.IsShow());
+        host.CloseButton.SimulateClick();
+        Assert.True(main.IsShow());
+        Assert.Null(UIManager.Instance.GetDialog<DlgGameSettingMain>());
+    }
 }
