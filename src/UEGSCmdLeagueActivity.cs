@@ -1,5 +1,6 @@
 /// <summary>
-/// Registers the LeagueActivity game commands. Their handlers accept them and change nothing.
+/// Registers the LeagueActivity game commands. The sacrifice ones fill the sacrifice manager; the others are
+/// accepted and change nothing.
 /// </summary>
 public static class UEGSCmdLeagueActivity
 {
@@ -51,15 +52,23 @@ public static class UEGSCmdLeagueActivity
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CSacrifiteData (178)
+    // UEGSS2CSacrifiteData (178): the altars and their refresh time go to the sacrifice manager
     public static int On_GSCmd_SacrifiteData(UEGSCmd gsCmd)
     {
+        UEGSS2CSacrifiteData cmd = gsCmd as UEGSS2CSacrifiteData;
+        UESacrificeMan man = UEGlobal.GetSacrificeMan();
+        if (cmd != null && man != null)
+        {
+            man.AltarInfo = cmd.altars;
+            man.mRefreshTime = cmd.refresh_time;
+        }
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 
-    // UEGSS2CSacrifiteRe (179)
+    // UEGSS2CSacrifiteRe (179): a sacrifice made, the altars are asked again
     public static int On_GSCmd_SacrifiteRe(UEGSCmd gsCmd)
     {
+        UEC2SCmd.GetSacrificeData();
         return (int)UEGSCmdRet.ERR_SUCCESS;
     }
 

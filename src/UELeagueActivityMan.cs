@@ -45,6 +45,11 @@ public class UELeagueActivityMan
     public void OnGetLeagueActivityRe(LeagueActivityType type, bool open, int line, int mapId, Vector3 pos)
     {
         mStates[type] = new ActivityState { open = open, line = line, mapId = mapId, pos = pos };
+        DlgLeagueActivity dlg = UEGlobal.GetUIMan().GetDialog<DlgLeagueActivity>();
+        if (dlg != null)
+        {
+            dlg.RefreshActivity();
+        }
     }
 
     public ActivityState GetActivityState(LeagueActivityType type)

@@ -71,15 +71,24 @@ public class UETeam
         memberList.Add(member);
     }
 
+    /// <summary>Removes a member; its loaded player is in no team then.</summary>
     public void RemoveMember(long roleId)
     {
         memberList.RemoveAll(m => m.roleid == roleId);
+        UEPlayer player = UEGlobal.GetPlayer(roleId);
+        if (player != null && player.Team == this)
+        {
+            player.Team = null;
+        }
     }
 
-    /// <summary>The team is gone: no members, no leader.</summary>
+    /// <summary>The team is gone: no members (their loaded players in no team), no leader.</summary>
     public void Dismiss()
     {
-        memberList.Clear();
+        while (memberList.Count > 0)
+        {
+            RemoveMember(memberList[0].roleid);
+        }
         mLeaderId = 0;
     }
 

@@ -446,6 +446,21 @@ public class SocialTests : TestGame
         answer = Take<Rpc>(p => p.getProtocolType() == 606);
         Assert.Equal((int)NET_ERROR.ERR_TEAM_INVITE_FAILED, ((TeamInviteRqstRes)answer.GetResult()).retcode);
         Assert.Empty(UEGlobal.GetTeamMan().Invites);
+
+        // the team dismissed: the team channel closes and the next invite is asked again
+        TeamLeave_Re gone = new TeamLeave_Re();
+        gone.team_id = 77;
+        gone.reason = (int)UENetDef.TeamLeaveReasonIndex.TLRI_TeamDiss;
+        Reply(gone);
+        Assert.False(UEGlobal.GetChatMan().SendMsg("team up", UENetDef.ChatChannel.TEAM));
+        Reply(Invite(9003, "Third"));
+        Assert.Equal(string.Format(UEGlobal.GetString("TEAM_INVITE1"), "Third", UEGlobal.GetHostPlayerName()), Shown<DlgMsgBox>()._textLabel.text);
+    }
+
+    // the text a list shows in its row
+    static string CellText(DlgGridViewBase list, int index)
+    {
+        return UEMonoTools.GetComponentInChildren<UILabel>(list.GetCell(index).gameObject, true, true).text;
     }
 
     static TeamMember Mate(long id, string name)
@@ -547,6 +562,7 @@ public class SocialTests : TestGame
         list.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
         Reply(list);
         Assert.Equal(new long[] { kHostId, 9001 }, members.GetMembers().ConvertAll(m => m.roleid));
+        Assert.Equal("Other " + UELeagueUtils.GetCasteName((byte)LEAGUE_CASTES.CASTE_MEMBER), CellText(members._memberList, 1));
         Assert.Equal(LEAGUE_CASTES.CASTE_MEMBER, UEGlobal.GetHostLeague().GetDetail().GetCaste(9001));
 
         // the league channel is open now
@@ -579,10 +595,25 @@ public class SocialTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CGetLeagueSkillItemInfoRe { res = 1, caste = 1, caste_cur_day = 1, league_cur_day = 5 }));
         Assert.True(UEGlobal.GetSkillLeagueMan().HasGetLeagueAward);
 
+        main._donationBtn.SimulateClick();
+        Assert.Equal(new[] { "0", "0", "0" }, Array.ConvertAll(Shown<DlgLeagueDonation>()._timesLabels, l => l.text));
+
+        // the activities page shows the line a running activity is on
+        main._activityBtn.SimulateClick();
+        Take<GetLeagueActivity>();
+        Reply(new GetLeagueActivity_Re { activity_type = 1, open_state = 1, line_id = 3 });
+        Assert.Equal("3", main.GetDialog<DlgLeagueActivity>()._activityState.text);
+
+        // a sacrifice made asks the altars again, and so does their refresh time passed
         main._sacrificeBtn.SimulateClick();
         TakeCmd(85);
         Shown<DlgLeagueSacrifice>()._sacrificeBtn.SimulateClick();
         TakeCmd(86);
+        Feed(new UEGSS2CSacrifiteRe());
+        TakeCmd(85);
+        Feed(new UEGSS2CSacrifiteData { refresh_time = 1, altars = new[] { new UEGSS2CSacrifiteData.AltarData() } });
+        Frames(40);
+        TakeCmd(85);
         main._warBtn.SimulateClick();
         Take<GetLeagueWarMapList>();
 
@@ -624,6 +655,7 @@ public class SocialTests : TestGame
         list.auction_details.Add(OnSale(32, kHostId, "Host"));
         Reply(list);
         Assert.Equal(new long[] { 31, 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
+        Assert.Equal("Other 1 100", CellText(auction._auctionList, 0));
 
         // the host's own auction is not bought
         auction.Bid(1);
@@ -718,6 +750,7 @@ public class SocialTests : TestGame
         // the main screen's match button shows the sign-ups waiting
         UIManager.Instance.GetDialog<DlgMain>().TeamMatchBtn.SimulateClick();
         Assert.Single(UIManager.Instance.GetDialog<DlgTeamWaiting>().GetRegisters());
+        Assert.EndsWith(" " + UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, CellText(UIManager.Instance.GetDialog<DlgTeamWaiting>()._registerList, 0));
 
         PlatformTeamInvite matched = new PlatformTeamInvite();
         matched.roleid = kHostId;
@@ -731,6 +764,7 @@ public class SocialTests : TestGame
         DlgTeamMatch match = Shown<DlgTeamMatch>();
         Assert.NotNull(match);
         Assert.True(match._agreeBtn.IsShow());
+        Assert.Equal("Other 0", CellText(match._memberList, 1));
 
         match._agreeBtn.SimulateClick();
         PlatformTeamInvite_Re answer = Take<PlatformTeamInvite_Re>();
@@ -765,6 +799,7 @@ public class SocialTests : TestGame
         DlgLeagueJoin join = Shown<DlgLeagueJoin>();
         Assert.NotNull(join);
         Assert.Single(join.GetLeagues());
+        Assert.Equal("Guild 0 3", CellText(join._leagueList, 0));
         join.Apply(0);
         Assert.Equal(6L, Take<ApplyJoinLeague>().league_id);
 
