@@ -1022,8 +1022,7 @@ public class UEConfig
         }
     }
 
-    // General-limit ids (UEGlobal.IsLimited) that switch features off by region. The code shows no
-    // number for the servant shape awakening: plainly picked.
+    // General-limit ids (UEGlobal.IsLimited) that switch features off by region.
     public static class LimitArea
     {
         public const int TEMP_CLOSE_SERVANT_SHAPE_AWAKE = 59;

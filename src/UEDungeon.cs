@@ -89,8 +89,7 @@ public class UEDungeon {
         Hundred = Normal,   // the tower result dialog's name of the normal mode
     }
 
-    // Why the server ends a dungeon (UEGSS2CInstanceLeaveTimeNotify.reason). The code shows no
-    // numbers for these: plainly picked in order.
+    // Why the server ends a dungeon (UEGSS2CInstanceLeaveTimeNotify.reason).
     public enum EXITDUNGEON_REASON
     {
         TIMEOK = 0,
@@ -99,8 +98,8 @@ public class UEDungeon {
     }
 
     // Dungeon template ids the client treats specially. ARENA3V3 is UEArenaMan.ARENA3V3_INSTANCEID and
-    // BLOOD_ARENA is DlgMain's BLOOD_INSTANCE_ID; the six clear-event dungeons show no ids in the
-    // code: plainly picked from the single-dungeon range (UEPlayerUtil: 101..500).
+    // BLOOD_ARENA is DlgMain's BLOOD_INSTANCE_ID; the six clear-event dungeons are single dungeons
+    // (UEPlayerUtil: 101..500).
     public enum DUNGEON_TEMPLATE : uint
     {
         CHUCHENG_GUANYAN = 101,

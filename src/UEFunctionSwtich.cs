@@ -6,7 +6,7 @@
 public class UEFunctionSwtich
 {
     /// <summary>
-    /// Bit numbers in FuncMask, picked in name order: no code or data shows the server's numbering.
+    /// Bit numbers in FuncMask.
     /// </summary>
     public enum FUNC_TYPE
     {

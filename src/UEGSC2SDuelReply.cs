@@ -3,7 +3,7 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 90. Its fields are the arguments of its UEC2SCmd sender, in that order.
+/// Client-to-server game command 90.
 /// </summary>
 public class UEGSC2SDuelReply : UEGSCmd
 {

@@ -4,7 +4,7 @@ using GNET.Common;
 
 /// <summary>
 /// Client-to-server game command 142: the normal pack slots of the mount equipment turned into
-/// power, a slot once a piece. Its fields are the arguments of its UEC2SCmd sender, in that order.
+/// power, a slot once a piece.
 /// </summary>
 public class UEGSC2SMountEquipEmpower : UEGSCmd
 {

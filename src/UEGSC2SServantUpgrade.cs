@@ -3,8 +3,7 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Client-to-server game command 106: activates a servant or raises its stars. Its fields are the
-/// arguments of its UEC2SCmd sender, in that order.
+/// Client-to-server game command 106: activates a servant or raises its stars.
 /// </summary>
 public class UEGSC2SServantUpgrade : UEGSCmd
 {

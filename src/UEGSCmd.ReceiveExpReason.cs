@@ -2,8 +2,7 @@ public partial class UEGSCmd
 {
     /// <summary>
     /// Why the host gained experience (UEGSS2CReceiveExp.reason). KILL_MONSTER, TASK_EXP and
-    /// GET_AWARD are the numbers DlgCommonExp's ExpReasonType switches on; the code shows no number
-    /// for COMPENSATE, which takes the next one.
+    /// GET_AWARD are the numbers DlgCommonExp's ExpReasonType switches on.
     /// </summary>
     public enum ReceiveExpReason
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 256. Fields are marshalled in the order the handlers use them.
+/// Server-to-client game command 256.
 /// </summary>
 public class UEGSS2CGemRemoveResult : UEGSCmd
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 131. Fields are marshalled in the order the handlers use them.
+/// Server-to-client game command 131.
 /// </summary>
 public class UEGSS2CPK_LEVEL_NOTIFY : UEGSCmd
 {

@@ -3,8 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Server-to-client game command 0: one nearby player. Its INFO record is the player record every
-/// player command carries (info list, enter world, enter slice, observe). The record's fields are
-/// in the order the handlers use them.
+/// player command carries (info list, enter world, enter slice, observe).
 /// </summary>
 public class UEGSS2CPlayerInfo : UEGSCmd
 {

@@ -4,8 +4,7 @@ using GNET.Common;
 
 /// <summary>
 /// Server-to-client game command 3: who the host is, sent when it enters the world (the role's
-/// id, name, profession, gender and level; UEHostPlayer.Init takes them). Fields are marshalled
-/// in the order the handlers use them.
+/// id, name, profession, gender and level; UEHostPlayer.Init takes them).
 /// </summary>
 public class UEGSS2CSelfInfo : UEGSCmd
 {

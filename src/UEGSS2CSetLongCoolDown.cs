@@ -3,7 +3,7 @@ using UnityEngine;
 using GNET.Common;
 
 /// <summary>
-/// Server-to-client game command 253. Fields are marshalled in the order the handlers use them.
+/// Server-to-client game command 253.
 /// </summary>
 public class UEGSS2CSetLongCoolDown : UEGSCmd
 {

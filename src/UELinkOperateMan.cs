@@ -8,7 +8,7 @@ using System.Xml;
 /// </summary>
 public class UELinkOperateMan
 {
-    /// <summary>Link ids the code names.</summary>
+    /// <summary>Link ids.</summary>
     public static class LinkID
     {
         public const int Decompose = 1;

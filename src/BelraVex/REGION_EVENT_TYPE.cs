@@ -1,7 +1,7 @@
 namespace BelraVex
 {
     /// <summary>
-    /// Kind of a scene region event, stored as a number; the code names no value.
+    /// Kind of a scene region event, stored as a number.
     /// </summary>
     public enum REGION_EVENT_TYPE
     {

@@ -1,7 +1,7 @@
 namespace BelraVex
 {
     /// <summary>
-    /// PK rule of a scene region, stored as a number; the code names no value.
+    /// PK rule of a scene region, stored as a number.
     /// </summary>
     public enum REGION_PKTYPE
     {

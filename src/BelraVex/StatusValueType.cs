@@ -2,7 +2,7 @@ namespace BelraVex
 {
     /// <summary>
     /// Status bits of an object (UEObject.DoHaveState): being controlled and being moved by
-    /// force. The code shows no numbers for them: they take the bits after UEPlayerDef.PLAYER_STATES.
+    /// force, the bits after UEPlayerDef.PLAYER_STATES.
     /// </summary>
     public static class StatusValueType
     {

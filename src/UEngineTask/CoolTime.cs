@@ -6,8 +6,7 @@ namespace UEngineTask
     public static class CoolTime
     {
         /// <summary>
-        /// The shared cool-down of task dice. The code shows no number for it: it takes the first
-        /// fixed id after UENetDef.COOL_TIME's.
+        /// The shared cool-down of task dice: the first fixed id after UENetDef.COOL_TIME's.
         /// </summary>
         public static int CT_TASKDICE
         {

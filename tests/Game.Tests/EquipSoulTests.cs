@@ -83,7 +83,7 @@ public class EquipSoulTests : TestGame
         Assert.Same(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 6), hover.IvtrSoul);
     }
 
-    // ---- 23: rename (the random name of the rename dialog) ----
+    // ---- rename (the random name of the rename dialog) ----
 
     [Fact]
     public void RandomNameIsAskedFromTheServerWhenNoneIsCached()

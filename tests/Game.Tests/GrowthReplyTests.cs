@@ -14,7 +14,7 @@ public class GrowthReplyTests : TestGame
         StartGame();
     }
 
-    // ---- servants (job 19) ----
+    // ---- servants ----
 
     const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123;
 
@@ -106,7 +106,7 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(650, UEGlobal.GetHostServant().GetServantItem(kWolf).Exp);
     }
 
-    // ---- horcrux (job 20) ----
+    // ---- horcrux ----
 
     [Fact]
     public void HorcruxRepliesShowOnItsPageBreakIsSentAs183AndWieldSetsTheHostsHorcrux()
@@ -146,7 +146,7 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(900u, host.HorcruxId);
     }
 
-    // ---- mounts (job 18) ----
+    // ---- mounts ----
 
     [Fact]
     public void EmpowerPageSendsTheTickedMountEquipmentAndItsAnswerSetsThePower()
@@ -169,7 +169,7 @@ public class GrowthReplyTests : TestGame
         Assert.Null(Shown<DlgMountSealCompose>());
     }
 
-    // ---- skins (job 21) ----
+    // ---- skins ----
 
     [Fact]
     public void SkinPageListsTheHostsCostumesAndFashionsAndTheUnlockAnswersUngreyThem()
@@ -199,7 +199,7 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(601u, Assert.IsType<UEGSC2SPlayerSwitchSkin>(Assert.Single(Sent())).skin_id);
     }
 
-    // ---- fight power (job 23) ----
+    // ---- fight power ----
 
     [Fact]
     public void WeakestPowerSourceOpensItsPageOnceItsMenuButtonIsOpenAndALostFightShowsTheNotice()

@@ -63,7 +63,7 @@ public class HostGrowthTests : TestGame
         };
     }
 
-    // ---- skills and runes (job 16) ----
+    // ---- skills and runes ----
 
     const int kSlash = 501, kSlashRune = 502, kTalent = 701;
 
@@ -266,7 +266,7 @@ public class HostGrowthTests : TestGame
         Assert.Equal(3, Assert.IsType<UEGSC2SSwitchBloodSKill>(Sent()[1]).skill_type);
     }
 
-    // ---- mounts (job 18) ----
+    // ---- mounts ----
 
     const int kHorse = 300;
 
@@ -372,7 +372,7 @@ public class HostGrowthTests : TestGame
         Assert.Equal(new List<int> { 40, 0 }, mount.GetActiveMountSlotAddonPercent(kHorse));
     }
 
-    // ---- wings (job 17) ----
+    // ---- wings ----
 
     [Fact]
     public void WingTrainAnswerUpdatesTheHostWing()
@@ -400,7 +400,7 @@ public class HostGrowthTests : TestGame
         Assert.Equal(60, wing.GetUnlockInfo(800).attrValue[2]);
     }
 
-    // ---- servants (job 19) ----
+    // ---- servants ----
 
     [Fact]
     public void ServantSummonIsRefusedWithoutAnOpenSlotAndSentIntoTheFreeOne()
@@ -417,7 +417,7 @@ public class HostGrowthTests : TestGame
         Assert.Equal(0, summon.summons[0].location);
     }
 
-    // ---- horcrux (job 20) ----
+    // ---- horcrux ----
 
     [Fact]
     public void HorcruxUnlockAnswerUnlocksTheHorcruxAndItsCellShowsIt()
@@ -468,7 +468,7 @@ public class HostGrowthTests : TestGame
         Assert.True(link.isActivated);
         Assert.Equal((UEHostHorcruxLattice.EdgeColor)2, link.color);
     }
-    // ---- the wing and mount dialogs (jobs 17, 18) ----
+    // ---- the wing and mount dialogs ----
 
     [Fact]
     public void WingDialogUpgradeButtonSendsTheTrainRequestAndItsAnswerIsShown()

@@ -78,7 +78,7 @@ public class HostItemTests : TestGame
         return os;
     }
 
-    // ---- 12: inventory ----
+    // ---- inventory ----
 
     [Fact]
     public void InventoryFromTheServerShowsInTheBagAndSells()
@@ -182,7 +182,7 @@ public class HostItemTests : TestGame
         Assert.Equal(7, UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetSize());
     }
 
-    // ---- 13: equipment ----
+    // ---- equipment ----
 
     // The sword in the equipment pack's slot 2, put on as the put-on button of its hover does (the
     // equipment hover's parts come with its layout, which the placeholder does not have).
@@ -270,7 +270,7 @@ public class HostItemTests : TestGame
         Assert.Equal(kRuby, Assert.Single(list).requireItem.Tid);
     }
 
-    // ---- 15: gems ----
+    // ---- gems ----
 
     const uint kRuby = 3001, kRuby2 = 3002;
 
@@ -387,7 +387,7 @@ public class HostItemTests : TestGame
         Assert.Single(Sent(new UEGSC2SRefineEquip().idCmd));
     }
 
-    // ---- 22: titles ----
+    // ---- titles ----
 
     [Fact]
     public void OwnedTitleBecomesUsableAndTheServersChangeMakesItTheHostsTitle()
@@ -409,7 +409,7 @@ public class HostItemTests : TestGame
         Assert.Same(titles.getTitleInfo(77), UEGlobal.GetHostPlayer().mTitleInfo);
     }
 
-    // ---- 23: properties, observe ----
+    // ---- properties, observe ----
 
     [Fact]
     public void OwnPropertiesFromTheServerAreWhatThePropertyPageReads()
@@ -469,7 +469,7 @@ public class HostItemTests : TestGame
         observe.Release();
     }
 
-    // ---- 21: skins ----
+    // ---- skins ----
 
     [Fact]
     public void WithAllTheHostsDataInASkinItsItemsUnlockIsOffered()

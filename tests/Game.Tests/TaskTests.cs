@@ -35,7 +35,7 @@ public class TaskTests : TestGame
         return new UEGSCmdHandler().ProcessCmd(cmd);
     }
 
-    // ---- tasks (job 25) ----
+    // ---- tasks ----
 
     // A task of the task data file: key task 100 (level 10 to take, redo not allowed) and branch
     // task 101 counted in group 7, at most 2 finishes.
@@ -186,7 +186,7 @@ public class TaskTests : TestGame
         Assert.Empty(Sent());
     }
 
-    // ---- dungeons: the apocalypse maze (job 26) ----
+    // ---- dungeons: the apocalypse maze ----
 
     // The template data with one instance config: id, type, then the record as load_data reads it.
     static void LoadInstance(uint id, UEDungeon.DUNGEON_TYPE type, int level = 0, int dailyLimit = 0)
@@ -296,7 +296,7 @@ public class TaskTests : TestGame
         Assert.False(result.loseNode.gameObject.activeSelf);
     }
 
-    // ---- arena and duel (job 27) ----
+    // ---- arena and duel ----
 
     [Fact]
     public void DuelInviteIsAnsweredAndTheDuelGetsReady()
@@ -376,7 +376,7 @@ public class TaskTests : TestGame
         Assert.True(best == null || !best.IsShow());
     }
 
-    // ---- player transform and QTE (job 28) ----
+    // ---- player transform and QTE ----
 
     [Fact]
     public void TransformMatchEndsWithItsRanksAndAQteStartsOnTheServersWord()
@@ -416,7 +416,7 @@ public class TaskTests : TestGame
         Assert.True(UEGlobal.GetUIMan().GetDialog<DlgQTE>().IsShow());
     }
 
-    // ---- map, auto move and quick goto (job 37) ----
+    // ---- map, auto move and quick goto ----
 
     [Fact]
     public void WalkToAPointThenQuickGotoAsksTheServer()
@@ -447,7 +447,7 @@ public class TaskTests : TestGame
         Assert.Equal(dest, go.pos);
     }
 
-    // ---- adventure and achievements (job 24) ----
+    // ---- adventure and achievements ----
 
     [Fact]
     public void AchievementAwardIsAskedForOnceItWaits()
@@ -485,7 +485,7 @@ public class TaskTests : TestGame
         Assert.False(host.CanGetTaskAward(300));
     }
 
-    // ---- dungeons: entering a single dungeon (job 26) ----
+    // ---- dungeons: entering a single dungeon ----
 
     [Fact]
     public void DungeonIsEnteredWithinItsLevelAndDailyCount()
