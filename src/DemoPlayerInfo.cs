@@ -7,8 +7,8 @@ public class DemoPlayerInfo
     public long pid;
     public int profession;
     public int gender;
-    public ushort skinId;
+    public uint skinId;
     public uint weaponId;
-    public byte effectLvl;
+    public int effectLvl;
     public uint horcruxId;
 }

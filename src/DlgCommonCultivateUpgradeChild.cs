@@ -283,7 +283,7 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
         {
             // The true argument is passed the same way everywhere the owned count is read, keeping
             // this label consistent with the button and upgrade checks.
-            itemNum = mPackSet.GetItemNum((uint)stageConfig.need_item_id, true);
+            itemNum = mPackSet.GetItemNum((int)stageConfig.need_item_id, true);
         }
 
         if (ItemNumLabel != null)
@@ -465,7 +465,7 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
 
         if (mPackSet != null)
         {
-            itemNum = mPackSet.GetItemNum((uint)nextStageConfig.need_item_id, true);
+            itemNum = mPackSet.GetItemNum((int)nextStageConfig.need_item_id, true);
         }
 
         if (BuyBtn != null)
@@ -603,7 +603,7 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
             if (hostPackSet == null)
                 return;
 
-            var itemNum = hostPackSet.GetItemNum((uint)mCultivateInfo.GetUpgradeNeedItemId(), true);
+            var itemNum = hostPackSet.GetItemNum((int)mCultivateInfo.GetUpgradeNeedItemId(), true);
             var needItemNum = mCultivateInfo.GetUpgradeNeedItemNum();
             if (mWaitForBuyItem)
             {

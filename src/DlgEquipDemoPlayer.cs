@@ -26,7 +26,7 @@ public class DlgEquipDemoPlayer : DlgDemoPlayer
                     info.pid = (long)DEMOPLAYER_UI_TYPE.DEMO_PLAYER_EQUIP;
                     info.gender = player.Gender;
                     info.profession = player.Profession;
-                    info.skinId = (ushort)player.SkinID;
+                    info.skinId = player.SkinID;
                     info.weaponId = player.Equips[(int)EQUIPMENT_SLOT.WEAPON];
                     info.effectLvl = (byte)player.ServerEffectLvl;
                     info.horcruxId = player.HorcruxId;                  

@@ -238,7 +238,7 @@ public class DlgEquipUpgrade : DlgEquipmentPanel
                     SucPlayTween.onFinished.Clear();
                     EventDelegate finish = new EventDelegate(SucessTween);
                     SucPlayTween.onFinished.Add(finish);
-                    SucPlayTween.Play(true);
+                    SucPlayTween.Play();
                 }
                 else
                 {

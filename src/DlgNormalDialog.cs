@@ -238,7 +238,7 @@ public class DlgNormalDialog : DlgPanel
 		    				info.pid = 21;
 		    				info.profession = player.Profession;
 		    				info.gender = player.Gender;
-		    				info.skinId = (ushort)player.SkinID;
+		    				info.skinId = player.SkinID;
 		    				info.weaponId = player.Equips[0];
                             info.horcruxId = player.HorcruxId;
 							if (UEGlobal.CanLoadUIModel(UEConfig.UIModelID.MISC_NORMAL_DIALOG))

@@ -57,7 +57,7 @@ public class DlgSkinDemoPlayer : DlgDemoPlayer
         DemoPlayerInfo info = new DemoPlayerInfo();
         info.gender = mGender >= 0 ? mGender : host.Gender;
         info.profession = host.Profession;
-        info.skinId = (ushort)mSkinId;
+        info.skinId = mSkinId;
         mDemoPlayer = new UEDemoPlayer(info);
         if (mDemoPlayer.PlayerEntity != null)
         {

@@ -1,5 +1,5 @@
 /// <summary>Team options (bit flags).</summary>
-public enum TEAM_OPTION
+public static class TEAM_OPTION
 {
-    TEAM_OPTION_MATCH = 1,
+    public const int TEAM_OPTION_MATCH = 1;
 }

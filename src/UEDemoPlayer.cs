@@ -59,7 +59,7 @@ public class UEDemoPlayer : UEObject
     /// </summary>
     public void SetNewSkin(uint skinId)
     {
-        Info.skinId = (ushort)skinId;
+        Info.skinId = skinId;
     }
 
     /// <summary>

@@ -1293,7 +1293,7 @@ public class UEDungeon {
                     {
                         // A successful registration keeps the entry. It is expected to be removed
                         // later through ReduceAutoMathDungeon.
-                        man.DoRegister(it.Current.Key, (int)TEAM_OPTION.TEAM_OPTION_MATCH);
+                        man.DoRegister(it.Current.Key, TEAM_OPTION.TEAM_OPTION_MATCH);
                     }
                 }
             }

@@ -561,7 +561,7 @@ public class UEGSCmdHost
         if (host != null)
         {
             // The whole state mask is replaced, not merged with the previous flags.
-            host.States = (uint)item.hostStateFlag;
+            host.States = item.hostStateFlag;
             if (host.DoHaveState((UInt32)HostStateConstants.PLAYER_STATE_LOCK) ||
                 host.DoHaveState((UInt32)HostStateConstants.PLAYER_STATE_SEAL))
             {
@@ -586,7 +586,7 @@ public class UEGSCmdHost
         {
             // Dispelling only replaces the mask. Leaving the controlled state is not triggered
             // here.
-            host.States = (uint)item.hostStateFlag;
+            host.States = item.hostStateFlag;
         }
 
         return 0;
@@ -1078,7 +1078,7 @@ public class UEGSCmdHost
                 }
             }
 
-            host.Reputation[item.index] = (int)item.new_reputation;
+            host.Reputation[item.index] = item.new_reputation;
         }
 
         // The profession-switch tip opens only when this school's reputation is set exactly to its

@@ -26,7 +26,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
         public uint faction;
         public InfoState infoState = new InfoState();
         public int profession;
-        public int skinId;
+        public uint skinId;
         public int power;
         public int level;
         public int title_big_level;
@@ -44,7 +44,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
             infoState.bindType = os.unmarshal_byte();
             infoState.idBuddy = os.unmarshal_long();
             profession = os.unmarshal_int();
-            skinId = os.unmarshal_int();
+            skinId = os.unmarshal_uint();
             power = os.unmarshal_int();
             level = os.unmarshal_int();
             title_big_level = os.unmarshal_int();

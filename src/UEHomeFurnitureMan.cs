@@ -160,7 +160,7 @@ public class UEHomeFurnitureMan : UEManager
         // Only layers in mask 3 are hit, up to 2000 units away. Only hits whose hitEntity is 7
         // count as a furniture click, and the hit objectID is taken as the furniture id.
         uint inHouseMask = 3u;
-        if ( UECollision.RayTrace(ray.origin, ray.direction, 2000f, out trace, (int)inHouseMask) )
+        if ( UECollision.RayTrace(ray.origin, ray.direction, 2000f, out trace, inHouseMask) )
         {
             long objId = trace.objectID;
             UInt32 entityId = trace.hitEntity;

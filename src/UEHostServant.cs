@@ -81,7 +81,7 @@ public class UEHostServant
         {
             var essence = UEGlobal.GetSkillMan().GetEssence(this.SkillID);
             if (essence != null)
-                return (int)(essence.GetFightValue() * GetSkillLevel(specificStar));
+                return essence.GetFightValue() * GetSkillLevel(specificStar);
             return 0;
         }
     }

@@ -209,8 +209,8 @@ public class UEObserveMan
 		Demoinfo.pid = 29;
 		Demoinfo.gender = cmd.gender;
 		Demoinfo.profession = cmd.info.profession;
-		Demoinfo.skinId = (ushort)cmd.info.skinId;
-		Demoinfo.effectLvl = (byte)cmd.effectlevel;
+		Demoinfo.skinId = cmd.info.skinId;
+		Demoinfo.effectLvl = cmd.effectlevel;
 		Demoinfo.horcruxId = cmd.info.infoState.horcruxId;
 		Power = cmd.info.power;
 		level = cmd.info.level;

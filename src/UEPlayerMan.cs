@@ -63,7 +63,7 @@ public class UEPlayerMan : UEManager
             mDictPlayer.Add(info.cid, player);
         }
         player.Profession = info.profession;
-        player.SkinID = (uint)info.skinId;
+        player.SkinID = info.skinId;
         player.FightPower = info.power;
         player.Level = info.level;
         player.MilitaryTitleBigLevel = info.title_big_level;

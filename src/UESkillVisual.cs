@@ -459,7 +459,7 @@ public class UESkillVisual
                         param.Velocity = moveInfo.speedH;
                         param.TimeSec = (float)delTime * 0.001f;
                         param.TraceGnd = true;
-                        BelraVex.UECollision.ObjectGroundMove(param);
+                        UECollision.ObjectGroundMove(param);
                         curPos = param.Pos;
 
                         moveInfo.lastRealPos = curPos;

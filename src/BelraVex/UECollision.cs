@@ -10,7 +10,7 @@ namespace BelraVex
         /// <summary>
         /// Traces a ray of length dist against the layers of mask.
         /// </summary>
-        public static bool RayTrace(Vector3 origin, Vector3 dir, float dist, out UETraceRt trace, int mask)
+        public static bool RayTrace(Vector3 origin, Vector3 dir, float dist, out UETraceRt trace, uint mask)
         {
             trace = new UETraceRt();
             // Without the map's collision data there is nothing to hit.

@@ -11,7 +11,7 @@ namespace SkillExpTypes
         public int type;
         public int cooldown_id;
         public uint learn_id;
-        public float fight_value;
+        public int fight_value;
         public uint[] process_id;
         public int select_type;
 
@@ -29,7 +29,7 @@ namespace SkillExpTypes
             type = br.ReadInt32();
             cooldown_id = br.ReadInt32();
             learn_id = br.ReadUInt32();
-            fight_value = br.ReadSingle();
+            fight_value = br.ReadInt32();
             process_id = new uint[br.ReadInt32()];
             for (int i = 0; i < process_id.Length; ++i)
             {
@@ -41,7 +41,7 @@ namespace SkillExpTypes
         /// <summary>
         /// Fight power of one skill level.
         /// </summary>
-        public float GetFightValue()
+        public int GetFightValue()
         {
             return fight_value;
         }

@@ -49,7 +49,7 @@ public class HostGrowthTests : TestGame
 
     static Action<BinaryWriter> Essence(uint id, int type, uint learn)
     {
-        return w => { w.Write(id); w.Write(type); w.Write(0); w.Write(learn); w.Write(2f); w.Write(0); };
+        return w => { w.Write(id); w.Write(type); w.Write(0); w.Write(learn); w.Write(2); w.Write(0); };
     }
 
     static Action<BinaryWriter> Learn(uint id, int unlockLevel, int[] money, int[] contribute)

@@ -95,7 +95,7 @@ public class UIPlayTween : MonoBehaviour
         return result;
     }
 
-    public void Play(bool forward)
+    public void Play(bool forward = true)
     {
         Play(forward, false, false);
     }
