@@ -11,11 +11,6 @@ public class DlgAuctionSell : DlgPanel
 
     private List<UEIvtrItem> mItems = new List<UEIvtrItem>();
 
-    public List<UEIvtrItem> GetItems()
-    {
-        return mItems;
-    }
-
     public override void OnShow()
     {
         base.OnShow();

@@ -13,11 +13,6 @@ public class DlgChatBlack : DlgPanel
 
     private List<BlackInfo> mBlacks = new List<BlackInfo>();
 
-    public List<BlackInfo> GetBlacks()
-    {
-        return mBlacks;
-    }
-
     public override void OnShow()
     {
         base.OnShow();

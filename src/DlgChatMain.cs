@@ -22,12 +22,6 @@ public class DlgChatMain : DlgPanel
         get { return mUserChannel; }
     }
 
-    /// <summary>The lines shown, of the selected channel.</summary>
-    public List<ChatMsg> GetShownMsgs()
-    {
-        return mMsgs;
-    }
-
     public override void OnInit()
     {
         base.OnInit();

@@ -13,12 +13,6 @@ public class DlgChatOutputMini : DlgChild
 
     private List<ChatMsg> mMsgs = new List<ChatMsg>();
 
-    /// <summary>The lines shown.</summary>
-    public List<ChatMsg> GetShownMsgs()
-    {
-        return mMsgs;
-    }
-
     public override void OnInit()
     {
         base.OnInit();

@@ -12,11 +12,6 @@ public class DlgLeagueWelfare : DlgPanel
 
     private List<UESkillLeagueMan.LeagueWelfare> mWelfares = new List<UESkillLeagueMan.LeagueWelfare>();
 
-    public List<UESkillLeagueMan.LeagueWelfare> GetWelfares()
-    {
-        return mWelfares;
-    }
-
     public override void OnShow()
     {
         base.OnShow();

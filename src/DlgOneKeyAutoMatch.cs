@@ -15,16 +15,6 @@ public class DlgOneKeyAutoMatch : DlgPanel
     private List<UIDataAutoMatch> mRows = new List<UIDataAutoMatch>();
     private List<uint> mChecked = new List<uint>();
 
-    public List<UIDataAutoMatch> GetRows()
-    {
-        return mRows;
-    }
-
-    public bool IsChecked(uint dungeonId)
-    {
-        return mChecked.Contains(dungeonId);
-    }
-
     public override void OnInit()
     {
         base.OnInit();

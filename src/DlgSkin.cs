@@ -44,11 +44,6 @@ public class DlgSkin : DlgPanel
         }
     }
 
-    public uint SelectedSkin
-    {
-        get { return mSkinId; }
-    }
-
     /// <summary>
     /// The host's equipment changed (skins unlocked by equipment may follow).
     /// </summary>

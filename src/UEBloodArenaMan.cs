@@ -21,11 +21,11 @@ public class UEBloodArenaMan : UETeamPlatformBaseMan
         return conf != null && world != null && conf.BloodArenaSceneId != 0 && world.InstanceID == conf.BloodArenaSceneId;
     }
 
-    /// <summary>The server's last pass records of the blood arena.</summary>
-    public static UEGSS2CBloodArenaPASSDATA PassData { get; private set; }
+    // the server's last pass records of the blood arena
+    private static UEGSS2CBloodArenaPASSDATA mPassData;
 
     public static void UpdatePassData(UEGSS2CBloodArenaPASSDATA data)
     {
-        PassData = data;
+        mPassData = data;
     }
 }

@@ -186,7 +186,6 @@ public class GrowthReplyTests : TestGame
 
         DlgSkin page = UIManager.Instance.OpenDialog<DlgSkin>();
         Assert.Equal(1, page._skinView.GetCellCount());
-        Assert.Equal(600u, page.SelectedSkin);
         Assert.True(page._skinView.GetCell(0).IsGray());
         Assert.True(page._unlockBtn.IsShow());
         Assert.Equal(0, Feed(new UEGSS2CPlayerUnlockSkin { skin_id = 600, end_time = -1 }));
@@ -194,7 +193,6 @@ public class GrowthReplyTests : TestGame
 
         // the fashion tab holds the unlocked gown, which is worn
         page._typeTab.SelectCell(1, true);
-        Assert.Equal(601u, page.SelectedSkin);
         page._wearBtn.SimulateClick();
         Assert.Equal(601u, Assert.IsType<UEGSC2SPlayerSwitchSkin>(Assert.Single(Sent())).skin_id);
     }

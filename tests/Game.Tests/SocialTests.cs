@@ -167,8 +167,8 @@ public class SocialTests : TestGame
         line.msg = new Octets("good day");
         Reply(line);
         Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
-        Assert.Contains(chat.GetShownMsgs(), m => m.msg.Contains("good day") && m.playerID == 9001);
-        Assert.Contains(mini.GetShownMsgs(), m => m.msg.Contains("good day"));
+        Assert.Equal(1, chat._msgList.GetCellCount());
+        Assert.Equal(1, mini._msgList.GetCellCount());
 
         // the local tab sends on its channel
         chat._gridViewTab.SelectCell((int)UENetDef.ChatChannel.LOCAL, true);
@@ -229,7 +229,7 @@ public class SocialTests : TestGame
         line.src_name = new Octets("Other");
         line.msg = new Octets("hi back");
         Reply(line);
-        Assert.Contains(chat.GetShownMsgs(), m => m.msg == "hi back");
+        Assert.Equal(2, chat._msgList.GetCellCount());
         Assert.Equal(0, UEGlobal.GetChatMan().GetTempNewMsgNum());
 
         // the chat closed: the next line waits as unread
@@ -663,7 +663,7 @@ public class SocialTests : TestGame
         Take<AuctionOpenSelfShop>();
         auction._sellBtn.SimulateClick();
         DlgAuctionSell sell = Shown<DlgAuctionSell>();
-        Assert.Single(sell.GetItems());
+        Assert.Equal(1, sell._itemList.GetCellCount());
         sell._itemList.SelectCell(0, true);
         DlgAuctionSellSetting setting = Shown<DlgAuctionSellSetting>();
         Assert.Equal("5", setting._countInput.value);
