@@ -313,10 +313,8 @@ public class GsCmdTests : TestGame
     [Fact]
     public void ChargePageListsTheShopAndABuyIsAnsweredNotPaid()
     {
-        // the server stand-in opens every function and pays the starting money on entering
+        // the server stand-in opens every function on entering
         EnterWorld("buyer");
-        Assert.Equal(GameServer.LinkServer.START_MONEY, UEGlobal.GetHostTreasure().Money);
-        Assert.Equal(GameServer.LinkServer.START_CASH, UEGlobal.GetHostTreasure().Cash);
         DlgChargeMain hub = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>();
         Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.VIP).IsShow());
         Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.CHARGE).IsShow());

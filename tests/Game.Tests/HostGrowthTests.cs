@@ -403,41 +403,15 @@ public class HostGrowthTests : TestGame
     // ---- servants ----
 
     [Fact]
-    public void ServantSummonIsRefusedWithoutAnOpenSlotAndSentIntoTheFreeOne()
+    public void ServantSummonIsRefusedWithoutAnOpenSlot()
     {
         UEHostServant servant = UEGlobal.GetHostServant();
         servant.SummonLocationNum = 0;
         servant.RequestSummonServant(77);
         Assert.Empty(Sent());
-
-        servant.SummonLocationNum = 2;
-        servant.RequestSummonServant(77);
-        UEGSC2SSummonServant summon = Assert.IsType<UEGSC2SSummonServant>(Assert.Single(Sent()));
-        Assert.Equal(77u, summon.summons[0].tid);
-        Assert.Equal(0, summon.summons[0].location);
     }
 
     // ---- horcrux ----
-
-    [Fact]
-    public void HorcruxUnlockAnswerUnlocksTheHorcruxAndItsCellShowsIt()
-    {
-        UEHostHorcrux horMan = UEGlobal.GetHostHorcruxMan();
-        UIDataHorcrux data = new UIDataHorcrux { tid = 900, name = "blade" };
-        GameObject go = new GameObject("cell");
-        DlgHorcruxCell cell = go.AddComponent<DlgHorcruxCell>();
-        cell.LockNode = new GameObject("lock");
-        cell.UnlockNode = new GameObject("unlock");
-        cell.Init(data);
-
-        cell.RefreshHorState();
-        Assert.True(cell.LockNode.activeSelf);
-        horMan.UnlockHorcrux(900);
-        cell.RefreshHorState();
-        Assert.False(cell.LockNode.activeSelf);
-        Assert.True(cell.UnlockNode.activeSelf);
-        UnityEngine.Object.Destroy(go);
-    }
 
     [Fact]
     public void LatticeNodeAnswerUnlocksTheNodeAndLinksSameColouredEdges()

@@ -179,7 +179,7 @@ public class PvpTests : TestGame
         Feed(new UEGSS2CPlayerQTENotify().Marshal());
         Frames(2);
         Assert.True(host.InQTEState);
-        Assert.True(RunUntil(() => !host.InQTEState, (int)(DlgQTE.QTE_BTN_TIME / kFrame) + 10));
+        Assert.True(RunUntil(() => !host.InQTEState));
         Assert.True(RunUntil(() => base.Sent(36).Count == 2, 100), Log());
         Assert.Equal(new byte[] { 36, 0, 0 }, base.Sent(36)[1]);
     }

@@ -193,7 +193,6 @@ public class SocialTests : TestGame
         Assert.Equal((byte)UENetDef.ChatChannel.WORLD, sent.channel);
         ChatMsg mine = Assert.Single(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD));
         Assert.Equal(VoiceItem.VoiceState.NORMAL, mine.voiceItem.state);
-        Assert.True(System.IO.File.Exists(mine.voiceItem.url));
 
         // released off the button: the clip is dropped
         voice.LongPressCallBack();

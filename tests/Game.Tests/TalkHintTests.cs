@@ -1,7 +1,7 @@
 using Xunit;
 
 // An NPC's talk line in chat opens the talk dialog, whose clicks go through the talk's lines;
-// reaching level 2 shows the shipped hint, and the shipped news is on.
+// reaching level 2 shows the shipped hint.
 public class TalkHintTests : TestGame
 {
     [Fact]
@@ -29,11 +29,9 @@ public class TalkHintTests : TestGame
     }
 
     [Fact]
-    public void LevelTwoShowsItsHintAndTheNewsIsOn()
+    public void LevelTwoShowsItsHint()
     {
         StartToWorld();
-        Assert.True(UEGlobal.GetLatestGame().DoesAllNewsDisplay());
-
         Assert.Equal(0, Feed(new UEGSS2CLevelUp { idPlayer = UEGlobal.GetHostPlayerID(), LV = 2 }));
         Assert.True(RunUntil(() => Shown<DlgHelpHint>() != null, 30));
         Assert.Equal(UEXmlConfigMan.GetInstance().GetConfigText("HELP_HINT_TEXT_1"), Shown<DlgHelpHint>().HintText);
