@@ -136,6 +136,8 @@ public class LoginTests : TestGame
         Assert.Equal(GLinkClient.LinkState.KEEPING, UEGlobal.GetSession().NetManager.linkState);
         Assert.Equal("ann", UEGlobal.GetSession().AccountName.getString());
         Assert.Equal("Mira", Shown<DlgSelectRole>()._roleName.text);
+        // the role's row shows its name and level
+        Assert.StartsWith("Mira ", Shown<DlgSelectRole>()._roleList.GetCell(0).GetComponentInChildren<UILabel>(true).text);
         Assert.Null(Shown<DlgLogin>());
     }
 
