@@ -90,12 +90,21 @@ public class DlgChatNormal : DlgPanel
     public void SelectPlayer(long playerID)
     {
         mPlayerID = playerID;
+        if (UEGlobal.GetChatMan() != null && playerID > 0)
+        {
+            UEGlobal.GetChatMan().RebuildFriendChatContent(playerID);
+        }
+        RefreshMsgs();
+    }
+
+    /// <summary>Shows the lines of the open talk.</summary>
+    public void RefreshMsgs()
+    {
         UEChatMan chatMan = UEGlobal.GetChatMan();
         mMsgs = new List<ChatMsg>();
-        if (chatMan != null && playerID > 0)
+        if (chatMan != null && mPlayerID > 0)
         {
-            chatMan.RebuildFriendChatContent(playerID);
-            mMsgs.AddRange(chatMan.GetFriendMsgs(playerID));
+            mMsgs.AddRange(chatMan.GetFriendMsgs(mPlayerID));
         }
         if (_msgList != null)
         {
@@ -113,7 +122,7 @@ public class DlgChatNormal : DlgPanel
         UILabel label = UEMonoTools.GetComponentInChildren<UILabel>(cell.gameObject, true, true);
         if (label != null)
         {
-            label.text = mMsgs[index].playerName + ":" + UEChatMan.ChangeMsgToText(mMsgs[index].msg);
+            label.text = mMsgs[index].GetShowPlayerName(false, true) + ":" + UEChatMan.ChangeMsgToText(mMsgs[index].msg);
         }
     }
 

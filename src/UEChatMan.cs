@@ -458,7 +458,7 @@ public class UEChatMan
         return roleId > 0 && mChattingFriendId == roleId;
     }
 
-    /// <summary>The private conversation with a role becomes the open one: its unread marks are cleared and the view redrawn.</summary>
+    /// <summary>The private conversation with a role becomes the open one: its unread marks are cleared and the views redrawn.</summary>
     public void RebuildFriendChatContent(long roleId)
     {
         mChattingFriendId = roleId;
@@ -468,6 +468,11 @@ public class UEChatMan
         if (dlg != null)
         {
             dlg.UpdateView();
+        }
+        DlgChatNormal talk = UEGlobal.GetUIMan() != null ? UEGlobal.GetUIMan().GetDialog<DlgChatNormal>() : null;
+        if (talk != null && talk.PlayerID == roleId)
+        {
+            talk.RefreshMsgs();
         }
     }
 
