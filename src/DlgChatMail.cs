@@ -2,17 +2,36 @@ using System.Collections.Generic;
 using GNET.Rpcdata;
 
 /// <summary>
-/// The mail list of the chat window: sender and title of each mail.
+/// The mail list of the chat window: sender and title of each mail, and the button that takes the
+/// attachments of all mails.
 /// </summary>
 public class DlgChatMail : DlgPanel
 {
     public DlgScrollView _mailList;
+    public DlgButton _getAllAttachBtn;
 
     private List<MailHeader> mMails = new List<MailHeader>();
 
     public List<MailHeader> GetMails()
     {
         return mMails;
+    }
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_getAllAttachBtn != null)
+        {
+            _getAllAttachBtn.SetOnClickCallback(OnGetAllAttachClick);
+        }
+    }
+
+    private void OnGetAllAttachClick()
+    {
+        if (UEGlobal.GetMailMan() != null)
+        {
+            UEGlobal.GetMailMan().RequestAllMailAttach();
+        }
     }
 
     public override void OnShow()

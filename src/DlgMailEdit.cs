@@ -30,6 +30,21 @@ public class DlgMailEdit : DlgPanel
         {
             _sendBtn.SetOnClickCallback(OnSendClick);
         }
+        DlgButton attachBtn = _attachItem != null ? _attachItem.GetComponent<DlgButton>() : null;
+        if (attachBtn != null)
+        {
+            attachBtn.SetOnClickCallback(OnAttachClick);
+        }
+    }
+
+    // the bag opens to pick the item to attach (DlgInventory hands it to AddIvtrItemInfo)
+    private void OnAttachClick()
+    {
+        DlgInventory inventory = UEGlobal.GetUIMan().OpenDialog<DlgInventory>(false);
+        if (inventory != null)
+        {
+            inventory.SelectFrom = DlgInventory.SelectItemFrom.SendMail;
+        }
     }
 
     public void SetReceiver(long roleID, string playerName)

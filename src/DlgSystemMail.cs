@@ -5,7 +5,8 @@ using GNET.Rpcdata;
 
 /// <summary>
 /// A mail read: sender, title and text, and the button that takes its attachment into the packs
-/// (GetMailAttach_Re closes the dialog, UEPrtclMail).
+/// (GetMailAttach_Re closes the dialog, UEPrtclMail); deleting the mail or blocking its sender's
+/// mails closes it.
 /// </summary>
 public class DlgSystemMail : DlgPanel
 {
@@ -13,6 +14,8 @@ public class DlgSystemMail : DlgPanel
     public UILabel _titleLabel;
     public UILabel _contentLabel;
     public DlgButton _getAttachBtn;
+    public DlgButton _deleteBtn;
+    public DlgButton _blockBtn;
 
     private Mail mMail;
 
@@ -22,6 +25,14 @@ public class DlgSystemMail : DlgPanel
         if (_getAttachBtn != null)
         {
             _getAttachBtn.SetOnClickCallback(OnGetAttachClick);
+        }
+        if (_deleteBtn != null)
+        {
+            _deleteBtn.SetOnClickCallback(OnDeleteClick);
+        }
+        if (_blockBtn != null)
+        {
+            _blockBtn.SetOnClickCallback(OnBlockClick);
         }
     }
 
@@ -68,5 +79,23 @@ public class DlgSystemMail : DlgPanel
             return;
         }
         mailMan.RequestMailAttach(mMail.mail_id);
+    }
+
+    private void OnDeleteClick()
+    {
+        if (UEGlobal.GetMailMan() != null && mMail != null)
+        {
+            UEGlobal.GetMailMan().RequestDeleteMail(mMail.mail_id);
+            Close();
+        }
+    }
+
+    private void OnBlockClick()
+    {
+        if (UEGlobal.GetMailMan() != null && mMail != null)
+        {
+            UEGlobal.GetMailMan().RequestBlockPlayerMail(mMail.sender_id);
+            Close();
+        }
     }
 }

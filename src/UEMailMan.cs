@@ -93,6 +93,12 @@ public class UEMailMan
         return mMailDetails.TryGetValue(mailId, out mail) ? mail : null;
     }
 
+    /// <summary>The kept body of a mail is dropped (reading it asks the server again).</summary>
+    public void RemoveMailDetail(int mailId)
+    {
+        mMailDetails.Remove(mailId);
+    }
+
     public void DeleteMail(int mailId)
     {
         mMailList.RemoveAll(h => h.id == mailId);
@@ -157,6 +163,50 @@ public class UEMailMan
         cm.mail_id = (ushort)mailId;
         cm.vdata = new VitalRoleData();
         cm.vdata.roleid = session.CharacterID;
+        session.SendNetData(cm);
+    }
+
+    /// <summary>Takes the attachments of all mails into the packs (GetAllMailAttach_Re answers).</summary>
+    public void RequestAllMailAttach()
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null)
+        {
+            return;
+        }
+        GNET.GetAllMailAttach cm = new GNET.GetAllMailAttach();
+        cm.roleid = session.CharacterID;
+        cm.uclient_sid = 0;
+        session.SendNetData(cm);
+    }
+
+    /// <summary>Deletes a mail (DeleteMail_Re answers).</summary>
+    public void RequestDeleteMail(int mailId)
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null)
+        {
+            return;
+        }
+        GNET.DeleteMail cm = new GNET.DeleteMail();
+        cm.roleid = session.CharacterID;
+        cm.uclient_sid = 0;
+        cm.mail_id = (ushort)mailId;
+        session.SendNetData(cm);
+    }
+
+    /// <summary>Blocks the mails of a sender (BlockPlayerMail_Re answers).</summary>
+    public void RequestBlockPlayerMail(long senderId)
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null)
+        {
+            return;
+        }
+        GNET.BlockPlayerMail cm = new GNET.BlockPlayerMail();
+        cm.roleid = session.CharacterID;
+        cm.target_roleid = senderId;
+        cm.uclient_sid = 0;
         session.SendNetData(cm);
     }
 
