@@ -145,6 +145,17 @@ public class SocialTests : TestGame
         return tips != null && tips.GetCurTip() != null ? tips.GetCurTip().Text : null;
     }
 
+    // the text a list's cells show
+    static System.Collections.Generic.List<string> Lines(DlgGridViewBase list)
+    {
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+        foreach (DlgGridCell cell in list.GetCellList())
+        {
+            foreach (UILabel label in cell.GetComponentsInChildren<UILabel>(false)) lines.Add(label.text);
+        }
+        return lines;
+    }
+
     [Fact]
     public void WorldChatGoesOutAndTheServersLineShowsInTheChat()
     {
@@ -169,6 +180,8 @@ public class SocialTests : TestGame
         Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
         Assert.Contains(chat.GetShownMsgs(), m => m.msg.Contains("good day") && m.playerID == 9001);
         Assert.Contains(mini.GetShownMsgs(), m => m.msg.Contains("good day"));
+        Assert.Contains(Lines(chat._msgList), l => l.EndsWith("Other:good day"));
+        Assert.Contains(Lines(mini._msgList), l => l.Contains("good day"));
 
         // the local tab sends on its channel
         chat._gridViewTab.SelectCell((int)UENetDef.ChatChannel.LOCAL, true);
@@ -257,7 +270,7 @@ public class SocialTests : TestGame
         header.title = new Octets("gift");
         re.mail_list.Add(header);
         Reply(re);
-        Assert.Single(list.GetMails());
+        Assert.Equal(new[] { "Other: gift" }, Lines(list._mailList));
         Assert.Equal(1, UEGlobal.GetMailMan().GetNewMailNum());
 
         list.ReadMail(0);
@@ -266,6 +279,7 @@ public class SocialTests : TestGame
         body.roleid = kHostId;
         body.mail = new Mail();
         body.mail.mail_id = 7;
+        body.mail.sender_id = 9001;
         body.mail.sender_name = new Octets("Other");
         body.mail.title = new Octets("gift");
         body.mail.content = new Octets("for you");
@@ -290,6 +304,24 @@ public class SocialTests : TestGame
         taken.mail_id = 7;
         Reply(taken);
         Assert.Null(UIManager.Instance.GetDialog<DlgSystemMail>());
+
+        // read again, the mail is asked for afresh; its sender's mails are blocked, then it is deleted
+        list.ReadMail(0);
+        Assert.Equal((ushort)7, Take<GetMail>().mail_id);
+        body.mail.attachment = new Octets();
+        Reply(body);
+        Assert.False(Shown<DlgSystemMail>()._getAttachBtn.IsShow());
+        Shown<DlgSystemMail>()._blockBtn.SimulateClick();
+        Assert.Equal(9001L, Take<BlockPlayerMail>().target_roleid);
+        list.ReadMail(0);
+        Shown<DlgSystemMail>()._deleteBtn.SimulateClick();
+        Assert.Equal((ushort)7, Take<DeleteMail>().mail_id);
+        DeleteMail_Re deleted = new DeleteMail_Re();
+        deleted.mail_id = 7;
+        Reply(deleted);
+        Assert.Empty(Lines(list._mailList));
+        list._getAllAttachBtn.SimulateClick();
+        Assert.Equal(kHostId, Take<GetAllMailAttach>().roleid);
     }
 
     [Fact]
@@ -394,14 +426,46 @@ public class SocialTests : TestGame
         operation.InviteTeamBtn[0].SimulateClick();
         Assert.Equal(9001L, Take<TeamInvite>().invitee_id);
 
+        // their reply shows in the open talk
+        PrivateChat line = new PrivateChat();
+        line.src_roleid = 9001;
+        line.dst_roleid = kHostId;
+        line.src_name = new Octets("Other");
+        line.msg = new Octets("hi back");
+        Reply(line);
+        Assert.Contains("Other:hi back", Lines(Shown<DlgChatNormal>()._msgList));
+
+        // flowers: an amount picked is paid in diamonds (10 a flower) and sent
+        Assert.Equal(0, Feed(new UEGSS2CHostCash { amount = 100 }));
+        Shown<DlgChatNormal>()._flowerBtn.SimulateClick();
+        DlgFlowerGive flowers = Shown<DlgFlowerGive>();
+        Assert.Contains("10", Lines(flowers.SendFlowersView));
+        flowers.SendFlowersView.SelectCell(0, true);
+        Shown<DlgMsgBox>()._okButton.SimulateClick();
+        OctetsStreamLE gift = TakeCmd(new UEGSC2SSendFlowers().idCmd);
+        gift.unmarshal_ushort();
+        Assert.Equal(9001L, gift.unmarshal_long());
+        flowers.Close();
+
+        // a mail with an item of the bag picked from its attachment slot
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(new COMMON_MATERIAL_ESSENCE { id = 1001, name = "Herb", item_prop = new ITEM_PROP { pile_num_max = 99 } })));
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, 1001, 0, 5, 0 });
         operation.SendMailBtn[0].SimulateClick();
         DlgMailEdit edit = Shown<DlgMailEdit>();
+        edit._attachItem.GetComponent<DlgButton>().SimulateClick();
+        DlgInventory bag = Shown<DlgInventory>();
+        bag._tabView.SelectCell(2);
+        bag._girdView.SelectCell(0, true);
+        Assert.Null(Shown<DlgInventory>());
         edit._titleInput.value = "hello";
         edit._contentInput.value = "a letter";
         edit._sendBtn.SimulateClick();
         PlayerSendMail mail = Take<PlayerSendMail>();
         Assert.Equal(9001L, mail.receiver);
         Assert.Equal("hello", UEDataUtil.UnmarshalString(mail.title));
+        Assert.Equal((int)IVTR_TYPE.IVTR_NORMAL_PACK, mail.location);
+        Assert.Equal(0, mail.attach_obj_pos);
+        Assert.Equal(5, mail.attach_obj_num);
 
         Shown<DlgChatNormal>().GetDialog<DlgFriendOperation>().DeleteFriendBtn[0].SimulateClick();
         Assert.Equal(9001L, Take<DelFriend>().dst_roleid);
