@@ -6,7 +6,8 @@ using GNET;
 /// <summary>
 /// The board of a house: the messages its visitors left and the gift bags waiting (low, middle,
 /// high) as HomeGetVisitorMessage_Re gives them. The host's own board tells the home land
-/// whether gifts wait.
+/// whether gifts wait. Opening it asks for the board of the house the host is in (its own out of
+/// the houses); the host leaves a message typed in MessageInput with SendBtn.
 /// </summary>
 public class DlgHomeBoard : DlgPanel
 {
@@ -15,8 +16,39 @@ public class DlgHomeBoard : DlgPanel
     public UILabel LowGiftLabel;
     public UILabel MiddleGiftLabel;
     public UILabel HighGiftLabel;
+    public UIInput MessageInput;
+    public DlgButton SendBtn;
 
     private List<GNET.Rpcdata.VisitorMessage> mMessages = new List<GNET.Rpcdata.VisitorMessage>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (SendBtn != null)
+        {
+            SendBtn.SetOnClickCallback(OnSendBtnClick);
+        }
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEC2SDlv.GetHomeVisitorMessage(GetOwnerId(), UEGlobal.GetHostPlayerID());
+    }
+
+    private static long GetOwnerId()
+    {
+        UEHomeLandMan man = UEGlobal.GetHomelandMan();
+        return man != null && man.CurrentHouseOwnerId != 0 ? man.CurrentHouseOwnerId : UEGlobal.GetHostPlayerID();
+    }
+
+    private void OnSendBtnClick()
+    {
+        string text = MessageInput != null ? MessageInput.value : string.Empty;
+        long owner = GetOwnerId();
+        UEC2SDlv.SetHomeVisitorMessage(owner, UEGlobal.GetHostPlayerID(), text, 0);
+        UEC2SDlv.GetHomeVisitorMessage(owner, UEGlobal.GetHostPlayerID());
+    }
 
     /// <summary>resData null (a reply of another type) shows an empty board.</summary>
     public void Refresh(HomeGetVisitorMessage_Re resData)

@@ -23,6 +23,9 @@ public class DlgHomeInfo : DlgPanel
     public DlgCheckBox _visitTeam;
     public DlgCheckBox _visitLeague;
     public DlgCheckBox _visitOther;
+    // open the visitors' board and the list of houses one may visit
+    public DlgButton _boardBtn;
+    public DlgButton _visitBtn;
 
     public override void OnInit()
     {
@@ -34,6 +37,14 @@ public class DlgHomeInfo : DlgPanel
         if (_maintainBtn != null)
         {
             _maintainBtn.SetOnClickCallback(OnMaintainBtnClick);
+        }
+        if (_boardBtn != null)
+        {
+            _boardBtn.SetOnClickCallback(OnBoardBtnClick);
+        }
+        if (_visitBtn != null)
+        {
+            _visitBtn.SetOnClickCallback(OnVisitBtnClick);
         }
         DlgCheckBox[] boxes = { _visitFriend, _visitTeam, _visitLeague, _visitOther };
         foreach (DlgCheckBox box in boxes)
@@ -48,6 +59,22 @@ public class DlgHomeInfo : DlgPanel
     private void OnMaintainBtnClick()
     {
         UEGlobal.GetUIMan().OpenDialog<DlgHomeMainTenanceDeposit>(false);
+    }
+
+    private void OnBoardBtnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgHomeBoard>(false);
+    }
+
+    // the houses of the host's home world, or of the first open home world for a host without a house
+    private void OnVisitBtnClick()
+    {
+        UEHomeLandMan man = UEGlobal.GetHomelandMan();
+        UEHomeLandMan.HostHouseInfo info = man != null ? man.GetHostHomeInfo() : null;
+        List<int> worlds = man != null ? man.GetOpenHomeWorldList() : null;
+        int world = info != null ? info.world_id : worlds != null && worlds.Count > 0 ? worlds[0] : 0;
+        UEGlobal.GetUIMan().OpenDialog<DlgHomeVisitmain>(false);
+        UEC2SDlv.AskNormalHouseList(world, UEGlobal.GetHostPlayerID());
     }
 
     private void OnVisitCheck(bool isChecked)

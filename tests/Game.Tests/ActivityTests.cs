@@ -107,6 +107,17 @@ public class ActivityTests : TestGame
         // a host with a house may not bid for another
         Assert.False(home.CanHostBidHouse(false));
 
+        // the visit list of the host's home world: a house chosen is asked for
+        info._visitBtn.SimulateClick();
+        Assert.True(Sent("protocol " + NormalHouseListGet.PROTOCOL_TYPE), Log());
+        NormalHouseListGet_Re list = new NormalHouseListGet_Re { world_id = 5 };
+        list.house_item_vector.Add(new GNET.Rpcdata.HouseItem { house_id = 4, owner_name = Octets.wrap("Ann", "UNICODE") });
+        ServerProtocol(list);
+        DlgScrollView houseView = Shown<DlgHomeVisitmain>().HouseView;
+        Assert.Equal("Ann", houseView.GetCell(0).GetComponent<UILabel>().text);
+        UICamera.Notify(houseView.GetCell(0).gameObject, "OnClick", null);
+        Assert.True(Sent("game command 167"), Log());
+
         // in the host's own house: its landmark and maids (no furniture placed)
         long hostId = UEGlobal.GetHostPlayerID();
         byte[] name = Encoding.Unicode.GetBytes("Hero");
@@ -139,13 +150,18 @@ public class ActivityTests : TestGame
         Assert.Null(Shown<DlgHomeDecorationPush>());
 
         // the board: visitors' messages and the gift bags waiting for the host
-        DlgHomeBoard visitBoard = UIManager.Instance.OpenDialog<DlgHomeBoard>(false);
+        info._boardBtn.SimulateClick();
+        DlgHomeBoard visitBoard = Shown<DlgHomeBoard>();
+        Assert.True(Sent("protocol " + HomeGetVisitorMessage.PROTOCOL_TYPE), Log());
         HomeGetVisitorMessage_Re visitors = new HomeGetVisitorMessage_Re();
         visitors.message_vector.Add(new GNET.Rpcdata.VisitorMessage { msg = Octets.wrap("hi", "UNICODE") });
         visitors.low = 2;
         ServerProtocol(visitors);
         Assert.Equal("hi", visitBoard.LastMessageLabel.text);
         Assert.True(home.IsHostHaveGift());
+        visitBoard.MessageInput.value = "thanks";
+        visitBoard.SendBtn.SimulateClick();
+        Assert.True(Sent("protocol " + HomeSetVisitorMessage.PROTOCOL_TYPE), Log());
     }
 
     [Fact]
@@ -177,7 +193,7 @@ public class ActivityTests : TestGame
         // a sign-in welfare (101) with one award a day of the month
         string days = string.Join(",", Enumerable.Range(1, 31));
         UseAssetsWith("ActivityAwardTempl", "101\tsignin\t0\t0\t\t0\t0\t0\t\t\t0\t0\t3\t0\t0\t0\t\t" + days + "\t\t\t\t\t\t\t\t");
-        UseAssetsWith("Welfare", "1\t\t\t\t\t\t2\t0\t0\t101\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
+        UseAssetsWith("Welfare", "1\t\t\t\t\t\t2\t0\t0\t101\tDlgWelfareSignIn\tDlgWelfareSignIn\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
         EnterWorld("socialb");
         UEWelfareMan welfare = UEGlobal.GetWelfareMan();
         UEWelfareActivity signIn = welfare.GetSignInActivity();
@@ -189,8 +205,10 @@ public class ActivityTests : TestGame
         ServerProtocol(AwardNotify(101, today, 1 << today));
         Assert.True(welfare.CanSignInToday());
 
-        DlgWelfareSignIn dlg = UIManager.Instance.OpenDialog<DlgWelfareSignIn>(false);
-        dlg.InitActivity(signIn);
+        // the welfare tab lists it and opens its page on the first row
+        UIManager.Instance.OpenDialog<DlgChargeMain>(false).ClickTab(DlgChargeMain.ChargeTab.WELFARE);
+        Assert.IsType<DlgWelfareCell>(Shown<DlgWelfare>().WelfareScrollView.GetCell(0));
+        DlgWelfareSignIn dlg = Shown<DlgWelfareSignIn>();
         dlg.SignInBtn.SimulateClick();
         Assert.True(Sent("game command 72"), Log());
 
@@ -360,6 +378,13 @@ public class ActivityTests : TestGame
         re.redpacket_list.Add(new GNET.Rpcdata.RedPacketBrief { id = 41, sender_id = 98, sender_name = Octets.wrap("Bo", "UNICODE"), total_amount = 300 });
         ServerProtocol(re);
         Assert.True(UEGlobal.GetRedPacketMan().HasUnReceivedLeaguePacket());
+
+        // the guild tab lists it; choosing it grabs it
+        main.ClickTab(DlgRedPacketMain.TaskTab.Tab_League);
+        DlgGridCell packet = Part<DlgScrollView>(UIManager.Instance.GetDialog("DlgRedPacketLeague"), "RedPacketDisplayView").GetCell(0);
+        Assert.Equal("Bo", packet.transform.Find("SenderName_NotOpen").GetComponent<UILabel>().text);
+        UICamera.Notify(packet.gameObject, "OnClick", null);
+        Assert.True(Sent("game command 201"), Log());
 
         // the send tab starts at the config's least count and sum, and sends what it shows
         main.ClickTab(DlgRedPacketMain.TaskTab.Tab_Send);

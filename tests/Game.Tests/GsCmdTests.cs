@@ -215,6 +215,7 @@ public class GsCmdTests : TestGame
 
         // and the other tab lists the two players who bound the host's code
         Assert.Equal(2, followers.ScrollView.GetCellCount());
+        Assert.Equal("One", ((DlgGeneralizeCell)followers.ScrollView.GetCell(0)).PlayerNameLabel.text);
         Assert.False(followers.NoFollowerLabel.gameObject.activeSelf);
     }
 

@@ -45,6 +45,11 @@ public class MoveTests : TestGame
         Assert.True(mHost.FSM.AfterMoveInstr.isClickMap);
         Assert.True(RunUntil(() => !mHost.IsAutoMoving(), 300));
         Assert.Equal(new Vector3(20f, 0f, 30f), mHost.GetPos());
+
+        // a click on the world map's zone asks, then the yes transports the host there
+        UICamera.Notify(map._sceneInstances[0].gameObject, "OnClick", null);
+        UIManager.Instance.GetDialog<DlgMsgBox>()._okButton.SimulateClick();
+        Assert.Contains(Sent(), c => c is UEGSC2STransport && ((UEGSC2STransport)c).scene_id == 1);
     }
 
     [Fact]
