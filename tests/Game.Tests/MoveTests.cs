@@ -1,3 +1,5 @@
+using GNET;
+using GNET.Common;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,12 @@ public class MoveTests : TestGame
         Assert.True(mHost.FSM.AfterMoveInstr.isClickMap);
         Assert.True(RunUntil(() => !mHost.IsAutoMoving(), 300));
         Assert.Equal(new Vector3(20f, 0f, 30f), mHost.GetPos());
+
+        // the enemies the server lists show by name
+        GetEnemyList_Re enemies = new GetEnemyList_Re();
+        enemies.value.Add(new GNET.Rpcdata.EnemyInfo { roleid = 9, name = Octets.wrap("Foe", "UNICODE") });
+        Assert.Equal(0, Reply(enemies));
+        Assert.Equal("Foe", map._enemyList.GetCell(0).GetComponent<UILabel>().text);
 
         // a click on the world map's zone asks, then the yes transports the host there
         UICamera.Notify(map._sceneInstances[0].gameObject, "OnClick", null);
