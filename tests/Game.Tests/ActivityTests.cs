@@ -511,16 +511,14 @@ public class ActivityTests : TestGame
         ITEM_EXCHANGE_CONFIG config = (ITEM_EXCHANGE_CONFIG)UEGlobal.GetDataMan().GetData(801, ID_SPACE.ID_SPACE_CONFIG, out dt);
         Assert.Equal(cost, config.cost_money);
 
-        // a good of a shop, as the shop's grid makes it
-        GameObject go = new GameObject("good");
-        DlgExchangeItem item = go.AddComponent<DlgExchangeItem>();
-        item.ExchangeBtn = new GameObject("ExchangeBtn").AddComponent<DlgButton>();
-        item.ExchangeBtn.transform.parent = go.transform;
-        item.SetData(new UIDataExchange { shop_tid = 7 }, config);
+        // the good in the random shop's grid, its cost shown
+        DlgExchangeRandom random = UIManager.Instance.OpenDialog<DlgExchangeRandom>();
+        ServerCommand(new UEGSS2CRandomStoreData { goods = new[] { new UEGSS2CRandomStoreData.Goods { exchange_id = 801 } } });
+        DlgExchangeItem item = random.ItemView.GetCell(0).GetCellComponent<DlgExchangeItem>();
+        Assert.Contains(cost.ToString(), item.CostView.GetCell(0).GetCellComponent<UILabel>(2).text);
         item.ExchangeBtn.SimulateClick();
         Assert.True(Noticed("NOT_ENOUGH_MONEY"), Log());
         Assert.False(Sent("game command 123"), Log());
-        UnityEngine.Object.Destroy(go);
 
         // the exchanges left today per cost item, as the server counts them
         UEGSS2CExchangeLimitItemInfo limits = new UEGSS2CExchangeLimitItemInfo();
