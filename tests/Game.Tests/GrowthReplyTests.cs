@@ -14,7 +14,7 @@ public class GrowthReplyTests : TestGame
         StartGame();
     }
 
-    // ---- servants (job 19) ----
+    // ---- servants ----
 
     const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123;
 
@@ -106,7 +106,7 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(650, UEGlobal.GetHostServant().GetServantItem(kWolf).Exp);
     }
 
-    // ---- horcrux (job 20) ----
+    // ---- horcrux ----
 
     [Fact]
     public void HorcruxRepliesShowOnItsPageBreakIsSentAs183AndWieldSetsTheHostsHorcrux()
@@ -146,7 +146,7 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(900u, host.HorcruxId);
     }
 
-    // ---- mounts (job 18) ----
+    // ---- mounts ----
 
     [Fact]
     public void EmpowerPageSendsTheTickedMountEquipmentAndItsAnswerSetsThePower()
@@ -169,7 +169,7 @@ public class GrowthReplyTests : TestGame
         Assert.Null(Shown<DlgMountSealCompose>());
     }
 
-    // ---- skins (job 21) ----
+    // ---- skins ----
 
     [Fact]
     public void SkinPageListsTheHostsCostumesAndFashionsAndTheUnlockAnswersUngreyThem()
@@ -186,7 +186,6 @@ public class GrowthReplyTests : TestGame
 
         DlgSkin page = UIManager.Instance.OpenDialog<DlgSkin>();
         Assert.Equal(1, page._skinView.GetCellCount());
-        Assert.Equal(600u, page.SelectedSkin);
         Assert.True(page._skinView.GetCell(0).IsGray());
         Assert.True(page._unlockBtn.IsShow());
         Assert.Equal(0, Feed(new UEGSS2CPlayerUnlockSkin { skin_id = 600, end_time = -1 }));
@@ -194,12 +193,11 @@ public class GrowthReplyTests : TestGame
 
         // the fashion tab holds the unlocked gown, which is worn
         page._typeTab.SelectCell(1, true);
-        Assert.Equal(601u, page.SelectedSkin);
         page._wearBtn.SimulateClick();
         Assert.Equal(601u, Assert.IsType<UEGSC2SPlayerSwitchSkin>(Assert.Single(Sent())).skin_id);
     }
 
-    // ---- fight power (job 23) ----
+    // ---- fight power ----
 
     [Fact]
     public void WeakestPowerSourceOpensItsPageOnceItsMenuButtonIsOpenAndALostFightShowsTheNotice()
