@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using GNET;
 using GNET.Common;
 using Xunit;
@@ -60,6 +61,7 @@ public class HostItemTests : TestGame
         {
             id = kSword, name = "Sword", item_prop = new ITEM_PROP { pile_num_max = 1, sell_price = 20 },
             require_level = level, require_gender = 2, character_combo_id = 0xFFFFFFFF, equip_mask = 1, gem_slot_num = 2,
+            ext_ID = 60, id_enhance_data_conf = 61, decompose_conf_id = 62,
         };
     }
 
@@ -99,9 +101,11 @@ public class HostItemTests : TestGame
         Assert.True(inv.IsShow());
         inv._tabView.SelectCell(2);
         Assert.Equal(IVTR_TYPE.IVTR_NORMAL_PACK, inv.CurPackType);
+        // its tab tells how full the pack is
+        Assert.Equal("1/40", inv._tabView.GetCell(2).GetCellComponent<UILabel>(1).text);
 
         // a tap on the cell shows the item's hover; selling it asks first, then tells the server
-        UIUtility.ShowIvtrItemHover(herb, DlgEquipHover.From.EquipPack, EQUIPMENT_SLOT.INVALID, 3);
+        inv._girdView.SelectCell(3);
         DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
         Assert.Same(herb, hover.GetItem());
         hover.GetDialog<DlgItemHoverOperation>().SellBtn.SimulateClick();
@@ -189,7 +193,11 @@ public class HostItemTests : TestGame
     bool PutOnSword(int level)
     {
         EnterWorld("hosta");
-        LoadTemplates(Sword(level));
+        // a first reinforce for nothing up to level 1 at the host's level; a break down gives 1~2 herbs
+        LoadTemplates(Sword(level), new ENHANCE_ADDON_CONFIG { id = 60, ratio_addon = new[] { 0.1f } },
+            new ENHANCE_RATIO_CONFIG { id = 61, data_conf = new[] { new ENHANCE_RATIO_CONFIG.DATA_CONF { enhance_ratio_by_level = 0.5f } } },
+            new ENHANCE_LEVEL_LIMIT_CONFIG { id = UEDataUtil.ENHANCE_LEVEL_LIMIT_CONFIG_ID, level_limit = new[] { 0, 1 } },
+            new EQUIPMENT_DECOMPOSE_CONFIG { id = 62, output_items = new[] { new EQUIPMENT_DECOMPOSE_CONFIG.OUTPUT_ITEM { item_id = (int)kHerb, item_count_min = 1, item_count_max = 2 } } });
         FeedEquipment();
         FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 2, (int)kSword, 0, 1, 0 });
         UEIvtrEquip sword = Assert.IsType<UEIvtrEquip>(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2));
@@ -211,6 +219,27 @@ public class HostItemTests : TestGame
         Assert.Null(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2));
         Assert.Equal(kSword, UEGlobal.GetHostPlayer().GetWeaponID());
         Assert.Equal(kSword, UEGlobal.GetHostPlayer().GetWeaponID(true));
+
+        // the equipment window: the worn sword's slot opens its hover, whose pack part lists the
+        // pack's other sword
+        FeedPack(IVTR_TYPE.IVTR_EQUIP_PACK, 32, new[] { 5, (int)kSword, 0, 1, 0 });
+        DlgEquipMain main = UIManager.Instance.OpenDialog<DlgEquipMain>();
+        UIManager.Instance.GetDialog<DlgEquip>()._equipSlots[0].GetComponent<DlgButton>().SimulateClick();
+        DlgEquipHover hover = Shown<DlgEquipHover>();
+        Assert.True(hover != null, Log());
+        Assert.StartsWith("Sword", hover.GetDialog<DlgEquipHoverPack>()._scrollView.GetCell(0).GetComponent<DlgInventoryItem>()._nameLabel.text);
+        hover.Close();
+
+        // the reinforce page shows the worn sword's first star and asks to reinforce it; the
+        // server's success redraws the stars
+        main.OpenChild(DlgEquipMain.ChildPanelEnum.reinfore);
+        DlgEquipReinforce reinforce = Shown<DlgEquipReinforce>();
+        reinforce._equipGridView.SelectCell(0);
+        Assert.Equal("Common_Star_Green", reinforce._starView.GetCell(0).GetComponent<UISprite>().spriteName);
+        reinforce._reinforceBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SReinforce().idCmd));
+        Assert.Equal(new[] { 0, (int)kSword }, new[] { (int)req.unmarshal_ushort(), req.unmarshal_int() });
+        Assert.Equal(0, Feed(new UEGSS2CPlayerReinforceResult { op_result = 0, item_index = 0 }));
     }
 
     [Fact]
@@ -220,6 +249,19 @@ public class HostItemTests : TestGame
         Assert.Equal(UEIvtrEquip.EQUIP_STATE.LEV, UEGlobal.GetHostPlayer().CanUseEquipment((UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2)));
         RunUntil(() => false, 10);
         Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
+
+        // it can be broken down: the forge's decompose page lists it and what it gives; ticked,
+        // it is asked for
+        UIManager.Instance.OpenDialog<DlgEquipMain>().OpenChild(DlgEquipMain.ChildPanelEnum.forge);
+        Shown<DlgEquipForge>()._tab.SelectCell((int)DlgEquipForge.FORGE_CHILD.DECOMPOSE);
+        DlgEquipDecompose dec = Shown<DlgEquipDecompose>();
+        Assert.True(dec != null, Log());
+        dec._bagGridView.SelectCell(0);
+        Assert.Equal("1~2", dec._materialGridView.GetCell(0).GetComponent<DlgInventoryItem>()._countLabel.text);
+        dec._decomposeBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SDecomposeEquip().idCmd));
+        Assert.Equal(1, req.unmarshal_int());
+        Assert.Equal(new[] { (int)kSword, 2 }, new[] { (int)req.unmarshal_uint(), (int)req.unmarshal_short() });
     }
 
     [Fact]
@@ -268,6 +310,21 @@ public class HostItemTests : TestGame
         UEEqiupForgeMan.GetInstance().CheckComposeCondition(sword, true, true, ref list, ref has, ref enough, ref money);
         Assert.Equal(new[] { false, true, true }, new[] { has, enough, money });
         Assert.Equal(kRuby, Assert.Single(list).requireItem.Tid);
+
+        // the forge page: the Compose table's kind lists the sword for the host's profession; with
+        // the checkbox the compose is asked for with the substitute
+        UEGlobal.GetUIDataMan().GetExcel(UIDataType.Compose).LoadData(new List<string> { "1\t7\t1\t2001\t0\t0\t0\t0\t0" });
+        typeof(UEEqiupForgeMan).GetField("msInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        UIManager.Instance.OpenDialog<DlgEquipMain>().OpenChild(DlgEquipMain.ChildPanelEnum.forge);
+        DlgEquipCompose compose = Shown<DlgEquipCompose>();
+        Assert.True(compose != null, Log());
+        Assert.Equal("7", compose._typeView.GetCell(0).GetCellComponent<UILabel>(0).text);
+        compose._equipView.SelectCell(0);
+        Assert.Equal("Sword", compose._equipName.text);
+        compose.MaterialCheckbox.SetChecked(true, true);
+        compose._composeBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SComposeEquip().idCmd));
+        Assert.Equal(new[] { (int)kSword, 1, (int)kRuby }, new[] { req.unmarshal_int(), req.unmarshal_int(), (int)req.unmarshal_uint() });
     }
 
     // ---- 15: gems ----
@@ -322,7 +379,11 @@ public class HostItemTests : TestGame
         DlgGemInlay inlay = OpenGemInlay();
         GEM_ESSENCE ruby = Gem(kRuby, 1, 1);
         ruby.compose_need_essence = 3;
-        LoadTemplates(ruby, Gem(kRuby2, 1, 1));
+        // the change configs of the first two gem types: the ruby is of type 0, the second of type 1
+        int[] type0 = new int[11], type1 = new int[11];
+        type0[0] = (int)kRuby;
+        type1[0] = (int)kRuby2;
+        LoadTemplates(ruby, Gem(kRuby2, 1, 1), new GEM_CONVERT_CONFIG { id = 12701, gem_type = 0, gem_tids = type0 }, new GEM_CONVERT_CONFIG { id = 12702, gem_type = 1, gem_tids = type1 });
         UEXmlConfigMan.GetInstance().GetConfig<UEGemComposeConf>(UEXmlConfigMan.ConfigType.GemCompose)
             .LoadXml("<Root><type name=\"red\"><gem id=\"" + kRuby2 + "\" materialGemId=\"" + kRuby + "\"/></type></Root>");
         UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_COMPOSE);
@@ -335,6 +396,19 @@ public class HostItemTests : TestGame
         compose._composeBtn.SimulateClick();
         Assert.Equal((int)kRuby2, Read(WaitSent(new UEGSC2SGemCompose().idCmd)).unmarshal_int());
         Assert.Single(Sent(new UEGSC2SGemCompose().idCmd));
+
+        // the change page lists the rubies; the second type ticked, the three are asked to become
+        // that type's gem of their level
+        UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_CHANGE);
+        DlgGemChange change = Shown<DlgGemChange>();
+        Assert.True(change != null, Log());
+        Assert.StartsWith("Gem" + kRuby, ((DlgGemChangeCell)change.GemHostHave_ScrollView.GetCell(0)).inventoryItem._nameLabel.text);
+        change.GemHostHave_ScrollView.SelectCell(0);
+        change.GemTransformType_CheckBoxes[1].SimulateClick();
+        change.GemTransform_Btn.SimulateClick();
+        ClickOk();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SConvertGem().idCmd));
+        Assert.Equal(new[] { 3, 4, (int)kRuby, (int)kRuby2 }, new[] { req.unmarshal_int(), req.unmarshal_int(), req.unmarshal_int(), req.unmarshal_int() });
     }
 
     [Fact]
