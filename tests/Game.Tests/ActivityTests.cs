@@ -174,16 +174,16 @@ public class ActivityTests : TestGame
         UEInstance conf = UEGlobal.GetInsanceConf();
         Assert.True(conf.LoadXml("<InstanceConf><Instance id=\"" + map + "\"><MapPoint hometid=\"77\" pos=\"20,0,30\"/></Instance></InstanceConf>"));
 
-        // a row of the home ranking, as its list makes it: its visit button walks the host there
-        GameObject go = new GameObject("row");
-        DlgRankHomePointCell row = go.AddComponent<DlgRankHomePointCell>();
-        row.visit_Btn = new GameObject("visit_Btn").AddComponent<DlgButton>();
-        row.visit_Btn.transform.parent = go.transform;
-        row.Init(new GNET.Rpcdata.TopItem { name = new Octets("Ann"), value = 5, show1 = 77, show2 = map }, 1);
+        // a row of the home ranking, as the server lists it: its visit button walks the host there
+        DlgRankHomePoint ranking = UIManager.Instance.OpenDialog<DlgRankHomePoint>(false);
+        GetIntimeTop_Re top = new GetIntimeTop_Re { tid = (int)RANK_LIST_ID.RANKLIST_CAMP_STRONGHOLD, maxsize = 1 };
+        top.items.Add(new GNET.Rpcdata.TopItem { name = new Octets("Ann"), value = 5, show1 = 77, show2 = map });
+        ServerProtocol(top);
+        DlgRankHomePointCell row = ranking._scrollView.GetCell(0).GetComponent<DlgRankHomePointCell>();
+        Assert.Equal("Ann", row.nameLabel.text);
         row.visit_Btn.SimulateClick();
         Assert.True(host.IsAutoMoving(), Log());
         Assert.Equal(new Vector3(20, 0, 30), host.FSM.AfterMoveInstr.targetPos);
-        UnityEngine.Object.Destroy(go);
         conf.LoadXml(File.ReadAllText(Path.Combine(Root, "Assets", "Resources", "Config", "Instance.xml")));
     }
 
@@ -285,13 +285,7 @@ public class ActivityTests : TestGame
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         // the marriage part of the host's page: a single host's button opens the single page,
         // which proposes to the selected player only (none selected: nothing sent)
-        GameObject part = new GameObject("marry");
-        DlgHostMarryInfo marryInfo = part.AddComponent<DlgHostMarryInfo>();
-        marryInfo.MarryStateBtn = new GameObject("MarryStateBtn").AddComponent<DlgButton>();
-        marryInfo.MarryStateBtn.transform.parent = part.transform;
-        marryInfo.CoupleGoBtn = new GameObject("CoupleGoBtn").AddComponent<DlgButton>();
-        marryInfo.CoupleGoBtn.transform.parent = part.transform;
-        marryInfo.OnInit();
+        DlgHostMarryInfo marryInfo = UIManager.Instance.OpenDialog<DlgHomeInfo>(false).GetDialog<DlgHostMarryInfo>();
         marryInfo.MarryStateBtn.SimulateClick();
         DlgMarriageInfoSingle single = Shown<DlgMarriageInfoSingle>();
         Assert.NotNull(single);
@@ -353,7 +347,6 @@ public class ActivityTests : TestGame
         ServerCommand(cool);
         marryInfo.CoupleGoBtn.SimulateClick();
         Assert.True(Sent("game command 139"), Log());
-        UnityEngine.Object.Destroy(part);
 
         // the spouse asks to open the wedding: the host agrees, answering the server's request
         Rpc ask = (Rpc)Protocol.Create(884);
