@@ -6,8 +6,8 @@ using GNET;
 /// <summary>
 /// The board of a house: the messages its visitors left and the gift bags waiting (low, middle,
 /// high) as HomeGetVisitorMessage_Re gives them. The host's own board tells the home land
-/// whether gifts wait. Opening it asks for the board of the house the host is in (its own out of
-/// the houses); the host leaves a message typed in MessageInput with SendBtn.
+/// whether gifts wait. Opening it asks for the messages of the house the host is in, or of its own
+/// house elsewhere; SendBtn leaves the message typed in MessageInput there.
 /// </summary>
 public class DlgHomeBoard : DlgPanel
 {
