@@ -3,8 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Server-to-client game command 0: one nearby player. Its INFO record is the player record every
-/// player command carries (info list, enter world, enter slice, observe). The record's fields are
-/// in the order the handlers use them.
+/// player command carries (info list, enter world, enter slice, observe).
 /// </summary>
 public class UEGSS2CPlayerInfo : UEGSCmd
 {
@@ -27,7 +26,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
         public uint faction;
         public InfoState infoState = new InfoState();
         public int profession;
-        public int skinId;
+        public uint skinId;
         public int power;
         public int level;
         public int title_big_level;
@@ -45,7 +44,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
             infoState.bindType = os.unmarshal_byte();
             infoState.idBuddy = os.unmarshal_long();
             profession = os.unmarshal_int();
-            skinId = os.unmarshal_int();
+            skinId = os.unmarshal_uint();
             power = os.unmarshal_int();
             level = os.unmarshal_int();
             title_big_level = os.unmarshal_int();
