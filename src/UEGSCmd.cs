@@ -7,8 +7,20 @@ using GNET.Common;
 /// code held here, and Marshal and UnMarshal are the virtual hooks they override to write and read
 /// those fields.
 /// </summary>
-public partial class UEGSCmd
+public class UEGSCmd
 {
+	/// <summary>
+	/// Why the host gained experience (UEGSS2CReceiveExp.reason). KILL_MONSTER, TASK_EXP and
+	/// GET_AWARD are the numbers DlgCommonExp's ExpReasonType switches on.
+	/// </summary>
+	public enum ReceiveExpReason
+	{
+		KILL_MONSTER = 2,
+		TASK_EXP = 4,
+		GET_AWARD = 5,
+		COMPENSATE = 6,
+	}
+
 	/// <summary>
 	/// Command code that identifies the message type on the wire. Client-to-server codes and
 	/// server-to-client codes are separate numbering spaces, so the same value can name unrelated
