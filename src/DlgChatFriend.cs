@@ -15,11 +15,6 @@ public class DlgChatFriend : DlgPanel
 
     private List<UEFriendMan.FRIEND> mFriends = new List<UEFriendMan.FRIEND>();
 
-    public List<UEFriendMan.FRIEND> GetFriends()
-    {
-        return mFriends;
-    }
-
     public override void OnInit()
     {
         base.OnInit();

@@ -12,11 +12,6 @@ public class DlgChatMail : DlgPanel
 
     private List<MailHeader> mMails = new List<MailHeader>();
 
-    public List<MailHeader> GetMails()
-    {
-        return mMails;
-    }
-
     public override void OnInit()
     {
         base.OnInit();

@@ -18,11 +18,6 @@ public class DlgMailEdit : DlgPanel
     private int mAttachPos = -1;
     private IVTR_TYPE mAttachPack;
 
-    public long ReceiverID
-    {
-        get { return mReceiverID; }
-    }
-
     public override void OnInit()
     {
         base.OnInit();
@@ -74,11 +69,6 @@ public class DlgMailEdit : DlgPanel
             _attachItem.SetItem(item);
         }
         return true;
-    }
-
-    public UEIvtrItem GetAttach()
-    {
-        return mAttach;
     }
 
     private void OnSendClick()

@@ -36,11 +36,6 @@ public class DlgSystemMail : DlgPanel
         }
     }
 
-    public Mail GetMail()
-    {
-        return mMail;
-    }
-
     public void SetMail(Mail mail)
     {
         mMail = mail;

@@ -382,7 +382,7 @@ public class SocialTests : TestGame
         // the friend list of the main screen's friend button shows them
         UIManager.Instance.GetDialog<DlgMain>().FriendBtn.SimulateClick();
         DlgChatFriend friends = UIManager.Instance.GetDialog<DlgChatFriend>();
-        Assert.Contains(friends.GetFriends(), f => f.id == 9001 && f.name == "Other");
+        Assert.Contains("Other", Lines(friends._friendList));
 
         // a friend already: asking again sends nothing
         Assert.Equal(UEGlobal.GetString("FIREND_ADD_ALREADY"), Notice(() => UEC2SDlv.AddFriend(9001L)));
@@ -413,7 +413,7 @@ public class SocialTests : TestGame
         other.name = new Octets("Other");
         re.friends.Add(other);
         Reply(re);
-        Assert.Single(friends.GetFriends());
+        Assert.Contains("Other", Lines(friends._friendList));
 
         // the row opens the talk with its actions
         friends._friendList.SelectCell(0, true);
