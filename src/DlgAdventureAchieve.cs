@@ -73,7 +73,7 @@ public class DlgAdventureAchieve : DlgPanel
         BuildCategories();
         if (_categoryView != null)
         {
-            _categoryView.Init(mCategories.Count, OnCreateCategory, null);
+            _categoryView.Init(mCategories.Count, OnCreateCategory, OnSelectCategory);
             _categoryView.UpdateView();
         }
         if (mCurSub == null && mCategories.Count > 0 && mCategories[0]._mainCategoryData.subCategoryList.Count > 0)
@@ -158,6 +158,17 @@ public class DlgAdventureAchieve : DlgPanel
         if (categoryCell != null && index >= 0 && index < mCategories.Count)
         {
             categoryCell.Init(index, mCategories[index], ShowSubCategory);
+        }
+    }
+
+    // a main category picked: its first sub-category shows and its sub-category cells are made
+    private void OnSelectCategory(DlgGridCell cell, int index)
+    {
+        DlgAchievementCell categoryCell = cell.GetComponent<DlgAchievementCell>();
+        if (categoryCell != null && index >= 0 && index < mCategories.Count)
+        {
+            ShowSubCategory(mCategories[index], 0);
+            categoryCell.CreateSubCategories();
         }
     }
 
@@ -279,7 +290,7 @@ public class DlgAdventureAchieve : DlgPanel
         BuildCategories();
         if (_categoryView != null)
         {
-            _categoryView.Init(mCategories.Count, OnCreateCategory, null);
+            _categoryView.Init(mCategories.Count, OnCreateCategory, OnSelectCategory);
             _categoryView.UpdateView();
         }
         ShowContent();

@@ -58,6 +58,28 @@ public class UEChaorsWarMan : UETeamPlatformBaseMan
         SaveArean = value;
     }
 
+    /// <summary>The sign-up (base), then the chaos war page shows Join or Cancel by it.</summary>
+    public override void RegisterRe(GNET.PlatformRegister_Re p)
+    {
+        base.RegisterRe(p);
+        RefreshRegisterState();
+    }
+
+    public override void RegisterCancelRe(GNET.PlatformCancel_Re re)
+    {
+        base.RegisterCancelRe(re);
+        RefreshRegisterState();
+    }
+
+    private void RefreshRegisterState()
+    {
+        DlgChaosBattle dialog = UEGlobal.GetUIMan().GetDialog<DlgChaosBattle>();
+        if (dialog != null)
+        {
+            dialog.RefreshRegisterState();
+        }
+    }
+
     /// <summary>Kill notices and match timeouts (base), then the stored result once durationTime has passed.</summary>
     public override void Tick(uint delTime)
     {

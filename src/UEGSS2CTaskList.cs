@@ -111,7 +111,7 @@ public class UEGSS2CTaskList : UEGSCmd
             task.timeUsedOnLastIO = os.unmarshal_uint();
             task.timeLimit = os.unmarshal_uint();
             task.finishedSubTargetList = UnMarshalUInts(os);
-            task.NPCID = os.unmarshal_int();
+            task.NPCID = os.unmarshal_long();
             task.subTargetIDList = UnMarshalUInts(os);
             int unitedCount = os.unmarshal_int();
             task.summonedUniteList = new List<long>(unitedCount);

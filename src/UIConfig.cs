@@ -174,6 +174,7 @@ public class UIConfig
         UIManager.Register<DlgArena3V3>(UIStage.UIStageType.Game);
         UIManager.Register<DlgArena3V3Match>(UIStage.UIStageType.Game);
         UIManager.Register<DlgArena3V3Start>(UIStage.UIStageType.Game);
+        UIManager.Register<DlgPKWatch>(UIStage.UIStageType.Game);
         UIManager.Register<DlgServantHelp>(UIStage.UIStageType.Game);
         UIManager.Register<DlgEquipCompose>(UIStage.UIStageType.Game);
         UIManager.Register<DlgEquipDecompose>(UIStage.UIStageType.Game);

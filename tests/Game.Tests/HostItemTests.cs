@@ -404,6 +404,17 @@ public class HostItemTests : TestGame
         Assert.Equal(0, Feed(list));
         Assert.True(titles.getTitleInfo(77).CanUse);
 
+        // The title page lists it; choosing its row shows the detail, whose use button asks for it.
+        DlgAdventureName page = UIManager.Instance.OpenDialog<DlgAdventureName>(false);
+        Frames(2);
+        page._scrollView.SelectCell(0);
+        DlgButton use = Array.Find(UEMonoTools.GetComponentsInChildren<DlgButton>(page.gameObject, true, true), b => b.name == "useButton");
+        Assert.True(use.active);
+        use.SimulateClick();
+        OctetsStreamLE select = Read(WaitSent(new UEGSC2STitleSelect().idCmd));
+        Assert.Equal(0, select.unmarshal_int());
+        Assert.Equal(77, select.unmarshal_int());
+
         Assert.Equal(0, Feed(new UEGSS2CPlayerChangeTitle { who = UEGlobal.GetHostPlayerID(), title = 77 }));
         Assert.True(titles.getTitleInfo(77).isUsing);
         Assert.Same(titles.getTitleInfo(77), UEGlobal.GetHostPlayer().mTitleInfo);
