@@ -64,6 +64,9 @@ public class PvpTests : TestGame
         Click(Shown<DlgPlayerTransform>().Register_Btn);
         Confirm();
         Assert.True(Sent("protocol 701"), Log());
+        // its exchange button leads to the exchange
+        Click(Shown<DlgPlayerTransform>().ExchangeGoTo_Btn);
+        Assert.NotNull(Shown<DlgExchangeMain>());
 
         // the battle's page signs up with the row's team dungeon
         ClickActivity<DlgActivity>(ACTIVITY_TYPE.ACTIVITY_BATTLE);
@@ -82,6 +85,17 @@ public class PvpTests : TestGame
         Assert.Equal(4, pvp.ActivityView.GetCellList().Count);
         Assert.NotNull(pvp.GetActivityCellByOpenType(ACTIVITY_TYPE.CAMP_BATTLE));
         Assert.Null(pvp.GetActivityCellByOpenType(ACTIVITY_TYPE.ACTIVITY_BATTLE));
+
+        // the chaos war signs up once: on the server's reply its page offers Cancel, not Join
+        ClickActivity<DlgArenaChoice>(ACTIVITY_TYPE.CHAOS_BATTLE);
+        DlgPanel chaos = UIManager.Instance.GetDialog("DlgChaosBattle");
+        DlgButton join = chaos.transform.Find("JoinBtn").GetComponent<DlgButton>();
+        Click(join);
+        Confirm();
+        Assert.True(RunUntil(() => Count("protocol 701") == 3, 100), Log());
+        Reply(new GNET.PlatformRegister_Re { platform_type = (int)UETeamPlatformBaseMan.PlatformType.CHAORS_WAR_INSTANCE, tid = 7250 });
+        Assert.False(join.IsShow());
+        Assert.True(chaos.transform.Find("CancelBtn").GetComponent<DlgButton>().IsShow());
     }
 
     [Fact]

@@ -12,9 +12,9 @@ public class TaskTests : TestGame
 {
     public TaskTests()
     {
-        // The shipped data, with an achievement table: main category 1 holds sub-category 2,
-        // which holds achievements 300 and 301.
-        UseAssetsWith("Achievement", "1\t11\ticon_main\t0\t2\t", "2\t12\ticon_sub\t1\t\t300,301");
+        // The shipped data, with an achievement table: main category 1 holds sub-categories 2
+        // and 3, which hold achievements 300 and 301.
+        UseAssetsWith("Achievement", "1\t11\ticon_main\t0\t2,3\t", "2\t12\ticon_sub\t1\t\t300", "3\t13\ticon_sub\t1\t\t301");
         // Daily tasks 100 and 101 (task_type 1), both in the one daily list.
         UseAssetsWith("DailyTask", "1\tsmith\t100\t\t\t0\t\t1", "2\tore\t101\t\t\t0\t\t1");
         UseAssetsWith("DailyTaskConf", "1\tdaily\t1,2");
@@ -116,7 +116,7 @@ public class TaskTests : TestGame
         DlgFeederTask feeder = UEGlobal.GetUIMan().GetDialog<DlgFeederTask>();
         Assert.True(feeder.IsShow());
         DlgFeederTask.FeederTaskParam row = Assert.Single(feeder._innerData);
-        Assert.Equal("Find the smith", row.name);
+        Assert.Equal("Find the smith", feeder._feederTaskScollView.GetCell(0).GetComponent<DlgFeederTaskCell>()._name.text);
         Assert.Equal(2u, row.curScore);
         Assert.Equal(3u, row.maxScore);
     }
@@ -136,6 +136,7 @@ public class TaskTests : TestGame
         DlgDailyTask daily = UEGlobal.GetUIMan().OpenDialog<DlgDailyTask>(false);
         EngineLoop.RunFrame(kFrame);
         Assert.Equal(2, daily.GetTasks().Count);
+        Assert.Equal("smith", daily._taskList.GetCell(0).GetCellComponent<UILabel>(0).text);
         daily._taskList.SelectCell(1);
         Assert.Empty(Sent());
         daily._taskList.SelectCell(0);
@@ -243,7 +244,17 @@ public class TaskTests : TestGame
         // With no floor going on, the board hands over to the floor selection.
         DlgApocalypseMaze board = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseMaze>(false);
         Assert.False(board.IsShow());
-        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgApocalypseFloorSelection>().IsShow());
+        DlgApocalypseFloorSelection floors = UEGlobal.GetUIMan().GetDialog<DlgApocalypseFloorSelection>();
+        Assert.True(floors.IsShow());
+        // Its first floor is open and the next ones locked; choosing the first asks for it once
+        // confirmed.
+        Assert.Equal(maze.GetLayerName(1), floors.floorSelections_View.GetCell(0).GetComponent<DlgApocalypseMazeFloorSelectionCell>().floor_Label.text);
+        Assert.Equal("", floors.floorSelections_View.GetCell(1).GetComponent<DlgApocalypseMazeFloorSelectionCell>().floor_Label.text);
+        floors.floorSelections_View.SelectCell(0);
+        EngineLoop.RunFrame(kFrame);
+        UEGlobal.GetUIMan().GetDialog<DlgMsgBox>()._okButton.SimulateClick();
+        Assert.Equal(1, Assert.IsType<UEGSC2SApocalypseChooseLayer>(Assert.Single(Sent())).layer);
+        Sent().Clear();
 
         // The server's maze state, then back on the board (as after a fight).
         Assert.Equal(0, Receive(MazeInfo()));
@@ -466,9 +477,15 @@ public class TaskTests : TestGame
         DlgAdventureAchieve achieve = UEGlobal.GetUIMan().OpenDialog<DlgAdventureAchieve>(false);
         EngineLoop.RunFrame(kFrame);
         Assert.True(achieve.IsShow());
-        // one main category, whose sub-category lists both achievements
+        // one main category, whose first sub-category shows; picking the category lists its
+        // sub-categories, and the second shows its achievement
         Assert.Equal(1, achieve._categoryView.GetCellCount());
-        Assert.Equal(2, achieve._contentView.GetCellCount());
+        Assert.Equal("First blood", achieve._contentView.GetCell(0).GetComponent<DlgAchievementContentCell>()._achievementName.text);
+        achieve._categoryView.SelectCell(0);
+        DlgAchievementCell category = achieve._categoryView.GetCell(0).GetComponent<DlgAchievementCell>();
+        Assert.Equal(2, category._subCategoryGridView.GetCellCount());
+        category._subCategoryGridView.SelectCell(1);
+        Assert.Equal("Hundred foes", achieve._contentView.GetCell(0).GetComponent<DlgAchievementContentCell>()._achievementName.text);
 
         // Only the waiting award is asked for.
         achieve.GetAward(301);
