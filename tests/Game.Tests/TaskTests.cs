@@ -296,10 +296,6 @@ public class TaskTests : TestGame
         Receive(new UEGSS2CApocalypseMazeDrop { drop_id = 0, drop_num = 30 });
         Assert.Equal(30, maze.GetHostMazeMoney());
         LoadInstance(3001, UEDungeon.DUNGEON_TYPE.APOCALYPSE_MAZE);
-        // The main screen's instance timer, made by an earlier test's main screen, has no layout
-        // here (its pass tweens are laid out in the prefab): it is dropped before the grade.
-        DlgInstanceTime timer = UEGlobal.GetUIMan().GetDialog<DlgInstanceTime>();
-        if (timer != null) UnityEngine.Object.DestroyImmediate(timer.gameObject);
         Assert.Equal(0, Receive(new UEGSS2CInstanceGrade { inst_id = 3001, grade = 2 }));
         DlgApocalypseMazeResult result = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMazeResult>();
         Assert.True(result.IsShow());
