@@ -93,15 +93,16 @@ public class TaskTests : TestGame
 
         // The server's task list: the task held with 2 ores of 3 gathered.
         UEGSS2CTaskList list = new UEGSS2CTaskList();
-        InfoTask held = new InfoTask { taskTID = 100, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
+        InfoTask held = new InfoTask { taskTID = 100, NPCID = UENetDef.OBJPREFLAG_NPC | 9, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
             summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int> { { 0, 2 } } };
         list._taskList.Add(held);
         list._taskList.Add(new InfoTask { taskTID = 4242 });   // unknown to the data: left out
-        Assert.Equal(0, Receive(list));
+        Assert.Equal(0, Feed(list));
 
         UEHostTask host = UEGlobal.GetHostTaskMan();
         UETaskDef.ActiveTask main = host.GetActiveMainTask();
         Assert.Equal(100u, main.taskTID);
+        Assert.Equal(UENetDef.OBJPREFLAG_NPC | 9, main.NPCID);
         Assert.Null(host.GetActiveTaskByID(4242));
         Assert.Equal(2u, main.GetCurrentScore());
         Assert.True(main.IsNeedGatherMine());
