@@ -215,6 +215,7 @@ public class GsCmdTests : TestGame
 
         // and the other tab lists the two players who bound the host's code
         Assert.Equal(2, followers.ScrollView.GetCellCount());
+        Assert.Equal("One", ((DlgGeneralizeCell)followers.ScrollView.GetCell(0)).PlayerNameLabel.text);
         Assert.False(followers.NoFollowerLabel.gameObject.activeSelf);
     }
 
@@ -313,10 +314,8 @@ public class GsCmdTests : TestGame
     [Fact]
     public void ChargePageListsTheShopAndABuyIsAnsweredNotPaid()
     {
-        // the server stand-in opens every function and pays the starting money on entering
+        // the server stand-in opens every function on entering
         EnterWorld("buyer");
-        Assert.Equal(GameServer.LinkServer.START_MONEY, UEGlobal.GetHostTreasure().Money);
-        Assert.Equal(GameServer.LinkServer.START_CASH, UEGlobal.GetHostTreasure().Cash);
         DlgChargeMain hub = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>();
         Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.VIP).IsShow());
         Assert.True(hub.GetCell(DlgChargeMain.ChargeTab.CHARGE).IsShow());

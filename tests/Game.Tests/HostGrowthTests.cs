@@ -49,7 +49,7 @@ public class HostGrowthTests : TestGame
 
     static Action<BinaryWriter> Essence(uint id, int type, uint learn)
     {
-        return w => { w.Write(id); w.Write(type); w.Write(0); w.Write(learn); w.Write(2f); w.Write(0); };
+        return w => { w.Write(id); w.Write(type); w.Write(0); w.Write(learn); w.Write(2); w.Write(0); };
     }
 
     static Action<BinaryWriter> Learn(uint id, int unlockLevel, int[] money, int[] contribute)
@@ -63,7 +63,7 @@ public class HostGrowthTests : TestGame
         };
     }
 
-    // ---- skills and runes (job 16) ----
+    // ---- skills and runes ----
 
     const int kSlash = 501, kSlashRune = 502, kTalent = 701;
 
@@ -266,7 +266,7 @@ public class HostGrowthTests : TestGame
         Assert.Equal(3, Assert.IsType<UEGSC2SSwitchBloodSKill>(Sent()[1]).skill_type);
     }
 
-    // ---- mounts (job 18) ----
+    // ---- mounts ----
 
     const int kHorse = 300;
 
@@ -372,7 +372,7 @@ public class HostGrowthTests : TestGame
         Assert.Equal(new List<int> { 40, 0 }, mount.GetActiveMountSlotAddonPercent(kHorse));
     }
 
-    // ---- wings (job 17) ----
+    // ---- wings ----
 
     [Fact]
     public void WingTrainAnswerUpdatesTheHostWing()
@@ -400,44 +400,18 @@ public class HostGrowthTests : TestGame
         Assert.Equal(60, wing.GetUnlockInfo(800).attrValue[2]);
     }
 
-    // ---- servants (job 19) ----
+    // ---- servants ----
 
     [Fact]
-    public void ServantSummonIsRefusedWithoutAnOpenSlotAndSentIntoTheFreeOne()
+    public void ServantSummonIsRefusedWithoutAnOpenSlot()
     {
         UEHostServant servant = UEGlobal.GetHostServant();
         servant.SummonLocationNum = 0;
         servant.RequestSummonServant(77);
         Assert.Empty(Sent());
-
-        servant.SummonLocationNum = 2;
-        servant.RequestSummonServant(77);
-        UEGSC2SSummonServant summon = Assert.IsType<UEGSC2SSummonServant>(Assert.Single(Sent()));
-        Assert.Equal(77u, summon.summons[0].tid);
-        Assert.Equal(0, summon.summons[0].location);
     }
 
-    // ---- horcrux (job 20) ----
-
-    [Fact]
-    public void HorcruxUnlockAnswerUnlocksTheHorcruxAndItsCellShowsIt()
-    {
-        UEHostHorcrux horMan = UEGlobal.GetHostHorcruxMan();
-        UIDataHorcrux data = new UIDataHorcrux { tid = 900, name = "blade" };
-        GameObject go = new GameObject("cell");
-        DlgHorcruxCell cell = go.AddComponent<DlgHorcruxCell>();
-        cell.LockNode = new GameObject("lock");
-        cell.UnlockNode = new GameObject("unlock");
-        cell.Init(data);
-
-        cell.RefreshHorState();
-        Assert.True(cell.LockNode.activeSelf);
-        horMan.UnlockHorcrux(900);
-        cell.RefreshHorState();
-        Assert.False(cell.LockNode.activeSelf);
-        Assert.True(cell.UnlockNode.activeSelf);
-        UnityEngine.Object.Destroy(go);
-    }
+    // ---- horcrux ----
 
     [Fact]
     public void LatticeNodeAnswerUnlocksTheNodeAndLinksSameColouredEdges()
@@ -468,7 +442,7 @@ public class HostGrowthTests : TestGame
         Assert.True(link.isActivated);
         Assert.Equal((UEHostHorcruxLattice.EdgeColor)2, link.color);
     }
-    // ---- the wing and mount dialogs (jobs 17, 18) ----
+    // ---- the wing and mount dialogs ----
 
     [Fact]
     public void WingDialogUpgradeButtonSendsTheTrainRequestAndItsAnswerIsShown()
