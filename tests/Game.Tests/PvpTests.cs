@@ -163,6 +163,10 @@ public class PvpTests : TestGame
         Assert.True(Sent("game command 40"), Log());
         Click(cell.NormalTeamEnterBtn);
         Assert.True(Sent("protocol 701"), Log());
+        // the server's reply marks the tab of the signed-up dungeon
+        Assert.DoesNotContain(dungeon._scrollViewTab.GetCellList(), c => c.GetCellComponent<UISprite>(0).gameObject.activeSelf);
+        Reply(new GNET.PlatformRegister_Re { platform_type = (int)UETeamPlatformBaseMan.PlatformType.TEAM_INSTANCE, tid = 201 });
+        Assert.Contains(dungeon._scrollViewTab.GetCellList(), c => c.GetCellComponent<UISprite>(0).gameObject.activeSelf);
 
         // in a duel a single dungeon is refused (the host is in a PvP interaction)
         UEGlobal.GetHostPlayer().DuelInfo.DuelState = UEPlayer.DUEL_INFO.DUEL_STATE.STATE_PREPARE;
