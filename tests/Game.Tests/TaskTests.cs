@@ -415,7 +415,9 @@ public class TaskTests : TestGame
         Assert.Equal(1, mine.rank);
         Assert.Equal(90, mine.score);
         Assert.Equal(2, man.GetAllCurrentPlayerInfos().Count);
-        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgBattleResult>().IsShow());
+        DlgBattleResult shown = UEGlobal.GetUIMan().GetDialog<DlgBattleResult>();
+        Assert.True(shown.IsShow());
+        Assert.Equal("Me", shown.MemberView.GetCell(0).GetComponent<DlgBattleResultCell>()._name.text);
 
         // The server starts a QTE: the host waits in it and its buttons show.
         Assert.False(UEGlobal.GetHostPlayer().InQTEState);
