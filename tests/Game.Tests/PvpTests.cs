@@ -64,6 +64,9 @@ public class PvpTests : TestGame
         Click(Shown<DlgPlayerTransform>().Register_Btn);
         Confirm();
         Assert.True(Sent("protocol 701"), Log());
+        // its exchange button leads to the exchange
+        Click(Shown<DlgPlayerTransform>().ExchangeGoTo_Btn);
+        Assert.NotNull(Shown<DlgExchangeMain>());
 
         // the battle's page signs up with the row's team dungeon
         ClickActivity<DlgActivity>(ACTIVITY_TYPE.ACTIVITY_BATTLE);
@@ -82,6 +85,17 @@ public class PvpTests : TestGame
         Assert.Equal(4, pvp.ActivityView.GetCellList().Count);
         Assert.NotNull(pvp.GetActivityCellByOpenType(ACTIVITY_TYPE.CAMP_BATTLE));
         Assert.Null(pvp.GetActivityCellByOpenType(ACTIVITY_TYPE.ACTIVITY_BATTLE));
+
+        // the chaos war signs up once: on the server's reply its page offers Cancel, not Join
+        ClickActivity<DlgArenaChoice>(ACTIVITY_TYPE.CHAOS_BATTLE);
+        DlgPanel chaos = UIManager.Instance.GetDialog("DlgChaosBattle");
+        DlgButton join = chaos.transform.Find("JoinBtn").GetComponent<DlgButton>();
+        Click(join);
+        Confirm();
+        Assert.True(RunUntil(() => Count("protocol 701") == 3, 100), Log());
+        Reply(new GNET.PlatformRegister_Re { platform_type = (int)UETeamPlatformBaseMan.PlatformType.CHAORS_WAR_INSTANCE, tid = 7250 });
+        Assert.False(join.IsShow());
+        Assert.True(chaos.transform.Find("CancelBtn").GetComponent<DlgButton>().IsShow());
     }
 
     [Fact]
@@ -149,6 +163,10 @@ public class PvpTests : TestGame
         Assert.True(Sent("game command 40"), Log());
         Click(cell.NormalTeamEnterBtn);
         Assert.True(Sent("protocol 701"), Log());
+        // the server's reply marks the tab of the signed-up dungeon
+        Assert.DoesNotContain(dungeon._scrollViewTab.GetCellList(), c => c.GetCellComponent<UISprite>(0).gameObject.activeSelf);
+        Reply(new GNET.PlatformRegister_Re { platform_type = (int)UETeamPlatformBaseMan.PlatformType.TEAM_INSTANCE, tid = 201 });
+        Assert.Contains(dungeon._scrollViewTab.GetCellList(), c => c.GetCellComponent<UISprite>(0).gameObject.activeSelf);
 
         // in a duel a single dungeon is refused (the host is in a PvP interaction)
         UEGlobal.GetHostPlayer().DuelInfo.DuelState = UEPlayer.DUEL_INFO.DUEL_STATE.STATE_PREPARE;
