@@ -64,6 +64,21 @@ public class DlgDynGridViewBase : DlgGridViewBase
         RepositionCells();
     }
 
+    /// <summary>
+    /// Draws every cell again from its row (the create callback).
+    /// </summary>
+    protected override void OnUpdateView()
+    {
+        for (int i = 0; i < mCellList.Count; i++)
+        {
+            if (mCellList[i] != null)
+            {
+                InitCell(i, mCellList[i].Index, true);
+            }
+        }
+        base.OnUpdateView();
+    }
+
     private DlgGridCell CreateCell()
     {
         if (_sourceCellObj == null)

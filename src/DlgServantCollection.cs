@@ -53,6 +53,8 @@ public class DlgServantCollection : DlgPanel
         if (summonSlot != null)
         {
             summonSlot.Show();
+            // a click on a slot recalls its servant: the slots are drawn with none selected
+            summonSlot.ServantFightView.UnSelectCell();
             summonSlot.UpdateView();
         }
     }

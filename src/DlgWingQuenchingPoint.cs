@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// One quenching (carving) point on a wing in DlgWingRefinement: locked, the next one to open
-/// (its tween plays), or carved with an element whose effect it shows. A click makes it the
-/// refinement's selected point.
+/// (its tween plays), or carved with an element whose effect it shows. A click opens it in the
+/// refinement.
 /// </summary>
 public class DlgWingQuenchingPoint : DlgChild
 {
@@ -91,7 +91,7 @@ public class DlgWingQuenchingPoint : DlgChild
     {
         if (mOwner != null)
         {
-            mOwner.SelectedQuenchingPoint = this;
+            mOwner.OnQuenchingPointClick(mIndex);
         }
     }
 }

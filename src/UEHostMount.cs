@@ -504,6 +504,7 @@ public class UEHostMount
         if (dlg != null && dlg.IsShow())
         {
             dlg.FireBreakEffect();
+            dlg.ShowMsgTip(3);
         }
         RefreshDialog(a0.mount.tid, false);
     }
@@ -671,6 +672,11 @@ public class UEHostMount
             mount.quality = new int[slots];
             mInfo.lstUnlockMount.Add(mount);
         }
+        DlgMount dlg = UEGlobal.GetUIMan().GetDialog<DlgMount>();
+        if (dlg != null && dlg.IsShow())
+        {
+            dlg.ShowMsgTip(5);
+        }
         RefreshDialog(a0.tid, true);
     }
 
@@ -693,6 +699,7 @@ public class UEHostMount
                     break;
                 }
             }
+            dlg.ShowMsgTip(4);
         }
         RefreshDialog(a0.mount.tid, false);
     }

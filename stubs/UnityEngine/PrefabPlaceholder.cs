@@ -187,7 +187,7 @@ namespace UnityEngine
                         if (f == null) break;
                     }
                     if (f == null) continue;
-                    if (p.Value.ValueKind == JsonValueKind.Array && ObjectElement(f.FieldType) != null)
+                    if (p.Value.ValueKind == JsonValueKind.Array && ObjectElement(f.FieldType) != null && (p.Value.GetArrayLength() == 0 || p.Value[0].ValueKind == JsonValueKind.String))
                     {
                         Component c = target as Component;
                         f.SetValue(target, Children(f, p.Value, c != null ? c.gameObject : holder, depth, file));
@@ -240,16 +240,16 @@ namespace UnityEngine
             return go;
         }
 
-        // The element type of an array or list of objects or components, else null.
+        // The element type of an array or list of objects, components or [Serializable] classes, else null.
         static Type ObjectElement(Type t)
         {
             Type e = t.IsArray ? t.GetElementType()
                 : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
-            return e != null && (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e)) ? e : null;
+            return e != null && (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e) || IsSerializableClass(e)) ? e : null;
         }
 
         // One child object per class name ("GameObject" for a bare one; "Class:name" names the object, else the field
-        // does), carrying that class: the field's array or list.
+        // does), carrying that class (a [Serializable] class's fields are filled below it): the field's array or list.
         static object Children(FieldInfo f, JsonElement names, GameObject holder, int depth, string file)
         {
             Type elem = ObjectElement(f.FieldType);
@@ -261,7 +261,12 @@ namespace UnityEngine
                 GameObject child = Child(holder, colon > 0 ? name.Substring(colon + 1) : f.Name);
                 if (colon > 0) name = name.Substring(0, colon);
                 object item = child;
-                if (name != "GameObject")
+                if (IsSerializableClass(elem))
+                {
+                    item = Activator.CreateInstance(elem, true);
+                    Fill(item, child, depth + 1);
+                }
+                else if (name != "GameObject")
                 {
                     Type t;
                     if (!Index().TryGetValue(name, out t)) throw new InvalidDataException(file + ": " + f.Name + ": no class " + name);
