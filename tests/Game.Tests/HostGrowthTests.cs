@@ -104,7 +104,7 @@ public class HostGrowthTests : TestGame
         Assert.Equal("300", tab._upgradeCostMoney.text);
 
         // Its rune 1 asked for, then activated: the tab shows it (not learned yet) and the bar holds it.
-        tab._runeBtns[1].SimulateClick();
+        tab.transform.Find("_runeBtn1").GetComponent<DlgButton>().SimulateClick();
         Assert.Equal(kSlashRune, Assert.IsType<UEGSC2SActivateRuneSkill>(Assert.Single(Sent())).skill_id);
         UEC2SCmd.GetCmdCache().RemoveAllCmds();
         Assert.Equal(0, Feed(new UEGSS2CActivateRuneSkillRe { skill_type = 0, skill_id = kSlashRune }));
@@ -270,7 +270,7 @@ public class HostGrowthTests : TestGame
 
     const int kHorse = 300;
 
-    static void LoadMountData()
+    static void LoadMountData(params DATA_BASE[] more)
     {
         MOUNT_STAGE_CONFIG stage1 = new MOUNT_STAGE_CONFIG
         {
@@ -287,7 +287,9 @@ public class HostGrowthTests : TestGame
             id = kHorse, name = "horse", stage_config_ids = new uint[] { 310, 311 },
             mount_slot = new[] { new MOUNT_CONFIG.MountSlot(), new MOUNT_CONFIG.MountSlot() }
         };
-        Assert.True(UEGlobal.GetDataMan().Load(Templates(stage1, stage2, horse)));
+        List<DATA_BASE> records = new List<DATA_BASE> { stage1, stage2, horse };
+        records.AddRange(more);
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(records.ToArray())));
     }
 
     static UEGSS2CMountInfo.MountData Horse(int level, params int[] stars)
@@ -351,7 +353,7 @@ public class HostGrowthTests : TestGame
     [Fact]
     public void MountEquipmentAnswersFillTheSlots()
     {
-        LoadMountData();
+        LoadMountData(new MOUNT_EQUIP_ESSENCE { id = 4201, name = "saddle", level = 1, item_prop = new ITEM_PROP { pile_num_max = 1 } });
         UEHostMount mount = UEGlobal.GetHostMount();
         Feed(new UEGSS2CMountInfo { mounts = new[] { Horse(1, 0, 0) } });
 
@@ -362,6 +364,18 @@ public class HostGrowthTests : TestGame
         Assert.Equal(7, mount.MountequipPower);
         Feed(new UEGSS2CMountUnloadEquipResult { mount_id = kHorse, slot = 1 });
         Assert.Equal(0, mount.GetMountEquipIdBySlotPos(kHorse, 1));
+
+        // On the seal page an empty slot of the full horse opens the picker, which puts the saddle in.
+        Feed(new UEGSS2CMountBreak { mount = Horse(2, 10, 10) });
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 8, new[] { 4, 4201, 0, 1, 0 });
+        DlgMountSeal seal = UEGlobal.GetUIMan().OpenDialog<DlgMountSeal>(false);
+        seal.InitDisPlayDataAndPanel();
+        seal.MountEquipSlotGridView.SelectCell(0, true);
+        DlgMountEquipSelect picker = seal.GetDialog<DlgMountEquipSelect>();
+        Assert.True(picker.IsShow());
+        picker.EquipBtn.SimulateClick();
+        UEGSC2SMountEquip put = Assert.IsType<UEGSC2SMountEquip>(Assert.Single(Sent()));
+        Assert.Equal(new[] { kHorse, 0, 4 }, new[] { put.mount_id, put.slot, put.pack_index });
 
         // A slot's cultivation: its quality rising is told apart from its progress only.
         UEGSS2CMountEquipSlotCultivateRe re = new UEGSS2CMountEquipSlotCultivateRe { mountId = kHorse, slot = 0, cultivate_num = 40, quality = 1 };
@@ -475,10 +489,13 @@ public class HostGrowthTests : TestGame
     {
         WING_UPGRADE_CONFIG up = new WING_UPGRADE_CONFIG
         {
-            id = 810, up_req_item = new[] { new WING_UPGRADE_CONFIG.UpReqItem() }, attr_item = new WING_UPGRADE_CONFIG.AttrItem[10]
+            id = 810, up_req_item = new[] { new WING_UPGRADE_CONFIG.UpReqItem { up_req_item_tid = 1881, up_req_item_num = 1 } }, attr_item = new WING_UPGRADE_CONFIG.AttrItem[10]
         };
         for (int i = 0; i < 10; i++) up.attr_item[i] = new WING_UPGRADE_CONFIG.AttrItem { attr_base = 7, incr_attr_each_up = 15, is_open_attr = i < 2 ? 1 : 0, attr_max_num = 60 };
-        Assert.True(UEGlobal.GetDataMan().Load(Templates(up, new WING_CONFIG { id = 800, name = "wing", upgrade_tid = 810, time_limit_active = new[] { new WING_CONFIG.TimeLimitActive(), new WING_CONFIG.TimeLimitActive() } })));
+        // the wing's two quenching points, a material raising the chance to full
+        WING_QUENCHING_CONFIG quench = new WING_QUENCHING_CONFIG { id = 820, quench_point_count = 2, suc_prob_uint = 1 };
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(up, quench, new COMMON_MATERIAL_ESSENCE { id = 1881, name = "fire", item_prop = new ITEM_PROP { pile_num_max = 99 } }, new WING_CONFIG { id = 800, name = "wing", upgrade_tid = 810, quenching_tid = 820, time_limit_active = new[] { new WING_CONFIG.TimeLimitActive(), new WING_CONFIG.TimeLimitActive() } })));
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 8, new[] { 0, 1881, 0, 3, 0 });
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Wing).LoadData(new List<string> { "1\t0\t800\t1\t0\t\t1\t" + (int)WING_UI_TYPE.Wing }));
         Feed(new UEGSS2CWingInfo
         {
@@ -491,6 +508,7 @@ public class HostGrowthTests : TestGame
         dlg.InitWingDisPlayType(WING_UI_TYPE.Wing);
         Assert.Equal(800, dlg.mCurSelWingID);
         Assert.Equal("+0", dlg.AttrValueUpgrade[1].text);
+        Assert.Equal("[b]3/1", dlg.ItemNumLst[0].text);
 
         dlg.UpgradeBtn.SimulateClick();
         UEGSC2SWingTrain train = Assert.IsType<UEGSC2SWingTrain>(Assert.Single(Sent()));
@@ -503,6 +521,28 @@ public class HostGrowthTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CWingTrain_Re { wingID = 800, sub_level = sub }));
         Assert.Equal("+30", dlg.AttrValueUpgrade[1].text);
         Assert.Equal(0.5f, dlg.AttrProgressBarUpgrade[1].value);
+
+        // The refinement page, for a wing at stage 2: a click on its first point opens it; a
+        // material put in, the quench is sent and its result saved.
+        Feed(new UEGSS2CWingInfo
+        {
+            wingID = 800, go_ahead = 1, num = 1,
+            Info = new[] { new UEGSS2CWingInfo.InfoInfo { tid = 800, stage = 2, sub_level = sub, quenchingInfos = new UEGSS2CWingInfo.QuenchInfo[0] } }
+        });
+        DlgWingRefinement refine = UEGlobal.GetUIMan().OpenDialog<DlgWingRefinement>(false);
+        refine.InitWingDisPlayType(WING_UI_TYPE.Wing);
+        Assert.False(refine.QuenchingMaterialOperationBtns_Nodes[0].activeSelf);
+        refine.QuenchingPointParent_Node.transform.Find("QuenchingPointPrefab_Prefab00").GetComponent<DlgWingQuenchingPoint>().PointBtn.SimulateClick();
+        Assert.True(refine.QuenchingMaterialOperationBtns_Nodes[0].activeSelf);
+        UEGlobal.GetHostTreasure().Money = 100;
+        refine.IncreaseMaterial_Btns[0].SimulateClick();
+        Assert.Equal("1/3", refine.QuenchingMaterialNum_Labels[0].text);
+        refine.Quenching_Btn.SimulateClick();
+        UEGSC2SWingQuenching sent = Assert.IsType<UEGSC2SWingQuenching>(Sent()[1]);
+        Assert.Equal(new[] { 800, 0, 1 }, new[] { sent.wingTid, sent.pointIndex, sent.elementWings[0] });
+        Assert.Equal(0, new UEGSCmdHandler().ProcessCmd(new UEGSS2CWingQuenchRe { wing_tid = 800, success = 0, pointIndex = 0, type = 1, value = 5 }));
+        refine.QuenchingResultSave_Btn.SimulateClick();
+        Assert.True(Assert.IsType<UEGSC2SWingQuenchingResultConfirm>(Sent()[2]).isSave);
     }
 
     [Fact]
@@ -520,5 +560,9 @@ public class HostGrowthTests : TestGame
         Assert.True(dlg.ProgressRootSprite1[4].gameObject.activeSelf);
         Assert.Equal("2", dlg.ProgressRootSprite1[4].text);
         Assert.False(dlg.ProgressRootSprite1[5].gameObject.activeSelf);
+
+        // a break's answer shows its success tip
+        Assert.Equal(0, Feed(new UEGSS2CMountBreak { mount = Horse(2, 3, 0) }));
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgTipMan>()?.GetCurTip()?.Text == UEGlobal.GetString("MOUNT_BREAK_SUCCEED"), 100));
     }
 }
