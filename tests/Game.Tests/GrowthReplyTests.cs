@@ -16,7 +16,7 @@ public class GrowthReplyTests : TestGame
 
     // ---- servants (job 19) ----
 
-    const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123;
+    const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123, kShape = 1300;
 
     // A servant (its config and its row in the servant table), the stars' stone costs, the level
     // table and one kind of experience stone worth 300 a stone.
@@ -32,7 +32,9 @@ public class GrowthReplyTests : TestGame
         };
         SERVANT_LEVELEXP_CONFIG levels = new SERVANT_LEVELEXP_CONFIG { id = kLevelConf, need_exp = new[] { 1000, 2000 } };
         SERVANT_STONE_ESSENCE stone = new SERVANT_STONE_ESSENCE { id = kStone, name = "stone", item_prop = new ITEM_PROP { pile_num_max = 99 } };
-        Assert.True(UEGlobal.GetDataMan().Load(Templates(wolf, common, levels, stone)));
+        SERVANT_SHAPE_CONFIG fox = new SERVANT_SHAPE_CONFIG { id = kShape, name = "fox" };
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(wolf, common, levels, stone, fox)));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantShape).LoadData(new List<string> { "1\t0\t" + kShape + "\t0" }));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantItem).LoadData(new List<string> { "1\t0\t" + kWolf + "\t0\t0" }));
         UEGlobal.GetHostServant().Clear();
         Assert.True(UEGlobal.GetHostServant().Init());
@@ -72,15 +74,25 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CRefineServantRe { servant_id = kWolf, attack_factor = 1.5f, defence_factor = 1f, hp_factor = 1f }));
         Assert.Equal(1.5f, host.GetServantItem(kWolf).AttackFactor);
 
-        // recalled, it is summoned again from the summon list into the free slot
+        // a click on its summon slot recalls it once; then it is summoned again from the summon
+        // list into the free slot
+        collection.GetDialog<DlgServantSummonSlot>().ServantFightView.SelectCell(0, true);
         Assert.Equal(0, Feed(new UEGSS2CServantSummonRe { summons = new[] { new UEGSC2SSummonServant.SUMMON_INFO { tid = kWolf, location = -1 } } }));
         Assert.Null(host.GetSummonServant(0));
+        Assert.Equal(-1, Assert.IsType<UEGSC2SSummonServant>(Assert.Single(Sent(), c => c is UEGSC2SSummonServant)).summons[0].location);
         collection.SummonBtn.SimulateClick();
         DlgServantSummon summon = Shown<DlgServantSummon>();
         summon.AllItemsView.SelectCell(0, true);
-        UEGSC2SSummonServant sent = Assert.IsType<UEGSC2SSummonServant>(Sent()[2]);
+        UEGSC2SSummonServant sent = Assert.IsType<UEGSC2SSummonServant>(Sent()[3]);
         Assert.Equal(kWolf, sent.summons[0].tid);
         Assert.Equal(0, sent.summons[0].location);
+
+        // the shapes page shows its shape in the detail, whose unlock button asks for it
+        DlgServantShape shapes = UIManager.Instance.OpenDialog<DlgServantShape>();
+        DlgServantShapeDetail detail = shapes.GetDialog<DlgServantShapeDetail>();
+        Assert.Equal("fox", detail.Name.text);
+        detail.UnlockBtn.SimulateClick();
+        Assert.Equal(kShape, Assert.IsType<UEGSC2SPlayerUnlockServantShape>(Sent()[4]).shape_tid);
     }
 
     [Fact]
@@ -197,6 +209,13 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(601u, page.SelectedSkin);
         page._wearBtn.SimulateClick();
         Assert.Equal(601u, Assert.IsType<UEGSC2SPlayerSwitchSkin>(Assert.Single(Sent())).skin_id);
+
+        // the weapon glow page lists the profession's glow level 1, whose unlock button asks for it
+        Assert.True(UEXmlConfigMan.GetInstance().GetConfig<UEWeaponEnhanceConf>(UEXmlConfigMan.ConfigType.WeaponEnhance).LoadXml("<root><prof id=\"1\"><level lv=\"1\"><rightweapon/></level></prof></root>"));
+        DlgFlash flash = UIManager.Instance.OpenDialog<DlgFlash>(false);
+        Assert.Equal(UEXmlConfigMan.GetInstance().GetConfigText("ENHANCE_LEVEL_1"), ((DlgFlashCell)flash._scrollView.GetCell(0))._lockedFont.text);
+        flash._unlockBtn.SimulateClick();
+        Assert.Equal(1, Assert.IsType<UEGSC2SPlayerUnlockEffectLv>(Sent()[1]).level);
     }
 
     // ---- fight power (job 23) ----

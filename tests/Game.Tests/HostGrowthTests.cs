@@ -464,6 +464,21 @@ public class HostGrowthTests : TestGame
         Assert.Equal(UEHostHorcruxLattice.LatticeNodeState.Locked, latticeMan.GetLatticeNodeByID(lattice, 3).state);
         Assert.False(latticeMan.CanUpgradeNode(900, 3));
 
+        // Its lattice page, every node open in its lattice record: a click on node 3 chooses it,
+        // whose unlock button asks for it once the horcrux is unlocked.
+        UEGlobal.GetHostHorcruxMan().UnlockHorcrux(900);
+        LoadData(Section(DATA_TYPE.DT_LATTICE_HORCRUX_CONFIG, w =>
+        {
+            w.Write(910u); w.Write("lattice"); w.Write(900);
+            for (int i = 0; i < 8; i++) { w.Write(1); w.Write(new byte[4 * 4]); }
+            w.Write(new byte[15 * 16 + 27 * 4]);
+        }));
+        DlgHorcruxLattice page = UIManager.Instance.OpenDialog<DlgHorcruxLattice>();
+        page.InitDisPlayDataAndPanel();
+        page.Nodes[2].response_button.SimulateClick();
+        page.UnlockBtn.SimulateClick();
+        Assert.Equal(3, Assert.IsType<UEGSC2SHorcruxLatticeNodeUnlock>(Assert.Single(Sent())).node_id);
+
         // The server's unlock answer: node 3 open, link 1 joining two edges of the same colour.
         UEGSS2CHorcruxLattice_Re re = new UEGSS2CHorcruxLattice_Re
         {
