@@ -19,7 +19,7 @@ public class GrowthReplyTests : TestGame
     const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123, kShape = 1300;
 
     // A servant (its config and its row in the servant table), the stars' stone costs, the level
-    // table and one kind of experience stone worth 300 a stone.
+    // table, one kind of experience stone worth 300 a stone and a shape with its awakening.
     static void LoadServant()
     {
         SERVANT_CONFIG wolf = new SERVANT_CONFIG { id = kWolf, name = "wolf", init_star = 1, skills = new SERVANT_CONFIG.SERVANT_SKILL[0] };
@@ -33,8 +33,8 @@ public class GrowthReplyTests : TestGame
         SERVANT_LEVELEXP_CONFIG levels = new SERVANT_LEVELEXP_CONFIG { id = kLevelConf, need_exp = new[] { 1000, 2000 } };
         SERVANT_STONE_ESSENCE stone = new SERVANT_STONE_ESSENCE { id = kStone, name = "stone", item_prop = new ITEM_PROP { pile_num_max = 99 } };
         SERVANT_SHAPE_CONFIG fox = new SERVANT_SHAPE_CONFIG { id = kShape, name = "fox" };
-        Assert.True(UEGlobal.GetDataMan().Load(Templates(wolf, common, levels, stone, fox)));
-        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantShape).LoadData(new List<string> { "1\t0\t" + kShape + "\t0" }));
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(wolf, common, levels, stone, fox, new AWAKE_LUCKY_CONFIG { id = kShape + 1 })));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantShape).LoadData(new List<string> { "1\t0\t" + kShape + "\t" + (kShape + 1) }));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantItem).LoadData(new List<string> { "1\t0\t" + kWolf + "\t0\t0" }));
         UEGlobal.GetHostServant().Clear();
         Assert.True(UEGlobal.GetHostServant().Init());
