@@ -74,6 +74,10 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CRefineServantRe { servant_id = kWolf, attack_factor = 1.5f, defence_factor = 1f, hp_factor = 1f }));
         Assert.Equal(1.5f, host.GetServantItem(kWolf).AttackFactor);
 
+        // the equipment page's summon slots choose the summoned servant
+        DlgServantEquip equip = UIManager.Instance.OpenDialog<DlgServantEquip>(false);
+        Assert.Equal(0, equip.GetDialog<DlgServantSummonSlot>().ServantFightView.CurSelectlIndex);
+
         // a click on its summon slot recalls it once; then it is summoned again from the summon
         // list into the free slot
         collection.GetDialog<DlgServantSummonSlot>().ServantFightView.SelectCell(0, true);
@@ -189,7 +193,8 @@ public class GrowthReplyTests : TestGame
         // a costume unlocked by equipment and a fashion unlocked by items, for every profession
         Assert.True(UEGlobal.GetDataMan().Load(Templates(
             new SKIN_CONFIG { id = 600, name = "robe", prof_mask = -1, unlock_type = 1, unlock_equip_ids = new uint[0] },
-            new SKIN_CONFIG { id = 601, name = "gown", prof_mask = -1, unlock_type = 2, unlock_equip_ids = new uint[0] })));
+            new SKIN_CONFIG { id = 601, name = "gown", prof_mask = -1, unlock_type = 2, unlock_equip_ids = new uint[0] },
+            new COMMON_CULTIVATE_STORAGE_CONFIG { id = 610 })));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Skin).LoadData(new List<string> { "1\t0\t600\t0", "2\t0\t601\t0" }));
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         host.Profession = 1;
@@ -216,6 +221,18 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(UEXmlConfigMan.GetInstance().GetConfigText("ENHANCE_LEVEL_1"), ((DlgFlashCell)flash._scrollView.GetCell(0))._lockedFont.text);
         flash._unlockBtn.SimulateClick();
         Assert.Equal(1, Assert.IsType<UEGSC2SPlayerUnlockEffectLv>(Sent()[1]).level);
+
+        // the skins' cultivation storage (the first row) lists the robe's package, whose info
+        // shows the skin viewport
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.CommonCultivateStorage).LoadData(new List<string> { "1\t0\t610\t1\t0" }));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.CommonCultivatePackage).LoadData(new List<string> { "1\t0\t610\t620\t-1\t0\t0\t0\t0\t600\t0\t0\t0\t1\t0\t0\t0\t0\t0\t0\t0\t0\t0" }));
+        Assert.True(UEGlobal.GetCommonCultivateMan().Init());
+        DlgCommonCultivate cultivate = UIManager.Instance.OpenDialog<DlgCommonCultivate>(false);
+        cultivate.Init(UECommonCultivateDef.CultivateStorageType.SKIN);
+        Assert.IsType<DlgCommonCultivateCell>(cultivate.CultivatePackageView.GetCell(0));
+        DlgObject[] viewPorts = cultivate.GetDialog<DlgCommonCultivateInfo>().ViewPorts;
+        Assert.True(viewPorts[(int)UECultivateInfo.VIEWPORTTYPE.SKIN].active);
+        Assert.False(viewPorts[(int)UECultivateInfo.VIEWPORTTYPE.WING].active);
     }
 
     // ---- fight power (job 23) ----
