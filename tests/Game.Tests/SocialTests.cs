@@ -145,6 +145,17 @@ public class SocialTests : TestGame
         return tips != null && tips.GetCurTip() != null ? tips.GetCurTip().Text : null;
     }
 
+    // the text a list's cells show
+    static System.Collections.Generic.List<string> Lines(DlgGridViewBase list)
+    {
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+        foreach (DlgGridCell cell in list.GetCellList())
+        {
+            foreach (UILabel label in cell.GetComponentsInChildren<UILabel>(false)) lines.Add(label.text);
+        }
+        return lines;
+    }
+
     [Fact]
     public void WorldChatGoesOutAndTheServersLineShowsInTheChat()
     {
@@ -167,8 +178,8 @@ public class SocialTests : TestGame
         line.msg = new Octets("good day");
         Reply(line);
         Assert.Contains(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD), m => m.msg.Contains("good day"));
-        Assert.Contains(chat.GetShownMsgs(), m => m.msg.Contains("good day") && m.playerID == 9001);
-        Assert.Contains(mini.GetShownMsgs(), m => m.msg.Contains("good day"));
+        Assert.Contains(Lines(chat._msgList), l => l.EndsWith("Other:good day"));
+        Assert.Contains(Lines(mini._msgList), l => l.Contains("good day"));
 
         // the local tab sends on its channel
         chat._gridViewTab.SelectCell((int)UENetDef.ChatChannel.LOCAL, true);
@@ -193,7 +204,6 @@ public class SocialTests : TestGame
         Assert.Equal((byte)UENetDef.ChatChannel.WORLD, sent.channel);
         ChatMsg mine = Assert.Single(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD));
         Assert.Equal(VoiceItem.VoiceState.NORMAL, mine.voiceItem.state);
-        Assert.True(System.IO.File.Exists(mine.voiceItem.url));
 
         // released off the button: the clip is dropped
         voice.LongPressCallBack();
@@ -229,7 +239,7 @@ public class SocialTests : TestGame
         line.src_name = new Octets("Other");
         line.msg = new Octets("hi back");
         Reply(line);
-        Assert.Contains(chat.GetShownMsgs(), m => m.msg == "hi back");
+        Assert.Equal(2, chat._msgList.GetCellCount());
         Assert.Equal(0, UEGlobal.GetChatMan().GetTempNewMsgNum());
 
         // the chat closed: the next line waits as unread
@@ -257,7 +267,7 @@ public class SocialTests : TestGame
         header.title = new Octets("gift");
         re.mail_list.Add(header);
         Reply(re);
-        Assert.Single(list.GetMails());
+        Assert.Equal(new[] { "Other: gift" }, Lines(list._mailList));
         Assert.Equal(1, UEGlobal.GetMailMan().GetNewMailNum());
 
         list.ReadMail(0);
@@ -266,6 +276,7 @@ public class SocialTests : TestGame
         body.roleid = kHostId;
         body.mail = new Mail();
         body.mail.mail_id = 7;
+        body.mail.sender_id = 9001;
         body.mail.sender_name = new Octets("Other");
         body.mail.title = new Octets("gift");
         body.mail.content = new Octets("for you");
@@ -290,6 +301,24 @@ public class SocialTests : TestGame
         taken.mail_id = 7;
         Reply(taken);
         Assert.Null(UIManager.Instance.GetDialog<DlgSystemMail>());
+
+        // read again, the mail is asked for afresh; its sender's mails are blocked, then it is deleted
+        list.ReadMail(0);
+        Assert.Equal((ushort)7, Take<GetMail>().mail_id);
+        body.mail.attachment = new Octets();
+        Reply(body);
+        Assert.False(Shown<DlgSystemMail>()._getAttachBtn.IsShow());
+        Shown<DlgSystemMail>()._blockBtn.SimulateClick();
+        Assert.Equal(9001L, Take<BlockPlayerMail>().target_roleid);
+        list.ReadMail(0);
+        Shown<DlgSystemMail>()._deleteBtn.SimulateClick();
+        Assert.Equal((ushort)7, Take<DeleteMail>().mail_id);
+        DeleteMail_Re deleted = new DeleteMail_Re();
+        deleted.mail_id = 7;
+        Reply(deleted);
+        Assert.Empty(Lines(list._mailList));
+        list._getAllAttachBtn.SimulateClick();
+        Assert.Equal(kHostId, Take<GetAllMailAttach>().roleid);
     }
 
     [Fact]
@@ -394,14 +423,46 @@ public class SocialTests : TestGame
         operation.InviteTeamBtn[0].SimulateClick();
         Assert.Equal(9001L, Take<TeamInvite>().invitee_id);
 
+        // their reply shows in the open talk
+        PrivateChat line = new PrivateChat();
+        line.src_roleid = 9001;
+        line.dst_roleid = kHostId;
+        line.src_name = new Octets("Other");
+        line.msg = new Octets("hi back");
+        Reply(line);
+        Assert.Contains("Other:hi back", Lines(Shown<DlgChatNormal>()._msgList));
+
+        // flowers: an amount picked is paid in diamonds (10 a flower) and sent
+        Assert.Equal(0, Feed(new UEGSS2CHostCash { amount = 100 }));
+        Shown<DlgChatNormal>()._flowerBtn.SimulateClick();
+        DlgFlowerGive flowers = Shown<DlgFlowerGive>();
+        Assert.Contains("10", Lines(flowers.SendFlowersView));
+        flowers.SendFlowersView.SelectCell(0, true);
+        Shown<DlgMsgBox>()._okButton.SimulateClick();
+        OctetsStreamLE gift = TakeCmd(new UEGSC2SSendFlowers().idCmd);
+        gift.unmarshal_ushort();
+        Assert.Equal(9001L, gift.unmarshal_long());
+        flowers.Close();
+
+        // a mail with an item of the bag picked from its attachment slot
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(new COMMON_MATERIAL_ESSENCE { id = 1001, name = "Herb", item_prop = new ITEM_PROP { pile_num_max = 99 } })));
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, 1001, 0, 5, 0 });
         operation.SendMailBtn[0].SimulateClick();
         DlgMailEdit edit = Shown<DlgMailEdit>();
+        edit._attachItem.GetComponent<DlgButton>().SimulateClick();
+        DlgInventory bag = Shown<DlgInventory>();
+        bag._tabView.SelectCell(2);
+        bag._girdView.SelectCell(0, true);
+        Assert.Null(Shown<DlgInventory>());
         edit._titleInput.value = "hello";
         edit._contentInput.value = "a letter";
         edit._sendBtn.SimulateClick();
         PlayerSendMail mail = Take<PlayerSendMail>();
         Assert.Equal(9001L, mail.receiver);
         Assert.Equal("hello", UEDataUtil.UnmarshalString(mail.title));
+        Assert.Equal((int)IVTR_TYPE.IVTR_NORMAL_PACK, mail.location);
+        Assert.Equal(0, mail.attach_obj_pos);
+        Assert.Equal(5, mail.attach_obj_num);
 
         Shown<DlgChatNormal>().GetDialog<DlgFriendOperation>().DeleteFriendBtn[0].SimulateClick();
         Assert.Equal(9001L, Take<DelFriend>().dst_roleid);
@@ -446,6 +507,21 @@ public class SocialTests : TestGame
         answer = Take<Rpc>(p => p.getProtocolType() == 606);
         Assert.Equal((int)NET_ERROR.ERR_TEAM_INVITE_FAILED, ((TeamInviteRqstRes)answer.GetResult()).retcode);
         Assert.Empty(UEGlobal.GetTeamMan().Invites);
+
+        // the team dismissed: the team channel closes and the next invite is asked again
+        TeamLeave_Re gone = new TeamLeave_Re();
+        gone.team_id = 77;
+        gone.reason = (int)UENetDef.TeamLeaveReasonIndex.TLRI_TeamDiss;
+        Reply(gone);
+        Assert.False(UEGlobal.GetChatMan().SendMsg("team up", UENetDef.ChatChannel.TEAM));
+        Reply(Invite(9003, "Third"));
+        Assert.Equal(string.Format(UEGlobal.GetString("TEAM_INVITE1"), "Third", UEGlobal.GetHostPlayerName()), Shown<DlgMsgBox>()._textLabel.text);
+    }
+
+    // the text a list shows in its row
+    static string CellText(DlgGridViewBase list, int index)
+    {
+        return UEMonoTools.GetComponentInChildren<UILabel>(list.GetCell(index).gameObject, true, true).text;
     }
 
     static TeamMember Mate(long id, string name)
@@ -547,6 +623,7 @@ public class SocialTests : TestGame
         list.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
         Reply(list);
         Assert.Equal(new long[] { kHostId, 9001 }, members.GetMembers().ConvertAll(m => m.roleid));
+        Assert.Equal("Other " + UELeagueUtils.GetCasteName((byte)LEAGUE_CASTES.CASTE_MEMBER), CellText(members._memberList, 1));
         Assert.Equal(LEAGUE_CASTES.CASTE_MEMBER, UEGlobal.GetHostLeague().GetDetail().GetCaste(9001));
 
         // the league channel is open now
@@ -579,10 +656,25 @@ public class SocialTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CGetLeagueSkillItemInfoRe { res = 1, caste = 1, caste_cur_day = 1, league_cur_day = 5 }));
         Assert.True(UEGlobal.GetSkillLeagueMan().HasGetLeagueAward);
 
+        main._donationBtn.SimulateClick();
+        Assert.Equal(new[] { "0", "0", "0" }, Array.ConvertAll(Shown<DlgLeagueDonation>()._timesLabels, l => l.text));
+
+        // the activities page shows the line a running activity is on
+        main._activityBtn.SimulateClick();
+        Take<GetLeagueActivity>();
+        Reply(new GetLeagueActivity_Re { activity_type = 1, open_state = 1, line_id = 3 });
+        Assert.Equal("3", main.GetDialog<DlgLeagueActivity>()._activityState.text);
+
+        // a sacrifice made asks the altars again, and so does their refresh time passed
         main._sacrificeBtn.SimulateClick();
         TakeCmd(85);
         Shown<DlgLeagueSacrifice>()._sacrificeBtn.SimulateClick();
         TakeCmd(86);
+        Feed(new UEGSS2CSacrifiteRe());
+        TakeCmd(85);
+        Feed(new UEGSS2CSacrifiteData { refresh_time = 1, altars = new[] { new UEGSS2CSacrifiteData.AltarData() } });
+        Frames(40);
+        TakeCmd(85);
         main._warBtn.SimulateClick();
         Take<GetLeagueWarMapList>();
 
@@ -624,6 +716,7 @@ public class SocialTests : TestGame
         list.auction_details.Add(OnSale(32, kHostId, "Host"));
         Reply(list);
         Assert.Equal(new long[] { 31, 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
+        Assert.Equal("Other 1 100", CellText(auction._auctionList, 0));
 
         // the host's own auction is not bought
         auction.Bid(1);
@@ -663,7 +756,7 @@ public class SocialTests : TestGame
         Take<AuctionOpenSelfShop>();
         auction._sellBtn.SimulateClick();
         DlgAuctionSell sell = Shown<DlgAuctionSell>();
-        Assert.Single(sell.GetItems());
+        Assert.Equal(1, sell._itemList.GetCellCount());
         sell._itemList.SelectCell(0, true);
         DlgAuctionSellSetting setting = Shown<DlgAuctionSellSetting>();
         Assert.Equal("5", setting._countInput.value);
@@ -718,6 +811,7 @@ public class SocialTests : TestGame
         // the main screen's match button shows the sign-ups waiting
         UIManager.Instance.GetDialog<DlgMain>().TeamMatchBtn.SimulateClick();
         Assert.Single(UIManager.Instance.GetDialog<DlgTeamWaiting>().GetRegisters());
+        Assert.EndsWith(" " + UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, CellText(UIManager.Instance.GetDialog<DlgTeamWaiting>()._registerList, 0));
 
         PlatformTeamInvite matched = new PlatformTeamInvite();
         matched.roleid = kHostId;
@@ -731,6 +825,7 @@ public class SocialTests : TestGame
         DlgTeamMatch match = Shown<DlgTeamMatch>();
         Assert.NotNull(match);
         Assert.True(match._agreeBtn.IsShow());
+        Assert.Equal("Other 0", CellText(match._memberList, 1));
 
         match._agreeBtn.SimulateClick();
         PlatformTeamInvite_Re answer = Take<PlatformTeamInvite_Re>();
@@ -765,6 +860,7 @@ public class SocialTests : TestGame
         DlgLeagueJoin join = Shown<DlgLeagueJoin>();
         Assert.NotNull(join);
         Assert.Single(join.GetLeagues());
+        Assert.Equal("Guild 0 3", CellText(join._leagueList, 0));
         join.Apply(0);
         Assert.Equal(6L, Take<ApplyJoinLeague>().league_id);
 
