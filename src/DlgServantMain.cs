@@ -39,6 +39,8 @@ public class DlgServantMain : DlgPanel
         if (summonSlot != null)
         {
             summonSlot.Show();
+            // a click on a slot opens its servant's info: the slots are drawn with none selected
+            summonSlot.ServantFightView.UnSelectCell();
             summonSlot.UpdateView();
         }
     }
