@@ -12,9 +12,9 @@ public class TaskTests : TestGame
 {
     public TaskTests()
     {
-        // The shipped data, with an achievement table: main category 1 holds sub-category 2,
-        // which holds achievements 300 and 301.
-        UseAssetsWith("Achievement", "1\t11\ticon_main\t0\t2\t", "2\t12\ticon_sub\t1\t\t300,301");
+        // The shipped data, with an achievement table: main category 1 holds sub-categories 2
+        // and 3, which hold achievements 300 and 301.
+        UseAssetsWith("Achievement", "1\t11\ticon_main\t0\t2,3\t", "2\t12\ticon_sub\t1\t\t300", "3\t13\ticon_sub\t1\t\t301");
         // Daily tasks 100 and 101 (task_type 1), both in the one daily list.
         UseAssetsWith("DailyTask", "1\tsmith\t100\t\t\t0\t\t1", "2\tore\t101\t\t\t0\t\t1");
         UseAssetsWith("DailyTaskConf", "1\tdaily\t1,2");
@@ -93,15 +93,16 @@ public class TaskTests : TestGame
 
         // The server's task list: the task held with 2 ores of 3 gathered.
         UEGSS2CTaskList list = new UEGSS2CTaskList();
-        InfoTask held = new InfoTask { taskTID = 100, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
+        InfoTask held = new InfoTask { taskTID = 100, NPCID = UENetDef.OBJPREFLAG_NPC | 9, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
             summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int> { { 0, 2 } } };
         list._taskList.Add(held);
         list._taskList.Add(new InfoTask { taskTID = 4242 });   // unknown to the data: left out
-        Assert.Equal(0, Receive(list));
+        Assert.Equal(0, Feed(list));
 
         UEHostTask host = UEGlobal.GetHostTaskMan();
         UETaskDef.ActiveTask main = host.GetActiveMainTask();
         Assert.Equal(100u, main.taskTID);
+        Assert.Equal(UENetDef.OBJPREFLAG_NPC | 9, main.NPCID);
         Assert.Null(host.GetActiveTaskByID(4242));
         Assert.Equal(2u, main.GetCurrentScore());
         Assert.True(main.IsNeedGatherMine());
@@ -116,7 +117,7 @@ public class TaskTests : TestGame
         DlgFeederTask feeder = UEGlobal.GetUIMan().GetDialog<DlgFeederTask>();
         Assert.True(feeder.IsShow());
         DlgFeederTask.FeederTaskParam row = Assert.Single(feeder._innerData);
-        Assert.Equal("Find the smith", row.name);
+        Assert.Equal("Find the smith", feeder._feederTaskScollView.GetCell(0).GetComponent<DlgFeederTaskCell>()._name.text);
         Assert.Equal(2u, row.curScore);
         Assert.Equal(3u, row.maxScore);
     }
@@ -136,6 +137,7 @@ public class TaskTests : TestGame
         DlgDailyTask daily = UEGlobal.GetUIMan().OpenDialog<DlgDailyTask>(false);
         EngineLoop.RunFrame(kFrame);
         Assert.Equal(2, daily.GetTasks().Count);
+        Assert.Equal("smith", daily._taskList.GetCell(0).GetCellComponent<UILabel>(0).text);
         daily._taskList.SelectCell(1);
         Assert.Empty(Sent());
         daily._taskList.SelectCell(0);
@@ -243,7 +245,17 @@ public class TaskTests : TestGame
         // With no floor going on, the board hands over to the floor selection.
         DlgApocalypseMaze board = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseMaze>(false);
         Assert.False(board.IsShow());
-        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgApocalypseFloorSelection>().IsShow());
+        DlgApocalypseFloorSelection floors = UEGlobal.GetUIMan().GetDialog<DlgApocalypseFloorSelection>();
+        Assert.True(floors.IsShow());
+        // Its first floor is open and the next ones locked; choosing the first asks for it once
+        // confirmed.
+        Assert.Equal(maze.GetLayerName(1), floors.floorSelections_View.GetCell(0).GetComponent<DlgApocalypseMazeFloorSelectionCell>().floor_Label.text);
+        Assert.Equal("", floors.floorSelections_View.GetCell(1).GetComponent<DlgApocalypseMazeFloorSelectionCell>().floor_Label.text);
+        floors.floorSelections_View.SelectCell(0);
+        EngineLoop.RunFrame(kFrame);
+        UEGlobal.GetUIMan().GetDialog<DlgMsgBox>()._okButton.SimulateClick();
+        Assert.Equal(1, Assert.IsType<UEGSC2SApocalypseChooseLayer>(Assert.Single(Sent())).layer);
+        Sent().Clear();
 
         // The server's maze state, then back on the board (as after a fight).
         Assert.Equal(0, Receive(MazeInfo()));
@@ -285,10 +297,6 @@ public class TaskTests : TestGame
         Receive(new UEGSS2CApocalypseMazeDrop { drop_id = 0, drop_num = 30 });
         Assert.Equal(30, maze.GetHostMazeMoney());
         LoadInstance(3001, UEDungeon.DUNGEON_TYPE.APOCALYPSE_MAZE);
-        // The main screen's instance timer, made by an earlier test's main screen, has no layout
-        // here (its pass tweens are laid out in the prefab): it is dropped before the grade.
-        DlgInstanceTime timer = UEGlobal.GetUIMan().GetDialog<DlgInstanceTime>();
-        if (timer != null) UnityEngine.Object.DestroyImmediate(timer.gameObject);
         Assert.Equal(0, Receive(new UEGSS2CInstanceGrade { inst_id = 3001, grade = 2 }));
         DlgApocalypseMazeResult result = UEGlobal.GetUIMan().GetDialog<DlgApocalypseMazeResult>();
         Assert.True(result.IsShow());
@@ -407,7 +415,9 @@ public class TaskTests : TestGame
         Assert.Equal(1, mine.rank);
         Assert.Equal(90, mine.score);
         Assert.Equal(2, man.GetAllCurrentPlayerInfos().Count);
-        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgBattleResult>().IsShow());
+        DlgBattleResult shown = UEGlobal.GetUIMan().GetDialog<DlgBattleResult>();
+        Assert.True(shown.IsShow());
+        Assert.Equal("Me", shown.MemberView.GetCell(0).GetComponent<DlgBattleResultCell>()._name.text);
 
         // The server starts a QTE: the host waits in it and its buttons show.
         Assert.False(UEGlobal.GetHostPlayer().InQTEState);
@@ -466,9 +476,15 @@ public class TaskTests : TestGame
         DlgAdventureAchieve achieve = UEGlobal.GetUIMan().OpenDialog<DlgAdventureAchieve>(false);
         EngineLoop.RunFrame(kFrame);
         Assert.True(achieve.IsShow());
-        // one main category, whose sub-category lists both achievements
+        // one main category, whose first sub-category shows; picking the category lists its
+        // sub-categories, and the second shows its achievement
         Assert.Equal(1, achieve._categoryView.GetCellCount());
-        Assert.Equal(2, achieve._contentView.GetCellCount());
+        Assert.Equal("First blood", achieve._contentView.GetCell(0).GetComponent<DlgAchievementContentCell>()._achievementName.text);
+        achieve._categoryView.SelectCell(0);
+        DlgAchievementCell category = achieve._categoryView.GetCell(0).GetComponent<DlgAchievementCell>();
+        Assert.Equal(2, category._subCategoryGridView.GetCellCount());
+        category._subCategoryGridView.SelectCell(1);
+        Assert.Equal("Hundred foes", achieve._contentView.GetCell(0).GetComponent<DlgAchievementContentCell>()._achievementName.text);
 
         // Only the waiting award is asked for.
         achieve.GetAward(301);
