@@ -16,10 +16,10 @@ public class GrowthReplyTests : TestGame
 
     // ---- servants ----
 
-    const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123;
+    const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123, kShape = 1300;
 
     // A servant (its config and its row in the servant table), the stars' stone costs, the level
-    // table and one kind of experience stone worth 300 a stone.
+    // table, one kind of experience stone worth 300 a stone and a shape with its awakening.
     static void LoadServant()
     {
         SERVANT_CONFIG wolf = new SERVANT_CONFIG { id = kWolf, name = "wolf", init_star = 1, skills = new SERVANT_CONFIG.SERVANT_SKILL[0] };
@@ -32,7 +32,9 @@ public class GrowthReplyTests : TestGame
         };
         SERVANT_LEVELEXP_CONFIG levels = new SERVANT_LEVELEXP_CONFIG { id = kLevelConf, need_exp = new[] { 1000, 2000 } };
         SERVANT_STONE_ESSENCE stone = new SERVANT_STONE_ESSENCE { id = kStone, name = "stone", item_prop = new ITEM_PROP { pile_num_max = 99 } };
-        Assert.True(UEGlobal.GetDataMan().Load(Templates(wolf, common, levels, stone)));
+        SERVANT_SHAPE_CONFIG fox = new SERVANT_SHAPE_CONFIG { id = kShape, name = "fox" };
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(wolf, common, levels, stone, fox, new AWAKE_LUCKY_CONFIG { id = kShape + 1 })));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantShape).LoadData(new List<string> { "1\t0\t" + kShape + "\t" + (kShape + 1) }));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantItem).LoadData(new List<string> { "1\t0\t" + kWolf + "\t0\t0" }));
         UEGlobal.GetHostServant().Clear();
         Assert.True(UEGlobal.GetHostServant().Init());
@@ -72,15 +74,29 @@ public class GrowthReplyTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CRefineServantRe { servant_id = kWolf, attack_factor = 1.5f, defence_factor = 1f, hp_factor = 1f }));
         Assert.Equal(1.5f, host.GetServantItem(kWolf).AttackFactor);
 
-        // recalled, it is summoned again from the summon list into the free slot
+        // the equipment page's summon slots choose the summoned servant
+        DlgServantEquip equip = UIManager.Instance.OpenDialog<DlgServantEquip>(false);
+        Assert.Equal(0, equip.GetDialog<DlgServantSummonSlot>().ServantFightView.CurSelectlIndex);
+
+        // a click on its summon slot recalls it once; then it is summoned again from the summon
+        // list into the free slot
+        collection.GetDialog<DlgServantSummonSlot>().ServantFightView.SelectCell(0, true);
         Assert.Equal(0, Feed(new UEGSS2CServantSummonRe { summons = new[] { new UEGSC2SSummonServant.SUMMON_INFO { tid = kWolf, location = -1 } } }));
         Assert.Null(host.GetSummonServant(0));
+        Assert.Equal(-1, Assert.IsType<UEGSC2SSummonServant>(Assert.Single(Sent(), c => c is UEGSC2SSummonServant)).summons[0].location);
         collection.SummonBtn.SimulateClick();
         DlgServantSummon summon = Shown<DlgServantSummon>();
         summon.AllItemsView.SelectCell(0, true);
-        UEGSC2SSummonServant sent = Assert.IsType<UEGSC2SSummonServant>(Sent()[2]);
+        UEGSC2SSummonServant sent = Assert.IsType<UEGSC2SSummonServant>(Sent()[3]);
         Assert.Equal(kWolf, sent.summons[0].tid);
         Assert.Equal(0, sent.summons[0].location);
+
+        // the shapes page shows its shape in the detail, whose unlock button asks for it
+        DlgServantShape shapes = UIManager.Instance.OpenDialog<DlgServantShape>();
+        DlgServantShapeDetail detail = shapes.GetDialog<DlgServantShapeDetail>();
+        Assert.Equal("fox", detail.Name.text);
+        detail.UnlockBtn.SimulateClick();
+        Assert.Equal(kShape, Assert.IsType<UEGSC2SPlayerUnlockServantShape>(Sent()[4]).shape_tid);
     }
 
     [Fact]
@@ -177,7 +193,8 @@ public class GrowthReplyTests : TestGame
         // a costume unlocked by equipment and a fashion unlocked by items, for every profession
         Assert.True(UEGlobal.GetDataMan().Load(Templates(
             new SKIN_CONFIG { id = 600, name = "robe", prof_mask = -1, unlock_type = 1, unlock_equip_ids = new uint[0] },
-            new SKIN_CONFIG { id = 601, name = "gown", prof_mask = -1, unlock_type = 2, unlock_equip_ids = new uint[0] })));
+            new SKIN_CONFIG { id = 601, name = "gown", prof_mask = -1, unlock_type = 2, unlock_equip_ids = new uint[0] },
+            new COMMON_CULTIVATE_STORAGE_CONFIG { id = 610 })));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Skin).LoadData(new List<string> { "1\t0\t600\t0", "2\t0\t601\t0" }));
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         host.Profession = 1;
@@ -195,6 +212,25 @@ public class GrowthReplyTests : TestGame
         page._typeTab.SelectCell(1, true);
         page._wearBtn.SimulateClick();
         Assert.Equal(601u, Assert.IsType<UEGSC2SPlayerSwitchSkin>(Assert.Single(Sent())).skin_id);
+
+        // the weapon glow page lists the profession's glow level 1, whose unlock button asks for it
+        Assert.True(UEXmlConfigMan.GetInstance().GetConfig<UEWeaponEnhanceConf>(UEXmlConfigMan.ConfigType.WeaponEnhance).LoadXml("<root><prof id=\"1\"><level lv=\"1\"><rightweapon/></level></prof></root>"));
+        DlgFlash flash = UIManager.Instance.OpenDialog<DlgFlash>(false);
+        Assert.Equal(UEXmlConfigMan.GetInstance().GetConfigText("ENHANCE_LEVEL_1"), ((DlgFlashCell)flash._scrollView.GetCell(0))._lockedFont.text);
+        flash._unlockBtn.SimulateClick();
+        Assert.Equal(1, Assert.IsType<UEGSC2SPlayerUnlockEffectLv>(Sent()[1]).level);
+
+        // the skins' cultivation storage (the first row) lists the robe's package, whose info
+        // shows the skin viewport
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.CommonCultivateStorage).LoadData(new List<string> { "1\t0\t610\t1\t0" }));
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.CommonCultivatePackage).LoadData(new List<string> { "1\t0\t610\t620\t-1\t0\t0\t0\t0\t600\t0\t0\t0\t1\t0\t0\t0\t0\t0\t0\t0\t0\t0" }));
+        Assert.True(UEGlobal.GetCommonCultivateMan().Init());
+        DlgCommonCultivate cultivate = UIManager.Instance.OpenDialog<DlgCommonCultivate>(false);
+        cultivate.Init(UECommonCultivateDef.CultivateStorageType.SKIN);
+        Assert.IsType<DlgCommonCultivateCell>(cultivate.CultivatePackageView.GetCell(0));
+        DlgObject[] viewPorts = cultivate.GetDialog<DlgCommonCultivateInfo>().ViewPorts;
+        Assert.True(viewPorts[(int)UECultivateInfo.VIEWPORTTYPE.SKIN].active);
+        Assert.False(viewPorts[(int)UECultivateInfo.VIEWPORTTYPE.WING].active);
     }
 
     // ---- fight power ----
