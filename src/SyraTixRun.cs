@@ -189,13 +189,19 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// The server placed the host in the instance inst_id: another instance's world is loaded.
+    /// The server placed the host at pos in the instance inst_id: another instance's world is
+    /// loaded, and the host stands there.
     /// </summary>
     public void OnCmdHstGoto(UEGSS2CNotifyHostPos cmd)
     {
         if (GameWorld == null || GameWorld.InstanceID != cmd.inst_id)
         {
             JumpToInstance(cmd.inst_id);
+        }
+        if (HostPlayer != null)
+        {
+            HostPlayer.SetPos(cmd.pos);
+            HostPlayer.SetServerPos(cmd.pos);
         }
     }
 
