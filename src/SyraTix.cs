@@ -233,6 +233,11 @@ public class SyraTix
         {
             GameRun.Tick(deltaTime);
         }
+        // the settings are saved to the server on their timer
+        if (Config != null)
+        {
+            Config.Tick(deltaTime);
+        }
     }
 
     /// <summary>

@@ -76,6 +76,11 @@ public class SyraTixRun
         HostPlayer.SetPos(pos);
         HostPlayer.SetServerPos(pos);
 
+        // the camera controllers of the world, the game one current
+        CamCtrlMan = new UECamCtrlMan();
+        CamCtrlMan.AddCamCtrl(new SyraTixCamCtrl());
+        CamCtrlMan.SetCurCamCtrl(UECameraCtrl.CTRL_TYPE.GAME, true);
+
         LoadWorld(worldTid, true);
     }
 
@@ -157,6 +162,7 @@ public class SyraTixRun
             HostPlayer.Release();
             HostPlayer = null;
         }
+        CamCtrlMan = null;
         MapIDLeagugeOccupationID.Clear();
         InputHandler.NeverMove = false;
     }
@@ -176,6 +182,10 @@ public class SyraTixRun
         if (HostUser != null)
         {
             HostUser.Tick(deltaTime);
+        }
+        if (CamCtrlMan != null)
+        {
+            CamCtrlMan.Tick(deltaTime);
         }
     }
 

@@ -34,11 +34,27 @@ public class ConsoleSettingTests : TestGame
 
         DlgPushSetting push = UEGlobal.GetUIMan().OpenDialog<DlgPushSetting>(false);
         push.OnClickSetPush();
-        Assert.True(RunUntil(() => mLog.Any(l => l == "protocol " + GNET.SetGameConfig.PROTOCOL_TYPE + " not answered")), Log());
+        Assert.True(RunUntil(() => Saves() == 1), Log());
+
+        // the main screen's view button turns the camera to 2.5D, the settings' view button back
+        // to 3D; the change goes out on the three-minute save
+        UIManager.Instance.GetDialog<DlgMain>()._changeViewBtn.SimulateClick();
+        Assert.True(UEGlobal.IsCamGame2DMode());
+        push.Btn3DView.SimulatePressDown();
+        push.Btn3DView.SimulatePressUp();
+        Assert.False(UEGlobal.IsCamGame2DMode());
+        Frames(30 * 170);
+        Assert.Equal(1, Saves());
+        Assert.True(RunUntil(() => Saves() == 2), Log());
 
         // a volume slider keeps its volume in the system settings
         DlgGameSetting sound = UEGlobal.GetUIMan().OpenDialog<DlgGameSetting>(false);
         sound._musicVolume.value = 0.25f;
         Assert.Equal(0.25f, UEGlobal.GetConfig().SysSet.MusicVolume);
+    }
+
+    int Saves()
+    {
+        return mLog.Count(l => l == "protocol " + GNET.SetGameConfig.PROTOCOL_TYPE + " not answered");
     }
 }
