@@ -202,6 +202,13 @@ public class GsCmdTests : TestGame
         DlgGeneralize followers = UEGlobal.GetUIMan().OpenDialog<DlgGeneralize>(false);
         Assert.True(followers.NoFollowerLabel.gameObject.activeSelf);
 
+        // the reply for a host who has bound no one (an empty leader slot) keeps the input
+        GetSpreadInfo_Re none = new GetSpreadInfo_Re();
+        none.unmarshal(new GetSpreadInfo_Re().marshal(new OctetsStream()));
+        Assert.Equal(0, Reply(none));
+        Assert.True(bind.BindRoot.activeSelf);
+        Assert.False(bind.LeaderCell.gameObject.activeSelf);
+
         // the spread info reply names the leader: the page shows the leader instead of the input
         GetSpreadInfo_Re re = new GetSpreadInfo_Re();
         re.info.leader = new GNET.Rpcdata.SpreadMember { roleid = 77, name = new Octets("Lead") };

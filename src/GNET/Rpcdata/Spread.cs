@@ -3,7 +3,8 @@ using GNET.Common;
 namespace GNET.Rpcdata
 {
     /// <summary>
-    /// A referral group: the leader and the followers.
+    /// A referral group: the leader (null when the host has bound no one; an empty slot, role id
+    /// 0, on the wire) and the followers.
     /// </summary>
     public class Spread : MarshalData
     {
@@ -12,7 +13,6 @@ namespace GNET.Rpcdata
 
         public Spread()
         {
-            leader = new SpreadMember();
             followers = new RpcDataVector<SpreadMember>();
         }
 
@@ -20,21 +20,26 @@ namespace GNET.Rpcdata
         {
             return new Spread
             {
-                leader = (SpreadMember)leader.Clone(),
+                leader = leader != null ? (SpreadMember)leader.Clone() : null,
                 followers = (RpcDataVector<SpreadMember>)followers.Clone()
             };
         }
 
         public override OctetsStream marshal(OctetsStream os)
         {
-            os.marshal(leader);
+            os.marshal(leader ?? new SpreadMember());
             os.marshal(followers);
             return os;
         }
 
         public override OctetsStream unmarshal(OctetsStream os)
         {
+            leader = new SpreadMember();
             os.unmarshal(leader);
+            if (leader.roleid == 0)
+            {
+                leader = null;
+            }
             os.unmarshal(followers);
             return os;
         }
