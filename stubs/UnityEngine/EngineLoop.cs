@@ -9,6 +9,7 @@ namespace UnityEngine
     {
         static readonly List<KeyValuePair<AsyncOperation, Action>> sPending = new List<KeyValuePair<AsyncOperation, Action>>();
         static bool sQuitting;
+        static bool sInFrame;
 
         // True once Application.Quit (or Quit) has run.
         public static bool quitRequested { get; private set; }
@@ -34,9 +35,12 @@ namespace UnityEngine
             float scaled = Mathf.Min(deltaTime, Time.maximumDeltaTime) * Time.timeScale;
             Time.deltaTime = scaled;
             Time.time += scaled;
+            sInFrame = true;
             RunPending();
             Engine.RunFrame();
             Input.EndFrame();
+            sInFrame = false;
+            if (quitRequested) Quit();
         }
 
         // The key is down for the next frame.
@@ -57,11 +61,12 @@ namespace UnityEngine
         }
 
         // OnApplicationQuit to every live behaviour, PlayerPrefs saved; the player stops running frames.
+        // Asked during a frame, the quit runs when the frame ends.
         public static void Quit()
         {
-            if (sQuitting) return;
-            sQuitting = true;
             quitRequested = true;
+            if (sQuitting || sInFrame) return;
+            sQuitting = true;
             Engine.SendToAll(MessageId.OnApplicationQuit, null);
             PlayerPrefs.Save();
             Application.isPlaying = false;
