@@ -4,7 +4,6 @@ using GNET.Common;
 
 /// <summary>
 /// Server-to-client game command 9: the server put the host at pos in the instance inst_id.
-/// Fields are marshalled in the order the handlers use them.
 /// </summary>
 public class UEGSS2CNotifyHostPos : UEGSCmd
 {
