@@ -4,16 +4,13 @@ using System.Net.Sockets;
 namespace GNET.IO
 {
     /// <summary>
-    /// A connection being made without blocking: Open starts the connect and the poll thread
-    /// completes it. When it is made, a StreamIO takes the socket over (its session then reports
-    /// OnAddSession); when it fails the session reports OnAbortSession. A connect that has failed
-    /// by the time Open returns (e.g. refused by this machine) leaves IsNetSessionValid false, so
-    /// the caller's connect fails at once.
+    /// A connection being made. Open waits for the connect: when it completes, a StreamIO takes the
+    /// socket over (its session then reports OnAddSession); when it fails the session reports
+    /// OnAbortSession and IsNetSessionValid is false, so the caller's connect fails at once.
     /// </summary>
     public class ActiveIO : PollIO
     {
         private NetSession mSession;
-        private bool mConnected;
         private bool mFailed;
 
         private ActiveIO(Socket sc, NetSession session) : base(sc)
@@ -27,22 +24,17 @@ namespace GNET.IO
             ActiveIO io = new ActiveIO(sc, session);
             try
             {
-                sc.Blocking = false;
                 sc.Connect(host, port);
-                io.mConnected = true;
-            }
-            catch (SocketException e) when (e.SocketErrorCode == SocketError.WouldBlock || e.SocketErrorCode == SocketError.InProgress)
-            {
-                io.CheckConnect();
             }
             catch (Exception e)
             {
-                io.Fail(e.GetBaseException().Message);
+                io.mFailed = true;
+                BelraVex.UELogMan.LogError("connect failed: " + e.GetBaseException().Message, BelraVex.LoggerFile.LF_DEFAULT);
+                sc.Close();
+                session.OnAbort();
+                return io;
             }
-            if (!io.mFailed)
-            {
-                PollIO.register(io);
-            }
+            PollIO.register(io);
             return io;
         }
 
@@ -54,37 +46,10 @@ namespace GNET.IO
             return mSession != null && !mFailed;
         }
 
-        // Without waiting: the connect has ended once the socket is writable (made) or in error.
-        private void CheckConnect()
-        {
-            if (!channel.Poll(0, SelectMode.SelectWrite) && !channel.Poll(0, SelectMode.SelectError))
-                return;
-            SocketError error = (SocketError)(int)channel.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Error);
-            if (error == SocketError.Success)
-                mConnected = true;
-            else
-                Fail(error.ToString());
-        }
-
-        private void Fail(string reason)
-        {
-            mFailed = true;
-            BelraVex.UELogMan.LogError("connect failed: " + reason, BelraVex.LoggerFile.LF_DEFAULT);
-            channel.Close();
-            mSession.OnAbort();
-        }
-
         protected override uint UpdateEvent()
         {
             uint ev = 0;
-            if (!mConnected && !mFailed)
-            {
-                CheckConnect();
-                if (!mConnected && !mFailed)
-                    return ev;
-            }
-            if (mConnected)
-                PollIO.register(new StreamIO(channel, mSession));
+            PollIO.register(new StreamIO(channel, mSession));
             PollEvent.AddEvent(ref ev, PollEvent.IO_CLOSE);
             return ev;
         }
