@@ -76,6 +76,11 @@ public class SyraTixRun
         HostPlayer.SetPos(pos);
         HostPlayer.SetServerPos(pos);
 
+        // the camera controllers of the world, the game one current
+        CamCtrlMan = new UECamCtrlMan();
+        CamCtrlMan.AddCamCtrl(new SyraTixCamCtrl());
+        CamCtrlMan.SetCurCamCtrl(UECameraCtrl.CTRL_TYPE.GAME, true);
+
         LoadWorld(worldTid, true);
     }
 
@@ -157,6 +162,7 @@ public class SyraTixRun
             HostPlayer.Release();
             HostPlayer = null;
         }
+        CamCtrlMan = null;
         MapIDLeagugeOccupationID.Clear();
         InputHandler.NeverMove = false;
     }
@@ -177,6 +183,10 @@ public class SyraTixRun
         {
             HostUser.Tick(deltaTime);
         }
+        if (CamCtrlMan != null)
+        {
+            CamCtrlMan.Tick(deltaTime);
+        }
     }
 
     /// <summary>
@@ -189,13 +199,19 @@ public class SyraTixRun
     }
 
     /// <summary>
-    /// The server placed the host in the instance inst_id: another instance's world is loaded.
+    /// The server placed the host at pos in the instance inst_id: another instance's world is
+    /// loaded, and the host stands there.
     /// </summary>
     public void OnCmdHstGoto(UEGSS2CNotifyHostPos cmd)
     {
         if (GameWorld == null || GameWorld.InstanceID != cmd.inst_id)
         {
             JumpToInstance(cmd.inst_id);
+        }
+        if (HostPlayer != null)
+        {
+            HostPlayer.SetPos(cmd.pos);
+            HostPlayer.SetServerPos(cmd.pos);
         }
     }
 
