@@ -97,6 +97,8 @@ public static class Program
         }
         EngineLoop.Quit();
         Say("quit");
+        // The engine's process ends with the game's threads, a connect still waiting among them.
+        Environment.Exit(0);
         return 0;
     }
 

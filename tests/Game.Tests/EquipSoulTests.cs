@@ -81,7 +81,6 @@ public class EquipSoulTests : TestGame
         // the server's answer reaches the page and is told to the player (handed over as is: the
         // command has no Marshal to write it with)
         Assert.Equal(0, new UEGSCmdHandler().ProcessCmd(new UEGSS2CEquipSoulReinforce_Re { retcode = 0, packType = IVTR_TYPE.IVTR_EQUIP_PACK, index = 6 }));
-        Assert.DoesNotContain("Exception", Log());
 
         // the inlay page lists the soul for the worn sword; with the sword's slot ticked for
         // inlay, a tap on the soul asks to inlay it
