@@ -34,6 +34,10 @@ public class DlgDynGridViewBase : DlgGridViewBase
         {
             return;
         }
+        if (_sourceCellObj != null)
+        {
+            _sourceCellObj.SetActive(false);
+        }
         List<DlgGridCell> cells = mCellList ?? new List<DlgGridCell>();
         int need = GetCreateCellCount();
         while (cells.Count > need)
@@ -86,9 +90,7 @@ public class DlgDynGridViewBase : DlgGridViewBase
             return null;
         }
         GameObject parent = _uiGridBase != null ? _uiGridBase.gameObject : gameObject;
-        bool sourceActive = _sourceCellObj.activeSelf;
         GameObject go = UEMonoTools.CreateChild(parent, _sourceCellObj);
-        _sourceCellObj.SetActive(false);
         if (go == null)
         {
             return null;

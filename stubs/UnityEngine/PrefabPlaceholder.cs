@@ -196,7 +196,14 @@ namespace UnityEngine
                     object cur = f.GetValue(target);
                     GameObject go = cur is Component ? ((Component)cur).gameObject : cur as GameObject;
                     Type t;
-                    if (go != null && p.Value.ValueKind == JsonValueKind.String && Index().TryGetValue(p.Value.GetString(), out t))
+                    if (go != null && p.Value.ValueKind == JsonValueKind.String && p.Value.GetString().StartsWith("/"))
+                    {
+                        // "/PATH": the field's object sits below the object at that path of names
+                        GameObject under = Find(holder, p.Value.GetString().Substring(1).Split('/'));
+                        if (under == null) throw new InvalidDataException(file + ": " + p.Name + ": no object " + p.Value.GetString());
+                        go.transform.SetParent(under.transform, false);
+                    }
+                    else if (go != null && p.Value.ValueKind == JsonValueKind.String && Index().TryGetValue(p.Value.GetString(), out t))
                     {
                         if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
                     }
