@@ -149,7 +149,14 @@ namespace UnityEngine
                     }
                     else if (key.StartsWith("/"))
                     {
-                        if (p.Value.ValueKind == JsonValueKind.Array)
+                        if (p.Value.ValueKind == JsonValueKind.False)
+                        {
+                            // "/PATH": false: the object at that path starts hidden
+                            GameObject hidden = Find(holder, p.Name.Substring(1).Split('/'));
+                            if (hidden == null) throw new InvalidDataException(file + ": " + p.Name + ": no object");
+                            hidden.SetActive(false);
+                        }
+                        else if (p.Value.ValueKind == JsonValueKind.Array)
                         {
                             foreach (JsonElement c in p.Value.EnumerateArray()) Part(holder, p.Name.Substring(1).Split('/'), c.GetString(), depth, file);
                         }
@@ -196,7 +203,12 @@ namespace UnityEngine
                     object cur = f.GetValue(target);
                     GameObject go = cur is Component ? ((Component)cur).gameObject : cur as GameObject;
                     Type t;
-                    if (go != null && p.Value.ValueKind == JsonValueKind.String && p.Value.GetString().StartsWith("/"))
+                    if (go != null && p.Value.ValueKind == JsonValueKind.False)
+                    {
+                        // false: the field's object starts hidden
+                        go.SetActive(false);
+                    }
+                    else if (go != null && p.Value.ValueKind == JsonValueKind.String && p.Value.GetString().StartsWith("/"))
                     {
                         // "/PATH": the field's object sits below the object at that path of names
                         GameObject under = Find(holder, p.Value.GetString().Substring(1).Split('/'));
