@@ -682,8 +682,8 @@ public class UENetDef
 		S2C_CMD_SEND_DETAIL_FIGHTVALUE = 380, // UEGSS2CSendDetailFightValue
 		S2C_CMD_SELF_BASE_PROP = 381, // UEGSS2CSelfBaseProp
 		S2C_CMD_ACTIVE_GENERAL_GROWTH_RE = 382, // UEGSS2CActiveGeneralGrowthRe
-		// The team position and pickup commands have no number in the code and CreateS2CCmd never
-		// builds them; they take codes from 1000 up, which the receive path drops unlogged.
+		// CreateS2CCmd never builds the team position and pickup commands: codes from 1000 up, which the
+		// receive path drops unlogged.
 		S2C_CMD_TEAM_POS = 1000, // UEGSS2CTeammatePos
 		S2C_CMD_TEAMATE_PICKUP = 1001, // UEGSS2CTeamMemberPickup
 	}
