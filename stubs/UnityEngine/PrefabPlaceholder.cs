@@ -217,7 +217,15 @@ namespace UnityEngine
                     }
                     else if (go != null && p.Value.ValueKind == JsonValueKind.String && Index().TryGetValue(p.Value.GetString(), out t))
                     {
-                        if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
+                        if (go.GetComponent(t) != null) continue;
+                        Component added = go.AddComponent(t);
+                        if (cur is Component && cur.GetType() != t && cur.GetType().IsAssignableFrom(t))
+                        {
+                            // a class derived from the placeholder's: the field holds it in the placeholder's place
+                            Object.DestroyImmediate((Component)cur);
+                            f.SetValue(target, added);
+                        }
+                        Fill(added, go, depth + 1);
                     }
                     else
                     {
@@ -233,18 +241,18 @@ namespace UnityEngine
         }
 
         // A part that no field holds ("/PATH": class, or an array of classes): the object at that path of names below the holder (made where
-        // missing) carries the class, its fields filled from its own layout.
+        // missing) carries the class ("GameObject": none), its fields filled from its own layout.
         static void Part(GameObject holder, string[] path, string name, int depth, string file)
         {
-            Type t;
-            if (!Index().TryGetValue(name, out t)) throw new InvalidDataException(file + ": /" + string.Join("/", path) + ": no class " + name);
+            Type t = null;
+            if (name != "GameObject" && !Index().TryGetValue(name, out t)) throw new InvalidDataException(file + ": /" + string.Join("/", path) + ": no class " + name);
             GameObject go = holder;
             foreach (string n in path)
             {
                 Transform found = go.mTransform.mChildren.Find(c => c.gameObject.name == n);
                 go = found != null ? found.gameObject : Child(go, n);
             }
-            if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
+            if (t != null && go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
         }
 
         // The object at that path of names below the holder, else null.

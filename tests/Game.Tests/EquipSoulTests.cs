@@ -138,6 +138,7 @@ public class EquipSoulTests : TestGame
         DlgEquipSoulHover hover = Shown<DlgEquipSoulHover>();
         Assert.True(hover != null, Log());
         Assert.Same(UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 6), hover.IvtrSoul);
+        Assert.True(hover.GetDialog<DlgEquipSoulHoverMsg>().IsShow());
     }
 
     // ---- rename (the random name of the rename dialog) ----

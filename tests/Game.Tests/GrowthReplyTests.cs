@@ -228,9 +228,14 @@ public class GrowthReplyTests : TestGame
         DlgCommonCultivate cultivate = UIManager.Instance.OpenDialog<DlgCommonCultivate>(false);
         cultivate.Init(UECommonCultivateDef.CultivateStorageType.SKIN);
         Assert.IsType<DlgCommonCultivateCell>(cultivate.CultivatePackageView.GetCell(0));
-        DlgObject[] viewPorts = cultivate.GetDialog<DlgCommonCultivateInfo>().ViewPorts;
+        DlgCommonCultivateInfo info = cultivate.GetDialog<DlgCommonCultivateInfo>();
+        Assert.True(info.IsShow());
+        DlgObject[] viewPorts = info.ViewPorts;
         Assert.True(viewPorts[(int)UECultivateInfo.VIEWPORTTYPE.SKIN].active);
         Assert.False(viewPorts[(int)UECultivateInfo.VIEWPORTTYPE.WING].active);
+        // the locked package's unlock button asks for it (command 235)
+        ((DlgCommonCultivateLockChild)info.LockNode).UnlockBtn.SimulateClick();
+        Assert.IsType<UEGSC2SGeneralGrowthOp>(Sent()[2]);
     }
 
     // ---- fight power ----

@@ -450,6 +450,7 @@ public class HostGrowthTests : TestGame
         DlgHorcruxLattice page = UIManager.Instance.OpenDialog<DlgHorcruxLattice>();
         page.InitDisPlayDataAndPanel();
         page.Nodes[2].response_button.SimulateClick();
+        Assert.True(page.gameObject.activeInHierarchy);
         page.UnlockBtn.SimulateClick();
         Assert.Equal(3, Assert.IsType<UEGSC2SHorcruxLatticeNodeUnlock>(Assert.Single(Sent())).node_id);
 

@@ -228,6 +228,10 @@ public class HostItemTests : TestGame
         DlgEquipHover hover = Shown<DlgEquipHover>();
         Assert.True(hover != null, Log());
         Assert.StartsWith("Sword", hover.GetDialog<DlgEquipHoverPack>()._scrollView.GetCell(0).GetComponent<DlgInventoryItem>()._nameLabel.text);
+        // its message part shows the worn sword's name
+        DlgEquipHoverMsg msg = hover.GetDialog<DlgEquipHoverMsg>();
+        Assert.True(msg.IsShow());
+        Assert.StartsWith("Sword", msg._inventoryItem._nameLabel.text);
         hover.Close();
 
         // the reinforce page shows the worn sword's first star and asks to reinforce it; the
