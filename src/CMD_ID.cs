@@ -1,5 +1,5 @@
 /// <summary>
-/// Inventory game command codes. Values are the codes of UENetDef.S2CProtocol.
+/// Inventory game command codes.
 /// </summary>
 public enum CMD_ID
 {

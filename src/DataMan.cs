@@ -80,7 +80,7 @@ public class DataMan
     static Dictionary<DATA_TYPE, Type> msRecordTypes;
 
     /// <summary>
-    /// Loads the template file from the resources, as SkillsMan does.
+    /// Loads the template file from the resources.
     /// </summary>
     public bool LoadData(string path)
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The activity window the main menu opens: one tab a list (daily activities, PVP activities,
-/// festival activities, the time-limited activity), each its own dialog, as DlgExchangeMain does.
+/// festival activities, the time-limited activity), each its own dialog.
 /// </summary>
 public class DlgActivityMain : DlgPanel
 {

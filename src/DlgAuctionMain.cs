@@ -21,16 +21,6 @@ public class DlgAuctionMain : DlgPanel
     private int mCurTab = TAB_BUY;
     private List<AuctionInfo> mShown = new List<AuctionInfo>();
 
-    public int CurTab
-    {
-        get { return mCurTab; }
-    }
-
-    public List<AuctionInfo> GetShownAuctions()
-    {
-        return mShown;
-    }
-
     public override void OnInit()
     {
         base.OnInit();

@@ -54,7 +54,7 @@ public class DlgChatMail : DlgPanel
     }
 
     /// <summary>
-    /// Reading a mail: its body is asked for (the one kept shows at once).
+    /// Reading a mail: its body is asked for each time (GetMail_Re shows it).
     /// </summary>
     public void ReadMail(int index)
     {
@@ -63,14 +63,7 @@ public class DlgChatMail : DlgPanel
         {
             return;
         }
-        int id = mMails[index].id;
-        Mail kept = mailMan.GetMailDetail(id);
-        if (kept != null)
-        {
-            mailMan.AddMailDetail(kept);
-            return;
-        }
-        mailMan.RequestMail(id);
+        mailMan.RequestMail(mMails[index].id);
     }
 
     private void OnSelectMailCell(DlgGridCell cell, int index)

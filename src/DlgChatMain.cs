@@ -17,11 +17,6 @@ public class DlgChatMain : DlgPanel
     private List<ChatMsg> mMsgs = new List<ChatMsg>();
     private long mFriendRoleId = 0;
 
-    public int CurUserChannel
-    {
-        get { return mUserChannel; }
-    }
-
     public override void OnInit()
     {
         base.OnInit();

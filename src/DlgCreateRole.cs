@@ -26,16 +26,6 @@ public class DlgCreateRole : DlgPanel
     private int mProf = (int)PROFESSION_TYPE.PT_WARRIOR;
     private int mGender = GENDER_MALE;
 
-    public int CurProf
-    {
-        get { return mProf; }
-    }
-
-    public int CurGender
-    {
-        get { return mGender; }
-    }
-
     public override void OnInit()
     {
         base.OnInit();

@@ -3,32 +3,20 @@ using System.Collections.Generic;
 /// <summary>
 /// Base of the daily and weekly task dialogs: the periodic tasks of one kind (from the daily task
 /// table, by task_type) and how many of them are done. A chosen row claims its task's award when
-/// it waits, as DlgFeederTask does, and otherwise goes to the task (its help).
+/// it waits, and otherwise goes to the task (its help).
 /// </summary>
 public class DlgDatelyTaskBase : DlgPanel
 {
     public DlgScrollView _taskList;
     public UILabel _completeLabel;
 
-    protected UETaskUIMan.TASK_DATELY_TYPE mDatelyType;
     protected List<UIDataDailyTask> mTasks = new List<UIDataDailyTask>();
-
-    public UETaskUIMan.TASK_DATELY_TYPE GetDatelyType()
-    {
-        return mDatelyType;
-    }
-
-    public List<UIDataDailyTask> GetTasks()
-    {
-        return mTasks;
-    }
 
     /// <summary>
     /// Rebuilds the list of the given kind from the host's daily task data.
     /// </summary>
     public void RefreshData(UETaskUIMan.TASK_DATELY_TYPE type)
     {
-        mDatelyType = type;
         mTasks = new List<UIDataDailyTask>();
         UEHostTask hostTask = UEGlobal.GetHostTaskMan();
         List<UIDataDailyTask> all = hostTask != null ? hostTask.GetDailyTaskData() : null;

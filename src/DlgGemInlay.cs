@@ -62,11 +62,6 @@ public class DlgGemInlay : DlgPanel
         }
     }
 
-    public int SelectedEquip
-    {
-        get { return mEquipSlot; }
-    }
-
     public void SelectEquip(int slotEquipment)
     {
         if (slotEquipment >= 0 && slotEquipment < (int)EQUIPMENT_SLOT.SIZE)

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The gem pages (a child of the equipment dialog): inlay, compose, change and slot refine, one
-/// page open at a time, chosen by the tabs as DlgEquipMain chooses its children.
+/// page open at a time, chosen by the tabs.
 /// </summary>
 public class DlgGemMain : DlgPanel
 {

@@ -15,18 +15,6 @@ public class DlgHomeAuctionFilter : DlgPanel
     public UILabel _priceLabel;
 
     private List<int> mWorlds = new List<int>();
-    // seconds until the next world opens, from the server's now and limit
-    private int mCountDown;
-
-    public List<int> GetWorlds()
-    {
-        return mWorlds;
-    }
-
-    public int CountDown
-    {
-        get { return mCountDown; }
-    }
 
     public override void OnShow()
     {
@@ -41,10 +29,11 @@ public class DlgHomeAuctionFilter : DlgPanel
         {
             return;
         }
-        mCountDown = Math.Max(0, re.limit - re.now);
+        // seconds until the next world opens, from the server's now and limit
+        int countDown = Math.Max(0, re.limit - re.now);
         if (_countDownLabel != null)
         {
-            _countDownLabel.text = string.Format("{0:D2}:{1:D2}:{2:D2}", mCountDown / 3600, mCountDown / 60 % 60, mCountDown % 60);
+            _countDownLabel.text = string.Format("{0:D2}:{1:D2}:{2:D2}", countDown / 3600, countDown / 60 % 60, countDown % 60);
         }
     }
 

@@ -12,13 +12,6 @@ public class DlgLeagueDonation : DlgPanel
 
     public UILabel[] _timesLabels;
 
-    private int[] mTimes = new int[DONATION_TASKS.Length];
-
-    public int GetTimes(int index)
-    {
-        return index >= 0 && index < mTimes.Length ? mTimes[index] : 0;
-    }
-
     public override void OnShow()
     {
         base.OnShow();
@@ -30,10 +23,10 @@ public class DlgLeagueDonation : DlgPanel
         UEHostTask tasks = UEGlobal.GetHostTaskMan();
         for (int i = 0; i < DONATION_TASKS.Length; i++)
         {
-            mTimes[i] = tasks != null ? tasks.GetTaskCompleteCount(DONATION_TASKS[i]) : 0;
+            int times = tasks != null ? tasks.GetTaskCompleteCount(DONATION_TASKS[i]) : 0;
             if (_timesLabels != null && i < _timesLabels.Length && _timesLabels[i] != null)
             {
-                _timesLabels[i].text = mTimes[i].ToString();
+                _timesLabels[i].text = times.ToString();
             }
         }
     }

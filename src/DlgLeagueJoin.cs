@@ -18,11 +18,6 @@ public class DlgLeagueJoin : DlgPanel
     private uint mPageNum;
     private uint mPageTotal;
 
-    public List<LeagueBasicInfo> GetLeagues()
-    {
-        return mLeagues;
-    }
-
     public override void OnInit()
     {
         base.OnInit();

@@ -64,11 +64,6 @@ public class DlgLeagueMember : DlgPanel
         mSelected = index >= 0 && index < mMembers.Count ? mMembers[index] : null;
     }
 
-    public List<LeagueMemberInfo> GetMembers()
-    {
-        return mMembers;
-    }
-
     public override void OnShow()
     {
         base.OnShow();

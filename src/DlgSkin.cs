@@ -67,7 +67,7 @@ public class DlgSkin : DlgPanel
         RefreshList(true);
     }
 
-    // costumes are unlocked by equipment, fashions by items (as UEHostUserSkin.DoHaveAllItems)
+    // costumes are unlocked by equipment, fashions by items
     private UEHostUserSkin.SKINTYPE GetSkinType(uint skinID)
     {
         UEHostUserSkin man = UEGlobal.GetUserSkin();

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The skin pages of the appearance dialog: the skins (DlgSkin) and their cultivation
-/// (DlgCommonCultivate of the skin storage), as DlgFlashSecondTitle does for the weapon glow.
+/// (DlgCommonCultivate of the skin storage).
 /// </summary>
 public class DlgSkinSecondTitle : DlgPanel
 {

@@ -18,11 +18,6 @@ public class DlgTeamMate : DlgPanel
     private List<TeamMember> mMembers = new List<TeamMember>();
     private long mSelectedID;
 
-    public List<TeamMember> GetMembers()
-    {
-        return mMembers;
-    }
-
     public override void OnInit()
     {
         base.OnInit();

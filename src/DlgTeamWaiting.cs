@@ -13,11 +13,6 @@ public class DlgTeamWaiting : DlgPanel
     private List<UETeamPlatformBaseMan.RegisterInfo> mInfos = new List<UETeamPlatformBaseMan.RegisterInfo>();
     private List<UETeamPlatformBaseMan> mMans = new List<UETeamPlatformBaseMan>();
 
-    public List<UETeamPlatformBaseMan.RegisterInfo> GetRegisters()
-    {
-        return mInfos;
-    }
-
     public override void OnShow()
     {
         base.OnShow();

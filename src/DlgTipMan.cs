@@ -38,16 +38,6 @@ public class DlgTipMan : DlgPanel
     private TipInfo mCurTip;
     private float mCurTipEnd;
 
-    public TipInfo GetCurTip()
-    {
-        return mCurTip;
-    }
-
-    public int GetWaitingCount()
-    {
-        return mTips.Count;
-    }
-
     /// <summary>
     /// Queues a notice; showImmediately replaces the tip on screen.
     /// </summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Duel game command codes. Values are the codes of UENetDef.S2CProtocol.
+/// Duel game command codes.
 /// </summary>
 public enum GAMECMD
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Game command codes the player module registers under. Values are the codes of UENetDef.S2CProtocol.
+/// Game command codes the player module registers under.
 /// </summary>
 public enum GNET_CMD
 {

@@ -10,8 +10,8 @@ public class UEGSCmdHandler
 {
     public delegate int GSCmdHandler(UEGSCmd gsCmd);
 
-    // Handler results as the duel module names them: BREAK is handled (0); RETURN leaves the
-    // command to be handled again once the player's brief info has arrived (2, as UEGSCmdRet.ERR_QUEUE).
+    // Handler results: BREAK is handled (0); RETURN leaves the command to be handled again once
+    // the player's brief info has arrived (2).
     public enum E_HANDLE_RESULT
     {
         HANDLE_BREAK = 0,

@@ -1,5 +1,5 @@
 /// <summary>
-/// Game command codes the dungeon module registers under. Values are the codes of UENetDef.S2CProtocol.
+/// Game command codes the dungeon module registers under.
 /// </summary>
 public enum GS_CMD
 {

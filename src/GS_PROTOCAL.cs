@@ -1,5 +1,5 @@
 /// <summary>
-/// Game command codes the info and item modules register under. Values are the codes of UENetDef.S2CProtocol.
+/// Game command codes the info and item modules register under.
 /// </summary>
 public enum GS_PROTOCAL
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Game command codes the activity-award and chat-skin modules register under. Values are the codes of UENetDef.S2CProtocol.
+/// Game command codes the activity-award and chat-skin modules register under.
 /// </summary>
 public enum PROTOCOL_TYPE
 {

@@ -97,9 +97,7 @@ public class UEDungeon {
         BOSSDEAD = 2,
     }
 
-    // Dungeon template ids the client treats specially. ARENA3V3 is UEArenaMan.ARENA3V3_INSTANCEID and
-    // BLOOD_ARENA is DlgMain's BLOOD_INSTANCE_ID; the six clear-event dungeons are single dungeons
-    // (UEPlayerUtil: 101..500).
+    // Dungeon template ids the client treats specially.
     public enum DUNGEON_TEMPLATE : uint
     {
         CHUCHENG_GUANYAN = 101,

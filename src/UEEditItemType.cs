@@ -1,6 +1,5 @@
 /// <summary>
-/// Kinds of link items in chat input (UEEditItemBase); the number goes into the link text, and
-/// the order follows UEEditItemBase.CreateItem.
+/// Kinds of link items in chat input (UEEditItemBase); the number goes into the link text.
 /// </summary>
 public enum UEEditItemType
 {

@@ -9,10 +9,7 @@ using GNET.Common;
 /// </summary>
 public class UEGSCmd
 {
-	/// <summary>
-	/// Why the host gained experience (UEGSS2CReceiveExp.reason). KILL_MONSTER, TASK_EXP and
-	/// GET_AWARD are the numbers DlgCommonExp's ExpReasonType switches on.
-	/// </summary>
+	/// <summary>Why the host gained experience (UEGSS2CReceiveExp.reason).</summary>
 	public enum ReceiveExpReason
 	{
 		KILL_MONSTER = 2,

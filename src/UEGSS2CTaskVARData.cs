@@ -2,8 +2,7 @@ using GNET.Common;
 
 /// <summary>
 /// Server-to-client game command 116: one change of one task. The base part (task id and reason)
-/// comes first; the reason then decides which one notification follows, and the others stay null,
-/// as UEHostTask.OnCmdVARTaskData tests them. Field order within a part is the order of use.
+/// comes first; the reason then decides which one notification follows, and the others stay null.
 /// </summary>
 public class UEGSS2CTaskVARData : UEGSCmd
 {

@@ -61,7 +61,7 @@ public class UEHomeFurnitureObjBase : UEObject
         return mFurnitureConfig != null;
     }
 
-    // what a tap on the house hits, as UEHomeFurnitureMan reads it: furniture
+    // what a tap on the house hits: furniture
     public const uint TRACE_ENTITY_FURNITURE = 7u;
 
     /// <summary>

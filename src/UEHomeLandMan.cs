@@ -54,11 +54,6 @@ public class UEHomeLandMan
         return mOnBidHouseInfo;
     }
 
-    public void SetOnBidHouseInfo(HostHouseInfo info)
-    {
-        mOnBidHouseInfo = info;
-    }
-
     public bool IsHostTryingToBiddingAnyHouse()
     {
         return mOnBidHouseInfo != null;

@@ -504,7 +504,7 @@ public class UEHostMount
         if (dlg != null && dlg.IsShow())
         {
             dlg.FireBreakEffect();
-            dlg.ShowMsgTip(3);
+            dlg.StopLoopEffect();
         }
         RefreshDialog(a0.mount.tid, false);
     }

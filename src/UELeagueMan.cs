@@ -45,11 +45,6 @@ public class UELeagueMan
         return league != null ? league.GetName() : string.Empty;
     }
 
-    public List<UELeague> GetLeagues()
-    {
-        return new List<UELeague>(mLeagues.Values);
-    }
-
     /// <summary>Forgets the listed leagues; the host's league stays.</summary>
     public void Clear()
     {

@@ -3,8 +3,8 @@ using GNET.Common;
 using GNET.Rpcdata;
 
 /// <summary>
-/// The host's mailbox: mail headers from GetMailList_Re, bodies from GetMail_Re, and the removals
-/// that the delete, attachment and block replies report.
+/// The host's mailbox: mail headers from GetMailList_Re, bodies from GetMail_Re shown as they arrive,
+/// and the removals that the delete, attachment and block replies report.
 /// </summary>
 public class UEMailMan
 {
@@ -12,7 +12,6 @@ public class UEMailMan
     public const byte MAIL_ATTR_READ = 0x01;
 
     private List<MailHeader> mMailList = new List<MailHeader>();
-    private Dictionary<int, Mail> mMailDetails = new Dictionary<int, Mail>();
 
     public List<MailHeader> GetMailList()
     {
@@ -31,7 +30,7 @@ public class UEMailMan
         return null;
     }
 
-    /// <summary>The header list replaces the one kept; bodies of mails gone from it are dropped.</summary>
+    /// <summary>The header list replaces the one kept.</summary>
     public void AddMailList(RpcDataVector<MailHeader> mailList)
     {
         mMailList.Clear();
@@ -40,18 +39,6 @@ public class UEMailMan
             mMailList.AddRange(mailList);
         }
         mMailList.Sort((a, b) => b.send_time.CompareTo(a.send_time));
-        List<int> gone = new List<int>();
-        foreach (int id in mMailDetails.Keys)
-        {
-            if (GetMailHeader(id) == null)
-            {
-                gone.Add(id);
-            }
-        }
-        for (int i = 0; i < gone.Count; i++)
-        {
-            mMailDetails.Remove(gone[i]);
-        }
         RefreshMailDialog();
     }
 
@@ -65,14 +52,13 @@ public class UEMailMan
         }
     }
 
-    /// <summary>A mail's body arrived: it is kept and its header marked read.</summary>
+    /// <summary>A mail's body arrived: its header is marked read.</summary>
     public void AddMailDetail(Mail mail)
     {
         if (mail == null)
         {
             return;
         }
-        mMailDetails[mail.mail_id] = mail;
         MailHeader header = GetMailHeader(mail.mail_id);
         if (header != null)
         {
@@ -87,22 +73,9 @@ public class UEMailMan
         RefreshMailDialog();
     }
 
-    public Mail GetMailDetail(int mailId)
-    {
-        Mail mail;
-        return mMailDetails.TryGetValue(mailId, out mail) ? mail : null;
-    }
-
-    /// <summary>The kept body of a mail is dropped (reading it asks the server again).</summary>
-    public void RemoveMailDetail(int mailId)
-    {
-        mMailDetails.Remove(mailId);
-    }
-
     public void DeleteMail(int mailId)
     {
         mMailList.RemoveAll(h => h.id == mailId);
-        mMailDetails.Remove(mailId);
         RefreshMailDialog();
     }
 

@@ -49,11 +49,6 @@ public class UEMessageCenterMan
 
     private List<Message> mMessages = new List<Message>();
 
-    public List<Message> GetMessages()
-    {
-        return mMessages;
-    }
-
     /// <summary>Adds a notice; only one mail notice is kept.</summary>
     public void AddMessage(string text, MessageType type, MessageDelegate callback, object info = null)
     {
@@ -76,19 +71,6 @@ public class UEMessageCenterMan
             }
         }
         return false;
-    }
-
-    /// <summary>The player answered a notice: it leaves the list and its callback runs.</summary>
-    public void Respond(Message msg, bool accept)
-    {
-        if (!mMessages.Remove(msg))
-        {
-            return;
-        }
-        if (msg.callback != null)
-        {
-            msg.callback(accept, msg.info);
-        }
     }
 
     /// <summary>Drops the invites older than INVITE_KEEP_SECONDS (an unanswered invite is a refusal the server times out).</summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Command codes the kill-info panel switches on, as constants. Values are the codes of UENetDef.S2CProtocol.
+/// Command codes the kill-info panel switches on, as constants.
 /// </summary>
 public static class UENetCmdType
 {

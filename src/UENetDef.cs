@@ -688,7 +688,7 @@ public class UENetDef
 		S2C_CMD_TEAMATE_PICKUP = 1001, // UEGSS2CTeamMemberPickup
 	}
 
-	/// <summary>Names the task, team, trade and VIP modules register under; same numbers as S2CProtocol.</summary>
+	/// <summary>Names the task, team, trade and VIP modules register under.</summary>
 	public enum GS_CMD
 	{
 		ACTIVE_TASK_LIST = (int)S2CProtocol.S2C_CMD_ACTIVE_TASK_LIST,

@@ -144,11 +144,6 @@ public class UEObject
         SetServerPos(pos);
     }
 
-    public bool IsMoving()
-    {
-        return mMoveTime > 0;
-    }
-
     public virtual void PlaySkillAction(string actName, bool restart, int time, SkillATTParam att)
     {
         throw new NotImplementedException();

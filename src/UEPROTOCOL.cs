@@ -1,5 +1,5 @@
 /// <summary>
-/// Command codes the command classes pass to UEGSCmd, as constants. Values are the codes of UENetDef.S2CProtocol.
+/// Command codes the command classes pass to UEGSCmd, as constants.
 /// </summary>
 public static class UEPROTOCOL
 {

@@ -82,7 +82,6 @@ public class UEPrtclMail
         UEMailMan man = UEGlobal.GetMailMan();
         if (man != null)
         {
-            man.RemoveMailDetail(re.mail_id);
             // OpenDialog rather than GetDialog, so the mail dialog is shown even if it was closed
             // when the reply arrived.
             DlgChatMail dialog1 = UEGlobal.GetUIMan().OpenDialog<DlgChatMail>();

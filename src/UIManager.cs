@@ -84,15 +84,6 @@ public class UIManager : UEUIMan
     #region Reject rules
 
     /// <summary>
-    /// Replaces the reject rules (UIRejectConf.xml is read when the manager is made).
-    /// </summary>
-    public void SetRejectConf(UIRejectConf conf)
-    {
-        mRejectConf = conf ?? new UIRejectConf();
-        mRejectConfLoaded = true;
-    }
-
-    /// <summary>
     /// Reads UIRejectConf.xml the first time the rules are needed once resources can load.
     /// </summary>
     private UIRejectConf GetRejectConf()
@@ -362,11 +353,6 @@ public class UIManager : UEUIMan
                 prev.Show();
             }
         }
-    }
-
-    public List<string> GetHistory()
-    {
-        return new List<string>(mHistory);
     }
 
     #endregion

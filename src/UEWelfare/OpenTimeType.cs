@@ -1,6 +1,6 @@
 namespace UEWelfare
 {
-    /// <summary>What a welfare's open time is measured from (open_time_type of its row); as UEPreviewPush.OpenTimeType, plus the return time.</summary>
+    /// <summary>What a welfare's open time is measured from (open_time_type of its row).</summary>
     public enum OpenTimeType
     {
         Unlimited = 0,

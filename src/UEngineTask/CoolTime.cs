@@ -5,9 +5,7 @@ namespace UEngineTask
     /// </summary>
     public static class CoolTime
     {
-        /// <summary>
-        /// The shared cool-down of task dice: the first fixed id after UENetDef.COOL_TIME's.
-        /// </summary>
+        /// <summary>The cool-down shared by task dice.</summary>
         public static int CT_TASKDICE
         {
             get { return UENetDef.COOL_TIME.CT_USE_ITEM + 1; }

@@ -21,7 +21,7 @@ public static class Program
     // Usage: Player [--data DIR] [--fast]
     //   --data DIR  folder for PlayerPrefs and downloads (default: a folder under the system temp dir)
     //   --fast      run frames without waiting for real time
-    public static int Main(string[] args)
+    public static void Main(string[] args)
     {
         string dataDir = null;
         for (int i = 0; i < args.Length; i++)
@@ -31,7 +31,7 @@ public static class Program
             else
             {
                 Console.Error.WriteLine("Player: unknown argument " + args[i] + " (usage: Player [--data DIR] [--fast])");
-                return 2;
+                Environment.Exit(2);
             }
         }
 
@@ -40,14 +40,14 @@ public static class Program
         if (start == null)
         {
             Console.Error.WriteLine("Player: the start class UEMainFrame is missing from the game; nothing to start.");
-            return 1;
+            Environment.Exit(1);
         }
 
         string root = FindRepoRoot();
         if (root == null)
         {
             Console.Error.WriteLine("Player: no folder holding Assets/ or Game.sln above " + Directory.GetCurrentDirectory());
-            return 1;
+            Environment.Exit(1);
         }
         if (dataDir == null) dataDir = Path.Combine(Path.GetTempPath(), "GamePlayer", "persistent");
         EngineLoop.Initialize(Path.Combine(root, "Assets"), Path.GetFullPath(dataDir));
@@ -99,7 +99,6 @@ public static class Program
         Say("quit");
         // The engine's process ends with the game's threads, a connect still waiting among them.
         Environment.Exit(0);
-        return 0;
     }
 
     static Type FindType(Assembly preferred, string name)

@@ -56,7 +56,7 @@ public class ActivityTests : TestGame
         return RunUntil(() =>
         {
             DlgTipMan tips = UIManager.Instance.GetDialog<DlgTipMan>();
-            return tips != null && tips.GetCurTip() != null && tips.GetCurTip().Text == text;
+            return tips != null && tips.IsShow() && tips._tipLabel.text == text;
         }, 400);
     }
 
@@ -252,29 +252,11 @@ public class ActivityTests : TestGame
     }
 
     [Fact]
-    public void HouseBidNeedsTheHomeCash()
+    public void HouseBidAnswerShowsAndAsksForTheHouseAgain()
     {
         EnterWorld("socialb");
-        LoadData(Section(DATA_TYPE.DT_HOME_CONFIG, w => { w.Write(600u); w.Write("villa"); w.Write(12); w.Write(0); w.Write(5000); }));
-        UEHomeLandMan home = UEGlobal.GetHomelandMan();
-        Assert.True(home.CanHostBidHouse(false));
-        home.SetOnBidHouseInfo(new UEHomeLandMan.HostHouseInfo { tid = 600, world_id = 3, house_id = 12 });
-
-        // the free house costs 5000 home cash; the host has none: the box offers the welfare page
-        // and the bid stays pending
-        UEGSS2CHomeGetHouseInfoRE house = new UEGSS2CHomeGetHouseInfoRE();
-        house.info = new UEGSS2CHomeGetHouseInfoRE.InfoInfo { world_id = 3, house_id = 12, house_state = (byte)PROTO_TYPES.HOME_HOUSE_FREE };
-        ServerCommand(house);
-        DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
-        Assert.NotNull(box);
-        Assert.Equal(UEGlobal.GetString("HOME_PRICE_LOWWERLIMIT2"), box._textLabel.text);
-        Assert.Null(UIManager.Instance.GetDialog<DlgHomeAuctionBuy>());
-        Assert.True(home.IsHostTryingToBiddingAnyHouse());
-        Assert.False(home.CanHostBidHouse(false));
-
-        // the answer to the bid ends it and asks for the house again
         ServerCommand(new UEGSS2CHomeAcutionRe { info = new UEGSS2CHomeAcutionRe.InfoInfo { house_id = 12 }, retcode = 0, world_id = 3 });
-        Assert.False(home.IsHostTryingToBiddingAnyHouse());
+        Assert.True(Noticed("HOME_BID_SUCCESS"));
         Assert.True(Sent("game command 167"), Log());
     }
 

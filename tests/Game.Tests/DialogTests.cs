@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -26,23 +25,14 @@ public class DialogTests
         EngineLoop.RunFrame(TestGame.kFrame);
     }
 
-    static UIManager FreshManager(string rejectXml)
+    [Fact]
+    public void OpenAndCloseThroughUIManager()
     {
         // The engine as the player sets it up (playing, the repository's assets), before the UI is made.
         EngineLoop.Initialize(Path.Combine(TestGame.Root, "Assets"), null);
         UIManager man = UIManager.Instance;
         man.CloseAllDialogBut(null);
         man.Tick();
-        UIRejectConf conf = new UIRejectConf();
-        Assert.True(conf.LoadXml(rejectXml));
-        man.SetRejectConf(conf);
-        return man;
-    }
-
-    [Fact]
-    public void OpenAndCloseThroughUIManager()
-    {
-        UIManager man = FreshManager("<Root/>");
 
         // DlgQuitGame's prefab is a placeholder: its buttons are children made for its fields.
         DlgQuitGame dlg = man.OpenDialog<DlgQuitGame>(false);
@@ -63,33 +53,34 @@ public class DialogTests
     [Fact]
     public void RejectRulesAndHistory()
     {
-        UIManager man = FreshManager("<Root><Reject dlg=\"DlgQuitGame\" hide=\"DlgMemoryWarning, DlgQuitGame\"/></Root>");
+        using (Started game = new Started())
+        {
+            UIManager man = UIManager.Instance;
+            DlgJoystick stick = man.OpenDialog<DlgJoystick>(true);
+            Assert.True(stick.IsShow());
 
-        DlgMemoryWarning warning = man.OpenDialog<DlgMemoryWarning>(true);
-        Assert.True(warning.IsShow());
+            // The shipped rules: the settings window hides the joystick while it shows.
+            DlgGameSettingMain settings = man.OpenDialog<DlgGameSettingMain>(false);
+            Assert.True(settings.IsShow());
+            Assert.False(stick.IsShow());
 
-        // The quit dialog rejects the warning: it hides while the quit dialog shows.
-        DlgQuitGame quit = man.OpenDialog<DlgQuitGame>(false);
-        Assert.True(quit.IsShow());
-        Assert.False(warning.IsShow());
-        Assert.Equal(new List<string> { "DlgMemoryWarning", "DlgQuitGame" }, man.GetHistory());
+            // Showing it is refused meanwhile.
+            Assert.False(stick.Show());
+            Assert.False(stick.IsShow());
 
-        // Showing it is refused meanwhile.
-        Assert.False(warning.Show());
-        Assert.False(warning.IsShow());
+            // Back closes the settings window; the rejected joystick comes back.
+            man.Back(settings);
+            Assert.True(settings.IsClosed());
+            Assert.True(stick.IsShow());
 
-        // Back closes the quit dialog; the rejected warning comes back and heads the history.
-        man.Back(quit);
-        Assert.True(quit.IsClosed());
-        Assert.True(warning.IsShow());
-        Assert.Equal(new List<string> { "DlgMemoryWarning" }, man.GetHistory());
-
-        // A fresh open (clearing history) starts a new history.
-        man.OpenDialog<DlgQuitGame>(true);
-        Assert.Equal(new List<string> { "DlgQuitGame" }, man.GetHistory());
-        man.CloseAllDialogBut(null);
-        Assert.Empty(man.GetAllShownPanels());
-        man.Tick();
+            // Back reopens the dialog before in the history, none after a fresh open (clearing history).
+            stick.Hide();
+            man.Back(man.OpenDialog<DlgQuitGame>(false));
+            Assert.True(stick.IsShow());
+            stick.Hide();
+            man.Back(man.OpenDialog<DlgQuitGame>(true));
+            Assert.False(stick.IsShow());
+        }
     }
 
     [Fact]

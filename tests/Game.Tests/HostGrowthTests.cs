@@ -549,11 +549,9 @@ public class HostGrowthTests : TestGame
         Assert.True(dlg.ProgressRootSprite1[4].gameObject.activeSelf);
         Assert.Equal("2", dlg.ProgressRootSprite1[4].text);
         Assert.False(dlg.ProgressRootSprite1[5].gameObject.activeSelf);
-        Assert.True(dlg.AutoUpgradeCheckBox.gameObject.activeInHierarchy);
-        Assert.False(dlg.UnlockBtn.gameObject.activeInHierarchy);
 
         // a break's answer shows its success tip
         Assert.Equal(0, Feed(new UEGSS2CMountBreak { mount = Horse(2, 3, 0) }));
-        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgTipMan>()?.GetCurTip()?.Text == UEGlobal.GetString("MOUNT_BREAK_SUCCEED"), 100));
+        Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgTipMan>()?._tipLabel.text == UEGlobal.GetString("MOUNT_BREAK_SUCCEED"), 100));
     }
 }

@@ -232,7 +232,7 @@ public class HostItemTests : TestGame
 
         // the reinforce page shows the worn sword's first star and asks to reinforce it; the
         // server's success redraws the stars
-        main.OpenChild(DlgEquipMain.ChildPanelEnum.reinfore);
+        main._gridViewTab.GetCell((int)DlgEquipMain.ChildPanelEnum.reinfore).SimulateClick();
         DlgEquipReinforce reinforce = Shown<DlgEquipReinforce>();
         reinforce._equipGridView.SelectCell(0);
         Assert.Equal("Common_Star_Green", reinforce._starView.GetCell(0).GetComponent<UISprite>().spriteName);
@@ -252,8 +252,8 @@ public class HostItemTests : TestGame
 
         // it can be broken down: the forge's decompose page lists it and what it gives; ticked,
         // it is asked for
-        UIManager.Instance.OpenDialog<DlgEquipMain>().OpenChild(DlgEquipMain.ChildPanelEnum.forge);
-        Shown<DlgEquipForge>()._tab.SelectCell((int)DlgEquipForge.FORGE_CHILD.DECOMPOSE);
+        UIManager.Instance.OpenDialog<DlgEquipMain>()._gridViewTab.GetCell((int)DlgEquipMain.ChildPanelEnum.forge).SimulateClick();
+        Shown<DlgEquipForge>()._tab.GetCell((int)DlgEquipForge.FORGE_CHILD.DECOMPOSE).SimulateClick();
         DlgEquipDecompose dec = Shown<DlgEquipDecompose>();
         Assert.True(dec != null, Log());
         dec._bagGridView.SelectCell(0);
@@ -282,8 +282,9 @@ public class HostItemTests : TestGame
         ClickOk();
         DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
         Assert.True(inlay != null && inlay.IsShow(), Log());
-        Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, inlay.SelectedEquip);
         Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
+        inlay._unlayBtns[0].SimulateClick();
+        Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, Read(WaitSent(new UEGSC2SGemUnlay().idCmd)).unmarshal_int());
     }
 
     [Fact]

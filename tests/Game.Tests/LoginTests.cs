@@ -301,7 +301,7 @@ public class LoginTests : TestGame
 
         NetRoleInfo role = Assert.Single(mServer.Roles.GetRoles("bob"));
         Assert.Equal("Hero", role.name.getString());
-        Assert.Equal(create.CurProf, role.prof);
+        Assert.Equal(create._profName.text, ((PROFESSION_TYPE)role.prof).ToString());
         Assert.NotNull(UELogin.Get().GetRoleInfo(role.id));
         Assert.Equal(role.id, UEGlobal.GetGameRun().SelRoleInfo.id);
     }

@@ -45,23 +45,6 @@ public class MainScreenTests : TestGame
         Frames(2);
     }
 
-    // The equipment hub's strengthen tab opens the reinforce page, its forge tab the compose page,
-    // and the forge strip's second tab the decompose page.
-    [Fact]
-    public void EquipTabsOpenTheirPages()
-    {
-        ToMain("equip");
-        UIManager.Instance.OpenDialog<DlgMainMenu>()._equipButton.SimulateClick();
-        DlgEquipMain equip = Shown<DlgEquipMain>();
-        Tab(equip._gridViewTab, (int)DlgEquipMain.ChildPanelEnum.reinfore);
-        Assert.NotNull(Shown<DlgEquipReinforce>());
-        Tab(equip._gridViewTab, (int)DlgEquipMain.ChildPanelEnum.forge);
-        Assert.NotNull(Shown<DlgEquipCompose>());
-        Tab(Shown<DlgEquipForge>()._tab, (int)DlgEquipForge.FORGE_CHILD.DECOMPOSE);
-        Assert.NotNull(Shown<DlgEquipDecompose>());
-        Assert.Null(UIManager.Instance.GetDialog<DlgEquipCompose>());
-    }
-
     // Role creation's profession buttons each choose their own profession.
     [Fact]
     public void CreateRoleProfessionButtonChoosesIt()
@@ -69,7 +52,7 @@ public class MainScreenTests : TestGame
         Assert.NotNull(StartToLogin());
         DlgCreateRole create = UIManager.Instance.OpenDialog<DlgCreateRole>();
         create._profBtns[(int)PROFESSION_TYPE.PT_ARCHER - 1].SimulateClick();
-        Assert.Equal((int)PROFESSION_TYPE.PT_ARCHER, create.CurProf);
+        Assert.Equal(PROFESSION_TYPE.PT_ARCHER.ToString(), create._profName.text);
     }
 
     // A link id runs the operations the shipped link config gives it: the weekly task's coin

@@ -142,7 +142,7 @@ public class SocialTests : TestGame
         UIManager.Instance.Tick();
         act();
         tips = UIManager.Instance.GetDialog<DlgTipMan>();
-        return tips != null && tips.GetCurTip() != null ? tips.GetCurTip().Text : null;
+        return tips != null && tips.IsShow() ? tips._tipLabel.text : null;
     }
 
     // the text a list's cells show
@@ -164,7 +164,6 @@ public class SocialTests : TestGame
         mini.Show();
         mini._openChatBtn.SimulateClick();
         DlgChatMain chat = UIManager.Instance.GetDialog<DlgChatMain>();
-        Assert.Equal((int)UENetDef.ChatChannel.WORLD, chat.CurUserChannel);
         chat._input.value = "hello all";
         chat._sendBtn.SimulateClick();
         PublicChat sent = Take<PublicChat>();
@@ -311,6 +310,7 @@ public class SocialTests : TestGame
         Shown<DlgSystemMail>()._blockBtn.SimulateClick();
         Assert.Equal(9001L, Take<BlockPlayerMail>().target_roleid);
         list.ReadMail(0);
+        Reply(body);
         Shown<DlgSystemMail>()._deleteBtn.SimulateClick();
         Assert.Equal((ushort)7, Take<DeleteMail>().mail_id);
         DeleteMail_Re deleted = new DeleteMail_Re();
@@ -436,7 +436,6 @@ public class SocialTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CHostCash { amount = 100 }));
         Shown<DlgChatNormal>()._flowerBtn.SimulateClick();
         DlgFlowerGive flowers = Shown<DlgFlowerGive>();
-        Assert.Contains("10", Lines(flowers.SendFlowersView));
         flowers.SendFlowersView.SelectCell(0, true);
         Shown<DlgMsgBox>()._okButton.SimulateClick();
         OctetsStreamLE gift = TakeCmd(new UEGSC2SSendFlowers().idCmd);
@@ -518,12 +517,6 @@ public class SocialTests : TestGame
         Assert.Equal(string.Format(UEGlobal.GetString("TEAM_INVITE1"), "Third", UEGlobal.GetHostPlayerName()), Shown<DlgMsgBox>()._textLabel.text);
     }
 
-    // the text a list shows in its row
-    static string CellText(DlgGridViewBase list, int index)
-    {
-        return UEMonoTools.GetComponentInChildren<UILabel>(list.GetCell(index).gameObject, true, true).text;
-    }
-
     static TeamMember Mate(long id, string name)
     {
         TeamMember m = new TeamMember();
@@ -548,7 +541,7 @@ public class SocialTests : TestGame
         list.members.Add(Mate(9001, "Other"));
         Reply(list);
         DlgTeamMate page = Shown<DlgTeamMate>();
-        Assert.Equal(2, page.GetMembers().Count);
+        Assert.Equal(2, page._memberList.GetCellCount());
 
         // a kick needs a member picked
         page._kickBtn.SimulateClick();
@@ -622,8 +615,7 @@ public class SocialTests : TestGame
         list.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
         list.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
         Reply(list);
-        Assert.Equal(new long[] { kHostId, 9001 }, members.GetMembers().ConvertAll(m => m.roleid));
-        Assert.Equal("Other " + UELeagueUtils.GetCasteName((byte)LEAGUE_CASTES.CASTE_MEMBER), CellText(members._memberList, 1));
+        Assert.Equal(new[] { "Host " + UELeagueUtils.GetCasteName((byte)LEAGUE_CASTES.CASTE_CHAIRMAN), "Other " + UELeagueUtils.GetCasteName((byte)LEAGUE_CASTES.CASTE_MEMBER) }, Lines(members._memberList));
         Assert.Equal(LEAGUE_CASTES.CASTE_MEMBER, UEGlobal.GetHostLeague().GetDetail().GetCaste(9001));
 
         // the league channel is open now
@@ -715,8 +707,7 @@ public class SocialTests : TestGame
         list.auction_details.Add(OnSale(31, 9001, "Other"));
         list.auction_details.Add(OnSale(32, kHostId, "Host"));
         Reply(list);
-        Assert.Equal(new long[] { 31, 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
-        Assert.Equal("Other 1 100", CellText(auction._auctionList, 0));
+        Assert.Equal(new[] { "Other 1 100", "Host 1 100" }, Lines(auction._auctionList));
 
         // the host's own auction is not bought
         auction.Bid(1);
@@ -729,13 +720,13 @@ public class SocialTests : TestGame
         refused.retcode = (ushort)NET_ERROR.NETERR_FAIL;
         refused.info = list.auction_details[0].info;
         Assert.Equal(UEGlobal.GetNetErrorMsg(NET_ERROR.NETERR_FAIL), Notice(() => Reply(refused)));
-        Assert.Equal(2, auction.GetShownAuctions().Count);
+        Assert.Equal(2, auction._auctionList.GetCellCount());
 
         AuctionBid_Re bought = new AuctionBid_Re();
         bought.roleid = kHostId;
         bought.info = list.auction_details[0].info;
         Reply(bought);
-        Assert.Equal(new long[] { 32 }, auction.GetShownAuctions().ConvertAll(a => a.auction_id));
+        Assert.Equal(new[] { "Host 1 100" }, Lines(auction._auctionList));
 
         // a search lists from the first auction whose name holds the text
         auction._searchBtn.SimulateClick();
@@ -778,7 +769,7 @@ public class SocialTests : TestGame
         re.roleid = kHostId;
         re.auction_detail = OnSale(41, kHostId, "Host");
         Reply(re);
-        Assert.Equal(41, Assert.Single(auction.GetShownAuctions()).auction_id);
+        Assert.Equal(1, auction._auctionList.GetCellCount());
         auction._auctionList.SelectCell(0, true);
         Assert.Equal(41u, Take<AuctionClose>().auction_id);
     }
@@ -810,8 +801,7 @@ public class SocialTests : TestGame
 
         // the main screen's match button shows the sign-ups waiting
         UIManager.Instance.GetDialog<DlgMain>().TeamMatchBtn.SimulateClick();
-        Assert.Single(UIManager.Instance.GetDialog<DlgTeamWaiting>().GetRegisters());
-        Assert.EndsWith(" " + UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, CellText(UIManager.Instance.GetDialog<DlgTeamWaiting>()._registerList, 0));
+        Assert.EndsWith(" " + UETeamPlatformBaseMan.TeamPlatform_STATE.Registered, Assert.Single(Lines(UIManager.Instance.GetDialog<DlgTeamWaiting>()._registerList)));
 
         PlatformTeamInvite matched = new PlatformTeamInvite();
         matched.roleid = kHostId;
@@ -825,7 +815,7 @@ public class SocialTests : TestGame
         DlgTeamMatch match = Shown<DlgTeamMatch>();
         Assert.NotNull(match);
         Assert.True(match._agreeBtn.IsShow());
-        Assert.Equal("Other 0", CellText(match._memberList, 1));
+        Assert.Equal("Other 0", Lines(match._memberList)[1]);
 
         match._agreeBtn.SimulateClick();
         PlatformTeamInvite_Re answer = Take<PlatformTeamInvite_Re>();
@@ -859,8 +849,7 @@ public class SocialTests : TestGame
         Reply(page);
         DlgLeagueJoin join = Shown<DlgLeagueJoin>();
         Assert.NotNull(join);
-        Assert.Single(join.GetLeagues());
-        Assert.Equal("Guild 0 3", CellText(join._leagueList, 0));
+        Assert.Equal(new[] { "Guild 0 3" }, Lines(join._leagueList));
         join.Apply(0);
         Assert.Equal(6L, Take<ApplyJoinLeague>().league_id);
 

@@ -136,7 +136,7 @@ public class TaskTests : TestGame
 
         DlgDailyTask daily = UEGlobal.GetUIMan().OpenDialog<DlgDailyTask>(false);
         EngineLoop.RunFrame(kFrame);
-        Assert.Equal(2, daily.GetTasks().Count);
+        Assert.Equal(2, daily._taskList.GetCellCount());
         Assert.Equal("smith", daily._taskList.GetCell(0).GetCellComponent<UILabel>(0).text);
         daily._taskList.SelectCell(1);
         Assert.Empty(Sent());
@@ -313,16 +313,16 @@ public class TaskTests : TestGame
         UEGSS2CDuelRecvRequest invite = new UEGSS2CDuelRecvRequest { player_id = 777 };
         Assert.Equal((int)UEGSCmdHandler.E_HANDLE_RESULT.HANDLE_RETURN, Receive(invite));
         UEMessageCenterMan center = UEGlobal.GetMessageCenter();
-        Assert.Empty(center.GetMessages());
+        string desc = string.Format(UEGlobal.GetString("DUEL_REQUEST_MSG"), "Rival");
+        Assert.False(center.HaveRepeatInvite(desc, 777));
 
         // Known (as the brief info brings it): the invite waits in the message center.
         UEGlobal.GetPlayerInfoCache().CachePlayerName(777, "Rival");
         Receive(invite);
-        UEMessageCenterMan.Message msg = Assert.Single(center.GetMessages());
-        Assert.Equal("Rival", ((UEMessageCenterMan.InviteInfo)msg.info).Name);
+        Assert.True(center.HaveRepeatInvite(desc, 777));
 
-        // Accepting sends the reply; the server then prepares the duel.
-        center.Respond(msg, true);
+        // Accepting (the message center's callback) sends the reply; the server then prepares the duel.
+        UEGSCmdDuel.DuelInviteCallback(true, new UEMessageCenterMan.InviteInfo { Roleid = 777 });
         UEGSC2SDuelReply reply = Assert.IsType<UEGSC2SDuelReply>(Assert.Single(Sent()));
         Assert.Equal(777, reply.who);
         Assert.True(reply.agree);

@@ -48,9 +48,8 @@ public class WorldTests : TestGame
 
         // it walks where the server moves it, over the frames of the move's time
         Assert.Equal(0, Feed(new UEGSS2CObjectMove { id = cid, dest = new Vector3(20f, 0f, -4f), time = 300 }));
-        Assert.True(player.IsMoving());
-        RunUntil(() => !player.IsMoving(), 30);
-        Assert.Equal(new Vector3(20f, 0f, -4f), player.GetPos());
+        Assert.NotEqual(new Vector3(20f, 0f, -4f), player.GetPos());
+        Assert.True(RunUntil(() => player.GetPos() == new Vector3(20f, 0f, -4f), 30));
 
         Assert.Equal(0, Feed(new UEGSS2CObjectLeaveWorld { id = cid }));
         Assert.Null(UEGlobal.GetPlayerMan().GetElsePlayer(cid));
