@@ -12,12 +12,8 @@ public class TaskTests : TestGame
 {
     public TaskTests()
     {
-        // The shipped data, with an achievement table: main category 1 holds sub-categories 2
-        // and 3, which hold achievements 300 and 301.
-        UseAssetsWith("Achievement", "1\t11\ticon_main\t0\t2,3\t", "2\t12\ticon_sub\t1\t\t300", "3\t13\ticon_sub\t1\t\t301");
-        // Daily tasks 100 and 101 (task_type 1), both in the one daily list.
-        UseAssetsWith("DailyTask", "1\tsmith\t100\t\t\t0\t\t1", "2\tore\t101\t\t\t0\t\t1");
-        UseAssetsWith("DailyTaskConf", "1\tdaily\t1,2");
+        // The shipped data: its achievement table (main category 1 holds sub-categories 2 and 3,
+        // which hold achievements 300 and 301) and its daily list (daily task 102).
         StartToLogin();
         // The server chosen on the server list (the shipped list's local one), as the session keeps
         // it once connected.
@@ -37,17 +33,18 @@ public class TaskTests : TestGame
 
     // ---- tasks ----
 
-    // A task of the task data file: key task 100 (level 10 to take, redo not allowed) and branch
-    // task 101 counted in group 7, at most 2 finishes.
+    // A task of the task data file: key task 100 (level 10 to take, redo not allowed), branch
+    // task 101 counted in group 7, at most 2 finishes, and daily task 102.
     static void LoadTasks()
     {
         MemoryStream ms = new MemoryStream();
         BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
         w.Write(1); w.Write(2);                 // version, dataVersion
         w.Write(1); w.Write(900u); w.Write("Talk to the smith");
-        w.Write(4);
+        w.Write(5);
         WriteTask(w, 100u, "Find the smith", UETaskDef.TaskType.TASK_KEY, -1, false, 0u, 10);
         WriteTask(w, 101u, "Ore for the forge", UETaskDef.TaskType.TASK_BRANCH, 7, true, 2u, 0);
+        WriteTask(w, 102u, "Daily ore", UETaskDef.TaskType.TASK_DAILY, -1, true, 0u, 0);
         WriteTask(w, 300u, "First blood", UETaskDef.TaskType.TASK_ACHIEVEMENT, -1, false, 0u, 0);
         WriteTask(w, 301u, "Hundred foes", UETaskDef.TaskType.TASK_ACHIEVEMENT, -1, false, 0u, 0);
         ms.Position = 0;
@@ -126,24 +123,26 @@ public class TaskTests : TestGame
     public void DailyRowClaimsTheAwardOfAFinishedTaskOnly()
     {
         LoadTasks();
-        // task 100 held and finished (state TS_FINISHED), 101 held and not yet
+        // the shipped daily row's task 102 held and not yet finished
         UEGSS2CTaskList list = new UEGSS2CTaskList();
-        list._taskList.Add(new InfoTask { taskTID = 100, taskState = 1, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
-            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int>() });
-        list._taskList.Add(new InfoTask { taskTID = 101, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
-            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int>() });
+        InfoTask held = new InfoTask { taskTID = 102, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
+            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int>() };
+        list._taskList.Add(held);
         Receive(list);
 
         DlgDailyTask daily = UEGlobal.GetUIMan().OpenDialog<DlgDailyTask>(false);
         EngineLoop.RunFrame(kFrame);
-        Assert.Equal(2, daily.GetTasks().Count);
-        Assert.Equal("smith", daily._taskList.GetCell(0).GetCellComponent<UILabel>(0).text);
-        daily._taskList.SelectCell(1);
+        Assert.Single(daily.GetTasks());
+        Assert.Equal("1", daily._taskList.GetCell(0).GetCellComponent<UILabel>(0).text);
+        daily._taskList.SelectCell(0);
         Assert.Empty(Sent());
+        // finished (state TS_FINISHED): the row claims its award
+        held.taskState = 1;
+        Receive(list);
         daily._taskList.SelectCell(0);
         UEGSC2STaskNotify claim = Assert.IsType<UEGSC2STaskNotify>(Assert.Single(Sent()));
         Assert.Equal((byte)UETaskDef.SCTaskOperation.enumTOGetAward, claim.notify_type);
-        Assert.Equal(100u, claim.task_id);
+        Assert.Equal(102u, claim.task_id);
     }
 
     [Fact]
