@@ -291,7 +291,9 @@ public class ActivityTests : TestGame
         UEHostMarry marry = UEGlobal.GetHostMerry();
         Assert.Equal("Bea", marry.GetSpouseName());
         Assert.Equal(1, marry.GetCurMarryLv());
-        Assert.NotNull(UIManager.Instance.GetDialog<DlgMarryEngaged>());
+        // the engaged window's success state offers none of the proposal's buttons
+        DlgMarryEngaged proposal = UIManager.Instance.GetDialog<DlgMarryEngaged>();
+        Assert.False(proposal.SenderEngagedBtn.gameObject.activeInHierarchy || proposal.RecAgreeBtn.gameObject.activeInHierarchy || proposal.RecRefuseBtn.gameObject.activeInHierarchy);
 
         // engaged already: a proposal is refused before anything is sent
         Assert.False(marry.CanEngaged(777, false));
