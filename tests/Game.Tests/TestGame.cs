@@ -256,14 +256,15 @@ public class TestGame : IDisposable
     }
 
     // A template file as DataMan.Load reads it, records written field by field in their declared
-    // order: bool as int, a fixed array (made by the record) without its length, others with it.
+    // order (the records of sReadOrder in their load order): bool as int, a fixed array (made by
+    // the record) without its length, others with it.
     public static MemoryStream Templates(params DATA_BASE[] records)
     {
         MemoryStream ms = new MemoryStream();
         BinaryWriter w = new BinaryWriter(ms, System.Text.Encoding.UTF8, true);
         w.Write(1); w.Write(1);
         w.Write(0); w.Write(0); w.Write(0); w.Write(0);
-        w.Write(records.Length);
+        w.Write(records.Length + Shipped.Key);
         foreach (DATA_BASE rec in records)
         {
             MemoryStream part = new MemoryStream();
@@ -287,8 +288,33 @@ public class TestGame : IDisposable
             w.Write((int)part.Length);
             w.Write(part.ToArray());
         }
+        w.Write(Shipped.Value);
         ms.Position = 0;
         return ms;
+    }
+
+    // The sections of the shipped template file (their count and bytes), which a test's records
+    // come before (the first record of an id wins): the shipped UI data rows name their records.
+    static KeyValuePair<int, byte[]> sShipped;
+
+    static KeyValuePair<int, byte[]> Shipped
+    {
+        get
+        {
+            if (sShipped.Value == null)
+            {
+                BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(Root, "Assets/Resources/Data/elements.bytes")));
+                r.ReadInt32(); r.ReadInt32();
+                for (int t = 0; t < 4; t++)
+                {
+                    for (int n = r.ReadInt32(); n > 0; n--) { r.ReadUInt32(); r.ReadString(); }
+                }
+                int count = r.ReadInt32();
+                sShipped = new KeyValuePair<int, byte[]>(count, r.ReadBytes((int)(r.BaseStream.Length - r.BaseStream.Position)));
+                r.Dispose();
+            }
+            return sShipped;
+        }
     }
 
     // Template data in the form DataMan.Load reads it, into the game's data.
@@ -300,7 +326,7 @@ public class TestGame : IDisposable
         BinaryWriter w = new BinaryWriter(ms, System.Text.Encoding.UTF8, true);
         w.Write(1); w.Write(1);
         w.Write(0); w.Write(0); w.Write(0); w.Write(0);
-        w.Write(sections.Length);
+        w.Write(sections.Length + Shipped.Key);
         foreach (KeyValuePair<DATA_TYPE, Record[]> s in sections)
         {
             MemoryStream part = new MemoryStream();
@@ -309,6 +335,7 @@ public class TestGame : IDisposable
             b.Flush();
             w.Write((int)s.Key); w.Write(s.Value.Length); w.Write((int)part.Length); w.Write(part.ToArray());
         }
+        w.Write(Shipped.Value);
         ms.Position = 0;
         Assert.True(UEGlobal.GetDataMan().Load(ms));
     }
@@ -318,8 +345,63 @@ public class TestGame : IDisposable
         return new KeyValuePair<DATA_TYPE, Record[]>(type, records);
     }
 
+    // Records whose load_data reads another order than their fields' (or derives some fields):
+    // written in the order it reads them.
+    static readonly Dictionary<Type, Action<BinaryWriter, object>> sReadOrder = new Dictionary<Type, Action<BinaryWriter, object>>
+    {
+        { typeof(HORCRUX_CONFIG), (b, o) =>
+            {
+                HORCRUX_CONFIG h = (HORCRUX_CONFIG)o;
+                Fields(b, h, "file_icon", "warrior_weapon", "mage_weapon", "demon_weapon", "dancer_weapon", "archer_weapon", "duelist_weapon",
+                    "activate_effect_stage", "unlockItems", "activeStage", "unlock_req_horcrux_num", "unlockTasks", "unlock_horcrux", "maxStage");
+                for (int i = 0; i < h.horcruxStageIds.Length; i++) { b.Write(h.horcruxStageIds[i]); b.Write(h.stage_addon_package_ids[i]); }
+            } },
+        { typeof(HORCRUX_STAGE_CONFIG), (b, o) =>
+            {
+                Fields(b, o, "up_need_glod", "up_need_item_id", "up_need_item_num");
+                foreach (HORCRUX_STAGE_CONFIG.HORCRUX_ATTR_ITEM a in ((HORCRUX_STAGE_CONFIG)o).atr_items)
+                {
+                    Fields(b, a ?? new HORCRUX_STAGE_CONFIG.HORCRUX_ATTR_ITEM(), "is_open", "attr_base", "fight_power_base", "attr_each_up", "power_each_up", "upper_limit", "attr_max");
+                }
+                Fields(b, o, "can_break", "break_next_req_level", "break_next_req_power", "break_next_need_item_id", "break_next_need_item_num",
+                    "break_success_ratio", "break_next_need_money", "break_bless_top", "break_failed_get_bless_downlimit", "break_failed_get_bless_uplimit");
+            } },
+        { typeof(LATTICE_HORCRUX_CONFIG), (b, o) =>
+            {
+                LATTICE_HORCRUX_CONFIG l = (LATTICE_HORCRUX_CONFIG)o;
+                b.Write(l.horcrux_id);
+                foreach (LATTICE_HORCRUX_CONFIG.latticeAttr a in l.attrs)
+                {
+                    Fields(b, a ?? new LATTICE_HORCRUX_CONFIG.latticeAttr(), "attr_isOpen", "unlock_horcrux_level", "unlock_item_id", "unlock_item_num", "attr_id");
+                }
+                foreach (LATTICE_HORCRUX_CONFIG.UpgradeInfo u in l.upgradeInfo)
+                {
+                    Fields(b, u ?? new LATTICE_HORCRUX_CONFIG.UpgradeInfo(), "item_id", "item_num", "success_rate", "add_persent");
+                }
+                Fields(b, l, "wash_edge_item_id", "wash_edge_cost_num", "lock_edge_item_id", "lock_one_edge_cost_num", "lock_two_edge_cost_num",
+                    "max_same_color_link_skill_id", "max_same_color_link_level", "power_up_skill_id", "power_up_level");
+            } },
+    };
+
+    // The named fields of o in that order, arrays without their length (these records' arrays are fixed).
+    static void Fields(BinaryWriter b, object o, params string[] names)
+    {
+        foreach (string n in names)
+        {
+            FieldInfo f = o.GetType().GetField(n);
+            if (f.FieldType.IsArray) foreach (object x in (Array)f.GetValue(o)) WriteValue(b, x, f.FieldType.GetElementType());
+            else WriteValue(b, f.GetValue(o), f.FieldType);
+        }
+    }
+
     public static void WriteFields(BinaryWriter b, object o, Type t)
     {
+        Action<BinaryWriter, object> inOrder;
+        if (sReadOrder.TryGetValue(t, out inOrder))
+        {
+            inOrder(b, o);
+            return;
+        }
         object fresh = Activator.CreateInstance(t);
         foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
