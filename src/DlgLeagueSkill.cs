@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The league skill panel: the league contribution the host can spend, the level of the skill
-/// last raised, and the button of the day's league welfare (enabled while it can be taken).
+/// The league skill panel: the league contribution the host can spend, the host's league skills
+/// with their levels (the chosen one learned a level further by the learn button), the level of
+/// the skill last raised, and the button of the day's league welfare (enabled while it can be taken).
 /// </summary>
 public class DlgLeagueSkill : DlgPanel
 {
@@ -12,8 +13,12 @@ public class DlgLeagueSkill : DlgPanel
     public UILabel ContributeLabel;
     public UILabel LastSkillLabel;
     public string EffectPath;
+    public DlgScrollView _skillList;
+    public DlgButton _learnBtn;
 
     private int mLastSkillId;
+    private int mSelectedId;
+    private List<int> mSkillIds = new List<int>();
 
     public override void OnInit()
     {
@@ -21,6 +26,11 @@ public class DlgLeagueSkill : DlgPanel
         if (GetLeagueWelfareBtn != null)
         {
             GetLeagueWelfareBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgLeagueWelfare>(false));
+        }
+        if (_learnBtn != null)
+        {
+            // the learn answer (HostLearnSkill) redraws the page
+            _learnBtn.SetOnClickCallback(() => { if (mSelectedId > 0) UEC2SCmd.CmdLearnSkill(mSelectedId, false); });
         }
     }
 
@@ -63,6 +73,25 @@ public class DlgLeagueSkill : DlgPanel
         if (GetLeagueWelfareBtn != null && leagueMan != null)
         {
             GetLeagueWelfareBtn.SetEnable(leagueMan.CanGetLeagueAward(), true);
+        }
+        mSkillIds = leagueMan != null ? leagueMan.GetSkillIDs() : new List<int>();
+        if (_skillList != null)
+        {
+            _skillList.Init(mSkillIds.Count, OnCreateSkillCell, (cell, index) => mSelectedId = mSkillIds[index]);
+            _skillList.UpdateView(mSkillIds.IndexOf(mSelectedId));
+        }
+    }
+
+    private void OnCreateSkillCell(DlgGridCell cell, int index)
+    {
+        UILabel label = UEMonoTools.GetComponentInChildren<UILabel>(cell.gameObject, true, true);
+        if (label != null)
+        {
+            int skillId = mSkillIds[index];
+            string desc, compare, name, level, nextDesc, nextCompare, icon;
+            bool hasNext;
+            UESkill.GetDesc(skillId, UEGlobal.GetSkillLeagueMan().GetSkillLevel(skillId), out desc, out compare, out name, out level, out nextDesc, out nextCompare, out hasNext, out icon);
+            label.text = name + " " + level;
         }
     }
 }

@@ -101,7 +101,8 @@ public class DlgMainTask : DlgChild
     }
 
     /// <summary>
-    /// Clicking a task runs its help (or takes its award once finished).
+    /// Clicking a task accepts it when it can be taken, or traces it and runs its help while held and
+    /// unfinished; a finished task does nothing here (awards are taken on the task pages).
     /// </summary>
     private void OnSelectCell(DlgGridCell cell, int index)
     {

@@ -23,6 +23,8 @@ public class DlgMap : DlgPanel
         base.OnShow();
         RequestEnemyInfo();
         RequestLines();
+        // the zones' holder leagues come with GetAllMapOwnerLeague_Re
+        UEC2SDlv.GetAllMapOwnerLeagueID();
         ShowSceneMap();
     }
 

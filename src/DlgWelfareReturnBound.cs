@@ -73,6 +73,12 @@ public class DlgWelfareReturnBound : DlgWelfareBase {
         }
     }
 
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEC2SDlv.GetRoleBindInfo(UEGlobal.GetHostPlayerID());
+    }
+
     protected override void OnActivityInfoChanged()
     {
         base.OnActivityInfoChanged();
@@ -120,6 +126,6 @@ public class DlgWelfareReturnBound : DlgWelfareBase {
 
     public void RefreshBoundInfo()
     {
-
+        RefreshCallBackNum();
     } 
 }

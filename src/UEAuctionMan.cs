@@ -77,34 +77,17 @@ public class UEAuctionMan
     /// <summary>A page of the auction list, from its first index (by the name filter, default order).</summary>
     public void RequestAuctionList(uint begin)
     {
-        UESession session = UEGlobal.GetSession();
-        if (session == null)
-        {
-            return;
-        }
         GNET.AuctionListWithFilters cm = new GNET.AuctionListWithFilters();
-        cm.roleid = session.CharacterID;
-        cm.uclient_sid = 0;
+        cm.roleid = UEGlobal.GetHostPlayerID();
         cm.begin = begin;
-        cm.filter_mask = 0;
-        cm.filter_namesubstr = new Octets(System.Text.Encoding.UTF8.GetBytes(NameFilter ?? string.Empty));
-        cm.filter_info = new AuctionFilterInfo();
-        cm.sort_type = new AuctionSortType();
-        session.SendNetData(cm);
+        cm.filter_namesubstr = UEDataUtil.MarshalString(NameFilter);
+        UEC2SDlv.AuctionGetListWithFilters(cm);
     }
 
     /// <summary>The host's own auctions and the auction's mails.</summary>
     public void RequestSelfShop()
     {
-        UESession session = UEGlobal.GetSession();
-        if (session == null)
-        {
-            return;
-        }
-        GNET.AuctionOpenSelfShop cm = new GNET.AuctionOpenSelfShop();
-        cm.roleid = session.CharacterID;
-        cm.uclient_sid = 0;
-        session.SendNetData(cm);
+        UEC2SDlv.AuctionOpenSelfShop();
     }
 
     /// <summary>Bids (buys at its price) the auction of that id.</summary>

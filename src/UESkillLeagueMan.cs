@@ -34,6 +34,12 @@ public class UESkillLeagueMan
         return mSkillLevels.TryGetValue(skillId, out level) ? level : 0;
     }
 
+    /// <summary>The host's league skills, by id.</summary>
+    public List<int> GetSkillIDs()
+    {
+        return new List<int>(mSkillLevels.Keys);
+    }
+
     public LEAGUE_CASTES GetAwardLeagueCaste;
     public LEAGUE_CASTES GetCurDayLeagueCaste;
     public int GetCurDayLeagueId;

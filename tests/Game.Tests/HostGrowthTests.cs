@@ -135,6 +135,17 @@ public class HostGrowthTests : TestGame
         UEGSS2CBatchLearnSkillRe raised = new UEGSS2CBatchLearnSkillRe { learn_pair = new[] { new UEGSS2CBatchLearnSkillRe.Learn_pairInfo { skill_id = kSlashRune, base_level = 2 } } };
         Assert.Equal(0, Feed(raised));
         Assert.Equal("Lv.2", tab._lv.text);
+
+        // A passive skill held is listed on the league skill page; its learn button asks to raise
+        // it, and the answer redraws the page.
+        Feed(new UEGSS2CHostSkillData { skillData = new[] { new UEGSS2CHostSkillData.SkillData { idSkill = kTalent, level = 1 } } });
+        UEC2SCmd.GetCmdCache().RemoveAllCmds();
+        DlgLeagueSkill league = UEGlobal.GetUIMan().OpenDialog<DlgLeagueSkill>(false);
+        league._skillList.SelectCell(0, true);
+        league._learnBtn.SimulateClick();
+        Assert.Equal(kTalent, Assert.IsType<UEGSC2SLearnSkill>(Assert.Single(Sent())).skill_id);
+        Assert.Equal(0, Feed(new UEGSS2CHostLearnSkill { skill_id = kTalent, real_level = 2, base_level = 2 }));
+        Assert.EndsWith("Lv.2", UEMonoTools.GetComponentInChildren<UILabel>(league._skillList.GetCell(0).gameObject, true, true).text);
     }
 
     [Fact]

@@ -743,7 +743,7 @@ public class SocialTests : TestGame
         Shown<DlgAuctionSearch>()._searchBtn.SimulateClick();
         AuctionListWithFilters search = Take<AuctionListWithFilters>();
         Assert.Equal(0u, search.begin);
-        Assert.Equal("herb", System.Text.Encoding.UTF8.GetString(search.filter_namesubstr.getBytes()));
+        Assert.Equal("herb", UEDataUtil.UnmarshalString(search.filter_namesubstr));
     }
 
     [Fact]
