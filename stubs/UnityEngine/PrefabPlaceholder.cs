@@ -217,7 +217,15 @@ namespace UnityEngine
                     }
                     else if (go != null && p.Value.ValueKind == JsonValueKind.String && Index().TryGetValue(p.Value.GetString(), out t))
                     {
-                        if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
+                        if (cur is Component && cur.GetType() == f.FieldType && t != f.FieldType && f.FieldType.IsAssignableFrom(t))
+                        {
+                            // a class derived from the field's type: the field holds that component, not the placeholder
+                            Object.DestroyImmediate((Component)cur);
+                            Component c = go.AddComponent(t);
+                            f.SetValue(target, c);
+                            Fill(c, go, depth + 1);
+                        }
+                        else if (go.GetComponent(t) == null) Fill(go.AddComponent(t), go, depth + 1);
                     }
                     else
                     {

@@ -559,7 +559,7 @@ public class HostItemTests : TestGame
     [Fact]
     public void WithAllTheHostsDataInASkinItsItemsUnlockIsOffered()
     {
-        UseAssetsWith("Skin", "1\t0\t5\t1");
+        UseAssetsWith("Skin", "3\t0\t5\t1");
         EnterWorld("hosta");
         LoadTemplates(new SKIN_CONFIG { id = 5, prof_mask = -1, unlock_type = 2, unlock_item_id = (int)kHerb, unlock_item_num_forever = 3 });
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 3, 0 });
@@ -567,6 +567,8 @@ public class HostItemTests : TestGame
         // the host's skins come last of its data (none unlocked yet)
         Assert.Equal(0, Feed(new UEGSS2CPlayerSkinData { count = 0, skinInfo = new UEGSS2CPlayerSkinData.SkinInfoInfo[0] }));
         Assert.True(RunUntil(() => Shown<DlgQuickAction>() != null, 30), Log());
+        // (the shipped fashion asks no items, so the skin's own offer is looked for)
+        Assert.Contains(5u, UEGlobal.GetUserSkin().GetCanUnlockSkins());
     }
 
     [Fact]
