@@ -329,7 +329,8 @@ public class HostItemTests : TestGame
 
     // ---- gems ----
 
-    const uint kRuby = 3001, kRuby2 = 3002;
+    // the shipped gem compose config makes a kRuby2 of kRuby
+    const uint kRuby = 15001, kRuby2 = 15002;
 
     static GEM_ESSENCE Gem(uint id, int type, int level)
     {
@@ -384,8 +385,6 @@ public class HostItemTests : TestGame
         type0[0] = (int)kRuby;
         type1[0] = (int)kRuby2;
         LoadTemplates(ruby, Gem(kRuby2, 1, 1), new GEM_CONVERT_CONFIG { id = 12701, gem_type = 0, gem_tids = type0 }, new GEM_CONVERT_CONFIG { id = 12702, gem_type = 1, gem_tids = type1 });
-        UEXmlConfigMan.GetInstance().GetConfig<UEGemComposeConf>(UEXmlConfigMan.ConfigType.GemCompose)
-            .LoadXml("<Root><type name=\"red\"><gem id=\"" + kRuby2 + "\" materialGemId=\"" + kRuby + "\"/></type></Root>");
         UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_COMPOSE);
         DlgGemCompose compose = UIManager.Instance.GetDialog<DlgGemCompose>();
         Assert.True(compose.IsShow());
