@@ -117,6 +117,11 @@ public class TaskTests : TestGame
         Assert.Equal("Find the smith", feeder._feederTaskScollView.GetCell(0).GetComponent<DlgFeederTaskCell>()._name.text);
         Assert.Equal(2u, row.curScore);
         Assert.Equal(3u, row.maxScore);
+
+        // Traced, it closes the pages and leaves the main screen (the shipped SpecialDialog rows).
+        Assert.True(UEHostTask.TrackTask(100));
+        Assert.Null(UIManager.Instance.GetDialog<DlgTaskMain>());
+        Assert.NotNull(Shown<DlgMain>());
     }
 
     [Fact]
