@@ -91,6 +91,8 @@ public class DlgChatMain : DlgPanel
                 UEGlobal.GetChatMan().RebuildFriendChatContent(roleid);
             }
             dlg.RefreshMsgs();
+            // the talk's history: GetMessage_Re rebuilds it
+            UEC2SDlv.GetMessage(roleid);
         }
     }
 

@@ -86,13 +86,14 @@ public class DlgChatNormal : DlgPanel
         }
     }
 
-    /// <summary>The talk with that role becomes the open one and its lines show.</summary>
+    /// <summary>The talk with that role becomes the open one, its lines show and its history is asked for.</summary>
     public void SelectPlayer(long playerID)
     {
         mPlayerID = playerID;
         if (UEGlobal.GetChatMan() != null && playerID > 0)
         {
             UEGlobal.GetChatMan().RebuildFriendChatContent(playerID);
+            UEC2SDlv.GetMessage(playerID);
         }
         RefreshMsgs();
     }

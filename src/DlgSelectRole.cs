@@ -82,6 +82,11 @@ public class DlgSelectRole : DlgPanel
             _roleList.UpdateView(mRoles.Count > 0 ? sel : -1);
         }
         SelectRole(mRoles.Count > 0 ? sel : -1);
+        // an account holds at most MAX_ROLE_NUM roles
+        if (_createRole != null)
+        {
+            _createRole.Show(mRoles.Count < UEUtility.MAX_ROLE_NUM);
+        }
     }
 
     public NetRoleInfo GetSelectedRole()

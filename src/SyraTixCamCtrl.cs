@@ -75,5 +75,10 @@ public class SyraTixCamCtrl : UECameraCtrl
         {
             config.GameSet.isGameCam2DMode = is2D;
         }
+        DlgMain main = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (main != null)
+        {
+            main.UpdateViewLabel();
+        }
     }
 }

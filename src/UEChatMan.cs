@@ -433,12 +433,6 @@ public class UEChatMan
         {
             lst.RemoveAt(0);
         }
-        // the open chat shows the line of its talk at once
-        DlgChatMain dlg = UEGlobal.GetUIMan() != null ? UEGlobal.GetUIMan().GetDialog<DlgChatMain>() : null;
-        if (dlg != null && dlg.IsShow())
-        {
-            dlg.RefreshMsgs();
-        }
         return chat;
     }
 
@@ -473,6 +467,12 @@ public class UEChatMan
         if (talk != null && talk.PlayerID == roleId)
         {
             talk.RefreshMsgs();
+        }
+        // the open chat shows the lines of its talk
+        DlgChatMain main = UEGlobal.GetUIMan() != null ? UEGlobal.GetUIMan().GetDialog<DlgChatMain>() : null;
+        if (main != null && main.IsShow())
+        {
+            main.RefreshMsgs();
         }
     }
 

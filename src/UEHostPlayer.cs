@@ -764,9 +764,16 @@ public class UEHostPlayer : UEPlayer
         mPkMask = (sbyte)(a0 ? 1 : 0);
     }
 
+    /// <summary>
+    /// a0 false ends a transport that did not happen (a refused change of line): no change of line is pending.
+    /// </summary>
     public void SetTransporting(bool a0)
     {
         mTransporting = a0;
+        if (!a0)
+        {
+            UEGlobal.GetServerListMan().ResetChangeLineInfo();
+        }
     }
 
     /// <summary>

@@ -40,9 +40,11 @@ public class ConsoleSettingTests : TestGame
         // to 3D; the change goes out on the three-minute save
         UIManager.Instance.GetDialog<DlgMain>()._changeViewBtn.SimulateClick();
         Assert.True(UEGlobal.IsCamGame2DMode());
+        Assert.Equal("2.5D", UIManager.Instance.GetDialog<DlgMain>()._curViewLabel.text);
         push.Btn3DView.SimulatePressDown();
         push.Btn3DView.SimulatePressUp();
         Assert.False(UEGlobal.IsCamGame2DMode());
+        Assert.Equal("3D", UIManager.Instance.GetDialog<DlgMain>()._curViewLabel.text);
         Frames(30 * 170);
         Assert.Equal(1, Saves());
         Assert.True(RunUntil(() => Saves() == 2), Log());

@@ -139,6 +139,12 @@ public class LoginTests : TestGame
         // the role's row shows its name and level
         Assert.StartsWith("Mira ", Shown<DlgSelectRole>()._roleList.GetCell(0).GetComponentInChildren<UILabel>(true).text);
         Assert.Null(Shown<DlgLogin>());
+        Assert.True(Shown<DlgSelectRole>()._createRole.IsShow());
+
+        // an account holds at most four roles: the fourth listed, no creation is offered
+        for (int i = 0; i < UEUtility.MAX_ROLE_NUM - 1; i++) UELogin.Get().AddRole(mServer.Roles.Create("ann", "Role" + i, 1, 3, LinkServer.START_WORLD), true);
+        Shown<DlgSelectRole>().RefreshRoles();
+        Assert.False(Shown<DlgSelectRole>()._createRole.IsShow());
     }
 
     [Fact]
@@ -336,6 +342,13 @@ public class LoginTests : TestGame
         Assert.True(RunUntil(() => !UEGlobal.GetServerListMan().ChangeLine), Log());
         Assert.Contains("role " + role.id + " changes to line " + LinkServer.DEFAULT_LINE, mLog);
         Assert.Equal(LinkServer.DEFAULT_LINE, UEGlobal.GetServerListMan().CurLineID);
+
+        // a line the server refuses: no change is pending after the refusal, so a half logout
+        // goes back to the roles
+        UEGlobal.GetHostPlayer().ChangeLine(LinkServer.DEFAULT_LINE + 1);
+        Assert.True(RunUntil(() => !UEGlobal.GetServerListMan().ChangeLine), Log());
+        UEGlobal.LogOut(UENetDef.LOGOUT_TYPE.LOGOUT_HALF, false);
+        Assert.True(RunUntil(() => Shown<DlgSelectRole>() != null), Log());
     }
 
     [Fact]

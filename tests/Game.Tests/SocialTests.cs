@@ -229,17 +229,30 @@ public class SocialTests : TestGame
     {
         DlgChatMain.ChatWithFriend(9001);
         DlgChatMain chat = Shown<DlgChatMain>();
+        // the talk asks for its history on opening; the reply shows it
+        Assert.Equal(9001L, Take<GetMessage>().opposite_roleid);
+        GetMessage_Re history = new GetMessage_Re();
+        history.opposite_roleid = 9001;
+        MessageInfo old = new MessageInfo();
+        old.roleid = 9001;
+        old.msg = new Octets("earlier");
+        history.messages.Add(old);
+        Reply(history);
+        Assert.Contains(Lines(chat._msgList), l => l.EndsWith(":earlier"));
+
         chat._input.value = "hi there";
         chat._sendBtn.SimulateClick();
         Assert.Equal(9001L, Take<PrivateChat>().dst_roleid);
 
+        // the line of a sender the client does not know shows the name the packet gives
         PrivateChat line = new PrivateChat();
         line.src_roleid = 9001;
         line.dst_roleid = kHostId;
         line.src_name = new Octets("Other");
         line.msg = new Octets("hi back");
         Reply(line);
-        Assert.Equal(2, chat._msgList.GetCellCount());
+        Assert.Equal(3, chat._msgList.GetCellCount());
+        Assert.Contains(Lines(chat._msgList), l => l.EndsWith("Other:hi back"));
         Assert.Equal(0, UEGlobal.GetChatMan().GetTempNewMsgNum());
 
         // the chat closed: the next line waits as unread
