@@ -285,10 +285,16 @@ public class UEMainFrame : MonoBehaviour
     }
 
     /// <summary>
-    /// The downloadable content could not be set up: the player is told and may try again.
+    /// The downloadable content could not be set up: the game goes no further, and the player is
+    /// told by a box whose settings, texts and dialog come from the Resources folder.
     /// </summary>
     public void OnInitDLCError()
     {
+        mState = FRAME_STATE.FAILED;
+        UEPlatform.Platform.CurResLoadType = RES_LOAD_TYPE.RESLOAD_FROM_RESOURCES;
+        BelraVexRoot.ResMgr.CompressedLoad = false;
+        mGame = new SyraTix();
+        mGame.Init();
         UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.OK, UEGlobal.GetString("DLC_INIT_ERROR"), string.Empty, null);
     }
 
