@@ -232,7 +232,7 @@ public class HostItemTests : TestGame
 
         // the reinforce page shows the worn sword's first star and asks to reinforce it; the
         // server's success redraws the stars
-        main.OpenChild(DlgEquipMain.ChildPanelEnum.reinfore);
+        main._gridViewTab.GetCell((int)DlgEquipMain.ChildPanelEnum.reinfore).SimulateClick();
         DlgEquipReinforce reinforce = Shown<DlgEquipReinforce>();
         reinforce._equipGridView.SelectCell(0);
         Assert.Equal("Common_Star_Green", reinforce._starView.GetCell(0).GetComponent<UISprite>().spriteName);
@@ -252,8 +252,8 @@ public class HostItemTests : TestGame
 
         // it can be broken down: the forge's decompose page lists it and what it gives; ticked,
         // it is asked for
-        UIManager.Instance.OpenDialog<DlgEquipMain>().OpenChild(DlgEquipMain.ChildPanelEnum.forge);
-        Shown<DlgEquipForge>()._tab.SelectCell((int)DlgEquipForge.FORGE_CHILD.DECOMPOSE);
+        UIManager.Instance.OpenDialog<DlgEquipMain>()._gridViewTab.GetCell((int)DlgEquipMain.ChildPanelEnum.forge).SimulateClick();
+        Shown<DlgEquipForge>()._tab.GetCell((int)DlgEquipForge.FORGE_CHILD.DECOMPOSE).SimulateClick();
         DlgEquipDecompose dec = Shown<DlgEquipDecompose>();
         Assert.True(dec != null, Log());
         dec._bagGridView.SelectCell(0);
@@ -282,8 +282,9 @@ public class HostItemTests : TestGame
         ClickOk();
         DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
         Assert.True(inlay != null && inlay.IsShow(), Log());
-        Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, inlay.SelectedEquip);
         Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
+        inlay._unlayBtns[0].SimulateClick();
+        Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, Read(WaitSent(new UEGSC2SGemUnlay().idCmd)).unmarshal_int());
     }
 
     [Fact]
@@ -329,7 +330,8 @@ public class HostItemTests : TestGame
 
     // ---- gems ----
 
-    const uint kRuby = 3001, kRuby2 = 3002;
+    // the shipped gem compose config makes a kRuby2 of kRuby
+    const uint kRuby = 15001, kRuby2 = 15002;
 
     static GEM_ESSENCE Gem(uint id, int type, int level)
     {
@@ -384,8 +386,6 @@ public class HostItemTests : TestGame
         type0[0] = (int)kRuby;
         type1[0] = (int)kRuby2;
         LoadTemplates(ruby, Gem(kRuby2, 1, 1), new GEM_CONVERT_CONFIG { id = 12701, gem_type = 0, gem_tids = type0 }, new GEM_CONVERT_CONFIG { id = 12702, gem_type = 1, gem_tids = type1 });
-        UEXmlConfigMan.GetInstance().GetConfig<UEGemComposeConf>(UEXmlConfigMan.ConfigType.GemCompose)
-            .LoadXml("<Root><type name=\"red\"><gem id=\"" + kRuby2 + "\" materialGemId=\"" + kRuby + "\"/></type></Root>");
         UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_COMPOSE);
         DlgGemCompose compose = UIManager.Instance.GetDialog<DlgGemCompose>();
         Assert.True(compose.IsShow());
@@ -559,7 +559,7 @@ public class HostItemTests : TestGame
     [Fact]
     public void WithAllTheHostsDataInASkinItsItemsUnlockIsOffered()
     {
-        UseAssetsWith("Skin", "1\t0\t5\t1");
+        UseAssetsWith("Skin", "3\t0\t5\t1");
         EnterWorld("hosta");
         LoadTemplates(new SKIN_CONFIG { id = 5, prof_mask = -1, unlock_type = 2, unlock_item_id = (int)kHerb, unlock_item_num_forever = 3 });
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 3, 0 });
@@ -567,6 +567,8 @@ public class HostItemTests : TestGame
         // the host's skins come last of its data (none unlocked yet)
         Assert.Equal(0, Feed(new UEGSS2CPlayerSkinData { count = 0, skinInfo = new UEGSS2CPlayerSkinData.SkinInfoInfo[0] }));
         Assert.True(RunUntil(() => Shown<DlgQuickAction>() != null, 30), Log());
+        // (the shipped fashion asks no items, so the skin's own offer is looked for)
+        Assert.Contains(5u, UEGlobal.GetUserSkin().GetCanUnlockSkins());
     }
 
     [Fact]
