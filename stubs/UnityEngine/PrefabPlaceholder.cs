@@ -167,16 +167,19 @@ namespace UnityEngine
                         continue;
                     }
                     FieldInfo f = null;
+                    bool element = false;
                     foreach (string name in key.Split('.'))
                     {
                         if (f != null) target = f.GetValue(target);
                         f = null;
+                        element = false;
                         // a number names an element of the array or list reached
                         int at;
                         IList items = target as IList;
                         if (items != null && int.TryParse(name, out at))
                         {
                             target = at < items.Count ? items[at] : null;
+                            element = true;
                             continue;
                         }
                         // after an object, a class name steps to the component of that class it carries
@@ -192,6 +195,14 @@ namespace UnityEngine
                             target = Array.Find(((GameObject)target).GetComponents<Component>(), c => Field(c, name) != null);
                         f = target == null ? null : Field(target, name);
                         if (f == null) break;
+                    }
+                    GameObject eo = !element ? null : target is Component ? ((Component)target).gameObject : target as GameObject;
+                    if (eo != null && p.Value.ValueKind == JsonValueKind.String && p.Value.GetString().StartsWith("/"))
+                    {
+                        // "FIELD.N": "/PATH": that element's object sits below the object at that path of names
+                        GameObject under = Find(holder, p.Value.GetString().Substring(1).Split('/'));
+                        if (under == null) throw new InvalidDataException(file + ": " + p.Name + ": no object " + p.Value.GetString());
+                        eo.transform.SetParent(under.transform, false);
                     }
                     if (f == null) continue;
                     if (p.Value.ValueKind == JsonValueKind.Array && ObjectElement(f.FieldType) != null && (p.Value.GetArrayLength() == 0 || p.Value[0].ValueKind == JsonValueKind.String))
