@@ -190,19 +190,16 @@ public class ActivityTests : TestGame
     [Fact]
     public void SignInIsSentAndTheServersAnswerMarksTheDayTaken()
     {
-        // a sign-in welfare (101) with one award a day of the month
-        string days = string.Join(",", Enumerable.Range(1, 31));
-        UseAssetsWith("ActivityAwardTempl", "101\tsignin\t0\t0\t\t0\t0\t0\t\t\t0\t0\t3\t0\t0\t0\t\t" + days + "\t\t\t\t\t\t\t\t");
-        UseAssetsWith("Welfare", "1\t\t\t\t\t\t2\t0\t0\t101\tDlgWelfareSignIn\tDlgWelfareSignIn\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
+        // the shipped sign-in welfare (72): one award a day of the month
         EnterWorld("socialb");
         UEWelfareMan welfare = UEGlobal.GetWelfareMan();
         UEWelfareActivity signIn = welfare.GetSignInActivity();
         Assert.NotNull(signIn);
-        Assert.Equal(101, signIn.GetID());
+        Assert.Equal(72, signIn.GetID());
 
         // the server's data: today reached and not taken
         int today = UETimeUtil.GetServDay(true) - 1;
-        ServerProtocol(AwardNotify(101, today, 1 << today));
+        ServerProtocol(AwardNotify(72, today, 1 << today));
         Assert.True(welfare.CanSignInToday());
 
         // the welfare tab lists it and opens its page on the first row
@@ -213,7 +210,7 @@ public class ActivityTests : TestGame
         Assert.True(Sent("game command 72"), Log());
 
         // taken: today's bit is cleared
-        ServerProtocol(AwardNotify(101, today, 0));
+        ServerProtocol(AwardNotify(72, today, 0));
         Assert.False(welfare.CanSignInToday());
         Assert.Equal(UEWelfare.BatchAwardState.Geted, signIn.GetAwardStateByIndex(today));
         Assert.Equal(UEWelfare.BatchAwardState.Unfinished, signIn.GetAwardStateByIndex(today + 1));
@@ -224,7 +221,7 @@ public class ActivityTests : TestGame
     {
         // a first-charge welfare (102), whose awards the game server counts
         UseAssetsWith("ActivityAwardTempl", "102\tcharge\t0\t0\t\t0\t0\t0\t\t\t0\t0\t6\t0\t0\t0\t\t1,2,3\t\t\t\t\t\t\t\t");
-        UseAssetsWith("Welfare", "2\t\t\t\t\t\t2\t0\t0\t102\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
+        UseAssetsWith("Welfare", "3\t\t\t\t\t\t2\t0\t0\t102\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
         EnterWorld("socialb");
         UIManager.Instance.OpenDialog<DlgMainMenu>(false)._activeButton.SimulateClick();
         Assert.NotNull(Shown<DlgActivityMain>());
