@@ -221,7 +221,7 @@ public class ActivityTests : TestGame
     {
         // a first-charge welfare (102), whose awards the game server counts
         UseAssetsWith("ActivityAwardTempl", "102\tcharge\t0\t0\t\t0\t0\t0\t\t\t0\t0\t6\t0\t0\t0\t\t1,2,3\t\t\t\t\t\t\t\t");
-        UseAssetsWith("Welfare", "3\t\t\t\t\t\t2\t0\t0\t102\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
+        UseAssetsWith("Welfare", "9\t\t\t\t\t\t2\t0\t0\t102\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
         EnterWorld("socialb");
         UIManager.Instance.OpenDialog<DlgMainMenu>(false)._activeButton.SimulateClick();
         Assert.NotNull(Shown<DlgActivityMain>());
