@@ -453,25 +453,14 @@ public class TaskTests : TestGame
         Assert.False(host.IsAutoTracing());
         Assert.Equal(dest, host.FSM.AfterMoveInstr.targetPos);
 
-        // With a travel item in the bag the main screen shows the quick goto button, which takes
-        // the host there at once: the request names the place, and the server's answer puts the
-        // host there.
-        SPECIAL_ID_CONFIG special = UEDataUtil.GetSpecialIDConfig();
-        uint item = special.quick_goto_item_id;
-        try
-        {
-            special.quick_goto_item_id = 1301;
-            DlgQuickGoto quick = UEGlobal.GetUIMan().GetDialog<DlgQuickGoto>();
-            Assert.True(RunUntil(() => !quick.QuickGotoBtn.IsShow(), 30), Log());
-            Assert.True(UEGlobal.GetDataMan().Load(Templates(new COMMON_MATERIAL_ESSENCE { id = 1301, name = "Scroll", item_prop = new ITEM_PROP { pile_num_max = 99 } })));
-            FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, 1301, 0, 2, 0 });
-            Assert.True(RunUntil(() => quick.QuickGotoBtn.IsShow(), 30), Log());
-            quick.QuickGotoBtn.SimulateClick();
-        }
-        finally
-        {
-            special.quick_goto_item_id = item;
-        }
+        // With the shipped travel item in the bag the main screen shows the quick goto button, which
+        // takes the host there at once: the request names the place, and the server's answer puts
+        // the host there.
+        DlgQuickGoto quick = UEGlobal.GetUIMan().GetDialog<DlgQuickGoto>();
+        Assert.True(RunUntil(() => !quick.QuickGotoBtn.IsShow(), 30), Log());
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)UEDataUtil.GetSpecialIDConfig().quick_goto_item_id, 0, 2, 0 });
+        Assert.True(RunUntil(() => quick.QuickGotoBtn.IsShow(), 30), Log());
+        quick.QuickGotoBtn.SimulateClick();
         UEGSC2SQuickGoto go = Assert.IsType<UEGSC2SQuickGoto>(Assert.Single(Sent()));
         Assert.True(go.use_item);
         Assert.Equal(-1, go.instance_id);
