@@ -80,7 +80,7 @@ public class UEAuctionMan
         GNET.AuctionListWithFilters cm = new GNET.AuctionListWithFilters();
         cm.roleid = UEGlobal.GetHostPlayerID();
         cm.begin = begin;
-        cm.filter_namesubstr = UEDataUtil.MarshalString(NameFilter);
+        cm.filter_namesubstr = Octets.wrap(NameFilter, "UTF8");
         UEC2SDlv.AuctionGetListWithFilters(cm);
     }
 

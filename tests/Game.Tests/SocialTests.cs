@@ -747,7 +747,7 @@ public class SocialTests : TestGame
         Shown<DlgAuctionSearch>()._searchBtn.SimulateClick();
         AuctionListWithFilters search = Take<AuctionListWithFilters>();
         Assert.Equal(0u, search.begin);
-        Assert.Equal("herb", UEDataUtil.UnmarshalString(search.filter_namesubstr));
+        Assert.Equal("herb", UEDataUtil.UnmarshalStringByUTF8(search.filter_namesubstr));
     }
 
     [Fact]
