@@ -146,7 +146,7 @@ public class DlgChatNormal : DlgPanel
         if (chatMan.SendPrivateMsg(_input.value, mPlayerID))
         {
             _input.value = string.Empty;
-            SelectPlayer(mPlayerID);
+            RefreshMsgs();
         }
     }
 }
