@@ -419,7 +419,10 @@ public class UEChatMan
         chat.time = time >= 0 ? time : UETimeUtil.GetTime();
         if (!chat.isFromSelf)
         {
-            chat.playerName = UEGlobal.GetPlayerName(idPlayer, false) ?? string.Empty;
+            // the cached name, else the one the friend or temp-friend list carries
+            UEFriendMan friendMan = UEGlobal.GetFriendMan();
+            UEFriendMan.ROLE_BASE role = friendMan != null ? (UEFriendMan.ROLE_BASE)friendMan.GetFriendByID(idPlayer) ?? friendMan.GetTempFriendByID(idPlayer) : null;
+            chat.playerName = UEGlobal.GetPlayerName(idPlayer, false) ?? (role != null ? role.GetName() : string.Empty);
         }
         SetVoiceItem(chat);
         List<ChatMsg> lst;
