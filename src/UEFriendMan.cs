@@ -190,7 +190,9 @@ public class UEFriendMan
         {
             t = new TEMP_FRIEND();
             t.id = roleId;
-            t.name = UEGlobal.GetPlayerName(roleId, false) ?? string.Empty;
+            // the cached name, else the one their newest line came with (PrivateChat's src_name)
+            List<ChatMsg> msgs = UEGlobal.GetChatMan() != null ? UEGlobal.GetChatMan().GetFriendMsgs(roleId) : new List<ChatMsg>();
+            t.name = UEGlobal.GetPlayerName(roleId, false) ?? (msgs.Count > 0 ? msgs[msgs.Count - 1].playerName : null) ?? string.Empty;
             mTempFriends.Add(t);
             if (mTempFriends.Count > MAX_TEMP_FRIEND)
             {
