@@ -85,10 +85,10 @@ public class UELeagueActivityMan
         TaskExp += exp;
     }
 
-    /// <summary>The league war period is over (no time left of it).</summary>
+    /// <summary>The league war period is over (its end time known and passed).</summary>
     public bool IsLeagueWarTimeEnd()
     {
-        return mEndTime <= 0f || Time.realtimeSinceStartup >= mEndTime;
+        return mEndTime > 0f && Time.realtimeSinceStartup >= mEndTime;
     }
 
     /// <summary>The day's league war is fought on the special (purgatory) war map.</summary>

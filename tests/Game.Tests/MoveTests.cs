@@ -54,6 +54,12 @@ public class MoveTests : TestGame
         Assert.Equal(0, Reply(enemies));
         Assert.Equal("Foe", map._enemyList.GetCell(0).GetComponent<UILabel>().text);
 
+        // the zones' holder leagues, with no league war time known: no war win is told
+        GetAllMapOwnerLeague_Re owners = new GetAllMapOwnerLeague_Re();
+        owners.owner_infos.Add(new GNET.Rpcdata.MapOwnerLeague { map_tid = 1, league_name = Octets.wrap("Lions", "UNICODE") });
+        Assert.Equal(0, Reply(owners));
+        Assert.Empty(UEGlobal.GetChatMan().GetChannelMsgs(UENetDef.ChatChannel.WORLD));
+
         // a click on the world map's zone asks, then the yes transports the host there
         UICamera.Notify(map._sceneInstances[0].gameObject, "OnClick", null);
         UIManager.Instance.GetDialog<DlgMsgBox>()._okButton.SimulateClick();
