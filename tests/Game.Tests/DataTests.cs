@@ -176,6 +176,8 @@ public class DataTests
             UIDataMan ui = new UIDataMan();
             Assert.True(ui.Init("UIData", "UIData&Text&", "uidata_text_global"));
             Assert.NotNull(ui.GetExcel(UIDataType.Dungeon));
+            // a row's text id reads its text from the table of its own kind
+            Assert.Equal("Whirlwind", ((UIDataSkill)ui.GetData(UIDataType.Skill, 16002)).name);
             Assert.NotNull(UEXmlConfigMan.GetInstance().GetConfig<UEClientSpecialConf>(UEXmlConfigMan.ConfigType.UEClientSpecialConf));
             Assert.NotNull(UEXmlConfigMan.GetInstance().GetConfig<UEChargeConf>(UEXmlConfigMan.ConfigType.Charge));
             Assert.Empty(errors);
