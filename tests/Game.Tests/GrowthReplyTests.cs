@@ -193,8 +193,7 @@ public class GrowthReplyTests : TestGame
         // a costume unlocked by equipment and a fashion unlocked by items, for every profession
         Assert.True(UEGlobal.GetDataMan().Load(Templates(
             new SKIN_CONFIG { id = 600, name = "robe", prof_mask = -1, unlock_type = 1, unlock_equip_ids = new uint[0] },
-            new SKIN_CONFIG { id = 601, name = "gown", prof_mask = -1, unlock_type = 2, unlock_equip_ids = new uint[0] },
-            new COMMON_CULTIVATE_STORAGE_CONFIG { id = 610 })));
+            new SKIN_CONFIG { id = 601, name = "gown", prof_mask = -1, unlock_type = 2, unlock_equip_ids = new uint[0] })));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Skin).LoadData(new List<string> { "1\t0\t600\t0", "2\t0\t601\t0" }));
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         host.Profession = 1;
@@ -220,11 +219,8 @@ public class GrowthReplyTests : TestGame
         flash._unlockBtn.SimulateClick();
         Assert.Equal(1, Assert.IsType<UEGSC2SPlayerUnlockEffectLv>(Sent()[1]).level);
 
-        // the skins' cultivation storage (the first row) lists the robe's package, whose info
+        // the skins' cultivation storage (the first row) lists its skin's package, whose info
         // shows the skin viewport
-        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.CommonCultivateStorage).LoadData(new List<string> { "1\t0\t610\t1\t0" }));
-        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.CommonCultivatePackage).LoadData(new List<string> { "1\t0\t610\t620\t-1\t0\t0\t0\t0\t600\t0\t0\t0\t1\t0\t0\t0\t0\t0\t0\t0\t0\t0" }));
-        Assert.True(UEGlobal.GetCommonCultivateMan().Init());
         DlgCommonCultivate cultivate = UIManager.Instance.OpenDialog<DlgCommonCultivate>(false);
         cultivate.Init(UECommonCultivateDef.CultivateStorageType.SKIN);
         Assert.IsType<DlgCommonCultivateCell>(cultivate.CultivatePackageView.GetCell(0));
@@ -236,6 +232,21 @@ public class GrowthReplyTests : TestGame
         // the locked package's unlock button asks for it (command 235)
         ((DlgCommonCultivateLockChild)info.LockNode).UnlockBtn.SimulateClick();
         Assert.IsType<UEGSC2SGeneralGrowthOp>(Sent()[2]);
+
+        // unlocked at stage 1 of 2, its upgrade is offered and asked for (op 2); its attribute's
+        // stars full, the break (op 3)
+        UEGlobal.GetHostTreasure().Money = 200;
+        UEGSS2CGeneralGrowthOpRe re = new UEGSS2CGeneralGrowthOpRe { op_type = 1, lib_id = 332111, pack_id = 332121, level = 1 };
+        Assert.Equal(0, new UEGSCmdHandler().ProcessCmd(re));
+        Assert.True(info.UpgradeNode.IsShow());
+        ((DlgCommonCultivateUpgradeChild)info.UpgradeNode).UpgradeBtn.SimulateClick();
+        Assert.Equal(2, Assert.IsType<UEGSC2SGeneralGrowthOp>(Sent()[3]).op);
+        re.op_type = 2;
+        re.train[0] = 10;
+        Assert.Equal(0, new UEGSCmdHandler().ProcessCmd(re));
+        Assert.True(info.BreakNode.IsShow());
+        ((DlgCommonCultivateBreakChild)info.BreakNode).BreakBtn.SimulateClick();
+        Assert.Equal(3, Assert.IsType<UEGSC2SGeneralGrowthOp>(Sent()[4]).op);
     }
 
     // ---- fight power ----
