@@ -562,6 +562,12 @@ public class HostGrowthTests : TestGame
         Assert.Equal("2", dlg.ProgressRootSprite1[4].text);
         Assert.False(dlg.ProgressRootSprite1[5].gameObject.activeSelf);
 
+        // its stars full, the break page is shown and its button asks for the break
+        Assert.Equal(0, Feed(new UEGSS2CMountUpgrade { mount = Horse(1, 10, 0) }));
+        Assert.True(dlg.BreakBtn.gameObject.activeInHierarchy);
+        dlg.BreakBtn.SimulateClick();
+        Assert.Equal(kHorse, Assert.IsType<UEGSC2SMountBreak>(Assert.Single(Sent())).mount_id);
+
         // a break's answer shows its success tip
         Assert.Equal(0, Feed(new UEGSS2CMountBreak { mount = Horse(2, 3, 0) }));
         Assert.True(RunUntil(() => UIManager.Instance.GetDialog<DlgTipMan>()?._tipLabel.text == UEGlobal.GetString("MOUNT_BREAK_SUCCEED"), 100));
