@@ -165,9 +165,13 @@ public class GsCmdTests : TestGame
         UEC2SCmd.CmdMidasGetMoney();
         Assert.Equal((ushort)62, SentCmd().unmarshal_ushort());
 
-        // its reply: the gold got is added to the host's money
+        // its reply: the gold got is added to the host's money; the page shows the shipped
+        // config's cost and the day's one use spent
+        DlgMidas page = UEGlobal.GetUIMan().OpenDialog<DlgMidas>(false);
         Assert.Equal(0, Feed(new UEGSS2CMidasGetMoney { get_money = 1200, use_cash = 10, times_today = 1 }.Marshal()));
         Assert.Equal(6200L, UEGlobal.GetHostTreasure().Money);
+        Assert.Equal("10", page.DiamondLabel.text);
+        Assert.False(page.GetMoneyBtn.IsEnable());
     }
 
     [Fact]

@@ -174,6 +174,11 @@ public class PvpTests : TestGame
         Assert.Equal(UEDungeon.DUNGEON_REGISTE_RESULT.REGISTE_OK, UEGlobal.GetDungeon().CheckRegister(201, false));
         UEGlobal.GetHostPlayer().DuelInfo.Reset();
         Assert.Equal(UEDungeon.DUNGEON_REGISTE_RESULT.REGISTE_OK, UEGlobal.GetDungeon().CheckRegister(101, false));
+
+        // the server's grade of the single dungeon: its result stays for the shipped count-down (30 s)
+        Feed(new UEGSS2CInstanceGrade { inst_id = 101, grade = 3 }.Marshal());
+        Frames(30);
+        Assert.NotNull(Shown<DlgInstanceResult>());
     }
 
     [Fact]
