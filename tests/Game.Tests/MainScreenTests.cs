@@ -59,13 +59,21 @@ public class MainScreenTests : TestGame
     }
 
     // A link id runs the operations the shipped link config gives it: the weekly task's coin
-    // button opens the home board, the decompose link the forge.
+    // button opens the home board, the decompose link the forge, the fight-power guide's task row
+    // the hundred tower; the weekly row's task help opens the apocalypse maze.
     [Fact]
     public void LinkOpensItsDialog()
     {
         ToMain("link");
-        UIManager.Instance.OpenDialog<DlgWeeklyTask>(false).CoinBtn.SimulateClick();
+        DlgWeeklyTask weekly = UIManager.Instance.OpenDialog<DlgWeeklyTask>(false);
+        weekly._taskList.SelectCell(0);
+        // the maze with no layer chosen yet hands over to its layer choice
+        Assert.NotNull(Shown<DlgApocalypseFloorSelection>());
+        weekly.CoinBtn.SimulateClick();
         Assert.NotNull(Shown<DlgHomeBoard>());
+        DlgFightPoint guide = UIManager.Instance.OpenDialog<DlgFightPoint>(false);
+        guide._fightPointDetailView.GetCell(0).GetComponent<DlgFightPointContentCell>()._moreInfoBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgHundredTower>());
         // the item hover's decompose link: the equipment hub on its forge tab
         Assert.True(UEGlobal.GetLinkOperateMan().LinkOperate(UELinkOperateMan.LinkID.Decompose));
         Assert.NotNull(Shown<DlgEquipForge>());

@@ -148,6 +148,9 @@ public class TaskTests : TestGame
         UEGSC2STaskNotify claim = Assert.IsType<UEGSC2STaskNotify>(Assert.Single(Sent()));
         Assert.Equal((byte)UETaskDef.SCTaskOperation.enumTOGetAward, claim.notify_type);
         Assert.Equal(102u, claim.task_id);
+        // the weekly tab lists the weekly row
+        DlgWeeklyTask weekly = UEGlobal.GetUIMan().OpenDialog<DlgWeeklyTask>(false);
+        Assert.Equal("2", weekly._taskList.GetCell(0).GetCellComponent<UILabel>(0).text);
     }
 
     [Fact]
