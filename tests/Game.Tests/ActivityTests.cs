@@ -118,7 +118,9 @@ public class ActivityTests : TestGame
         UICamera.Notify(houseView.GetCell(0).gameObject, "OnClick", null);
         Assert.True(Sent("game command 167"), Log());
 
-        // in the host's own house: its landmark and maids (no furniture placed)
+        // in the host's own house, in the home map (the shipped home instance 2): its landmark and
+        // maids (no furniture placed)
+        ServerCommand(new UEGSS2CNotifyHostPos { inst_id = 2 });
         long hostId = UEGlobal.GetHostPlayerID();
         byte[] name = Encoding.Unicode.GetBytes("Hero");
         ServerCommand(os =>
@@ -133,11 +135,9 @@ public class ActivityTests : TestGame
         Assert.True(home.IsHostHaveLandMark());
         Assert.Equal(2, UEGlobal.GetHomeMaidMan().ActiveMaidIndex);
 
-        // in its own house (a home map, which this world is not) the host may decorate: the
-        // server's yes opens the decoration, whose shop button opens the furniture shop; closing
-        // it ends the decorating
-        Assert.Null(Shown<DlgHomeDecorationPush>());
-        UIManager.Instance.OpenDialog<DlgHomeDecorationPush>(false).decorationBtn.SimulateClick();
+        // in its own house the host may decorate: the server's yes opens the decoration, whose
+        // shop button opens the furniture shop; closing it ends the decorating
+        Shown<DlgHomeDecorationPush>().decorationBtn.SimulateClick();
         Assert.True(Sent("game command 169"), Log());
         ServerCommand(os => { os.marshal((ushort)305); os.marshal(0); });
         DlgHomeDecoration decoration = Shown<DlgHomeDecoration>();
@@ -147,6 +147,8 @@ public class ActivityTests : TestGame
         Assert.Null(Shown<DlgHomeFurnitureShop>());
         Assert.True(Sent("game command 170"), Log());
         // out of the home maps the decorating button goes
+        ServerCommand(new UEGSS2CNotifyHostPos { inst_id = 1 });
+        Frames(2);
         Assert.Null(Shown<DlgHomeDecorationPush>());
 
         // the board: visitors' messages and the gift bags waiting for the host
@@ -465,6 +467,12 @@ public class ActivityTests : TestGame
 
         random.RefreshBtn.SimulateClick();
         Assert.True(Sent("game command 88"), Log());
+
+        // a good is bought from the random store the client settings name (the shipped store 1)
+        ServerCommand(new UEGSS2CRandomStoreData { goods = new[] { new UEGSS2CRandomStoreData.Goods { exchange_id = 34001 } } });
+        random.ItemView.GetCell(0).GetCellComponent<DlgExchangeItem>().ExchangeBtn.SimulateClick();
+        Assert.True(Sent("game command 123"), Log());
+        Assert.Equal(1, BitConverter.ToInt32(Sent(123)[0], 2));
 
         // the home's shopping cart with nothing previewed buys nothing
         DlgHomeShoppingCart cart = UIManager.Instance.OpenDialog<DlgHomeShoppingCart>(false);

@@ -96,6 +96,11 @@ public class PvpTests : TestGame
         Reply(new GNET.PlatformRegister_Re { platform_type = (int)UETeamPlatformBaseMan.PlatformType.CHAORS_WAR_INSTANCE, tid = 7250 });
         Assert.False(join.IsShow());
         Assert.True(chaos.transform.Find("CancelBtn").GetComponent<DlgButton>().IsShow());
+
+        // the time-limit tab shows the activity the client settings name (the shipped row 10)
+        UIManager.Instance.GetDialog<DlgActivityMain>().SelectTab(DlgActivityMain.ActivityTab.TIME_LIMIT);
+        Frames(2);
+        Assert.Equal("10", Shown<DlgActivityTimeLimit>().NameLabel.text);
     }
 
     [Fact]
