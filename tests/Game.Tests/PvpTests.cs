@@ -96,6 +96,11 @@ public class PvpTests : TestGame
         Reply(new GNET.PlatformRegister_Re { platform_type = (int)UETeamPlatformBaseMan.PlatformType.CHAORS_WAR_INSTANCE, tid = 7250 });
         Assert.False(join.IsShow());
         Assert.True(chaos.transform.Find("CancelBtn").GetComponent<DlgButton>().IsShow());
+
+        // the time-limit tab shows the activity the client settings name (the shipped row 10)
+        UIManager.Instance.GetDialog<DlgActivityMain>().SelectTab(DlgActivityMain.ActivityTab.TIME_LIMIT);
+        Frames(2);
+        Assert.Equal("10", Shown<DlgActivityTimeLimit>().NameLabel.text);
     }
 
     [Fact]
@@ -174,6 +179,11 @@ public class PvpTests : TestGame
         Assert.Equal(UEDungeon.DUNGEON_REGISTE_RESULT.REGISTE_OK, UEGlobal.GetDungeon().CheckRegister(201, false));
         UEGlobal.GetHostPlayer().DuelInfo.Reset();
         Assert.Equal(UEDungeon.DUNGEON_REGISTE_RESULT.REGISTE_OK, UEGlobal.GetDungeon().CheckRegister(101, false));
+
+        // the server's grade of the single dungeon: its result stays for the shipped count-down (30 s)
+        Feed(new UEGSS2CInstanceGrade { inst_id = 101, grade = 3 }.Marshal());
+        Frames(30);
+        Assert.NotNull(Shown<DlgInstanceResult>());
     }
 
     [Fact]
