@@ -77,6 +77,9 @@ public class GrowthReplyTests : TestGame
         // the equipment page's summon slots choose the summoned servant
         DlgServantEquip equip = UIManager.Instance.OpenDialog<DlgServantEquip>(false);
         Assert.Equal(0, equip.GetDialog<DlgServantSummonSlot>().ServantFightView.CurSelectlIndex);
+        // the shipped servant blade in the servant pack is the equipment its first slot offers
+        FeedPack(IVTR_TYPE.IVTR_MINION_PACK, 8, new[] { 2, 13004, 0, 1, 0 });
+        Assert.Equal("Servant Blade", Assert.Single(host.GetHostServantEquip(false)).ServantEquip.Name);
 
         // a click on its summon slot recalls it once; then it is summoned again from the summon
         // list into the free slot

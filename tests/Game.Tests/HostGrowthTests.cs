@@ -364,7 +364,7 @@ public class HostGrowthTests : TestGame
     [Fact]
     public void MountEquipmentAnswersFillTheSlots()
     {
-        LoadMountData(new MOUNT_EQUIP_ESSENCE { id = 4201, name = "saddle", level = 1, item_prop = new ITEM_PROP { pile_num_max = 1 } });
+        LoadMountData();
         UEHostMount mount = UEGlobal.GetHostMount();
         Feed(new UEGSS2CMountInfo { mounts = new[] { Horse(1, 0, 0) } });
 
@@ -376,9 +376,10 @@ public class HostGrowthTests : TestGame
         Feed(new UEGSS2CMountUnloadEquipResult { mount_id = kHorse, slot = 1 });
         Assert.Equal(0, mount.GetMountEquipIdBySlotPos(kHorse, 1));
 
-        // On the seal page an empty slot of the full horse opens the picker, which puts the saddle in.
+        // On the seal page an empty slot of the full horse opens the picker, which puts the shipped
+        // saddle in.
         Feed(new UEGSS2CMountBreak { mount = Horse(2, 10, 10) });
-        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 8, new[] { 4, 4201, 0, 1, 0 });
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 8, new[] { 4, 13003, 0, 1, 0 });
         DlgMountSeal seal = UEGlobal.GetUIMan().OpenDialog<DlgMountSeal>(false);
         seal.InitDisPlayDataAndPanel();
         seal.MountEquipSlotGridView.SelectCell(0, true);

@@ -465,6 +465,54 @@ public class HostItemTests : TestGame
         Assert.Single(Sent(new UEGSC2SRefineEquip().idCmd));
     }
 
+    // ---- polish and inherit ----
+
+    // The shipped mergeable Iron Sword worn and in the equipment pack's slot 0, each with the
+    // shipped max-HP refine (cap 100) at half its cap as its first refine addon.
+    static void FeedRefinedSwords()
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(ms);
+        b.Write((ushort)1); b.Write((ushort)1);
+        b.Write((sbyte)1); b.Write((sbyte)0); b.Write((sbyte)80); b.Write((sbyte)0);
+        b.Write((short)0); b.Write(new byte[28]); b.Write(0u);
+        for (int i = 0; i < 6; i++) { b.Write((short)(i == 0 ? 13006 : 0)); b.Write(i == 0 ? 0.5f : 0f); }
+        b.Write((short)0); b.Write(0u); b.Write(0);
+        foreach (var (where, size, slot) in new[] { (IVTR_TYPE.IVTR_EQUIPMENT, (int)EQUIPMENT_SLOT.SIZE, (int)EQUIPMENT_SLOT.WEAPON), (IVTR_TYPE.IVTR_EQUIP_PACK, 32, 0) })
+        {
+            OctetsStreamLE os = new OctetsStreamLE();
+            foreach (int x in new[] { 1, slot, 13007, 0, 1, 0, (int)ms.Length }) os.marshal(x);
+            foreach (byte x in ms.ToArray()) os.marshal(x);
+            Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)where, inv_size = size, content = os.getBytes() }));
+        }
+    }
+
+    [Fact]
+    public void PolishOffersTheRefineAttributeAndInheritListsTheMergeableSword()
+    {
+        EnterWorld("hosta");
+        FeedRefinedSwords();
+        UIManager.Instance.OpenDialog<DlgEquipMain>().OpenChild(DlgEquipMain.ChildPanelEnum.forge);
+        DlgEquipForge forge = Shown<DlgEquipForge>();
+
+        // the polish tab: the worn sword's attribute is chosen; the first polish asks, then is sent
+        forge._tab.SelectCell((int)DlgEquipForge.FORGE_CHILD.BAPTIZE);
+        DlgEquipPolish polish = Shown<DlgEquipPolish>();
+        polish.tabview.SelectCell(0);
+        polish.BaptizeBtn.SimulateClick();
+        ClickOk();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SRefineEquip().idCmd));
+        Assert.Equal((byte)IVTR_TYPE.IVTR_EQUIPMENT, req.unmarshal_byte());
+        Assert.Equal((short)EQUIPMENT_SLOT.WEAPON, req.unmarshal_short());
+        Assert.Equal(0, req.unmarshal_int());
+
+        // the inherit tab: the pack's sword, mergeable and below the worn sword's cap, is offered
+        forge._tab.SelectCell((int)DlgEquipForge.FORGE_CHILD.INHERIT);
+        DlgEquipInherit inherit = Shown<DlgEquipInherit>();
+        inherit.PackBtn.SimulateClick();
+        Assert.Equal(1, inherit.PackEquipView.GetCellCount());
+    }
+
     // ---- titles ----
 
     [Fact]
@@ -496,6 +544,24 @@ public class HostItemTests : TestGame
         Assert.Equal(0, Feed(new UEGSS2CPlayerChangeTitle { who = UEGlobal.GetHostPlayerID(), title = 77 }));
         Assert.True(titles.getTitleInfo(77).isUsing);
         Assert.Same(titles.getTitleInfo(77), UEGlobal.GetHostPlayer().mTitleInfo);
+    }
+
+    [Fact]
+    public void MedalBagListsTheShippedMedalAndItsUpgradeIsAskedFor()
+    {
+        EnterWorld("hosta");
+        // the shipped Bronze Medal in the equipment pack's slot 3, at reinforce level 1
+        OctetsStreamLE os = new OctetsStreamLE();
+        foreach (int x in new[] { 1, 3, 13005, 0, 1, 0, 28, 1, 0, 0, 0, 0, 0, 0 }) os.marshal(x);
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIP_PACK, inv_size = 32, content = os.getBytes() }));
+
+        // the bag's all-quality filter lists it; chosen, its upgrade (free at level 1) is asked for
+        DlgMilitaryMedal page = UIManager.Instance.OpenDialog<DlgMilitaryMedal>();
+        page.MedalView.SelectCell(0);
+        Assert.Equal("Bronze Medal", page.MedalName.text);
+        page.UpgradeBtn.SimulateClick();
+        OctetsStreamLE req = Read(WaitSent(new UEGSC2SMilitaryMedalUpgrade().idCmd));
+        Assert.Equal(new[] { -1, 3, 13005 }, new[] { req.unmarshal_int(), req.unmarshal_int(), req.unmarshal_int() });
     }
 
     // ---- properties, observe ----
