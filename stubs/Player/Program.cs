@@ -239,7 +239,7 @@ public static class Program
         return found[0];
     }
 
-    // The NGUI click: UICamera.Notify(go, "OnClick", null), as a tap on the object would send.
+    // The NGUI tap: UICamera.Notify sends OnPress(true), OnPress(false), then OnClick to the object.
     static void Click(string name)
     {
         GameObject go = FindOne(name);
@@ -249,8 +249,13 @@ public static class Program
         MethodInfo notify = uiCamera != null
             ? uiCamera.GetMethod("Notify", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(GameObject), typeof(string), typeof(object) }, null)
             : null;
-        if (notify != null) notify.Invoke(null, new object[] { go, "OnClick", null });
-        else go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        string[] names = { "OnPress", "OnPress", "OnClick" };
+        object[] args = { true, false, null };
+        for (int i = 0; i < names.Length; i++)
+        {
+            if (notify != null) notify.Invoke(null, new object[] { go, names[i], args[i] });
+            else go.SendMessage(names[i], args[i], SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     // Sets the UIInput's value and submits it.
