@@ -219,18 +219,16 @@ public class ActivityTests : TestGame
     [Fact]
     public void ActivityWindowOpensAndTheGameServersAwardInfoIsKept()
     {
-        // a first-charge welfare (102), whose awards the game server counts
-        UseAssetsWith("ActivityAwardTempl", "102\tcharge\t0\t0\t\t0\t0\t0\t\t\t0\t0\t6\t0\t0\t0\t\t1,2,3\t\t\t\t\t\t\t\t");
-        UseAssetsWith("Welfare", "9\t\t\t\t\t\t2\t0\t0\t102\t\t\t0\t\t\t\t0\t0\t\t\t\t\t\t0\t0\t\t0\t0\t\t");
+        // the shipped first-charge welfare (76), whose awards the game server counts
         EnterWorld("socialb");
         UIManager.Instance.OpenDialog<DlgMainMenu>(false)._activeButton.SimulateClick();
         Assert.NotNull(Shown<DlgActivityMain>());
         Assert.NotNull(Shown<DlgActivity>());
 
-        UEWelfareActivity charge = UEGlobal.GetWelfareMan().GetActivityByID(102) as UEWelfareActivity;
+        UEWelfareActivity charge = UEGlobal.GetWelfareMan().GetActivityByID(76) as UEWelfareActivity;
         Assert.NotNull(charge);
         UEGSS2CActivityAwardInfo info = new UEGSS2CActivityAwardInfo();
-        info.info = new[] { new UEGSS2CActivityAwardInfo.InfoInfo { tid = 102, award_idx = 1, award_mask = 2 } };
+        info.info = new[] { new UEGSS2CActivityAwardInfo.InfoInfo { tid = 76, award_idx = 1, award_mask = 2 } };
         info.number_infos = new UEGSS2CActivityAwardInfo.Number_infosInfo[0];
         ServerCommand(info);
         Assert.Equal(UEWelfare.BatchAwardState.Geted, charge.GetAwardStateByIndex(0));

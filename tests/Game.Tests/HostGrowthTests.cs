@@ -461,7 +461,9 @@ public class HostGrowthTests : TestGame
         DlgHorcruxLattice page = UIManager.Instance.OpenDialog<DlgHorcruxLattice>();
         page.InitDisPlayDataAndPanel();
         page.Nodes[2].response_button.SimulateClick();
-        Assert.True(page.gameObject.activeInHierarchy);
+        // the locked node offers its unlock, not the forge and attribute parts
+        Assert.True(page.HorcruxBeforeUnlockObj.activeInHierarchy);
+        Assert.False(page.HorcruxForgeObj.activeSelf || page.HorcruxAttrObj.activeSelf);
         page.UnlockBtn.SimulateClick();
         Assert.Equal(3, Assert.IsType<UEGSC2SHorcruxLatticeNodeUnlock>(Assert.Single(Sent())).node_id);
 

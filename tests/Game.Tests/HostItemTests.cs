@@ -299,7 +299,7 @@ public class HostItemTests : TestGame
         sword.compose_conf_id = 90;
         sword.money_compose = 50;
         EQUIPMENT_COMPOSE_CONFIG conf = new EQUIPMENT_COMPOSE_CONFIG { id = 90, materials = new[] { new EQUIPMENT_COMPOSE_CONFIG.Material { id = kHerb, num = 3, sub_id = kRuby, sub_num = 1 } } };
-        LoadTemplates(sword, conf, Gem(kRuby, 1, 1));
+        LoadTemplates(sword, conf);
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, (int)kHerb, 0, 2, 0 }, new[] { 1, (int)kRuby, 0, 1, 0 });
         UEGlobal.GetHostTreasure().Money = 49;
 
@@ -334,8 +334,9 @@ public class HostItemTests : TestGame
 
     // ---- gems ----
 
-    // the shipped gem compose config makes a kRuby2 of kRuby
-    const uint kRuby = 15001, kRuby2 = 15002;
+    // the shipped gem compose config makes a kRuby2 of kRuby (shipped gems of type 0, levels 1 and
+    // 2; two rubies make one); kGem5, a gem of level 5, ships not
+    const uint kRuby = 15001, kRuby2 = 15002, kGem5 = 15099;
 
     static GEM_ESSENCE Gem(uint id, int type, int level)
     {
@@ -346,9 +347,9 @@ public class HostItemTests : TestGame
     DlgGemInlay OpenGemInlay(params uint[] holes)
     {
         EnterWorld("hosta");
-        LoadTemplates(Sword(1), Gem(kRuby, 1, 1), Gem(kRuby2, 1, 5));
+        LoadTemplates(Sword(1), Gem(kGem5, 0, 5));
         FeedEquipment(holes);
-        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 2, 0 }, new[] { 5, (int)kRuby2, 0, 1, 0 });
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 2, 0 }, new[] { 5, (int)kGem5, 0, 1, 0 });
         DlgEquipMain equipMain = UIManager.Instance.OpenDialog<DlgEquipMain>();
         equipMain.OpenChild(DlgEquipMain.ChildPanelEnum.gem);
         DlgGemInlay inlay = UIManager.Instance.GetDialog<DlgGemInlay>();
@@ -383,36 +384,30 @@ public class HostItemTests : TestGame
     public void GemIsComposedOnceTheBagHoldsItsMaterials()
     {
         DlgGemInlay inlay = OpenGemInlay();
-        GEM_ESSENCE ruby = Gem(kRuby, 1, 1);
-        ruby.compose_need_essence = 3;
-        // the change configs of the first two gem types: the ruby is of type 0, the second of type 1
-        int[] type0 = new int[11], type1 = new int[11];
-        type0[0] = (int)kRuby;
-        type1[0] = (int)kRuby2;
-        LoadTemplates(ruby, Gem(kRuby2, 1, 1), new GEM_CONVERT_CONFIG { id = 12701, gem_type = 0, gem_tids = type0 }, new GEM_CONVERT_CONFIG { id = 12702, gem_type = 1, gem_tids = type1 });
         UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_COMPOSE);
         DlgGemCompose compose = UIManager.Instance.GetDialog<DlgGemCompose>();
         Assert.True(compose.IsShow());
 
-        // two rubies of the three one compose needs: refused
+        // one ruby of the two one compose needs: refused
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 1, 0 });
         compose._composeBtn.SimulateClick();
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 4, (int)kRuby, 0, 3, 0 });
         compose._composeBtn.SimulateClick();
         Assert.Equal((int)kRuby2, Read(WaitSent(new UEGSC2SGemCompose().idCmd)).unmarshal_int());
         Assert.Single(Sent(new UEGSC2SGemCompose().idCmd));
 
-        // the change page lists the rubies; the second type ticked, the three are asked to become
-        // that type's gem of their level
+        // the change page lists the rubies; the second type ticked (the shipped change config 12702),
+        // the three are asked to become that type's gem of their level, 15011
         UIManager.Instance.GetDialog<DlgGemMain>().ShowChild(DlgGemMain.GEM_CHILD.GEM_CHANGE);
         DlgGemChange change = Shown<DlgGemChange>();
         Assert.True(change != null, Log());
-        Assert.StartsWith("Gem" + kRuby, ((DlgGemChangeCell)change.GemHostHave_ScrollView.GetCell(0)).inventoryItem._nameLabel.text);
+        Assert.Equal(kRuby, ((DlgGemChangeCell)change.GemHostHave_ScrollView.GetCell(0)).inventoryItem.IvtrItem.Tid);
         change.GemHostHave_ScrollView.SelectCell(0);
         change.GemTransformType_CheckBoxes[1].SimulateClick();
         change.GemTransform_Btn.SimulateClick();
         ClickOk();
         OctetsStreamLE req = Read(WaitSent(new UEGSC2SConvertGem().idCmd));
-        Assert.Equal(new[] { 3, 4, (int)kRuby, (int)kRuby2 }, new[] { req.unmarshal_int(), req.unmarshal_int(), req.unmarshal_int(), req.unmarshal_int() });
+        Assert.Equal(new[] { 3, 4, (int)kRuby, 15011 }, new[] { req.unmarshal_int(), req.unmarshal_int(), req.unmarshal_int(), req.unmarshal_int() });
     }
 
     [Fact]

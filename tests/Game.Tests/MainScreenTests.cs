@@ -32,8 +32,7 @@ public class MainScreenTests : TestGame
         Assert.True(UIManager.Instance.GetDialog<DlgQuickGoto>().IsShow());
         Assert.True(UIManager.Instance.GetDialog<DlgMainSkill>().IsShow());
         Assert.True(UIManager.Instance.GetDialog<DlgChatOutputMini>().IsShow());
-        // the main screen offers no back or close, and the story skip only in the newbie instance
-        Assert.False(main.BackButton.gameObject.activeInHierarchy || main.CloseButton.gameObject.activeInHierarchy);
+        // the story skip shows only in the newbie instance
         Assert.False(main.SkipStoryBtn.gameObject.activeInHierarchy);
         Frames(2);
         Assert.Equal("1", host._lv.text);

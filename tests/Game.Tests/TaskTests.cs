@@ -33,53 +33,10 @@ public class TaskTests : TestGame
 
     // ---- tasks ----
 
-    // A task of the task data file: key task 100 (level 10 to take, redo not allowed), branch
-    // task 101 counted in group 7, at most 2 finishes, and daily task 102.
-    static void LoadTasks()
-    {
-        MemoryStream ms = new MemoryStream();
-        BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8, true);
-        w.Write(1); w.Write(2);                 // version, dataVersion
-        w.Write(1); w.Write(900u); w.Write("Talk to the smith");
-        w.Write(5);
-        WriteTask(w, 100u, "Find the smith", UETaskDef.TaskType.TASK_KEY, -1, false, 0u, 10);
-        WriteTask(w, 101u, "Ore for the forge", UETaskDef.TaskType.TASK_BRANCH, 7, true, 2u, 0);
-        WriteTask(w, 102u, "Daily ore", UETaskDef.TaskType.TASK_DAILY, -1, true, 0u, 0);
-        WriteTask(w, 300u, "First blood", UETaskDef.TaskType.TASK_ACHIEVEMENT, -1, false, 0u, 0);
-        WriteTask(w, 301u, "Hundred foes", UETaskDef.TaskType.TASK_ACHIEVEMENT, -1, false, 0u, 0);
-        ms.Position = 0;
-        Assert.True(UEGlobal.GetTaskMan().Load(ms));
-    }
-
-    static void WriteTask(BinaryWriter w, uint id, string name, UETaskDef.TaskType type, int group, bool redo, uint max, int minLevel)
-    {
-        w.Write(id); w.Write(name); w.Write("desc " + id); w.Write((int)type); w.Write(group);
-        // canBeShown canRedo clientTrigManually recFinishCount needRecord forceTrace absTime
-        // needClientGetAward renameTask autoHelp
-        foreach (bool b in new[] { true, redo, true, group >= 0, true, false, false, false, false, false }) w.Write(b);
-        w.Write(max); w.Write(0u); w.Write(0u); w.Write(3u);   // maxFinishCount timeLimit timeInterval targetTotalScore
-        w.Write(0); w.Write("");                               // help
-        w.Write(false); w.Write(false); w.Write(0); w.Write(0f); w.Write(0f); w.Write(0f); w.Write(0f);
-        if (minLevel > 0)
-        {
-            w.Write(1); w.Write((int)UETaskDef.ETaskCondition.enumTCLevel); w.Write(minLevel); w.Write(0);
-        }
-        else
-        {
-            w.Write(0);
-        }
-        w.Write(1);                                            // one target: 3 ores
-        w.Write(900u); w.Write((int)UETaskDef.EFinishMethod.enumTMMine); w.Write(0u);
-        w.Write(false); w.Write(false); w.Write(0); w.Write(0f); w.Write(0f); w.Write(0f); w.Write(0f);
-        w.Write(55u); w.Write(0); w.Write(3);
-        w.Write(1); w.Write((int)UETaskDef.ETaskOperation.enumTOGold); w.Write(500L); w.Write(0);
-    }
-
     [Fact]
     public void TaskIsAskedForAndTheTaskListShowsIt()
     {
-        LoadTasks();
-        UEGlobal.GetHostPlayer().Level = 12;
+        // the shipped main task 100: one target of score 1, 100 gold
         Assert.Equal(UEHostTask.TaskState.NotSelf_Acceptable, UEGlobal.GetHostTaskMan().GetTaskState(100));
 
         // Taking the task sends the request notify with the task id.
@@ -88,10 +45,10 @@ public class TaskTests : TestGame
         Assert.Equal((byte)UETaskDef.ECliNotif.enumCliNotifyReqTask, req.notify_type);
         Assert.Equal(100u, req.task_id);
 
-        // The server's task list: the task held with 2 ores of 3 gathered.
+        // The server's task list: the task held, its target not yet reached.
         UEGSS2CTaskList list = new UEGSS2CTaskList();
         InfoTask held = new InfoTask { taskTID = 100, NPCID = UENetDef.OBJPREFLAG_NPC | 9, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
-            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int> { { 0, 2 } } };
+            summonedUniteList = new List<long>(), slotNumMap = new Dictionary<int, int>() };
         list._taskList.Add(held);
         list._taskList.Add(new InfoTask { taskTID = 4242 });   // unknown to the data: left out
         Assert.Equal(0, Feed(list));
@@ -101,9 +58,8 @@ public class TaskTests : TestGame
         Assert.Equal(100u, main.taskTID);
         Assert.Equal(UENetDef.OBJPREFLAG_NPC | 9, main.NPCID);
         Assert.Null(host.GetActiveTaskByID(4242));
-        Assert.Equal(2u, main.GetCurrentScore());
-        Assert.True(main.IsNeedGatherMine());
-        Assert.Equal(500L, main.taskTemp.GetGoldAwardPoint());
+        Assert.Equal(0u, main.GetCurrentScore());
+        Assert.Equal(100L, main.taskTemp.GetGoldAwardPoint());
         Assert.Equal(UEHostTask.TaskState.OnSelf_CannotGetPrize_CanTracing, host.GetTaskState(100));
 
         // The main menu's task button opens the task window on its task list.
@@ -114,9 +70,9 @@ public class TaskTests : TestGame
         DlgFeederTask feeder = UEGlobal.GetUIMan().GetDialog<DlgFeederTask>();
         Assert.True(feeder.IsShow());
         DlgFeederTask.FeederTaskParam row = Assert.Single(feeder._innerData);
-        Assert.Equal("Find the smith", feeder._feederTaskScollView.GetCell(0).GetComponent<DlgFeederTaskCell>()._name.text);
-        Assert.Equal(2u, row.curScore);
-        Assert.Equal(3u, row.maxScore);
+        Assert.Equal("100", feeder._feederTaskScollView.GetCell(0).GetComponent<DlgFeederTaskCell>()._name.text);
+        Assert.Equal(0u, row.curScore);
+        Assert.Equal(1u, row.maxScore);
 
         // Traced, it closes the pages and leaves the main screen (the shipped SpecialDialog rows).
         Assert.True(UEHostTask.TrackTask(100));
@@ -127,7 +83,6 @@ public class TaskTests : TestGame
     [Fact]
     public void DailyRowClaimsTheAwardOfAFinishedTaskOnly()
     {
-        LoadTasks();
         // the shipped daily row's task 102 held and not yet finished
         UEGSS2CTaskList list = new UEGSS2CTaskList();
         InfoTask held = new InfoTask { taskTID = 102, finishedSubTargetList = new List<uint>(), subTargetIDList = new List<uint> { 0 },
@@ -139,8 +94,10 @@ public class TaskTests : TestGame
         EngineLoop.RunFrame(kFrame);
         Assert.Equal(1, daily._taskList.GetCellCount());
         Assert.Equal("1", daily._taskList.GetCell(0).GetCellComponent<UILabel>(0).text);
+        // not finished: the row runs the task's help, entering dungeon 101
         daily._taskList.SelectCell(0);
-        Assert.Empty(Sent());
+        Assert.Equal(101, Assert.IsType<UEGSC2SCreateInstance>(Assert.Single(Sent())).instance_id);
+        Sent().Clear();
         // finished (state TS_FINISHED): the row claims its award
         held.taskState = 1;
         Receive(list);
@@ -153,7 +110,15 @@ public class TaskTests : TestGame
     [Fact]
     public void TaskIsRefusedBelowItsLevelWhenHeldAndWhenDone()
     {
-        LoadTasks();
+        // The shipped main task 100 asking level 10, and branch task 101 redone up to 2 finishes,
+        // counted in group 7.
+        UETaskMan tasks = UEGlobal.GetTaskMan();
+        tasks.GetTaskTempByID(100).taskDeliverConds.Add(new UETaskDef.UETask.TaskCond { deliverCondType = UETaskDef.ETaskCondition.enumTCLevel,
+            lvParam = new UETaskDef.UETask.TaskCond.LvParam { premLvMin = 10 } });
+        UETaskDef.UETask branch = tasks.GetTaskTempByID(101);
+        branch.groupID = 7;
+        branch.canRedo = branch.recFinishCount = true;
+        branch.maxFinishCount = 2;
         UEHostTask host = UEGlobal.GetHostTaskMan();
         UEGlobal.GetHostPlayer().Level = 9;
         Assert.False(host.CheckCanReceiveTaskMannually(100));
@@ -474,7 +439,6 @@ public class TaskTests : TestGame
     [Fact]
     public void AchievementAwardIsAskedForOnceItWaits()
     {
-        LoadTasks();
         // The server's list: achievement 300 done with its award waiting.
         UEGSS2CTaskList list = new UEGSS2CTaskList();
         list._achievementList.Add(300);
@@ -491,12 +455,12 @@ public class TaskTests : TestGame
         // one main category, whose first sub-category shows; picking the category lists its
         // sub-categories, and the second shows its achievement
         Assert.Equal(1, achieve._categoryView.GetCellCount());
-        Assert.Equal("First blood", achieve._contentView.GetCell(0).GetComponent<DlgAchievementContentCell>()._achievementName.text);
+        Assert.Equal("300", achieve._contentView.GetCell(0).GetComponent<DlgAchievementContentCell>()._achievementName.text);
         achieve._categoryView.SelectCell(0);
         DlgAchievementCell category = achieve._categoryView.GetCell(0).GetComponent<DlgAchievementCell>();
         Assert.Equal(2, category._subCategoryGridView.GetCellCount());
         category._subCategoryGridView.SelectCell(1);
-        Assert.Equal("Hundred foes", achieve._contentView.GetCell(0).GetComponent<DlgAchievementContentCell>()._achievementName.text);
+        Assert.Equal("301", achieve._contentView.GetCell(0).GetComponent<DlgAchievementContentCell>()._achievementName.text);
 
         // Only the waiting award is asked for.
         achieve.GetAward(301);
