@@ -335,6 +335,7 @@ public class LoginTests : TestGame
         DlgMap map = UEGlobal.GetUIMan().OpenDialog<DlgMap>(false);
         Assert.True(RunUntil(() => map.GetLines().Count == 1), Log());
         Assert.Equal(LinkServer.DEFAULT_LINE, map.GetLines()[0].line_id);
+        Assert.Equal(LinkServer.DEFAULT_LINE.ToString(), map._lineList.GetCell(0).GetComponent<UILabel>().text);
 
         map._lineList.SelectCell(0);
         // the change is pending until the server puts the host on the line
