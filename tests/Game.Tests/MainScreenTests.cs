@@ -35,6 +35,8 @@ public class MainScreenTests : TestGame
         // the main screen offers no back or close, and the story skip only in the newbie instance
         Assert.False(main.BackButton.gameObject.activeInHierarchy || main.CloseButton.gameObject.activeInHierarchy);
         Assert.False(main.SkipStoryBtn.gameObject.activeInHierarchy);
+        // with no buff the buff strip's tips stay hidden
+        Assert.False(UIManager.Instance.GetDialog<DlgHostPlayerBuff>().BuffTipScroll.gameObject.activeInHierarchy);
         Frames(2);
         Assert.Equal("1", host._lv.text);
 
