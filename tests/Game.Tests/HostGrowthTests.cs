@@ -381,6 +381,8 @@ public class HostGrowthTests : TestGame
         FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 8, new[] { 4, 4201, 0, 1, 0 });
         DlgMountSeal seal = UEGlobal.GetUIMan().OpenDialog<DlgMountSeal>(false);
         seal.InitDisPlayDataAndPanel();
+        // the third slot, past the horse's two, offers no unlay
+        Assert.False(seal.MountEquipSlotGridView.GetCell(2).GetComponent<DlgMountEquipSlotItem>().UnlayBtn.gameObject.activeSelf);
         seal.MountEquipSlotGridView.SelectCell(0, true);
         DlgMountEquipSelect picker = seal.GetDialog<DlgMountEquipSelect>();
         Assert.True(picker.IsShow());
