@@ -34,6 +34,8 @@ public class MainScreenTests : TestGame
         Assert.True(UIManager.Instance.GetDialog<DlgChatOutputMini>().IsShow());
         // the story skip shows only in the newbie instance
         Assert.False(main.SkipStoryBtn.gameObject.activeInHierarchy);
+        // with no buff the buff strip's tips stay hidden
+        Assert.False(UIManager.Instance.GetDialog<DlgHostPlayerBuff>().BuffTipScroll.gameObject.activeInHierarchy);
         Frames(2);
         Assert.Equal("1", host._lv.text);
 
