@@ -1,11 +1,11 @@
 namespace UEWelfare
 {
-    /// <summary>State of one award of a batch: not reached, ready to take, taken.</summary>
+    /// <summary>State of one award of a batch: not reached (None, also named Unfinished), ready to take, taken; the value is the award cell's state node.</summary>
     public enum BatchAwardState
     {
         None = 0,
-        Unfinished = 1,
-        Ungeted = 2,
-        Geted = 3,
+        Unfinished = 0,
+        Ungeted = 1,
+        Geted = 2,
     }
 }

@@ -197,9 +197,10 @@ public class ActivityTests : TestGame
         Assert.NotNull(signIn);
         Assert.Equal(72, signIn.GetID());
 
-        // the server's data: today reached and not taken
+        // the server's data: today reached and not taken, one buy-back left
         int today = UETimeUtil.GetServDay(true) - 1;
         ServerProtocol(AwardNotify(72, today, 1 << today));
+        ServerCommand(new UEGSS2CBuyBackActivityInfo { infos = new[] { new UEGSS2CBuyBackActivityInfo.InfosInfo { tid = 1, times = 1 } } });
         Assert.True(welfare.CanSignInToday());
 
         // the welfare tab lists it and opens its page on the first row
@@ -214,6 +215,11 @@ public class ActivityTests : TestGame
         Assert.False(welfare.CanSignInToday());
         Assert.Equal(UEWelfare.BatchAwardState.Geted, signIn.GetAwardStateByIndex(today));
         Assert.Equal(UEWelfare.BatchAwardState.Unfinished, signIn.GetAwardStateByIndex(today + 1));
+
+        // the shipped buy-back (row 1), its tier not reached: its go button asks to pay
+        Shown<DlgWelfare>().SelectActivity(welfare.GetBuyBackActivity().GetID());
+        Shown<DlgWelfareBuyBack>().BatchAwardScrollView.GetCell(0).GetComponent<DlgWelfareBatchAwardCellBase>().GoToBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgMsgBox>());
     }
 
     [Fact]
