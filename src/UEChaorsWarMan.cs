@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Chaos war sign-up (the team platform rules of the base class), its kill notices, the day's
+/// Chaos war sign-up (the team platform rules of the base class, checked by the dungeon), its kill notices, the day's
 /// common award counts per instance and the saved arena value of the scene variables.
 /// </summary>
 public class UEChaorsWarMan : UETeamPlatformBaseMan
@@ -56,6 +56,13 @@ public class UEChaorsWarMan : UETeamPlatformBaseMan
     public void SetSaveArean(int value)
     {
         SaveArean = value;
+    }
+
+    /// <summary>The chaos war instance's own sign-up check (tickets, instance, level, counts).</summary>
+    public override bool CheckCanRegister(uint instanceId)
+    {
+        UEDungeon dungeon = UEGlobal.GetDungeon();
+        return dungeon != null && dungeon.CheckRegister(instanceId, true, true) == UEDungeon.DUNGEON_REGISTE_RESULT.REGISTE_OK;
     }
 
     /// <summary>The sign-up (base), then the chaos war page shows Join or Cancel by it.</summary>

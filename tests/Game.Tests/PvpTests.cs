@@ -86,10 +86,13 @@ public class PvpTests : TestGame
         Assert.NotNull(pvp.GetActivityCellByOpenType(ACTIVITY_TYPE.CAMP_BATTLE));
         Assert.Null(pvp.GetActivityCellByOpenType(ACTIVITY_TYPE.ACTIVITY_BATTLE));
 
-        // the chaos war signs up once: on the server's reply its page offers Cancel, not Join
+        // the chaos war signs up once its ticket is held: on the server's reply its page offers Cancel, not Join
         ClickActivity<DlgArenaChoice>(ACTIVITY_TYPE.CHAOS_BATTLE);
         DlgPanel chaos = UIManager.Instance.GetDialog("DlgChaosBattle");
         DlgButton join = chaos.transform.Find("JoinBtn").GetComponent<DlgButton>();
+        Click(join);
+        Assert.False(RunUntil(() => Count("protocol 701") == 3 || Shown<DlgMsgBox>() != null, 20), Log());
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, 332701, 0, 1, 0 });
         Click(join);
         Confirm();
         Assert.True(RunUntil(() => Count("protocol 701") == 3, 100), Log());
