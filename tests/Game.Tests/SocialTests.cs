@@ -647,6 +647,8 @@ public class SocialTests : TestGame
         re.league_info.members = new RpcDataVector<LeagueMemberInfo>();
         re.league_info.members.Add(Member(kHostId, "Host", LEAGUE_CASTES.CASTE_CHAIRMAN));
         re.league_info.members.Add(Member(9001, "Other", LEAGUE_CASTES.CASTE_MEMBER));
+        re.league_info.rights.Add(new LeagueRightsInfo { caste = 1, rights = 1 });
+        re.league_info.rights.Add(new LeagueRightsInfo { caste = 4, rights = 0 });
         Reply(re);
         DlgLeagueMain main = UIManager.Instance.OpenDialog<DlgLeagueMain>(false);
         DlgLeague page = Shown<DlgLeague>();
@@ -682,6 +684,15 @@ public class SocialTests : TestGame
         TakeCmd(85);
         main._warBtn.SimulateClick();
         Take<GetLeagueWarMapList>();
+
+        // the rights page checks the shipped power (right 1) per caste; a member's check toggled is saved
+        main._powerBtn.SimulateClick();
+        DlgLeaguePower power = Shown<DlgLeaguePower>();
+        DlgGridCell row = power._rightsList.GetCell(0);
+        Assert.True(row.GetCellComponent<DlgCheckBox>(1).IsChecked());
+        row.GetCellComponent<DlgCheckBox>(4).SimulateClick();
+        power._saveBtn.SimulateClick();
+        Assert.Equal(new[] { 1, 1 }, Take<LeagueModifyRights>().rights.ConvertAll(r => r.rights));
 
         // a member picked on the member page is expelled
         main._gridViewTab.SelectCell(DlgLeagueMain.TAB_MEMBER, true);
