@@ -478,8 +478,8 @@ public class UEHostMount
         public int oldLevel;
     }
 
-    // the mount dialog shows the mount again after a change
-    private static void RefreshDialog(int mountId, bool listChanged)
+    // the mount dialog shows the mount again after a change, the shown seal page the slot given
+    private static void RefreshDialog(int mountId, bool listChanged, int slot = -1)
     {
         UEMountMan mountMan = UEGlobal.GetMountMan();
         if (mountMan != null && mountMan.mMount != null)
@@ -494,6 +494,11 @@ public class UEHostMount
                 dlg.UpdateLeftScroll();
             }
             dlg.UpdateView();
+        }
+        DlgMountSeal seal = UEGlobal.GetUIMan().GetDialog<DlgMountSeal>();
+        if (slot >= 0 && seal != null && seal.IsShow())
+        {
+            seal.OnRefreshSelectedMountEquip(mountId, slot);
         }
     }
 
@@ -512,7 +517,7 @@ public class UEHostMount
     public void OnMsgMountEquip(UEGSS2CMountEquipResult a0)
     {
         SetSlotEquip(a0.mount_id, a0.slot, a0.equip_id);
-        RefreshDialog(a0.mount_id, false);
+        RefreshDialog(a0.mount_id, false, a0.slot);
     }
 
     // puts an equipment id in a slot of an unlocked mount (the array grows to the slot)
@@ -650,7 +655,7 @@ public class UEHostMount
     public void OnMsgMountUnloadEquip(UEGSS2CMountUnloadEquipResult a0)
     {
         SetSlotEquip(a0.mount_id, a0.slot, 0);
-        RefreshDialog(a0.mount_id, false);
+        RefreshDialog(a0.mount_id, false, a0.slot);
     }
 
     /// <summary>

@@ -390,6 +390,13 @@ public class HostGrowthTests : TestGame
         picker.EquipBtn.SimulateClick();
         UEGSC2SMountEquip put = Assert.IsType<UEGSC2SMountEquip>(Assert.Single(Sent()));
         Assert.Equal(new[] { kHorse, 0, 4 }, new[] { put.mount_id, put.slot, put.pack_index });
+        // The fit's and the unlay's replies redraw the seal page's slot.
+        Feed(new UEGSS2CMountEquipResult { mount_id = kHorse, slot = 0, equip_id = 13003 });
+        DlgMountEquipSlotItem slot0 = seal.MountEquipSlotGridView.GetCell(0).GetComponent<DlgMountEquipSlotItem>();
+        Assert.True(slot0.EquipId == 13003 && slot0.UnlayBtn.gameObject.activeSelf);
+        Feed(new UEGSS2CMountUnloadEquipResult { mount_id = kHorse, slot = 0 });
+        slot0 = seal.MountEquipSlotGridView.GetCell(0).GetComponent<DlgMountEquipSlotItem>();
+        Assert.True(slot0.EquipId == 0 && !slot0.UnlayBtn.gameObject.activeSelf);
 
         // A slot's cultivation: its quality rising is told apart from its progress only.
         UEGSS2CMountEquipSlotCultivateRe re = new UEGSS2CMountEquipSlotCultivateRe { mountId = kHorse, slot = 0, cultivate_num = 40, quality = 1 };
