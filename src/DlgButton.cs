@@ -114,7 +114,7 @@ public class DlgButton : DlgObject
     }
 
     /// <summary>
-    /// Called on press and then repeatedly while the button is held.
+    /// Called repeatedly while the button is held, from LONG_PRESS_TIME after the press on.
     /// </summary>
     public void SetKeepPressTickCallback(ButtonDelegate callback)
     {
@@ -304,10 +304,6 @@ public class DlgButton : DlgObject
             if (mOnPressDown != null)
             {
                 mOnPressDown();
-            }
-            if (mOnKeepPressTick != null)
-            {
-                mOnKeepPressTick();
             }
         }
         else

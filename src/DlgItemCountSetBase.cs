@@ -26,10 +26,12 @@ public class DlgItemCountSetBase : DlgPanel
         base.OnInit();
         if (_addBtn != null)
         {
+            _addBtn.SetOnClickCallback(OnAdd);
             _addBtn.SetKeepPressTickCallback(OnAdd);
         }
         if (_reduceBtn != null)
         {
+            _reduceBtn.SetOnClickCallback(OnReduce);
             _reduceBtn.SetKeepPressTickCallback(OnReduce);
         }
         if (_maxBtn != null)
