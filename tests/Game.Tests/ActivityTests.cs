@@ -375,6 +375,17 @@ public class ActivityTests : TestGame
         Frames(2);
         Assert.Equal(conf.min_split_num.ToString(), Part<UIInput>(send, "CountInput").value);
         Assert.Equal(conf.min_total_amout.ToString(), Part<UIInput>(send, "AwardSumInput").value);
+        // one tap on the count's and the sum's add button steps each once
+        foreach (string name in new[] { "AddCountBtn", "AddAwardSumBtn" })
+        {
+            DlgButton add = Part<DlgButton>(send, name);
+            add.SimulatePressDown();
+            add.SimulatePressUp();
+            add.SimulateClick();
+        }
+        Frames(2);
+        Assert.Equal((conf.min_split_num + 1).ToString(), Part<UIInput>(send, "CountInput").value);
+        Assert.Equal((conf.min_total_amout + 100).ToString(), Part<UIInput>(send, "AwardSumInput").value);
         Part<DlgButton>(send, "SendButton").SimulateClick();
         DlgMsgBox box = Shown<DlgMsgBox>();
         Assert.NotNull(box);
@@ -386,12 +397,6 @@ public class ActivityTests : TestGame
     public void GrabbingARedPacketShowsTheAmount()
     {
         EnterWorld("socialb");
-        LoadData(Section(DATA_TYPE.DT_RED_PACKET_CONFIG, w =>
-        {
-            w.Write(UEDataUtil.RED_PACKET_CONFIG_TID); w.Write("red");
-            for (int i = 0; i < 14; i++) w.Write(1);
-            w.Write(0L); w.Write(5);
-        }));
         RefreshRedPacket packet = new RefreshRedPacket();
         packet.channel = (byte)UENetDef.ChatChannel.WORLD;
         packet.packet_brief = new GNET.Rpcdata.RedPacketBrief();

@@ -113,14 +113,22 @@ public class GrowthReplyTests : TestGame
         DlgServantExpStone page = Shown<DlgServantExpStone>();
         DlgServantStoneItemCell stone = page.StoneView.GetCell(0) as DlgServantStoneItemCell;
 
-        // 650 experience to the next level at 300 a stone: a hold feeds 3 of the 9 held, a tap one
+        // 650 experience to the next level at 300 a stone: a tap feeds one, a hold 3 of the 9 held
+        // (from LONG_PRESS_TIME on, without a click on release)
         stone.UseBtn.SimulatePressDown();
         stone.UseBtn.SimulatePressUp();
         stone.UseBtn.SimulateClick();
-        UEGSC2SPlayerFeedServant hold = Assert.IsType<UEGSC2SPlayerFeedServant>(Sent()[0]);
+        Assert.Equal(1, Assert.IsType<UEGSC2SPlayerFeedServant>(Assert.Single(Sent())).count);
+        stone.UseBtn.SimulatePressDown();
+        Frames(10);
+        Assert.Single(Sent());
+        Frames(6);
+        stone.UseBtn.SimulatePressUp();
+        stone.UseBtn.SimulateClick();
+        Assert.Equal(2, Sent().Count);
+        UEGSC2SPlayerFeedServant hold = Assert.IsType<UEGSC2SPlayerFeedServant>(Sent()[1]);
         Assert.Equal(3, hold.count);
         Assert.Equal((int)kStone, hold.stone_tid);
-        Assert.Equal(1, Assert.IsType<UEGSC2SPlayerFeedServant>(Sent()[1]).count);
         Assert.Equal(0, Feed(new UEGSS2CServantGainExp { servant_id = kWolf, exp = 300 }));
         Assert.Equal(650, UEGlobal.GetHostServant().GetServantItem(kWolf).Exp);
     }
