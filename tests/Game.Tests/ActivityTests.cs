@@ -118,8 +118,8 @@ public class ActivityTests : TestGame
         UICamera.Notify(houseView.GetCell(0).gameObject, "OnClick", null);
         Assert.True(Sent("game command 167"), Log());
 
-        // in the host's own house, in the home map (the shipped home instance 2): its landmark and
-        // maids (no furniture placed)
+        // in the host's own house, in the home map (the shipped home instance 2): its landmark,
+        // maids and a placed chair (35001, level 0 of the shipped upgrade row's config 35011)
         ServerCommand(new UEGSS2CNotifyHostPos { inst_id = 2 });
         long hostId = UEGlobal.GetHostPlayerID();
         byte[] name = Encoding.Unicode.GetBytes("Hero");
@@ -127,13 +127,18 @@ public class ActivityTests : TestGame
         {
             os.marshal((ushort)299); os.marshal(501); os.marshal(77); os.marshal(hostId);
             os.marshal(name.Length); foreach (byte b in name) os.marshal(b);
-            os.marshal(0); os.marshal(0);
+            os.marshal(0); os.marshal(1);
+            foreach (int x in new[] { 1, 0, 0, 0, 1, 35001, 0 }) os.marshal(x);
             os.marshal(1); os.marshal(2); os.marshal(9001);
             os.marshal(2); os.marshal(9001);
         });
         Assert.Equal("Hero", home.CurrentHouseOwnerName);
         Assert.True(home.IsHostHaveLandMark());
         Assert.Equal(2, UEGlobal.GetHomeMaidMan().ActiveMaidIndex);
+        // the upgrade dot: the chair's step to level 1 costs two of 34101, first not in the pack
+        Assert.False(new UERedPointHomeUpgrade().CanShow());
+        FeedPack(IVTR_TYPE.IVTR_NORMAL_PACK, 32, new[] { 0, 34101, 0, 2, 0 });
+        Assert.True(new UERedPointHomeUpgrade().CanShow());
 
         // in its own house the host may decorate: the server's yes opens the decoration, whose
         // shop button opens the furniture shop; closing it ends the decorating
