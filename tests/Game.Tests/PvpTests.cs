@@ -187,6 +187,9 @@ public class PvpTests : TestGame
         Feed(new UEGSS2CInstanceGrade { inst_id = 101, grade = 3 }.Marshal());
         Frames(30);
         Assert.NotNull(Shown<DlgInstanceResult>());
+        // the team dungeon's, graded by its two shipped evaluation entries, shows its time
+        Feed(new UEGSS2CInstanceGrade { inst_id = 201, grade = 3, used_time = 120 }.Marshal());
+        Assert.Equal("02:00", Shown<DlgInstanceResult>()._timeLabel.text);
     }
 
     [Fact]
