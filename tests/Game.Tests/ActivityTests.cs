@@ -235,6 +235,10 @@ public class ActivityTests : TestGame
 
         UEWelfareActivity charge = UEGlobal.GetWelfareMan().GetActivityByID(76) as UEWelfareActivity;
         Assert.NotNull(charge);
+        // on the charge-welfare tab, its award not reached: the go button opens the charge page
+        UIManager.Instance.OpenDialog<DlgChargeMain>(false).ClickTab(DlgChargeMain.ChargeTab.WELFARE_RECHARE);
+        Shown<DlgWelfareMultiAward>().BatchAwardScrollView.GetCell(0).GetComponent<DlgWelfareBatchAwardCellBase>().GoToBtn.SimulateClick();
+        Assert.NotNull(Shown<DlgCharge>());
         UEGSS2CActivityAwardInfo info = new UEGSS2CActivityAwardInfo();
         info.info = new[] { new UEGSS2CActivityAwardInfo.InfoInfo { tid = 76, award_idx = 1, award_mask = 2 } };
         info.number_infos = new UEGSS2CActivityAwardInfo.Number_infosInfo[0];
