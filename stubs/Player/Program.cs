@@ -177,7 +177,9 @@ public static class Program
                         else sWaitFrames = n;
                         break;
                     case "click":
-                        Click(rest);
+                    case "press":
+                    case "release":
+                        Click(cmd, rest);
                         break;
                     case "type":
                         TypeText(rest);
@@ -191,7 +193,7 @@ public static class Program
                         else EngineLoop.PressKey(key);
                         break;
                     default:
-                        Say("unknown command '" + cmd + "' (click NAME, type NAME TEXT, key NAME, show, wait N, quit)");
+                        Say("unknown command '" + cmd + "' (click NAME, press NAME, release NAME, type NAME TEXT, key NAME, show, wait N, quit)");
                         break;
                 }
             }
@@ -239,19 +241,20 @@ public static class Program
         return found[0];
     }
 
-    // The NGUI tap: UICamera.Notify sends OnPress(true), OnPress(false), then OnClick to the object.
-    static void Click(string name)
+    // The NGUI tap: UICamera.Notify sends OnPress(true), OnPress(false), then OnClick to the object;
+    // press sends only OnPress(true), release the OnPress(false) and OnClick of a release on the object.
+    static void Click(string cmd, string name)
     {
         GameObject go = FindOne(name);
         if (go == null) return;
-        Say("click " + PathOf(go.transform));
+        Say(cmd + " " + PathOf(go.transform));
         Type uiCamera = FindType(typeof(Program).Assembly, "UICamera");
         MethodInfo notify = uiCamera != null
             ? uiCamera.GetMethod("Notify", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(GameObject), typeof(string), typeof(object) }, null)
             : null;
         string[] names = { "OnPress", "OnPress", "OnClick" };
         object[] args = { true, false, null };
-        for (int i = 0; i < names.Length; i++)
+        for (int i = cmd == "release" ? 1 : 0; i < (cmd == "press" ? 1 : names.Length); i++)
         {
             if (notify != null) notify.Invoke(null, new object[] { go, names[i], args[i] });
             else go.SendMessage(names[i], args[i], SendMessageOptions.DontRequireReceiver);
