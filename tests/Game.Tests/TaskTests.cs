@@ -302,7 +302,14 @@ public class TaskTests : TestGame
         UEPlayer.DUEL_INFO duel = UEGlobal.GetHostPlayer().DuelInfo;
         Assert.Equal(UEPlayer.DUEL_INFO.DUEL_STATE.STATE_PREPARE, duel.DuelState);
         Assert.Equal(5000, duel.DuelTimeCnt);
-        Assert.True(UEGlobal.GetUIMan().GetDialog<DlgDuelPrepare>().IsShow());
+        DlgDuelPrepare prepare = UEGlobal.GetUIMan().GetDialog<DlgDuelPrepare>();
+        Assert.True(prepare.IsShow());
+        // The page counts the seconds left down; the start closes it.
+        EngineLoop.RunFrame(kFrame);
+        Assert.Equal("4", prepare._timeLabel.text);
+        Receive(new UEGSS2CDuelStart { player_id = 777 });
+        EngineLoop.RunFrame(kFrame);
+        Assert.Null(Shown<DlgDuelPrepare>());
     }
 
     static GNET.Rpcdata.PlatformMemberInfo Member(long id, string name)
