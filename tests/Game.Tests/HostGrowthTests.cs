@@ -397,6 +397,14 @@ public class HostGrowthTests : TestGame
         Feed(new UEGSS2CMountUnloadEquipResult { mount_id = kHorse, slot = 0 });
         slot0 = seal.MountEquipSlotGridView.GetCell(0).GetComponent<DlgMountEquipSlotItem>();
         Assert.True(slot0.EquipId == 0 && !slot0.UnlayBtn.gameObject.activeSelf);
+        // The mount page's slot shows the fitted saddle too, and its unlay button asks for the unlay.
+        DlgMount page = UEGlobal.GetUIMan().OpenDialog<DlgMount>(false);
+        page.InitDisPlayDataAndPanel(MountDisPlayType.All);
+        Feed(new UEGSS2CMountEquipResult { mount_id = kHorse, slot = 0, equip_id = 13003 });
+        slot0 = page.MountEquipSlotGridView.GetCell(0).GetComponent<DlgMountEquipSlotItem>();
+        Assert.True(slot0.EquipId == 13003 && slot0.IconSprite.gameObject.activeSelf && slot0.UnlayBtn.gameObject.activeSelf);
+        slot0.UnlayBtn.SimulateClick();
+        Assert.Equal(kHorse, Assert.IsType<UEGSC2SMountUnloadEquip>(Sent()[1]).mount_id);
 
         // A slot's cultivation: its quality rising is told apart from its progress only.
         UEGSS2CMountEquipSlotCultivateRe re = new UEGSS2CMountEquipSlotCultivateRe { mountId = kHorse, slot = 0, cultivate_num = 40, quality = 1 };
