@@ -31,6 +31,15 @@ public class DlgInstanceResult : DlgPanel
     }
 
     /// <summary>
+    /// The victory page, opened with the result, closes with it.
+    /// </summary>
+    public override void OnClose()
+    {
+        base.OnClose();
+        UEGlobal.GetUIMan().CloseDialog<DlgDungeonVictory>();
+    }
+
+    /// <summary>
     /// The passed instance: its name, the stars of its grade, the time used and the first
     /// three-star mark.
     /// </summary>

@@ -190,6 +190,10 @@ public class PvpTests : TestGame
         // the team dungeon's, graded by its two shipped evaluation entries, shows its time
         Feed(new UEGSS2CInstanceGrade { inst_id = 201, grade = 3, used_time = 120 }.Marshal());
         Assert.Equal("02:00", Shown<DlgInstanceResult>()._timeLabel.text);
+        // the victory page, opened with the result, closes with it on leaving
+        Assert.NotNull(Shown<DlgDungeonVictory>());
+        Click(Shown<DlgInstanceResult>()._leaveBtn);
+        Assert.Null(Shown<DlgDungeonVictory>());
     }
 
     [Fact]
