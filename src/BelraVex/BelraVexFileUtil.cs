@@ -262,7 +262,7 @@ namespace BelraVex
                 return String.Empty;
             }
 
-            assetsIndex += msResourcesName.Length + 1;
+            assetsIndex += ASSETS_PATH.Length + 1;
             if (assetsIndex >= path.Length)
             {
                 UELogMan.LogError("asset is not in Assets folder! please check : " + path);
