@@ -197,7 +197,7 @@ namespace BelraVex
                 IsExclusive = Convert.ToBoolean(fs.Reader.ReadInt32());
             }
             ExportID = fs.Reader.ReadInt32();
-            LoadStringIDs(fs, version);
+            AttachAreaID = LoadStringIDs(fs, version);
             return true;
         }
 
@@ -258,13 +258,11 @@ namespace BelraVex
         {
             string tmp = string.Empty;
             Int32 count = fs.Reader.ReadInt32();
+            tmp += count;
             for (int i = 0; i < count; ++i)
             {
                 Int32 subId = fs.Reader.ReadInt32();
-                if (i != 0)
-                {
-                    tmp += ",";
-                }
+                tmp += ",";
                 tmp += subId;
             }
             return tmp;
@@ -301,12 +299,21 @@ namespace BelraVex
                 fs.Writer.Write((Int32)0);
                 return false;
             }
+            Int32[] values = new Int32[num];
+            for (int i = 0; i < num; ++i)
+            {
+                if (!Int32.TryParse(subIDs[i + 1], out values[i]))
+                {
+                    fs.Writer.Write((Int32)0);
+                    return false;
+                }
+            }
             try
             {
                 fs.Writer.Write((Int32)num);
-                for (int i = 1; i < subIDs.Length; ++i)
+                for (int i = 0; i < num; ++i)
                 {
-                    Int32 subID = Convert.ToInt32(subIDs[i]);
+                    Int32 subID = values[i];
                     fs.Writer.Write((Int32)subID);
                 }
             }
