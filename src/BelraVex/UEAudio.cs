@@ -409,7 +409,8 @@ namespace BelraVex
         {
             AudioClip clip = obj as AudioClip;
             UEAudioClip audiochnnel = null;
-            if(mChannelMap.TryGetValue(name.GetHashCode(), out audiochnnel))
+            if(mChannelMap.TryGetValue(name.GetHashCode(), out audiochnnel)
+                && (audiochnnel.PlayType == AUDIO_PLAY_TYPE.LOADING_CLIP || audiochnnel.PlayType == AUDIO_PLAY_TYPE.BEFORE_FADEIN))
             {
                 if (clip == null)
                 {
