@@ -287,7 +287,20 @@ namespace BelraVex
 			{
 				if (mLstBundle[i].BundleName == bundleName)
 				{
+					UEBundle removed = mLstBundle[i];
 					mLstBundle.RemoveAt(i);
+					List<string> staleKeys = new List<string>();
+					foreach (KeyValuePair<string, UEBundle> kv in mDicAssetName)
+					{
+						if (ReferenceEquals(kv.Value, removed))
+						{
+							staleKeys.Add(kv.Key);
+						}
+					}
+					for (int k = 0; k < staleKeys.Count; k++)
+					{
+						mDicAssetName.Remove(staleKeys[k]);
+					}
 					break;
 				}
 			}
