@@ -172,13 +172,14 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Orders higher priority first. Equal priorities return -1 both ways, which is not a
-        /// consistent comparer, so ties have no stable order.
+        /// Orders higher priority first. Equal priorities compare as 0; List.Sort is not stable,
+        /// so ties have no guaranteed order.
         /// </summary>
         int SortLoaderByPriority(UEBundleLoading l, UEBundleLoading r)
         {
-            if (r.Param.Priority <= l.Param.Priority) return -1;
-            else return 1;
+            if (r.Param.Priority < l.Param.Priority) return -1;
+            else if (r.Param.Priority > l.Param.Priority) return 1;
+            else return 0;
         }
     }
 }
