@@ -132,6 +132,14 @@ namespace BelraVex
                 }
 
                 State = BUNDLE_PRETREATMENT_STATE.LOADING_BUNDLE;
+                if (IsALLDepBundleLoaded())
+                {
+                    LoadDepdentAssets();
+
+                    LoadNoDepBundle();
+                    return;
+                }
+
                 // All dependency loads are queued at once; each completion checks whether the
                 // whole set is ready.
                 var it = mDicDepBundle.GetEnumerator();
@@ -152,8 +160,8 @@ namespace BelraVex
 
             if (bundle.IsLoaded)
             {
-                // Already loaded bundles return true but never fire the callback, so a completion
-                // check may never run for them.
+                // Already loaded bundles return true but never fire the callback; the callers
+                // check for an already loaded set before queuing.
                 return true;
             }
 
@@ -236,6 +244,12 @@ namespace BelraVex
             }
 
             State = BUNDLE_PRETREATMENT_STATE.LOADING_BUNDLE;
+            if (AllBundleLoaded())
+            {
+                LoadAllAssets();
+                return;
+            }
+
             var it = mDicBundle.GetEnumerator();
             while (it.MoveNext())
             {
