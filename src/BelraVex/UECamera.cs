@@ -91,6 +91,7 @@ namespace BelraVex
             if (BelraVexRoot.IsEditor)
             {
                 mCamera = Camera.main;
+                mCameraTransform = (null != mCamera) ? mCamera.transform : null;
                 return;
             }
 
