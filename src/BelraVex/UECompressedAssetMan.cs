@@ -114,6 +114,9 @@ namespace BelraVex
             if (null == loading || !loading.IsDone)
             {
                 UELogMan.LogError("load bundle error: www is null! " + name, LoggerFile.LF_DEFAULT);
+                SendLoadBundleErrorCallBack(bundle);
+                ReleaseInLoadBundleError(bundle);
+                mDicLoadingBundle.Remove(name);
                 return;
             }
             bundle.SetAssetBundle(loading.GetAssetBundle());
@@ -178,6 +181,8 @@ namespace BelraVex
             if (null == loading || !loading.IsDone)
             {
                 UELogMan.LogError("load bundle error: www is null! " + name, LoggerFile.LF_DEFAULT);
+                mDicLoadingBundle.Remove(name);
+                mParent.InitBundleCount--;
                 return;
             }
             bundle.SetAssetBundle(loading.GetAssetBundle());
