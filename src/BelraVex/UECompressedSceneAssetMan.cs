@@ -57,6 +57,10 @@ namespace BelraVex
                 {
                     mState = SCENE_LOADING_STATE.SCENE_BUNDLE_CHANGE_LOADED;
                 }
+                else if (mState == SCENE_LOADING_STATE.SCENE_LOADED || mState == SCENE_LOADING_STATE.NONE)
+                {
+                    mState = SCENE_LOADING_STATE.SCENE_BUNDLE_LOADED;
+                }
                 LoadScene();
                 return true;
             }
