@@ -51,14 +51,14 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Releases the loader but leaves it in its list with State None. CanDestroy stays false,
-        /// so it is never removed by Update.
+        /// Releases the loader and removes it from its list.
         /// </summary>
         internal bool ReleaseDownLoading(string bundlename)
         {
             UEDownLoading loading = GetWaiting(bundlename);
             if (loading != null)
             {
+                mLstWaiting.Remove(loading);
                 loading.Release();
                 return true;
             }
@@ -66,6 +66,7 @@ namespace BelraVex
             loading = GetLoading(bundlename);
             if (loading != null)
             {
+                mLstLoading.Remove(loading);
                 loading.Release();
                 return true;
             }
@@ -192,12 +193,13 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Higher priority first. Ties return -1 either way, so their order is unspecified.
+        /// Higher priority first. Ties return 0, so their order is unspecified.
         /// </summary>
         int SortLoaderByPriority(UEDownLoading l, UEDownLoading r)
         {
-            if (r.Param.Priority <= l.Param.Priority) return -1;
-            else return 1;
+            if (r.Param.Priority < l.Param.Priority) return -1;
+            else if (r.Param.Priority > l.Param.Priority) return 1;
+            else return 0;
         }
     }
 }
