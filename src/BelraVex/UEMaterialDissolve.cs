@@ -60,8 +60,8 @@ public class UEMaterialDissolve : UEMaterial
     }
 
     /// <summary>
-    /// Uses whatever mDissolveTexture holds at this moment. The texture arrives later through
-    /// OnLoadTexture, and that callback does not apply it to the material.
+    /// Uses whatever mDissolveTexture holds at this moment. The texture may arrive later through
+    /// OnLoadTexture, and that callback then applies it to the materials.
     /// </summary>
     protected override bool CreateMaterial(string shaderName)
     {
@@ -168,6 +168,31 @@ public class UEMaterialDissolve : UEMaterial
             UELogMan.LogError("Load Dissolve Texture error!", LoggerFile.LF_DEFAULT);
             Enable = false;
             return;
+        }
+
+        if (null != mMaterial && mMaterial.HasProperty("_DissolveTex"))
+        {
+            mMaterial.SetTexture("_DissolveTex", mDissolveTexture);
+        }
+        if (mNewMatDic == null)
+        {
+            return;
+        }
+        Dictionary<Renderer, Material[]>.Enumerator it = mNewMatDic.GetEnumerator();
+        while (it.MoveNext())
+        {
+            Material[] mats = it.Current.Value;
+            if (mats == null)
+            {
+                continue;
+            }
+            for (int i = 0; i < mats.Length; ++i)
+            {
+                if (null != mats[i] && mats[i].HasProperty("_DissolveTex"))
+                {
+                    mats[i].SetTexture("_DissolveTex", mDissolveTexture);
+                }
+            }
         }
     }
 }
