@@ -139,9 +139,9 @@ public class UEMaterialFade : UEMaterial
 
         if (Enable && null != mMaterial && CanPlay)
         {
-			// Example: Full 1, rate 0.5 and mTime 0.5 give 0.25, or 0.75 for a fade-in.
+			// Example: Full 1, rate 0.5 and mTime 0.5 give 0.25 for a fade-in, or 0.75 for a fade-out.
 			float percent = mTime * mPercent;
-            if (mIsFadeIn)
+            if (!mIsFadeIn)
             {
 				percent = mFull - percent;
             }
