@@ -146,9 +146,9 @@ public class UENoMaterialFade : UEMaterial
 
         if (Enable && CanPlay)
         {
-            // Example: TotalTime 2 and mTime 0.5 give 0.25, or 0.75 for a fade-in.
+            // Example: TotalTime 2 and mTime 0.5 give 0.25 for a fade-in, or 0.75 for a fade-out.
             float percent = mTime * mPercent;
-            if (mIsFadeIn)
+            if (!mIsFadeIn)
             {
                 percent = 1f - percent;
             }
