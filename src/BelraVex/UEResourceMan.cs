@@ -301,13 +301,14 @@ namespace BelraVex
             }
             // 准备bundle资源池
             IsResReady = true;
-            // The flag is set before DLCMan initialises. A failed InitDLCMan is only logged and
-            // does not change the return value.
+            // The flag is set before DLCMan initialises. A failed InitDLCMan is logged and clears
+            // the flag, so the call returns false and can be retried.
             if (DLCMan.InitDLCMan()) {
                 
             }
             else {
                 UELogMan.LogError("init res man error load bundlemap error!", LoggerFile.LF_DEFAULT);
+                IsResReady = false;
             }
             return IsResReady;
         }
