@@ -31,7 +31,7 @@ namespace BelraVex
 				UELogMan.LogError("can not find scene: " + assetname + " in DLC Man!", LoggerFile.LF_DEFAULT);
 				return false;
 			}
-			if (mCurScene == assetname)
+			if (mCurScene == assetname.Replace(".unity3d", string.Empty))
 			{
 				return false;
 			}
