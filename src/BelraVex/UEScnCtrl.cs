@@ -164,10 +164,10 @@ namespace BelraVex
             this.Actived = fs.Reader.ReadInt32();
             this.WaitTime = fs.Reader.ReadInt32();
             this.StopTime = fs.Reader.ReadInt32();
-            // Load reads these as single-byte booleans, while Save writes each as a 4-byte int
-            // with the value negated, so the two layouts differ.
-            this.ActiveTimeInvalid = fs.Reader.ReadBoolean();
-            this.StopTimeInvalid = fs.Reader.ReadBoolean();
+            // Save writes each as a 4-byte int with the value negated; Load reads them back
+            // the same way.
+            this.ActiveTimeInvalid = fs.Reader.ReadInt32() == 0;
+            this.StopTimeInvalid = fs.Reader.ReadInt32() == 0;
             this.ActiveTime.Load(fs, version);
             this.CStopTime.Load(fs, version);
             this.ActiveTimeRange = fs.Reader.ReadInt32();
