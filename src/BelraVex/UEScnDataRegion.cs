@@ -409,7 +409,7 @@ namespace BelraVex
 
                 if (RegionShape == REGION_SHAPE.SHAPE_CIRCLE)
                 {
-                    Vector3 dir = Position - pos;
+                    Vector3 dir = new Vector3(Position.x - pos.x, 0.0f, Position.z - pos.z);
                     float lsq = dir.magnitude;
                     b = lsq <= Radius;
                     break;
