@@ -142,7 +142,7 @@ namespace BelraVex
         public void OnLeaveScene()
         {
             //如果是模型文件，不需要清理回掉和 quoteref
-            if (!this.PathName.EndsWith(".mod"))
+            if (this.PathName != null && !this.PathName.EndsWith(".mod"))
             {
                 // Relies on the state enum ordering: any state at or after LOADING may still have
                 // a callback registered.
