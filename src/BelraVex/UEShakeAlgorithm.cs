@@ -196,7 +196,7 @@ namespace BelraVex
                 {
                     // Shifts the cycle origin to the current elapsed time. For example, 470 ms
                     // into a 460 ms period gives fPercent about 1.02, so the origin moves to 470.
-                    m_uIniCycleTime = fPercent * m_uPeriodTime;
+                    m_uIniCycleTime = uCurrent;
                     // Each finished cycle keeps 70% of the decay step, so the amplitude shrinks by
                     // less each cycle.
                     m_vWeakValue = m_vWeakValue * 0.7f;
