@@ -77,6 +77,7 @@ namespace BelraVex
                 }
             }
 
+            CreateSoundObj();
             oldclip = PlayMusicImpl(musicname);
             if (oldclip == null)
                 return null;
