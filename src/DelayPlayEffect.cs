@@ -14,7 +14,7 @@ public class DelayPlayEffect : MonoBehaviour {
 		if(effects == null) {
 			return;
 		}
-		if(counter < time) {	
+		if(counter < time || counter == 0) {	
 			counter += Time.deltaTime;
 			// Fires only on the frame counter crosses time, so effects are activated once.
 			if(counter >= time) {

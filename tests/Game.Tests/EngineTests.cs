@@ -65,6 +65,21 @@ public class EngineTests
     }
 
     [Fact]
+    public void DelayPlayEffectWithNoDelayShowsItsEffectsOnTheFirstFrame()
+    {
+        GameObject go = new GameObject("undelayed");
+        go.SetActive(false);
+        GameObject effect = new GameObject("effect");
+        DelayPlayEffect delay = go.AddComponent<DelayPlayEffect>();
+        delay.effects = new[] { effect };
+
+        go.SetActive(true);
+        Assert.False(effect.activeSelf);
+        RunFrames(1);
+        Assert.True(effect.activeSelf);
+    }
+
+    [Fact]
     public void ObjLookAtCameraTurnsBackToTheMainCameraOnItsYAxis()
     {
         GameObject cam = new GameObject("camera");
