@@ -148,6 +148,7 @@ public class DlgActivityCell : DlgGridCell
 		if(!mHasGetNextOpenTime && mCanGetNextOpenTime)
 		{
 			UETaskDef.UETask taskTemp = null;
+			bool getTimeInit = false;
 			for(int i = 0; i < mActivity.StateTasks.Count; ++i)
 			{
 				// Negative task ids are skipped.
@@ -156,7 +157,6 @@ public class DlgActivityCell : DlgGridCell
 					continue;
 				}
 
-				bool getTimeInit = false;
 				taskTemp = UEGlobal.GetTaskMan().GetTaskTempByID(mActivity.StateTasks[i]);
 				if (taskTemp == null)
 				{
@@ -308,10 +308,10 @@ public class DlgActivityCell : DlgGridCell
 			OpenNode.SetActive(TempOpenState == ACTIVITY_OPEN_STATE.OPEN);
 		}	
 
-		// Graying is never turned off here, so a reused cell stays gray after it opens.
-		if (TempOpenState != ACTIVITY_OPEN_STATE.OPEN && BgTexture != null)
+		// Graying follows the open state, so a reused cell is no longer gray once it opens.
+		if (BgTexture != null)
 		{
-			UEUITools.SetGameObjectGray(gameObject, true);
+			UEUITools.SetGameObjectGray(gameObject, TempOpenState != ACTIVITY_OPEN_STATE.OPEN);
 		}
 	}
 
