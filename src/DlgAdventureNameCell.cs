@@ -142,7 +142,7 @@ class DlgAdventureNameCell : DlgScrollCell
     private void DestoryEffect()
     {
         UEMonoTools.DestroyAllChildren(titleImg.gameObject, false);
-        this.mEffectName = this.info.GetEffectPath();
+        this.mEffectName = this.info != null ? this.info.GetEffectPath() : null;
         this.mUIEffect = null;
     }
 
