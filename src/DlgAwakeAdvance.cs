@@ -142,10 +142,10 @@ public class DlgAwakeAdvance : DlgPanel
     void AddAdvanceItemToList(int advanceDegree)
     {
         advanceItemList.Clear();
-        if (mServantCell != null && mServantCell.AwakeConf != null)
+        if (mServantCell != null && mServantCell.AwakeConf != null && advanceDegree > 0)
         {
-            // advances is indexed by tier minus one, so advanceDegree 0 reads index -1 and throws;
-            // tier 3 reads advances[2].
+            // advances is indexed by tier minus one, so tier 3 reads advances[2]; advanceDegree 0
+            // has no block and lists nothing.
             foreach (var data in mServantCell.AwakeConf.advances[advanceDegree - 1].advanceItems)
             {
                 // Entries with id 0 or below are skipped, so grid indices match only the kept
