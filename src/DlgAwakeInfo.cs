@@ -525,11 +525,13 @@ public class DlgAwakeInfo : DlgChild
             int defence = 0;
             int health = 0;
             float totalRatio = GetTotalRatio(awakeInfo.advance, awakeInfo.star);
-            // Sums the base stats of every required servant and then scales them by the awake
-            // ratio.
+            // Sums the base stats of every required servant that is found and then scales them by
+            // the awake ratio.
             foreach (var item in servantList)
             {
                 UEHostServant.ServantItem servantItem = UEGlobal.GetHostServant() != null ? UEGlobal.GetHostServant().GetServantItem((uint)item.id) : null;
+                if (servantItem == null)
+                    continue;
                 attack += servantItem.Attack;
                 defence += servantItem.Defence;
                 health += servantItem.HP;

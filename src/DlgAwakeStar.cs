@@ -166,7 +166,9 @@ public class DlgAwakeStar : DlgPanel
             {
                 UEHostServant.ServantItem servantConfig = UEGlobal.GetHostServant() != null ? UEGlobal.GetHostServant().GetServantItem((uint)thisServant.id) : null;
                 // servantConfig is null when there is no host servant or the id is unknown, and
-                // the member access then throws.
+                // that servant is then skipped.
+                if (servantConfig == null)
+                    continue;
                 currentAttack += (servantConfig.Attack);
                 currentDefence += (servantConfig.Defence);
                 currentHealth += (servantConfig.HP);
@@ -195,6 +197,8 @@ public class DlgAwakeStar : DlgPanel
             foreach (AWAKE_LUCKY_CONFIG.servant thisServant in servantList)
             {
                 UEHostServant.ServantItem servantConfig = UEGlobal.GetHostServant() != null ? UEGlobal.GetHostServant().GetServantItem((uint)thisServant.id) : null;
+                if (servantConfig == null)
+                    continue;
                 nextAttack += (servantConfig.Attack);
                 nextDefence += (servantConfig.Defence);
                 nextHealth += (servantConfig.HP);
