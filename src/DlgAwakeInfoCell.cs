@@ -29,8 +29,8 @@ public class DlgAwakeInfoCell : DlgScrollCell
             AwakeConf = baseAwakeData;
             Item = UEGlobal.GetHostServant() != null ? UEGlobal.GetHostServant().GetServantItem((uint)baseAwakeData.id) : null;
             // Set true here and cleared by a failed star or level check. If the player does not
-            // own the servant, Item is null and MeetDemand stays true.
-            MeetDemand = true;
+            // own the servant, Item is null and MeetDemand is false.
+            MeetDemand = Item != null;
             if (Item != null)
             {
                 if (StarView != null)
