@@ -309,6 +309,7 @@ public class DlgBattleRank : DlgPanel {
 
     /// <summary>
     /// Nulls sort last. Rank decides the order only when both ranks are 0 or higher, lowest first;
+    /// a player with a rank of 0 or higher sorts before one with a negative rank;
     /// otherwise higher score, then more kills, then fewer deaths.
     /// </summary>
     int CompareFunc(UEPlayerTransformMan.PlayerScoreInfo info1, UEPlayerTransformMan.PlayerScoreInfo info2) {
@@ -322,6 +323,14 @@ public class DlgBattleRank : DlgPanel {
 
         if (info1 != null && info2 == null) {
             return -1;
+        }
+
+        if (info1.rank >= 0 && info2.rank < 0) {
+            return -1;
+        }
+
+        if (info1.rank < 0 && info2.rank >= 0) {
+            return 1;
         }
 
         if (info1.rank > info2.rank && info1.rank >= 0 && info2.rank >= 0) {
