@@ -15,6 +15,7 @@ public class DlgBuffCell : DlgGridCell
 
     private TweenAlpha _Alpha = null;
     private TweenScale _Scale = null;
+    private Color _BgColor = Color.white;
 
     public override void OnInit()
     {
@@ -22,6 +23,10 @@ public class DlgBuffCell : DlgGridCell
         // Icon must be assigned in the prefab, because it is dereferenced here without a check.
         _Alpha = Icon.GetComponent<TweenAlpha>();
         _Scale = GetComponent<TweenScale>();
+        if (null != Bg)
+        {
+            _BgColor = Bg.color;
+        }
     }
 
     protected override void Tick()
@@ -78,9 +83,12 @@ public class DlgBuffCell : DlgGridCell
 
         if (mBuffInfo.BuffType == BuffInfo.BUFF_TYPE.DEBUFF)
         {
-            // The red is never reset to another colour, so a reused cell keeps it after showing a
-            // non-debuff.
+            // Debuffs show a red background; other buffs get the prefab colour back.
             Bg.color = Color.red;
+        }
+        else if (null != Bg)
+        {
+            Bg.color = _BgColor;
         }
     }
 
