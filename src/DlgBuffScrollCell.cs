@@ -13,11 +13,16 @@ public class DlgBuffScrollCell : DlgScrollCell
     public BuffInfo BuffInfo;
 
     private TweenAlpha _Alpha = null;
+    private Color _BgColor = Color.white;
 
     public override void OnInit()
     {
         base.OnInit();
         _Alpha = Icon.GetComponent<TweenAlpha>();
+        if (null != Bg)
+        {
+            _BgColor = Bg.color;
+        }
     }
 
     protected override void Tick()
@@ -70,8 +75,12 @@ public class DlgBuffScrollCell : DlgScrollCell
 
         if (BuffInfo.BuffType == BuffInfo.BUFF_TYPE.DEBUFF)
         {
-            // The red stays on this cell after it is reused for a non-debuff.
+            // A debuff is tinted red; other buffs get the original colour back.
             Bg.color = Color.red;
+        }
+        else
+        {
+            Bg.color = _BgColor;
         }
     }
 
