@@ -118,6 +118,7 @@ public class DlgChangeProfessionCell : DlgGridCell
                     else
                     {
                         GenderBranch_SimpleTabView.GetCell(i).Show();
+                        GenderBranch_SimpleTabView.GetCell(i).SetEnable(true);
                     }
                 }
             }
