@@ -46,6 +46,7 @@ public class DlgChaosBattleAward : DlgPanel
         }
 
         // 装填数据信息
+        mChaosWarConfig = chaosWarConfig;
         Awards.Clear();
         if (chaosWarConfig == null || chaosWarConfig.awardInfos == null)
         {
