@@ -107,7 +107,7 @@ public class DlgChatSkinCell : DlgScrollCell
         base.Tick();
 
         UEHostUserChatSkin hostSkin = UEGlobal.GetUserChatSkin();
-        if (hostSkin != null)
+        if (hostSkin != null && BaseConf != null)
         {
             // The mark follows live unlockability every frame, for example once the player gets
             // the needed item.
