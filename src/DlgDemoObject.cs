@@ -141,9 +141,10 @@ public class DlgDemoObject : Dlg3DViewPort
     /// </summary>
     public virtual void Release()
     {
-        // mEntity is not cleared here, so a later OnClose would delete the same entity again.
+        // mEntity is cleared here, so a later OnClose does not delete the same entity again.
         if (BelraVex.BelraVexRoot.Scene != null)
             BelraVex.BelraVexRoot.Scene.DelEntity(mEntity);
+        mEntity = null;
     }
 
 }
