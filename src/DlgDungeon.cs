@@ -385,7 +385,11 @@ public class DlgDungeon : DlgPanel
         int index = GetCellIndex(instanceID);
         if (index >= 0 && null != _scrollView)
         {
-            _scrollView.GetCell(index);
+            DlgGridCell cell = _scrollView.GetCell(index);
+            if (null != cell)
+            {
+                return cell.GetComponent<DlgCellBase>();
+            }
         }
         return null;
     }
