@@ -48,7 +48,7 @@ public class DlgEquipAdvanceStarCell:DlgGridCell
         this.mStarNum = 0;
         DATA_TYPE dt;
         // The field named config is not set here; this local shadows it, so the field stays null.
-        REFINE_ADDON_CONFIG config = UEGlobal.GetDataMan() == null ? null : UEGlobal.GetDataMan().GetData((uint)data.refineId, ID_SPACE.ID_SPACE_CONFIG, out dt) as REFINE_ADDON_CONFIG;
+        REFINE_ADDON_CONFIG config = (data == null || UEGlobal.GetDataMan() == null) ? null : UEGlobal.GetDataMan().GetData((uint)data.refineId, ID_SPACE.ID_SPACE_CONFIG, out dt) as REFINE_ADDON_CONFIG;
         // Clears every label, star and effect first, so a missing config leaves a blank but
         // visible row.
         SetCellUIEmpty();
