@@ -694,6 +694,10 @@ public class DlgEquipCompose : DlgPanel
                 for (int i = 0; i < this.mEquipTypeList.Count; i++)
                 {
                     List<EQUIPMENT_ESSENCE> equipesslist = UEEqiupForgeMan.GetInstance().GetProfessionEquip(this.mEquipTypeList[i]);
+                    if (equipesslist == null)
+                    {
+                        continue;
+                    }
                     for (int j = 0; j < equipesslist.Count; j++)
                     {
                         if (equipesslist[j].id == tid)
