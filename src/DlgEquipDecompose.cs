@@ -565,6 +565,7 @@ public class DlgEquipDecompose : DlgPanel
     public void DeComposeResult(UEGSS2CEquipDecompose.PRODUCT[] products)
     {
         RefreshEquip();
+        Array.Clear(checkCondition, 0, checkCondition.Length);
         _professionCheckBox.SetChecked(false,false);
         _greenCheckBox.SetChecked(false, false);
         _blueCheckBox.SetChecked(false, false);
@@ -596,6 +597,7 @@ public class DlgEquipDecompose : DlgPanel
             }
         }
         mMaterialDic.Clear();
+        mNeedMoney = 0;
 
     }
 

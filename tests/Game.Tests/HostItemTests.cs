@@ -260,12 +260,20 @@ public class HostItemTests : TestGame
         Shown<DlgEquipForge>()._tab.GetCell((int)DlgEquipForge.FORGE_CHILD.DECOMPOSE).SimulateClick();
         DlgEquipDecompose dec = Shown<DlgEquipDecompose>();
         Assert.True(dec != null, Log());
+        ((UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2)).DBEssence.money_decompose = 5;
+        UEGlobal.GetHostTreasure().Money = 5;
         dec._bagGridView.SelectCell(0);
         Assert.Equal("1~2", dec._materialGridView.GetCell(0).GetComponent<DlgInventoryItem>()._countLabel.text);
         dec._decomposeBtn.SimulateClick();
         OctetsStreamLE req = Read(WaitSent(new UEGSC2SDecomposeEquip().idCmd));
         Assert.Equal(1, req.unmarshal_int());
         Assert.Equal(new[] { (int)kSword, 2 }, new[] { (int)req.unmarshal_uint(), (int)req.unmarshal_short() });
+
+        // the server's answer unticks it; ticked again it costs its one fee, which the host has
+        Assert.Equal(0, Feed(new UEGSS2CEquipDecompose { result = 0, products = new UEGSS2CEquipDecompose.PRODUCT[0] }));
+        dec._bagGridView.SelectCell(0);
+        dec._decomposeBtn.SimulateClick();
+        Assert.True(RunUntil(() => Sent(new UEGSC2SDecomposeEquip().idCmd).Count == 2, 100), Log());
     }
 
     [Fact]
