@@ -1216,8 +1216,8 @@ public class DlgEquipInherit : DlgEquipmentPanel
 		{
 			// Entering special mode needs a selected target. An equipment without addons turns the
 			// switch back off.
-			System.Collections.Generic.List<AddonProp> refineAddonProps = mSelectItem.GetRefineAddonProps();
-			if (refineAddonProps.Count == 0)
+			System.Collections.Generic.List<AddonProp> refineAddonProps = (mSelectItem == null) ? null : mSelectItem.GetRefineAddonProps();
+			if (refineAddonProps == null || refineAddonProps.Count == 0)
 			{
 				UEGlobal.ShowNotify(UEGlobal.GetString("MERGE_EQUIP_ERR_NO_ADDON"), DlgTipMan.MessageType.ERROR);
 				if (SwitchInheritBtn != null)
