@@ -444,7 +444,7 @@ public class DlgEquipReinforce : DlgPanel
     {
         // Same bounds rule as UpdateDetailInfo. Without a valid slot, _curEquipItem may be stale
         // or null.
-        if (_curSelectIndex > _equipGridView.GetCellCount() - 1 || _curSelectIndex < 0)
+        if (_curSelectIndex > _equipGridView.GetCellCount() - 1 || _curSelectIndex < 0 || _curEquipItem == null)
         {
             return;
         }
