@@ -237,8 +237,8 @@ public class DlgEquipSoulDecompose : DlgPanel
 		DlgCheckBox check = cell.GetCellComponent<DlgCheckBox>(1);
 		if(check != null)
 		{
-			// Cells are reused, and a created cell always shows unchecked regardless of IsChecked.
-			check.SetChecked(false, false);
+			// Cells are reused, so a created cell shows the soul's stored IsChecked state.
+			check.SetChecked(mPackSoulLst[index].IsChecked, false);
 		}
 	}
 	
