@@ -198,7 +198,7 @@ public class DlgEquipSoulFilterBase : DlgPanel
 			{
 				for(EQUIPMENT_SLOT index = EQUIPMENT_SLOT.WEAPON; (int)index < 10; index++)
 				{
-					if((mPackSoulLst[i].EquipSoul.GetInlayMask() & (1 << (int)index)) != 0)
+					if((int)index < mFilterInfo.Count && mFilterInfo[(int)index] && (mPackSoulLst[i].EquipSoul.GetInlayMask() & (1 << (int)index)) != 0)
 					{
 						ischeck = true;
 						break;
