@@ -57,6 +57,7 @@ public class DlgEquipSoulInlayCell : DlgGridCell
 
 	public void SetItem(UEIvtrEquipSoul soul)
 	{
+		mSoul = soul;
 		if(SoulItem != null)
 		{
 			SoulItem.SetItem(soul);
