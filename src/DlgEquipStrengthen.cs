@@ -74,13 +74,14 @@ public class DlgEquipStrengthen : DlgPanel
         }
         for (int i = 0; i < mChildDlgs.Length; i++)
         {
-            // Other children are closed but kept in the array, so they are reused on return, not
-            // opened again.
+            // Other children are closed and their slots cleared, so they are opened again on
+            // return.
             if (i != (int)type && mChildDlgs[i] != null)
             {
                 mChildDlgs[i].Close();
+                mChildDlgs[i] = null;
             }
-            // A child is opened once, on its tab's first selection.
+            // A child is opened when its tab is selected and its slot is empty.
             if (i == (int)type && mChildDlgs[i] == null)
             {
                 switch (type)
