@@ -168,7 +168,10 @@ public class DlgEquipUpgrade : DlgEquipmentPanel
     /// <param name="level">-1:失败</param>
     public void UpgradeBack(IVTR_TYPE ivtrType, int slot, int level)
     {
-        UEGlobal.ShowNotify(UEGlobal.GetString("EQUIP_UPGRADE_SUC"), DlgTipMan.MessageType.ERROR, false);
+        if (level != -1)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetString("EQUIP_UPGRADE_SUC"), DlgTipMan.MessageType.SUCCES, false);
+        }
         if (level == -1)
         {
             if (ivtrType == IVTR_TYPE.IVTR_EQUIPMENT && EquipView != null)
