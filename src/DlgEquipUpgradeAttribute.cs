@@ -42,6 +42,8 @@ public class DlgEquipUpgradeAttribute
 
 	private string addStr = string.Empty;
 
+	private bool isWeaponEquip;
+
 	private int oldAttriNum1;
 
 	private int oldAttriNum2;
@@ -58,6 +60,7 @@ public class DlgEquipUpgradeAttribute
 		}
 		AttributeCon.SetActive(true);
 		_reinforceType = type;
+		isWeaponEquip = equip.IsWeapon();
 		// Weapon damage shows a min and a max, so it needs the two-value format string.
 		if (IVTR_BASE_PROP.DMAGE == type && equip.IsWeapon())
 		{
@@ -185,8 +188,15 @@ public class DlgEquipUpgradeAttribute
 			currenAttritNum1 = BelraVex.UEMathUtil.Ceil((float)equipProp.dodge * ratio);
 			break;
 		case IVTR_BASE_PROP.DMAGE:
-			currenAttritNum1 = BelraVex.UEMathUtil.Ceil((float)equipProp.damageMin * ratio);
-			currenAttritNum2 = BelraVex.UEMathUtil.Ceil((float)equipProp.damageMax * ratio);
+			if (isWeaponEquip)
+			{
+				currenAttritNum1 = BelraVex.UEMathUtil.Ceil((float)equipProp.damageMin * ratio);
+				currenAttritNum2 = BelraVex.UEMathUtil.Ceil((float)equipProp.damageMax * ratio);
+			}
+			else
+			{
+				currenAttritNum1 = BelraVex.UEMathUtil.Ceil((float)equipProp.damageAvg * ratio);
+			}
 			break;
 		}
 		// Splits the rise into about 20 steps; integer division gives 0 for rises under 20, raised
