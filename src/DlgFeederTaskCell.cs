@@ -104,8 +104,14 @@ public class DlgFeederTaskCell : DlgScrollCell
         _moreInfoBtn.Hide();
         _getAwardBtn.Hide();
         _name.text = string.Empty;
-        _award1.Hide();
-        _award2.Hide();
+        if (_award1 != null)
+        {
+            _award1.Hide();
+        }
+        if (_award2 != null)
+        {
+            _award2.Hide();
+        }
         _des.text = string.Empty;
         _scoreState.text = string.Empty;
     }
