@@ -23,6 +23,7 @@ public class DlgAchievementCell : DlgFoldingScrollCell
 	public void Init(int index, DlgAdventureAchieve.InnerData data, System.Action<DlgAdventureAchieve.InnerData, int> clickSubCategoryCallBack)
 	{
 		_data = data;
+		curIndex = -1;
 		_clickSubCategoryCallBack = clickSubCategoryCallBack;
 		Index = index;
 		RefreshData();
@@ -101,8 +102,8 @@ public class DlgAchievementCell : DlgFoldingScrollCell
 			return;
 		}
 
-		// curIndex stays -1 until a sub-category is picked; the grid is built only that first
-		// time, and later calls just reselect the remembered cell.
+		// curIndex is -1 from Init until a sub-category is picked; the grid is built only that
+		// first time, and later calls just reselect the remembered cell.
 		if (curIndex < 0)
 		{
 			int index = _data._mainCategoryData.subCategoryList.Count;

@@ -27,6 +27,7 @@ public class DlgFightPointCategoryCell : DlgFoldingScrollCell
                      System.Action<DlgFightPoint.FightPowerMainCategory, int> clickSubCategoryCallBack)
     {
         _data = data;
+        curIndex = -1;
         _clickSubCategoryCallBack = clickSubCategoryCallBack;
         Index = index;
         RefreshUI();
@@ -84,8 +85,8 @@ public class DlgFightPointCategoryCell : DlgFoldingScrollCell
             return;
         }
 
-        // First call builds the nested grid; later calls only reselect the remembered sub cell
-        // instead of rebuilding it.
+        // The first call after Init builds the nested grid; later calls only reselect the
+        // remembered sub cell instead of rebuilding it.
         if (curIndex < 0)
         {
             // at least, there should only have one item, or we shouldn't control about this
