@@ -182,8 +182,9 @@ public class DlgFightPower : DlgPanel, UETipTweenMan.ITipTween
             }
 
             mLastTime += Time.deltaTime;
-            // The gain or loss labels appear half a second before _MaxTime, and only once per run.
-            if (mLastTime > (_MaxTime - 0.5f) && mPeriod != PERIOD.PERIOD_FIRST)
+            // The gain or loss labels appear half a second before _MaxTime or once the target is
+            // reached, and only once per run.
+            if ((mLastTime > (_MaxTime - 0.5f) || mPrePower == mCurPower) && mPeriod != PERIOD.PERIOD_FIRST)
             {
                 if (mPowerAdd)
                 {

@@ -593,6 +593,13 @@ public class HostItemTests : TestGame
         Assert.Equal(50, fp.getFightMyPower(UEFightPowerMan.FPType.EQUIP));
         Assert.Equal(UEFightPowerMan.FPType.SERVANT, fp.mFightPowerDifferList[0].Key);
         Assert.Equal(UEFightPowerMan.FPType.EQUIP, fp.mFightPowerDifferList[5].Key);
+        // a small rise pops up the power window, which shows the gain once the number is there
+        Assert.Equal(0, Feed(new UEGSS2CPlayerFightValue { self_power = 101, equip_power = 50, gem_power = 5, skill_power = 30, skill_power_for_helper = 20, wing_power = 7, mount_power = 9, servant_power = 1 }));
+        Frames(15);
+        DlgFightPower popup = Shown<DlgFightPower>();
+        Assert.Equal("203", popup._lab.text);
+        Assert.True(popup._addLabel.gameObject.activeSelf);
+        Assert.Equal("1", popup._addLabel.text);
     }
 
     [Fact]
