@@ -39,7 +39,7 @@ public class DlgFlash : DlgPanel
     private List<UEWeaponEnhanceConf.WeaponEnhanceSetting> _data;
 
     /// <summary>
-    /// -1 means nothing selected yet; the click handlers and RefreshUI only guard the upper bound.
+    /// -1 means nothing selected yet; the click handlers only guard the upper bound.
     /// </summary>
     private int curIndex = -1;
 
@@ -205,7 +205,7 @@ public class DlgFlash : DlgPanel
 
     public void RefreshUI()
     {
-        if (_data == null || curIndex >= _data.Count)
+        if (_data == null || curIndex < 0 || curIndex >= _data.Count)
         {
             return;
         }
