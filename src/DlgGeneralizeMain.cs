@@ -26,8 +26,8 @@ public class DlgGeneralizeMain : DlgPanel
         // Cell2 is hidden only when a leader exists and has expired.
         if (player_level >= 35)
         {
-            // hostspreadobj is read here before the null checks that follow it.
-            if (hostspreadobj.mInfo == null || hostspreadobj != null && hostspreadobj.mInfo != null && hostspreadobj.mInfo.leader == null)
+            // hostspreadobj is checked for null before it is read.
+            if (hostspreadobj == null || hostspreadobj.mInfo == null || hostspreadobj.mInfo.leader == null)
             {
                 if (TipLabel != null)
                 {
