@@ -60,6 +60,7 @@ public class DlgHorcruxAttrCell : DlgGridCell
     public void InitLockAttr(UEHostHorcrux.ATTR_OPEN_INFO attrOpenInfo)
     {
         IsOpen = false;
+        mAttrItem = null;
         if (AttrNameLabel != null)
         {
             // attrOpenInfo is dereferenced without a null check.
