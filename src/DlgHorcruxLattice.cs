@@ -386,11 +386,11 @@ public class DlgHorcruxLattice : DlgPanel
             {
                 int node_id = i + 1;
                 // node_id is copied per iteration so each closure keeps its own 1-based ID. Closed
-                // nodes in the current config ignore clicks. The config is read at click time, so
-                // it must be non-null by then.
+                // nodes in the current config ignore clicks. The config is read at click time, and
+                // clicks are ignored while no config is loaded.
                 Nodes[i].response_button.SetOnClickCallback(() =>
                 {
-                    if(_CurLatticeHorcConfig.attrs[node_id-1].attr_isOpen)
+                    if(_CurLatticeHorcConfig != null && _CurLatticeHorcConfig.attrs[node_id-1].attr_isOpen)
                     {
                         OnNodeSelectChange(node_id);
                     }
