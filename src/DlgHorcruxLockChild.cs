@@ -124,7 +124,7 @@ public class DlgHorcruxLockChild : DlgChild
             }
             //计算总加成
             int sumPower = 0;
-            for (int i = 0; i < AttrLst.Count; i++)
+            for (int i = 0; AttrLst != null && i < AttrLst.Count; i++)
             {
                 // Full-level power of each attribute is base plus per-step gain times upper_limit;
                 // for example, 100 + 20 * 5 = 200.
