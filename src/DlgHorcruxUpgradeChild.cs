@@ -137,9 +137,8 @@ public class DlgHorcruxUpgradeChild : DlgChild
 			
 			if(DescLabel != null)
 				DescLabel.text = uidata.desc;
-			// Runs even when mHorInfo was not found above, so an unowned id reaches this call with
-			// null.
-			var config = mHorInfo.GetStageConfig();
+			// An unowned id leaves mHorInfo null here, in which case no stage config is read.
+			var config = mHorInfo != null ? mHorInfo.GetStageConfig() : null;
 			if (config != null)
 			{
 				if (NeedItem != null)
@@ -247,7 +246,7 @@ public class DlgHorcruxUpgradeChild : DlgChild
 	
 	public void RefreshActive()
 	{
-		if(mHorMan != null && mHorConfig != null)
+		if(mHorMan != null && mHorConfig != null && mHorInfo != null)
 		{
 			// Below the active stage neither equip nor unequip is offered.
 			if (mHorInfo.HorcruxStage < mHorConfig.activeStage)
