@@ -673,7 +673,7 @@ public class DlgHostInfo : DlgPanel {
                 }
                 if (!bCoolDown)
                 {
-                    if (CoolTimeLabel != null)
+                    if (CoolTimeLabel != null && coolTime != null)
                     {
                         int second = coolTime.CurTime / 1000;
                         // The label text is rebuilt only when the whole-second value changes.
