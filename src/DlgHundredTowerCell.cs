@@ -160,6 +160,11 @@ public class DlgHundredTowerCell : DlgFoldingScrollCell
     {
         if (info == null) return;        
         InitEmpty();
+        if (dungeonMap_Texture != null && generalInfo != null)
+        {
+            dungeonMap_Texture.mainTexture = null;
+            UEUITools.ReleaseAsset(generalInfo.bgPath, MapTextureLoaded, true);
+        }
         generalInfo = info;
         InitCellWithConfig();      
     }
