@@ -608,6 +608,7 @@ public class DlgInstanceTime : DlgChild
     public void SetInstanceInfo(int tempID, uint period, uint curDyingTime, INSTANCE_TYPE instType)
     {
         PlayedFastWarning = false;
+        PlayedPassWarning = false;
         //同一个副本
         if (tempID == mTempID)
         {
@@ -1243,9 +1244,9 @@ public class DlgInstanceTime : DlgChild
             {
                 case DYNAMIC_INSTANCE_CONFIG.InstanceStarEvaType.INSTANCE_STAR_EVA_DYING_TIMES:
                     {
-                        // The revive star is awarded while BuffTimes is not negative. Using up the
-                        // revives to exactly zero still earns it.
-                        if (BuffTimes >= 0 && CheckCrossArrayIsValid(_tweens, cnt, 0))
+                        // The revive star is awarded while BuffTimes is above zero. Using up the
+                        // revives to exactly zero does not earn it.
+                        if (BuffTimes > 0 && CheckCrossArrayIsValid(_tweens, cnt, 0))
                         {
                             _tweens[cnt][0].ResetTween(true, false, false);
                             _tweens[cnt][0].Play(true, false, false);
