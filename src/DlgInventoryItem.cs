@@ -430,6 +430,7 @@ public class DlgInventoryItem : MonoBehaviour
             ShowItem(false);
             // Clearing a slot also removes its quality effect, so no glow stays on an empty cell.
             DestroyQualityEffect();
+            mLastItemQuality = 0;
         }
     }
 
@@ -449,7 +450,18 @@ public class DlgInventoryItem : MonoBehaviour
                     // mLastItemQuality. Qualities outside purple, orange, red and pink give a null
                     // path.
                     mLastItemQuality = quality;
-                    UEGlobal.AddUIEffect(GetEffectPath(), EffectRoot.transform, AddEffectCallBack);
+                    UEGlobal.AddUIEffect(GetEffectPath(), EffectRoot.transform, (UIEffect effect) =>
+                    {
+                        if (quality != mLastItemQuality)
+                        {
+                            if (effect != null)
+                            {
+                                effect.Destory();
+                            }
+                            return;
+                        }
+                        AddEffectCallBack(effect);
+                    });
                 }
             }
 
@@ -496,6 +508,10 @@ public class DlgInventoryItem : MonoBehaviour
     /// </summary>
     private void AddEffectCallBack(UIEffect effect)
     {
+        if (mEffect != null && mEffect != effect)
+        {
+            mEffect.Destory();
+        }
         mEffect = effect;
     }
 
