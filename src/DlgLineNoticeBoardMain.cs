@@ -45,6 +45,7 @@ public class DlgLineNoticeBoardMain : DlgPanel
         DlgLineNoticeBoard dlg = UEGlobal.GetUIMan().OpenDialog<DlgLineNoticeBoard>(false);
         if (dlg != null)
         {
+            _childDlg = dlg;
             dlg.ResetContent(childType);
         }
     }
@@ -53,7 +54,8 @@ public class DlgLineNoticeBoardMain : DlgPanel
     public override void Close()
     {
         base.Close();
-        // _childDlg is only set in OnPostInit, so closing before that throws.
-        _childDlg.Close();
+        // _childDlg holds the child dialog opened by the last selected tab.
+        if (_childDlg != null)
+            _childDlg.Close();
     }
 }
