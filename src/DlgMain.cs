@@ -83,8 +83,8 @@ public class DlgMain : DlgPanel
     private const int bagGroupTweenId = 51;
 
     /// <summary>
-    /// Toggles between the full-bag and nearly-full states so the bag tween plays once on each
-    /// change, not on every slow tick.
+    /// Records whether the bag tween is idle, so it plays once on entering a full or nearly-full
+    /// state and resets once on return to free space, not on every slow tick.
     /// </summary>
     private bool isFirstPlaybagTween = true;
 
@@ -430,7 +430,7 @@ public class DlgMain : DlgPanel
     /// <summary>
     /// Three levels: no room for one item of each kind turns on the alarm; less than five of some
     /// kind plays the tween only; otherwise the tween is reset. isFirstPlaybagTween false means the
-    /// full state's tween was last played.
+    /// tween was last played and not yet reset.
     /// </summary>
     private void CheckBagBtn()
     {
@@ -450,20 +450,20 @@ public class DlgMain : DlgPanel
                 //has least one full
             else if (!UEGlobal.GetHostPackSet().CheckPackRoom(5, 5, 5, false))
             {
-                // When coming down from full to nearly full, the tween plays again and the flag is
-                // re-armed so a later full state plays it once more.
-                if(!isFirstPlaybagTween)
+                // Coming from free space, the tween plays once; coming down from full, it is
+                // already playing and is left running.
+                if(isFirstPlaybagTween)
                 {
                     UEUITools.PlayTween(BagBtn.gameObject, bagGroupTweenId, true, false);
-                    isFirstPlaybagTween = true;
+                    isFirstPlaybagTween = false;
                 }
                 _BagFullAlarm.SetActive(false);
             }
                 //has at least 5 capacity
             else
             {
-                // Reset only when the flag shows the full-state tween last ran, so a plain return
-                // to free space without passing through full does not reset.
+                // Reset only when the flag shows the tween last ran, so staying in free space does
+                // not reset again.
                 if(!isFirstPlaybagTween)
                 {
                     isFirstPlaybagTween = true;
@@ -1350,7 +1350,8 @@ public class DlgMain : DlgPanel
             // Shown when some mount is usable outside combat on a map that allows riding, and also
             // while sharing another player's multi-rider mount so the player can get off.
             if (mountCanUse > 0 && !UEGlobal.GetHostPlayer().PrepareFighting && !UEGlobal.GetHostPlayer().Fighting
-                && UEGlobal.GetCurWorld() != null && !UEGlobal.GetCurWorld().InstInfo.ForbidRide)
+                && UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstInfo != null
+                && !UEGlobal.GetCurWorld().InstInfo.ForbidRide)
             {
                 MountBtn.Show(true);
             }
