@@ -63,8 +63,17 @@ public class DlgMapHomePosition : DlgPanel
         UEGlobal.GetUIAsset(mMapImgPath, MapTextureLoaded, false);
 
         mScale = insInfo.mapScale; //得到缩放值 给相关点算坐标
-        // Clearing the lists drops only the references; clones from an earlier call stay under
-        // _mapPointRoot.
+        // Clones from an earlier call are destroyed before the lists drop their references.
+        for (int i = 0; i < mConfigList.Count; ++i)
+        {
+            if (mConfigList[i] != null)
+                Destroy(mConfigList[i].gameObject);
+        }
+        for (int i = 0; i < mTransList.Count; ++i)
+        {
+            if (mTransList[i] != null)
+                Destroy(mTransList[i].gameObject);
+        }
         mConfigList.Clear();
         if (insInfo.mapPointList != null)
         {
