@@ -919,7 +919,7 @@ public class DlgMidas : DlgPanel
     }
 
     /// <summary>
-    /// Written as a coroutine but finishes within one frame; the final yield only ends it.
+    /// Written as a coroutine; it waits a frame whenever no pooled coin is idle.
     /// </summary>
     public IEnumerator SimulateGoldDrop(long money, MidasData data)
     {
@@ -975,10 +975,11 @@ public class DlgMidas : DlgPanel
         if (nActiveNum > 50)
             FreeSprites(indexList);
 
-        // The counter only advances when an idle coin is found. If every coin is active and none
-        // frees up, this loop never ends and the frame hangs, because it does not yield inside.
+        // The counter only advances when an idle coin is found. If every coin is active, the loop
+        // yields a frame so that coins in flight can land and free up.
         for (int i = 0; i < SpriteNum;)
         {
+            int placed = i;
             for (int j = 0; j < SpritesMaxNum;++j )
             {
                 if(!mSpritesLst[j].activeSelf)
@@ -1001,6 +1002,10 @@ public class DlgMidas : DlgPanel
                     i++;
                     break;
                 }
+            }
+            if (placed == i)
+            {
+                yield return null;
             }
         }
         yield return null;

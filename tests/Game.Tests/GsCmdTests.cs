@@ -174,6 +174,22 @@ public class GsCmdTests : TestGame
         Assert.False(page.GetMoneyBtn.IsEnable());
     }
 
+    // Replies coming faster than the gold coins land: every pooled coin is busy, and the drop
+    // waits for coins to free up instead of holding the frame.
+    [Fact]
+    public void MidasRepliesFasterThanTheCoinsLandAllPay()
+    {
+        StartToWorld();
+        Link();
+        Feed(new UEGSS2CGetHostMoney { amount = 5000, capacity = 9000000 }.Marshal());
+        UEGlobal.GetUIMan().OpenDialog<DlgMidas>(false);
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.Equal(0, Feed(new UEGSS2CMidasGetMoney { get_money = 100000, use_cash = 10, times_today = 1 }.Marshal()));
+        }
+        Assert.Equal(505000L, UEGlobal.GetHostTreasure().Money);
+    }
+
     [Fact]
     public void SpreadCodeIsBoundAndTheLeaderShows()
     {
