@@ -56,9 +56,9 @@ public class DlgMilitaryMedalSlotCell : DlgGridCell
 
         if (InlayFlag != null)
         {
-            // The flag is hidden for DISABLE, so the stage and level text written below is set but
-            // not visible.
-            InlayFlag.gameObject.SetActive(mSlotState == MedalSlotState.UNLOCK || mSlotState == MedalSlotState.LOCK);
+            // The flag is shown for UNLOCK and DISABLE, where the stage and level text written below
+            // is visible.
+            InlayFlag.gameObject.SetActive(mSlotState == MedalSlotState.UNLOCK || mSlotState == MedalSlotState.DISABLE);
             if (mSlotState == MedalSlotState.UNLOCK)
             {
                 InlayFlag.text = UEGlobal.GetString("MEDAL_INLAY");
