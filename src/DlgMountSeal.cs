@@ -499,8 +499,9 @@ public class DlgMountSeal : DlgPanel
                 }
                 else
                 {
-                    // No finish coroutine runs on this path, so the gate stays set.
+                    // No finish coroutine runs on this path, so the gate is cleared here.
                     sealMan.effectInfo = new UEMountSealMan.UpgradeEffectInfo();
+                    PlayingMountEquipUpgradeEffect = false;
                 }
 
             }
