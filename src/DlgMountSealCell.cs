@@ -145,7 +145,7 @@ public class DlgMountSealCell : DlgGridCell
     {
         // The local mountMan is a UEHostMount and hides the field of the same name.
         UEHostMount mountMan = UEGlobal.GetHostMount();
-        if (mountMan == null)
+        if (mountMan == null || mData == null)
         {
             return;
         }
