@@ -519,7 +519,7 @@ public class DlgMountSealUpgrade : DlgPanel
                 // 已达到的最高等级
                 int actMaxHaveLevelNum = slotUpgrade.info[actSlotIndex].level - 1;
 
-                int last = actMaxHaveLevelNum;
+                int last = -1;
 
                 // 下一级的
                 int actNextLevel = actLevel + 1;
@@ -542,7 +542,7 @@ public class DlgMountSealUpgrade : DlgPanel
                         }
                     }
                     activeLevel = last + 1;
-                    MountSealAddOn1_Label.text = string.Format(UEGlobal.GetString("MOUNT_SLOT_ADDON"), slotUpgrade.info[last].percent);
+                    MountSealAddOn1_Label.text = last >= 0 ? string.Format(UEGlobal.GetString("MOUNT_SLOT_ADDON"), slotUpgrade.info[last].percent) : string.Format(UEGlobal.GetString("MOUNT_SLOT_ADDON"), 0);
                 }
                 else
                 {
