@@ -132,14 +132,14 @@ public class DlgNameSpLabel : MonoBehaviour
 
     public void Clear()
     {
-        // Destroys the list entries directly, where RemoveSp destroys the sprite's GameObject.
+        // Destroys each entry's GameObject, as RemoveSp does.
         for (int i = LeftSpList.Count - 1; i >= 0; i--)
         {
-            UEMonoTools.Destroy(LeftSpList[i], false);
+            UEMonoTools.Destroy(LeftSpList[i].gameObject, false);
         }
         for (int i = RightSpList.Count - 1; i >= 0; i--)
         {
-            UEMonoTools.Destroy(RightSpList[i], false);
+            UEMonoTools.Destroy(RightSpList[i].gameObject, false);
         }
         LeftSpList.Clear();
         RightSpList.Clear();
