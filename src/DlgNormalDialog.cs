@@ -68,8 +68,19 @@ public class DlgNormalDialog : DlgPanel
             }
             else
             {
-                // Hiding releases the model, so the next ShowDialog has to load one again.
-                if (this.modelPlayer != null)
+                // Hiding releases the model (demo players go back to the manager), so the next
+                // ShowDialog has to load one again.
+                if (this.modelPlayer is UEDemoPlayer)
+                {
+                    UEDemoPlayer demoPlayer = this.modelPlayer as UEDemoPlayer;
+                    demoPlayer.ObjTransform.parent = null;
+                    demoPlayer.Visible = false;
+                    if (UEGlobal.GetDemoPlayerMan() != null)
+                    {
+                        UEGlobal.GetDemoPlayerMan().SetChild(demoPlayer);
+                    }
+                }
+                else if (this.modelPlayer != null)
                 {
                     this.modelPlayer.Release();
                 }
