@@ -663,10 +663,9 @@ public class DlgPlayerProp : DlgPanel
         }
 
         UEHostDef.HostProp observeProp = UEObserveMan.Get().ExtProp;
-        // Stops only when there is no observed ExtProp and the observed MaxHP is nonzero. When
-        // observeProp is null and MaxHP is 0 the method continues, and only row 0 avoids reading
-        // observeProp.
-        if (observeProp == null && UEObserveMan.Get().MaxHP != 0)
+        // Stops when there is no observed ExtProp, except for row 0 while the observed MaxHP is 0,
+        // since row 0 is the only row that avoids reading observeProp.
+        if (observeProp == null && (index != 0 || UEObserveMan.Get().MaxHP != 0))
         {
             return;
         }
@@ -842,7 +841,7 @@ public class DlgPlayerProp : DlgPanel
         }
 
         UEHostDef.HostProp observeProp = UEObserveMan.Get().ExtProp;
-        if (observeProp == null && UEObserveMan.Get().MaxHP != 0)
+        if (observeProp == null)
         {
             return;
         }
@@ -905,7 +904,7 @@ public class DlgPlayerProp : DlgPanel
         }
 
         UEHostDef.HostProp observeProp = UEObserveMan.Get().ExtProp;
-        if (observeProp == null && UEObserveMan.Get().MaxHP != 0)
+        if (observeProp == null)
         {
             return;
         }
@@ -970,7 +969,7 @@ public class DlgPlayerProp : DlgPanel
         }
 
         UEHostDef.HostProp observeProp = UEObserveMan.Get().ExtProp;
-        if (observeProp == null && UEObserveMan.Get().MaxHP != 0)
+        if (observeProp == null)
         {
             return;
         }
@@ -1034,7 +1033,7 @@ public class DlgPlayerProp : DlgPanel
         }
 
         UEHostDef.HostProp observeProp = UEObserveMan.Get().ExtProp;
-        if (observeProp == null && UEObserveMan.Get().MaxHP != 0)
+        if (observeProp == null)
         {
             return;
         }
