@@ -216,7 +216,7 @@ public class DlgRecycleScrollView : DlgScrollView
 			int num = index - index % this._rowCount;
 			int i = (!isFirst) ? (num - this._rowCount * this.GetCellPerRow()) : num;
 			// Steps back one line at a time so that the pool does not run past mCellCount.
-			while (this.mCellList.Count + i >= this.mCellCount)
+			while (this.mCellList.Count + i > this.mCellCount)
 			{
 				i -= this.GetCellPerRow();
 			}
