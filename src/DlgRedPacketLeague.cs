@@ -69,6 +69,11 @@ class DlgRedPacketLeague : DlgPanel
         LeagueRedPacketInfo = redPacketMan.LeagueRedPacket();
         if (LeagueRedPacketInfo == null)
             return;
+        if (_CurrentSelectedIndex >= LeagueRedPacketInfo.Count)
+        {
+            _CurrentSelectedIndex = -1;
+            _CurrentSelectedCell = null;
+        }
         if(RedPacketDisplayView != null)
         {
             if(_CurrentSelectedIndex >= 0)

@@ -78,6 +78,11 @@ class DlgRedPacketWorld : DlgPanel
         {
             return;
         }
+        if (_CurrentSelectedIndex >= WorldRedPacketInfo.Count)
+        {
+            _CurrentSelectedIndex = -1;
+            _CurrentSelectedCell = null;
+        }
         if (RedPacketDisplayView != null)
         {            
             if (_CurrentSelectedIndex >= 0)
