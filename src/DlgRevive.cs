@@ -154,7 +154,7 @@ public class DlgRevive : DlgPanel
         long nCount = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetItemTotalNum(conf.ResurrectList[count - 1].resurrect_item_tid);
         // The item is preferred when enough are held. GetAllItemsByTid(...)[0] assumes at least
         // one exists, which the count check guarantees.
-        if (nCount >= conf.ResurrectList[count - 1].resurrect_item_num )
+        if (nCount > 0 && nCount >= conf.ResurrectList[count - 1].resurrect_item_num )
         {
             string strName = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetAllItemsByTid(conf.ResurrectList[count - 1].resurrect_item_tid)[0].Name;
             DiamondLabel.text = string.Format("{0}",conf.ResurrectList[count - 1].resurrect_item_num);
