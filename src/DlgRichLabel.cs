@@ -67,12 +67,13 @@ public class DlgRichLabel : DlgObject
     
     public void SetText(string text)   
     {
+        Init();
         if (mLabel != null)
         {
             mLabel.text = text;
         }
 
-        // Before Init, mTextProc is null and nothing is rendered.
+        // Init above ensures the processor exists, so the text is rendered.
         UpdateView();
     }
 
