@@ -545,7 +545,7 @@ public class DlgRoot : MonoBehaviour
                     //在同一深度里，如果parentPanel的depth比自己小，需要加一，否则会显示错乱
                     if (allPanels[i].depth <= 0)
                     {
-                        allPanels[i].depth = parentPanel.depth + 1;
+                        allPanels[i].depth = 1;
                     }
                 }
             }
