@@ -53,6 +53,10 @@ internal class DlgSceneOpen : DlgPanel
 		}
 		if (_OpenPlayTween != null)
 		{
+			if (_OpenPlayTween.onFinished != null && _OpenPlayTween.onFinished.Count == 0)
+			{
+				_OpenPlayTween.onFinished.Add(new EventDelegate(this, "OnFinish"));
+			}
 			_OpenPlayTween.Play(true);
 		}
 	}
