@@ -81,7 +81,7 @@ public class DlgServantShapeDetail : DlgChild
     private DlgServantShapeCell mShapeCell;
 
     /// <summary>
-    /// The companions required to unlock this appearance; it is null when there is no host servant,
+    /// The companions required to unlock this appearance; it is empty when there is no host servant,
     /// and the code below indexes it without checking.
     /// </summary>
     private SERVANT_SHAPE_CONFIG.SERVANT_REQ[] mUnlockServants;
@@ -273,7 +273,7 @@ public class DlgServantShapeDetail : DlgChild
         // increments it again.
         mCurMeetServantCount = 0;
 
-        mUnlockServants = UEGlobal.GetHostServant() != null ? UEGlobal.GetHostServant().GetRequireServants(mServantConf.id) : null;
+        mUnlockServants = UEGlobal.GetHostServant() != null ? UEGlobal.GetHostServant().GetRequireServants(mServantConf.id) : new SERVANT_SHAPE_CONFIG.SERVANT_REQ[0];
         mCanUnlockShape = UEGlobal.GetHostServant() != null ? UEGlobal.GetHostServant().CanUnlockServantShape(mServantConf.id) : false;
 
         if (Name != null)
