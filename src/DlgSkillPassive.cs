@@ -435,6 +435,11 @@ public class DlgSkillPassive : DlgPanel
     {
         base.OnShow();
 
+        if (mSkillCells == null)
+        {
+            mSkillCells = new DlgPassiveSkillCell[SKILL_CELL_COUNT];
+        }
+
         List<DlgGridCell> cellList = _gridViewSkill.GetCellList();
         for (int i = 0; i < cellList.Count; i++)
         {
