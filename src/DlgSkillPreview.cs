@@ -20,7 +20,7 @@ public class DlgSkillPreview : Dlg3DViewPort
     private bool isResReady = false;
     private UENPC target;
     private UECounter cnt = new UECounter();
-    private int lastBranch;
+    private int lastBranch = int.MinValue;
     private int lastBtnIndex;
     private int lastRune;
     
@@ -250,9 +250,9 @@ public class DlgSkillPreview : Dlg3DViewPort
         {
             return;
         }
-        // Zeroing the last selection makes a later PlaySkillPreview with the same arguments play
-        // again. A real choice of 0,0,0 would still be skipped.
-        lastBranch = 0;
+        // Resetting the last selection makes a later PlaySkillPreview with the same arguments play
+        // again, including a choice of 0,0,0.
+        lastBranch = int.MinValue;
         lastBtnIndex = 0;
         lastRune = 0;
         // The list is emptied so Tick takes the single-action branch.
