@@ -502,18 +502,15 @@ public class DlgTextureEraser : MonoBehaviour
     }
 
     #region 资源释放
-    void OnDestory()
+    void OnDestroy()
     {
         if (this.mTexAlpha != null)
         {
             UEMonoTools.Destroy(this.mTexAlpha, false);
             this.mTexAlpha = null;
         }
-        if (this.mBrush != null)
-        {
-            UEMonoTools.Destroy(this.mBrush, false);
-            this.mBrush = null;
-        }
+        // The brush is a loaded asset, so it is only dropped here and released below.
+        this.mBrush = null;
         UEUITools.ReleaseAsset(this.texturePath, OnTextureLoaded, true);
         UEUITools.ReleaseAsset(this.brushPath, OnBrushTextureLoaded, true);
 
