@@ -230,6 +230,7 @@ public class DlgWelfareBatchAwardCellBase : DlgScrollCell
         // earlier award.
         mBatchAward = batchAward;
         mExtraAward = extraAward;
+        mLifetimeCardActivity = null;
         NormalAwardAcceptedFlags = false;
         ExtraAwardAcceptedFlags = false;
         if (mBatchAward == null)
