@@ -40,9 +40,12 @@ public class DlgWelfareSevenDays : DlgWelfareSingleOper
             InitActivity(UEGlobal.GetWelfareMan().GetActivityByID(6));
         }
 
-		// This dereferences mActivity without a null check. The default of 7 is replaced by the
+		// This reads the award count only when mActivity is set. The default of 7 is replaced by the
 		// real award count.
-		mBatchAwardCount = mActivity.GetAwardCount();
+		if (mActivity != null)
+		{
+			mBatchAwardCount = mActivity.GetAwardCount();
+		}
 	}
 
     private void PreBtnOnClick()
