@@ -163,8 +163,10 @@ public class DlgWelfareTask : DlgWelfareBase
             {
                 // 多天，显示天数
                 DayView.Show();
+                int dayIndex = mCurDayIndex < mDays.Count ? mCurDayIndex : -1;
+                mCurDayIndex = -1;
                 DayView.Init(mDays.Count, OnDayViewCellCreate, OnDayViewCellSelect);
-                DayView.UpdateView();
+                DayView.UpdateView(dayIndex);
             }
             else
             {
