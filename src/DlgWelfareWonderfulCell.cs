@@ -34,6 +34,11 @@ public class DlgWelfareWonderfulCell : DlgScrollCell
 
     public void InitCell(UIDataWonderfulActivity info)
     {
+        if (bgTexture != null && data != null && !string.IsNullOrEmpty(data.texturePath) && (info == null || info.texturePath != data.texturePath))
+        {
+            UEUITools.ReleaseAsset(data.texturePath, OnTextureLoaded);
+            bgTexture.mainTexture = null;
+        }
         data = info;
         if (data != null)
         {
@@ -45,8 +50,8 @@ public class DlgWelfareWonderfulCell : DlgScrollCell
             {
                 title2.text = data.title2;
             }
-            // A texture already present is kept. When a cell is reused, its old image stays and no
-            // load is requested.
+            // A texture already present for the same path is kept. When a cell is reused for another
+            // path, the old asset is released above and a new load is requested.
             if (bgTexture != null && bgTexture.mainTexture == null && !string.IsNullOrEmpty(data.texturePath))
             {
                 UEGlobal.GetUIAsset(data.texturePath, OnTextureLoaded);
