@@ -1330,6 +1330,7 @@ public class DlgMount : DlgPanel {
     } else if (this.mCounter != null && this.mCounter.IsFull()) {
       LimitTimeActiveBtn.gameObject.SetActive(false);
       LimitTimeObj.SetActive(false);
+      this.mCounter = null;
     }
 
     // Auto upgrade re-sends the upgrade roughly every MOUNTAUTOUPGRADETIME seconds while the box

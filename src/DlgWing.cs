@@ -1634,7 +1634,11 @@ public class DlgWing : DlgPanel
         LimitTimeActiveBtn.gameObject.SetActive(false);
         LimitTimeObj.SetActive(false);
         LimitActiveContentLabel.gameObject.SetActive(false);
-        // The config is fetched without a null check. This expects two time_limit_active entries.
+        // This expects two time_limit_active entries.
+        if (UEDataUtil.GetWingConfig((uint)wingID) == null)
+        {
+            return;
+        }
         uint taskID = UEDataUtil.GetWingConfig((uint)wingID).time_limit_active[0].time_limit_active_task_tid;
         uint taskCnt = UEDataUtil.GetWingConfig((uint)wingID).time_limit_active[0].time_limit_active_task_cnt;
         uint timeLimit = UEDataUtil.GetWingConfig((uint)wingID).time_limit;
@@ -1906,6 +1910,7 @@ public class DlgWing : DlgPanel
         {
             LimitTimeActiveBtn.gameObject.SetActive(false);
             LimitTimeObj.SetActive(false);
+            mCounter = null;
         }
 
         /*自动培养计时器*/
