@@ -939,6 +939,10 @@ public class DlgWingMain : DlgPanel
             }
 
             UEHostWing tHostWing = UEGlobal.GetHostUser().HostWing;
+            if (null == tHostWing)
+            {
+                return false;
+            }
             List<UIDataWing> tItems = UIDataUtil.GetLstWing();
             for (int j = 0; j < tItems.Count; j++)
             {
@@ -1055,6 +1059,10 @@ public class DlgWingMain : DlgPanel
             }
 
             UEHostWing tHostWing = UEGlobal.GetHostUser().HostWing;
+            if (null == tHostWing)
+            {
+                return false;
+            }
             List<UIDataWing> tItems = UIDataUtil.GetLstWing();
             for (int j = 0; j < tItems.Count; j++)
             {
