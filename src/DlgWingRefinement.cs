@@ -3328,6 +3328,8 @@ public class DlgWingRefinement : DlgPanel
                     && cmd.pointIndex == mCurQuenchingResultInfo.pointIndex)
                 {
                     mHostWing.UpdateWingQuenchingPointInfo(cmd.wing_tid, cmd.pointIndex, cmd.type, cmd.value);
+                    UpdateSelectedQuenchingPoint();
+                    UpdateQuenchingPointValue();
                 }
 
                 // While the wing still has points to refine the view returns to the overview so
