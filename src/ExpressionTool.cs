@@ -102,8 +102,8 @@ public class ExpressionTool
     /// </summary>                
     public static ExprResult Compute(string exp)
     {
-        // A single Lua state is created lazily and shared by all calls, so the global expResult
-        // persists between evaluations.
+        // A single Lua state is created lazily and shared by all calls; the global expResult is
+        // cleared before each evaluation.
         if (mLua == null)
         {
             mLua = UniLua.LuaAPI.NewState();
@@ -130,7 +130,14 @@ public class ExpressionTool
         try
         {
             // execute lua code
+            mLua.PushNil();
+            mLua.SetGlobal("expResult");
             UniLua.ThreadStatus ret = mLua.L_DoString("expResult = " + execCode);
+            if (ret != UniLua.ThreadStatus.LUA_OK)
+            {
+                mLua.Pop(1);
+                BelraVex.UELogMan.LogError("cannot parse exp : " + exp);
+            }
         }
         catch (System.Exception)
         {
@@ -145,6 +152,7 @@ public class ExpressionTool
             {
                 mLua.GetGlobal("expResult");
                 expResult.str = mLua.ToString(-1);
+                mLua.Pop(1);
             }
             catch (Exception)
             {
@@ -158,6 +166,7 @@ public class ExpressionTool
             {
                 mLua.GetGlobal("expResult");
                 expResult.num = mLua.ToNumber(-1);
+                mLua.Pop(1);
             }
             catch (Exception)
             {

@@ -25,6 +25,9 @@ namespace UniLua
         void L_OpenLibs();
         ThreadStatus L_DoString(string s);
         void GetGlobal(string name);
+        void SetGlobal(string name);
+        void PushNil();
+        void Pop(int n);
         double ToNumber(int index);
         string ToString(int index);
     }
@@ -104,6 +107,22 @@ namespace UniLua
             object value;
             mGlobals.TryGetValue(name, out value);
             mStack.Add(value);
+        }
+
+        public void SetGlobal(string name)
+        {
+            mGlobals[name] = mStack[mStack.Count - 1];
+            mStack.RemoveAt(mStack.Count - 1);
+        }
+
+        public void PushNil()
+        {
+            mStack.Add(null);
+        }
+
+        public void Pop(int n)
+        {
+            mStack.RemoveRange(mStack.Count - n, n);
         }
 
         public double ToNumber(int index)
