@@ -72,7 +72,7 @@ namespace GNET
 			{
 				HostName = host;
 				Port = port;
-				if(Protocol.Client(GLinkClient.GetInstance())!=null)
+				if(Protocol.Client(this)!=null)
 				{
 					PollIO.Init();
 				}
