@@ -39,9 +39,9 @@ namespace GNET
 				clientSocket.Client.SendTimeout = 10000;
 				clientSocket.Client.Connect(proxyEndPoint);
 				Shake_hands(clientSocket.Client);
-				// Only the first resolved address is used. The request below always declares it as
+				// Only the first resolved IPv4 address is used. The request below always declares it as
 				// an IPv4 address.
-				IPEndPoint dstProxyEndPoint = new IPEndPoint(Dns.GetHostEntry(dstAddress).AddressList[0], dstPort);
+				IPEndPoint dstProxyEndPoint = new IPEndPoint(Array.Find(Dns.GetHostEntry(dstAddress).AddressList, a => a.AddressFamily == AddressFamily.InterNetwork), dstPort);
 				Protocol_Request(clientSocket.Client, dstProxyEndPoint);
                 UELogMan.LogError("UEProxyServer::代理服务器Socket连接成功");
 			}
