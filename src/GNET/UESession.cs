@@ -271,6 +271,7 @@ public class UESession
 			return;
 		}
 		
+		lock (mQueueLocker)
 		if ( mQueDelayProtocol.Count > 0 )
 		{
 			int cnt = mQueDelayProtocol.Count;
@@ -310,9 +311,9 @@ public class UESession
 	//清除未处理协议，当连接中断时调用
 	private void CleanUnHandledProtocols()
 	{
-		if ( mQueDelayProtocol.Count > 0 ) mQueDelayProtocol.Clear();
         lock (mQueueLocker)
         {
+            if (mQueDelayProtocol.Count > 0) mQueDelayProtocol.Clear();
             if (mQueNewProtocol.Count > 0) mQueNewProtocol.Clear();
         }
 	}
@@ -336,7 +337,7 @@ public class UESession
 
     private void TickRequestPlayerBriefInfo()
     {
-        Int32 servtime = UEGlobal.GetGame().GetServGMTTime();
+        Int32 servtime = UEGlobal.GetGame() != null ? UEGlobal.GetGame().GetServGMTTime() : 0;
         if (UEGlobal.GetGame() != null && mPlayerBriefInfoLastGetTimeDic.Count > 0)
         {
             List<Int64> removekeylist = new List<Int64>();
