@@ -32,6 +32,10 @@ public class OperateAddEffect : OperateBase
 			effectPath = effectPath.Replace("/", "&");
 			UEGlobal.AddUIEffect(effectPath, trans, callBack);
 		}
+		else
+		{
+			End();
+		}
 	}
 	private void callBack(UIEffect effect)
 	{
