@@ -73,7 +73,11 @@ public class ShadowBlurCamera : MonoBehaviour {
             if (isEnableBlur && IsShadowSupported())
             {
                 // Blurs the shadow texture in place before it is handed to the materials.
-                Graphics.Blit(mCurCamera.targetTexture, mCurCamera.targetTexture, shadowBlurMaterial, 0);
+                RenderTexture src = mCurCamera.targetTexture;
+                RenderTexture tmp = RenderTexture.GetTemporary(src.width, src.height, 0, src.format);
+                Graphics.Blit(src, tmp, shadowBlurMaterial, 0);
+                Graphics.Blit(tmp, src);
+                RenderTexture.ReleaseTemporary(tmp);
             }
             // Only the base camera supplies the shadow texture, and receivers take it from the
             // manager's render target.

@@ -143,6 +143,16 @@ namespace UnityEngine
 
         public static RenderTexture active { get; set; }
 
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
+        {
+            return new RenderTexture(width, height, depthBuffer, format);
+        }
+
+        public static void ReleaseTemporary(RenderTexture temp)
+        {
+            temp.Release();
+        }
+
         public bool Create()
         {
             mCreated = true;
