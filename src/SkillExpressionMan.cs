@@ -89,7 +89,7 @@ public class SkillExpressionMan
                 {
                     // Replacement is plain text, so any longer name containing "t1" would also be
                     // altered.
-                    exp = exp.Replace(PRE_REF_EXPS[i], preRefParams[i].ToString());
+                    exp = exp.Replace(PRE_REF_EXPS[i], preRefParams[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 containsPreRefParam = true;
                 return exp;

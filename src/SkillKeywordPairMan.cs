@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// 关键词对管理器
@@ -105,7 +106,7 @@ public class SkillKeywordPairMan
                         // Every identical call text is replaced with the same value at once; this
                         // removal is what ends the loop, so a call with no ")" after it would
                         // throw.
-                        resultExp = resultExp.Replace(write_config, result.ToString());
+                        resultExp = resultExp.Replace(write_config, result.ToString(CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -117,7 +118,7 @@ public class SkillKeywordPairMan
                 {
                     float result = keywordValue.CallDelegate();
                     // Plain keywords are text-replaced anywhere, including inside longer words.
-                    resultExp = resultExp.Replace(key, result.ToString());
+                    resultExp = resultExp.Replace(key, result.ToString(CultureInfo.InvariantCulture));
                 }
             }
         }
