@@ -387,9 +387,9 @@ public class UEArenaMan : UETeamPlatformBaseMan
                     }
                     //添加活动时间已过，应设置为下一周此时
                     if (timeStart < timeNow) {
-                        // A start already passed today moves a full week ahead, even for a daily
-                        // start where the next day would come sooner.
-                        timeStart = timeStart.AddDays (7);
+                        // A start already passed moves a full week ahead, or one day ahead for a
+                        // daily start.
+                        timeStart = timeStart.AddDays (start.weekday == -1 ? 1 : 7);
                     }
                     // isFirstStart stops the default DateTime from winning the first comparison.
                     if (!isFirstStart || (nextTime > timeStart)) {
