@@ -5,8 +5,8 @@ using UnityEngine;
 public class UEBubbleDecalList
 {
 	/// <summary>
-	/// debuff has a default of -1, which means no offset slot. The ten-argument constructor ignores
-	/// pos, and it leaves _idFrom and debuff at their defaults.
+	/// debuff has a default of -1, which means no offset slot. The ten-argument constructor sets
+	/// pos and a debuff of -1, and it leaves _idFrom at its default.
 	/// </summary>
 	public class BubbleArg
 	{
@@ -38,7 +38,9 @@ public class UEBubbleDecalList
 			this._type = type;
 			this._content = content;
 			this._col = col;
+			this._pos = pos;
 			this._scale = scale;
+			this.debuff = -1;
 		}
 	}
 
