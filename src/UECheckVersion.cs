@@ -135,16 +135,19 @@ public class UECheckVersion
             return false;
         }
         MandatoryUpdate = mCheckVersionMan.ServerVersion.MandatoryUpdate;
-        mLoadType = SERVER_LINK_LOAD_TYPE.LOADED;
         if (!mCheckVersionMan.IsTheRightPackage())
         {
             NeedUpdate = true;
             MandatoryUpdate = true;
+            mLoadType = SERVER_LINK_LOAD_TYPE.LOADED;
             return true;
         }
 
         if (!mCheckVersionMan.NeedUpdate())
+        {
+            mLoadType = SERVER_LINK_LOAD_TYPE.LOADED;
             return false;
+        }
 
         NeedUpdate = true;
         return true;
