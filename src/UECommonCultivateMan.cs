@@ -73,8 +73,9 @@ public class UECommonCultivateMan
         {
             return 0;
         }
-        // COUNT itself is not rejected here and is used as an index below.
-        if (storageType > UECommonCultivateDef.CultivateStorageType.COUNT)
+        // COUNT and types outside the storage table are rejected here.
+        if ((int)storageType < 0 || storageType >= UECommonCultivateDef.CultivateStorageType.COUNT
+            || (int)storageType >= mCommonCultivateStroageLst.Count)
         {
             return 0;
         }
