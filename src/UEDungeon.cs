@@ -1351,8 +1351,7 @@ public class UEDungeon {
                 break;
         }
 
-        // Always returns an empty string; the switch result is not returned.
-        return string.Empty;
+        return icon;
     }
 
     public void AddAutoMatchSelectPref(uint dungeonId)
