@@ -89,7 +89,10 @@ public class UEGSCmdActivityAward
     {
         UEGSS2CReturnHonorInfo protocol = gsCmd as UEGSS2CReturnHonorInfo;
         UEWelfareMan welfareMgr = UEGlobal.GetWelfareMan();
-        welfareMgr.RefreshReturnHonor(protocol.HonorInfoLst, protocol.isRefreshAll);
+        if (welfareMgr != null)
+        {
+            welfareMgr.RefreshReturnHonor(protocol.HonorInfoLst, protocol.isRefreshAll);
+        }
         DlgWelfareReturnHonor dlg = UEGlobal.GetUIMan().GetDialog<DlgWelfareReturnHonor>();
         if (dlg != null)
         {
