@@ -1802,9 +1802,11 @@ public class UEGSCmdHost
             {
                 bool isUpdate = false;
                 var enumerator = cmd.data.GetEnumerator();
+                var lastInfo = enumerator.Current;
                 while (enumerator.MoveNext())
                 {
                     var info = enumerator.Current;
+                    lastInfo = info;
                     if (world.sceneVarInfo.ContainsKey(info.Key))
                     {
                         // A key counts as changed only when its value differs or it is new.
@@ -1830,9 +1832,9 @@ public class UEGSCmdHost
                     {
                         dialog.RefreshSceneVarData();
                     }
-                    if (UEGlobal.GetDungeon().GetDungeonType() == UEDungeon.DUNGEON_TYPE.CHAOS_WAR && null != UEGlobal.GetChaorsWarMan())
+                    if (null != UEGlobal.GetDungeon() && UEGlobal.GetDungeon().GetDungeonType() == UEDungeon.DUNGEON_TYPE.CHAOS_WAR && null != UEGlobal.GetChaorsWarMan())
                     {
-                        UEGlobal.GetChaorsWarMan().SetSaveArean(enumerator.Current.Value);
+                        UEGlobal.GetChaorsWarMan().SetSaveArean(lastInfo.Value);
                     }
                     DlgCampSituation campDialg = UEGlobal.GetUIMan().GetDialog<DlgCampSituation>();
                     if (campDialg != null)
