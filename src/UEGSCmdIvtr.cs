@@ -275,6 +275,8 @@ public class UEGSCmdIvtr
         }
         IVTR_TYPE where = (IVTR_TYPE)cmd.where;
         UEInventory pack = (null != UEGlobal.GetHostPackSet()) ? UEGlobal.GetHostPackSet().GetPack(where) : null;
+        if (null == pack)
+            return (int)PubError.SERR_SUCCESS;
         // A tid of -1 means the slot is now empty, so the item is removed and nothing else is
         // refreshed.
         if (-1 == cmd.tid)
