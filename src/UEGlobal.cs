@@ -279,25 +279,25 @@ public class UEGlobal
         UEObject result = null;
         if (UENetDef.IsPlayerID(id))
         {
-            result = UEGlobal.GetPlayer(id, 0u, false);
+            result = UEGlobal.GetPlayer(id, bornStamp, false);
         }
         else
         {
             if (UENetDef.IsNPCID(id))
             {
-                result = UEGlobal.GetNPC(id, 0u, false);
+                result = UEGlobal.GetNPC(id, bornStamp, false);
             }
             else
             {
                 if (UENetDef.IsMatterID(id))
                 {
-                    result = UEGlobal.GetMatter(id, 0u);
+                    result = UEGlobal.GetMatter(id, bornStamp);
                 }
                 else
                 {
                     if (UENetDef.IsSubObjID(id))
                     {
-                        result = UEGlobal.GetSubObj(id, 0u);
+                        result = UEGlobal.GetSubObj(id, bornStamp);
                     }
                 }
             }
@@ -347,7 +347,7 @@ public class UEGlobal
     public static string GetString(string str)
     {
         string ret = null;
-        if (GetConfig().DebugSet.changeText)
+        if (GetConfig() != null && GetConfig().DebugSet.changeText)
         {
             return str;
         }
@@ -2078,8 +2078,8 @@ public class UEGlobal
     //判断是不是低端设备
     public static bool IsLowLevelDevice()
     {
-        if (UEMainFrame.GetResourceLoadLevel() == UEngine.ResLoadLevel.Low) return false;
-        return true;
+        if (UEMainFrame.GetResourceLoadLevel() == UEngine.ResLoadLevel.Low) return true;
+        return false;
     }
     /// <summary>
     /// 未获得神器问题，可转换分支功能是否提前
@@ -2146,7 +2146,7 @@ public class UEGlobal
     {
         if (CanLoadEffect(name))
         {
-            (UEGlobal.GetUIMan() as UIManager).AddEffect(name, parent, callback, null, depth);
+            (UEGlobal.GetUIMan() as UIManager).AddEffect(name, parent, callback, param, depth);
             return true;
         }
         // The callback gets an effect object even when loading is blocked, so callers that wait on
