@@ -125,10 +125,10 @@ public class UEHeadDlgHp : UEHeadDlgBase
             mDelayTime -= Time.deltaTime;
             if (mDelayTime < 0)
             {
-                // The timer hides the object directly instead of through Show, so UpdatePos is not
-                // called.
+                // The timer hides the object directly, then rebuilds positions as Show does.
                 mDlgObj.SetActive(false);
                 mWaitToHide = false;
+                HeadDlgMan.UpdatePos();
             }
         }
 
