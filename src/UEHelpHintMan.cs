@@ -150,7 +150,7 @@ public class UEHelpHintMan
 		//满足触发条件
 		UEHostPlayer hostPlayer = UEGlobal.GetHostPlayer();
 		int Lv = null == hostPlayer? 0 : hostPlayer.Level;
-		if((helpinfo.ReqProf > 0 && helpinfo.ReqProf != hostPlayer.Profession) || 
+		if((helpinfo.ReqProf > 0 && (null == hostPlayer || helpinfo.ReqProf != hostPlayer.Profession)) || 
 			(helpinfo.ReqLvlMin >= 0 && helpinfo.ReqLvlMin > Lv) ||
 			(helpinfo.ReqLvlMax >= 0 && helpinfo.ReqLvlMax < Lv))
 		{
@@ -602,7 +602,9 @@ public class UEHelpHintMan
 								if (dialog != null)
 								{
 									AlignDlg = dialog;
-									if (dialog.GetCurrentSelectCell().Index != dialog.GetDungeonCell((uint)mCurHelpHint.DungeonId).Index)
+									DlgDungeonCell selCell = dialog.GetCurrentSelectCell();
+									DlgDungeonCell dunCell = dialog.GetDungeonCell((uint)mCurHelpHint.DungeonId);
+									if (dunCell != null && (selCell == null || selCell.Index != dunCell.Index))
 									{
 										dialog.ScrollToDungeonCell((uint)mCurHelpHint.DungeonId);
 									}
