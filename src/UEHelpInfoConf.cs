@@ -123,8 +123,13 @@ public class UEHelpInfoConf : UEXmlConfigBase
 			XmlNode node = nodeList[0];
 			if(null != node)
 			{
-				foreach(XmlElement varEle in node)
+				foreach(XmlNode varNode in node)
 				{
+					XmlElement varEle = varNode as XmlElement;
+					if (varEle == null)
+					{
+						continue;
+					}
 					HelpInfo info = new HelpInfo();
 					info.HelpId = UEXmlTools.GetInt(varEle, "id");
 
