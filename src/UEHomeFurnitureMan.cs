@@ -71,6 +71,7 @@ public class UEHomeFurnitureMan : UEManager
         // instead of being reset to the bought fixture.
         ReleasePreviewHomeFurniture(true);
         ReleaseBuyHomeFurniture();
+        mSingleFixedFurnitureDic.Clear();
         DelayPutIndexList.Clear();
 
         if (UEGlobal.GetCamCtrlMan() != null)
@@ -543,12 +544,12 @@ public class UEHomeFurnitureMan : UEManager
 
     /// <summary>
     /// This re-adds the last bought, fully loaded fixture of the type. It does nothing when no info
-    /// has been recorded, because AddBuyFurniture returns early on null and otherwise reads
-    /// info.tid. It always returns null.
+    /// has been recorded. It always returns null.
     /// </summary>
     public UEHomeFurnitureSingleFixed ResetSingleFixedFurniture(UEHomeFurnitureType type)
     {
-        if (mSingleFixedFurnitureDic.ContainsKey(type))
+        if (mSingleFixedFurnitureDic.ContainsKey(type)
+            && mSingleFixedFurnitureDic[type].lastUseAndHaveBuyInfo != null)
         {
             AddBuyFurniture(mSingleFixedFurnitureDic[type].lastUseAndHaveBuyInfo);
         }
@@ -625,6 +626,7 @@ public class UEHomeFurnitureMan : UEManager
         // Ids are collected first and removed after the loop, because the dictionary cannot change
         // while it is being enumerated.
         List<int> IDlist = new List<int>();
+        List<UEHomeFurnitureType> resetTypes = new List<UEHomeFurnitureType>();
         foreach (KeyValuePair<int, UEHomeFurnitureObjBase> kv in mPreviewHomeFurnitureDic)
         {
             bool isSingleFixed = false;
@@ -642,9 +644,9 @@ public class UEHomeFurnitureMan : UEManager
             if (isSingleFixed)
             {
                 // A one-per-room preview is not released here. It stays in the preview map, and
-                // the bought fixture is re-added through AddBuyFurniture and later replaces it in
-                // ChangeFurnitureInTick.
-                ResetSingleFixedFurniture(singleType);
+                // the bought fixture is re-added through AddBuyFurniture after the loop and later
+                // replaces it in ChangeFurnitureInTick.
+                resetTypes.Add(singleType);
             }
             else
             {
@@ -655,6 +657,10 @@ public class UEHomeFurnitureMan : UEManager
         for (int i = 0; i < IDlist.Count;i++ )
         {
             mPreviewHomeFurnitureDic.Remove(IDlist[i]);
+        }
+        for (int i = 0; i < resetTypes.Count; i++)
+        {
+            ResetSingleFixedFurniture(resetTypes[i]);
         }
     }
 
@@ -1015,6 +1021,7 @@ public class UEHomeFurnitureMan : UEManager
     public void ResetIllLegalFurniture()
     {
         UEHomeCellMan cell = UEGlobal.GetHomeCellMan();
+        List<UEHomeFurnitureNormal> illegalList = new List<UEHomeFurnitureNormal>();
         if (cell != null)
         {
             foreach (KeyValuePair<int, UEHomeFurnitureObjBase> kv in mBuyHomeFurnitureDic)
@@ -1026,13 +1033,18 @@ public class UEHomeFurnitureMan : UEManager
                     {
                         if (!normal.isLegal(true))
                         {
-                            // Deleting inside the foreach over mBuyHomeFurnitureDic changes the
-                            // map while it is being enumerated.
-                            UEGlobal.GetFurnitureMan().DeleteFurnitureByIndex(normal.MID);
-                            UEC2SCmd.PutFurniture(normal.MID,0,0,0,false,(int)normal.TID);
+                            // Pieces are collected here and deleted after the foreach over
+                            // mBuyHomeFurnitureDic, so the map does not change while enumerated.
+                            illegalList.Add(normal);
                         }
                     }
                 }
+            }
+            for (int i = 0; i < illegalList.Count; i++)
+            {
+                UEHomeFurnitureNormal normal = illegalList[i];
+                UEGlobal.GetFurnitureMan().DeleteFurnitureByIndex(normal.MID);
+                UEC2SCmd.PutFurniture(normal.MID,0,0,0,false,(int)normal.TID);
             }
             
         }
