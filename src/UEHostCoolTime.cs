@@ -76,9 +76,11 @@ public class UEHostCoolTime
                     mArrNormalCT[i].CurTime = 0;
             }
         }
+        if (mArrNormalCTLocal[0] == null)
+            InitLocalCoolTime();
         for (int i = 0; i < 1; i++)
         {
-            if (mArrNormalCTLocal[i].CurTime > 0)
+            if (mArrNormalCTLocal[i] != null && mArrNormalCTLocal[i].CurTime > 0)
             {
                 mArrNormalCTLocal[i].CurTime -= t;
                 if (mArrNormalCTLocal[i].CurTime < 0)
