@@ -92,7 +92,7 @@ public class UEHostUserChatSkin
 
             // Only updates after the first one can raise unlock notices, since the first holds the
             // existing state.
-            if (!mFirstReceive)
+            if (!mFirstReceive && UnlockedChatSkinId.Contains(skinID))
             {
 
                 if (IsChatSkinUnlockByItem(skinID) && !oldUnlockedChatSkinId.Contains(skinID))
