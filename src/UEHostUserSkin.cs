@@ -53,8 +53,8 @@ public class UEHostUserSkin
     //设置皮肤
     public void SetSkinData(UEGSS2CPlayerSkinData cmd)
     {
-        // Entries are appended and nothing is cleared first, so a repeated full sync can add
-        // duplicates to the list and makes Add throw for timed ids already held.
+        // Entries are appended and nothing is cleared first; ids already held are not added again
+        // and the remaining time of a held timed id is overwritten.
         for (int i = 0; i < cmd.count; i++)
         {
             long endTimeLimitSecond = cmd.skinInfo[i].end_time;
@@ -62,7 +62,10 @@ public class UEHostUserSkin
             if (endTimeLimitSecond == -1)
             {
                 //-1代表时间永久有效
-                UnlockedSkinId.Add(unlockSkinID);
+                if (UnlockedSkinId.Contains(unlockSkinID) == false)
+                {
+                    UnlockedSkinId.Add(unlockSkinID);
+                }
             }
             else
             {
@@ -71,8 +74,11 @@ public class UEHostUserSkin
                 if (endTimeLimitSecond - timeSub > 0)
                 {
                     //时间限定
-                    UnlockedSkinId.Add(unlockSkinID);
-                    UnlockedFashon.Add(unlockSkinID, endTimeLimitSecond - timeSub);
+                    if (UnlockedSkinId.Contains(unlockSkinID) == false)
+                    {
+                        UnlockedSkinId.Add(unlockSkinID);
+                    }
+                    UnlockedFashon[unlockSkinID] = endTimeLimitSecond - timeSub;
                 }
                 else
                 {
