@@ -133,12 +133,12 @@ public class UEHostVip
     {
         int vipLevel = UEGlobal.GetVipInfo() != null ? UEGlobal.GetVipInfo().VipLevel : 0;
         List<UIDataVip> lstVip = UIDataUtil.GetLstVip();
-        if (vipLevel >= lstVip.Count )
+        if (level >= lstVip.Count )
         {
             return null;
         }
 
-        // The count check uses the host's own VIP level, while the index uses the level argument.
+        // The count check and the index both use the level argument.
         return UIUtility.GetIconName((uint)(lstVip[level].privilegeInfos[0].privilege_level));
     }
 
