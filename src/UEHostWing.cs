@@ -447,11 +447,12 @@ public class UEHostWing
 			info.id = cmd.wingID;
 			info.state = WING_STATE.WING_STATE_OK;
 			info.attrValue = new int[10];
+			WING_UPGRADE_CONFIG cfg = GetUpgradeConfigByID(cmd.wingID);
 			for (int i = 0; i < 10; i++)
 			{
-				// On success the attribute array holds the raw sub levels, not levels multiplied
-				// by the increment as on the other paths.
-				info.attrValue[i] = cmd.sub_level[i];
+				// On success the attribute array holds the sub levels multiplied by the increment,
+				// as on the other paths.
+				info.attrValue[i] = (null != cfg) ? cmd.sub_level[i] * cfg.attr_item[i].incr_attr_each_up : cmd.sub_level[i];
 			}
 			info.bless = cmd.bless;
 
