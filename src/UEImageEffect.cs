@@ -221,15 +221,19 @@ public class UEImageEffect : MonoBehaviour {
     /// <param name="destDarkFactor">希望达到的最大暗度</param>
     /// <param name="stayTime">达到最大暗度之后维持的时间</param>
     public void SetGlobalDark(bool isTrue,float destDarkFactor=0.7f,float stayTime=1f) {
-        // Passing false only clears the flag. Fog and the global shader value stay at whatever the
-        // last frame wrote.
+        // A darkening still running is undone first, so fog and the global shader value go back
+        // to the base colour and 0.
+        if (isGlobalDark) {
+            RenderSettings.fogColor = _globalDarkParam.lastFogColor;
+            Shader.SetGlobalFloat("_globalDarkFactor", 0);
+        }
         isGlobalDark = isTrue;
         _globalDarkParam.destDarkFactor = destDarkFactor;
         _globalDarkParam.stayTime = stayTime;
         _globalDarkParam.isIncrease = true;
         _globalDarkParam.startTime = Time.time;
         // The current fog colour is captured as the base to lerp from and to restore at the end.
-        // Calling this again mid-effect captures an already darkened colour.
+        // Calling this again mid-effect captures the restored base colour.
         _globalDarkParam.lastFogColor = RenderSettings.fogColor;
     }
     #endregion
@@ -381,6 +385,10 @@ public class UEImageEffect : MonoBehaviour {
         isQTE = false;
         _qteParam.Reset();
 
+        if (isGlobalDark) {
+            RenderSettings.fogColor = _globalDarkParam.lastFogColor;
+            Shader.SetGlobalFloat("_globalDarkFactor", 0);
+        }
         isGlobalDark = false;
         _globalDarkParam.Reset();
 
