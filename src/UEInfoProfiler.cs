@@ -31,9 +31,9 @@ public class UEInfoProfiler : UEProfilerBase
 		msg += "width: " + Screen.width + "\n";
 		msg += "dpi: " + Screen.dpi + "\n";
 		msg += "scale: " + UEMainFrame.Get().ScreenScale + "\n";
-		// GetCurWorld is dereferenced here without a null check, unlike the camera block below, so
-		// this line needs a loaded world.
-		msg += "GetCurWorldInstanceID: " + UEGlobal.GetCurWorld().InstanceID + "\n";
+		// GetCurWorld can be null before a world is loaded; the ID then shows as null.
+		UEWorld curWorld = UEGlobal.GetCurWorld();
+		msg += "GetCurWorldInstanceID: " + (curWorld != null ? curWorld.InstanceID.ToString() : "null") + "\n";
 		// Six lines reserved although the text has five; the spare row covers the trailing
 		// newline.
 		msgLineSum = 6;
