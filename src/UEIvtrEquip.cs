@@ -285,6 +285,8 @@ public class UEIvtrEquip : UEIvtrItem
     {
         DBEssence = equip.DBEssence;
         RandomConfig = equip.RandomConfig;
+        UpgradeConfig = equip.UpgradeConfig;
+        RecastConfig = equip.RecastConfig;
         // Dynamic data and enhance properties are cloned. The essence and the config objects are
         // shared with the source.
         DynaData = equip.DynaData.Clone();
