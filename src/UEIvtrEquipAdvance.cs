@@ -928,7 +928,9 @@ public class EquipAdvanceDynamicaData
 			stage = subBr.ReadInt32();
 			bless = subBr.ReadInt32();
 			prop_num = subBr.ReadInt32();
-            // prop_num above five overruns advance_props and throws.
+            // prop_num above five grows advance_props to hold every received entry.
+            if (advance_props == null || prop_num > advance_props.Length)
+                advance_props = new EquipAdvanceProp[prop_num];
             for (int i = 0; i < prop_num; i++)
             {
                 advance_props[i] = new EquipAdvanceProp();
