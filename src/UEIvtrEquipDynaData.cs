@@ -51,6 +51,7 @@ public class UEIvtrEquipDynaData
         dynData.recast_prop_ratio = this.recast_prop_ratio;
         dynData.equip_soul = this.equip_soul;
         dynData.equip_advance = this.equip_advance;
+        dynData.special_merge_item_num = this.special_merge_item_num;
         return dynData;
     }
 
@@ -120,16 +121,19 @@ public class UEIvtrEquipDynaData
                             break;
                         case ESSENCE_ID.NAME:
                             {
+                                br.ReadBytes( data_len );
                             }
                             break;
 
                         case ESSENCE_ID.MERGE:
                             {
+                                br.ReadBytes( data_len );
                             }
                             break;
 
                         case ESSENCE_ID.PROCESS:
                             {
+                                br.ReadBytes( data_len );
                             }
                             break;
                         case ESSENCE_ID.INLAY:
@@ -171,6 +175,7 @@ public class UEIvtrEquipDynaData
                             }
                             break;
                         default:
+                            br.ReadBytes( data_len );
                             break;
                     }
                 }

@@ -300,6 +300,27 @@ public class HostItemTests : TestGame
     }
 
     [Fact]
+    public void GemHolesAfterANameBlockAreRead()
+    {
+        EnterWorld("hosta");
+        LoadTemplates(Sword(1));
+        // the detail's name block comes first, then the inlay block with a ruby and an empty hole
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(ms);
+        b.Write((ushort)2); b.Write((ushort)2);
+        b.Write((sbyte)2); b.Write((sbyte)0); b.Write((sbyte)4); b.Write((sbyte)0);
+        b.Write(System.Text.Encoding.Unicode.GetBytes("Ok"));
+        b.Write((sbyte)3); b.Write((sbyte)0); b.Write((sbyte)9); b.Write((sbyte)0);
+        b.Write((byte)2); b.Write(kRuby); b.Write(0u);
+        OctetsStreamLE os = new OctetsStreamLE();
+        foreach (int x in new[] { 1, (int)EQUIPMENT_SLOT.WEAPON, (int)kSword, 0, 1, 0, (int)ms.Length }) os.marshal(x);
+        foreach (byte x in ms.ToArray()) os.marshal(x);
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIPMENT, inv_size = (int)EQUIPMENT_SLOT.SIZE, content = os.getBytes() }));
+        UEIvtrEquip sword = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIPMENT, 0);
+        Assert.Equal(new uint[] { kRuby, 0 }, sword.DynaData.inlay_id);
+    }
+
+    [Fact]
     public void ComposeTakesItsMaterialsOrWithTheCheckboxTheirSubstitutesAndItsMoney()
     {
         EnterWorld("hosta");
