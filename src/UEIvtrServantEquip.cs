@@ -42,6 +42,9 @@ public class UEIvtrServantEquip : UEIvtrItem
         BaseServantAddons = servantEquip.BaseServantAddons;
         ServantAddons = servantEquip.ServantAddons;
         SuitId = servantEquip.SuitId;
+        SuitAddons = servantEquip.SuitAddons;
+        BaseAddonProps = servantEquip.BaseAddonProps;
+        AddonProps = servantEquip.AddonProps;
         UpgradeConfigId = servantEquip.UpgradeConfigId;
         DecomposeConfigId = servantEquip.DecomposeConfigId;
         MaxLevel = servantEquip.MaxLevel;
@@ -164,6 +167,13 @@ public class UEIvtrServantEquip : UEIvtrItem
         // An out-of-range level is still stored in ReinforceLv, but the stats stay at base values.
         if (DynaData.ReinforceLv < 0 || DynaData.ReinforceLv > MaxLevel)
         {
+            return;
+        }
+
+        if (DynaData.ReinforceLv == 0)
+        {
+            ServantAddons = BaseServantAddons;
+            AddonProps = BaseAddonProps;
             return;
         }
 
@@ -437,7 +447,7 @@ public class UEIvtrServantEquip : UEIvtrItem
             {
                 level = ReinforceLv - 1;
             }
-            if (level < dbUpgradeConfig.upgrade_infos.Length)
+            if (level >= 0 && level < dbUpgradeConfig.upgrade_infos.Length)
             {
                 upgradeInfo = dbUpgradeConfig.upgrade_infos[level];
             }
