@@ -1356,9 +1356,9 @@ public class UEMilitaryTitleMan
             bigLevel   = player.MilitaryTitleBigLevel;
             smallLevel = player.MilitaryTitleSmallLevel - 1;
         }
-        else if (bigLevel > 0)
+        else if (player.MilitaryTitleBigLevel > 0)
         {
-            bigLevel = player.MilitaryTitleBigLevel;
+            bigLevel = player.MilitaryTitleBigLevel - 1;
             MILITARY_TITLE_CONFIG config = GetMilitaryTitleConfig(bigLevel);
             smallLevel = config.high_level;
         }
