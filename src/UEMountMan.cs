@@ -468,8 +468,13 @@ public class UEMountMan
                     {
                         UEHostServant.ServantItem servantinfo = UEGlobal.GetHostServant() != null ? UEGlobal.GetHostServant().GetServantItem(ServantData[i].id) : null;
 
-                        // A required servant the player does not own does not clear result, so
-                        // only owned servants below the required level or star block unlocking.
+                        // A required servant the player does not own clears result, as does an
+                        // owned servant below the required level or star.
+                        if (servantinfo == null)
+                        {
+                            result = false;
+                            continue;
+                        }
                         if (servantinfo != null)
                         {
                             if (servantinfo.Level >= ServantData[i].level && servantinfo.StarNum >= ServantData[i].star)
