@@ -185,7 +185,7 @@ public class UEPreviewPush {
                             for (int i = 0; i < awardsCount; ++i)
                             {
                                 UEWelfare.BatchAwardState state = act.GetAwardStateByIndex(i);
-                                if (state == UEWelfare.BatchAwardState.Geted && state == UEWelfare.BatchAwardState.Ungeted)
+                                if (state == UEWelfare.BatchAwardState.Geted || state == UEWelfare.BatchAwardState.Ungeted)
                                 {
                                     return false;
                                 }
