@@ -348,9 +348,10 @@ public class UEPropUtil
         if (UEGlobal.GetHostPlayer() == null) { return basePower; }
         if (UEGlobal.GetHostPlayer().HostBaseProp == null) { return basePower; }
         if (UEGlobal.GetHostPlayer().SpecialBaseProps == null) { return basePower; }
-        // Only four entries are required here, yet cases 90 to 92 read SpecialBaseProps[4], so a
-        // length of exactly 4 passes this check and then indexes past the end.
+        // Four entries are required here; cases 90 to 92 read SpecialBaseProps[4] and also need a
+        // fifth entry.
         if (UEGlobal.GetHostPlayer().SpecialBaseProps.Length < 4) { return basePower; }
+        if (type >= 90 && type <= 92 && UEGlobal.GetHostPlayer().SpecialBaseProps.Length < 5) { return basePower; }
 
         // Types with no case below use the raw intValue as their base, so flat bonuses and
         // percentage bonuses go through the same conversion table.
