@@ -596,7 +596,7 @@ public class UEPrtclChat
 					text8 = string.Empty;
 				}
 			}
-			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("HOME_INDOOR_UPDATE_BROAD"), text7, text8, ueindoorUpdateMsg.GetText()), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
+			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("HOME_INDOOR_UPDATE_BROAD"), text7, text8, (ueindoorUpdateMsg == null) ? string.Empty : ueindoorUpdateMsg.GetText()), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
 			break;
 		}
 		case CHAT_SRC_TYPE.MSG_SERVANT_EQUIP_UPGRADE:
