@@ -317,7 +317,7 @@ public class UEPrtclFriend
     /// <returns></returns>
     private static int On_Protocol_GetBlackList_Re(GNET.Protocol protocol)
     {
-        // The block-list replies are not checked for a retcode. The local list is replaced by
+        // The get-block-list reply is not checked for a retcode. The local list is replaced by
         // whatever the reply carries.
         GetBlackList_Re re = (GetBlackList_Re)protocol;
         UESession session = UEGlobal.GetSession();
@@ -344,6 +344,13 @@ public class UEPrtclFriend
         UESession session = UEGlobal.GetSession();
         if (session == null)
             return 1;
+
+        NET_ERROR netErr = (NET_ERROR)re.retcode;
+        if (netErr != NET_ERROR.NE_OK)
+        {
+            UEGlobal.NotifyNetError(netErr);
+            return 0;
+        }
 
         // 添加黑名单
         UEFriendMan friendMan = UEGlobal.GetFriendMan();
