@@ -304,8 +304,9 @@ public class UEPrtclTeam
         GNET.TeamLineNotify rqst = protocol as GNET.TeamLineNotify;
         if (UEGlobal.GetTeamMan() == null)
             return 0;
-        // GetTeam with false may return null, and its result is used here without a check.
-        GNET.Rpcdata.TeamMember member = UEGlobal.GetTeamMan().GetTeam(rqst.team_id, false).GetMemberById(rqst.roleid);
+        // GetTeam with false may return null, in which case no member is looked up.
+        UETeam team = UEGlobal.GetTeamMan().GetTeam(rqst.team_id, false);
+        GNET.Rpcdata.TeamMember member = team != null ? team.GetMemberById(rqst.roleid) : null;
         if (member != null)
         {
             string sMemberName = member.name.getString("UNICODE");
