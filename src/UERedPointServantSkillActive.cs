@@ -12,7 +12,7 @@ public class UERedPointServantSkillActive : UERedPointBase
         {
             return UEGlobal.GetHostServant().CanUnlockServantShape();
         }
-        return true;
+        return false;
     }
 
     /// <summary>
