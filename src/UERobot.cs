@@ -235,6 +235,11 @@ public class UERobot
                 _skillCnt.period = NO_SKILL_TIME_DUNGEON;
                 _skillCnt.Reset(false);
             }
+            else
+            {
+                _skillCnt.period = NO_SKILL_TIME;
+                _skillCnt.Reset(false);
+            }
 
             // 只有当之前没有开始挂机的时候，才记录挂机地点
             if (!_isRunning)
