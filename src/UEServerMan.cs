@@ -255,9 +255,9 @@ public class UEServerMan
     /// </summary>
     public bool GetServerInfoIndex(UEServerInfo info, ref int zoneidx, ref int serveridx)
     {
-        for (int i = 0; i < mLstServerInfo.Count; i++)
+        for (int i = 0; i < mLstInShow.Count; i++)
         {
-            if(mLstServerInfo[i].GetServerInfoIndexInShow(info, ref serveridx))
+            if(mLstInShow[i].GetServerInfoIndexInShow(info, ref serveridx))
             {
                 zoneidx = i;
                 return true;
