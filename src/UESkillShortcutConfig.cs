@@ -108,33 +108,53 @@ public class UESkillShortcutConfig : UEXmlConfigBase
 
 	/// <summary>
 	/// Children named shortcutSet and profession are both read under one root. Other element names
-	/// are skipped, but a non-element child throws an InvalidCastException.
+	/// and non-element children at any level are skipped.
 	/// </summary>
 	protected override void ParseData(XmlDocument document)
 	{
 		ShortcutsetDic.Clear();
         ProfessionshortcutConfig.Clear();
 		var shortcutXml = document["SkillShortcutList"];
-		foreach(XmlElement item in shortcutXml)
+		foreach(XmlNode node in shortcutXml)
 		{
+            XmlElement item = node as XmlElement;
+            if (item == null)
+            {
+                continue;
+            }
             if (item.Name == "shortcutSet")
             {
                 SkillShortcutSet set = new SkillShortcutSet();
                 set.id = UEXmlTools.GetInt(item, "id");
 
-                foreach (XmlElement macro in item)
+                foreach (XmlNode macroNode in item)
                 {
+                    XmlElement macro = macroNode as XmlElement;
+                    if (macro == null)
+                    {
+                        continue;
+                    }
                     SkillMacro sm = new SkillMacro();
                     sm.btnId = UEXmlTools.GetInt(macro, "id");
                     
-                    foreach (XmlElement runxml in macro)
+                    foreach (XmlNode runxmlNode in macro)
                     {
+                        XmlElement runxml = runxmlNode as XmlElement;
+                        if (runxml == null)
+                        {
+                            continue;
+                        }
                         RuneSkill runeSkill = new RuneSkill();
                         runeSkill.runePos = UEXmlTools.GetInt(runxml, "id");
                         runeSkill.defaultSkillId = UEXmlTools.GetInt(runxml, "defaultSkillId");
                         runeSkill.postSkillIDs = UEXmlTools.GetIntArray(runxml, "postSkillIDs", false);
-                        foreach (XmlElement cell in runxml)
+                        foreach (XmlNode cellNode in runxml)
                         {
+                            XmlElement cell = cellNode as XmlElement;
+                            if (cell == null)
+                            {
+                                continue;
+                            }
                             RuneSkillCell rsc = new RuneSkillCell();
                             rsc.skillId = UEXmlTools.GetInt(cell, "skillId");
                             rsc.priority = UEXmlTools.GetInt(cell, "priority");
@@ -171,8 +191,13 @@ public class UESkillShortcutConfig : UEXmlConfigBase
                 profession.professionId = UEXmlTools.GetInt(item, "id");
                 profession.name = UEXmlTools.GetStr(item, "name");
 
-                foreach (XmlElement pbranch in item)
+                foreach (XmlNode pbranchNode in item)
                 {
+                    XmlElement pbranch = pbranchNode as XmlElement;
+                    if (pbranch == null)
+                    {
+                        continue;
+                    }
                     ProfessionBranch pBranch = new ProfessionBranch();
                     pBranch.branch = UEXmlTools.GetInt(pbranch, "branch");
                     pBranch.shortcutsetID = UEXmlTools.GetInt(pbranch, "shortcutsetID");
