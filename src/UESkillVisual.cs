@@ -301,9 +301,9 @@ public class UESkillVisual
                 moveParam.gravityUp = moveParam.maxHeight * 2 / (moveParam.upTime * moveParam.upTime);
                 moveParam.speedVStart = moveParam.gravityUp * moveParam.upTime;
 
-                // The local downTime is never stored in moveParam.downTime, which stays 0. So
-                // TickMove's fall branch, which needs moveTime <= downTime, is reached only if a
-                // caller sets it.
+                // The local downTime is the fall length, while moveParam.downTime holds the time
+                // the fall ends, because TickMove's fall branch needs moveTime <= downTime.
+                moveParam.downTime = timeSec;
                 moveParam.gravityDown = moveParam.maxHeight * 2 / (downTime * downTime);
                 moveParam.floatTime = timeSec - downTime;
             }
