@@ -29,10 +29,13 @@ public class UETextureConfig : MonoBehaviour
 
         for (int i = 0; i < TextureArray.Count; ++i)
         {
-            // The flags are reset before each request, so IsAllLoaded only counts this round of
+            // All flags are reset before any request, so IsAllLoaded only counts this round of
             // loads.
             TextureArray[i].Loaded = false;
+        }
 
+        for (int i = 0; i < TextureArray.Count; ++i)
+        {
             BelraVexRoot.ResMgr.GetAsset(TextureArray[i].TexturePathName, OnLoadTexture, LOADPRIORITY.NORMAL, ASSET_STAY_TYPE.USE_LIFE, LOAD_ASYNC.ASYNC);
         }
     }
@@ -50,7 +53,10 @@ public class UETextureConfig : MonoBehaviour
         for (int i = 0; i < TextureArray.Count; ++i)
         {
             TextureArray[i].Loaded = false;
+        }
 
+        for (int i = 0; i < TextureArray.Count; ++i)
+        {
             BelraVexRoot.ResMgr.GetAsset(TextureArray[i].TexturePathName, OnLoadTexture, LOADPRIORITY.NORMAL, ASSET_STAY_TYPE.USE_LIFE, async);
         }
     }
