@@ -425,6 +425,10 @@ public class UETimeUtil
                                 {
                                     curWait = (time.start.hour - curDateTime.Hour) * 3600 + (time.start.min - curDateTime.Minute) * 60 - curDateTime.Second;
                                 }
+                                else if (beforeEnd)
+                                {
+                                    curWait = 24 * 3600 + (time.start.hour - curDateTime.Hour) * 3600 + (time.start.min - curDateTime.Minute) * 60 - curDateTime.Second;
+                                }
                             }
                         }
                     }
@@ -481,8 +485,7 @@ public class UETimeUtil
             }
             else
             {
-                // Keeps the smallest wait across entries. The first stored value must be positive,
-                // but later zero or negative waits can still replace it.
+                // Keeps the smallest wait across entries. Only positive waits are stored.
                 if (waitTime == 0)
                 {
                     if (curWait > 0)
@@ -490,7 +493,7 @@ public class UETimeUtil
                         waitTime = curWait;
                     }
                 }
-                else if (waitTime > curWait)
+                else if (curWait > 0 && waitTime > curWait)
                 {
                     waitTime = curWait;
                 }
