@@ -65,12 +65,9 @@ public class UETipTweenMan
         if (tipTween != null && mTipTweens.Count > 0 && mTipTweens.Peek() == tipTween)
         {
             mTipTweens.Dequeue();
-            if (mTipTweens.Count > 0)
+            while (mTipTweens.Count > 0 && mTipTweens.Peek().DoPlayTween() == false)
             {
-                if (mTipTweens.Peek().DoPlayTween() == false)
-                {
-                    mTipTweens.Dequeue();
-                }
+                mTipTweens.Dequeue();
             }
         }
     }
