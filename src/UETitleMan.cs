@@ -18,6 +18,8 @@ public class UETitleInfo
     public string timeLimit;
     //持续时长
     public double duratioon;
+    //配置持续时长
+    public double configDuration;
     //类型
     public int type;
     //颜色
@@ -125,6 +127,7 @@ public class UETitleMan
             // Starts as the configured duration. A positive value marks the title as timed; a
             // timed grant replaces it with seconds remaining, and Tick counts it down.
             title.duratioon = tableData.duration;
+            title.configDuration = tableData.duration;
             title.timeLimit = datalist[i].timeLimit;
             title.unLock = datalist[i].unlock;
             title.propInfo = UEGlobal.GetAddonPropsDescByAddonPackID(tableData.id_prop);
@@ -308,7 +311,7 @@ public class UETitleMan
                     {
                         // A timed grant applies only if the configured duration is positive.
                         // Example: timeout 1000600 with server time 1000000 leaves 600 seconds.
-                        if (titleInfo[j].duratioon > 0)
+                        if (titleInfo[j].configDuration > 0)
                         {
                             titleInfo[j].CanUse = true;
                             titleInfo[j].isRed = !temp.viewed;
@@ -376,7 +379,7 @@ public class UETitleMan
                 }
                 if (cmd.timeout > 1)//取得期限
                 {
-                    if (titleInfo[i].duratioon > 0)
+                    if (titleInfo[i].configDuration > 0)
                     {
                         int currTime = UEGlobal.GetGame().GetServGMTTime();
                         int time = (int)(cmd.timeout - currTime);
@@ -451,7 +454,7 @@ public class UETitleMan
         }
         else if (a.CanUse == false && b.CanUse == false)
         {
-            return a.id < b.id ? -1 : 1;
+            return a.id.CompareTo(b.id);
         }
 
         if (a.isUsing == true && b.isUsing == false)
@@ -489,7 +492,7 @@ public class UETitleMan
             return 1;
         }
 
-        return a.id < b.id ? -1 : 1;
+        return a.id.CompareTo(b.id);
     }
 
     /// <summary>

@@ -571,6 +571,28 @@ public class HostItemTests : TestGame
     }
 
     [Fact]
+    public void ATimedTitleThatRanOutIsUsableAgainWhenGrantedAgain()
+    {
+        EnterWorld("hosta");
+        LoadTemplates(new TITLE_PROP_CONFIG { id = 77, id_title = 77, duration = 600 });
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Title).LoadData(new List<string> { "1\t0\t77\timg\t0\t0\t1\tffffff\t10" }));
+        UETitleMan titles = UETitleMan.Get();
+        titles.Init();
+
+        // a 60-second grant runs out
+        int now = UEGlobal.GetGame().GetServGMTTime();
+        Assert.Equal(0, Feed(new UEGSS2CTitleList { titles = new[] { new UEGSS2CTitleList.TitleInfo { title = 77, timeout = now + 60 } } }));
+        Assert.True(titles.getTitleInfo(77).CanUse);
+        titles.Tick(61000);
+        titles.Tick(16);
+        Assert.False(titles.getTitleInfo(77).CanUse);
+
+        // the server grants it again for ten minutes
+        Assert.Equal(0, Feed(new UEGSS2CTitleList { titles = new[] { new UEGSS2CTitleList.TitleInfo { title = 77, timeout = now + 600 } } }));
+        Assert.True(titles.getTitleInfo(77).CanUse);
+    }
+
+    [Fact]
     public void MedalBagListsTheShippedMedalAndItsUpgradeIsAskedFor()
     {
         EnterWorld("hosta");
