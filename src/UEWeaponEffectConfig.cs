@@ -27,17 +27,16 @@ public class UEWeaponEffectConfig : MonoBehaviour
 
     void OnDestroy()
     {
-        // This is set before the early return so that a load finishing later is dropped in
+        // This is set first so that a load finishing later is dropped in
         // OnLoadEffect.
         mDestroy = true;
-        if (null == mCCObj)
+        if (null != mCCObj)
         {
-            return;
+            GameObject.Destroy(mCCObj);
         }
-        GameObject.Destroy(mCCObj);
-        if (null != BelraVexRoot.ResMgr)
+        if (null != BelraVexRoot.ResMgr && !string.IsNullOrEmpty(EffectPath))
         {
-            if (false == BelraVexRoot.ResMgr.ReleaseAssetCallback(EffectPath, OnLoadEffect))
+            if (false == BelraVexRoot.ResMgr.ReleaseAssetCallback(EffectPath, OnLoadEffect) && null != mCCObj)
             {
                 BelraVexRoot.ResMgr.ReleaseAsset(EffectPath, false);
             }
