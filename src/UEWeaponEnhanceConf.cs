@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -76,7 +77,7 @@ public class UEWeaponEnhanceConf : UEXmlConfigBase
             }
             else
             {
-                ehanceSetting.weaponTintColor = new Color(float.Parse(array[0]), float.Parse(array[1]), float.Parse(array[2]), 1f);
+                ehanceSetting.weaponTintColor = new Color(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture), float.Parse(array[2], CultureInfo.InvariantCulture), 1f);
             }
         }
         else
