@@ -451,6 +451,8 @@ public class UEWeddingCar:UEObject
 		}
 		
 		IsParade = false;
+		mIsBindGroom = false;
+		mIsBindBride = false;
 		
 		if(cfg != null)
 		{
