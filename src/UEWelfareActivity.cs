@@ -422,15 +422,15 @@ public class UEWelfareActivity : UEWelfareBase
     }
 
     /// <summary>
-    /// Scans indices 0 through award_idx inclusive, so award_idx is treated here as the highest
-    /// reached index, not a mask.
+    /// Scans indices 0 through award_idx inclusive, stopping at the award count, so award_idx is
+    /// treated here as the highest reached index, not a mask.
     /// </summary>
     public override int[] GetUngetedAwardsIndex()
     {
         List<int> lstAwardIndex = new List<int>();
         if (this.mServerData != null)
         {
-            for (int i = 0; i <= this.mServerData.award_idx; ++i)
+            for (int i = 0; i <= this.mServerData.award_idx && i < this.GetAwardCount(); ++i)
             {
                 if (this.GetAwardStateByIndex(i) == BatchAwardState.Ungeted)
                 {
@@ -446,11 +446,11 @@ public class UEWelfareActivity : UEWelfareBase
     {
         if (this.mServerData != null)
         {
-            for (int i = 0; i <= this.mServerData.award_idx; ++i)
+            // Bounds-checked against the award count, like GetUngetedAwardsIndex, because
+            // award_idx may exceed the number of awards.
+            for (int i = 0; i <= this.mServerData.award_idx && i < this.GetAwardCount(); ++i)
             {
-                // Bounds-checked against the award count, unlike GetUngetedAwardsIndex, because
-                // award_idx may exceed the number of awards.
-                if (i < this.GetAwardCount() && GetAwardStateByIndex(i) == BatchAwardState.Ungeted)
+                if (GetAwardStateByIndex(i) == BatchAwardState.Ungeted)
                 {
                     return i;
                 }
@@ -1190,9 +1190,8 @@ public class UEWelfareActivity : UEWelfareBase
             {
                 if (this.mServerData != null)
                 {
-                    // The loop runs to GetAwardCount inclusive, so it also checks the state of one
-                    // index past the last award.
-                    for (int i = 0; i <= this.GetAwardCount(); ++i)
+                    // The loop checks the state of every award index.
+                    for (int i = 0; i < this.GetAwardCount(); ++i)
                     {
                         if (!this.mPushAwardConds[0].MeetAwardState(this.GetAwardStateByIndex(i)))
                         {

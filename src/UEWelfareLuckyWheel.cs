@@ -509,7 +509,7 @@ public class UEWelfareLuckyWheel : UEWelfareBase
         List<int> lst = new List<int>();
         if (mServerData != null)
         {
-            for (int i = 0; i <= mServerData.award_idx; ++i)
+            for (int i = 0; i <= mServerData.award_idx && i < GetAwardCount(); ++i)
             {
                 if (GetAwardStateByIndex(i) == BatchAwardState.Ungeted)
                 {
