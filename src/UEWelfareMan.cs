@@ -296,28 +296,29 @@ public class UEWelfareMan
                     }
 
                     // A sign-in activity also registers its companion activities named by param2
-                    // and param3, when those are positive. After this block, welfare refers to the
-                    // last companion created rather than to the row's own activity.
-                    if (welfare.GetCondition() == WelfareCondition.COND_SIGN_IN && welfare != null)
+                    // and param3, when those are positive. After this block, welfare still refers
+                    // to the row's own activity.
+                    if (welfare != null && welfare.GetCondition() == WelfareCondition.COND_SIGN_IN)
                     {
                         int signActiveId = welfare.GetParam2();
                         int tarActiveId = welfare.GetParam3();
+                        UEWelfareBase companion = null;
                         if (signActiveId > 0)
                         {
-                            welfare = UEWelfareUtil.CreateWelfare((UEWelfare.WelfareType)mUIDataWelfares[i].welfare_type, null, GetActivityTemplByID(signActiveId));
-                            AddToWelfareDic(mUIDataWelfares[i].welfare_type, signActiveId, welfare);
+                            companion = UEWelfareUtil.CreateWelfare((UEWelfare.WelfareType)mUIDataWelfares[i].welfare_type, null, GetActivityTemplByID(signActiveId));
+                            AddToWelfareDic(mUIDataWelfares[i].welfare_type, signActiveId, companion);
                         }
                         if (tarActiveId > 0)
                         {
-                            welfare = UEWelfareUtil.CreateWelfare((UEWelfare.WelfareType)mUIDataWelfares[i].welfare_type, null, GetActivityTemplByID(tarActiveId));
-                            AddToWelfareDic(mUIDataWelfares[i].welfare_type, tarActiveId, welfare);                        
+                            companion = UEWelfareUtil.CreateWelfare((UEWelfare.WelfareType)mUIDataWelfares[i].welfare_type, null, GetActivityTemplByID(tarActiveId));
+                            AddToWelfareDic(mUIDataWelfares[i].welfare_type, tarActiveId, companion);                        
                         }
                     }
 
-                    // This tests whatever welfare now refers to, which may be a sign-in companion.
+                    // This tests the row's own activity.
                     // The param1 award id is registered without a positivity check, so a duplicate
                     // or zero id only logs an error through AddToWelfareDic.
-                    if (welfare.GetCondition() == WelfareCondition.COND_LEVEL && welfare != null)
+                    if (welfare != null && welfare.GetCondition() == WelfareCondition.COND_LEVEL)
                     {
                         int pAwardId = welfare.GetParam1();
                      
@@ -579,12 +580,14 @@ public class UEWelfareMan
         Dictionary<int, UEWelfareBase> welfareDic;
         mWelfareDic.TryGetValue(0, out welfareDic);
 
+        mAllPushWelfares.Clear();
         if (mUIDataWelfares != null)
         {
             int maxPriority = 0;
             if (mLastPushWelfare != null && mLastPushWelfare.MeetPushCondition())
             {
                 maxPriority = mLastPushWelfare.GetPushPriority();
+                mAllPushWelfares.Add(mLastPushWelfare);
             }
             int maxPriorityTmp = -1;
 
@@ -596,9 +599,8 @@ public class UEWelfareMan
 
                     if (tmp.GetPushPriority() > maxPriorityTmp)
                     {
-                        // The candidate set is rebuilt only when a higher priority is found. If
-                        // nothing qualifies, the previous set remains and a stale pick from it is
-                        // returned.
+                        // The candidate set is rebuilt when a higher priority is found. If nothing
+                        // beats it, the last pick is kept while it still qualifies.
                         mAllPushWelfares.Clear();
                         mAllPushWelfares.Add(tmp);
                         maxPriorityTmp = tmp.GetPushPriority();
@@ -645,12 +647,14 @@ public class UEWelfareMan
         Dictionary<int, UEWelfareBase> welfareDic;
         mWelfareDic.TryGetValue(0, out welfareDic);
 
+        mAllExtraPushWelfares.Clear();
         if (mUIDataWelfares != null)
         {
             int maxPriority = int.MinValue;
             if (mLastExtraPushWelfare != null && mLastExtraPushWelfare.MeetPushCondition())
             {
                 maxPriority = mLastExtraPushWelfare.GetPushPriority();
+                mAllExtraPushWelfares.Add(mLastExtraPushWelfare);
             }
             int maxPriorityTmp = int.MinValue;
 
