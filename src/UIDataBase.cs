@@ -82,7 +82,9 @@ public class UIDataBase
         }
         // A missing field type returns before this point; ChangeType throws here when the value
         // cannot be converted.
-        info.SetValue(this, Convert.ChangeType(valObj, info.FieldType));
+        info.SetValue(this, string.IsNullOrEmpty(valObj as string) && info.FieldType.IsValueType
+            ? Activator.CreateInstance(info.FieldType)
+            : Convert.ChangeType(valObj, info.FieldType));
 
         return true;
     }
