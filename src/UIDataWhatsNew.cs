@@ -103,7 +103,7 @@ public class UIDataWhatsNew : UIDataBase
 
         if (EndDateTime == DateTime.MinValue)
         {
-            EndDateTime = DateTime.MinValue;
+            EndDateTime = DateTime.MaxValue;
         }
     }
 }
