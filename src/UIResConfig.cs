@@ -171,6 +171,12 @@ public class UIResConfig : MonoBehaviour
                 }
                 popList.atlas = null;
             }
+
+            if (null != richLabel)
+            {
+                BelraVexRoot.ResMgr.ReleaseAsset(GetAtlasPathByLanguage(), false);
+                richLabel.atlas = null;
+            }
         }
 
         /// <summary>
