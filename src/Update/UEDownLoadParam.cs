@@ -264,30 +264,34 @@ namespace Update
         }
         
         private void WebClientLoadingProc() {
-            if (null == mParam) {
+            UEDownLoadParam param = mParam;
+            WebClient client = mWebClient;
+            if (null == param) {
                 UELogMan.LogError("WebClientLoadingProc mParam is null: ", LoggerFile.LF_DEFAULT);
                 return;
             }
 
-            if (DOWN_LOAD_STATE.LOADING != mParam.LoadState) {
-                UELogMan.LogError("WebClientLoadingProc LoadState: " + mParam.LoadState + " maxtry: " + mParam.MaxTry, LoggerFile.LF_DEFAULT);
+            if (DOWN_LOAD_STATE.LOADING != param.LoadState) {
+                UELogMan.LogError("WebClientLoadingProc LoadState: " + param.LoadState + " maxtry: " + param.MaxTry, LoggerFile.LF_DEFAULT);
                 return;
             }
 
             bool downloaded = false;
             int tryCount = 0;
             string md5str = null;
-            while (mParam.MaxTry < 0 || tryCount < mParam.MaxTry) {
+            while (param.MaxTry < 0 || tryCount < param.MaxTry) {
                 ++tryCount;
                 if (downloaded)
                     continue;
-                if (!mWebClient.DownloadFile(mParam.URL, mTmpDownloadFile, mParam.DownLoadCallBack))
+                if (param != mParam || null == client)
+                    break;
+                if (!client.DownloadFile(param.URL, mTmpDownloadFile, param.DownLoadCallBack))
                 {
-                    UELogMan.LogError("webclient download file error of path: " + mParam.URL + " maxtry: " + mParam.MaxTry, LoggerFile.LF_DEFAULT);
+                    UELogMan.LogError("webclient download file error of path: " + param.URL + " maxtry: " + param.MaxTry, LoggerFile.LF_DEFAULT);
                     Thread.Sleep(NEXT_TRY_SLEEP_CNT);
                     continue;
                 }
-                if (!string.IsNullOrEmpty(mParam.MD5)) {
+                if (!string.IsNullOrEmpty(param.MD5)) {
                     md5str = null;
                     FileStream file = new FileStream(mTmpDownloadFile, FileMode.Open);
                     if (null != file) {
@@ -295,34 +299,34 @@ namespace Update
                         file.Close();
                         file = null;
                     }
-                    if (mParam.MD5 != md5str) {
-                        UELogMan.LogError("webclient download file md5 is not match of path: " + mParam.URL + " md5: " + mParam.MD5, LoggerFile.LF_DEFAULT);
+                    if (param.MD5 != md5str) {
+                        UELogMan.LogError("webclient download file md5 is not match of path: " + param.URL + " md5: " + param.MD5, LoggerFile.LF_DEFAULT);
                         Thread.Sleep(NEXT_TRY_SLEEP_CNT);
                         continue;
                     }
                 }
                 try {
-                    FileInfo file = new FileInfo(mParam.FilePathName);
+                    FileInfo file = new FileInfo(param.FilePathName);
                     if (file.Exists)
                     {
                         file.Attributes = FileAttributes.Normal;
                         file.Delete();
                     }
-                    File.Move(mTmpDownloadFile, mParam.FilePathName);
+                    File.Move(mTmpDownloadFile, param.FilePathName);
                 } catch (Exception) {
-                    UELogMan.LogError("Cannot Move file from \"" + mTmpDownloadFile + "\" to\"" + mParam.FilePathName + "\"", LoggerFile.LF_DEFAULT);
+                    UELogMan.LogError("Cannot Move file from \"" + mTmpDownloadFile + "\" to\"" + param.FilePathName + "\"", LoggerFile.LF_DEFAULT);
                     Thread.Sleep(NEXT_TRY_SLEEP_CNT);
                     continue;
                 }
                 lock (mStateLocker) {
-                    mParam.LoadState = DOWN_LOAD_STATE.SUCCED;
+                    param.LoadState = DOWN_LOAD_STATE.SUCCED;
                 }
                 downloaded = true;
                 break;
             }
 
             lock (mStateLocker) {
-                mParam.LoadState = downloaded ? DOWN_LOAD_STATE.SUCCED : DOWN_LOAD_STATE.ERROR;
+                param.LoadState = downloaded ? DOWN_LOAD_STATE.SUCCED : DOWN_LOAD_STATE.ERROR;
             }
         }
     }
