@@ -260,12 +260,20 @@ public class HostItemTests : TestGame
         Shown<DlgEquipForge>()._tab.GetCell((int)DlgEquipForge.FORGE_CHILD.DECOMPOSE).SimulateClick();
         DlgEquipDecompose dec = Shown<DlgEquipDecompose>();
         Assert.True(dec != null, Log());
+        ((UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2)).DBEssence.money_decompose = 5;
+        UEGlobal.GetHostTreasure().Money = 5;
         dec._bagGridView.SelectCell(0);
         Assert.Equal("1~2", dec._materialGridView.GetCell(0).GetComponent<DlgInventoryItem>()._countLabel.text);
         dec._decomposeBtn.SimulateClick();
         OctetsStreamLE req = Read(WaitSent(new UEGSC2SDecomposeEquip().idCmd));
         Assert.Equal(1, req.unmarshal_int());
         Assert.Equal(new[] { (int)kSword, 2 }, new[] { (int)req.unmarshal_uint(), (int)req.unmarshal_short() });
+
+        // the server's answer unticks it; ticked again it costs its one fee, which the host has
+        Assert.Equal(0, Feed(new UEGSS2CEquipDecompose { result = 0, products = new UEGSS2CEquipDecompose.PRODUCT[0] }));
+        dec._bagGridView.SelectCell(0);
+        dec._decomposeBtn.SimulateClick();
+        Assert.True(RunUntil(() => Sent(new UEGSC2SDecomposeEquip().idCmd).Count == 2, 100), Log());
     }
 
     [Fact]
@@ -289,6 +297,27 @@ public class HostItemTests : TestGame
         Assert.Empty(Sent(new UEGSC2SSwapItem().idCmd));
         inlay._unlayBtns[0].SimulateClick();
         Assert.Equal((int)EQUIPMENT_SLOT.WEAPON, Read(WaitSent(new UEGSC2SGemUnlay().idCmd)).unmarshal_int());
+    }
+
+    [Fact]
+    public void GemHolesAfterANameBlockAreRead()
+    {
+        EnterWorld("hosta");
+        LoadTemplates(Sword(1));
+        // the detail's name block comes first, then the inlay block with a ruby and an empty hole
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(ms);
+        b.Write((ushort)2); b.Write((ushort)2);
+        b.Write((sbyte)2); b.Write((sbyte)0); b.Write((sbyte)4); b.Write((sbyte)0);
+        b.Write(System.Text.Encoding.Unicode.GetBytes("Ok"));
+        b.Write((sbyte)3); b.Write((sbyte)0); b.Write((sbyte)9); b.Write((sbyte)0);
+        b.Write((byte)2); b.Write(kRuby); b.Write(0u);
+        OctetsStreamLE os = new OctetsStreamLE();
+        foreach (int x in new[] { 1, (int)EQUIPMENT_SLOT.WEAPON, (int)kSword, 0, 1, 0, (int)ms.Length }) os.marshal(x);
+        foreach (byte x in ms.ToArray()) os.marshal(x);
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIPMENT, inv_size = (int)EQUIPMENT_SLOT.SIZE, content = os.getBytes() }));
+        UEIvtrEquip sword = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIPMENT, 0);
+        Assert.Equal(new uint[] { kRuby, 0 }, sword.DynaData.inlay_id);
     }
 
     [Fact]
@@ -542,6 +571,28 @@ public class HostItemTests : TestGame
     }
 
     [Fact]
+    public void ATimedTitleThatRanOutIsUsableAgainWhenGrantedAgain()
+    {
+        EnterWorld("hosta");
+        LoadTemplates(new TITLE_PROP_CONFIG { id = 77, id_title = 77, duration = 600 });
+        Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.Title).LoadData(new List<string> { "1\t0\t77\timg\t0\t0\t1\tffffff\t10" }));
+        UETitleMan titles = UETitleMan.Get();
+        titles.Init();
+
+        // a 60-second grant runs out
+        int now = UEGlobal.GetGame().GetServGMTTime();
+        Assert.Equal(0, Feed(new UEGSS2CTitleList { titles = new[] { new UEGSS2CTitleList.TitleInfo { title = 77, timeout = now + 60 } } }));
+        Assert.True(titles.getTitleInfo(77).CanUse);
+        titles.Tick(61000);
+        titles.Tick(16);
+        Assert.False(titles.getTitleInfo(77).CanUse);
+
+        // the server grants it again for ten minutes
+        Assert.Equal(0, Feed(new UEGSS2CTitleList { titles = new[] { new UEGSS2CTitleList.TitleInfo { title = 77, timeout = now + 600 } } }));
+        Assert.True(titles.getTitleInfo(77).CanUse);
+    }
+
+    [Fact]
     public void MedalBagListsTheShippedMedalAndItsUpgradeIsAskedFor()
     {
         EnterWorld("hosta");
@@ -585,6 +636,13 @@ public class HostItemTests : TestGame
         Assert.Equal(50, fp.getFightMyPower(UEFightPowerMan.FPType.EQUIP));
         Assert.Equal(UEFightPowerMan.FPType.SERVANT, fp.mFightPowerDifferList[0].Key);
         Assert.Equal(UEFightPowerMan.FPType.EQUIP, fp.mFightPowerDifferList[5].Key);
+        // a small rise pops up the power window, which shows the gain once the number is there
+        Assert.Equal(0, Feed(new UEGSS2CPlayerFightValue { self_power = 101, equip_power = 50, gem_power = 5, skill_power = 30, skill_power_for_helper = 20, wing_power = 7, mount_power = 9, servant_power = 1 }));
+        Frames(15);
+        DlgFightPower popup = Shown<DlgFightPower>();
+        Assert.Equal("203", popup._lab.text);
+        Assert.True(popup._addLabel.gameObject.activeSelf);
+        Assert.Equal("1", popup._addLabel.text);
     }
 
     [Fact]
