@@ -29,9 +29,9 @@ public class UEHostApocalypseMaze
     private bool mNeedSelectLayer = true;
 
     /// <summary>
-    /// Buys a ticket for cash (the price grows with the tickets bought); a0 asks first.
+    /// Buys a ticket for cash (the price grows with the tickets bought); with askFirst a box asks first.
     /// </summary>
-    public void BuyTicket(bool a0)
+    public void BuyTicket(bool askFirst)
     {
         APOCALYPSE_MAZE_CONFIG config = UEDataUtil.GetApocalypseMazeConfig();
         if (config == null)
@@ -44,7 +44,7 @@ public class UEHostApocalypseMaze
             return;
         }
         int price = config.cash_buy_price[Math.Min(mTicketBuyCount, config.cash_buy_price.Length - 1)];
-        if (!a0)
+        if (!askFirst)
         {
             UEC2SCmd.ApocalypseMazeBuyTicket();
             return;
@@ -72,39 +72,39 @@ public class UEHostApocalypseMaze
     }
 
     /// <summary>
-    /// Steps onto a grid not passed yet (its fight or event starts there); a1 asks first.
+    /// Steps onto a grid not passed yet (its fight or event starts there); with askFirst a box asks first.
     /// </summary>
-    public void EnterGrid(int a0, bool a1)
+    public void EnterGrid(int gridIndex, bool askFirst)
     {
-        if (!IsPositionCanMove(a0))
+        if (!IsPositionCanMove(gridIndex))
         {
             return;
         }
-        if (!a1)
+        if (!askFirst)
         {
-            MovePosition(a0);
+            MovePosition(gridIndex);
             return;
         }
-        MazeGridInfo grid = curFloorInfo.gridInfos[a0];
+        MazeGridInfo grid = curFloorInfo.gridInfos[gridIndex];
         string name = grid.gridType == MAP_GRID_TYPE.APOCALYPSE_MAZE_NORMAL_MAP ? GetMapWorldTypeName(grid.worldType) : GetSpeicalGridTypeName(grid.gridType);
         UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("APOCALYPSE_MAZE_ENTER_GRID"), name), string.Empty,
             (btn, i1, i2, i3) =>
             {
                 if (btn == DlgMsgBox.MB_BUTTON.OK)
                 {
-                    MovePosition(a0);
+                    MovePosition(gridIndex);
                 }
             });
     }
 
     /// <summary>
-    /// The floors the host can choose: 1 up to the one after the highest passed, then a0 more
+    /// The floors the host can choose: 1 up to the one after the highest passed, then lockedCount more
     /// shown locked.
     /// </summary>
-    public System.Collections.Generic.List<int> GetCanGoFloors(int a0)
+    public System.Collections.Generic.List<int> GetCanGoFloors(int lockedCount)
     {
         List<int> floors = new List<int>();
-        int last = GetHostPassMaxFloor() + 1 + Math.Max(0, a0);
+        int last = GetHostPassMaxFloor() + 1 + Math.Max(0, lockedCount);
         for (int i = 1; i <= last; i++)
         {
             floors.Add(i);
@@ -154,41 +154,41 @@ public class UEHostApocalypseMaze
     }
 
     /// <summary>
-    /// "Floor N"; a1: the highest floor passed ("passed floor N").
+    /// "Floor N"; isPassed: the highest floor passed ("passed floor N").
     /// </summary>
-    public string GetLayerName(int a0, bool a1 = false)
+    public string GetLayerName(int layer, bool isPassed = false)
     {
-        return string.Format(UEGlobal.GetString(a1 ? "APOCALYPSE_MAZE_LAYER_PASSED" : "APOCALYPSE_MAZE_LAYER"), a0);
+        return string.Format(UEGlobal.GetString(isPassed ? "APOCALYPSE_MAZE_LAYER_PASSED" : "APOCALYPSE_MAZE_LAYER"), layer);
     }
 
-    public string GetMapWorldIconPath(int a0)
+    public string GetMapWorldIconPath(int worldType)
     {
-        return UEGlobal.GetString("APOCALYPSE_MAZE_WORLD_ICON_" + a0);
+        return UEGlobal.GetString("APOCALYPSE_MAZE_WORLD_ICON_" + worldType);
     }
 
-    public string GetMapWorldTypeName(int a0)
+    public string GetMapWorldTypeName(int worldType)
     {
-        return UEGlobal.GetString("APOCALYPSE_MAZE_WORLD_" + a0);
+        return UEGlobal.GetString("APOCALYPSE_MAZE_WORLD_" + worldType);
     }
 
     /// <summary>
     /// The host's grid (0) and its neighbours left, top, right and down (1 to 4), each valid when
     /// the host can go there.
     /// </summary>
-    public UEHostApocalypseMaze.GridMoveInfo[] GetMoveGridInfos(int a0)
+    public UEHostApocalypseMaze.GridMoveInfo[] GetMoveGridInfos(int gridIndex)
     {
         int[] dx = { 0, -1, 0, 1, 0 };
         int[] dy = { 0, 0, -1, 0, 1 };
         GridMoveInfo[] infos = new GridMoveInfo[5];
-        int x = a0 % GRID_SIDE;
-        int y = a0 / GRID_SIDE;
+        int x = gridIndex % GRID_SIDE;
+        int y = gridIndex / GRID_SIDE;
         for (int i = 0; i < infos.Length; i++)
         {
             infos[i] = new GridMoveInfo();
             int nx = x + dx[i];
             int ny = y + dy[i];
             infos[i].gridIndex = nx >= 0 && nx < GRID_SIDE && ny >= 0 && ny < GRID_SIDE ? ny * GRID_SIDE + nx : -1;
-            infos[i].isPositionValid = i == 0 ? IsWalkable(a0) : infos[i].gridIndex >= 0 && IsWalkable(infos[i].gridIndex);
+            infos[i].isPositionValid = i == 0 ? IsWalkable(gridIndex) : infos[i].gridIndex >= 0 && IsWalkable(infos[i].gridIndex);
         }
         return infos;
     }
@@ -208,23 +208,23 @@ public class UEHostApocalypseMaze
         return GetIconPath(ICON_MOVE_MARK);
     }
 
-    public string GetSpecialGridIconPath(UEHostApocalypseMaze.MAP_GRID_TYPE a0, int a1)
+    public string GetSpecialGridIconPath(UEHostApocalypseMaze.MAP_GRID_TYPE gridType, int specialEventTid)
     {
         // a mystic event shows its own icon
-        if (a0 == MAP_GRID_TYPE.APOCALYPSE_MAZE_SPECIAL_EVENT && UEGlobal.GetDataMan() != null)
+        if (gridType == MAP_GRID_TYPE.APOCALYPSE_MAZE_SPECIAL_EVENT && UEGlobal.GetDataMan() != null)
         {
-            APOCALYPSE_MYSTIC_CONFIG mystic = UEDataUtil.GetApocalypseMysticConfig((uint)a1);
+            APOCALYPSE_MYSTIC_CONFIG mystic = UEDataUtil.GetApocalypseMysticConfig((uint)specialEventTid);
             if (mystic != null && mystic.specialgrid_iconpath_id != 0)
             {
                 return UEGlobal.GetDataMan().GetPathByID(mystic.specialgrid_iconpath_id);
             }
         }
-        return GetIconPath(ICON_SPECIAL_FIRST + (int)a0 - (int)MAP_GRID_TYPE.APOCALYPSE_MAZE_CAMP);
+        return GetIconPath(ICON_SPECIAL_FIRST + (int)gridType - (int)MAP_GRID_TYPE.APOCALYPSE_MAZE_CAMP);
     }
 
-    public string GetSpeicalGridTypeName(UEHostApocalypseMaze.MAP_GRID_TYPE a0)
+    public string GetSpeicalGridTypeName(UEHostApocalypseMaze.MAP_GRID_TYPE gridType)
     {
-        return UEGlobal.GetString("APOCALYPSE_MAZE_GRID_" + a0.ToString());
+        return UEGlobal.GetString("APOCALYPSE_MAZE_GRID_" + gridType.ToString());
     }
 
     public bool Init()
@@ -234,9 +234,9 @@ public class UEHostApocalypseMaze
         return true;
     }
 
-    public bool IsInPlayerCurrentPosition(int a0)
+    public bool IsInPlayerCurrentPosition(int gridIndex)
     {
-        return curFloorInfo != null && curFloorInfo.gridInfos.Count > 0 && curFloorInfo.curGridIndex == a0;
+        return curFloorInfo != null && curFloorInfo.gridInfos.Count > 0 && curFloorInfo.curGridIndex == gridIndex;
     }
 
     /// <summary>
@@ -248,18 +248,18 @@ public class UEHostApocalypseMaze
     }
 
     /// <summary>
-    /// a0 is next to the host's grid (left, top, right or down) and can be walked on.
+    /// gridIndex is next to the host's grid (left, top, right or down) and can be walked on.
     /// </summary>
-    public bool IsPositionCanMove(int a0)
+    public bool IsPositionCanMove(int gridIndex)
     {
-        if (curFloorInfo == null || a0 == curFloorInfo.curGridIndex || !IsWalkable(a0))
+        if (curFloorInfo == null || gridIndex == curFloorInfo.curGridIndex || !IsWalkable(gridIndex))
         {
             return false;
         }
         GridMoveInfo[] infos = GetMoveGridInfos(curFloorInfo.curGridIndex);
         for (int i = 1; i < infos.Length; i++)
         {
-            if (infos[i].gridIndex == a0 && infos[i].isPositionValid)
+            if (infos[i].gridIndex == gridIndex && infos[i].isPositionValid)
             {
                 return true;
             }
@@ -267,11 +267,11 @@ public class UEHostApocalypseMaze
         return false;
     }
 
-    public void MovePosition(int a0)
+    public void MovePosition(int gridIndex)
     {
-        if (IsPositionCanMove(a0))
+        if (IsPositionCanMove(gridIndex))
         {
-            UEC2SCmd.ApocalypseMazeMovePosition(a0);
+            UEC2SCmd.ApocalypseMazeMovePosition(gridIndex);
         }
     }
 
@@ -290,22 +290,22 @@ public class UEHostApocalypseMaze
     /// <summary>
     /// An item (to the floor's awards) or maze money the host got.
     /// </summary>
-    public void OnGsCmdApocalypseMazeDropItemRe(UEGSS2CApocalypseMazeDrop a0)
+    public void OnGsCmdApocalypseMazeDropItemRe(UEGSS2CApocalypseMazeDrop cmd)
     {
-        UEIvtrItem info = a0.drop_id > 0 ? UEDataUtil.GetIvrtInfo((uint)a0.drop_id) : null;
+        UEIvtrItem info = cmd.drop_id > 0 ? UEDataUtil.GetIvrtInfo((uint)cmd.drop_id) : null;
         if (info == null)
         {
-            mMazeMoney += a0.drop_num;
+            mMazeMoney += cmd.drop_num;
         }
         else
         {
-            UEIvtrItem item = mFloorAwards.Find(x => x.Tid == (uint)a0.drop_id);
+            UEIvtrItem item = mFloorAwards.Find(x => x.Tid == (uint)cmd.drop_id);
             if (item == null)
             {
-                item = UEIvtrItem.CreateItem((uint)a0.drop_id, 0, 0);
+                item = UEIvtrItem.CreateItem((uint)cmd.drop_id, 0, 0);
                 mFloorAwards.Add(item);
             }
-            item.Count += a0.drop_num;
+            item.Count += cmd.drop_num;
         }
         RefreshDialog();
     }
@@ -314,19 +314,19 @@ public class UEHostApocalypseMaze
     /// The state of the maze: floor, grid, hp, buffs and the 25 grids of the floor. A host on an
     /// event grid not passed yet chooses the event's condition.
     /// </summary>
-    public void OnGsCmdApocalypseMazeInfo(UEGSS2CApocalypseMazeInfo a0)
+    public void OnGsCmdApocalypseMazeInfo(UEGSS2CApocalypseMazeInfo cmd)
     {
-        if (curFloorInfo == null || curFloorInfo.curFloor != a0.instance_cur_layer)
+        if (curFloorInfo == null || curFloorInfo.curFloor != cmd.instance_cur_layer)
         {
             mFloorAwards.Clear();
         }
         MazeFloorInfo floor = new MazeFloorInfo();
-        floor.curFloor = a0.instance_cur_layer;
-        floor.curGridIndex = a0.instance_cur_grid;
-        floor.curPlayerHp = a0.instance_cur_hp;
-        for (int i = 0; i < a0.grid_data.Length; i++)
+        floor.curFloor = cmd.instance_cur_layer;
+        floor.curGridIndex = cmd.instance_cur_grid;
+        floor.curPlayerHp = cmd.instance_cur_hp;
+        for (int i = 0; i < cmd.grid_data.Length; i++)
         {
-            UEGSS2CApocalypseMazeInfo.grid_info g = a0.grid_data[i];
+            UEGSS2CApocalypseMazeInfo.grid_info g = cmd.grid_data[i];
             MazeGridInfo grid = new MazeGridInfo();
             grid.gridIndex = i;
             if (g != null)
@@ -339,9 +339,9 @@ public class UEHostApocalypseMaze
             floor.gridInfos.Add(grid);
         }
         curFloorInfo = floor;
-        mTicketBuyCount = a0.instance_ticket_buy_count;
+        mTicketBuyCount = cmd.instance_ticket_buy_count;
         List<MazeBuffInfo> buffs = new List<MazeBuffInfo>();
-        foreach (UEGSS2CApocalypseMazeInfo.buff_info b in a0.buff_data)
+        foreach (UEGSS2CApocalypseMazeInfo.buff_info b in cmd.buff_data)
         {
             if (b != null && b.buff_id != 0 && b.buff_count > 0)
             {
@@ -371,14 +371,14 @@ public class UEHostApocalypseMaze
     /// <summary>
     /// The answer to a request: a failure shows the server's error; a chosen layer opens the board.
     /// </summary>
-    public void OnGsCmdApocalypseMazeOpRe(UEGSS2CApocalypseMazeRe a0)
+    public void OnGsCmdApocalypseMazeOpRe(UEGSS2CApocalypseMazeRe cmd)
     {
-        if (a0.retcode != 0)
+        if (cmd.retcode != 0)
         {
-            UEGlobal.ShowNotify(UEGlobal.GetGSErrorMsg((GNET.GS_ERROR)a0.retcode));
+            UEGlobal.ShowNotify(UEGlobal.GetGSErrorMsg((GNET.GS_ERROR)cmd.retcode));
             return;
         }
-        switch ((UEGSS2CApocalypseMazeRe.EventResultType)a0.eventType)
+        switch ((UEGSS2CApocalypseMazeRe.EventResultType)cmd.eventType)
         {
             case UEGSS2CApocalypseMazeRe.EventResultType.RE_CHOOSE_LAYER:
                 mNeedSelectLayer = false;
@@ -412,55 +412,55 @@ public class UEHostApocalypseMaze
     }
 
     /// <summary>
-    /// Asks for floor a0 (a1: ask first); only floors the host can go to.
+    /// Asks for floor layer (askFirst: a box asks first); only floors the host can go to.
     /// </summary>
-    public void SelectMazeLayer(int a0, bool a1)
+    public void SelectMazeLayer(int layer, bool askFirst)
     {
-        if (a0 <= 0 || a0 > GetHostPassMaxFloor() + 1)
+        if (layer <= 0 || layer > GetHostPassMaxFloor() + 1)
         {
             UEGlobal.ShowNotify(UEGlobal.GetString("APOCALYPSE_MAZE_LAYER_LOCKED"));
             return;
         }
-        if (!a1)
+        if (!askFirst)
         {
-            UEC2SCmd.ApocalypseMazeChooseLayer(a0);
+            UEC2SCmd.ApocalypseMazeChooseLayer(layer);
             return;
         }
-        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("APOCALYPSE_MAZE_CHOOSE_LAYER"), GetLayerName(a0)), string.Empty,
+        UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("APOCALYPSE_MAZE_CHOOSE_LAYER"), GetLayerName(layer)), string.Empty,
             (btn, i1, i2, i3) =>
             {
                 if (btn == DlgMsgBox.MB_BUTTON.OK)
                 {
-                    UEC2SCmd.ApocalypseMazeChooseLayer(a0);
+                    UEC2SCmd.ApocalypseMazeChooseLayer(layer);
                 }
             });
     }
 
     /// <summary>
-    /// The end of a maze fight (instance a1): the result with the floor's awards.
+    /// The end of a maze fight in instance instId: the result with the floor's awards.
     /// </summary>
-    public void ShowMazeResult(bool a0, int a1)
+    public void ShowMazeResult(bool isWin, int instId)
     {
         DlgApocalypseMazeResult dlg = UEGlobal.GetUIMan().OpenDialog<DlgApocalypseMazeResult>(false);
         if (dlg != null)
         {
-            dlg.ShowResult(a0, new List<UEIvtrItem>(mFloorAwards), a1);
+            dlg.ShowResult(isWin, new List<UEIvtrItem>(mFloorAwards), instId);
         }
     }
 
     /// <summary>
-    /// Condition a1 of the event on grid a0 (a2: ask first).
+    /// Condition conditionIndex of the event on grid gridIndex (askFirst: a box asks first).
     /// </summary>
-    public void SpecialGridChoose(int a0, int a1, bool a2)
+    public void SpecialGridChoose(int gridIndex, int conditionIndex, bool askFirst)
     {
-        if (curFloorInfo == null || a0 < 0 || a0 >= curFloorInfo.gridInfos.Count
-            || curFloorInfo.gridInfos[a0].gridType != MAP_GRID_TYPE.APOCALYPSE_MAZE_SPECIAL_EVENT)
+        if (curFloorInfo == null || gridIndex < 0 || gridIndex >= curFloorInfo.gridInfos.Count
+            || curFloorInfo.gridInfos[gridIndex].gridType != MAP_GRID_TYPE.APOCALYPSE_MAZE_SPECIAL_EVENT)
         {
             return;
         }
-        if (!a2)
+        if (!askFirst)
         {
-            UEC2SCmd.ApocalypseMazeSpecialBarrierChoose(a0, a1);
+            UEC2SCmd.ApocalypseMazeSpecialBarrierChoose(gridIndex, conditionIndex);
             return;
         }
         UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, UEGlobal.GetString("APOCALYPSE_MAZE_CHOOSE_EVENT"), string.Empty,
@@ -468,21 +468,21 @@ public class UEHostApocalypseMaze
             {
                 if (btn == DlgMsgBox.MB_BUTTON.OK)
                 {
-                    UEC2SCmd.ApocalypseMazeSpecialBarrierChoose(a0, a1);
+                    UEC2SCmd.ApocalypseMazeSpecialBarrierChoose(gridIndex, conditionIndex);
                 }
             });
     }
 
     /// <summary>
-    /// Clears the highest floor passed (with the wipe-out item); a0 asks first.
+    /// Clears the highest floor passed (with the wipe-out item); with askFirst a box asks first.
     /// </summary>
-    public void WipeOutMazeTopFloor(bool a0)
+    public void WipeOutMazeTopFloor(bool askFirst)
     {
         if (GetHostPassMaxFloor() <= 0)
         {
             return;
         }
-        if (!a0)
+        if (!askFirst)
         {
             UEC2SCmd.ApocalypseMazeWipeOut();
             return;
