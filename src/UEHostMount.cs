@@ -44,11 +44,11 @@ public class UEHostMount
     /// <summary>
     /// 0 cannot be activated (a time-limited activation runs), otherwise it can.
     /// </summary>
-    public bool BeAcitveTimeLimit(int a0)
+    public bool BeAcitveTimeLimit(int mountId)
     {
         for (int i = 0; i < mLstTimeInfo.Count; i++)
         {
-            if (mLstTimeInfo[i].id == a0 && mLstTimeInfo[i].timeStamp > 0)
+            if (mLstTimeInfo[i].id == mountId && mLstTimeInfo[i].timeStamp > 0)
             {
                 return false;
             }
@@ -56,11 +56,11 @@ public class UEHostMount
         return true;
     }
 
-    public bool BeInTimeLimitActiveList(int a0)
+    public bool BeInTimeLimitActiveList(int mountId)
     {
         for (int i = 0; i < mLstTimeInfo.Count; i++)
         {
-            if (mLstTimeInfo[i].id == a0)
+            if (mLstTimeInfo[i].id == mountId)
             {
                 return true;
             }
@@ -71,21 +71,21 @@ public class UEHostMount
     /// <summary>
     /// A mount of the tables that the host unlocked can be called (ridden).
     /// </summary>
-    public bool CanCurMountBeCalled(int a0)
+    public bool CanCurMountBeCalled(int mountId)
     {
-        return UEDataUtil.GetMountConfig((uint)a0) != null && GetUnlockMountInfo(a0) != null;
+        return UEDataUtil.GetMountConfig((uint)mountId) != null && GetUnlockMountInfo(mountId) != null;
     }
 
     /// <summary>
     /// A locked mount not yet time-activated whose activation task the host finished often enough.
     /// </summary>
-    public bool CanMountBeTimeActive(int a0)
+    public bool CanMountBeTimeActive(int mountId)
     {
-        if (GetUnlockMountInfo(a0) != null || BeInTimeLimitActiveList(a0))
+        if (GetUnlockMountInfo(mountId) != null || BeInTimeLimitActiveList(mountId))
         {
             return false;
         }
-        MOUNT_CONFIG cfg = UEDataUtil.GetMountConfig((uint)a0);
+        MOUNT_CONFIG cfg = UEDataUtil.GetMountConfig((uint)mountId);
         UEHostTask hostTask = UEGlobal.GetHostTaskMan();
         if (cfg == null || hostTask == null || cfg.time_limit_active_task_tid == 0)
         {
@@ -98,14 +98,14 @@ public class UEHostMount
     /// An unlocked mount that is not full and whose next step the host can pay: a star (money and
     /// stones) or, with its stars full, the break to the next stage (level, money and stones).
     /// </summary>
-    public bool CanMountBeUpgraded(int a0)
+    public bool CanMountBeUpgraded(int mountId)
     {
-        MountInfo.UnLockMount mount = GetUnlockMountInfo(a0);
+        MountInfo.UnLockMount mount = GetUnlockMountInfo(mountId);
         if (mount == null || IsFullMount(mount))
         {
             return false;
         }
-        MOUNT_STAGE_CONFIG cfg = GetMountStageConfigByLevel(a0, mount.MountLevel);
+        MOUNT_STAGE_CONFIG cfg = GetMountStageConfigByLevel(mountId, mount.MountLevel);
         UEHostTreasure treasure = UEGlobal.GetHostTreasure();
         UEHostPackSet pack = UEGlobal.GetHostPackSet();
         if (cfg == null || treasure == null || pack == null)
@@ -118,24 +118,24 @@ public class UEHostMount
                 && treasure.CheckMoney(cfg.break_next_need_money, false)
                 && pack.GetItemNum(cfg.break_next_need_item_id, true) >= cfg.break_next_need_item_num;
         }
-        return CheckMountUpStarCondition(a0, mount.MountLevel) == MountCheckResult.MCR_OK
+        return CheckMountUpStarCondition(mountId, mount.MountLevel) == MountCheckResult.MCR_OK
             && treasure.CheckMoney(cfg.up_star_need_money, false)
             && pack.GetItemNum((uint)cfg.up_star_need_item_id, true) >= cfg.up_star_need_item_num;
     }
 
-    public bool CanMountUnlock(int a0)
+    public bool CanMountUnlock(int mountId)
     {
         UEMountMan mountMan = UEGlobal.GetMountMan();
         int cells;
-        return mountMan != null && mountMan.CanUnlock(a0, out cells);
+        return mountMan != null && mountMan.CanUnlock(mountId, out cells);
     }
 
     /// <summary>
     /// Stars of a stage are raised only once the host reached the level its stage config asks.
     /// </summary>
-    public UEHostMount.MountCheckResult CheckMountUpStarCondition(int a0, int a1)
+    public UEHostMount.MountCheckResult CheckMountUpStarCondition(int mountId, int mountLevel)
     {
-        MOUNT_STAGE_CONFIG cfg = GetMountStageConfigByLevel(a0, a1);
+        MOUNT_STAGE_CONFIG cfg = GetMountStageConfigByLevel(mountId, mountLevel);
         if (cfg != null && UEGlobal.GetHostPlayerLevel() < cfg.break_next_req_level)
         {
             return MountCheckResult.MCR_HOST_LEVEL_LOWER;
@@ -146,10 +146,10 @@ public class UEHostMount
     /// <summary>
     /// The bonus percent of each equipment slot of a mount (its cultivation); empty when locked.
     /// </summary>
-    public System.Collections.Generic.List<int> GetActiveMountSlotAddonPercent(int a0)
+    public System.Collections.Generic.List<int> GetActiveMountSlotAddonPercent(int mountId)
     {
         List<int> result = new List<int>();
-        MountInfo.UnLockMount mount = GetUnlockMountInfo(a0);
+        MountInfo.UnLockMount mount = GetUnlockMountInfo(mountId);
         if (mount != null && mount.cultivate_num != null)
         {
             result.AddRange(mount.cultivate_num);
@@ -157,11 +157,11 @@ public class UEHostMount
         return result;
     }
 
-    public uint GetActiveTimeStamp(uint a0)
+    public uint GetActiveTimeStamp(uint mountId)
     {
         for (int i = 0; i < mLstTimeInfo.Count; i++)
         {
-            if (mLstTimeInfo[i].id == a0)
+            if (mLstTimeInfo[i].id == mountId)
             {
                 return mLstTimeInfo[i].timeStamp;
             }
@@ -189,10 +189,10 @@ public class UEHostMount
     /// <summary>
     /// The fight power the stages of a mount add (its break attributes).
     /// </summary>
-    public int GetBattleNum(int a0)
+    public int GetBattleNum(int mountId)
     {
         UEMountMan mountMan = UEGlobal.GetMountMan();
-        return mountMan != null ? mountMan.GetBreakAttributesFightPower(a0) : 0;
+        return mountMan != null ? mountMan.GetBreakAttributesFightPower(mountId) : 0;
     }
 
     public int GetCanMountNum()
@@ -200,12 +200,12 @@ public class UEHostMount
         return mInfo.lstUnlockMount.Count;
     }
 
-    public string GetCellName(int a0)
+    public string GetCellName(int mountId)
     {
         List<UIDataMount> mounts = UIDataUtil.GetLstMount();
         for (int i = 0; mounts != null && i < mounts.Count; i++)
         {
-            if (mounts[i] != null && mounts[i].tid == a0)
+            if (mounts[i] != null && mounts[i].tid == mountId)
             {
                 return mounts[i].name;
             }
@@ -226,29 +226,29 @@ public class UEHostMount
     /// <summary>
     /// The stage from which the mount's effect is active (its config); 0 without a config.
     /// </summary>
-    public int GetMountActiveStage(int a0)
+    public int GetMountActiveStage(int mountId)
     {
-        MOUNT_CONFIG cfg = UEDataUtil.GetMountConfig((uint)a0);
+        MOUNT_CONFIG cfg = UEDataUtil.GetMountConfig((uint)mountId);
         return cfg != null ? (int)cfg.activate_effect_stage : 0;
     }
 
-    public int GetMountEquipIdBySlotPos(int a0, int a1)
+    public int GetMountEquipIdBySlotPos(int mountId, int slotPos)
     {
-        MountInfo.UnLockMount mount = GetUnlockMountInfo(a0);
-        if (mount == null || mount.MountEquipId == null || a1 < 0 || a1 >= mount.MountEquipId.Length)
+        MountInfo.UnLockMount mount = GetUnlockMountInfo(mountId);
+        if (mount == null || mount.MountEquipId == null || slotPos < 0 || slotPos >= mount.MountEquipId.Length)
         {
             return 0;
         }
-        return mount.MountEquipId[a1];
+        return mount.MountEquipId[slotPos];
     }
 
     /// <summary>
     /// The quality of each equipment slot of a mount. For a mount the host has not unlocked:
     /// null, or with fromConfig its config's slots at quality 0.
     /// </summary>
-    public System.Collections.Generic.List<uint> GetMountEquipSlotQuilty(int a0, bool a1 = false)
+    public System.Collections.Generic.List<uint> GetMountEquipSlotQuilty(int mountId, bool fromConfig = false)
     {
-        MountInfo.UnLockMount mount = GetUnlockMountInfo(a0);
+        MountInfo.UnLockMount mount = GetUnlockMountInfo(mountId);
         if (mount != null)
         {
             List<uint> result = new List<uint>();
@@ -258,7 +258,7 @@ public class UEHostMount
             }
             return result;
         }
-        MOUNT_CONFIG cfg = a1 ? UEDataUtil.GetMountConfig((uint)a0) : null;
+        MOUNT_CONFIG cfg = fromConfig ? UEDataUtil.GetMountConfig((uint)mountId) : null;
         if (cfg == null || cfg.mount_slot == null)
         {
             return null;
@@ -269,35 +269,35 @@ public class UEHostMount
     /// <summary>
     /// The number of stages of a mount (its stage configs); 0 without a config.
     /// </summary>
-    public int GetMountMaxStage(int a0)
+    public int GetMountMaxStage(int mountId)
     {
-        MOUNT_CONFIG cfg = UEDataUtil.GetMountConfig((uint)a0);
+        MOUNT_CONFIG cfg = UEDataUtil.GetMountConfig((uint)mountId);
         return cfg != null && cfg.stage_config_ids != null ? cfg.stage_config_ids.Length : 0;
     }
 
     /// <summary>
     /// The stage config of a mount at a stage (1 the first); null out of range.
     /// </summary>
-    public MOUNT_STAGE_CONFIG GetMountStageConfigByLevel(int a0, long a1)
+    public MOUNT_STAGE_CONFIG GetMountStageConfigByLevel(int mountId, long level)
     {
-        MOUNT_CONFIG cfg = UEDataUtil.GetMountConfig((uint)a0);
-        if (cfg == null || cfg.stage_config_ids == null || a1 < 1 || a1 > cfg.stage_config_ids.Length)
+        MOUNT_CONFIG cfg = UEDataUtil.GetMountConfig((uint)mountId);
+        if (cfg == null || cfg.stage_config_ids == null || level < 1 || level > cfg.stage_config_ids.Length)
         {
             return null;
         }
-        return UEDataUtil.GetMountStageConfig(cfg.stage_config_ids[a1 - 1]);
+        return UEDataUtil.GetMountStageConfig(cfg.stage_config_ids[level - 1]);
     }
 
     /// <summary>
     /// The first stage at which an attribute of a mount opens; 0 when none opens it.
     /// </summary>
-    public int GetOpenLevel(int a0, int a1)
+    public int GetOpenLevel(int mountId, int attrIndex)
     {
-        int max = GetMountMaxStage(a0);
+        int max = GetMountMaxStage(mountId);
         for (int stage = 1; stage <= max; stage++)
         {
-            MOUNT_STAGE_CONFIG cfg = GetMountStageConfigByLevel(a0, stage);
-            if (cfg != null && cfg.attrs != null && a1 >= 0 && a1 < cfg.attrs.Length && cfg.attrs[a1].is_open_attr > 0)
+            MOUNT_STAGE_CONFIG cfg = GetMountStageConfigByLevel(mountId, stage);
+            if (cfg != null && cfg.attrs != null && attrIndex >= 0 && attrIndex < cfg.attrs.Length && cfg.attrs[attrIndex].is_open_attr > 0)
             {
                 return stage;
             }
@@ -322,10 +322,10 @@ public class UEHostMount
     /// The attributes a mount's current stage has not opened that a later stage opens, with that
     /// stage.
     /// </summary>
-    public System.Collections.Generic.List<Mount_UnActiveInfo> GetUnActiveList(int a0)
+    public System.Collections.Generic.List<Mount_UnActiveInfo> GetUnActiveList(int mountId)
     {
-        MountInfo.UnLockMount mount = GetUnlockMountInfo(a0);
-        MOUNT_STAGE_CONFIG cur = mount != null ? GetMountStageConfigByLevel(a0, mount.MountLevel) : null;
+        MountInfo.UnLockMount mount = GetUnlockMountInfo(mountId);
+        MOUNT_STAGE_CONFIG cur = mount != null ? GetMountStageConfigByLevel(mountId, mount.MountLevel) : null;
         if (cur == null || cur.attrs == null)
         {
             return null;
@@ -333,7 +333,7 @@ public class UEHostMount
         List<Mount_UnActiveInfo> result = new List<Mount_UnActiveInfo>();
         for (int i = 0; i < cur.attrs.Length; i++)
         {
-            int open = GetOpenLevel(a0, i);
+            int open = GetOpenLevel(mountId, i);
             if (cur.attrs[i].is_open_attr <= 0 && open > mount.MountLevel)
             {
                 Mount_UnActiveInfo info = new Mount_UnActiveInfo();
@@ -345,11 +345,11 @@ public class UEHostMount
         return result;
     }
 
-    public UEHostMount.MountInfo.UnLockMount GetUnlockMountInfo(int a0)
+    public UEHostMount.MountInfo.UnLockMount GetUnlockMountInfo(int mountId)
     {
         for (int i = 0; i < mInfo.lstUnlockMount.Count; i++)
         {
-            if (mInfo.lstUnlockMount[i].MountID == a0)
+            if (mInfo.lstUnlockMount[i].MountID == mountId)
             {
                 return mInfo.lstUnlockMount[i];
             }
@@ -366,19 +366,19 @@ public class UEHostMount
     /// Equipment slots are open on the mount, one is empty and the normal pack holds a whole piece
     /// of mount equipment whose quality that slot takes.
     /// </summary>
-    public bool HaveEmptySlotAndCanEquip(int a0)
+    public bool HaveEmptySlotAndCanEquip(int mountId)
     {
         UEMountMan mountMan = UEGlobal.GetMountMan();
-        MountInfo.UnLockMount mount = GetUnlockMountInfo(a0);
-        if (mountMan == null || mount == null || !mountMan.CanEquipInMountAboutSlot(a0, false))
+        MountInfo.UnLockMount mount = GetUnlockMountInfo(mountId);
+        if (mountMan == null || mount == null || !mountMan.CanEquipInMountAboutSlot(mountId, false))
         {
             return false;
         }
-        List<uint> quality = GetMountEquipSlotQuilty(a0);
+        List<uint> quality = GetMountEquipSlotQuilty(mountId);
         UEInventory pack = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK);
         for (int slot = 0; quality != null && pack != null && slot < quality.Count; slot++)
         {
-            if (GetMountEquipIdBySlotPos(a0, slot) != 0)
+            if (GetMountEquipIdBySlotPos(mountId, slot) != 0)
             {
                 continue;
             }
@@ -394,10 +394,10 @@ public class UEHostMount
         return false;
     }
 
-    public bool HaveMountEquipCanUpgrade(int a0)
+    public bool HaveMountEquipCanUpgrade(int mountId)
     {
         UEMountSealMan sealMan = UEGlobal.GetMountSealMan();
-        MountInfo.UnLockMount mount = GetUnlockMountInfo(a0);
+        MountInfo.UnLockMount mount = GetUnlockMountInfo(mountId);
         if (sealMan == null || mount == null || mount.MountEquipId == null)
         {
             return false;
@@ -416,17 +416,17 @@ public class UEHostMount
     /// <summary>
     /// At its last stage with every star full.
     /// </summary>
-    public bool IsFullMount(UEHostMount.MountInfo.UnLockMount a0)
+    public bool IsFullMount(UEHostMount.MountInfo.UnLockMount mount)
     {
-        return a0 != null && a0.MountLevel >= GetMountMaxStage(a0.MountID) && IsMountStarFull(a0);
+        return mount != null && mount.MountLevel >= GetMountMaxStage(mount.MountID) && IsMountStarFull(mount);
     }
 
     /// <summary>
     /// Every attribute its current stage opens has MOUNT_STAR_MAX stars; false without the config.
     /// </summary>
-    public bool IsMountStarFull(UEHostMount.MountInfo.UnLockMount a0)
+    public bool IsMountStarFull(UEHostMount.MountInfo.UnLockMount mount)
     {
-        MOUNT_STAGE_CONFIG cfg = a0 != null ? GetMountStageConfigByLevel(a0.MountID, a0.MountLevel) : null;
+        MOUNT_STAGE_CONFIG cfg = mount != null ? GetMountStageConfigByLevel(mount.MountID, mount.MountLevel) : null;
         if (cfg == null || cfg.attrs == null)
         {
             return false;
@@ -437,7 +437,7 @@ public class UEHostMount
             {
                 continue;
             }
-            int star = a0.MountStarLevels != null && i < a0.MountStarLevels.Length ? a0.MountStarLevels[i] : 0;
+            int star = mount.MountStarLevels != null && i < mount.MountStarLevels.Length ? mount.MountStarLevels[i] : 0;
             if (star < UEConfig.MOUNT_STAR_MAX)
             {
                 return false;
@@ -502,22 +502,22 @@ public class UEHostMount
         }
     }
 
-    public void OnMsgMountBreak(UEGSS2CMountBreak a0)
+    public void OnMsgMountBreak(UEGSS2CMountBreak cmd)
     {
-        SetMount(a0.mount);
+        SetMount(cmd.mount);
         DlgMount dlg = UEGlobal.GetUIMan().GetDialog<DlgMount>();
         if (dlg != null && dlg.IsShow())
         {
             dlg.FireBreakEffect();
             dlg.StopLoopEffect();
         }
-        RefreshDialog(a0.mount.tid, false);
+        RefreshDialog(cmd.mount.tid, false);
     }
 
-    public void OnMsgMountEquip(UEGSS2CMountEquipResult a0)
+    public void OnMsgMountEquip(UEGSS2CMountEquipResult cmd)
     {
-        SetSlotEquip(a0.mount_id, a0.slot, a0.equip_id);
-        RefreshDialog(a0.mount_id, false, a0.slot);
+        SetSlotEquip(cmd.mount_id, cmd.slot, cmd.equip_id);
+        RefreshDialog(cmd.mount_id, false, cmd.slot);
     }
 
     // puts an equipment id in a slot of an unlocked mount (the array grows to the slot)
@@ -540,23 +540,23 @@ public class UEHostMount
         mount.MountEquipId[slot] = equipId;
     }
 
-    public void OnMsgMountEquipAllInfo(UEGSS2CMountEquipAllInfo a0)
+    public void OnMsgMountEquipAllInfo(UEGSS2CMountEquipAllInfo cmd)
     {
-        MountequipPower = a0.power;
-        for (int i = 0; i < a0.mounts.Length; i++)
+        MountequipPower = cmd.power;
+        for (int i = 0; i < cmd.mounts.Length; i++)
         {
-            MountInfo.UnLockMount mount = GetUnlockMountInfo(a0.mounts[i].mount_id);
+            MountInfo.UnLockMount mount = GetUnlockMountInfo(cmd.mounts[i].mount_id);
             if (mount != null)
             {
-                mount.MountEquipId = (int[])a0.mounts[i].equips.Clone();
+                mount.MountEquipId = (int[])cmd.mounts[i].equips.Clone();
             }
         }
         RefreshDialog(0, false);
     }
 
-    public void OnMsgMountEquipEmpower(UEGSS2CMountEquipEmpowerResult a0)
+    public void OnMsgMountEquipEmpower(UEGSS2CMountEquipEmpowerResult cmd)
     {
-        MountequipPower = a0.power;
+        MountequipPower = cmd.power;
         UEMountSealMan sealMan = UEGlobal.GetMountSealMan();
         if (sealMan != null)
         {
@@ -565,27 +565,27 @@ public class UEHostMount
         UEGlobal.GetUIMan().CloseDialog<DlgMountSealCompose>();
     }
 
-    public void OnMsgMountEquipUpgrade(UEGSS2CMountEquipUpgradeResult a0)
+    public void OnMsgMountEquipUpgrade(UEGSS2CMountEquipUpgradeResult cmd)
     {
-        SetSlotEquip(a0.mount_id, a0.slot, a0.equip_id);
-        MountequipPower = a0.power;
+        SetSlotEquip(cmd.mount_id, cmd.slot, cmd.equip_id);
+        MountequipPower = cmd.power;
         UEMountSealMan sealMan = UEGlobal.GetMountSealMan();
         if (sealMan != null)
         {
-            sealMan.AddUpgradeEffectInfo(a0.mount_id, a0.slot);
+            sealMan.AddUpgradeEffectInfo(cmd.mount_id, cmd.slot);
         }
-        RefreshDialog(a0.mount_id, false);
+        RefreshDialog(cmd.mount_id, false);
     }
 
     /// <summary>
     /// The mount list and the active mount, as the server holds them.
     /// </summary>
-    public void OnMsgMountInfo(UEGSS2CMountInfo a0)
+    public void OnMsgMountInfo(UEGSS2CMountInfo cmd)
     {
         mInfo.lstUnlockMount.Clear();
-        for (int i = 0; i < a0.mounts.Length; i++)
+        for (int i = 0; i < cmd.mounts.Length; i++)
         {
-            SetMount(a0.mounts[i]);
+            SetMount(cmd.mounts[i]);
         }
         RefreshDialog(0, true);
     }
@@ -594,14 +594,14 @@ public class UEHostMount
     /// A slot's cultivation changed: QualityUp when its quality rose, LevelUp when only the
     /// cultivation did, NoChange else (or for a mount the host lacks).
     /// </summary>
-    public DlgMountSealUpgrade.SlotUpgradeResult OnMsgMountSlotUpgrade(UEGSS2CMountEquipSlotCultivateRe a0)
+    public DlgMountSealUpgrade.SlotUpgradeResult OnMsgMountSlotUpgrade(UEGSS2CMountEquipSlotCultivateRe cmd)
     {
-        MountInfo.UnLockMount mount = GetUnlockMountInfo(a0.mountId);
-        if (mount == null || a0.slot < 0)
+        MountInfo.UnLockMount mount = GetUnlockMountInfo(cmd.mountId);
+        if (mount == null || cmd.slot < 0)
         {
             return DlgMountSealUpgrade.SlotUpgradeResult.NoChange;
         }
-        int size = Math.Max(a0.slot + 1, mount.quality != null ? mount.quality.Length : 0);
+        int size = Math.Max(cmd.slot + 1, mount.quality != null ? mount.quality.Length : 0);
         if (mount.quality == null || mount.quality.Length < size)
         {
             int[] quality = new int[size];
@@ -614,27 +614,27 @@ public class UEHostMount
             if (mount.cultivate_num != null) Array.Copy(mount.cultivate_num, num, mount.cultivate_num.Length);
             mount.cultivate_num = num;
         }
-        int oldQuality = mount.quality[a0.slot];
-        int oldNum = mount.cultivate_num[a0.slot];
-        mount.quality[a0.slot] = a0.quality;
-        mount.cultivate_num[a0.slot] = a0.cultivate_num;
-        if (a0.quality != oldQuality)
+        int oldQuality = mount.quality[cmd.slot];
+        int oldNum = mount.cultivate_num[cmd.slot];
+        mount.quality[cmd.slot] = cmd.quality;
+        mount.cultivate_num[cmd.slot] = cmd.cultivate_num;
+        if (cmd.quality != oldQuality)
         {
             return DlgMountSealUpgrade.SlotUpgradeResult.QualityUp;
         }
-        return a0.cultivate_num != oldNum ? DlgMountSealUpgrade.SlotUpgradeResult.LevelUp : DlgMountSealUpgrade.SlotUpgradeResult.NoChange;
+        return cmd.cultivate_num != oldNum ? DlgMountSealUpgrade.SlotUpgradeResult.LevelUp : DlgMountSealUpgrade.SlotUpgradeResult.NoChange;
     }
 
     /// <summary>
     /// The time-limited activations, as the wing ones: each entry replaces the one of its mount.
     /// </summary>
-    public void OnMsgMountTimeLimitActiveInfo(UEGSS2CMount_Time_Limit_Active a0)
+    public void OnMsgMountTimeLimitActiveInfo(UEGSS2CMount_Time_Limit_Active cmd)
     {
-        for (int i = 0; i < a0.num && i < a0.info.Length; i++)
+        for (int i = 0; i < cmd.num && i < cmd.info.Length; i++)
         {
             TimeInfo info = new TimeInfo();
-            info.id = a0.info[i].ID;
-            info.timeStamp = (uint)a0.info[i].timeStamp;
+            info.id = cmd.info[i].ID;
+            info.timeStamp = (uint)cmd.info[i].timeStamp;
             int index = mLstTimeInfo.FindIndex(t => t.id == info.id);
             if (index >= 0)
             {
@@ -646,31 +646,31 @@ public class UEHostMount
             }
         }
         DlgMount dlg = UEGlobal.GetUIMan().GetDialog<DlgMount>();
-        if (dlg != null && dlg.IsShow() && a0.num == 1)
+        if (dlg != null && dlg.IsShow() && cmd.num == 1)
         {
-            dlg.UpdateTimeLimitBtn(a0.info[0].ID);
+            dlg.UpdateTimeLimitBtn(cmd.info[0].ID);
         }
     }
 
-    public void OnMsgMountUnloadEquip(UEGSS2CMountUnloadEquipResult a0)
+    public void OnMsgMountUnloadEquip(UEGSS2CMountUnloadEquipResult cmd)
     {
-        SetSlotEquip(a0.mount_id, a0.slot, 0);
-        RefreshDialog(a0.mount_id, false, a0.slot);
+        SetSlotEquip(cmd.mount_id, cmd.slot, 0);
+        RefreshDialog(cmd.mount_id, false, cmd.slot);
     }
 
     /// <summary>
     /// A new mount: stage 1 with no stars (the handler set the active mount before).
     /// </summary>
-    public void OnMsgMountUnlock(UEGSS2CMountUnlock a0)
+    public void OnMsgMountUnlock(UEGSS2CMountUnlock cmd)
     {
-        if (GetUnlockMountInfo(a0.tid) == null)
+        if (GetUnlockMountInfo(cmd.tid) == null)
         {
             MountInfo.UnLockMount mount = new MountInfo.UnLockMount();
-            mount.MountID = a0.tid;
+            mount.MountID = cmd.tid;
             mount.MountLevel = 1;
-            MOUNT_STAGE_CONFIG cfg = GetMountStageConfigByLevel(a0.tid, 1);
+            MOUNT_STAGE_CONFIG cfg = GetMountStageConfigByLevel(cmd.tid, 1);
             mount.MountStarLevels = new int[cfg != null && cfg.attrs != null ? cfg.attrs.Length : 0];
-            MOUNT_CONFIG mountCfg = UEDataUtil.GetMountConfig((uint)a0.tid);
+            MOUNT_CONFIG mountCfg = UEDataUtil.GetMountConfig((uint)cmd.tid);
             int slots = mountCfg != null && mountCfg.mount_slot != null ? mountCfg.mount_slot.Length : 0;
             mount.MountEquipId = new int[slots];
             mount.cultivate_num = new int[slots];
@@ -682,23 +682,23 @@ public class UEHostMount
         {
             dlg.ShowMsgTip(5);
         }
-        RefreshDialog(a0.tid, true);
+        RefreshDialog(cmd.tid, true);
     }
 
     /// <summary>
     /// A star was raised: the mount's new state; the star that rose plays its effect.
     /// </summary>
-    public void OnMsgMountUpgrade(UEGSS2CMountUpgrade a0)
+    public void OnMsgMountUpgrade(UEGSS2CMountUpgrade cmd)
     {
-        MountInfo.UnLockMount old = GetUnlockMountInfo(a0.mount.tid);
+        MountInfo.UnLockMount old = GetUnlockMountInfo(cmd.mount.tid);
         int[] oldStars = old != null && old.MountStarLevels != null ? (int[])old.MountStarLevels.Clone() : new int[0];
-        SetMount(a0.mount);
+        SetMount(cmd.mount);
         DlgMount dlg = UEGlobal.GetUIMan().GetDialog<DlgMount>();
         if (dlg != null && dlg.IsShow())
         {
-            for (int i = 0; i < a0.mount.stars.Length; i++)
+            for (int i = 0; i < cmd.mount.stars.Length; i++)
             {
-                if (i >= oldStars.Length || a0.mount.stars[i] > oldStars[i])
+                if (i >= oldStars.Length || cmd.mount.stars[i] > oldStars[i])
                 {
                     dlg.FireUpgradeEffect(i);
                     break;
@@ -706,16 +706,16 @@ public class UEHostMount
             }
             dlg.ShowMsgTip(4);
         }
-        RefreshDialog(a0.mount.tid, false);
+        RefreshDialog(cmd.mount.tid, false);
     }
 
     /// <summary>
     /// Another player left a multi-seat mount: off the host's one, or the host off theirs.
     /// </summary>
-    public void OnMsgMultiMountCancle(long a0, long a1, int a2)
+    public void OnMsgMultiMountCancle(long leaderId, long memberId, int seatIndex)
     {
-        mMultiMountMembers.Remove(a1);
-        UEPlayer member = UEGlobal.GetObject(a1) as UEPlayer;
+        mMultiMountMembers.Remove(memberId);
+        UEPlayer member = UEGlobal.GetObject(memberId) as UEPlayer;
         if (member != null)
         {
             member.MultiMountLeader = 0;
@@ -724,20 +724,20 @@ public class UEHostMount
     }
 
     /// <summary>
-    /// A player took seat a2 on the multi-seat mount of leader a0.
+    /// A player took seat seatIndex on the multi-seat mount of leader leaderId.
     /// </summary>
-    public void OnMsgMultiMountJoinRecieve(long a0, long a1, int a2)
+    public void OnMsgMultiMountJoinRecieve(long leaderId, long memberId, int seatIndex)
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
-        if (host != null && a0 == host.CID && a1 != host.CID)
+        if (host != null && leaderId == host.CID && memberId != host.CID)
         {
-            mMultiMountMembers[a1] = a2;
+            mMultiMountMembers[memberId] = seatIndex;
         }
-        UEPlayer member = UEGlobal.GetObject(a1) as UEPlayer;
+        UEPlayer member = UEGlobal.GetObject(memberId) as UEPlayer;
         if (member != null)
         {
-            member.MultiMountLeader = a0;
-            member.MultiMountPos = a2;
+            member.MultiMountLeader = leaderId;
+            member.MultiMountPos = seatIndex;
         }
     }
 
@@ -753,17 +753,17 @@ public class UEHostMount
     /// Asks the server to ride (MOUNT_REQUEST_TYPE.MOUNT), get off (DISMOUNT) or call a mount as the
     /// active one (MountOp.Call). Riding needs a mount the host can call.
     /// </summary>
-    public void RequestMount(int a0, int a1)
+    public void RequestMount(int requestType, int mountId)
     {
         if (UEGlobal.GetHostPlayer() == null)
         {
             return;
         }
-        if (a0 != (int)UEPlayerDef.MOUNT_REQUEST_TYPE.DISMOUNT && !CanCurMountBeCalled(a1) && GetActiveTimeStamp((uint)a1) == 0)
+        if (requestType != (int)UEPlayerDef.MOUNT_REQUEST_TYPE.DISMOUNT && !CanCurMountBeCalled(mountId) && GetActiveTimeStamp((uint)mountId) == 0)
         {
             return;
         }
-        UEC2SCmd.CmdMountRide(a0, a1);
+        UEC2SCmd.CmdMountRide(requestType, mountId);
     }
 
     // an unlocked mount of a display type (UIDataMount.disPlayType; All takes every one)
@@ -778,12 +778,12 @@ public class UEHostMount
         return data != null && data.disPlayType == (int)type;
     }
 
-    public bool isAnyMountEquipCanUpgrade(MountDisPlayType a0)
+    public bool isAnyMountEquipCanUpgrade(MountDisPlayType displayType)
     {
         for (int i = 0; i < mInfo.lstUnlockMount.Count; i++)
         {
             int id = mInfo.lstUnlockMount[i].MountID;
-            if (IsOfDisplayType(id, a0) && HaveMountEquipCanUpgrade(id))
+            if (IsOfDisplayType(id, displayType) && HaveMountEquipCanUpgrade(id))
             {
                 return true;
             }
@@ -791,12 +791,12 @@ public class UEHostMount
         return false;
     }
 
-    public bool isAnyMountHaveEmptySlot(MountDisPlayType a0)
+    public bool isAnyMountHaveEmptySlot(MountDisPlayType displayType)
     {
         for (int i = 0; i < mInfo.lstUnlockMount.Count; i++)
         {
             int id = mInfo.lstUnlockMount[i].MountID;
-            if (IsOfDisplayType(id, a0) && HaveEmptySlotAndCanEquip(id))
+            if (IsOfDisplayType(id, displayType) && HaveEmptySlotAndCanEquip(id))
             {
                 return true;
             }
