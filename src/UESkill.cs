@@ -40,32 +40,32 @@ public class UESkill
         return skillID.ToString();
     }
 
-    public static void GetDesc(int skillID, int level, out string desc, out string part1, out string part2, out string part3, out string part4, out string part5, out bool flag, out string part6, bool showNext = false)
+    public static void GetDesc(int skillID, int level, out string desc, out string compareDesc, out string skillName, out string levelText, out string nextDesc, out string nextCompareDesc, out bool hasNext, out string iconName, bool showNext = false)
     {
-        // desc: what the skill does; part1: its advanced (compare) effect; part2: name; part3:
-        // level text; part4/part5: the same of the next level and flag whether there is one (only
-        // asked with showNext); part6: icon name. An unknown skill gives empty texts.
+        // desc: what the skill does; compareDesc: its advanced (compare) effect; nextDesc and
+        // nextCompareDesc: the same of the next level, hasNext whether there is one (only asked with
+        // showNext). An unknown skill gives empty texts.
         UIDataSkill data = GetUIData(skillID);
         desc = data != null ? data.useDesc : string.Empty;
-        part1 = data != null ? data.compDesc : string.Empty;
-        part2 = data != null ? data.name : string.Empty;
-        part3 = UIUtility.GetLevelText(level);
-        flag = false;
-        part4 = string.Empty;
-        part5 = string.Empty;
+        compareDesc = data != null ? data.compDesc : string.Empty;
+        skillName = data != null ? data.name : string.Empty;
+        levelText = UIUtility.GetLevelText(level);
+        hasNext = false;
+        nextDesc = string.Empty;
+        nextCompareDesc = string.Empty;
         if (showNext && data != null)
         {
             SkillsMan skillMan = UEGlobal.GetSkillMan();
             SkillExpTypes.SKILL_ESSENCE essence = GetEssence(skillID);
             SkillExpTypes.SKILL_LEARN learn = skillMan != null && essence != null ? skillMan.GetLearn(essence.learn_id) : null;
-            flag = learn != null && learn.upgradeMoney != null && level < learn.upgradeMoney.Length;
-            if (flag)
+            hasNext = learn != null && learn.upgradeMoney != null && level < learn.upgradeMoney.Length;
+            if (hasNext)
             {
-                part4 = data.useDesc;
-                part5 = data.compDesc;
+                nextDesc = data.useDesc;
+                nextCompareDesc = data.compDesc;
             }
         }
-        part6 = GetIconName((uint)skillID);
+        iconName = GetIconName((uint)skillID);
     }
 
     // the skill's texts (name, descriptions, position) from the UI data
