@@ -160,7 +160,7 @@ public class UEHostPlayer : UEPlayer
     /// <summary>
     /// The host may start the work now.
     /// </summary>
-    public bool CanDo(UEHostPlayer.CANDO_WORK a0)
+    public bool CanDo(UEHostPlayer.CANDO_WORK cando)
     {
         // nothing while dead, in a QTE, being carried elsewhere or controlled
         if (IsDead() || InQTEState || mTransporting || FSM.GetCurStateAs_Controlled() != null)
@@ -172,33 +172,33 @@ public class UEHostPlayer : UEPlayer
     /// Whether the host may wear a piece: its profession, gender and level must fit, and the piece
     /// worn now in its slot must not hold more gems, or a soul of more stars, than it takes.
     /// </summary>
-    public UEIvtrEquip.EQUIP_STATE CanUseEquipment(UEIvtrEquip a0)
+    public UEIvtrEquip.EQUIP_STATE CanUseEquipment(UEIvtrEquip equip)
     {
-        if (a0 == null || a0.DBEssence == null)
+        if (equip == null || equip.DBEssence == null)
         {
             return UEIvtrEquip.EQUIP_STATE.ERROR;
         }
-        if (!a0.CanEquippedToProf(Profession))
+        if (!equip.CanEquippedToProf(Profession))
         {
             return UEIvtrEquip.EQUIP_STATE.PROF;
         }
-        if (!a0.CanEquippedToGender(Gender))
+        if (!equip.CanEquippedToGender(Gender))
         {
             return UEIvtrEquip.EQUIP_STATE.GENDER;
         }
-        if (Level < a0.LevelReq)
+        if (Level < equip.LevelReq)
         {
             return UEIvtrEquip.EQUIP_STATE.LEV;
         }
         UEInventory equipment = UEGlobal.GetHostEquipment();
-        UEIvtrEquip worn = equipment != null ? equipment.GetItem((int)a0.GetEquipSlot()) as UEIvtrEquip : null;
-        if (worn != null && worn != a0)
+        UEIvtrEquip worn = equipment != null ? equipment.GetItem((int)equip.GetEquipSlot()) as UEIvtrEquip : null;
+        if (worn != null && worn != equip)
         {
-            if (worn.GetNowGemNum() > a0.MaxGemSlotNum)
+            if (worn.GetNowGemNum() > equip.MaxGemSlotNum)
             {
                 return UEIvtrEquip.EQUIP_STATE.LESS_GEM_SLOT;
             }
-            if (worn.GetInlaySoulStar() > a0.SoulStarLimit)
+            if (worn.GetInlaySoulStar() > equip.SoulStarLimit)
             {
                 return UEIvtrEquip.EQUIP_STATE.LESS_SOUL_STAR;
             }
@@ -207,39 +207,39 @@ public class UEHostPlayer : UEPlayer
     }
 
     /// <summary>
-    /// Changes to line a0: the server list keeps the change (so the half logout that takes the
+    /// Changes to line lineId: the server list keeps the change (so the half logout that takes the
     /// role off its line does not go back to the role list) and the relogin on that line is sent;
     /// PlayerChangeLine_Re puts the host on it.
     /// </summary>
-    public void ChangeLine(int a0)
+    public void ChangeLine(int lineId)
     {
         UEServerMan serverMan = UEGlobal.GetServerListMan();
         serverMan.ChangeLine = true;
-        serverMan.ChangeLineID = a0;
+        serverMan.ChangeLineID = lineId;
         serverMan.ChangeCharID = CID;
-        UEC2SDlv.ReLogin(CID, a0);
+        UEC2SDlv.ReLogin(CID, lineId);
     }
 
     public UECounter CntPrepareFighting = new UECounter();
     /// <summary>
-    /// The server corrects the host's path move: path a0, segment a1, a2 milliseconds of it gone.
+    /// The server corrects the host's path move: path pathTid, segment segmentIndex, elapsedMs milliseconds of it gone.
     /// </summary>
-    public void CorrectPathMove(int a0, int a1, int a2)
+    public void CorrectPathMove(int pathTid, int segmentIndex, int elapsedMs)
     {
-        StartPathMove(a0, a1);
+        StartPathMove(pathTid, segmentIndex);
         UEHostStatePathMove state = FSM.GetCurStateAs_PathMove();
         if (state != null)
         {
-            state.TimeAcc = a2;
+            state.TimeAcc = elapsedMs;
         }
     }
 
     public int CurHP;
     public int CurMP;
     public bool DieInSight;
-    public bool DoHaveBuff(uint a0)
+    public bool DoHaveBuff(uint buffId)
     {
-        return GetBuffInfo(a0) != null;
+        return GetBuffInfo(buffId) != null;
     }
 
     // the host no longer uses a piece of furniture
@@ -266,14 +266,14 @@ public class UEHostPlayer : UEPlayer
     public uint Flowers;
     public GatherInfo GatherParam = new GatherInfo();
     /// <summary>
-    /// The model that shows the host now (its body; a0: the mount's counts too, the host has none).
+    /// The model that shows the host now (its body; withMount: the mount's counts too, the host has none).
     /// </summary>
-    public BelraVex.UEActorEntity GetActiveEntity(bool a0)
+    public BelraVex.UEActorEntity GetActiveEntity(bool withMount)
     {
         return PlayerEntity;
     }
 
-    public BuffInfo GetBuffInfo(uint a0)
+    public BuffInfo GetBuffInfo(uint buffId)
     {
         if (LstBuffInfo == null)
         {
@@ -281,7 +281,7 @@ public class UEHostPlayer : UEPlayer
         }
         for (int i = 0; i < LstBuffInfo.Count; i++)
         {
-            if (LstBuffInfo[i] != null && (uint)LstBuffInfo[i].id == a0)
+            if (LstBuffInfo[i] != null && (uint)LstBuffInfo[i].id == buffId)
             {
                 return LstBuffInfo[i];
             }
@@ -323,9 +323,9 @@ public class UEHostPlayer : UEPlayer
         return MountID != 0 ? ExtProp.mountSpeed : ExtProp.runSpeed;
     }
 
-    public int GetReputaionByIndex(UEHostDef.ReputationIndex a0)
+    public int GetReputaionByIndex(UEHostDef.ReputationIndex reputationIndex)
     {
-        int index = (int)a0;
+        int index = (int)reputationIndex;
         return Reputation != null && index >= 0 && index < Reputation.Length ? Reputation[index] : 0;
     }
 
@@ -337,11 +337,11 @@ public class UEHostPlayer : UEPlayer
 
     /// <summary>
     /// The template of the weapon the host wears (0 for none): as shown (the last equipment the
-    /// server sent), or read from the equipment pack now when a0 is set.
+    /// server sent), or read from the equipment pack now when fromPack is set.
     /// </summary>
-    public uint GetWeaponID(bool a0 = false)
+    public uint GetWeaponID(bool fromPack = false)
     {
-        if (a0)
+        if (fromPack)
         {
             UEInventory equipment = UEGlobal.GetHostEquipment();
             UEIvtrItem weapon = equipment != null ? equipment.GetItem((int)EQUIPMENT_SLOT.WEAPON) : null;
@@ -350,23 +350,23 @@ public class UEHostPlayer : UEPlayer
         return Equips != null && Equips.Length > (int)EQUIPMENT_SLOT.WEAPON ? Equips[(int)EQUIPMENT_SLOT.WEAPON] : 0;
     }
 
-    public void HandleTeamDungeonError(GNET.NET_ERROR a0, long a1, int a2, int a3)
+    public void HandleTeamDungeonError(GNET.NET_ERROR error, long instanceKey, int zoneId, int instanceId)
     {
-        // a team dungeon (instance a3 of key a1, zone a2) could not be opened: the server's reason
-        if (a0 != GNET.NET_ERROR.ERROR_SUCCESS)
+        // a team dungeon (instance instanceId of key instanceKey, zone zoneId) could not be opened: the server's reason
+        if (error != GNET.NET_ERROR.ERROR_SUCCESS)
         {
-            UEGlobal.NotifyNetError(a0, false);
+            UEGlobal.NotifyNetError(error, false);
         }
     }
 
     /// <summary>
-    /// The host got a1 life from a0 (no more than its maximum; nothing when dead).
+    /// The host got amount life from healerId (no more than its maximum; nothing when dead).
     /// </summary>
-    public void Healed(long a0, int a1)
+    public void Healed(long healerId, int amount)
     {
         if (IsDead())
             return;
-        CurHP = Math.Min(MaxHP, CurHP + a1);
+        CurHP = Math.Min(MaxHP, CurHP + amount);
     }
 
     public int HelpSacrificeTime;
@@ -378,13 +378,13 @@ public class UEHostPlayer : UEPlayer
     /// <summary>
     /// Who the host is, as the server sent it on entering the world.
     /// </summary>
-    public void Init(UEGSS2CSelfInfo a0)
+    public void Init(UEGSS2CSelfInfo selfInfo)
     {
-        CID = a0.cid;
-        Name = UEDataUtil.UnmarshalString(a0.name);
-        Profession = a0.prof;
-        Gender = a0.gender;
-        Level = a0.level;
+        CID = selfInfo.cid;
+        Name = UEDataUtil.UnmarshalString(selfInfo.name);
+        Profession = selfInfo.prof;
+        Gender = selfInfo.gender;
+        Level = selfInfo.level;
     }
 
     /// <summary>
@@ -409,15 +409,15 @@ public class UEHostPlayer : UEPlayer
     }
 
     /// <summary>
-    /// The host may attack the player a0.
+    /// The host may attack the player elsePlayer.
     /// </summary>
-    public bool IsEnemyElsePlayer(UEElsePlayer a0, out UEHostPlayer.REASON a1)
+    public bool IsEnemyElsePlayer(UEElsePlayer elsePlayer, out UEHostPlayer.REASON reason)
     {
-        a1 = REASON.NONE;
-        if (a0 == null || a0.CurHP <= 0)
+        reason = REASON.NONE;
+        if (elsePlayer == null || elsePlayer.CurHP <= 0)
             return false;
         // the one the host duels, or anyone while the host forces attacks
-        if (DuelInfo.DuelState == DUEL_INFO.DUEL_STATE.STATE_IN_DUEL && DuelInfo.DuelTarget == a0.CID)
+        if (DuelInfo.DuelState == DUEL_INFO.DUEL_STATE.STATE_IN_DUEL && DuelInfo.DuelTarget == elsePlayer.CID)
             return true;
         return mPkMask == 1;
     }
@@ -425,9 +425,9 @@ public class UEHostPlayer : UEPlayer
     /// <summary>
     /// The host may attack the NPC: a living monster.
     /// </summary>
-    public bool IsEnemyNPC(UENPC a0)
+    public bool IsEnemyNPC(UENPC npc)
     {
-        return a0 != null && a0.IsMonsterNPC() && a0.CurHP > 0;
+        return npc != null && npc.IsMonsterNPC() && npc.CurHP > 0;
     }
 
     /// <summary>
@@ -468,9 +468,9 @@ public class UEHostPlayer : UEPlayer
     }
 
     /// <summary>
-    /// The host was killed by a0 (a1: it comes back by itself): it leaves the fight and lies dead.
+    /// The host was killed by killerId (autoRevive: it comes back by itself): it leaves the fight and lies dead.
     /// </summary>
-    public void Killed(long a0, bool a1)
+    public void Killed(long killerId, bool autoRevive)
     {
         CurHP = 0;
         Fighting = false;
@@ -506,10 +506,10 @@ public class UEHostPlayer : UEPlayer
     public int MaxMP;
     public BelraVex.UEActorEntity MountEntity;
     /// <summary>
-    /// Walks by itself to a0 on map a1 (the agent finds the route, across maps), then runs a2
-    /// there; a3 shows why no route was found. False when the host cannot go.
+    /// Walks by itself to pos on map instanceId (the agent finds the route, across maps), then runs afterInstr
+    /// there; showNotify shows why no route was found. False when the host cannot go.
     /// </summary>
-    public bool NavToPos(Vector3 a0, int a1, UEHostInstr a2 = null, bool a3 = false, bool a4 = false, bool a5 = false)
+    public bool NavToPos(Vector3 pos, int instanceId, UEHostInstr afterInstr = null, bool showNotify = false, bool a4 = false, bool a5 = false)
     {
         UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
         UEWorld world = UEGlobal.GetCurWorld();
@@ -517,17 +517,17 @@ public class UEHostPlayer : UEPlayer
         {
             return false;
         }
-        if (!agent.FindPathToPos(world.InstanceID, GetPos(), a1, a0, a3))
+        if (!agent.FindPathToPos(world.InstanceID, GetPos(), instanceId, pos, showNotify))
         {
             return false;
         }
-        if (a2 == null)
+        if (afterInstr == null)
         {
-            a2 = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_UNKNOWN);
+            afterInstr = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_UNKNOWN);
         }
-        a2.destInstanceID = a1;
-        a2.targetPos = a0;
-        FSM.AfterMoveInstr = a2;
+        afterInstr.destInstanceID = instanceId;
+        afterInstr.targetPos = pos;
+        FSM.AfterMoveInstr = afterInstr;
         return FSM.OnEvent(EVENT_ID.EVENT_HP_AUTOMOVE) == EVENT_RET.PROCESSED;
     }
 
@@ -596,7 +596,7 @@ public class UEHostPlayer : UEPlayer
     /// The server starts a QTE on the host's path move: the host waits in it and the QTE
     /// buttons show.
     /// </summary>
-    public void OnCmdQteNotify(UEGSS2CPlayerQTENotify a0)
+    public void OnCmdQteNotify(UEGSS2CPlayerQTENotify cmd)
     {
         InQTEState = true;
         UEGlobal.GetUIMan().OpenDialog<DlgQTE>(false);
@@ -624,7 +624,7 @@ public class UEHostPlayer : UEPlayer
     /// <summary>
     /// The server stopped the host's skill: its showing stops.
     /// </summary>
-    public void OnGSCmdStopSkill(UEGSS2CStopSkill a0)
+    public void OnGSCmdStopSkill(UEGSS2CStopSkill cmd)
     {
         if (FSM.SkillVisual != null)
         {
@@ -632,36 +632,36 @@ public class UEHostPlayer : UEPlayer
         }
     }
 
-    public void OnMsgSetExtentProp(UEGSS2COwnExtProp a0)
+    public void OnMsgSetExtentProp(UEGSS2COwnExtProp cmd)
     {
         // the host's own fight figures, as the server computed them
         UEHostDef.HostProp prop = ExtProp;
-        MaxHP = a0.maxHp;
-        prop.dmgHigh = a0.dmgHigh;
-        prop.dmgLow = a0.dmgLow;
-        prop.propDmg = a0.propDmg ?? new int[0];
-        prop.def = a0.def;
-        prop.attack = a0.attack;
-        prop.armor = a0.armor;
-        prop.luckDmgRate = a0.luckDmgRate;
-        prop.critRate = a0.critRate;
-        prop.impairCritRate = a0.impairCritRate;
-        prop.critDmgRatio = a0.critDmgRatio;
-        prop.impairCritDmgRatio = a0.impairCritDmgRatio;
-        prop.hpGen = a0.hpGen ?? new int[0];
-        prop.master = a0.master ?? new int[0];
-        prop.resist = a0.resist ?? new int[0];
-        prop.rout = a0.rout;
-        prop.block = a0.block;
-        prop.impale = a0.impale;
-        prop.fortitude = a0.fortitude;
-        prop.strength = a0.strength;
-        prop.agility = a0.agility;
-        prop.intelligence = a0.intelligence;
-        prop.belief = a0.belief;
-        prop.constitution = a0.constitution;
-        prop.attack_master = a0.attack_master;
-        prop.attack_resist = a0.attack_resist;
+        MaxHP = cmd.maxHp;
+        prop.dmgHigh = cmd.dmgHigh;
+        prop.dmgLow = cmd.dmgLow;
+        prop.propDmg = cmd.propDmg ?? new int[0];
+        prop.def = cmd.def;
+        prop.attack = cmd.attack;
+        prop.armor = cmd.armor;
+        prop.luckDmgRate = cmd.luckDmgRate;
+        prop.critRate = cmd.critRate;
+        prop.impairCritRate = cmd.impairCritRate;
+        prop.critDmgRatio = cmd.critDmgRatio;
+        prop.impairCritDmgRatio = cmd.impairCritDmgRatio;
+        prop.hpGen = cmd.hpGen ?? new int[0];
+        prop.master = cmd.master ?? new int[0];
+        prop.resist = cmd.resist ?? new int[0];
+        prop.rout = cmd.rout;
+        prop.block = cmd.block;
+        prop.impale = cmd.impale;
+        prop.fortitude = cmd.fortitude;
+        prop.strength = cmd.strength;
+        prop.agility = cmd.agility;
+        prop.intelligence = cmd.intelligence;
+        prop.belief = cmd.belief;
+        prop.constitution = cmd.constitution;
+        prop.attack_master = cmd.attack_master;
+        prop.attack_resist = cmd.attack_resist;
         prop.IsInited = true;
     }
 
@@ -679,25 +679,25 @@ public class UEHostPlayer : UEPlayer
     }
 
     /// <summary>
-    /// The server put the host at a0 facing a1; a2: it stands there.
+    /// The server put the host at pos facing dir; stand: it stands there.
     /// </summary>
-    public void OnResetHostPosDir(Vector3 a0, Vector3 a1, bool a2)
+    public void OnResetHostPosDir(Vector3 pos, Vector3 dir, bool stand)
     {
-        SetPos(a0);
-        SetServerPos(a0);
-        SetDir(a1);
-        if (a2 && !IsDead())
+        SetPos(pos);
+        SetServerPos(pos);
+        SetDir(dir);
+        if (stand && !IsDead())
         {
             FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
         }
     }
 
     /// <summary>
-    /// The stand action, the fighting one while fighting (a0: from its start, a1: after the current).
+    /// The stand action, the fighting one while fighting (restart: from its start, queue: after the current).
     /// </summary>
-    public void PlayStandAction(bool a0, bool a1)
+    public void PlayStandAction(bool restart, bool queue)
     {
-        PlayAction(Fighting || PrepareFighting ? UEPlayerDef.PLAYER_ACTION.ACT_FIGHT_STAND : UEPlayerDef.PLAYER_ACTION.ACT_STAND, a0, a1);
+        PlayAction(Fighting || PrepareFighting ? UEPlayerDef.PLAYER_ACTION.ACT_FIGHT_STAND : UEPlayerDef.PLAYER_ACTION.ACT_STAND, restart, queue);
     }
 
     public bool PrepareFighting;
@@ -726,7 +726,7 @@ public class UEHostPlayer : UEPlayer
     /// <summary>
     /// The host came back to life: it stands again.
     /// </summary>
-    public void Revive(UEGSS2CPlayerRevive a0)
+    public void Revive(UEGSS2CPlayerRevive cmd)
     {
         DieInSight = false;
         FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
@@ -740,37 +740,37 @@ public class UEHostPlayer : UEPlayer
     /// <summary>
     /// The host's base figures and those of each profession, as the server computed them.
     /// </summary>
-    public void SetBaseProp(UEGSS2CSelfBaseProp a0)
+    public void SetBaseProp(UEGSS2CSelfBaseProp cmd)
     {
-        if (a0.host_prop != null)
+        if (cmd.host_prop != null)
         {
-            HostBaseProp = a0.host_prop;
+            HostBaseProp = cmd.host_prop;
         }
-        SpecialBaseProps = a0.special_props;
+        SpecialBaseProps = cmd.special_props;
     }
 
-    public void SetMaxActiveEffectLv(int a0)
+    public void SetMaxActiveEffectLv(int level)
     {
-        MaxActiveEffectLvl = a0;
+        MaxActiveEffectLvl = level;
     }
 
-    public void SetMaxEffectLv(int a0)
+    public void SetMaxEffectLv(int level)
     {
-        MaxEffectLvl = a0;
+        MaxEffectLvl = level;
     }
 
-    public void SetPkMask(bool a0)
+    public void SetPkMask(bool on)
     {
-        mPkMask = (sbyte)(a0 ? 1 : 0);
+        mPkMask = (sbyte)(on ? 1 : 0);
     }
 
     /// <summary>
-    /// a0 false ends a transport that did not happen (a refused change of line): no change of line is pending.
+    /// transporting false ends a transport that did not happen (a refused change of line): no change of line is pending.
     /// </summary>
-    public void SetTransporting(bool a0)
+    public void SetTransporting(bool transporting)
     {
-        mTransporting = a0;
-        if (!a0)
+        mTransporting = transporting;
+        if (!transporting)
         {
             UEGlobal.GetServerListMan().ResetChangeLineInfo();
         }
@@ -807,13 +807,13 @@ public class UEHostPlayer : UEPlayer
 
     public UEHostDef.SpecialBaseProp[] SpecialBaseProps;
     /// <summary>
-    /// The server moves the host along segment a1 of the scene's path a0.
+    /// The server moves the host along segment segmentIndex of the scene's path pathTid.
     /// </summary>
-    public void StartPathMove(int a0, int a1)
+    public void StartPathMove(int pathTid, int segmentIndex)
     {
         UEHostStatePathMove state = FSM.GetState(STATE_ID.STATE_PATHMOVE) as UEHostStatePathMove;
-        state.PathTid = a0;
-        state.PathSegment = a1;
+        state.PathTid = pathTid;
+        state.PathSegment = segmentIndex;
         state.TimeAcc = 0;
         FSM.OnEvent(EVENT_ID.EVENT_SERVMOVE);
     }
@@ -832,12 +832,12 @@ public class UEHostPlayer : UEPlayer
 
     public long StoreExp;
     /// <summary>
-    /// The user (or the robot for it) selects a0 as the target: the host's selection changes (a
+    /// The user (or the robot for it) selects targetId as the target: the host's selection changes (a
     /// cast names its target itself).
     /// </summary>
-    public void UCSelectTarget(long a0, bool a1 = false)
+    public void UCSelectTarget(long targetId, bool a1 = false)
     {
-        SetSelTarget(a0);
+        SetSelTarget(targetId);
     }
 
     public void UNSelectTarget()
@@ -862,11 +862,11 @@ public class UEHostPlayer : UEPlayer
 
     /// <summary>
     /// The equipment the host shows is what it wears now (one template a slot, 0 for none) at the
-    /// effect level a0 the server sent.
+    /// effect level effectLevel the server sent.
     /// </summary>
-    public void UpdateEquipSkins(int a0)
+    public void UpdateEquipSkins(int effectLevel)
     {
-        ServerEffectLvl = a0;
+        ServerEffectLvl = effectLevel;
         UEInventory equipment = UEGlobal.GetHostEquipment();
         for (int i = 0; i < Equips.Length; i++)
         {
