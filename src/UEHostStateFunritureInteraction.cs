@@ -192,7 +192,7 @@ public class UEHostStateFunritureInteraction : UEHostState
                                 UELogMan.LogMsg("INTERATION Cycle");
                                 // A circular_sound of 1 stops the instance's background music; END
                                 // restores the default music.
-                                if (furnitureHang.circular_sound == (int)1)//关闭背景音乐
+                                if (furnitureHang.circular_sound == 1)//关闭背景音乐
                                 {
                                     UEWorld world = UEGlobal.GetCurWorld();
                                     if (world != null)
