@@ -29,7 +29,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 912;
 
-		public ApplyJoinLeague() : base(912)
+		public ApplyJoinLeague() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

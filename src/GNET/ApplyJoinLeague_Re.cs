@@ -33,7 +33,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 913;
 
-		public ApplyJoinLeague_Re() : base(913)
+		public ApplyJoinLeague_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

@@ -28,7 +28,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 1006;
 
-		public AuctionBid() : base(1006)
+		public AuctionBid() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -30,7 +30,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1007;
 
-		public AuctionBid_Re() : base(1007)
+		public AuctionBid_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

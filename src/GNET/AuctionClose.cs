@@ -30,7 +30,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1018;
 
-		public AuctionClose() : base(1018)
+		public AuctionClose() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			auction_id = 0;

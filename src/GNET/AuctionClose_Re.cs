@@ -35,7 +35,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1019;
 
-		public AuctionClose_Re() : base(1019)
+		public AuctionClose_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

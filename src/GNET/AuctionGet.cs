@@ -26,7 +26,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1004;
 
-		public AuctionGet() : base(1004)
+		public AuctionGet() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -25,7 +25,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1002;
 
-		public AuctionGetItem() : base(1002)
+		public AuctionGetItem() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

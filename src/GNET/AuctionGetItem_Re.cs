@@ -30,7 +30,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1003;
 
-		public AuctionGetItem_Re() : base(1003)
+		public AuctionGetItem_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

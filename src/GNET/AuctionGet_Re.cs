@@ -30,7 +30,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1005;
 
-		public AuctionGet_Re() : base(1005)
+		public AuctionGet_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			// Starts with an empty object so unmarshal can fill it in place.

@@ -25,7 +25,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1021;
 
-		public AuctionList() : base(1021)
+		public AuctionList() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -50,7 +50,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1013;
 
-		public AuctionListWithFilters() : base(1013)
+		public AuctionListWithFilters() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -35,7 +35,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1022;
 
-		public AuctionList_Re() : base(1022)
+		public AuctionList_Re() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -23,7 +23,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 1039;
 
-		public AuctionNotify() : base(1039)
+		public AuctionNotify() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

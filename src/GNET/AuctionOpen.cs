@@ -25,7 +25,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1000;
 
-		public AuctionOpen() : base(1000)
+		public AuctionOpen() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -20,7 +20,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1025;
 
-		public AuctionOpenSelfShop() : base(1025)
+		public AuctionOpenSelfShop() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -40,7 +40,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1026;
 
-		public AuctionOpenSelfShop_Re() : base(1026)
+		public AuctionOpenSelfShop_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

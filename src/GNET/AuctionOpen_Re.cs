@@ -30,7 +30,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1001;
 
-		public AuctionOpen_Re() : base(1001)
+		public AuctionOpen_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

@@ -40,7 +40,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1031;
 
-		public AuctionReOpen() : base(1031)
+		public AuctionReOpen() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

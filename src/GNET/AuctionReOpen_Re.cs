@@ -35,7 +35,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 1038;
 
-		public AuctionReOpen_Re() : base(1038)
+		public AuctionReOpen_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

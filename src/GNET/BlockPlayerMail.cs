@@ -25,7 +25,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 429;
 
-		public BlockPlayerMail() : base(429)
+		public BlockPlayerMail() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			target_roleid = 0;

@@ -35,7 +35,7 @@ namespace GNET
 
 		public const int PROTOCOL_TYPE = 430;
 
-		public BlockPlayerMail_Re() : base(430)
+		public BlockPlayerMail_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

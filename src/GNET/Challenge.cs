@@ -59,7 +59,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 1;
 
-		public Challenge() : base(1)
+		public Challenge() : base(PROTOCOL_TYPE)
 		{
 			// The nonce starts empty; unmarshal fills it in place.
 			nonce = new GNET.Common.Octets();

@@ -22,7 +22,7 @@ namespace GNET
 		/// <summary>
 		/// Passes 755 to the base so the type written on the wire matches PROTOCOL_TYPE.
 		/// </summary>
-		public ChangeCS_Re() : base(755)
+		public ChangeCS_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			accountid = new Octets();

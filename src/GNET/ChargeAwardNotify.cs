@@ -15,7 +15,7 @@ namespace GNET
 		public int cash_add;
 		public RpcDataVector<GNET.Rpcdata.ChargeAwardInfo> award;
 
-		public ChargeAwardNotify() : base(225)
+		public ChargeAwardNotify() : base(PROTOCOL_TYPE)
 		{
 			accountid = new Octets();
 			roleid = 0;

@@ -17,7 +17,7 @@ namespace GNET
 		public Octets msg;
 		public Octets data;
 
-		public ChatMessage() : base(113)
+		public ChatMessage() : base(PROTOCOL_TYPE)
 		{
 			channel = 0;
 			emotion = 0;

@@ -12,7 +12,7 @@ namespace GNET
 		public long roleid;
 		public Octets data;
 
-		public ClientLogReport() : base(996)
+		public ClientLogReport() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			data = new Octets();

@@ -22,7 +22,7 @@ namespace GNET
 		public Octets provider_key;
 		public Octets time_stamp;
 
-		public CommonResponse() : base(37)
+		public CommonResponse() : base(PROTOCOL_TYPE)
 		{
 			channel_id = 0;
 			uid = new Octets();

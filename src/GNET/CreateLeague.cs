@@ -14,7 +14,7 @@ namespace GNET
 		public byte cost_type;
 		public Octets league_name;
 
-		public CreateLeague() : base(900)
+		public CreateLeague() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -14,7 +14,7 @@ namespace GNET
 		public uint uclient_sid;
 		public GNET.Rpcdata.LeagueInfo league_info;
 
-		public CreateLeague_Re() : base(901)
+		public CreateLeague_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

@@ -13,7 +13,7 @@ namespace GNET
 		public uint uclient_sid;
 		public GNET.Rpcdata.CreateRoleInfo roleinfo;
 
-		public CreateRole() : base(25)
+		public CreateRole() : base(PROTOCOL_TYPE)
 		{
 			accountid = new Octets();
 			uclient_sid = 0;

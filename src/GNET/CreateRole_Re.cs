@@ -14,7 +14,7 @@ namespace GNET
 		public uint uclient_sid;
 		public GNET.Rpcdata.NetRoleInfo roleinfo;
 
-		public CreateRole_Re() : base(26)
+		public CreateRole_Re() : base(PROTOCOL_TYPE)
 		{
 			result = 0;
 			roleid = 0;

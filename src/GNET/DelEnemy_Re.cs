@@ -12,7 +12,7 @@ namespace GNET
 		public int retcode;
 		public uint uclient_sid;
 
-		public DelEnemy_Re() : base(821)
+		public DelEnemy_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			uclient_sid = 0;

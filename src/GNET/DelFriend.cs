@@ -13,7 +13,7 @@ namespace GNET
 		public long dst_roleid;
 		public uint uclient_sid;
 
-		public DelFriend() : base(805)
+		public DelFriend() : base(PROTOCOL_TYPE)
 		{
 			src_roleid = 0;
 			dst_roleid = 0;

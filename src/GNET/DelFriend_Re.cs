@@ -15,7 +15,7 @@ namespace GNET
 		public long dst_roleid;
 		public uint uclient_sid;
 
-		public DelFriend_Re() : base(806)
+		public DelFriend_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			src_roleid = 0;

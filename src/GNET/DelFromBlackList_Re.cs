@@ -12,7 +12,7 @@ namespace GNET
 		public int retcode;
 		public uint uclient_sid;
 
-		public DelFromBlackList_Re() : base(818)
+		public DelFromBlackList_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			uclient_sid = 0;

@@ -13,7 +13,7 @@ namespace GNET
 		public long dst_roleid;
 		public uint uclient_sid;
 
-		public DelTempFriend() : base(823)
+		public DelTempFriend() : base(PROTOCOL_TYPE)
 		{
 			src_roleid = 0;
 			dst_roleid = 0;

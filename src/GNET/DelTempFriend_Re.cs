@@ -14,7 +14,7 @@ namespace GNET
 		public long dst_roleid;
 		public uint uclient_sid;
 
-		public DelTempFriend_Re() : base(824)
+		public DelTempFriend_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			src_roleid = 0;

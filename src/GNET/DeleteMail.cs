@@ -13,7 +13,7 @@ namespace GNET
 		public uint uclient_sid;
 		public ushort mail_id;
 
-		public DeleteMail() : base(408)
+		public DeleteMail() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -14,7 +14,7 @@ namespace GNET
 		public uint uclient_sid;
 		public ushort mail_id;
 
-		public DeleteMail_Re() : base(409)
+		public DeleteMail_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

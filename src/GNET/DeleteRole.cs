@@ -12,7 +12,7 @@ namespace GNET
 		public long roleid;
 		public uint uclient_sid;
 
-		public DeleteRole() : base(27)
+		public DeleteRole() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -14,7 +14,7 @@ namespace GNET
 		public uint uclient_sid;
 		public int delete_time;
 
-		public DeleteRole_Re() : base(28)
+		public DeleteRole_Re() : base(PROTOCOL_TYPE)
 		{
 			result = 0;
 			roleid = 0;

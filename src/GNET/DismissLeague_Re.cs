@@ -13,7 +13,7 @@ namespace GNET
 		public long roleid;
 		public uint uclient_sid;
 
-		public DismissLeague_Re() : base(909)
+		public DismissLeague_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

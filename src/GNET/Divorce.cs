@@ -13,7 +13,7 @@ namespace GNET
 		public int flag;
 		public uint uclient_sid;
 
-		public Divorce() : base(888)
+		public Divorce() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			flag = 0;

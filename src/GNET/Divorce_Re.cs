@@ -13,7 +13,7 @@ namespace GNET
 		public long roleid;
 		public uint uclient_sid;
 
-		public Divorce_Re() : base(889)
+		public Divorce_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

@@ -17,7 +17,7 @@ namespace GNET
 		public int validbegin;
 		public int singularity;
 
-		public EnterReturnServer_Re() : base(3052)
+		public EnterReturnServer_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			aid = new Octets();

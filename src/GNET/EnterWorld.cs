@@ -12,7 +12,7 @@ public class EnterWorld : Protocol
   public int gate_id;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 18;
-  public EnterWorld() : base(18)
+  public EnterWorld() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     gate_id = 0;

@@ -11,7 +11,7 @@ public class ErrorInfo : Protocol
   public int errcode;
   public Octets info;
   public const int PROTOCOL_TYPE = 95;
-  public ErrorInfo() : base(95)
+  public ErrorInfo() : base(PROTOCOL_TYPE)
   {
     errcode = 0;
     info = new Octets();

@@ -16,7 +16,7 @@ public class FriendStatus : Protocol
   public byte prof;
   public byte gender;
   public const int PROTOCOL_TYPE = 813;
-  public FriendStatus() : base(813)
+  public FriendStatus() : base(PROTOCOL_TYPE)
   {
     status = 0;
     uclient_sid = 0u;

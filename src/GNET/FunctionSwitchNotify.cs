@@ -9,7 +9,7 @@ public class FunctionSwitchNotify : Protocol
 {
   public long func_mask;
   public const int PROTOCOL_TYPE = 34;
-  public FunctionSwitchNotify() : base(34)
+  public FunctionSwitchNotify() : base(PROTOCOL_TYPE)
   {
     func_mask = 0L;
   }

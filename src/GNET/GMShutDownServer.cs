@@ -16,7 +16,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1053;
 
-		public GMShutDownServer() : base ( 1053 ) 
+		public GMShutDownServer() : base ( PROTOCOL_TYPE ) 
 		{
 			left_time = 0;
 		}

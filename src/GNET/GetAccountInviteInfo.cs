@@ -10,7 +10,7 @@ public class GetAccountInviteInfo : Protocol
   public long roleid;
   public Octets accountid;
   public const int PROTOCOL_TYPE = 1706;
-  public GetAccountInviteInfo() : base(1706)
+  public GetAccountInviteInfo() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     accountid = new Octets();

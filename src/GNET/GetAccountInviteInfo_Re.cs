@@ -12,7 +12,7 @@ public class GetAccountInviteInfo_Re : Protocol
   public RpcDataVector<Rpcdata.HestiaAccountInviteInfo> invites;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 1707;
-  public GetAccountInviteInfo_Re() : base(1707)
+  public GetAccountInviteInfo_Re() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     invites = new RpcDataVector<Rpcdata.HestiaAccountInviteInfo>();

@@ -10,7 +10,7 @@ public class GetAllCampInfo : Protocol
   public long roleid;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 1107;
-  public GetAllCampInfo() : base(1107)
+  public GetAllCampInfo() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

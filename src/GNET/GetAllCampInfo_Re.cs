@@ -11,7 +11,7 @@ public class GetAllCampInfo_Re : Protocol
   public uint uclient_sid;
   public RpcDataVector<Rpcdata.CampBoomInfo> camp_boom_infos;
   public const int PROTOCOL_TYPE = 1108;
-  public GetAllCampInfo_Re() : base(1108)
+  public GetAllCampInfo_Re() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

@@ -11,7 +11,7 @@ public class GetAllMailAttach : Protocol
   public long roleid;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 424;
-  public GetAllMailAttach() : base(424)
+  public GetAllMailAttach() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

@@ -13,7 +13,7 @@ public class GetAllMailAttach_Re : Protocol
   public uint uclient_sid;
   public UShortVector mail_ids;
   public const int PROTOCOL_TYPE = 425;
-  public GetAllMailAttach_Re() : base(425)
+  public GetAllMailAttach_Re() : base(PROTOCOL_TYPE)
   {
     retcode = 0;
     roleid = 0L;

@@ -10,7 +10,7 @@ public class GetAllMapOwnerLeague : Protocol
   public long roleid;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 982;
-  public GetAllMapOwnerLeague() : base(982)
+  public GetAllMapOwnerLeague() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

@@ -12,7 +12,7 @@ public class GetAllMapOwnerLeague_Re : Protocol
   public uint uclient_sid;
   public RpcDataVector<Rpcdata.MapOwnerLeague> owner_infos;
   public const int PROTOCOL_TYPE = 983;
-  public GetAllMapOwnerLeague_Re() : base(983)
+  public GetAllMapOwnerLeague_Re() : base(PROTOCOL_TYPE)
   {
     retcode = 0;
     roleid = 0L;

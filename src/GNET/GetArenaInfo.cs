@@ -10,7 +10,7 @@ public class GetArenaInfo : Protocol
   public long roleid;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 664;
-  public GetArenaInfo() : base(664)
+  public GetArenaInfo() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

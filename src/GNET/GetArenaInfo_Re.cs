@@ -22,7 +22,7 @@ public class GetArenaInfo_Re : Protocol
   public int arena_reset_times;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 665;
-  public GetArenaInfo_Re() : base(665)
+  public GetArenaInfo_Re() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     arena_rank = 0;

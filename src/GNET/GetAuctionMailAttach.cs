@@ -11,7 +11,7 @@ public class GetAuctionMailAttach : Protocol
   public uint uclient_sid;
   public ushort mail_id;
   public const int PROTOCOL_TYPE = 1034;
-  public GetAuctionMailAttach() : base(1034)
+  public GetAuctionMailAttach() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

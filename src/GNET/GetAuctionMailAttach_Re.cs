@@ -14,7 +14,7 @@ public class GetAuctionMailAttach_Re : Protocol
   public ushort mail_id;
   public byte have_cash;
   public const int PROTOCOL_TYPE = 1035;
-  public GetAuctionMailAttach_Re() : base(1035)
+  public GetAuctionMailAttach_Re() : base(PROTOCOL_TYPE)
   {
     retcode = 0u;
     roleid = 0L;

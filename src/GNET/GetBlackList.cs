@@ -11,7 +11,7 @@ public class GetBlackList : Protocol
   public long roleid;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 828;
-  public GetBlackList() : base(828)
+  public GetBlackList() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

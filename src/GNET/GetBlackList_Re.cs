@@ -12,7 +12,7 @@ public class GetBlackList_Re : Protocol
   public RpcDataVector<Rpcdata.BlackInfo> value;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 829;
-  public GetBlackList_Re() : base(829)
+  public GetBlackList_Re() : base(PROTOCOL_TYPE)
   {
     retcode = 0;
     value = new RpcDataVector<Rpcdata.BlackInfo>();

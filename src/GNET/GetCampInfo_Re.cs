@@ -14,7 +14,7 @@ public class GetCampInfo_Re : Protocol
   public Rpcdata.CampRewards Camp_rewards;
   public int end_week;
   public const int PROTOCOL_TYPE = 1101;
-  public GetCampInfo_Re() : base(1101)
+  public GetCampInfo_Re() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

@@ -10,7 +10,7 @@ public class GetCampRoleRank : Protocol
   public long roleid;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 1115;
-  public GetCampRoleRank() : base(1115)
+  public GetCampRoleRank() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

@@ -13,7 +13,7 @@ public class GetCampRoleRank_Re : Protocol
   public RpcDataVector<Rpcdata.CampRoleRank> role_ranks;
   public Rpcdata.CampMyRank my_rank;
   public const int PROTOCOL_TYPE = 1116;
-  public GetCampRoleRank_Re() : base(1116)
+  public GetCampRoleRank_Re() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

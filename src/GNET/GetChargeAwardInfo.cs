@@ -11,7 +11,7 @@ public class GetChargeAwardInfo : Protocol
   public long roleid;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 226;
-  public GetChargeAwardInfo() : base(226)
+  public GetChargeAwardInfo() : base(PROTOCOL_TYPE)
   {
     accountid = new Octets();
     roleid = 0L;

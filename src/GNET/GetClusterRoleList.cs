@@ -12,7 +12,7 @@ public class GetClusterRoleList : Protocol
   public RpcDataVector<Rpcdata.AccountClusterInfo> accounts;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 833;
-  public GetClusterRoleList() : base(833)
+  public GetClusterRoleList() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     accounts = new RpcDataVector<Rpcdata.AccountClusterInfo>();

@@ -13,7 +13,7 @@ public class GetClusterRoleList_Re : Protocol
   public RpcDataVector<Rpcdata.AccountClusterInfo> accounts;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 834;
-  public GetClusterRoleList_Re() : base(834)
+  public GetClusterRoleList_Re() : base(PROTOCOL_TYPE)
   {
     retcode = 0;
     roleid = 0L;

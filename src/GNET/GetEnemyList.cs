@@ -11,7 +11,7 @@ public class GetEnemyList : Protocol
   public long roleid;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 830;
-  public GetEnemyList() : base(830)
+  public GetEnemyList() : base(PROTOCOL_TYPE)
   {
     roleid = 0L;
     uclient_sid = 0u;

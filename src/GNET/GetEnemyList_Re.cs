@@ -11,7 +11,7 @@ public class GetEnemyList_Re : Protocol
   public RpcDataVector<Rpcdata.EnemyInfo> value;
   public uint uclient_sid;
   public const int PROTOCOL_TYPE = 831;
-  public GetEnemyList_Re() : base(831)
+  public GetEnemyList_Re() : base(PROTOCOL_TYPE)
   {
     retcode = 0;
     value = new RpcDataVector<Rpcdata.EnemyInfo>();

@@ -14,7 +14,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 873;
 
-		public GetEngagedResponse() : base(873)
+		public GetEngagedResponse() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			requestor = 0L;

@@ -12,7 +12,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 825;
 
-		public GetExtraInfo() : base(825)
+		public GetExtraInfo() : base(PROTOCOL_TYPE)
 		{
 			src_roleid = 0L;
 			dst_roleid = 0L;

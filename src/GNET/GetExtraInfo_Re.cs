@@ -12,7 +12,7 @@ namespace GNET
 		public GNET.Rpcdata.ExtraInfo extrainfo;
 		public const int PROTOCOL_TYPE = 826;
 
-		public GetExtraInfo_Re() : base(826)
+		public GetExtraInfo_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			uclient_sid = 0u;

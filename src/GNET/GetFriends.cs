@@ -11,7 +11,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 807;
 
-		public GetFriends() : base(807)
+		public GetFriends() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

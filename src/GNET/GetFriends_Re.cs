@@ -13,7 +13,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 808;
 
-		public GetFriends_Re() : base(808)
+		public GetFriends_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			value = new GNET.Common.RpcDataVector<GNET.Rpcdata.FriendInfo>();

@@ -11,7 +11,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 88;
 
-		public GetGameConfig() : base(88)
+		public GetGameConfig() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

@@ -13,7 +13,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 89;
 
-		public GetGameConfig_Re() : base(89)
+		public GetGameConfig_Re() : base(PROTOCOL_TYPE)
 		{
 			result = 0;
 			roleid = 0L;

@@ -13,7 +13,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 852;
 
-		public GetIntimeTop() : base(852)
+		public GetIntimeTop() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			tid = 0;

@@ -16,7 +16,7 @@ namespace GNET
 		public int pageid;
 		public const int PROTOCOL_TYPE = 853;
 
-		public GetIntimeTop_Re() : base(853)
+		public GetIntimeTop_Re() : base(PROTOCOL_TYPE)
 		{
 			items = new GNET.Common.RpcDataVector<GNET.Rpcdata.TopItem>();
 			tid = 0;

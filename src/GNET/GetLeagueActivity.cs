@@ -15,7 +15,7 @@ namespace GNET
 		/// <summary>
 		/// Type 980 pairs with reply 981.
 		/// </summary>
-		public GetLeagueActivity() : base(980)
+		public GetLeagueActivity() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

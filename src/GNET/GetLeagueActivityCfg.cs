@@ -13,7 +13,7 @@ namespace GNET
 		public uint act_type;
 		public const int PROTOCOL_TYPE = 984;
 
-		public GetLeagueActivityCfg() : base(984)
+		public GetLeagueActivityCfg() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

@@ -14,7 +14,7 @@ namespace GNET
 		public int remain_time;
 		public const int PROTOCOL_TYPE = 985;
 
-		public GetLeagueActivityCfg_Re() : base(985)
+		public GetLeagueActivityCfg_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0L;

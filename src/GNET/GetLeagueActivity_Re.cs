@@ -19,7 +19,7 @@ namespace GNET
 		public byte open_state;
 		public const int PROTOCOL_TYPE = 981;
 
-		public GetLeagueActivity_Re() : base(981)
+		public GetLeagueActivity_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0L;

@@ -15,7 +15,7 @@ namespace GNET
 		public uint page_num;
 		public const int PROTOCOL_TYPE = 939;
 
-		public GetLeagueApplyList() : base(939)
+		public GetLeagueApplyList() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

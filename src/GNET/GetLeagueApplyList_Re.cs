@@ -15,7 +15,7 @@ namespace GNET
 		public GNET.Common.RpcDataVector<GNET.Rpcdata.LeagueApplyInfo> applyinfos;
 		public const int PROTOCOL_TYPE = 940;
 
-		public GetLeagueApplyList_Re() : base(940)
+		public GetLeagueApplyList_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0u;
 			roleid = 0L;

@@ -15,7 +15,7 @@ namespace GNET
 		public uint page_num;
 		public const int PROTOCOL_TYPE = 937;
 
-		public GetLeagueBasicInfoList() : base(937)
+		public GetLeagueBasicInfoList() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

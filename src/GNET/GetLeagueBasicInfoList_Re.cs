@@ -14,7 +14,7 @@ namespace GNET
 		public GNET.Common.RpcDataVector<GNET.Rpcdata.LeagueBasicInfo> leagues;
 		public const int PROTOCOL_TYPE = 938;
 
-		public GetLeagueBasicInfoList_Re() : base(938)
+		public GetLeagueBasicInfoList_Re() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

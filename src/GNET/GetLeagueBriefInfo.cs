@@ -15,7 +15,7 @@ namespace GNET
 		public long league_id;
 		public const int PROTOCOL_TYPE = 957;
 
-		public GetLeagueBriefInfo() : base(957)
+		public GetLeagueBriefInfo() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

@@ -12,7 +12,7 @@ namespace GNET
 		public GNET.Rpcdata.LeagueBriefInfo league_info;
 		public const int PROTOCOL_TYPE = 958;
 
-		public GetLeagueBriefInfo_Re() : base(958)
+		public GetLeagueBriefInfo_Re() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

@@ -15,7 +15,7 @@ namespace GNET
 		public uint page;
 		public const int PROTOCOL_TYPE = 946;
 
-		public GetLeagueMemberInfo() : base(946)
+		public GetLeagueMemberInfo() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

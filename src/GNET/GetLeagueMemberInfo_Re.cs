@@ -14,7 +14,7 @@ namespace GNET
 		public GNET.Common.RpcDataVector<GNET.Rpcdata.LeagueMemberInfo> members;
 		public const int PROTOCOL_TYPE = 947;
 
-		public GetLeagueMemberInfo_Re() : base(947)
+		public GetLeagueMemberInfo_Re() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

@@ -14,7 +14,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 986;
 
-		public GetLeagueWarMapList() : base(986)
+		public GetLeagueWarMapList() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 			uclient_sid = 0u;

@@ -13,7 +13,7 @@ namespace GNET
 		public GNET.Common.IntVector maps_tid;
 		public const int PROTOCOL_TYPE = 987;
 
-		public GetLeagueWarMapList_Re() : base(987)
+		public GetLeagueWarMapList_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0L;

@@ -10,7 +10,7 @@ namespace GNET
 		public long roleid;
 		public const int PROTOCOL_TYPE = 33;
 
-		public GetLineList() : base(33)
+		public GetLineList() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0L;
 		}

@@ -16,7 +16,7 @@ namespace GNET
 		public GNET.Common.Octets goods_id;
 		public const int PROTOCOL_TYPE = 508;
 
-		public GetLineShopOrderID() : base(508)
+		public GetLineShopOrderID() : base(PROTOCOL_TYPE)
 		{
 			// Both Octets fields start empty, not null, so marshal can write them at once.
 			accountid = new GNET.Common.Octets();

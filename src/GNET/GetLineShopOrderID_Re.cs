@@ -14,7 +14,7 @@ namespace GNET
 		public GNET.Common.Octets order_id;
 		public const int PROTOCOL_TYPE = 509;
 
-		public GetLineShopOrderID_Re() : base(509)
+		public GetLineShopOrderID_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			accountid = new GNET.Common.Octets();

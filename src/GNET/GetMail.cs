@@ -21,7 +21,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 404; 
 		public GetMail() :
-			base(404)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

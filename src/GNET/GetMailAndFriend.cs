@@ -21,7 +21,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 433; 
 		public GetMailAndFriend() :
-			base(433)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			friend_ver = 0;

@@ -28,7 +28,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 434; 
 		public GetMailAndFriend_Re() :
-			base(434)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

@@ -18,7 +18,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 406; 
 		public GetMailAttach() :
-			base(406)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

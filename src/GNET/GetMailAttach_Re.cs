@@ -21,7 +21,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 407; 
 		public GetMailAttach_Re() :
-			base(407)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			mail_id = 0;

@@ -18,7 +18,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 403; 
 		public GetMailList_Re() :
-			base(403)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

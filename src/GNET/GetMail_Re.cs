@@ -18,7 +18,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 405; 
 		public GetMail_Re() :
-			base(405)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

@@ -21,7 +21,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 887; 
 		public GetMarriedResponse() :
-			base(887)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			requestor = 0;

@@ -20,7 +20,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 435; 
 		public GetMessage() :
-			base(435)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			opposite_roleid = 0;

@@ -19,7 +19,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 436; 
 		public GetMessage_Re() :
-			base(436)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

@@ -20,7 +20,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 437; 
 		public GetNewMessage() :
-			base(437)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			opposite_roleid = 0;

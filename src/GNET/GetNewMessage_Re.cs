@@ -19,7 +19,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 438; 
 		public GetNewMessage_Re() :
-			base(438)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

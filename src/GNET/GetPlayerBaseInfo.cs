@@ -17,7 +17,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 129; 
 		public GetPlayerBaseInfo() :
-			base(129)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

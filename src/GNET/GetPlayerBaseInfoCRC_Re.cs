@@ -22,7 +22,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 132; 
 		public GetPlayerBaseInfoCRC_Re() :
-			base(132)
+			base(PROTOCOL_TYPE)
 		{
 			result = 0;
 			roleid = 0;

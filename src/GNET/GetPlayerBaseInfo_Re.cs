@@ -18,7 +18,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 130; 
 		public GetPlayerBaseInfo_Re() :
-			base(130)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

@@ -21,7 +21,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 133; 
 		public GetPlayerBriefInfo() :
-			base(133)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

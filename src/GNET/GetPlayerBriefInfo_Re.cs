@@ -19,7 +19,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 134; 
 		public GetPlayerBriefInfo_Re() :
-			base(134)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;

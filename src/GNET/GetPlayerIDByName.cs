@@ -20,7 +20,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 136; 
 		public GetPlayerIDByName() :
-			base(136)
+			base(PROTOCOL_TYPE)
 		{
 			rolename = new Octets();
 			uclient_sid = 0;

@@ -19,7 +19,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 137; 
 		public GetPlayerIDByName_Re() :
-			base(137)
+			base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			uclient_sid = 0;

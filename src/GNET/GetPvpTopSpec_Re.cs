@@ -26,7 +26,7 @@ namespace GNET
 	
 		public const int PROTOCOL_TYPE = 859; 
 		public GetPvpTopSpec_Re() :
-			base(859)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			tid = 0;

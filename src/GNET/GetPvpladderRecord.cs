@@ -19,7 +19,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 865; 
 		public GetPvpladderRecord() :
-			base(865)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -22,7 +22,7 @@ namespace GNET
 		/// </summary>
 		public const int PROTOCOL_TYPE = 862; 
 		public GetPvpladderRecord_Re() :
-			base(862)
+			base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			combo = 0;

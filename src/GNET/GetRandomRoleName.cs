@@ -15,7 +15,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 1568;
 
-		public GetRandomRoleName() : base ( 1568 ) 
+		public GetRandomRoleName() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 			gender = 0;

@@ -14,7 +14,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 1569;
 
-		public GetRandomRoleName_Re() : base ( 1569 ) 
+		public GetRandomRoleName_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			names = new GNET.Common.RpcDataVector<GNET.Rpcdata.RandomRoleName>();
 			uclient_sid = 0;

@@ -12,7 +12,7 @@ namespace GNET
 		public long roleid;
 		public const int PROTOCOL_TYPE = 3067;
 
-		public GetRoleBindInfo() : base ( 3067 ) 
+		public GetRoleBindInfo() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 		}

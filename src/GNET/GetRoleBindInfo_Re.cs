@@ -19,7 +19,7 @@ namespace GNET
 		public uint uclient_sid;
 		public const int PROTOCOL_TYPE = 3068;
 		
-		public GetRoleBindInfo_Re() : base ( 3068 ) 
+		public GetRoleBindInfo_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 			bind_list = new GNET.Common.RpcDataVector<GNET.Rpcdata.RoleBindDetail>();

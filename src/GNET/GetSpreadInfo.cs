@@ -13,7 +13,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 2006;
 
-		public GetSpreadInfo() : base ( 2006 ) 
+		public GetSpreadInfo() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 		}

@@ -19,7 +19,7 @@ namespace GNET
 		public GNET.Common.LongVector online_members;
 		public const int PROTOCOL_TYPE = 2007;
 
-		public GetSpreadInfo_Re() : base ( 2007 ) 
+		public GetSpreadInfo_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			retcode = 0;
 			info = new GNET.Rpcdata.Spread();

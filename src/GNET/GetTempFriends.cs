@@ -15,7 +15,7 @@ namespace GNET
 		public const int PROTOCOL_TYPE = 804;
 		
 
-		public GetTempFriends() : base ( 804 ) 
+		public GetTempFriends() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 			uclient_sid = 0;

@@ -15,7 +15,7 @@ namespace GNET
 		public const int PROTOCOL_TYPE = 809;
 		
 
-		public GetTempFriends_Re() : base ( 809 ) 
+		public GetTempFriends_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			retcode = 0;
 			value = new GNET.Common.RpcDataVector<GNET.Rpcdata.TempFriendInfo>();

@@ -22,7 +22,7 @@ namespace GNET
 		/// A byte flag. Its meaning depends on the receiver, since no value is checked here.
 		/// </summary>
 		public byte only_query;
-		public HelpSacrifice() : base ( 989 ) 
+		public HelpSacrifice() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 			target_rid = 0;

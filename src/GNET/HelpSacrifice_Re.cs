@@ -21,7 +21,7 @@ namespace GNET
 		public const int PROTOCOL_TYPE = 990;
 		public byte altar_id;
 		public int sacrifice_tid;
-		public HelpSacrifice_Re() : base ( 990 ) 
+		public HelpSacrifice_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			retcode = 0;
 			roleid = 0;

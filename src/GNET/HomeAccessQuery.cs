@@ -12,7 +12,7 @@ namespace GNET
 		public long roleid;
 		public const int PROTOCOL_TYPE = 1541;
 
-		public HomeAccessQuery() : base ( 1541 ) 
+		public HomeAccessQuery() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 		}

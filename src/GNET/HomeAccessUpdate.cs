@@ -22,7 +22,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1539;
 
-		public HomeAccessUpdate() : base ( 1539 ) 
+		public HomeAccessUpdate() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 			is_couple = 0;

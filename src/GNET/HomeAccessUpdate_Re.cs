@@ -23,7 +23,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1540;
 
-		public HomeAccessUpdate_Re() : base ( 1540 ) 
+		public HomeAccessUpdate_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			uclient_sid = 0;
 			retcode = 0;

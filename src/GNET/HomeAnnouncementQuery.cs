@@ -14,7 +14,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1535;
 
-		public HomeAnnouncementQuery() : base ( 1535 ) 
+		public HomeAnnouncementQuery() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid_Raise = 0;
 			roleid_Query = 0;

@@ -26,7 +26,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1536;
 
-		public HomeAnnouncementQuery_Re() : base ( 1536 ) 
+		public HomeAnnouncementQuery_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			uclient_sid = 0;
 			retcode = 0;

@@ -17,7 +17,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1533;
 
-		public HomeAnnouncementUpdate() : base ( 1533 ) 
+		public HomeAnnouncementUpdate() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 			data = new GNET.Common.Octets();

@@ -17,7 +17,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1534;
 
-		public HomeAnnouncementUpdate_Re() : base ( 1534 ) 
+		public HomeAnnouncementUpdate_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			uclient_sid = 0;
 			retcode = 0;

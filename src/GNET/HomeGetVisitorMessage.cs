@@ -14,7 +14,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1559;
 
-		public HomeGetVisitorMessage() : base ( 1559 ) 
+		public HomeGetVisitorMessage() : base ( PROTOCOL_TYPE ) 
 		{
 			owner_id = 0;
 			visitor_id = 0;

@@ -19,7 +19,7 @@ namespace GNET
 		public int low;
 		public const int PROTOCOL_TYPE = 1560;
 
-		public HomeGetVisitorMessage_Re() : base ( 1560 ) 
+		public HomeGetVisitorMessage_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			uclient_sid = 0;
 			message_vector = new GNET.Common.RpcDataVector<GNET.Rpcdata.VisitorMessage>();

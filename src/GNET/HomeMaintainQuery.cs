@@ -13,7 +13,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1537;
 
-		public HomeMaintainQuery() : base ( 1537 ) 
+		public HomeMaintainQuery() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 		}

@@ -22,7 +22,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1538;
 
-		public HomeMaintainQuery_Re() : base ( 1538 ) 
+		public HomeMaintainQuery_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			retcode = 0;
 			uclient_sid = 0;

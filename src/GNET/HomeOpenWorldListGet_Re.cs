@@ -17,7 +17,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1544;
 
-		public HomeOpenWorldListGet_Re() : base ( 1544 ) 
+		public HomeOpenWorldListGet_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			uclient_sid = 0;
 			open_world_list = new GNET.Common.IntVector();

@@ -23,7 +23,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1561;
 
-		public HomeSetVisitorMessage() : base ( 1561 ) 
+		public HomeSetVisitorMessage() : base ( PROTOCOL_TYPE ) 
 		{
 			owner_id = 0;
 			visitor_id = 0;

@@ -14,7 +14,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1555;
 
-		public HomeWorldOpenCountDown() : base ( 1555 ) 
+		public HomeWorldOpenCountDown() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 		}

@@ -19,7 +19,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1556;
 
-		public HomeWorldOpenCountDown_Re() : base ( 1556 ) 
+		public HomeWorldOpenCountDown_Re() : base ( PROTOCOL_TYPE ) 
 		{
 			uclient_sid = 0;
 			index = 0;

@@ -13,7 +13,7 @@ namespace GNET
 		
 		public const int PROTOCOL_TYPE = 1132;
 
-		public InitCentralCampInfo() : base ( 1132 ) 
+		public InitCentralCampInfo() : base ( PROTOCOL_TYPE ) 
 		{
 			cluster_id = 0;
 		}

@@ -20,7 +20,7 @@ namespace GNET
 		public const int PROTOCOL_TYPE = 1704;
 		
 
-		public InviteAccountFriend() : base ( 1704 ) 
+		public InviteAccountFriend() : base ( PROTOCOL_TYPE ) 
 		{
 			roleid = 0;
 			src_aid = new GNET.Common.Octets();

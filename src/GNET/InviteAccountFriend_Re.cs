@@ -23,7 +23,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 1705;
 
-        public InviteAccountFriend_Re() : base(1705)
+        public InviteAccountFriend_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

@@ -15,7 +15,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 1103;
 
-        public JoinCamp() : base(1103)
+        public JoinCamp() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

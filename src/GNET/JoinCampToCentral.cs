@@ -23,7 +23,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 1125;
 
-        public JoinCampToCentral() : base(1125)
+        public JoinCampToCentral() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             cluster_id = 0;

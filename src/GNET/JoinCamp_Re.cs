@@ -17,7 +17,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 1104;
 
-        public JoinCamp_Re() : base(1104)
+        public JoinCamp_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

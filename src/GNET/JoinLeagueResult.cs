@@ -16,7 +16,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 952;
 
-        public JoinLeagueResult() : base(952)
+        public JoinLeagueResult() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

@@ -14,7 +14,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 97;
 
-        public KeepAlive() : base(97)
+        public KeepAlive() : base(PROTOCOL_TYPE)
         {
             code = 0;
         }

@@ -14,7 +14,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 3;
 
-        public KeyExchange() : base(3)
+        public KeyExchange() : base(PROTOCOL_TYPE)
         {
             nonce = new GNET.Common.Octets();
         }

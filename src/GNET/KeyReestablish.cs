@@ -20,7 +20,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 756;
 
-        public KeyReestablish() : base(756)
+        public KeyReestablish() : base(PROTOCOL_TYPE)
         {
             accountid = new GNET.Common.Octets();
             roleid = 0;

@@ -17,7 +17,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 955;
 
-        public LeagueAddMember() : base(955)
+        public LeagueAddMember() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

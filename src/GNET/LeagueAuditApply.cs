@@ -21,7 +21,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 914;
 
-        public LeagueAuditApply() : base(914)
+        public LeagueAuditApply() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

@@ -23,7 +23,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 915;
 
-        public LeagueAuditApply_Re() : base(915)
+        public LeagueAuditApply_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

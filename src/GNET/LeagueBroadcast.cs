@@ -14,7 +14,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 932;
 
-        public LeagueBroadcast() : base(932)
+        public LeagueBroadcast() : base(PROTOCOL_TYPE)
         {
             msginfo = new GNET.Rpcdata.LeagueMessageInfo();
         }

@@ -20,7 +20,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 922;
 
-        public LeagueCommission() : base(922)
+        public LeagueCommission() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

@@ -23,7 +23,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 923;
 
-        public LeagueCommission_Re() : base(923)
+        public LeagueCommission_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

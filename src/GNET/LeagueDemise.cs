@@ -19,7 +19,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 920;
 
-        public LeagueDemise() : base(920)
+        public LeagueDemise() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

@@ -20,7 +20,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 921;
 
-        public LeagueDemise_Re() : base(921)
+        public LeagueDemise_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

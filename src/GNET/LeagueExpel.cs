@@ -15,7 +15,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 928;
 
-        public LeagueExpel() : base(928)
+        public LeagueExpel() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

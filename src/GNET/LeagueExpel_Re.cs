@@ -20,7 +20,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 929;
 
-        public LeagueExpel_Re() : base(929)
+        public LeagueExpel_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

@@ -15,7 +15,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 948;
 
-        public LeagueGet() : base(948)
+        public LeagueGet() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

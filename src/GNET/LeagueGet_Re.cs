@@ -17,7 +17,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 949;
 
-        public LeagueGet_Re() : base(949)
+        public LeagueGet_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

@@ -18,7 +18,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 1151;
 
-        public LeagueImpeachApply() : base(1151)
+        public LeagueImpeachApply() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             option = 0;

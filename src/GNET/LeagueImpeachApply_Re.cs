@@ -24,7 +24,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 1152;
 
-        public LeagueImpeachApply_Re() : base(1152)
+        public LeagueImpeachApply_Re() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             can_impeach = 0;

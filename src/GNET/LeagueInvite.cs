@@ -16,7 +16,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 910;
 
-        public LeagueInvite() : base(910)
+        public LeagueInvite() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

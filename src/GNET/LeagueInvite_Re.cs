@@ -20,7 +20,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 911;
 
-        public LeagueInvite_Re() : base(911)
+        public LeagueInvite_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

@@ -17,7 +17,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 926;
 
-        public LeagueModifyCasteName() : base(926)
+        public LeagueModifyCasteName() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

@@ -16,7 +16,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 927;
 
-        public LeagueModifyCasteName_Re() : base(927)
+        public LeagueModifyCasteName_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

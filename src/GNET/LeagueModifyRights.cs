@@ -16,7 +16,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 924;
 
-        public LeagueModifyRights() : base(924)
+        public LeagueModifyRights() : base(PROTOCOL_TYPE)
         {
             roleid = 0;
             uclient_sid = 0;

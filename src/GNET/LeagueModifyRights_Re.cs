@@ -17,7 +17,7 @@ namespace GNET
         
         public const int PROTOCOL_TYPE = 925;
 
-        public LeagueModifyRights_Re() : base(925)
+        public LeagueModifyRights_Re() : base(PROTOCOL_TYPE)
         {
             retcode = 0;
             roleid = 0;

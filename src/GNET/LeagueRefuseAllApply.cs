@@ -6,7 +6,7 @@ namespace GNET {
         public long roleid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 976;
-        public LeagueRefuseAllApply() : base(976) {
+        public LeagueRefuseAllApply() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             uclient_sid = 0u;
         }

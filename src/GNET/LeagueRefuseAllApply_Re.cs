@@ -7,7 +7,7 @@ namespace GNET {
         public long roleid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 977;
-        public LeagueRefuseAllApply_Re() : base(977) {
+        public LeagueRefuseAllApply_Re() : base(PROTOCOL_TYPE) {
             retcode = 0;
             roleid = 0L;
             uclient_sid = 0u;

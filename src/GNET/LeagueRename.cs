@@ -7,7 +7,7 @@ namespace GNET {
     public class LeagueRename : Protocol {
         public Octets league_name;
         public const int PROTOCOL_TYPE = 970;
-        public LeagueRename() : base(970) {
+        public LeagueRename() : base(PROTOCOL_TYPE) {
             league_name = new Octets();
         }
         /// <summary>

@@ -7,7 +7,7 @@ namespace GNET {
         public long roleid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 971;
-        public LeagueRename_Re() : base(971) {
+        public LeagueRename_Re() : base(PROTOCOL_TYPE) {
             retcode = 0;
             roleid = 0L;
             uclient_sid = 0u;

@@ -10,7 +10,7 @@ namespace GNET {
         public sbyte category;
         public Octets reputation;
         public const int PROTOCOL_TYPE = 966;
-        public LeagueReputationNotify() : base(966) {
+        public LeagueReputationNotify() : base(PROTOCOL_TYPE) {
             leagueid = 0L;
             category = 0;
             reputation = new Octets();

@@ -6,7 +6,7 @@ namespace GNET {
         public long roleid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 918;
-        public LeagueResign() : base(918) {
+        public LeagueResign() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             uclient_sid = 0u;
         }

@@ -8,7 +8,7 @@ namespace GNET {
         public long roleid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 919;
-        public LeagueResign_Re() : base(919) {
+        public LeagueResign_Re() : base(PROTOCOL_TYPE) {
             retcode = 0u;
             roleid = 0L;
             uclient_sid = 0u;

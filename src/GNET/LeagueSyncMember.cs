@@ -11,7 +11,7 @@ namespace GNET {
         public uint uclient_sid;
         public LeagueMemberChangeInfo member_change_info;
         public const int PROTOCOL_TYPE = 956;
-        public LeagueSyncMember() : base(956) {
+        public LeagueSyncMember() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             uclient_sid = 0u;
             member_change_info = new LeagueMemberChangeInfo();

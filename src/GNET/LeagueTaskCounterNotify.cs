@@ -8,7 +8,7 @@ namespace GNET {
         public long leagueid;
         public Octets taskcounter;
         public const int PROTOCOL_TYPE = 969;
-        public LeagueTaskCounterNotify() : base(969) {
+        public LeagueTaskCounterNotify() : base(PROTOCOL_TYPE) {
             leagueid = 0L;
             taskcounter = new Octets();
         }

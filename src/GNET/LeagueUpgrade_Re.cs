@@ -7,7 +7,7 @@ namespace GNET {
         public long roleid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 936;
-        public LeagueUpgrade_Re() : base(936) {
+        public LeagueUpgrade_Re() : base(PROTOCOL_TYPE) {
             retcode = 0u;
             roleid = 0L;
             uclient_sid = 0u;

@@ -7,7 +7,7 @@ namespace GNET {
     public class LineData : Protocol {
         public OctetsStreamLE command_data;
         public const int PROTOCOL_TYPE = 100;
-        public LineData() : base(100) {
+        public LineData() : base(PROTOCOL_TYPE) {
             command_data = new OctetsStreamLE();
         }
         public override object Clone() {

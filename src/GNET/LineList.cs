@@ -8,7 +8,7 @@ namespace GNET {
     public class LineList : Protocol {
         public RpcDataVector<LineInfo> linelist;
         public const int PROTOCOL_TYPE = 12;
-        public LineList() : base(12) {
+        public LineList() : base(PROTOCOL_TYPE) {
             linelist = new RpcDataVector<LineInfo>();
         }
         public override object Clone() {

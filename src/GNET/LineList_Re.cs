@@ -5,7 +5,7 @@ namespace GNET {
     public class LineList_Re : Protocol {
         public sbyte reserved;
         public const int PROTOCOL_TYPE = 13;
-        public LineList_Re() : base(13) {
+        public LineList_Re() : base(PROTOCOL_TYPE) {
             reserved = 0;
         }
         public override object Clone() {

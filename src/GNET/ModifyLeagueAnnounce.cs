@@ -10,7 +10,7 @@ namespace GNET {
         public uint uclient_sid;
         public Octets league_announce;
         public const int PROTOCOL_TYPE = 960;
-        public ModifyLeagueAnnounce() : base(960) {
+        public ModifyLeagueAnnounce() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             uclient_sid = 0u;
             league_announce = new Octets();

@@ -6,7 +6,7 @@ namespace GNET {
         public long roleid;
         public int world_id;
         public const int PROTOCOL_TYPE = 1531;
-        public NormalHouseListGet() : base(1531) {
+        public NormalHouseListGet() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             world_id = 0;
         }

@@ -11,7 +11,7 @@ namespace GNET {
         public int uclient_sid;
         public RpcDataVector<HouseItem> house_item_vector;
         public const int PROTOCOL_TYPE = 1532;
-        public NormalHouseListGet_Re() : base(1532) {
+        public NormalHouseListGet_Re() : base(PROTOCOL_TYPE) {
             world_id = 0;
             uclient_sid = 0;
             house_item_vector = new RpcDataVector<HouseItem>();

@@ -10,7 +10,7 @@ namespace GNET {
         public uint uclient_sid;
         public RpcDataVector<RoleItem> equipment;
         public const int PROTOCOL_TYPE = 2001;
-        public NotifyCachedEquipInfo() : base(2001) {
+        public NotifyCachedEquipInfo() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             uclient_sid = 0u;
             equipment = new RpcDataVector<RoleItem>();

@@ -16,7 +16,7 @@ namespace GNET {
         public long league_id;
         public Octets league_name;
         public const int PROTOCOL_TYPE = 954;
-        public NotifyLeagueInvite() : base(954) {
+        public NotifyLeagueInvite() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             uclient_sid = 0u;
             inviter_id = 0L;

@@ -7,7 +7,7 @@ namespace GNET {
         public long opposite_roleid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 439;
-        public NotifyNewMessage() : base(439) {
+        public NotifyNewMessage() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             opposite_roleid = 0L;
             uclient_sid = 0u;

@@ -10,7 +10,7 @@ namespace GNET {
         public uint uclient_sid;
         public int cluster_id;
         public const int PROTOCOL_TYPE = 4;
-        public OnlineAnnounce() : base(4) {
+        public OnlineAnnounce() : base(PROTOCOL_TYPE) {
             accountid = new Octets();
             uclient_sid = 0u;
             cluster_id = 0;

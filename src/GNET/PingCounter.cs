@@ -5,7 +5,7 @@ namespace GNET {
     public class PingCounter : Protocol {
         public float counter;
         public const int PROTOCOL_TYPE = 116;
-        public PingCounter() : base(116) {
+        public PingCounter() : base(PROTOCOL_TYPE) {
             counter = 0f;
         }
         public override object Clone() {

@@ -8,7 +8,7 @@ namespace GNET {
         public int tid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 705;
-        public PlatformCancel() : base(705) {
+        public PlatformCancel() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             platform_type = 0;
             tid = 0;

@@ -12,7 +12,7 @@ namespace GNET {
         public uint gate_sid;
         public uint uclient_sid;
         public const int PROTOCOL_TYPE = 706;
-        public PlatformCancel_Re() : base(706) {
+        public PlatformCancel_Re() : base(PROTOCOL_TYPE) {
             retcode = 0;
             roleid = 0L;
             platform_type = 0;

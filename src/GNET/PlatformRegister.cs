@@ -16,7 +16,7 @@ namespace GNET {
         public uint uclient_sid;
         public RpcDataVector<PlatformMemberInfo> member_list;
         public const int PROTOCOL_TYPE = 701;
-        public PlatformRegister() : base(701) {
+        public PlatformRegister() : base(PROTOCOL_TYPE) {
             roleid = 0L;
             platform_type = 0;
             tid = 0;

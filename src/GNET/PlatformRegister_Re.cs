@@ -19,7 +19,7 @@ namespace GNET {
         public uint uclient_sid;
         public RpcDataVector<PlatformMemberInfo> member_list;
         public const int PROTOCOL_TYPE = 702;
-        public PlatformRegister_Re() : base(702) {
+        public PlatformRegister_Re() : base(PROTOCOL_TYPE) {
             retcode = 0;
             roleid = 0L;
             platform_type = 0;

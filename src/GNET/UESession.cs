@@ -737,7 +737,7 @@ namespace GNET
 		/// <summary>
 		/// The base id must stay equal to PROTOCOL_TYPE.
 		/// </summary>
-		public AddFriend() : base(801)
+		public AddFriend() : base(PROTOCOL_TYPE)
 		{
 			src_roleid = 0;
 			dst_roleid = 0;
@@ -798,7 +798,7 @@ namespace GNET
 		public uint		uclient_sid;
 		public Rpcdata.FriendInfo friendinfo;
 
-		public AddFriend_Re() : base(802)
+		public AddFriend_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			src_roleid = 0;
@@ -851,7 +851,7 @@ namespace GNET
 		public long		dst_roleid;
 		public uint		uclient_sid;
 
-		public AddFriendResponse() : base(803)
+		public AddFriendResponse() : base(PROTOCOL_TYPE)
 		{
 			src_roleid = 0;
 			dst_roleid = 0;
@@ -900,7 +900,7 @@ namespace GNET
 		public long		dst_roleid;
 		public uint		uclient_sid;
 
-		public AddToBlackList() : base(814)
+		public AddToBlackList() : base(PROTOCOL_TYPE)
 		{
 			src_roleid = 0;
 			dst_roleid = 0;
@@ -951,7 +951,7 @@ namespace GNET
 		public uint		uclient_sid;
 		public Rpcdata.BlackInfo blackinfo;
 
-		public AddToBlackList_Re() : base(815)
+		public AddToBlackList_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			uclient_sid = 0;
@@ -1002,7 +1002,7 @@ namespace GNET
 		public long		inviter_id;
 		public byte		agree;
 
-		public AgreeJoinLeague() : base(943)
+		public AgreeJoinLeague() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;
@@ -1061,7 +1061,7 @@ namespace GNET
 		public uint		uclient_sid;
 		public byte		agree;
 
-		public AgreeJoinLeague_Re() : base(944)
+		public AgreeJoinLeague_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = 0;
 			roleid = 0;
@@ -1117,7 +1117,7 @@ namespace GNET
 		//o - Will disconnect
 		public sbyte		disconnect;
 
-		public AnnounceForbidInfo() : base(152)
+		public AnnounceForbidInfo() : base(PROTOCOL_TYPE)
 		{
 			account_id = new Octets();
 			uclient_sid = 0;
@@ -1175,7 +1175,7 @@ namespace GNET
 		/// </summary>
 		public Common.UShortVector		mail_ids;
 
-		public AnnounceNewMail() : base(401)
+		public AnnounceNewMail() : base(PROTOCOL_TYPE)
 		{
 			roleid = 0;
 			uclient_sid = 0;
