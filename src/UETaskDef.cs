@@ -16,9 +16,9 @@ public class UETaskDef
             taskTemp = UEGlobal.GetTaskMan() != null ? UEGlobal.GetTaskMan().GetTaskTempByID(id) : null;
         }
 
-        public bool DoesTaskHasState(uint a0)
+        public bool DoesTaskHasState(uint stateFlag)
         {
-            return ((uint)taskState & a0) != 0;
+            return ((uint)taskState & stateFlag) != 0;
         }
 
         /// <summary>
@@ -48,30 +48,30 @@ public class UETaskDef
         }
 
         /// <summary>
-        /// "count/needed" of target a1 (its slot counter against its number); false when the
+        /// "count/needed" of target targetIdx (its slot counter against its number); false when the
         /// target counts nothing.
         /// </summary>
-        public bool GetTargetProgressDes(ref string a0, int a1)
+        public bool GetTargetProgressDes(ref string progressDes, int targetIdx)
         {
-            if (taskTemp == null || a1 < 0 || a1 >= taskTemp.taskTargets.Count)
+            if (taskTemp == null || targetIdx < 0 || targetIdx >= taskTemp.taskTargets.Count)
             {
                 return false;
             }
-            UETask.TaskTarget target = taskTemp.taskTargets[a1];
+            UETask.TaskTarget target = taskTemp.taskTargets[targetIdx];
             if (target.targetNum <= 0)
             {
                 return false;
             }
             int cur = 0;
-            if (IsSubTargetFinished((uint)a1))
+            if (IsSubTargetFinished((uint)targetIdx))
             {
                 cur = target.targetNum;
             }
             else if (slotNumMap != null)
             {
-                slotNumMap.TryGetValue(a1, out cur);
+                slotNumMap.TryGetValue(targetIdx, out cur);
             }
-            a0 = string.Format("{0}/{1}", Math.Min(cur, target.targetNum), target.targetNum);
+            progressDes = string.Format("{0}/{1}", Math.Min(cur, target.targetNum), target.targetNum);
             return true;
         }
 
@@ -90,7 +90,7 @@ public class UETaskDef
         /// <summary>
         /// After a sub-target the help goes on to the next target that is not finished.
         /// </summary>
-        public void HandleSubTargetCompleteOperation(int a0)
+        public void HandleSubTargetCompleteOperation(int subTargetIdx)
         {
             if (taskTemp == null || !taskTemp.autoHelp)
             {
@@ -98,7 +98,7 @@ public class UETaskDef
             }
             for (int i = 0; i < taskTemp.taskTargets.Count; i++)
             {
-                if (i != a0 && !IsSubTargetFinished((uint)i) && UETaskUtil.IsTaskTargetHelpOperation(taskTemp.taskTargets[i]))
+                if (i != subTargetIdx && !IsSubTargetFinished((uint)i) && UETaskUtil.IsTaskTargetHelpOperation(taskTemp.taskTargets[i]))
                 {
                     UETaskUtil.HandleTaskTargetHelpOperation(taskTemp.taskTargets[i]);
                     return;
@@ -171,9 +171,9 @@ public class UETaskDef
             return taskTemp != null && taskTemp.renameTask;
         }
 
-        public bool IsSubTargetFinished(uint a0)
+        public bool IsSubTargetFinished(uint subTargetIdx)
         {
-            return finishedSubTargetList != null && finishedSubTargetList.Contains(a0);
+            return finishedSubTargetList != null && finishedSubTargetList.Contains(subTargetIdx);
         }
 
         /// <summary>
@@ -185,9 +185,9 @@ public class UETaskDef
         }
 
         public long NPCID;
-        public void SetSubTargetFinishedState(int a0)
+        public void SetSubTargetFinishedState(int subTargetIdx)
         {
-            if (a0 < 0)
+            if (subTargetIdx < 0)
             {
                 return;
             }
@@ -195,9 +195,9 @@ public class UETaskDef
             {
                 finishedSubTargetList = new List<uint>();
             }
-            if (!finishedSubTargetList.Contains((uint)a0))
+            if (!finishedSubTargetList.Contains((uint)subTargetIdx))
             {
-                finishedSubTargetList.Add((uint)a0);
+                finishedSubTargetList.Add((uint)subTargetIdx);
             }
         }
 
@@ -232,49 +232,49 @@ public class UETaskDef
         private readonly List<uint> mAwardTasks = new List<uint>();
         private readonly Dictionary<uint, BountyFinishState> mBountyFinish = new Dictionary<uint, BountyFinishState>();
 
-        public void AddActiveTask(UETaskDef.ActiveTask a0)
+        public void AddActiveTask(UETaskDef.ActiveTask task)
         {
-            if (a0 == null)
+            if (task == null)
             {
                 return;
             }
             // one entry a task id: a task given again replaces the old one
             for (int i = 0; i < mTasks.Count; i++)
             {
-                if (mTasks[i].taskTID == a0.taskTID)
+                if (mTasks[i].taskTID == task.taskTID)
                 {
-                    mTasks[i] = a0;
+                    mTasks[i] = task;
                     return;
                 }
             }
-            mTasks.Add(a0);
+            mTasks.Add(task);
         }
 
-        public void AddAwardTask(uint a0)
+        public void AddAwardTask(uint taskId)
         {
-            if (!mAwardTasks.Contains(a0))
+            if (!mAwardTasks.Contains(taskId))
             {
-                mAwardTasks.Add(a0);
+                mAwardTasks.Add(taskId);
             }
         }
 
-        public void AddBountyFinishData(uint a0, int a1, uint a2)
+        public void AddBountyFinishData(uint taskId, int quality, uint subTargetIndex)
         {
             BountyFinishState state = new BountyFinishState();
-            state.taskID = a0;
-            state.quality = a1;
-            state.subTargetIndex = a2;
-            mBountyFinish[a0] = state;
+            state.taskID = taskId;
+            state.quality = quality;
+            state.subTargetIndex = subTargetIndex;
+            mBountyFinish[taskId] = state;
         }
 
-        public bool CanGetAchievementAward(uint a0)
+        public bool CanGetAchievementAward(uint taskId)
         {
-            return mAwardTasks.Contains(a0);
+            return mAwardTasks.Contains(taskId);
         }
 
-        public void CleanBountyFinishState(uint a0)
+        public void CleanBountyFinishState(uint taskId)
         {
-            mBountyFinish.Remove(a0);
+            mBountyFinish.Remove(taskId);
         }
 
         public void Clear()
@@ -309,7 +309,7 @@ public class UETaskDef
             return null;
         }
 
-        public UETaskDef.ActiveTask GetActiveRegionTask(UETaskDef.ReginShowMode a0 = default)
+        public UETaskDef.ActiveTask GetActiveRegionTask(UETaskDef.ReginShowMode showMode = default)
         {
             for (int i = 0; i < mTasks.Count; i++)
             {
@@ -321,11 +321,11 @@ public class UETaskDef
             return null;
         }
 
-        public UETaskDef.ActiveTask GetActiveTaskByID(uint a0)
+        public UETaskDef.ActiveTask GetActiveTaskByID(uint taskId)
         {
             for (int i = 0; i < mTasks.Count; i++)
             {
-                if (mTasks[i].taskTID == a0)
+                if (mTasks[i].taskTID == taskId)
                 {
                     return mTasks[i];
                 }
@@ -338,18 +338,18 @@ public class UETaskDef
             return mAwardTasks;
         }
 
-        public UETaskDef.BountyFinishState GetBountyFinishState(uint a0)
+        public UETaskDef.BountyFinishState GetBountyFinishState(uint taskId)
         {
             BountyFinishState state;
-            return mBountyFinish.TryGetValue(a0, out state) ? state : null;
+            return mBountyFinish.TryGetValue(taskId, out state) ? state : null;
         }
 
-        public int GetTaskCountWithSameType(UETaskDef.TaskType a0)
+        public int GetTaskCountWithSameType(UETaskDef.TaskType taskType)
         {
             int count = 0;
             for (int i = 0; i < mTasks.Count; i++)
             {
-                if (mTasks[i].taskTemp != null && mTasks[i].taskTemp.taskType == a0)
+                if (mTasks[i].taskTemp != null && mTasks[i].taskTemp.taskType == taskType)
                 {
                     count++;
                 }
@@ -357,14 +357,14 @@ public class UETaskDef
             return count;
         }
 
-        public void InitAwardTaskData(List<uint> a0)
+        public void InitAwardTaskData(List<uint> awardTaskIds)
         {
             mAwardTasks.Clear();
-            if (a0 != null)
+            if (awardTaskIds != null)
             {
-                for (int i = 0; i < a0.Count; i++)
+                for (int i = 0; i < awardTaskIds.Count; i++)
                 {
-                    AddAwardTask(a0[i]);
+                    AddAwardTask(awardTaskIds[i]);
                 }
             }
         }
@@ -372,7 +372,7 @@ public class UETaskDef
         /// <summary>
         /// True when a held task still has to kill the monster (a monster target not finished).
         /// </summary>
-        public bool IsTaskMonster(uint a0)
+        public bool IsTaskMonster(uint monsterTID)
         {
             for (int i = 0; i < mTasks.Count; i++)
             {
@@ -386,7 +386,7 @@ public class UETaskDef
                     UETask.TaskTarget target = task.taskTemp.taskTargets[j];
                     if (target.finishMethod == EFinishMethod.enumTMMonster && !task.IsSubTargetFinished((uint)j)
                         && target.targetMonParam != null && target.targetMonParam.targetMonTIDs != null
-                        && target.targetMonParam.targetMonTIDs.Contains(a0))
+                        && target.targetMonParam.targetMonTIDs.Contains(monsterTID))
                     {
                         return true;
                     }
@@ -395,14 +395,14 @@ public class UETaskDef
             return false;
         }
 
-        public void RemoveActiveTask(UETaskDef.ActiveTask a0)
+        public void RemoveActiveTask(UETaskDef.ActiveTask task)
         {
-            mTasks.Remove(a0);
+            mTasks.Remove(task);
         }
 
-        public void RemoveAwardTask(uint a0)
+        public void RemoveAwardTask(uint taskId)
         {
-            mAwardTasks.Remove(a0);
+            mAwardTasks.Remove(taskId);
         }
     }
 
@@ -475,34 +475,34 @@ public class UETaskDef
     {
         private readonly Dictionary<uint, bool> mFinished = new Dictionary<uint, bool>();
 
-        public UETaskDef.EFinishState GetState(uint a0)
+        public UETaskDef.EFinishState GetState(uint taskId)
         {
             bool success;
-            if (!mFinished.TryGetValue(a0, out success))
+            if (!mFinished.TryGetValue(taskId, out success))
             {
                 return EFinishState.FS_NOT_FINISHED;
             }
             return success ? EFinishState.FS_FINISH_SUCCESS : EFinishState.FS_FINISH_FAILED;
         }
 
-        public void InitData(int a0, byte[] a1)
+        public void InitData(int taskCount, byte[] bitset)
         {
             mFinished.Clear();
-            if (a1 == null)
+            if (bitset == null)
             {
                 return;
             }
-            for (int id = 0; id < a0; id++)
+            for (int id = 0; id < taskCount; id++)
             {
                 int bit = id * 2;
-                if (((bit + 1) >> 3) >= a1.Length)
+                if (((bit + 1) >> 3) >= bitset.Length)
                 {
                     break;
                 }
-                bool finished = (a1[bit >> 3] & (1 << (bit & 7))) != 0;
+                bool finished = (bitset[bit >> 3] & (1 << (bit & 7))) != 0;
                 if (finished)
                 {
-                    mFinished[(uint)id] = (a1[(bit + 1) >> 3] & (1 << ((bit + 1) & 7))) != 0;
+                    mFinished[(uint)id] = (bitset[(bit + 1) >> 3] & (1 << ((bit + 1) & 7))) != 0;
                 }
             }
         }
@@ -512,14 +512,14 @@ public class UETaskDef
             mFinished.Clear();
         }
 
-        public void RemoveTask(uint a0)
+        public void RemoveTask(uint taskId)
         {
-            mFinished.Remove(a0);
+            mFinished.Remove(taskId);
         }
 
-        public void SetTaskFinish(uint a0, bool a1)
+        public void SetTaskFinish(uint taskId, bool success)
         {
-            mFinished[a0] = a1;
+            mFinished[taskId] = success;
         }
     }
 
@@ -605,19 +605,19 @@ public class UETaskDef
             mEntries.Clear();
         }
 
-        public UETaskDef.TaskFinishCounterEntry Search(uint a0)
+        public UETaskDef.TaskFinishCounterEntry Search(uint groupID)
         {
             TaskFinishCounterEntry entry;
-            return mEntries.TryGetValue(a0, out entry) ? entry : null;
+            return mEntries.TryGetValue(groupID, out entry) ? entry : null;
         }
 
-        public UETaskDef.TaskFinishCounterEntry SearchOrCreate(uint a0)
+        public UETaskDef.TaskFinishCounterEntry SearchOrCreate(uint groupID)
         {
-            TaskFinishCounterEntry entry = Search(a0);
+            TaskFinishCounterEntry entry = Search(groupID);
             if (entry == null)
             {
                 entry = new TaskFinishCounterEntry();
-                mEntries[a0] = entry;
+                mEntries[groupID] = entry;
             }
             return entry;
         }
@@ -800,29 +800,29 @@ public class UETaskDef
             return sum;
         }
 
-        public static uint DoGetAchievementAward(List<TaskFinishOp> a0)
+        public static uint DoGetAchievementAward(List<TaskFinishOp> finishOps)
         {
-            return (uint)SumAward(a0, ETaskOperation.enumTOAchievement);
+            return (uint)SumAward(finishOps, ETaskOperation.enumTOAchievement);
         }
 
-        public static uint DoGetDiamondAward(List<TaskFinishOp> a0)
+        public static uint DoGetDiamondAward(List<TaskFinishOp> finishOps)
         {
-            return (uint)SumAward(a0, ETaskOperation.enumTODiamond);
+            return (uint)SumAward(finishOps, ETaskOperation.enumTODiamond);
         }
 
-        public static long DoGetEXPAward(List<TaskFinishOp> a0)
+        public static long DoGetEXPAward(List<TaskFinishOp> finishOps)
         {
-            return SumAward(a0, ETaskOperation.enumTOExp);
+            return SumAward(finishOps, ETaskOperation.enumTOExp);
         }
 
-        public static long DoGetGoldAward(List<TaskFinishOp> a0)
+        public static long DoGetGoldAward(List<TaskFinishOp> finishOps)
         {
-            return SumAward(a0, ETaskOperation.enumTOGold);
+            return SumAward(finishOps, ETaskOperation.enumTOGold);
         }
 
-        public static uint DoGetVitalityAward(List<TaskFinishOp> a0)
+        public static uint DoGetVitalityAward(List<TaskFinishOp> finishOps)
         {
-            return (uint)SumAward(a0, ETaskOperation.enumTOVitality);
+            return (uint)SumAward(finishOps, ETaskOperation.enumTOVitality);
         }
 
         public long GetDiamondAwardPoint()
@@ -836,16 +836,16 @@ public class UETaskDef
         }
 
         /// <summary>
-        /// The first item the profession a0 gets, its number in a1; 0 when none.
+        /// The first item the profession prof gets, its number in itemNum; 0 when none.
         /// </summary>
-        public uint GetFirstItemAwardID(int a0, ref uint a1)
+        public uint GetFirstItemAwardID(int prof, ref uint itemNum)
         {
-            List<TaskItemAward> items = GetItemAwards(a0, -1, 0);
+            List<TaskItemAward> items = GetItemAwards(prof, -1, 0);
             if (items.Count == 0)
             {
                 return 0;
             }
-            a1 = (uint)items[0].count;
+            itemNum = (uint)items[0].count;
             return items[0].itemId;
         }
 
@@ -855,10 +855,10 @@ public class UETaskDef
         }
 
         /// <summary>
-        /// The items of the item awards for profession a0 and gender a1 (-1: any) at level a2
+        /// The items of the item awards for profession prof and gender gender (-1: any) at level level
         /// (0: any); the same item twice is summed.
         /// </summary>
-        public System.Collections.Generic.List<UETaskDef.TaskItemAward> GetItemAwards(int a0, int a1, int a2)
+        public System.Collections.Generic.List<UETaskDef.TaskItemAward> GetItemAwards(int prof, int gender, int level)
         {
             List<TaskItemAward> list = new List<TaskItemAward>();
             if (taskFinishOps == null)
@@ -874,8 +874,8 @@ public class UETaskDef
                 }
                 foreach (AwardItemInfo info in op.itemParam.awardItems)
                 {
-                    if ((info.prof >= 0 && info.prof != a0) || (a1 >= 0 && info.gender >= 0 && info.gender != a1)
-                        || (a2 > 0 && info.minLevel > a2))
+                    if ((info.prof >= 0 && info.prof != prof) || (gender >= 0 && info.gender >= 0 && info.gender != gender)
+                        || (level > 0 && info.minLevel > level))
                     {
                         continue;
                     }
