@@ -12,11 +12,11 @@ public class DlgNewTaskNotify : DlgPanel
 
     private readonly List<uint> mTasks = new List<uint>();
 
-    public void AddNewTask(uint arg0)
+    public void AddNewTask(uint taskId)
     {
-        if (!mTasks.Contains(arg0))
+        if (!mTasks.Contains(taskId))
         {
-            mTasks.Add(arg0);
+            mTasks.Add(taskId);
         }
         Refresh();
     }
