@@ -14,10 +14,10 @@ public class DlgLotteryType : DlgChild
     private UELottery.FUND_TYPE mFundType;
     private UELottery.DRAW_TYPE mDrawType;
 
-    public void SetLotteryType(UELottery.FUND_TYPE arg0, UELottery.DRAW_TYPE arg1)
+    public void SetLotteryType(UELottery.FUND_TYPE fundType, UELottery.DRAW_TYPE drawType)
     {
-        mFundType = arg0;
-        mDrawType = arg1;
+        mFundType = fundType;
+        mDrawType = drawType;
         if (DrawBtn != null)
         {
             DrawBtn.SetOnClickCallback(OnDrawClick);
