@@ -15,11 +15,11 @@ public class DlgInventoryUnlock : DlgPanel
     public int MaxCount;
 
     /// <summary>
-    /// arg0 slots can still be bought; the count asked for stays within it.
+    /// maxCount slots can still be bought; the count asked for stays within it.
     /// </summary>
-    public void InitData(int arg0)
+    public void InitData(int maxCount)
     {
-        MaxCount = Math.Max(0, arg0);
+        MaxCount = Math.Max(0, maxCount);
         int count = 0;
         if (_countLabel != null && int.TryParse(_countLabel.text, out count) && count > MaxCount)
         {
