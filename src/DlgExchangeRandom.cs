@@ -40,12 +40,12 @@ public class DlgExchangeRandom : DlgPanel
         UEC2SCmd.RefreshRandomStore();
     }
 
-    /// <summary>Shows the goods held now (arg0: rebuilt; otherwise their costs checked again).</summary>
-    public void Refresh(bool arg0 = false)
+    /// <summary>Shows the goods held now (rebuild: rebuilt; otherwise their costs checked again).</summary>
+    public void Refresh(bool rebuild = false)
     {
         UEExchangeRandomMan man = UEGlobal.GetExchangeRandomMan();
         UEGSS2CRandomStoreData data = man != null ? man.StoreData : null;
-        if (!arg0)
+        if (!rebuild)
         {
             DlgExchangeItem[] items = GetComponentsInChildren<DlgExchangeItem>(true);
             for (int i = 0; i < items.Length; i++)
