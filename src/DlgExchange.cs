@@ -93,10 +93,10 @@ public class DlgExchange : DlgPanel
         return item != null ? item.ExchangeBtn : null;
     }
 
-    /// <summary>The goods shown check their costs and limits again (arg0: the goods are rebuilt).</summary>
-    public void Refresh(bool arg0 = false)
+    /// <summary>The goods shown check their costs and limits again (rebuild: the goods are rebuilt).</summary>
+    public void Refresh(bool rebuild = false)
     {
-        if (arg0)
+        if (rebuild)
         {
             SelectShop(mShops.IndexOf(mShop));
             return;
