@@ -12,10 +12,10 @@ public class DlgEquipItemSlot : DlgGridCell
 
     public uint GemID;
 
-    public void SetGem(uint arg0)
+    public void SetGem(uint gemId)
     {
-        GemID = arg0;
-        UEIvtrItem gem = arg0 != 0 ? UEIvtrItem.CreateItem(arg0) : null;
+        GemID = gemId;
+        UEIvtrItem gem = gemId != 0 ? UEIvtrItem.CreateItem(gemId) : null;
         if (_gemIcon != null)
         {
             _gemIcon.gameObject.SetActive(gem != null);
