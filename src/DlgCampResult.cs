@@ -11,10 +11,10 @@ public class DlgCampResult : DlgPanel
     public GameObject _winNode;
     public GameObject _loseNode;
 
-    public void SetWinCamp(UECampBattleMan.CAMP_ENUM arg0)
+    public void SetWinCamp(UECampBattleMan.CAMP_ENUM winCamp)
     {
-        bool hostWins = arg0 != UECampBattleMan.CAMP_ENUM.NONE_CAMP && arg0 == UECampBattleMan.GetHostPlayerCamp();
-        if (_winCampLabel != null) _winCampLabel.text = UEGlobal.GetString("CAMP_NAME_" + arg0.ToString());
+        bool hostWins = winCamp != UECampBattleMan.CAMP_ENUM.NONE_CAMP && winCamp == UECampBattleMan.GetHostPlayerCamp();
+        if (_winCampLabel != null) _winCampLabel.text = UEGlobal.GetString("CAMP_NAME_" + winCamp.ToString());
         if (_winNode != null) _winNode.SetActive(hostWins);
         if (_loseNode != null) _loseNode.SetActive(!hostWins);
     }
