@@ -28,11 +28,11 @@ public class DlgBattleResultCell : DlgGridCell
     /// <summary>
     /// A player of a transform match: score, kills and deaths.
     /// </summary>
-    public void InitPlayerTransform(UEPlayerTransformMan.PlayerScoreInfo arg0, int index)
+    public void InitPlayerTransform(UEPlayerTransformMan.PlayerScoreInfo scoreInfo, int index)
     {
-        if (arg0 != null)
+        if (scoreInfo != null)
         {
-            SetRow(index, arg0.roleId, arg0.name, arg0.score, arg0.kill_player_num, arg0.death_num, arg0.prof);
+            SetRow(index, scoreInfo.roleId, scoreInfo.name, scoreInfo.score, scoreInfo.kill_player_num, scoreInfo.death_num, scoreInfo.prof);
         }
     }
 
