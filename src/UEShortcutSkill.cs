@@ -40,12 +40,12 @@ public class UEShortcutSkill : UEShortcutBase
     /// <summary>
     /// Casts the button's skill (the host dismounts first when riding).
     /// </summary>
-    public void Execute(bool a0, bool a1)
+    public void Execute(bool showHint, bool byHost)
     {
         UESkill skill = GetSkill();
         if (skill != null)
         {
-            UEGlobal.ApplySkillShortcut(skill.GetSkillID(), a0);
+            UEGlobal.ApplySkillShortcut(skill.GetSkillID(), showHint);
         }
     }
 
