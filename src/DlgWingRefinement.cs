@@ -3376,12 +3376,12 @@ public class DlgWingRefinement : DlgPanel
     /// 检查未保存结果
     /// </summary>
     /// <returns></returns>
-    public bool CheckNeedToSave(NextOperationAfterGiveUpSaveResult operation, object arg1 = null, object arg2 = null)
+    public bool CheckNeedToSave(NextOperationAfterGiveUpSaveResult operation, object info1 = null, object info2 = null)
     {
         mNextOperation = operation;
         if (isNeedConfirmResult)
         {
-            UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.OK_CANCEL, UEGlobal.GetString("WINGQUENCHING_RESULT_GIVEUP"), string.Empty, CancelConfirm, arg1, arg2, null);
+            UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.OK_CANCEL, UEGlobal.GetString("WINGQUENCHING_RESULT_GIVEUP"), string.Empty, CancelConfirm, info1, info2, null);
             return true;
         }
 
