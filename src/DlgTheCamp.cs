@@ -28,9 +28,9 @@ public class DlgTheCamp : DlgPanel
     /// <summary>
     /// The award of level reward_level (1 up) changed state.
     /// </summary>
-    public void SetAwardState(int reward_level, UECampBattleMan.CAMP_PVE_AWARD_STATE arg1)
+    public void SetAwardState(int reward_level, UECampBattleMan.CAMP_PVE_AWARD_STATE state)
     {
-        ShowAwardState(reward_level - 1, arg1);
+        ShowAwardState(reward_level - 1, state);
     }
 
     void ShowAwardState(int index, UECampBattleMan.CAMP_PVE_AWARD_STATE state)
