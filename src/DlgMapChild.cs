@@ -13,7 +13,7 @@ public class DlgMapChild : DlgChild
 
     private readonly Dictionary<int, DlgMapPoint> mSpecialPoints = new Dictionary<int, DlgMapPoint>();
 
-    public void ReSetSpecailPoint(int id, string icon, string arg2)
+    public void ReSetSpecailPoint(int id, string icon, string info)
     {
         DlgMapPoint point;
         if (!mSpecialPoints.TryGetValue(id, out point) || point == null)
@@ -33,7 +33,7 @@ public class DlgMapChild : DlgChild
         point.gameObject.SetActive(true);
         point.isFill = true;
         point.SetSpriteName(icon);
-        point.SetInfo(arg2);
+        point.SetInfo(info);
     }
 
     private readonly List<DlgMapPoint> mTransPoints = new List<DlgMapPoint>();
