@@ -137,11 +137,11 @@ public class DlgMainTask : DlgChild
     /// <summary>
     /// Redraws the cell of task id; a task not in the list rebuilds the list.
     /// </summary>
-    public void RefreshTaskCell(uint id, bool arg1 = false)
+    public void RefreshTaskCell(uint id, bool rebuild = false)
     {
         int index = mTaskIDs.IndexOf(id);
         DlgGridCell cell = index >= 0 && _taskListUI != null ? _taskListUI.GetCell(index) : null;
-        if (cell == null || arg1)
+        if (cell == null || rebuild)
         {
             RefreshTaskData();
             return;
