@@ -52,9 +52,9 @@ public class DlgLeagueSkill : DlgPanel
     /// <summary>
     /// Shows the figures again; with resetSelect the last raised skill is forgotten.
     /// </summary>
-    public void UpdateShow(bool arg0)
+    public void UpdateShow(bool resetSelect)
     {
-        if (arg0)
+        if (resetSelect)
         {
             mLastSkillId = 0;
         }
