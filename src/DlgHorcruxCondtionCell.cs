@@ -13,9 +13,9 @@ public class DlgHorcruxCondtionCell : DlgGridCell
 
     public UnLockCondition Data;
 
-    public void SetInfo(object arg0)
+    public void SetInfo(object condition)
     {
-        Data = arg0 as UnLockCondition;
+        Data = condition as UnLockCondition;
         if (Data == null)
         {
             return;
