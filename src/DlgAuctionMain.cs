@@ -45,9 +45,9 @@ public class DlgAuctionMain : DlgPanel
     }
 
     /// <summary>The sell tab (to put an item up), or else the buy tab.</summary>
-    public void SelectTabView(bool arg0)
+    public void SelectTabView(bool sellTab)
     {
-        int tab = arg0 ? TAB_SELL : TAB_BUY;
+        int tab = sellTab ? TAB_SELL : TAB_BUY;
         if (TabView != null && tab < TabView.GetCellCount())
         {
             TabView.SelectCell(tab, false);
