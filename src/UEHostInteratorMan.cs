@@ -13,7 +13,7 @@ public class UEHostInteratorMan
         return host != null && host.DuelInfo.DuelState != UEPlayer.DUEL_INFO.DUEL_STATE.STATE_NONE;
     }
 
-    public void Tick(uint a0)
+    public void Tick(uint delTime)
     {
         // interactions start and end on the server's commands; nothing is timed here
     }
