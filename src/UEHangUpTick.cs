@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UEHangUpTick
 {
-    public void Tick(uint a0)
+    public void Tick(uint delTime)
     {
         // nothing is timed while the host is not hung up
     }
