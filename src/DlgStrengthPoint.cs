@@ -49,7 +49,7 @@ public class DlgStrengthPoint : DlgPanel
     /// The server set the host's vitality (vital), its buys today and the change (delta) for a
     /// reason; a gain is told.
     /// </summary>
-    public void SetVital(object vital, object times_today, object delta, int arg3)
+    public void SetVital(object vital, object times_today, object delta, int reason)
     {
         if (_vitalLabel != null)
         {
