@@ -105,7 +105,7 @@ public class DlgLeagueMember : DlgPanel
         }
     }
 
-    public void OnCasteChanged(object roleid, int arg1)
+    public void OnCasteChanged(object roleid, int caste)
     {
         SetData();
     }
