@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class DlgElementPowerShow : DlgChild
 {
-    public void InitResData(object arg0, object arg1)
+    public void InitResData(object profession, object branch)
     {
         throw new NotImplementedException();
     }
