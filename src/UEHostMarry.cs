@@ -12,7 +12,7 @@ public class UEHostMarry
     /// Marriage operations wait while the host rides in a wedding parade and are not offered on a
     /// cross server (the couple lives on the home server). notify shows why.
     /// </summary>
-    public bool CanDoMarryOp(bool a0 = false)
+    public bool CanDoMarryOp(bool notify = false)
     {
         string refuse = null;
         UEHostPlayer host = UEGlobal.GetHostPlayer();
@@ -28,7 +28,7 @@ public class UEHostMarry
         {
             refuse = "MARRY_PARADE_FORBIT";
         }
-        if (refuse != null && a0)
+        if (refuse != null && notify)
         {
             UEGlobal.ShowNotify(UEGlobal.GetString(refuse), DlgTipMan.MessageType.ERROR);
         }
@@ -36,10 +36,10 @@ public class UEHostMarry
     }
 
     /// <summary>
-    /// The host may propose to a0 when both are single, a0 is another player in sight and of the
-    /// other gender. a1 shows why not.
+    /// The host may propose to targetId when both are single, targetId is another player in sight and of the
+    /// other gender. notify shows why not.
     /// </summary>
-    public bool CanEngaged(long a0, bool a1)
+    public bool CanEngaged(long targetId, bool notify)
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         if (host == null)
@@ -47,12 +47,12 @@ public class UEHostMarry
             return false;
         }
         string refuse = null;
-        UEElsePlayer target = UEGlobal.GetElsePlayer(a0);
+        UEElsePlayer target = UEGlobal.GetElsePlayer(targetId);
         if (!IsSingle(host.MarriageState))
         {
             refuse = "ENGAGE_HOST_NOT_SINGLE";
         }
-        else if (a0 == host.CID || target == null)
+        else if (targetId == host.CID || target == null)
         {
             refuse = "ENGAGE_TARGET_INVALID";
         }
@@ -64,7 +64,7 @@ public class UEHostMarry
         {
             refuse = "ENGAGE_SAME_GENDER";
         }
-        if (refuse != null && a1)
+        if (refuse != null && notify)
         {
             UEGlobal.ShowNotify(UEGlobal.GetString(refuse), DlgTipMan.MessageType.ERROR);
         }
