@@ -29,18 +29,18 @@ public class DlgWingQuenchingPoint : DlgChild
 
     public bool IsLocked { get; private set; }
 
-    public void SetPointEffect(QuenchingPointAttr arg0)
+    public void SetPointEffect(QuenchingPointAttr attr)
     {
         RemoveEffect();
-        Attr = arg0;
+        Attr = attr;
         SetPointLock(false);
         if (AttrSprite != null)
         {
-            UEUITools.SetSpriteName(AttrSprite, AttrSpritePre + (int)arg0);
+            UEUITools.SetSpriteName(AttrSprite, AttrSpritePre + (int)attr);
         }
-        if (!string.IsNullOrEmpty(EffectPathPre) && arg0 != QuenchingPointAttr.None)
+        if (!string.IsNullOrEmpty(EffectPathPre) && attr != QuenchingPointAttr.None)
         {
-            UEGlobal.AddUIEffect(EffectPathPre + (int)arg0, transform, effect => { mEffect = effect; });
+            UEGlobal.AddUIEffect(EffectPathPre + (int)attr, transform, effect => { mEffect = effect; });
         }
     }
 
@@ -49,14 +49,14 @@ public class DlgWingQuenchingPoint : DlgChild
         UEUITools.ResetTween(gameObject, TweenGroup, true, true);
     }
 
-    public void SetPointLock(bool arg0 = true)
+    public void SetPointLock(bool locked = true)
     {
-        IsLocked = arg0;
+        IsLocked = locked;
         if (LockNode != null)
         {
-            LockNode.SetActive(arg0);
+            LockNode.SetActive(locked);
         }
-        if (arg0)
+        if (locked)
         {
             RemoveEffect();
             Attr = QuenchingPointAttr.None;
