@@ -45,24 +45,24 @@ public class DlgMainSkill : DlgChild
         return mUnfold;
     }
 
-    public void Unfold(bool arg0)
+    public void Unfold(bool unfold)
     {
-        mUnfold = arg0;
+        mUnfold = unfold;
         if (_skillRoot != null)
         {
-            _skillRoot.SetActive(arg0);
+            _skillRoot.SetActive(unfold);
         }
-        if (arg0)
+        if (unfold)
         {
             UpdateSkillBtnState(true);
         }
     }
 
     /// <summary>
-    /// A button is enabled while its shortcut holds a learned skill; with arg0 false the
+    /// A button is enabled while its shortcut holds a learned skill; with showEmpty false the
     /// empty buttons are hidden instead of greyed.
     /// </summary>
-    public void UpdateSkillBtnState(bool arg0)
+    public void UpdateSkillBtnState(bool showEmpty)
     {
         if (_skillBtns == null)
         {
@@ -77,7 +77,7 @@ public class DlgMainSkill : DlgChild
             }
             UEShortcutSkill shortcut = set.GetShortcut(i) as UEShortcutSkill;
             bool learned = shortcut != null && shortcut.GetSkill() != null;
-            _skillBtns[i].Show(learned || arg0);
+            _skillBtns[i].Show(learned || showEmpty);
             _skillBtns[i].SetEnable(learned, true);
         }
     }
