@@ -22,15 +22,15 @@ public class UESkillRuneMan : UESkillRune.UESkillRuneMan
     /// The skill a shortcut button casts in a branch: the rune skill the host activated on it,
     /// else the default skill of the button's first rune; 0 when the config has none.
     /// </summary>
-    public int GetDefaultSkillID(int a0, int a1)
+    public int GetDefaultSkillID(int branch, int btnId)
     {
-        int active = a1 > 0 ? GetActiveSkillID(a1 - 1) : 0;
+        int active = btnId > 0 ? GetActiveSkillID(btnId - 1) : 0;
         if (active > 0)
         {
             return active;
         }
-        SkillShortcutSet set = GetShortcutSet(a0);
-        SkillMacro macro = set != null ? set.GetSkillMacro(a1) : null;
+        SkillShortcutSet set = GetShortcutSet(branch);
+        SkillMacro macro = set != null ? set.GetSkillMacro(btnId) : null;
         if (macro == null)
         {
             return 0;
@@ -66,7 +66,7 @@ public class UESkillRuneMan : UESkillRune.UESkillRuneMan
     /// <summary>
     /// The branch data came: the host's branch is known, so its unlocked skills are counted anew.
     /// </summary>
-    public void OnCmdBranchData(UEGSS2CBranchData a0)
+    public void OnCmdBranchData(UEGSS2CBranchData cmd)
     {
         UnlockSkills();
     }
