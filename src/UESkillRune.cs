@@ -13,20 +13,20 @@ public class UESkillRune
     {
         protected Dictionary<int, int> mActiveSkills = new Dictionary<int, int>();
 
-        public void ActivateRuneSkill(int a0, int a1)
+        public void ActivateRuneSkill(int skillType, int skillId)
         {
-            mActiveSkills[a0] = a1;
+            mActiveSkills[skillType] = skillId;
         }
 
         /// <summary>
         /// A level of 0 forgets the skill; a higher one learns it or sets its level.
         /// </summary>
-        public void LearnSkill(int a0, int a1)
+        public void LearnSkill(int skillId, int level)
         {
             UEHostUserSkill userSkill = UEGlobal.GetHostUserSkill();
             if (userSkill != null)
             {
-                userSkill.OnHostLearnSkill((ushort)a0, (byte)a1);
+                userSkill.OnHostLearnSkill((ushort)skillId, (byte)level);
             }
         }
 
