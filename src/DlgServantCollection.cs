@@ -86,18 +86,18 @@ public class DlgServantCollection : DlgPanel
     /// Flies a copy of the servant from a summon slot (index) to its list cell (toIndex), or the
     /// other way when summoning; one flight at a time.
     /// </summary>
-    public void PlayTweenCell(int index, object arg1, bool arg2)
+    public void PlayTweenCell(int index, object toIndexObj, bool isSummon)
     {
-        int toIndex = arg1 is int ? (int)arg1 : -1;
+        int toIndex = toIndexObj is int ? (int)toIndexObj : -1;
         DlgServantSummonSlot summonSlot = GetDialog<DlgServantSummonSlot>();
         if (TweenCell == null || TweenCell.IsShow() || AllItemsView == null || summonSlot == null || summonSlot.ServantFightView == null)
         {
             return;
         }
-        DlgServantCell listCell = AllItemsView.GetCell(arg2 ? index : toIndex) as DlgServantCell;
-        DlgServantCell slotCell = summonSlot.ServantFightView.GetCell(arg2 ? toIndex : index) as DlgServantCell;
-        DlgServantCell fromCell = arg2 ? listCell : slotCell;
-        DlgServantCell toCell = arg2 ? slotCell : listCell;
+        DlgServantCell listCell = AllItemsView.GetCell(isSummon ? index : toIndex) as DlgServantCell;
+        DlgServantCell slotCell = summonSlot.ServantFightView.GetCell(isSummon ? toIndex : index) as DlgServantCell;
+        DlgServantCell fromCell = isSummon ? listCell : slotCell;
+        DlgServantCell toCell = isSummon ? slotCell : listCell;
         if (fromCell == null || toCell == null)
         {
             return;
