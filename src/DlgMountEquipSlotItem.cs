@@ -40,10 +40,10 @@ public class DlgMountEquipSlotItem : DlgGridCell
     /// <summary>
     /// The equipment in the slot (0: empty).
     /// </summary>
-    public void SetGemId(uint arg0)
+    public void SetGemId(uint equipId)
     {
-        mEquipId = arg0;
-        UEIvtrItem item = arg0 > 0 ? UEIvtrItem.CreateItem(arg0, 0, 1) : null;
+        mEquipId = equipId;
+        UEIvtrItem item = equipId > 0 ? UEIvtrItem.CreateItem(equipId, 0, 1) : null;
         if (IconSprite != null)
         {
             IconSprite.gameObject.SetActive(item != null);
@@ -54,15 +54,15 @@ public class DlgMountEquipSlotItem : DlgGridCell
         }
         if (UnlayBtn != null)
         {
-            UnlayBtn.Show(arg0 > 0);
+            UnlayBtn.Show(equipId > 0);
         }
     }
 
-    public void SetInlayFlag(object arg0)
+    public void SetInlayFlag(object canInlay)
     {
         if (InlayFlag != null)
         {
-            InlayFlag.SetActive(arg0 is bool && (bool)arg0 && mEquipId == 0);
+            InlayFlag.SetActive(canInlay is bool && (bool)canInlay && mEquipId == 0);
         }
     }
 
