@@ -12,15 +12,15 @@ public class DlgArena3V3TitleCell : DlgGridCell
     public UILabel _rank;
     public UILabel _star;
 
-    public void SetInfo(UIDataArena3v3Title arg0)
+    public void SetInfo(UIDataArena3v3Title title)
     {
-        if (arg0 == null)
+        if (title == null)
         {
             return;
         }
-        if (_name != null) _name.text = arg0.name;
-        if (_icon != null) UEUITools.SetSpriteName(_icon, arg0.iconSp);
-        if (_rank != null) _rank.text = arg0.rank;
-        if (_star != null) _star.text = arg0.starLv.ToString();
+        if (_name != null) _name.text = title.name;
+        if (_icon != null) UEUITools.SetSpriteName(_icon, title.iconSp);
+        if (_rank != null) _rank.text = title.rank;
+        if (_star != null) _star.text = title.starLv.ToString();
     }
 }
