@@ -16,9 +16,9 @@ public class DlgCampSituation : DlgPanel
     // the server time the battle ends
     private int mEndTime;
 
-    public void SetEndTime(int arg0)
+    public void SetEndTime(int endTime)
     {
-        mEndTime = arg0;
+        mEndTime = endTime;
         ShowTimeLeft();
     }
 
@@ -37,10 +37,10 @@ public class DlgCampSituation : DlgPanel
         ShowTimeLeft();
     }
 
-    public void SetPvpPoint(int arg0, int arg1)
+    public void SetPvpPoint(int campAPoint, int campBPoint)
     {
-        if (_campAPoint != null) _campAPoint.text = arg0.ToString();
-        if (_campBPoint != null) _campBPoint.text = arg1.ToString();
+        if (_campAPoint != null) _campAPoint.text = campAPoint.ToString();
+        if (_campBPoint != null) _campBPoint.text = campBPoint.ToString();
     }
 
     public void SetCampScore(int campAScore, int campBScore)
