@@ -52,9 +52,9 @@ public class UESkillPassive
         return mLevel < GetMaxLevelLimit() && mLevel < hostLevel;
     }
 
-    public void GetDesc(out string a0, out string a1, out string a2, out string a3, out string a4, out string a5, out bool a6, out string a7)
+    public void GetDesc(out string desc, out string compareDesc, out string skillName, out string levelText, out string nextDesc, out string nextCompareDesc, out bool hasNext, out string iconName)
     {
-        UESkill.GetDesc(GetSkillID(), mLevel, out a0, out a1, out a2, out a3, out a4, out a5, out a6, out a7, true);
+        UESkill.GetDesc(GetSkillID(), mLevel, out desc, out compareDesc, out skillName, out levelText, out nextDesc, out nextCompareDesc, out hasNext, out iconName, true);
     }
 
     /// <summary>
@@ -137,8 +137,8 @@ public class UESkillPassive
         return mLevel <= 0;
     }
 
-    public void SetSkillLevel(int a0)
+    public void SetSkillLevel(int level)
     {
-        mLevel = a0;
+        mLevel = level;
     }
 }
