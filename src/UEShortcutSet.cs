@@ -17,13 +17,13 @@ public class UEShortcutSet
     /// <summary>
     /// The shortcut on a button; with create, a skill shortcut is made for an empty button.
     /// </summary>
-    public UEShortcutBase GetShortcut(int a0, bool a1 = false)
+    public UEShortcutBase GetShortcut(int index, bool create = false)
     {
         UEShortcutBase shortcut;
-        if (!mShortcuts.TryGetValue(a0, out shortcut) && a1)
+        if (!mShortcuts.TryGetValue(index, out shortcut) && create)
         {
-            shortcut = new UEShortcutSkill(a0);
-            mShortcuts[a0] = shortcut;
+            shortcut = new UEShortcutSkill(index);
+            mShortcuts[index] = shortcut;
         }
         return shortcut;
     }
