@@ -49,17 +49,17 @@ public class DlgServantInfo : DlgPanel
     /// <summary>
     /// Shows a servant; with playTween the panel's show tween plays.
     /// </summary>
-    public void UpdateView(UEHostServant.ServantItem item, bool arg1 = false, System.Action backCallback = null)
+    public void UpdateView(UEHostServant.ServantItem item, bool playTween = false, System.Action backCallback = null)
     {
         mItem = item;
         mBackCallback = backCallback;
-        UpdateView(arg1);
+        UpdateView(playTween);
     }
 
     /// <summary>
     /// Shows the servant again (its figures may have changed).
     /// </summary>
-    public void UpdateView(bool arg0)
+    public void UpdateView(bool playTween)
     {
         if (mItem == null)
         {
@@ -93,7 +93,7 @@ public class DlgServantInfo : DlgPanel
         {
             HPLabel.text = mItem.GetShowHP().ToString();
         }
-        if (arg0)
+        if (playTween)
         {
             UEUITools.PlayTween(gameObject, ShowTweenGroup, true);
         }
