@@ -28,17 +28,17 @@ public class DlgMarriageOpenReady : DlgPanel
         }
     }
 
-    /// <summary>arg0: the host asked (and waits); otherwise the host answers the request rpcid.</summary>
-    public void SetInfo(bool arg0, int rpcid = 0)
+    /// <summary>hostAsked: the host asked (and waits); otherwise the host answers the request rpcid.</summary>
+    public void SetInfo(bool hostAsked, int rpcid = 0)
     {
         mRpc = rpcid;
         if (WaitNode != null)
         {
-            WaitNode.SetActive(arg0);
+            WaitNode.SetActive(hostAsked);
         }
         if (AnswerNode != null)
         {
-            AnswerNode.SetActive(!arg0);
+            AnswerNode.SetActive(!hostAsked);
         }
     }
 
