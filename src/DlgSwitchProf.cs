@@ -18,9 +18,9 @@ public class DlgSwitchProf : DlgPanel
 
     /// <summary>
     /// Tells the host that switching profession is open (its school's reputation is complete); the
-    /// button leads to the profession dialog unless arg0 asks for the tip alone.
+    /// button leads to the profession dialog unless tipOnly asks for the tip alone.
     /// </summary>
-    public void ShowTip(bool arg0 = false)
+    public void ShowTip(bool tipOnly = false)
     {
         if (_tipLabel != null)
         {
@@ -28,7 +28,7 @@ public class DlgSwitchProf : DlgPanel
         }
         if (_goBtn != null)
         {
-            _goBtn.Show(!arg0);
+            _goBtn.Show(!tipOnly);
         }
     }
 
