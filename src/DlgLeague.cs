@@ -83,19 +83,19 @@ public class DlgLeague : DlgPanel
         }
     }
 
-    public void SetAnnounce(object arg0)
+    public void SetAnnounce(object announce)
     {
         if (_announceLabel != null)
         {
-            _announceLabel.text = arg0 as string ?? string.Empty;
+            _announceLabel.text = announce as string ?? string.Empty;
         }
     }
 
-    public void SetName(object arg0)
+    public void SetName(object name)
     {
         if (_nameLabel != null)
         {
-            _nameLabel.text = arg0 as string ?? string.Empty;
+            _nameLabel.text = name as string ?? string.Empty;
         }
     }
 
