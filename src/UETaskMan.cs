@@ -349,66 +349,66 @@ public class UETaskMan
     /// <summary>
     /// The group of the task's finish counter; -1 when it has none.
     /// </summary>
-    public int GetGroupOrderIDByTaskID(uint a0)
+    public int GetGroupOrderIDByTaskID(uint taskId)
     {
-        UETaskDef.UETask task = GetTaskTempByID(a0);
+        UETaskDef.UETask task = GetTaskTempByID(taskId);
         return task != null ? task.groupID : -1;
     }
 
     /// <summary>
-    /// A text of the task data (a target description); a1, when given, fills its {0}.
+    /// A text of the task data (a target description); formatValue, when given, fills its {0}.
     /// </summary>
-    public string GetTaskDesStringByID(uint a0, uint a1 = 0)
+    public string GetTaskDesStringByID(uint textId, uint formatValue = 0)
     {
         string text;
-        if (!mTexts.TryGetValue(a0, out text))
+        if (!mTexts.TryGetValue(textId, out text))
         {
             return string.Empty;
         }
-        return a1 != 0 && text.Contains("{0}") ? string.Format(text, a1) : text;
+        return formatValue != 0 && text.Contains("{0}") ? string.Format(text, formatValue) : text;
     }
 
-    public string GetTaskDesc(uint a0)
+    public string GetTaskDesc(uint taskId)
     {
-        UETaskDef.UETask task = GetTaskTempByID(a0);
+        UETaskDef.UETask task = GetTaskTempByID(taskId);
         return task != null ? task.taskDesc : string.Empty;
     }
 
-    public string GetTaskName(uint a0)
+    public string GetTaskName(uint taskId)
     {
-        UETaskDef.UETask task = GetTaskTempByID(a0);
-        return task != null ? GetTaskNameStringByID(task.taskName, a0) : string.Empty;
+        UETaskDef.UETask task = GetTaskTempByID(taskId);
+        return task != null ? GetTaskNameStringByID(task.taskName, taskId) : string.Empty;
     }
 
     /// <summary>
     /// The name to show: the template's name, or the task id when it has none.
     /// </summary>
-    public string GetTaskNameStringByID(string a0, uint a1)
+    public string GetTaskNameStringByID(string taskName, uint taskId)
     {
-        return string.IsNullOrEmpty(a0) ? a1.ToString() : a0;
+        return string.IsNullOrEmpty(taskName) ? taskId.ToString() : taskName;
     }
 
     /// <summary>
-    /// Target a1 (its index) of task a0.
+    /// Target targetIndex (its index) of task taskId.
     /// </summary>
-    public UETaskDef.UETask.TaskTarget GetTaskTargetTemp(uint a0, int a1)
+    public UETaskDef.UETask.TaskTarget GetTaskTargetTemp(uint taskId, int targetIndex)
     {
-        UETaskDef.UETask task = GetTaskTempByID(a0);
-        if (task == null || a1 < 0 || a1 >= task.taskTargets.Count)
+        UETaskDef.UETask task = GetTaskTempByID(taskId);
+        if (task == null || targetIndex < 0 || targetIndex >= task.taskTargets.Count)
         {
             return null;
         }
-        return task.taskTargets[a1];
+        return task.taskTargets[targetIndex];
     }
 
     /// <summary>
-    /// The task that has target a0; 0 when none.
+    /// The task that has target target; 0 when none.
     /// </summary>
-    public uint GetTaskIDOfTarget(UETaskDef.UETask.TaskTarget a0)
+    public uint GetTaskIDOfTarget(UETaskDef.UETask.TaskTarget target)
     {
         foreach (UETaskDef.UETask task in mTasks.Values)
         {
-            if (task.taskTargets.Contains(a0))
+            if (task.taskTargets.Contains(target))
             {
                 return task.taskId;
             }
@@ -416,27 +416,27 @@ public class UETaskMan
         return 0;
     }
 
-    public UETaskDef.UETask GetTaskTempByID(uint a0)
+    public UETaskDef.UETask GetTaskTempByID(uint taskId)
     {
         UETaskDef.UETask task;
-        return mTasks.TryGetValue(a0, out task) ? task : null;
+        return mTasks.TryGetValue(taskId, out task) ? task : null;
     }
 
-    public UETaskDef.UETask GetTaskTempByID(int a0)
+    public UETaskDef.UETask GetTaskTempByID(int taskId)
     {
-        return GetTaskTempByID((uint)a0);
+        return GetTaskTempByID((uint)taskId);
     }
 
     /// <summary>
-    /// The achievement whose finish counter is group a0, in a1.
+    /// The achievement whose finish counter is group groupId, in taskId.
     /// </summary>
-    public bool IsGroupIDPointToAchievementTask(int a0, ref uint a1)
+    public bool IsGroupIDPointToAchievementTask(int groupId, ref uint taskId)
     {
         foreach (UETaskDef.UETask task in mTasks.Values)
         {
-            if (task.groupID == a0 && task.IsAchievement())
+            if (task.groupID == groupId && task.IsAchievement())
             {
-                a1 = task.taskId;
+                taskId = task.taskId;
                 return true;
             }
         }
