@@ -19,66 +19,66 @@ public static class UEServantUitl
     }
 
     public static float DefaultRateFactor = 1f;
-    public static int GetAddExp(UEServantDef.ExpStoneType a0)
+    public static int GetAddExp(UEServantDef.ExpStoneType stoneType)
     {
         // the experience one stone of the kind gives (servant common config); 0 when unknown
         SERVANT_COMMNON_CONFIG conf = UEDataUtil.GetServantCommonConfig();
-        int index = (int)a0;
+        int index = (int)stoneType;
         return conf != null && conf.exp_stone_exps != null && index >= 0 && index < conf.exp_stone_exps.Length ? conf.exp_stone_exps[index] : 0;
     }
 
-    public static void GetDesc(int a0, int a1, out string a2, out string a3, out string a4)
+    public static void GetDesc(int skillId, int skillLevel, out string skillDesc, out string compDesc, out string skillName)
     {
         // a servant skill's description, its advanced effect and its name (servant skill table);
         // empty for an unknown skill
-        a2 = string.Empty;
-        a3 = string.Empty;
-        a4 = string.Empty;
+        skillDesc = string.Empty;
+        compDesc = string.Empty;
+        skillName = string.Empty;
         List<UIDataServantSkill> skills = UIDataUtil.GetLstServantSkill();
         for (int i = 0; skills != null && i < skills.Count; i++)
         {
-            if (skills[i] != null && skills[i].tid == a0)
+            if (skills[i] != null && skills[i].tid == skillId)
             {
-                a2 = skills[i].useDesc;
-                a3 = skills[i].compDesc;
-                a4 = skills[i].name;
+                skillDesc = skills[i].useDesc;
+                compDesc = skills[i].compDesc;
+                skillName = skills[i].name;
                 return;
             }
         }
     }
 
-    public static int GetServantExpStoneCount(UEServantDef.ExpStoneType a0)
+    public static int GetServantExpStoneCount(UEServantDef.ExpStoneType stoneType)
     {
         UEHostPackSet pack = UEGlobal.GetHostPackSet();
-        uint tid = GetServantExpStoneID(a0);
+        uint tid = GetServantExpStoneID(stoneType);
         return pack != null && tid > 0 ? pack.GetItemNum(tid, true) : 0;
     }
 
-    public static uint GetServantExpStoneID(UEServantDef.ExpStoneType a0)
+    public static uint GetServantExpStoneID(UEServantDef.ExpStoneType stoneType)
     {
         SERVANT_COMMNON_CONFIG conf = UEDataUtil.GetServantCommonConfig();
-        int index = (int)a0;
+        int index = (int)stoneType;
         return conf != null && conf.exp_stone_ids != null && index >= 0 && index < conf.exp_stone_ids.Length ? conf.exp_stone_ids[index] : 0;
     }
 
-    public static int GetServantItemFightPower(int a0, int a1, int a2, int a3)
+    public static int GetServantItemFightPower(int skillFightPower, int attack, int defence, int hp)
     {
         // skill fight power plus attack, defence and hp, one point each
-        return a0 + a1 + a2 + a3;
+        return skillFightPower + attack + defence + hp;
     }
 
-    public static int GetServantItemProp(int a0, float a1, float a2, int a3, int a4)
+    public static int GetServantItemProp(int initValue, float rateFactor, float growPerLevel, int level, int starNum)
     {
         // init value grown by level (grow per level above 1), scaled by the rate factor and a
         // tenth more per star
-        float value = (a0 + a2 * Math.Max(0, a3 - 1)) * a1 * (1f + 0.1f * Math.Max(0, a4));
+        float value = (initValue + growPerLevel * Math.Max(0, level - 1)) * rateFactor * (1f + 0.1f * Math.Max(0, starNum));
         return Mathf.FloorToInt(value);
     }
 
-    public static int GetSkillLevel(int a0)
+    public static int GetSkillLevel(int starNum)
     {
         // a servant's skills are as many levels as its stars
-        return Math.Max(0, a0);
+        return Math.Max(0, starNum);
     }
 
     /// <summary>
