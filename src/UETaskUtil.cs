@@ -9,12 +9,12 @@ using UnityEngine;
 public static class UETaskUtil
 {
     /// <summary>
-    /// Runs the help of task a0; a1: asked from a dialog (the dialogs close when the host walks).
+    /// Runs the help of task taskId; fromDialog: asked from a dialog (the dialogs close when the host walks).
     /// </summary>
-    public static void HandleTaskHelpOperation(uint a0, bool a1)
+    public static void HandleTaskHelpOperation(uint taskId, bool fromDialog)
     {
         UETaskMan taskMan = UEGlobal.GetTaskMan();
-        UETaskDef.UETask task = taskMan != null ? taskMan.GetTaskTempByID(a0) : null;
+        UETaskDef.UETask task = taskMan != null ? taskMan.GetTaskTempByID(taskId) : null;
         if (task == null)
         {
             return;
@@ -24,12 +24,12 @@ public static class UETaskUtil
             case UETaskDef.UETask.HelpType.NAV:
                 {
                     UEHostTask hostTask = UEGlobal.GetHostTaskMan();
-                    UETaskDef.ActiveTask active = hostTask != null ? hostTask.GetActiveTaskByID(a0) : null;
+                    UETaskDef.ActiveTask active = hostTask != null ? hostTask.GetActiveTaskByID(taskId) : null;
                     UETaskDef.UETask.TaskTarget target = active != null ? active.GetCurTarget() : null;
                     bool moved = target != null && target.navPos.isValidMap
-                        ? NavTo(a0, target.navPos, true)
-                        : NavTo(a0, task.navParam, true);
-                    if (moved && a1)
+                        ? NavTo(taskId, target.navPos, true)
+                        : NavTo(taskId, task.navParam, true);
+                    if (moved && fromDialog)
                     {
                         DlgPanel.CloseAll();
                     }
@@ -68,31 +68,31 @@ public static class UETaskUtil
     }
 
     /// <summary>
-    /// Walks to target a0 (for the task that has it).
+    /// Walks to target target (for the task that has it).
     /// </summary>
-    public static void HandleTaskTargetHelpOperation(UETaskDef.UETask.TaskTarget a0)
+    public static void HandleTaskTargetHelpOperation(UETaskDef.UETask.TaskTarget target)
     {
-        if (!IsTaskTargetHelpOperation(a0))
+        if (!IsTaskTargetHelpOperation(target))
         {
             return;
         }
         UETaskMan taskMan = UEGlobal.GetTaskMan();
-        uint taskID = taskMan != null ? taskMan.GetTaskIDOfTarget(a0) : 0;
-        NavTo(taskID, a0.navPos, true);
+        uint taskID = taskMan != null ? taskMan.GetTaskIDOfTarget(target) : 0;
+        NavTo(taskID, target.navPos, true);
     }
 
-    public static bool IsTaskHaveHelpOperation(uint a0)
+    public static bool IsTaskHaveHelpOperation(uint taskId)
     {
         UETaskMan taskMan = UEGlobal.GetTaskMan();
-        UETaskDef.UETask task = taskMan != null ? taskMan.GetTaskTempByID(a0) : null;
+        UETaskDef.UETask task = taskMan != null ? taskMan.GetTaskTempByID(taskId) : null;
         return task != null && task.helpType != UETaskDef.UETask.HelpType.NONE;
     }
 
     /// <summary>
     /// The target has a place to walk to.
     /// </summary>
-    public static bool IsTaskTargetHelpOperation(UETaskDef.UETask.TaskTarget a0)
+    public static bool IsTaskTargetHelpOperation(UETaskDef.UETask.TaskTarget target)
     {
-        return a0 != null && a0.navPos != null && a0.navPos.isValidMap;
+        return target != null && target.navPos != null && target.navPos.isValidMap;
     }
 }
