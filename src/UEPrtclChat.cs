@@ -360,17 +360,17 @@ public class UEPrtclChat
 			}
 			UEIvtrItem item2 = UEIvtrItem.CreateItem(num14, expire_date2, 1, array2);
 			UELinkIvtrItem uelinkIvtrItem2 = UELinkIvtrItem.CreateLinkItem(item2);
-			string arg4 = (uelinkIvtrItem2 == null) ? string.Empty : uelinkIvtrItem2.GetText();
+			string itemLinkText = (uelinkIvtrItem2 == null) ? string.Empty : uelinkIvtrItem2.GetText();
 			string message5 = null;
 			// The host sees the self-loot wording, which has no name argument, so the two format
 			// strings take different argument counts.
 			if (num12 == UEGlobal.GetHostPlayerID())
 			{
-				message5 = string.Format(UEGlobal.GetString("CHAT_SELF_MEMBER_LOOT"), num13, arg4);
+				message5 = string.Format(UEGlobal.GetString("CHAT_SELF_MEMBER_LOOT"), num13, itemLinkText);
 			}
 			else
 			{
-				message5 = string.Format(UEGlobal.GetString("CHAT_TEAM_MEMBER_LOOT"), UEGlobal.GetPlayerName(num12, true), num13, arg4);
+				message5 = string.Format(UEGlobal.GetString("CHAT_TEAM_MEMBER_LOOT"), UEGlobal.GetPlayerName(num12, true), num13, itemLinkText);
 			}
 			UEGlobal.AddChatMessage(message5, UENetDef.ChatChannel.TEAM, -1L, null, 0, 0, item2, -1L, 0, -1);
 			break;
@@ -386,7 +386,7 @@ public class UEPrtclChat
 			string arg6 = octetsStreamLE9.unmarshal_String("Unicode");
 			byte casteId2 = octetsStreamLE9.unmarshal_byte();
 			int num16 = octetsStreamLE9.unmarshal_int();
-			int arg7 = (int)octetsStreamLE9.unmarshal_uint();
+			int instanceId = (int)octetsStreamLE9.unmarshal_uint();
 			Vector3 coordinates2 = default(Vector3);
 			coordinates2.x = octetsStreamLE9.unmarshal_float();
 			coordinates2.y = octetsStreamLE9.unmarshal_float();
@@ -401,7 +401,7 @@ public class UEPrtclChat
 				text4 = monster_CONFIG.name;
 			}
 			string casteName2 = UELeagueUtils.GetCasteName((int)casteId2);
-			UELinkCoordBase uelinkCoordBase2 = UELinkCoordBase.CreateLinkItem(EditItemType.AnnounceCoord, coordinates2, arg7, num16);
+			UELinkCoordBase uelinkCoordBase2 = UELinkCoordBase.CreateLinkItem(EditItemType.AnnounceCoord, coordinates2, instanceId, num16);
 			// Argument order must match CHAT_LEAGUE_BOSS_START: two names with the caste between
 			// them, then the link and the monster name.
 			string message6 = string.Format(UEGlobal.GetString("CHAT_LEAGUE_BOSS_START"), new object[]
