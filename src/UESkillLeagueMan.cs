@@ -17,9 +17,9 @@ public class UESkillLeagueMan
         return !HasGetLeagueAward;
     }
 
-    public void ChangeLeagueSkillItemNum(LEAGUE_CASTES a0, int a1)
+    public void ChangeLeagueSkillItemNum(LEAGUE_CASTES caste, int itemNum)
     {
-        mItemNums[a0] = a1;
+        mItemNums[caste] = itemNum;
     }
 
     public int GetLeagueSkillItemNum(LEAGUE_CASTES caste)
@@ -53,36 +53,36 @@ public class UESkillLeagueMan
     /// <summary>
     /// A full resync: the passive skills of the host's skill data (the kind league skills are).
     /// </summary>
-    public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] a0)
+    public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] skills)
     {
         mSkillLevels.Clear();
         SkillsMan skillMan = UEGlobal.GetSkillMan();
-        for (int i = 0; a0 != null && i < a0.Length; i++)
+        for (int i = 0; skills != null && i < skills.Length; i++)
         {
-            if (skillMan != null && skillMan.IsPassiveSkill((uint)a0[i].idSkill))
+            if (skillMan != null && skillMan.IsPassiveSkill((uint)skills[i].idSkill))
             {
-                mSkillLevels[a0[i].idSkill] = a0[i].level;
+                mSkillLevels[skills[i].idSkill] = skills[i].level;
             }
         }
     }
 
-    public void LearnSkillRe(int a0, int a1)
+    public void LearnSkillRe(int skillId, int level)
     {
-        mSkillLevels[a0] = a1;
+        mSkillLevels[skillId] = level;
     }
 
     /// <summary>
     /// The league skill items left for each caste, as LeagueGet_Re carries them: (caste, count)
     /// byte pairs, the form of the LEAGUE_MSG_SKILL_ITEM_NUM_CHANGED message that changes one.
     /// </summary>
-    public void SetLeagueSkillItemInfo(GNET.Common.Octets a0)
+    public void SetLeagueSkillItemInfo(GNET.Common.Octets skillInfo)
     {
         mItemNums.Clear();
-        if (a0 == null || a0.size() < 2)
+        if (skillInfo == null || skillInfo.size() < 2)
         {
             return;
         }
-        GNET.Common.OctetsStream os = new GNET.Common.OctetsStream(a0);
+        GNET.Common.OctetsStream os = new GNET.Common.OctetsStream(skillInfo);
         while (os.remain() >= 2)
         {
             LEAGUE_CASTES caste = (LEAGUE_CASTES)os.unmarshal_byte();
@@ -90,7 +90,7 @@ public class UESkillLeagueMan
         }
     }
 
-    public void Tick(uint a0)
+    public void Tick(uint deltaTime)
     {
         // no timed work: the skills change only on the server's commands
     }
