@@ -80,10 +80,10 @@ public class DlgGemInlay : DlgPanel
     /// empty open hole, the gem fits the piece's slot and the piece holds no gem of its type.
     /// With notify the player is told why not.
     /// </summary>
-    public static bool CheckInlayCondition(object arg0, object arg1, bool arg2)
+    public static bool CheckInlayCondition(object equipItem, object gemItem, bool notify)
     {
-        UEIvtrEquip equip = arg0 as UEIvtrEquip;
-        UEIvtrGem gem = arg1 as UEIvtrGem;
+        UEIvtrEquip equip = equipItem as UEIvtrEquip;
+        UEIvtrGem gem = gemItem as UEIvtrGem;
         string error = null;
         if (equip == null || gem == null || equip.DynaData == null)
         {
@@ -105,7 +105,7 @@ public class DlgGemInlay : DlgPanel
         {
             error = "GEM_INLAY_SAME_TYPE";
         }
-        if (error != null && arg2)
+        if (error != null && notify)
         {
             UEGlobal.ShowNotify(UEGlobal.GetString(error), DlgTipMan.MessageType.ERROR);
         }
@@ -150,10 +150,10 @@ public class DlgGemInlay : DlgPanel
     /// The server set the gem of bag slot gemIndex into hole slot of worn piece equipIndex (the
     /// pieces themselves come with their item commands): that piece stays chosen, the gem is used.
     /// </summary>
-    public void InlayResult(int arg0, int arg1, object slot)
+    public void InlayResult(int equipIndex, int gemIndex, object slot)
     {
-        SelectEquip(arg0);
-        if (mGemSlot == arg1 && UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, arg1) == null)
+        SelectEquip(equipIndex);
+        if (mGemSlot == gemIndex && UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, gemIndex) == null)
         {
             mGemSlot = -1;
         }
@@ -162,12 +162,12 @@ public class DlgGemInlay : DlgPanel
     }
 
     /// <summary>
-    /// The server took the gem of hole arg1 out of worn piece arg0 into bag slot arg2.
+    /// The server took the gem of hole holeIndex out of worn piece equipIndex into bag slot packSlot.
     /// </summary>
-    public void UnlayResult(int arg0, int arg1, int arg2)
+    public void UnlayResult(int equipIndex, int holeIndex, int packSlot)
     {
-        SelectEquip(arg0);
-        mGemSlot = arg2;
+        SelectEquip(equipIndex);
+        mGemSlot = packSlot;
         UpdateGemList();
         UEGlobal.ShowNotify(UEGlobal.GetString("GEM_UNLAY_SUCCESS"), DlgTipMan.MessageType.SUCCES);
     }
