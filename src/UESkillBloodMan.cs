@@ -34,27 +34,27 @@ public class UESkillBloodMan
     /// <summary>
     /// A full resync: the passive skills of the host's skill data (the kind blood skills are).
     /// </summary>
-    public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] a0)
+    public void InitSkillMap(UEGSS2CHostSkillData.SkillData[] skills)
     {
         mSkillLevels.Clear();
         SkillsMan skillMan = UEGlobal.GetSkillMan();
-        for (int i = 0; a0 != null && i < a0.Length; i++)
+        for (int i = 0; skills != null && i < skills.Length; i++)
         {
-            if (skillMan != null && skillMan.IsPassiveSkill((uint)a0[i].idSkill))
+            if (skillMan != null && skillMan.IsPassiveSkill((uint)skills[i].idSkill))
             {
-                mSkillLevels[a0[i].idSkill] = a0[i].level;
+                mSkillLevels[skills[i].idSkill] = skills[i].level;
             }
         }
     }
 
-    public void InitSpareSkill(int a0)
+    public void InitSpareSkill(int spareSkill)
     {
-        SpareSkill = a0;
+        SpareSkill = spareSkill;
     }
 
-    public void LearnSkillRe(int a0, int a1)
+    public void LearnSkillRe(int skillId, int level)
     {
-        mSkillLevels[a0] = a1;
+        mSkillLevels[skillId] = level;
     }
 
     public int GetSkillLevel(int skillId)
@@ -63,7 +63,7 @@ public class UESkillBloodMan
         return mSkillLevels.TryGetValue(skillId, out level) ? level : 0;
     }
 
-    public void Tick(uint a0)
+    public void Tick(uint deltaTime)
     {
         // no timed work: the skills change only on the server's commands
     }
