@@ -100,21 +100,21 @@ public class UEPrtclChat
 		{
 			// The name is taken from the cache without a request; the name in the packet is only a
 			// fallback.
-			string text = UEGlobal.GetPlayerName(src_roleid, false);
-			if (string.IsNullOrEmpty(text) && nameOct != null && nameOct.size() > 0)
+			string senderName = UEGlobal.GetPlayerName(src_roleid, false);
+			if (string.IsNullOrEmpty(senderName) && nameOct != null && nameOct.size() > 0)
 			{
-				text = UEDataUtil.UnmarshalString(nameOct);
+				senderName = UEDataUtil.UnmarshalString(nameOct);
 			}
 			// With no name from either source, brief info is requested and this message is not
 			// shown. Return code 2 reports that it was dropped.
-			if (string.IsNullOrEmpty(text))
+			if (string.IsNullOrEmpty(senderName))
 			{
 				UEGlobal.GetSession().RequestPlayerBriefInfo(src_roleid);
 				return 2;
 			}
 			int chatSkinID;
 			UEIvtrItem item = UEPrtclChat.GenerateIvtrInfoFromOctets(data, out chatSkinID);
-			UEGlobal.AddChatMessage(message, (UENetDef.ChatChannel)channel, src_roleid, text, 0, emotion, item, -1L, vip, chatSkinID);
+			UEGlobal.AddChatMessage(message, (UENetDef.ChatChannel)channel, src_roleid, senderName, 0, emotion, item, -1L, vip, chatSkinID);
 		}
 		return 0;
 	}
@@ -138,14 +138,14 @@ public class UEPrtclChat
 			}
 			// Fields are read in the order the server wrote them, so adding or reordering a field
 			// here shifts every later read.
-			long num = octetsStreamLE.unmarshal_long();
+			long roleId = octetsStreamLE.unmarshal_long();
 			short num2 = octetsStreamLE.unmarshal_short();
 			GNET.Common.Octets octets = new GNET.Common.Octets(octetsStreamLE.unmarshal_bytes());
 			string name = UEDataUtil.UnmarshalString(octets);
 			if (UEGlobal.GetPlayerInfoCache() != null)
 			{
 				// Overwrites the cached name so later chat lines show the new name.
-				UEGlobal.GetPlayerInfoCache().CachePlayerName(num, name, true);
+				UEGlobal.GetPlayerInfoCache().CachePlayerName(roleId, name, true);
 			}
 			break;
 		}
@@ -167,8 +167,8 @@ public class UEPrtclChat
 			{
 				return true;
 			}
-			int num3 = octetsStreamLE3.unmarshal_int();
-			uint num4 = (uint)octetsStreamLE3.unmarshal_int();
+			int textId = octetsStreamLE3.unmarshal_int();
+			uint prizeId = (uint)octetsStreamLE3.unmarshal_int();
 			UELottery.ResultType resultType = (UELottery.ResultType)octetsStreamLE3.unmarshal_int();
 			UEIvtrItem item = null;
 			// Lottery results of other types produce no chat line at all.
@@ -177,65 +177,65 @@ public class UEPrtclChat
 				string name2 = octetsStreamLE3.unmarshal_String("Unicode");
 				// The text id read first selects the format string. Here {0} is the winner's name
 				// and {1} is the item link or servant name.
-				string uiText = UEGlobal.GetDataMan().GetTextByID((uint)num3);
-				string text = null;
+				string uiText = UEGlobal.GetDataMan().GetTextByID((uint)textId);
+				string prizeText = null;
 				if (resultType == UELottery.ResultType.Equip)
 				{
 					uint expire_date = octetsStreamLE3.unmarshal_uint();
-					ushort num5 = octetsStreamLE3.unmarshal_ushort();
+					ushort contentLength = octetsStreamLE3.unmarshal_ushort();
 					// The content length is a ushort prefix, so the item blob is at most 65535
 					// bytes.
-					byte[] array = new byte[(int)num5];
-					for (int i = 0; i < array.Length; i++)
+					byte[] itemContent = new byte[(int)contentLength];
+					for (int i = 0; i < itemContent.Length; i++)
 					{
-						array[i] = octetsStreamLE3.unmarshal_byte();
+						itemContent[i] = octetsStreamLE3.unmarshal_byte();
 					}
-					item = UEIvtrItem.CreateItem(num4, expire_date, 1, array);
+					item = UEIvtrItem.CreateItem(prizeId, expire_date, 1, itemContent);
 					UELinkIvtrItem uelinkIvtrItem = UELinkIvtrItem.CreateLinkItem(item);
 					// A missing link leaves {1} empty instead of making the Format call fail.
-					text = ((uelinkIvtrItem == null) ? string.Empty : uelinkIvtrItem.GetText());
+					prizeText = ((uelinkIvtrItem == null) ? string.Empty : uelinkIvtrItem.GetText());
 				}
 				else if (resultType == UELottery.ResultType.Servant)
 				{
 					DATA_TYPE dataType;
-					DATA_BASE data2 = UEGlobal.GetDataMan().GetData(num4, ID_SPACE.ID_SPACE_CONFIG, out dataType);
+					DATA_BASE data2 = UEGlobal.GetDataMan().GetData(prizeId, ID_SPACE.ID_SPACE_CONFIG, out dataType);
 					if (dataType == DATA_TYPE.DT_SERVANT_CONFIG)
 					{
 						// The servant is looked up on the host first and only created from config
 						// when the host does not own it.
-						UEHostServant.ServantItem servantItem = (UEGlobal.GetHostServant() == null) ? null : UEGlobal.GetHostServant().GetServantItem(num4);
+						UEHostServant.ServantItem servantItem = (UEGlobal.GetHostServant() == null) ? null : UEGlobal.GetHostServant().GetServantItem(prizeId);
 						if (servantItem == null)
 						{
-							servantItem = UEHostServant.ServantItem.CreateServantItem(num4);
+							servantItem = UEHostServant.ServantItem.CreateServantItem(prizeId);
 						}
 						if (servantItem != null)
 						{
-							text = servantItem.GetName();
+							prizeText = servantItem.GetName();
 						}
 					}
 				}
 				// When the lottery dialog is open and the winner is the host, the line is queued
 				// in ResultChatInfos instead of being shown. This lets the dialog show it after
 				// its own result display.
-				bool flag = true;
+				bool showInChat = true;
 				DlgLottery dialog = UEGlobal.GetUIMan().GetDialog<DlgLottery>();
 				if (dialog != null && dialog.IsShow())
 				{
 					string hostName = UEGlobal.GetHostPlayerName();
 					if (hostName.Equals(name2))
 					{
-						flag = false;
+						showInChat = false;
 					}
 				}
-				string text2 = string.Format(uiText, name2, text);
-				if (flag)
+				string chatLine = string.Format(uiText, name2, prizeText);
+				if (showInChat)
 				{
-					UEGlobal.AddChatMessage(text2, UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, item, -1L, 0, -1);
+					UEGlobal.AddChatMessage(chatLine, UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, item, -1L, 0, -1);
 				}
 				else if (UEGlobal.GetLottery() != null)
 				{
 					UELottery.LotteryResultChatInfo lotteryResultChatInfo = new UELottery.LotteryResultChatInfo();
-					lotteryResultChatInfo.Msg = text2;
+					lotteryResultChatInfo.Msg = chatLine;
 					lotteryResultChatInfo.Item = item;
 					UEGlobal.GetLottery().ResultChatInfos.Add(lotteryResultChatInfo);
 				}
@@ -254,12 +254,12 @@ public class UEPrtclChat
 			GNET.Common.Octets octets2 = octetsStreamLE4.unmarshal_Octets();
 			string arg = UEDataUtil.UnmarshalString(octets2);
 			uint num7 = octetsStreamLE4.unmarshal_uint();
-			int num8 = octetsStreamLE4.unmarshal_int();
+			int taskId = octetsStreamLE4.unmarshal_int();
 			byte b = octetsStreamLE4.unmarshal_byte();
 			UETaskMan taskMan = UEGlobal.GetTaskMan();
 			// The line is the sender text followed directly by the task description, with no
 			// separator added.
-			string message2 = arg + taskMan.GetTaskDesStringByID((uint)num8, 0u);
+			string message2 = arg + taskMan.GetTaskDesStringByID((uint)taskId, 0u);
 			// The channel comes from the payload, not from the packet's channel byte.
 			UEGlobal.AddChatMessage(message2, (UENetDef.ChatChannel)b, -1L, null, 0, 0, null, -1L, 0, -1);
 			break;
@@ -273,23 +273,23 @@ public class UEPrtclChat
 			}
 			// The first two ints are reused as the coordinate link's last two arguments, in
 			// swapped order. The first int is also shown as {2} in the message.
-			int num9 = octetsStreamLE5.unmarshal_int();
-			int num10 = octetsStreamLE5.unmarshal_int();
+			int lineId = octetsStreamLE5.unmarshal_int();
+			int instanceId = octetsStreamLE5.unmarshal_int();
 			Vector3 coordinates = default(Vector3);
 			coordinates.x = octetsStreamLE5.unmarshal_float();
 			coordinates.y = octetsStreamLE5.unmarshal_float();
 			coordinates.z = octetsStreamLE5.unmarshal_float();
 			byte casteId = octetsStreamLE5.unmarshal_byte();
 			string casteName = UELeagueUtils.GetCasteName((int)casteId);
-			string text3 = octetsStreamLE5.unmarshal_String("Unicode");
-			UELinkCoordBase uelinkCoordBase = UELinkCoordBase.CreateLinkItem(EditItemType.AnnounceCoord, coordinates, num10, num9);
+			string memberName = octetsStreamLE5.unmarshal_String("Unicode");
+			UELinkCoordBase uelinkCoordBase = UELinkCoordBase.CreateLinkItem(EditItemType.AnnounceCoord, coordinates, instanceId, lineId);
 			// Argument order must match CHAT_LEAGUE_DEATH_MSG: caste, name, the first int, then
 			// the location link.
 			string message3 = string.Format(UEGlobal.GetString("CHAT_LEAGUE_DEATH_MSG"), new object[]
 			{
 				casteName,
-				text3,
-				num9,
+				memberName,
+				lineId,
 				uelinkCoordBase.GetText()
 			});
 			UEGlobal.AddChatMessage(message3, UENetDef.ChatChannel.LEAGUE, -1L, null, 0, 0, null, -1L, 0, -1);
@@ -304,19 +304,19 @@ public class UEPrtclChat
 			}
 			string arg2 = octetsStreamLE6.unmarshal_String("Unicode");
 			string arg3 = octetsStreamLE6.unmarshal_String("Unicode");
-			int num11 = octetsStreamLE6.unmarshal_int();
-			string message4 = string.Format(UEGlobal.GetString("CHAT_SEND_FLOWER_BROADCAST"), arg2, arg3, num11);
+			int flowerCount = octetsStreamLE6.unmarshal_int();
+			string message4 = string.Format(UEGlobal.GetString("CHAT_SEND_FLOWER_BROADCAST"), arg2, arg3, flowerCount);
 			UEGlobal.AddChatMessage(message4, UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
 			// The receive effect only plays when the flower count is strictly above
 			// send_flowers[2]. A count equal to that value shows just the chat line.
-			if (num11 > UEDataUtil.GetSpecialIDConfig().send_flowers[2])
+			if (flowerCount > UEDataUtil.GetSpecialIDConfig().send_flowers[2])
 			{
 				DlgFlowerReceive dialog2 = UEGlobal.GetUIMan().OpenDialog<DlgFlowerReceive>(false);
 				if (dialog2 != null)
 				{
 					// The tip is hidden so that only the effect is shown.
 					dialog2.ShowTip(false);
-					dialog2.PlayEffect(num11);
+					dialog2.PlayEffect(flowerCount);
 				}
 			}
 			break;
@@ -346,31 +346,31 @@ public class UEPrtclChat
 			{
 				return true;
 			}
-			long num12 = octetsStreamLE8.unmarshal_long();
+			long looterId = octetsStreamLE8.unmarshal_long();
 			int num13 = octetsStreamLE8.unmarshal_int();
-			uint num14 = octetsStreamLE8.unmarshal_uint();
+			uint itemTid = octetsStreamLE8.unmarshal_uint();
 			uint expire_date2 = octetsStreamLE8.unmarshal_uint();
 			// The reserved field must still be read to reach the content length.
 			uint reserved = octetsStreamLE8.unmarshal_uint();
-			ushort num15 = octetsStreamLE8.unmarshal_ushort();
-			byte[] array2 = new byte[(int)num15];
-			for (int j = 0; j < array2.Length; j++)
+			ushort contentLength = octetsStreamLE8.unmarshal_ushort();
+			byte[] itemContent = new byte[(int)contentLength];
+			for (int j = 0; j < itemContent.Length; j++)
 			{
-				array2[j] = octetsStreamLE8.unmarshal_byte();
+				itemContent[j] = octetsStreamLE8.unmarshal_byte();
 			}
-			UEIvtrItem item2 = UEIvtrItem.CreateItem(num14, expire_date2, 1, array2);
+			UEIvtrItem item2 = UEIvtrItem.CreateItem(itemTid, expire_date2, 1, itemContent);
 			UELinkIvtrItem uelinkIvtrItem2 = UELinkIvtrItem.CreateLinkItem(item2);
 			string itemLinkText = (uelinkIvtrItem2 == null) ? string.Empty : uelinkIvtrItem2.GetText();
 			string message5 = null;
 			// The host sees the self-loot wording, which has no name argument, so the two format
 			// strings take different argument counts.
-			if (num12 == UEGlobal.GetHostPlayerID())
+			if (looterId == UEGlobal.GetHostPlayerID())
 			{
 				message5 = string.Format(UEGlobal.GetString("CHAT_SELF_MEMBER_LOOT"), num13, itemLinkText);
 			}
 			else
 			{
-				message5 = string.Format(UEGlobal.GetString("CHAT_TEAM_MEMBER_LOOT"), UEGlobal.GetPlayerName(num12, true), num13, itemLinkText);
+				message5 = string.Format(UEGlobal.GetString("CHAT_TEAM_MEMBER_LOOT"), UEGlobal.GetPlayerName(looterId, true), num13, itemLinkText);
 			}
 			UEGlobal.AddChatMessage(message5, UENetDef.ChatChannel.TEAM, -1L, null, 0, 0, item2, -1L, 0, -1);
 			break;
@@ -385,23 +385,23 @@ public class UEPrtclChat
 			string arg5 = octetsStreamLE9.unmarshal_String("Unicode");
 			string arg6 = octetsStreamLE9.unmarshal_String("Unicode");
 			byte casteId2 = octetsStreamLE9.unmarshal_byte();
-			int num16 = octetsStreamLE9.unmarshal_int();
+			int lineId = octetsStreamLE9.unmarshal_int();
 			int instanceId = (int)octetsStreamLE9.unmarshal_uint();
 			Vector3 coordinates2 = default(Vector3);
 			coordinates2.x = octetsStreamLE9.unmarshal_float();
 			coordinates2.y = octetsStreamLE9.unmarshal_float();
 			coordinates2.z = octetsStreamLE9.unmarshal_float();
 			uint key = octetsStreamLE9.unmarshal_uint();
-			string text4 = string.Empty;
+			string bossName = string.Empty;
 			DATA_TYPE dataType2;
 			// If no monster config matches, the boss name stays empty instead of null.
 			MONSTER_CONFIG monster_CONFIG = UEGlobal.GetDataMan().GetData(key, ID_SPACE.ID_SPACE_CONFIG, out dataType2) as MONSTER_CONFIG;
 			if (monster_CONFIG != null)
 			{
-				text4 = monster_CONFIG.name;
+				bossName = monster_CONFIG.name;
 			}
 			string casteName2 = UELeagueUtils.GetCasteName((int)casteId2);
-			UELinkCoordBase uelinkCoordBase2 = UELinkCoordBase.CreateLinkItem(EditItemType.AnnounceCoord, coordinates2, instanceId, num16);
+			UELinkCoordBase uelinkCoordBase2 = UELinkCoordBase.CreateLinkItem(EditItemType.AnnounceCoord, coordinates2, instanceId, lineId);
 			// Argument order must match CHAT_LEAGUE_BOSS_START: two names with the caste between
 			// them, then the link and the monster name.
 			string message6 = string.Format(UEGlobal.GetString("CHAT_LEAGUE_BOSS_START"), new object[]
@@ -410,7 +410,7 @@ public class UEPrtclChat
 				casteName2,
 				arg6,
 				uelinkCoordBase2.GetText(),
-				text4
+				bossName
 			});
 			UEGlobal.AddChatMessage(message6, UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
 			break;
@@ -422,27 +422,27 @@ public class UEPrtclChat
 			{
 				return true;
 			}
-			long num17 = octetsStreamLE10.unmarshal_long();
+			long roleId = octetsStreamLE10.unmarshal_long();
 			int altarId = octetsStreamLE10.unmarshal_int();
-			int num18 = octetsStreamLE10.unmarshal_int();
+			int sacrificeId = octetsStreamLE10.unmarshal_int();
 			long num19 = octetsStreamLE10.unmarshal_long();
 			string playerName = octetsStreamLE10.unmarshal_String("Unicode");
 			int altarToken = octetsStreamLE10.unmarshal_int();
 			UESacrificeHelp uesacrificeHelp = UEEditItemBase.CreateItem(EditItemType.Sacrifice) as UESacrificeHelp;
-			uesacrificeHelp.RoleId = num17;
+			uesacrificeHelp.RoleId = roleId;
 			if (UEGlobal.GetPlayerInfoCache() != null)
 			{
 				// The helper's name is cached before the link is built, so the link can resolve
 				// the role id to a name.
-				UEGlobal.GetPlayerInfoCache().CachePlayerName(num17, playerName, true);
+				UEGlobal.GetPlayerInfoCache().CachePlayerName(roleId, playerName, true);
 			}
-			uesacrificeHelp.SacrificeId = num18;
+			uesacrificeHelp.SacrificeId = sacrificeId;
 			uesacrificeHelp.AltarId = altarId;
 			uesacrificeHelp.AltarToken = altarToken;
 			if (UEGlobal.GetDataMan() != null)
 			{
 				DATA_TYPE dataType3;
-				SACRIFICE_CONFIG sacrifice_CONFIG = UEGlobal.GetDataMan().GetData((uint)num18, ID_SPACE.ID_SPACE_CONFIG, out dataType3) as SACRIFICE_CONFIG;
+				SACRIFICE_CONFIG sacrifice_CONFIG = UEGlobal.GetDataMan().GetData((uint)sacrificeId, ID_SPACE.ID_SPACE_CONFIG, out dataType3) as SACRIFICE_CONFIG;
 				if (sacrifice_CONFIG != null)
 				{
 					// The chat line is only added when both the sacrifice config and its item
@@ -457,7 +457,7 @@ public class UEPrtclChat
 				}
 			}
 			// The requester also gets a notice, whether or not the chat line was built.
-			if (num17 == UEGlobal.GetHostPlayerID())
+			if (roleId == UEGlobal.GetHostPlayerID())
 			{
 				UEGlobal.ShowNotify(UEGlobal.GetString("SACRIFICE_RELEASE_HELP_OK"), DlgTipMan.MessageType.ERROR, false);
 			}
@@ -504,23 +504,23 @@ public class UEPrtclChat
 			{
 				return true;
 			}
-			int num23 = octetsStreamLE12.unmarshal_int();
-			string text5 = null;
-			UEHomeNewWorldOpenMsg uehomeNewWorldOpenMsg = UEHomeNewWorldOpenMsg.CreateLinkItem(UEEditItemType.HomeNewWorld, num23);
+			int instanceId = octetsStreamLE12.unmarshal_int();
+			string instanceName = null;
+			UEHomeNewWorldOpenMsg uehomeNewWorldOpenMsg = UEHomeNewWorldOpenMsg.CreateLinkItem(UEEditItemType.HomeNewWorld, instanceId);
 			if (uehomeNewWorldOpenMsg != null)
 			{
 				UEInstance insanceConf = UEGlobal.GetInsanceConf();
 				if (insanceConf != null)
 				{
-					InstanceInfo instanceInfo = insanceConf.GetInstanceInfo(num23);
+					InstanceInfo instanceInfo = insanceConf.GetInstanceInfo(instanceId);
 					if (instanceInfo != null)
 					{
-						text5 = instanceInfo.Name;
+						instanceName = instanceInfo.Name;
 					}
 				}
 				// If the instance is unknown, the name argument is null and Format renders it as
 				// empty.
-				UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("HOME_NEWWOLRD_BROAD"), text5, uehomeNewWorldOpenMsg.GetText()), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
+				UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("HOME_NEWWOLRD_BROAD"), instanceName, uehomeNewWorldOpenMsg.GetText()), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
 			}
 			break;
 		}
@@ -535,14 +535,14 @@ public class UEPrtclChat
 			int hostObjId = octetsStreamLE13.unmarshal_int();
 			int instanceId2 = octetsStreamLE13.unmarshal_int();
 			int homeId = octetsStreamLE13.unmarshal_int();
-			string text6 = null;
+			string instanceName = null;
 			UEInstance insanceConf2 = UEGlobal.GetInsanceConf();
 			if (insanceConf2 != null)
 			{
 				InstanceInfo instanceInfo2 = insanceConf2.GetInstanceInfo(instanceId2);
 				if (instanceInfo2 != null)
 				{
-					text6 = instanceInfo2.Name;
+					instanceName = instanceInfo2.Name;
 				}
 			}
 			UEHomeHouseBuyMsg uehomeHouseBuyMsg = UEHomeHouseBuyMsg.CreateLinkItem(UEEditItemType.HomeHouseBuy, instanceId2, homeId);
@@ -561,7 +561,7 @@ public class UEPrtclChat
 				{
 					playerName2,
 					hostObjId,
-					text6,
+					instanceName,
 					str,
 					uehomeHouseBuyMsg.GetText()
 				}), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
@@ -578,8 +578,8 @@ public class UEPrtclChat
 			int hostObjId2 = octetsStreamLE14.unmarshal_int();
 			int secretId = octetsStreamLE14.unmarshal_int();
 			int indoorId = octetsStreamLE14.unmarshal_int();
-			string text7 = octetsStreamLE14.unmarshal_String("Unicode");
-			string text8 = null;
+			string playerName = octetsStreamLE14.unmarshal_String("Unicode");
+			string homeTypeName = null;
 			UEIndoorUpdateMsg ueindoorUpdateMsg = UEIndoorUpdateMsg.CreateLinkItem(UEEditItemType.IndoorUpdate, hostObjId2, secretId, indoorId);
 			if (ueindoorUpdateMsg != null)
 			{
@@ -589,14 +589,14 @@ public class UEPrtclChat
 				{
 					// The housing type text key is built from the config value, for example
 					// home_type 2 gives "HOME_TYPE_2".
-					text8 = UEGlobal.GetString("HOME_TYPE_" + indoor_CONFIG.home_type);
+					homeTypeName = UEGlobal.GetString("HOME_TYPE_" + indoor_CONFIG.home_type);
 				}
 				else
 				{
-					text8 = string.Empty;
+					homeTypeName = string.Empty;
 				}
 			}
-			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("HOME_INDOOR_UPDATE_BROAD"), text7, text8, (ueindoorUpdateMsg == null) ? string.Empty : ueindoorUpdateMsg.GetText()), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
+			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("HOME_INDOOR_UPDATE_BROAD"), playerName, homeTypeName, (ueindoorUpdateMsg == null) ? string.Empty : ueindoorUpdateMsg.GetText()), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
 			break;
 		}
 		case CHAT_SRC_TYPE.MSG_SERVANT_EQUIP_UPGRADE:
@@ -606,25 +606,25 @@ public class UEPrtclChat
 			{
 				return true;
 			}
-			string text9 = octetsStreamLE15.unmarshal_String("Unicode");
-			uint num24 = octetsStreamLE15.unmarshal_uint();
+			string playerName = octetsStreamLE15.unmarshal_String("Unicode");
+			uint equipTid = octetsStreamLE15.unmarshal_uint();
 			// Every byte left in the stream is item content; there is no length prefix in this
 			// message.
-			byte[] array3 = new byte[octetsStreamLE15.remain()];
-			for (int k = 0; k < array3.Length; k++)
+			byte[] equipContent = new byte[octetsStreamLE15.remain()];
+			for (int k = 0; k < equipContent.Length; k++)
 			{
-				array3[k] = octetsStreamLE15.unmarshal_byte();
+				equipContent[k] = octetsStreamLE15.unmarshal_byte();
 			}
 			UEIvtrServantEquip uEIvtrServantEquip = null;
-			string text10 = string.Empty;
+			string equipLinkText = string.Empty;
 			// A type id of 0 means no item, which leaves the link empty and the level at 0.
-			if (num24 > 0u)
+			if (equipTid > 0u)
 			{
-				uEIvtrServantEquip = (UEIvtrItem.CreateItem(num24, 0u, 1, array3) as UEIvtrServantEquip);
+				uEIvtrServantEquip = (UEIvtrItem.CreateItem(equipTid, 0u, 1, equipContent) as UEIvtrServantEquip);
 				UELinkIvtrItem uelinkIvtrItem3 = UELinkIvtrItem.CreateLinkItem(uEIvtrServantEquip);
-				text10 = ((uelinkIvtrItem3 != null) ? uelinkIvtrItem3.GetText() : string.Empty);
+				equipLinkText = ((uelinkIvtrItem3 != null) ? uelinkIvtrItem3.GetText() : string.Empty);
 			}
-			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("CHAT_UPGRADE_SERVANT_EQUIP_BROADCAST"), text9, text10, (uEIvtrServantEquip != null) ? uEIvtrServantEquip.ReinforceLv : 0), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, uEIvtrServantEquip, -1L, 0, -1);
+			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("CHAT_UPGRADE_SERVANT_EQUIP_BROADCAST"), playerName, equipLinkText, (uEIvtrServantEquip != null) ? uEIvtrServantEquip.ReinforceLv : 0), UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, uEIvtrServantEquip, -1L, 0, -1);
 			break;
 		}
 		default:
@@ -636,9 +636,9 @@ public class UEPrtclChat
 			{
 				return true;
 			}
-			string text11 = UEDataUtil.UnmarshalString(msgOct);
-			text11 = UEPrtclChat.ReplaceKeyAndParams(text11);
-			UEGlobal.AddChatMessage(text11, UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
+			string message = UEDataUtil.UnmarshalString(msgOct);
+			message = UEPrtclChat.ReplaceKeyAndParams(message);
+			UEGlobal.AddChatMessage(message, UENetDef.ChatChannel.WORLD, -1L, null, 0, 0, null, -1L, 0, -1);
 			BelraVex.UELogMan.LogError("Unhandle Special Chat Src, type == " + ct_SRC_TYPE, BelraVex.LoggerFile.LF_DEFAULT);
 			break;
 		}
@@ -648,12 +648,12 @@ public class UEPrtclChat
 
 	private static bool IsChatShowBubble(ref string str)
 	{
-		bool flag = str.StartsWith("@bubble");
-		if (flag)
+		bool isBubble = str.StartsWith("@bubble");
+		if (isBubble)
 		{
 			str = str.Substring(7);
 		}
-		return flag;
+		return isBubble;
 	}
 
 	/// <summary>
@@ -662,8 +662,8 @@ public class UEPrtclChat
 	/// </summary>
 	private static bool IsChatReferToTextID(string str, ref int id)
 	{
-		bool flag = str.StartsWith("@");
-		if (flag)
+		bool isTextRef = str.StartsWith("@");
+		if (isTextRef)
 		{
 			str = str.Substring(1);
 			if (!int.TryParse(str, out id))
@@ -671,7 +671,7 @@ public class UEPrtclChat
 				id = -1;
 			}
 		}
-		return flag;
+		return isTextRef;
 	}
 
 	/// <summary>
@@ -681,20 +681,20 @@ public class UEPrtclChat
 	/// </summary>
 	public static bool IsChatReferToTalkID(string str, ref int id, ref string dialogMsg)
 	{
-		bool flag = str.StartsWith("$dialog");
-		if (flag)
+		bool isDialogRef = str.StartsWith("$dialog");
+		if (isDialogRef)
 		{
 			str = str.Substring(7);
-			int num = str.IndexOfAny(new char[]
+			int commaIndex = str.IndexOfAny(new char[]
 			{
 				','
 			}, 0);
 			string s = string.Empty;
-			if (num >= 0)
+			if (commaIndex >= 0)
 			{
-				s = str.Substring(0, num);
+				s = str.Substring(0, commaIndex);
 				// Only the first comma splits the string, so later commas stay inside dialogMsg.
-				dialogMsg = str.Substring(num + 1);
+				dialogMsg = str.Substring(commaIndex + 1);
 			}
 			else
 			{
@@ -705,7 +705,7 @@ public class UEPrtclChat
 				id = -1;
 			}
 		}
-		return flag;
+		return isDialogRef;
 	}
 
 	public static void ShowNPCChat(string msg, long roleId, UENetDef.ChatChannel channel)
@@ -713,29 +713,29 @@ public class UEPrtclChat
 		// Key replacement runs before prefix checks, so a replaced key can itself expand to
 		// "@bubble", "@id" or "$dialog" text.
 		msg = UEPrtclChat.ReplaceKeyAndParams(msg);
-		bool flag = UEPrtclChat.IsChatShowBubble(ref msg);
+		bool showBubble = UEPrtclChat.IsChatShowBubble(ref msg);
 		int id = -1;
-		int id2 = -1;
-		string text = "original";
-		bool flag2 = false;
+		int textId = -1;
+		string chatText = "original";
+		bool isDialogRef = false;
 		string dialogMsg = string.Empty;
-		if (UEPrtclChat.IsChatReferToTextID(msg, ref id2))
+		if (UEPrtclChat.IsChatReferToTextID(msg, ref textId))
 		{
 			// For "@id" text, the talk text found by that id is checked again for a "$dialog"
 			// reference.
-			text = UEGlobal.GetDataMan().GetTalkTextByID((uint)id2);
-			flag2 = UEPrtclChat.IsChatReferToTalkID(text, ref id, ref dialogMsg);
+			chatText = UEGlobal.GetDataMan().GetTalkTextByID((uint)textId);
+			isDialogRef = UEPrtclChat.IsChatReferToTalkID(chatText, ref id, ref dialogMsg);
 		}
 		else
 		{
-			flag2 = UEPrtclChat.IsChatReferToTalkID(msg, ref id, ref dialogMsg);
-			if (!flag2)
+			isDialogRef = UEPrtclChat.IsChatReferToTalkID(msg, ref id, ref dialogMsg);
+			if (!isDialogRef)
 			{
-				text = UIUtility.ParseText(msg);
+				chatText = UIUtility.ParseText(msg);
 			}
 		}
 		// A dialog reference opens the talk window instead of adding a chat line or bubble.
-		if (flag2)
+		if (isDialogRef)
 		{
 			UEDialogMan dialogMan = UEGlobal.GetDialogMan();
 			dialogMan.ShowTalk((uint)id, UETalkType.NONE, dialogMsg);
@@ -744,15 +744,15 @@ public class UEPrtclChat
 		{
 			// The bubble only appears when the speaker object is loaded; the chat line is added
 			// either way.
-			if (flag)
+			if (showBubble)
 			{
 				UEObject obj = UEGlobal.GetObj(roleId, 0u);
 				if (obj != null)
 				{
-					obj.PopInfo(text, -1);
+					obj.PopInfo(chatText, -1);
 				}
 			}
-			UEGlobal.AddChatMessage(text, channel, -1L, null, 0, 0, null, -1L, 0, -1);
+			UEGlobal.AddChatMessage(chatText, channel, -1L, null, 0, 0, null, -1L, 0, -1);
 		}
 	}
 
@@ -769,32 +769,32 @@ public class UEPrtclChat
 			{
 				string luaTableKeyMark = UEGlobal.GetClientSpecialConf().LuaTableKeyMark;
 				string luaTableParamMark = UEGlobal.GetClientSpecialConf().LuaTableParamMark;
-				int num = msg.IndexOf(luaTableKeyMark);
-				if (num >= 0)
+				int keyMarkIndex = msg.IndexOf(luaTableKeyMark);
+				if (keyMarkIndex >= 0)
 				{
-					string text = msg.Substring(0, num);
-					string text2 = msg.Substring(num + luaTableKeyMark.Length);
+					string prefix = msg.Substring(0, keyMarkIndex);
+					string keyAndParams = msg.Substring(keyMarkIndex + luaTableKeyMark.Length);
 					// RemoveEmptyEntries drops empty parameters, so an empty argument shifts the
 					// later ones down one index.
-					string[] array = text2.Split(new string[]
+					string[] pieces = keyAndParams.Split(new string[]
 					{
 						luaTableParamMark
 					}, System.StringSplitOptions.RemoveEmptyEntries);
-					if (array != null && array.Length > 0)
+					if (pieces != null && pieces.Length > 0)
 					{
-						string key = array[0];
+						string key = pieces[0];
 						string str = UEGlobal.GetLuaTableString(key);
-						bool flag = array.Length > 1;
-						if (flag)
+						bool hasParams = pieces.Length > 1;
+						if (hasParams)
 						{
-							object[] array2 = new object[array.Length - 1];
-							for (int i = 0; i < array2.Length; i++)
+							object[] formatArgs = new object[pieces.Length - 1];
+							for (int i = 0; i < formatArgs.Length; i++)
 							{
-								array2[i] = array[i + 1];
+								formatArgs[i] = pieces[i + 1];
 							}
-							str = string.Format(str, array2);
+							str = string.Format(str, formatArgs);
 						}
-						return text + str;
+						return prefix + str;
 					}
 				}
 			}
