@@ -281,18 +281,18 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Tests only the world AABB. The ray segment is direction scaled by traceDist, so num is a
+        /// Tests only the world AABB. The ray segment is direction scaled by traceDist, so hitFraction is a
         /// fraction of that segment; for example 0.25 of a 40 unit trace gives hitDist 10.
         /// </summary>
         public bool IntersectRay(UERayTrace traceInfo, out float hitDist)
         {
-            float num;
-            Vector3 vector;
-            Vector3 vector2;
+            float hitFraction;
+            Vector3 hitPos;
+            Vector3 hitNormal;
             AABB aABBInWorld = this.GetAABBInWorld();
-            if (UECollisionUtil.RayToAABB3(traceInfo.ray.origin, traceInfo.ray.direction * traceInfo.traceDist, aABBInWorld.Mins, aABBInWorld.Maxs, out vector, out num, out vector2))
+            if (UECollisionUtil.RayToAABB3(traceInfo.ray.origin, traceInfo.ray.direction * traceInfo.traceDist, aABBInWorld.Mins, aABBInWorld.Maxs, out hitPos, out hitFraction, out hitNormal))
             {
-                hitDist = traceInfo.traceDist * num;
+                hitDist = traceInfo.traceDist * hitFraction;
                 return true;
             }
             // On a miss hitDist is set to about int.MaxValue, so callers that pick the nearest hit
@@ -318,13 +318,13 @@ namespace BelraVex
             }
             else
             {
-                float num;
-                Vector3 vector;
-                Vector3 vector2;
+                float hitFraction;
+                Vector3 hitPos;
+                Vector3 hitNormal;
                 AABB aABBInWorld = this.GetAABBInWorld();
-                if (UECollisionUtil.RayToAABB3(traceInfo.ray.origin, traceInfo.ray.direction * traceInfo.traceDist, aABBInWorld.Mins, aABBInWorld.Maxs, out vector, out num, out vector2))
+                if (UECollisionUtil.RayToAABB3(traceInfo.ray.origin, traceInfo.ray.direction * traceInfo.traceDist, aABBInWorld.Mins, aABBInWorld.Maxs, out hitPos, out hitFraction, out hitNormal))
                 {
-                    hitDist = traceInfo.traceDist * num;
+                    hitDist = traceInfo.traceDist * hitFraction;
                     return true;
                 }
             }
