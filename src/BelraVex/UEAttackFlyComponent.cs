@@ -193,7 +193,7 @@ namespace BelraVex
             // queued.
             if (!this.Enable || this.mMoveList.Count <= 0)
                 return;
-            bool flag = true;
+            bool allFinished = true;
             int index = 0;
             // Every move is ticked each frame, whether finished or not, and the loop never stops
             // early, so all moves advance together.
@@ -201,10 +201,10 @@ namespace BelraVex
             {
                 this.mMoveList[index].TickMove(BelraVexRoot.RealTime.DeltaTime);
                 if (!this.mMoveList[index].IsFinished())
-                    flag = false;
+                    allFinished = false;
                 ++index;
             }
-            if (!flag)
+            if (!allFinished)
                 return;
             // The list is cleared before OnFinished, so later frames return above and the finish
             // is not raised twice.
@@ -317,18 +317,18 @@ namespace BelraVex
 
         protected void FlyToTarget(int index)
         {
-            long num1 = 0;
-            long num2 = 0;
-            string str1 = this.EmitterUseType;
-            string str2 = this.TargetUseType;
+            long casterId = 0;
+            long targetId = 0;
+            string casterUseType = this.EmitterUseType;
+            string targetUseType = this.TargetUseType;
             // Without an attack action, no move is queued for this index.
             if (this.AttackAction == null)
                 return;
             UEAttackActionEvent actionEvent = new UEAttackActionEvent(this, (UEMoveMode)Enum.Parse(typeof(UEMoveMode), this.mFlyType));
             if (this.mFlyTargetType == Enum.GetName(typeof(UEAttackFlyTargetType), (object)UEAttackFlyTargetType.EmitterToTarget))
             {
-                num1 = this.Param.CastEntityID;
-                num2 = this.Param.TargetEntityID;
+                casterId = this.Param.CastEntityID;
+                targetId = this.Param.TargetEntityID;
                 actionEvent.CasterBindPoint = this.EmitterBindPoint;
                 actionEvent.TargetBindPoint = this.TargetBindPoint;
             }
@@ -336,10 +336,10 @@ namespace BelraVex
             {
                 // In reversed flight the target entity becomes the event's caster and the emitter
                 // becomes its target. The use types and bind points swap with them.
-                num2 = this.Param.CastEntityID;
-                num1 = this.Param.TargetEntityID;
-                str1 = this.TargetUseType;
-                str2 = this.EmitterUseType;
+                targetId = this.Param.CastEntityID;
+                casterId = this.Param.TargetEntityID;
+                casterUseType = this.TargetUseType;
+                targetUseType = this.EmitterUseType;
                 actionEvent.CasterBindPoint = this.TargetBindPoint;
                 actionEvent.TargetBindPoint = this.EmitterBindPoint;
             }
@@ -348,21 +348,21 @@ namespace BelraVex
             actionEvent.EffectName = this.EffectName;
             // A Self end point follows the entity by ID. Any other value pins the point in world
             // space.
-            if (str1 == UEAttackFlyUseType.Self.ToString())
+            if (casterUseType == UEAttackFlyUseType.Self.ToString())
             {
-                actionEvent.CasterID = num1;
+                actionEvent.CasterID = casterId;
             }
             else
             {
                 Vector3 pos = Vector3.zero;
                 // A scene start point is read from the entity at the "default" bind point, not the
                 // configured one. If the lookup fails, CasterPos is left unset.
-                if (UEAttackActionEvent.GetPositionByID(num1, ref pos, pos, "default"))
+                if (UEAttackActionEvent.GetPositionByID(casterId, ref pos, pos, "default"))
                     actionEvent.CasterPos = pos;
             }
             // A scene end point always takes Param.TargetPos, in either direction.
-            if (str2 == UEAttackFlyUseType.Self.ToString())
-                actionEvent.TargetID = num2;
+            if (targetUseType == UEAttackFlyUseType.Self.ToString())
+                actionEvent.TargetID = targetId;
             else
                 actionEvent.TargetPos = this.Param.TargetPos;
             // Moves start staggered. With FlyDelayTime 0.2, the third move (index 2) waits 0.4 s,
