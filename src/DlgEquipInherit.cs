@@ -553,41 +553,41 @@ public class DlgEquipInherit : DlgEquipmentPanel
 
 	private void ShowInheritNode()
 	{
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
+		int allFull = 0;
+		int canInherit = 0;
+		int noAddon = 0;
 		if (mSelectItem != null)
 		{
 			// The three states are exclusive: no addons, all full, or inheritable. The inherit
 			// button appears only in the last state.
 			if (CheckNoAddon())
 			{
-				num3 = 1;
+				noAddon = 1;
 			}
 			else if (CheckAllAddonFull())
 			{
-				num = 1;
+				allFull = 1;
 			}
 			else
 			{
-				num2 = 1;
+				canInherit = 1;
 			}
 		}
 		if (InheritBtn != null)
 		{
-			InheritBtn.Show(num2 != 0);
+			InheritBtn.Show(canInherit != 0);
 		}
 		if (SwitchInheritBtn != null)
 		{
-			SwitchInheritBtn.Show(num2 != 0);
+			SwitchInheritBtn.Show(canInherit != 0);
 		}
 		if (InheritFullNode != null)
 		{
-			InheritFullNode.SetActive(num != 0);
+			InheritFullNode.SetActive(allFull != 0);
 		}
 		if (InheritNoAddonNode != null)
 		{
-			InheritNoAddonNode.SetActive(num3 != 0);
+			InheritNoAddonNode.SetActive(noAddon != 0);
 		}
 	}
 
@@ -798,30 +798,30 @@ public class DlgEquipInherit : DlgEquipmentPanel
 
 	private int GetDiff()
 	{
-		int num = -1;
-		int num2 = -1;
+		int selectRateLv = -1;
+		int materialRateLv = -1;
 		if (mSelectItem != null)
 		{
-			num = GetEquipRateLv(mSelectItem);
+			selectRateLv = GetEquipRateLv(mSelectItem);
 		}
 		if (mMaterialEquip != null)
 		{
-			num2 = GetEquipRateLv(mMaterialEquip);
+			materialRateLv = GetEquipRateLv(mMaterialEquip);
 		}
 		// The difference is the target's rating minus the material's. A missing side counts as -1,
 		// so the difference is never computed from an unset value.
-		return num - num2;
+		return selectRateLv - materialRateLv;
 	}
 
 	private int GetEquipRateLv(UEIvtrEquip equip)
 	{
 		if (equip != null)
 		{
-			int num = equip.DBEssence.can_upgrade ? 1 : 0;
+			int upgradeBonus = equip.DBEssence.can_upgrade ? 1 : 0;
 			// Rating level is the equipment level, plus one if it can upgrade, plus quality, plus
 			// half the interval level rounded down. Example: interval 3 gives FloatToInt(1.0) = 1,
 			// and interval 4 gives FloatToInt(1.5).
-			return equip.GetEquipmentLevel() + num + equip.Quality + BelraVex.UEMathUtil.FloatToInt((float)GetCurAddonIntervalLevel(equip) / 2f - 0.5f, 0f);
+			return equip.GetEquipmentLevel() + upgradeBonus + equip.Quality + BelraVex.UEMathUtil.FloatToInt((float)GetCurAddonIntervalLevel(equip) / 2f - 0.5f, 0f);
 		}
 		return -1;
 	}
@@ -864,15 +864,15 @@ public class DlgEquipInherit : DlgEquipmentPanel
 
 	private UnityEngine.Color32 GetRateColor()
 	{
-		float num;
+		float rate;
 		if (SwitchInheritBtn.IsChecked())
 		{
-			num = mSpecialRate;
+			rate = mSpecialRate;
 		}
 		else
 		{
 			int diff = GetDiff();
-			num = GetRate(diff);
+			rate = GetRate(diff);
 		}
 		if (RateToColor != null)
 		{
@@ -883,12 +883,12 @@ public class DlgEquipInherit : DlgEquipmentPanel
 			{
 				if (i == 0)
 				{
-					if (num <= RateToColor[i].max && num >= RateToColor[i + 1].max)
+					if (rate <= RateToColor[i].max && rate >= RateToColor[i + 1].max)
 					{
 						return RateToColor[i].color;
 					}
 				}
-				else if (num < RateToColor[i].max && num >= RateToColor[i + 1].max)
+				else if (rate < RateToColor[i].max && rate >= RateToColor[i + 1].max)
 				{
 					return RateToColor[i].color;
 				}
@@ -907,19 +907,19 @@ public class DlgEquipInherit : DlgEquipmentPanel
 		{
 			return;
 		}
-		bool flag = false;
+		bool canInherit = false;
 		if (UEPropUtil.CanPropInherit(MaterialAddon[index].type))
 		{
 			for (int i = 0; i < EquipAddon.Count; i++)
 			{
 				if (CheckAttriCanInherit(MaterialAddon[index], EquipAddon[i]))
 				{
-					flag = true;
+					canInherit = true;
 					break;
 				}
 			}
 		}
-		dlgEquipInheritAttri.SetCanCheck(flag);
+		dlgEquipInheritAttri.SetCanCheck(canInherit);
 		dlgEquipInheritAttri.SetAttribute(MaterialAddon[index].GetDesc(), MaterialAddon[index].type);
 	}
 
@@ -1127,13 +1127,13 @@ public class DlgEquipInherit : DlgEquipmentPanel
 			int tableEquipSlot = 0;
 			int equipSlot = 0;
 			uint materialTid = 0u;
-			int num = 0;
+			int specialItemCount = 0;
 			if (SwitchInheritBtn.IsChecked())
 			{
 				tableEquipSlot = 1;
 				equipSlot = 0;
 				materialTid = 0u;
-				num = GetSpecialItemNeedNum();
+				specialItemCount = GetSpecialItemNeedNum();
 			}
 			else
 			{
@@ -1146,11 +1146,11 @@ public class DlgEquipInherit : DlgEquipmentPanel
 				tableEquipSlot = 0;
 				equipSlot = mMaterialIndex;
 				materialTid = mMaterialEquip.Tid;
-				num = 0;
+				specialItemCount = 0;
 			}
 			// Special mode sends table slot 1 with no material slot or tid and the consumable
 			// count. Normal mode sends table slot 0 with the pack slot and tid of the material.
-			UEC2SCmd.InheritEquip(tableEquipSlot, mSelectSlot, mSelectItem.Tid, equipSlot, materialTid, addonIndex, num);
+			UEC2SCmd.InheritEquip(tableEquipSlot, mSelectSlot, mSelectItem.Tid, equipSlot, materialTid, addonIndex, specialItemCount);
 		}
 	}
 
@@ -1340,17 +1340,17 @@ public class DlgEquipInherit : DlgEquipmentPanel
 			SpecialItemNode.Show(false);
 			return;
 		}
-		int num = UEGlobal.GetHostPackSet().GetItemNum((uint)mMergeEquipConfig.special_item_id, true);
+		int ownedCount = UEGlobal.GetHostPackSet().GetItemNum((uint)mMergeEquipConfig.special_item_id, true);
 		int specialItemNeedNum = GetSpecialItemNeedNum();
 		if (SpecialItemNum != null)
 		{
-			SpecialItemNum.text = num.ToString();
+			SpecialItemNum.text = ownedCount.ToString();
 		}
 		if (SpecialItemNeedNum != null)
 		{
 			SpecialItemNeedNum.text = specialItemNeedNum.ToString();
 			// Red marks too few consumables and green marks enough.
-			SpecialItemNeedNum.color = ((num < specialItemNeedNum) ? UnityEngine.Color.red : UnityEngine.Color.green);
+			SpecialItemNeedNum.color = ((ownedCount < specialItemNeedNum) ? UnityEngine.Color.red : UnityEngine.Color.green);
 		}
 	}
 
@@ -1401,28 +1401,28 @@ public class DlgEquipInherit : DlgEquipmentPanel
 
 	private string GetAddAttriDes(int type, bool isInt, bool isSpecial)
 	{
-		float num = 0f;
+		float addValue = 0f;
 		if (mMergeEquipConfig != null)
 		{
 			// ptype is indexed by addon type minus one, so type 1 reads element 0. Special mode
 			// multiplies the gain by special_add_ratio.
-			num = mMergeEquipConfig.ptype[type - 1];
+			addValue = mMergeEquipConfig.ptype[type - 1];
 			if (isSpecial)
 			{
-				num *= mMergeEquipConfig.special_add_ratio;
+				addValue *= mMergeEquipConfig.special_add_ratio;
 			}
 		}
 		if (UEGlobal.IsMasterOrResist(type))
 		{
-			return string.Format(UEGlobal.GetString("MERGE_EQUIP_ADD_ATTRIBUTE_FLOAT"), UEGlobal.GetMasterOrResistFloat((int)num));
+			return string.Format(UEGlobal.GetString("MERGE_EQUIP_ADD_ATTRIBUTE_FLOAT"), UEGlobal.GetMasterOrResistFloat((int)addValue));
 		}
 		if (isInt)
 		{
-			return string.Format(UEGlobal.GetString("MERGE_EQUIP_ADD_ATTRIBUTE_INT"), num);
+			return string.Format(UEGlobal.GetString("MERGE_EQUIP_ADD_ATTRIBUTE_INT"), addValue);
 		}
 		// Float gains are shown as percentages with up to two decimals. For example, 0.015 shows
 		// as "1.5".
-		return string.Format(UEGlobal.GetString("MERGE_EQUIP_ADD_ATTRIBUTE_FLOAT"), (num * 100f).ToString("0.##"));
+		return string.Format(UEGlobal.GetString("MERGE_EQUIP_ADD_ATTRIBUTE_FLOAT"), (addValue * 100f).ToString("0.##"));
 	}
 
 	public void PackItemSwap(IVTR_TYPE ivtrType1, int slot1, IVTR_TYPE ivtrType2, int slot2)
@@ -1442,26 +1442,26 @@ public class DlgEquipInherit : DlgEquipmentPanel
 		{
 			ClearMaterial();
 		}
-		int num = 0;
-		bool flag = false;
+		int refreshSlot = 0;
+		bool needRefresh = false;
 		// If both sides are worn equipment, the second slot wins for the refresh.
 		if (ivtrType1 == IVTR_TYPE.IVTR_EQUIPMENT)
 		{
-			num = slot1;
-			flag = true;
+			refreshSlot = slot1;
+			needRefresh = true;
 		}
 		if (ivtrType2 == IVTR_TYPE.IVTR_EQUIPMENT)
 		{
-			num = slot2;
-			flag = true;
+			refreshSlot = slot2;
+			needRefresh = true;
 		}
-		if (flag && EquipView != null)
+		if (needRefresh && EquipView != null)
 		{
-			DlgGridCell cell = EquipView.GetCell(num);
+			DlgGridCell cell = EquipView.GetCell(refreshSlot);
 			if (cell != null)
 			{
 				DlgInventoryItem component = cell.GetComponent<DlgInventoryItem>();
-				SetItemCellInfo(component, num);
+				SetItemCellInfo(component, refreshSlot);
 			}
 		}
 	}
@@ -1500,14 +1500,14 @@ public class DlgEquipInherit : DlgEquipmentPanel
 				continue;
 			}
 			string addDes = string.Empty;
-			bool flag = dlgEquipInheritAttri.GetAttributeType() == addonType;
+			bool isSelected = dlgEquipInheritAttri.GetAttributeType() == addonType;
 			bool isFull = false;
-			dlgEquipInheritAttri.ShowSelectInfo(flag);
-			if (flag)
+			dlgEquipInheritAttri.ShowSelectInfo(isSelected);
+			if (isSelected)
 			{
 				addDes = GetAddAttriDes((int)dlgEquipInheritAttri.GetAttributeType(), EquipAddon[i].isInt, SwitchInheritBtn.IsChecked());
 			}
-			dlgEquipInheritAttri.ShowAddAttribute(flag, addDes, isFull);
+			dlgEquipInheritAttri.ShowAddAttribute(isSelected, addDes, isFull);
 		}
 	}
 
@@ -1639,8 +1639,8 @@ public class DlgEquipInherit : DlgEquipmentPanel
 		// Progress is the current value over the cap, clamped to 1. Example: value 30 with cap 40
 		// gives 0.75; value 45 gives 1. A cap of zero makes the division yield infinity or NaN, so
 		// the clamp does not cover every case.
-		float num = GetAddonValue(addon) / GetAddonHighValue(mSelectItem, addon);
-		return (!(num > 1f)) ? num : 1f;
+		float progress = GetAddonValue(addon) / GetAddonHighValue(mSelectItem, addon);
+		return (!(progress > 1f)) ? progress : 1f;
 	}
 
 	private float GetAddonValue(AddonProp addon)
