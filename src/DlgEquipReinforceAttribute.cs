@@ -203,38 +203,38 @@ public class DlgEquipReinforceAttribute {
         }
 
         float fUpgradeRatio = equip.GetUpgradeRatio(equip.DynaData.upgrade_level); //获取强化比率
-        int num1 = 0;
-        // num2 is filled only in the weapon damage branch. The single-value formats ignore it.
-        int num2 = 1;
+        int nextAdd = 0;
+        // nextMaxAdd is filled only in the weapon damage branch. The single-value formats ignore it.
+        int nextMaxAdd = 1;
         int AddbaseAttri = 0;
         int AddUpgradeAttri = 0;
 
         switch (_reinforceType) {
             case IVTR_BASE_PROP.DEFENCE:
-                equip.GetAddAttribute(equip.EquipProp.defence, nextRatio, fUpgradeRatio, ref num1, ref AddbaseAttri);
-                _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(num1));
+                equip.GetAddAttribute(equip.EquipProp.defence, nextRatio, fUpgradeRatio, ref nextAdd, ref AddbaseAttri);
+                _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(nextAdd));
                 break;
             case IVTR_BASE_PROP.HP:
-                equip.GetAddAttribute(equip.EquipProp.hpAdded, nextRatio, fUpgradeRatio, ref num1, ref AddbaseAttri);
-                _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(num1));
+                equip.GetAddAttribute(equip.EquipProp.hpAdded, nextRatio, fUpgradeRatio, ref nextAdd, ref AddbaseAttri);
+                _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(nextAdd));
                 break;
             case IVTR_BASE_PROP.HIT:
-                equip.GetAddAttribute(equip.EquipProp.hit, nextRatio, fUpgradeRatio, ref num1, ref AddbaseAttri);
-                _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(num1));
+                equip.GetAddAttribute(equip.EquipProp.hit, nextRatio, fUpgradeRatio, ref nextAdd, ref AddbaseAttri);
+                _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(nextAdd));
                 break;
             case IVTR_BASE_PROP.DODGE:
-                equip.GetAddAttribute(equip.EquipProp.dodge, nextRatio, fUpgradeRatio, ref num1, ref AddbaseAttri);
-                _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(num1));
+                equip.GetAddAttribute(equip.EquipProp.dodge, nextRatio, fUpgradeRatio, ref nextAdd, ref AddbaseAttri);
+                _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(nextAdd));
                 break;
             case IVTR_BASE_PROP.DMAGE:
                 if (equip.IsWeapon()) {
-                    equip.GetAddAttribute(equip.EquipProp.damageMin, nextRatio, fUpgradeRatio, ref num1, ref AddbaseAttri);
-                    equip.GetAddAttribute(equip.EquipProp.damageMax, nextRatio, fUpgradeRatio, ref num2, ref AddUpgradeAttri);
-                    _attriNextLabel.text = string.Format(addStr, num1, num2);
+                    equip.GetAddAttribute(equip.EquipProp.damageMin, nextRatio, fUpgradeRatio, ref nextAdd, ref AddbaseAttri);
+                    equip.GetAddAttribute(equip.EquipProp.damageMax, nextRatio, fUpgradeRatio, ref nextMaxAdd, ref AddUpgradeAttri);
+                    _attriNextLabel.text = string.Format(addStr, nextAdd, nextMaxAdd);
                 }
                 else {
-                    equip.GetAddAttribute(equip.EquipProp.damageAvg, nextRatio, fUpgradeRatio, ref num1, ref AddbaseAttri);
-                    _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(num1));
+                    equip.GetAddAttribute(equip.EquipProp.damageAvg, nextRatio, fUpgradeRatio, ref nextAdd, ref AddbaseAttri);
+                    _attriNextLabel.text = string.Format(addStr, BelraVex.UEMathUtil.Ceil(nextAdd));
                 }
                 break;
             default:
