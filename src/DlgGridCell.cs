@@ -147,14 +147,14 @@ public class DlgGridCell : DlgCellBase
 	{
 		Vector2 centerPos = Vector2.zero;
 		Vector2 cellSize = this.GetCellSize();
-		float num = cellSize.x * 0.5f;
-		float num2 = cellSize.y * 0.5f;
+		float halfWidth = cellSize.x * 0.5f;
+		float halfHeight = cellSize.y * 0.5f;
 		// The centre is taken as zero in local space; for world coordinates TransformPoint then
 		// places it at the cell's transform.
-		this.mCorners[0] = new Vector3(centerPos.x - num, centerPos.y - num2);
-		this.mCorners[1] = new Vector3(centerPos.x - num, centerPos.y + num2);
-		this.mCorners[2] = new Vector3(centerPos.x + num, centerPos.y + num2);
-		this.mCorners[3] = new Vector3(centerPos.x + num, centerPos.y - num2);
+		this.mCorners[0] = new Vector3(centerPos.x - halfWidth, centerPos.y - halfHeight);
+		this.mCorners[1] = new Vector3(centerPos.x - halfWidth, centerPos.y + halfHeight);
+		this.mCorners[2] = new Vector3(centerPos.x + halfWidth, centerPos.y + halfHeight);
+		this.mCorners[3] = new Vector3(centerPos.x + halfWidth, centerPos.y - halfHeight);
 		if (!isLocal)
 		{
 			for (int i = 0; i < this.mCorners.Length; i++)
