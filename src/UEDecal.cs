@@ -155,24 +155,24 @@ public class UEDecal : MonoBehaviour
 	{
 		// Random.Range on ints excludes the upper bound, so equal min and max values give exactly
 		// min.
-		int num = UnityEngine.Random.Range(this.fromMinX, this.fromMaxX);
-		int num2 = UnityEngine.Random.Range(this.fromMinY, this.fromMaxY);
-		int num3 = UnityEngine.Random.Range(this._minX, this._maxX);
-		int num4 = UnityEngine.Random.Range(this._minY, this._maxY);
+		int fromX = UnityEngine.Random.Range(this.fromMinX, this.fromMaxX);
+		int fromY = UnityEngine.Random.Range(this.fromMinY, this.fromMaxY);
+		int driftX = UnityEngine.Random.Range(this._minX, this._maxX);
+		int driftY = UnityEngine.Random.Range(this._minY, this._maxY);
 		if (this._posTween != null)
 		{
-			this._posTween.from.x = (float)num;
-			this._posTween.from.y = (float)num2;
+			this._posTween.from.x = (float)fromX;
+			this._posTween.from.y = (float)fromY;
 			// The buff lane 0 drifts left, and every other case drifts right.
 			if (this.debuff == 0)
 			{
-				this._posTween.to.x = (float)(num - num3);
+				this._posTween.to.x = (float)(fromX - driftX);
 			}
 			else
 			{
-				this._posTween.to.x = (float)(num + num3);
+				this._posTween.to.x = (float)(fromX + driftX);
 			}
-			this._posTween.to.y = (float)(num2 + num4);
+			this._posTween.to.y = (float)(fromY + driftY);
 		}
 		// The callback is cleared first so that replaying a pooled decal doesn't stack finish
 		// callbacks.
