@@ -22,8 +22,8 @@ public class UEHeadDlgSpeak : UEHeadDlgBase
 	public void Speak(string str, int chatSkinID = -1)
 	{
 		this.mDeltaTime = 0f;
-		string str2 = this.ChangeToRichText(str);
-		this.mDlgLabel.SetText(str2);
+		string richText = this.ChangeToRichText(str);
+		this.mDlgLabel.SetText(richText);
 		if (this.mDlgLabel._bg != null && chatSkinID > 0)
 		{
 			UEHostUserChatSkin userChatSkin = UEGlobal.GetUserChatSkin();
@@ -74,23 +74,23 @@ public class UEHeadDlgSpeak : UEHeadDlgBase
 	/// </summary>
 	private string ChangeToRichText(string text)
 	{
-		string text2 = text;
+		string richText = text;
 		if (this.HeadDlgMan.emotionNames != null)
 		{
 			for (int i = 0; i < this.HeadDlgMan.emotionNames.Count; i++)
 			{
 				if (!string.IsNullOrEmpty(this.HeadDlgMan.emotionNames[i]))
 				{
-					string text3 = this.GetText(this.HeadDlgMan.emotionNames[i]);
-					if (!string.IsNullOrEmpty(text3) && text2.Contains(text3))
+					string emotionShowText = this.GetText(this.HeadDlgMan.emotionNames[i]);
+					if (!string.IsNullOrEmpty(emotionShowText) && richText.Contains(emotionShowText))
 					{
 						string linkText = this.GetLinkText(this.HeadDlgMan.emotionNames[i]);
-						text2 = text2.Replace(text3, linkText);
+						richText = richText.Replace(emotionShowText, linkText);
 					}
 				}
 			}
 		}
-		return text2;
+		return richText;
 	}
 
 	private string GetText(string inputstr)
