@@ -194,8 +194,8 @@ public class DlgServantEquip : DlgPanel
         // if that count is 0.
         if(mIsUseBlessItem)
         {
-            int num = GetMaxBlessItemNum();
-            SetBlessItemNum(num);
+            int maxBlessNum = GetMaxBlessItemNum();
+            SetBlessItemNum(maxBlessNum);
         }
         else
         {
@@ -268,8 +268,8 @@ public class DlgServantEquip : DlgPanel
 
     void OnLongPressBlessItemAdd()
     {
-        int num = GetMaxBlessItemNum();
-        SetBlessItemNum(num);
+        int maxBlessNum = GetMaxBlessItemNum();
+        SetBlessItemNum(maxBlessNum);
     }
 
     void OnClickBlessItemSub()
@@ -446,15 +446,15 @@ public class DlgServantEquip : DlgPanel
         if (mServantItem.Equips[0] != null)
         {
             UInt32 suitId = mServantItem.Equips[0].SuitId;
-            int num = 0;
+            int sameSuitCount = 0;
             for (int i = 0; i < mServantItem.Equips.Length; ++i)
             {
                 if(mServantItem.Equips[i] != null && mServantItem.Equips[i].SuitId == suitId)
                 {
-                    num += 1;
+                    sameSuitCount += 1;
                 }
             }
-            if (num == mServantItem.Equips.Length)
+            if (sameSuitCount == mServantItem.Equips.Length)
             {
                 SERVANT_EQUIP_SUIT_CONFIG config = UEDataUtil.GetServantEquipSuitConfig(suitId);
                 if (config != null)
@@ -1048,7 +1048,7 @@ public class DlgServantEquip : DlgPanel
         }
     }
 
-    void SetBlessItemNum(int num, bool showNotify = false)
+    void SetBlessItemNum(int blessNum, bool showNotify = false)
     {
         if (mCurSelectEquip == null)
         {
@@ -1066,36 +1066,36 @@ public class DlgServantEquip : DlgPanel
             return;
         }
 
-        // max is the count that fills the ratio, and num2 is the count owned. The clamps below
+        // max is the count that fills the ratio, and ownedNum is the count owned. The clamps below
         // apply both, so the result is never above either. It is never below 0 either, which is
         // why the minus button stops at zero.
         int max = GetFullRatioBlessItemNum();
-        int num2 = UEGlobal.GetHostPackSet().GetItemNum(upgradeBlessConfig.bless_item_id);
-        // num3 caps the owned count at the per-upgrade limit for use in the checks below.
-        int num3 = num2 > upgradeBlessConfig.bless_item_use_max ? upgradeBlessConfig.bless_item_use_max : num2;
+        int ownedNum = UEGlobal.GetHostPackSet().GetItemNum(upgradeBlessConfig.bless_item_id);
+        // cappedOwnedNum caps the owned count at the per-upgrade limit for use in the checks below.
+        int cappedOwnedNum = ownedNum > upgradeBlessConfig.bless_item_use_max ? upgradeBlessConfig.bless_item_use_max : ownedNum;
 
         // each input shows only one tips
         if (showNotify)
         {
-            if (num > upgradeBlessConfig.bless_item_use_max)
+            if (blessNum > upgradeBlessConfig.bless_item_use_max)
             {
                 UEGlobal.ShowNotify(UEGlobal.GetString("SERVANT_EQUIP_UPGRADE_USE_MAX"), DlgTipMan.MessageType.ERROR);
             }
-            else if (num > max)
+            else if (blessNum > max)
             {
                 UEGlobal.ShowNotify(UEGlobal.GetString("SERVANT_EQUIP_UPGRADE_RATIO_FULL"), DlgTipMan.MessageType.ERROR);
             }
-            else if (num > num2)
+            else if (blessNum > ownedNum)
             {
                 UEGlobal.ShowNotify(UEGlobal.GetString("SERVANT_EQUIP_UPGRADE_CANNOT_USE_MORE"), DlgTipMan.MessageType.ERROR);
             }
         }
 
-        // Clamping to max first and then to num2 gives min(num, max, num2). Example: num 5, max 3,
+        // Clamping to max first and then to ownedNum gives min(blessNum, max, ownedNum). Example: blessNum 5, max 3,
         // owned 2 gives 2.
-        num = Mathf.Clamp(num, 0, max);
-        num = Mathf.Clamp(num, 0, num2);
-        mCurUseBlessItemNum = num;
+        blessNum = Mathf.Clamp(blessNum, 0, max);
+        blessNum = Mathf.Clamp(blessNum, 0, ownedNum);
+        mCurUseBlessItemNum = blessNum;
 
         // The checkbox follows the count. Reaching zero unticks it and any positive count ticks
         // it, so GetUpgradeRatio sees a consistent pair.
@@ -1142,9 +1142,9 @@ public class DlgServantEquip : DlgPanel
             return 0;
         }
         int max = GetFullRatioBlessItemNum();
-        int num2 = UEGlobal.GetHostPackSet().GetItemNum(upgradeBlessConfig.bless_item_id);
+        int ownedNum = UEGlobal.GetHostPackSet().GetItemNum(upgradeBlessConfig.bless_item_id);
         // priority use ratio
-        return num2 >= max ? max : num2;
+        return ownedNum >= max ? max : ownedNum;
     }
 
     int GetFullRatioBlessItemNum()
@@ -1169,7 +1169,7 @@ public class DlgServantEquip : DlgPanel
         // Bless items are only suggested when the base ratio is below 1; at or above 1 this
         // returns 0, so "max" bless count becomes 0 and every bless selection is clamped away.
         float upgradeRatio = info.ratio;
-        int num = 0;
+        int blessNum = 0;
         if (upgradeRatio < 1)
         {
             // Finds the smallest count k whose cumulative bonus add_success_ratio[k-1] lifts the
@@ -1178,7 +1178,7 @@ public class DlgServantEquip : DlgPanel
             // hold at least bless_item_use_max entries.
             for (int k = 1; k <= upgradeBlessConfig.bless_item_use_max; k++)
             {
-                num = k;
+                blessNum = k;
                 // The 0.999 threshold, rather than 1, tolerates float rounding in the configured
                 // ratios.
                 if (upgradeRatio + upgradeBlessConfig.add_success_ratio[k - 1] >= 0.999)
@@ -1187,7 +1187,7 @@ public class DlgServantEquip : DlgPanel
                 }
             }
         }
-        return num;
+        return blessNum;
     }
 
     void RefreshBlessCheckBox()
@@ -1345,10 +1345,10 @@ public class DlgServantEquip : DlgPanel
             if (upgradeBlessConfig != null)
             {
                 int ratioNum = GetFullRatioBlessItemNum();
-                int num = UEGlobal.GetHostPackSet().GetItemNum(upgradeBlessConfig.bless_item_id);
+                int ownedNum = UEGlobal.GetHostPackSet().GetItemNum(upgradeBlessConfig.bless_item_id);
                 // After an upgrade consumes bless items, a count that no longer fills the ratio
                 // resets to 0 rather than keeping a stale number.
-                if (num < ratioNum)
+                if (ownedNum < ratioNum)
                 {
                     if (mIsUseBlessItem)
                     {
@@ -1471,25 +1471,25 @@ public class DlgServantEquip : DlgPanel
             DlgGridCell cell = ServantEquipView.GetCell(i);
             if(cell != null)
             {
-                bool flag = false;
+                bool canUpgradeOrInlay = false;
                 // A slot is marked when it can be upgraded or when something can be inlaid into
                 // it.
                 if (mServantItem.CheckCanUpgradeEquip(i, false) || mServantItem.CheckCanInlay(i))
                 {
-                    flag = true;
+                    canUpgradeOrInlay = true;
                 }
-                cell.ShowRedPoint(flag);
+                cell.ShowRedPoint(canUpgradeOrInlay);
             }
         }
 
         if (mCurSelectEquip != null)
         {
-            bool flag = false;
+            bool canUpgrade = false;
             if (mServantItem.CheckCanUpgradeEquip(mCurSelectEquipIndex, false))
             {
-                flag = true;
+                canUpgrade = true;
             }
-            UpgradeBtn.ShowRedPoint(flag);
+            UpgradeBtn.ShowRedPoint(canUpgrade);
         }
     }
 
