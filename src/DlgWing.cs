@@ -1645,7 +1645,7 @@ public class DlgWing : DlgPanel
         uint taskID2 = UEDataUtil.GetWingConfig((uint)wingID).time_limit_active[1].time_limit_active_task_tid;
         uint taskCnt2 = UEDataUtil.GetWingConfig((uint)wingID).time_limit_active[1].time_limit_active_task_cnt;
         uint timeLimit2 = UEDataUtil.GetWingConfig((uint)wingID).time_limit;
-        bool flag1 = false;
+        bool task1Done = false;
         if (taskID > 0)
         {
             UETaskDef.UETask temp = UEGlobal.GetTaskMan().GetTaskTempByID(taskID);
@@ -1660,10 +1660,10 @@ public class DlgWing : DlgPanel
             }
             if (mTask.GetTaskCompleteCount(taskID) >= taskCnt)
             {
-                flag1 = true;
+                task1Done = true;
             }
         }
-        bool flag2 = false;
+        bool task2Done = false;
         if (taskID2 > 0)
         {
             UETaskDef.UETask temp2 = UEGlobal.GetTaskMan().GetTaskTempByID(taskID2);
@@ -1678,16 +1678,16 @@ public class DlgWing : DlgPanel
             }
             if (mTask2.GetTaskCompleteCount(taskID2) >= taskCnt2)
             {
-                flag2 = true;
+                task2Done = true;
             }
         }
         else
         {
             // With no second task set, the second condition counts as met. The first task,
             // however, must be set for the button to appear.
-            flag2 = true;
+            task2Done = true;
         }
-        bool flag = flag1 && flag2;
+        bool tasksDone = task1Done && task2Done;
 
         uint tempTime = mWing.GetActiveTimeStamp((uint)wingID);
         int index = -1;
@@ -1705,7 +1705,7 @@ public class DlgWing : DlgPanel
         {
             
         }
-        else if (flag && (mNowPage == 1 || mNowPage == 2) && wingID == mCurSelWingID && tempTime <= 0 && !mWing.CanCurWingBeCalled(wingID) && !mWing.BeInTimeLimitActiveList(wingID))
+        else if (tasksDone && (mNowPage == 1 || mNowPage == 2) && wingID == mCurSelWingID && tempTime <= 0 && !mWing.CanCurWingBeCalled(wingID) && !mWing.BeInTimeLimitActiveList(wingID))
         {
             LimitTimeActiveBtn.gameObject.SetActive(true);
             LimitTimeActiveBtn.SetEnable(true);
@@ -1713,7 +1713,7 @@ public class DlgWing : DlgPanel
             LimitActiveTitleLabel.gameObject.SetActive(true);
             LimitActiveTitleLabel.text = string.Format(UEGlobal.GetString("WING_TIMELIMITTITLE"), timeLimit);
         }
-        else if (flag && (mNowPage == 1 || mNowPage == 2) && wingID == mCurSelWingID && tempTime > 0 && !mWing.CanCurWingBeCalled(wingID) && mWing.BeInTimeLimitActiveList(wingID))
+        else if (tasksDone && (mNowPage == 1 || mNowPage == 2) && wingID == mCurSelWingID && tempTime > 0 && !mWing.CanCurWingBeCalled(wingID) && mWing.BeInTimeLimitActiveList(wingID))
         {
             LimitTimeActiveBtn.gameObject.SetActive(true);
             // If the worn wing is the one being shown, the button is disabled.
@@ -2399,7 +2399,7 @@ public class DlgWing : DlgPanel
         if(cellData!=null)
         {
 
-            bool flag = false;
+            bool found = false;
             for(int i=cellData.Count-1;i>=0;i--)
             {
                 if (cellData[i] != null)
@@ -2411,7 +2411,7 @@ public class DlgWing : DlgPanel
                             || tempInfo.state == WING_STATE.WING_STATE_UPGRADE)
                         {
                             index = i;
-                            flag = true;
+                            found = true;
                             break;
                         }
                     }
@@ -2419,7 +2419,7 @@ public class DlgWing : DlgPanel
 
             }
 
-            if(!flag)
+            if(!found)
             {
                 for (int i = cellData.Count - 1; i >= 0; i--)
                 {
