@@ -593,85 +593,85 @@ public class UEIvtrEquipAdvance
         Dictionary<int, int> returnValue = new Dictionary<int, int>();
 
         DATA_TYPE itemDataType;
-        EQUIP_TRAIN_CONFIG obj = null;
+        EQUIP_TRAIN_CONFIG trainConfig = null;
 
-        int num = 0;
+        int starCount = 0;
         float ratio = 0f;
         int bless_max = 0;
         float bless_num = 0f;
         int tid = 0;
-        int num2 = 0;
+        int returnAmount = 0;
 
-        // num is only reset at the start of each level, so the last level's star count begins at
+        // starCount is only reset at the start of each level, so the last level's star count begins at
         // zero.
         for (int i = 1; i <= advance_level; i++)
         {
-            num = 0;
+            starCount = 0;
             ratio = 0f;
             bless_max = 0;
             bless_num = 0f;
             tid = 0;
-            num2 = 0;
+            returnAmount = 0;
             {
-                obj = null;
+                trainConfig = null;
                 // AdvanceConfig is always set here because CanEquipAdvance and IsEquipAdvanced
                 // already passed.
                 if (i >= 1 && i <= AdvanceConfig.train_conf.Length)
-                    obj = UEGlobal.GetDataMan().GetData((uint)AdvanceConfig.train_conf[i - 1], ID_SPACE.ID_SPACE_CONFIG, out itemDataType) as EQUIP_TRAIN_CONFIG;
+                    trainConfig = UEGlobal.GetDataMan().GetData((uint)AdvanceConfig.train_conf[i - 1], ID_SPACE.ID_SPACE_CONFIG, out itemDataType) as EQUIP_TRAIN_CONFIG;
             }
-            if (obj == null)
+            if (trainConfig == null)
                 continue;
 
             //已经完成的所有进阶级别（0<=advance_level< MAX）,只返还星晶,不学习星区
             if (i < advance_level)
             {
                 bless_num = 0;
-                tid = 0; num2 = 0;
+                tid = 0; returnAmount = 0;
                 {
-                    ratio = obj.train_success_ratio;
+                    ratio = trainConfig.train_success_ratio;
 
                     // For example 3 properties at 5 max stars give 15 star steps; with 2 items per
                     // step and a ratio of 0.5 that returns 60 items.
-                    num = obj.prop_num * obj.prop_star_max;
-                    bless_max = obj.advance_bless_top;
+                    starCount = trainConfig.prop_num * trainConfig.prop_star_max;
+                    bless_max = trainConfig.advance_bless_top;
 
-                    if (num > 0 && ratio > 0)
+                    if (starCount > 0 && ratio > 0)
                     {
-                        tid = obj.train_req_item_id;
-                        bless_num = obj.train_req_item_num * num;
-                        num2 = UEMathUtil.FloatToInt(bless_num / ratio, 0f);
+                        tid = trainConfig.train_req_item_id;
+                        bless_num = trainConfig.train_req_item_num * starCount;
+                        returnAmount = UEMathUtil.FloatToInt(bless_num / ratio, 0f);
                     }
 
-                    if (tid > 0 && num2 > 0)
+                    if (tid > 0 && returnAmount > 0)
                     {
                         if (returnValue.ContainsKey(tid))
                         {
-                            returnValue[tid] += num2;
+                            returnValue[tid] += returnAmount;
                         }
                         else
                         {
-                            returnValue.Add(tid, num2);
+                            returnValue.Add(tid, returnAmount);
                         }
                     }
 
                     bless_num = 0;
-                    tid = 0; num2 = 0;
+                    tid = 0; returnAmount = 0;
                     if (bless_max > 0)
                     {
-                        tid = obj.advance_req_item_id;
+                        tid = trainConfig.advance_req_item_id;
                         bless_num = bless_max;
-                        num2 = UEMathUtil.FloatToInt(bless_num * obj.per_bless_return_materials, 0f);
+                        returnAmount = UEMathUtil.FloatToInt(bless_num * trainConfig.per_bless_return_materials, 0f);
                     }
 
-                    if (tid > 0 && num2 > 0)
+                    if (tid > 0 && returnAmount > 0)
                     {
                         if (returnValue.ContainsKey(tid))
                         {
-                            returnValue[tid] += num2;
+                            returnValue[tid] += returnAmount;
                         }
                         else
                         {
-                            returnValue.Add(tid, num2);
+                            returnValue.Add(tid, returnAmount);
                         }
                     }
                 }
@@ -680,57 +680,57 @@ public class UEIvtrEquipAdvance
             else
             {
                 bless_num = 0;
-                tid = 0; num2 = 0;
+                tid = 0; returnAmount = 0;
                 {
-                    ratio = obj.train_success_ratio;
-                    if (obj.prop_num > 0 && advance_stars != null && advance_stars.Length >= obj.prop_num)
+                    ratio = trainConfig.train_success_ratio;
+                    if (trainConfig.prop_num > 0 && advance_stars != null && advance_stars.Length >= trainConfig.prop_num)
                     {
-                        for (int j = 0; j < obj.prop_num; j++)
+                        for (int j = 0; j < trainConfig.prop_num; j++)
                         {
                             if (advance_stars[j] != null)
                             {
-                                num += advance_stars[j].stars;
+                                starCount += advance_stars[j].stars;
                             }
                         }
                     }
 
-                    if (num > 0 && ratio > 0)
+                    if (starCount > 0 && ratio > 0)
                     {
-                        tid = obj.train_req_item_id;
-                        bless_num = obj.train_req_item_num * num;
-                        num2 = UEMathUtil.FloatToInt(bless_num / ratio, 0f);
+                        tid = trainConfig.train_req_item_id;
+                        bless_num = trainConfig.train_req_item_num * starCount;
+                        returnAmount = UEMathUtil.FloatToInt(bless_num / ratio, 0f);
                     }
 
-                    if (tid > 0 && num2 > 0)
+                    if (tid > 0 && returnAmount > 0)
                     {
                         if (returnValue.ContainsKey(tid))
                         {
-                            returnValue[tid] += num2;
+                            returnValue[tid] += returnAmount;
                         }
                         else
                         {
-                            returnValue.Add(tid, num2);
+                            returnValue.Add(tid, returnAmount);
                         }
                     }
 
                     bless_num = 0;
-                    tid = 0; num2 = 0;
+                    tid = 0; returnAmount = 0;
                     if (advance_bless_value > 0)
                     {
-                        tid = obj.advance_req_item_id;
+                        tid = trainConfig.advance_req_item_id;
                         bless_num = advance_bless_value;
-                        num2 = UEMathUtil.FloatToInt(bless_num * obj.per_bless_return_materials, 0f);
+                        returnAmount = UEMathUtil.FloatToInt(bless_num * trainConfig.per_bless_return_materials, 0f);
                     }
                     
-                    if (tid > 0 && num2 > 0)
+                    if (tid > 0 && returnAmount > 0)
                     {
                         if (returnValue.ContainsKey(tid))
                         {
-                            returnValue[tid] += num2;
+                            returnValue[tid] += returnAmount;
                         }
                         else
                         {
-                            returnValue.Add(tid, num2);
+                            returnValue.Add(tid, returnAmount);
                         }
                     }
                 }
