@@ -472,9 +472,9 @@ public class UEPrtclLeague
 			}
 			else
 			{
-				string text = UEDataUtil.UnmarshalString(notifyLeagueInvite.inviter_name);
-				string text2 = UEDataUtil.UnmarshalString(notifyLeagueInvite.league_name);
-				string desc = string.Format(UEGlobal.GetString("LEAGUE_JOIN_NOTIFY"), text, text2);
+				string inviterName = UEDataUtil.UnmarshalString(notifyLeagueInvite.inviter_name);
+				string leagueName = UEDataUtil.UnmarshalString(notifyLeagueInvite.league_name);
+				string desc = string.Format(UEGlobal.GetString("LEAGUE_JOIN_NOTIFY"), inviterName, leagueName);
 				UEMessageCenterMan.InviteInfo inviteInfo = new UEMessageCenterMan.InviteInfo();
 				inviteInfo.Desc = desc;
 				inviteInfo.Roleid = notifyLeagueInvite.inviter_id;
@@ -800,12 +800,12 @@ public class UEPrtclLeague
 		else
 		{
 			LeagueBroadcast leagueBroadcast = (LeagueBroadcast)protocol;
-			string text = UELeagueUtils.FormatLeagueMessage(leagueBroadcast.msginfo, bFriendGo: false);
+			string broadcastText = UELeagueUtils.FormatLeagueMessage(leagueBroadcast.msginfo, bFriendGo: false);
 			// A category whose formatted text is empty still runs its state update below. It only
 			// skips the chat line.
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(broadcastText))
 			{
-				UEGlobal.AddChatMessage(text, UENetDef.ChatChannel.LEAGUE, -1L, null, 0, 0, null, -1L, 0, -1);
+				UEGlobal.AddChatMessage(broadcastText, UENetDef.ChatChannel.LEAGUE, -1L, null, 0, 0, null, -1L, 0, -1);
 			}
 			UEHostPlayer uEHostPlayer = UEGlobal.GetHostPlayer();
 			LEAGUE_MESSAGE_CATEGORY lEAGUE_MESSAGE_CATEGORY = (LEAGUE_MESSAGE_CATEGORY)leagueBroadcast.msginfo.category;
@@ -941,9 +941,9 @@ public class UEPrtclLeague
 					// order. It must be read in that order even though only the host league uses
 					// it. The ushort is narrowed to short for LeagueLevelUp, so values above 32767
 					// would wrap negative.
-					ushort num = octetsStream.unmarshal_ushort();
-					int num2 = octetsStream.unmarshal_int();
-					int num3 = octetsStream.unmarshal_int();
+					ushort newLevel = octetsStream.unmarshal_ushort();
+					int levelUpParam1 = octetsStream.unmarshal_int();
+					int levelUpParam2 = octetsStream.unmarshal_int();
 					// The success notice appears only for the player whose action triggered the
 					// level-up. Every member still applies the new level and sends the analytics
 					// event.
@@ -951,7 +951,7 @@ public class UEPrtclLeague
 					{
 						UEGlobal.ShowNotify(UEGlobal.GetString("LEAGUE_LEVEL_UP_SUCCES"), DlgTipMan.MessageType.SPECIAL);
 					}
-					uELeague.LeagueLevelUp((short)num, num2, num3);
+					uELeague.LeagueLevelUp((short)newLevel, levelUpParam1, levelUpParam2);
 					UEGrowthyMan.SendGrowthyGuildEvent(GROWTHY_GUILD_TAG.LEVEL_UP, uELeague.GetId(), uELeague.GetLevel());
 				}
 				if (UEGlobal.GetLeagueMan() != null)
@@ -980,10 +980,10 @@ public class UEPrtclLeague
 				// Both fields are single bytes. The first is cast to a caste, and the second is a
 				// count in the range 0 to 255.
 				LEAGUE_CASTES caste = (LEAGUE_CASTES)octetsStream.unmarshal_byte();
-				int num4 = octetsStream.unmarshal_byte();
+				int skillItemNum = octetsStream.unmarshal_byte();
 				if (UEGlobal.GetSkillLeagueMan() != null)
 				{
-					UEGlobal.GetSkillLeagueMan().ChangeLeagueSkillItemNum(caste, num4);
+					UEGlobal.GetSkillLeagueMan().ChangeLeagueSkillItemNum(caste, skillItemNum);
 				}
 				break;
 			}
@@ -1002,8 +1002,8 @@ public class UEPrtclLeague
 					UEGlobal.GetUIMan().CloseDialog<DlgJoinTheCamp>();
 					UEGlobal.GetUIMan().OpenDialog<DlgTheCamp>(bClearHistory: false);
 				}
-				string text2 = string.Format(UEGlobal.GetString("LEAGUE_ADD_CAMP"), UECampBattleMan.GetCampName(cAMP_ENUM));
-				UEChatMan.AddChatMessage(text2, UENetDef.ChatChannel.LEAGUE, -1L, null, 0, 0, null, -1L, 0, -1, bNoSendChannel: true);
+				string campText = string.Format(UEGlobal.GetString("LEAGUE_ADD_CAMP"), UECampBattleMan.GetCampName(cAMP_ENUM));
+				UEChatMan.AddChatMessage(campText, UENetDef.ChatChannel.LEAGUE, -1L, null, 0, 0, null, -1L, 0, -1, bNoSendChannel: true);
 				break;
 			}
 			case LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_IMPEACH_SUCCES:
@@ -1015,7 +1015,7 @@ public class UEPrtclLeague
 			// Any unlisted category shows its formatted message as an error notice, in addition to
 			// the league chat line added above.
 			default:
-				UEGlobal.ShowNotify(text, DlgTipMan.MessageType.ERROR);
+				UEGlobal.ShowNotify(broadcastText, DlgTipMan.MessageType.ERROR);
 				break;
 			}
 			result = 0;
