@@ -185,8 +185,8 @@ namespace UEWelfare
         {
             // Missing VIP info counts as VIP level 0, so only tiers with mLimitVip of 0 or less
             // pass.
-            int num = (UEGlobal.GetVipInfo() != null) ? UEGlobal.GetVipInfo().VipLevel : 0;
-            return num >= mLimitVip;
+            int vipLevel = (UEGlobal.GetVipInfo() != null) ? UEGlobal.GetVipInfo().VipLevel : 0;
+            return vipLevel >= mLimitVip;
         }
 
         public bool CanShow()
@@ -486,26 +486,26 @@ public class UEWelfareBase
         if (UEGlobal.GetVipInfo() != null)
         {
             List<UEWelfare.BatchAward> awards = GetAwards();
-            int num = -1;
+            int nextIndex = -1;
             for (int i = 0; i < awards.Count; i++)
             {
                 if (awards[i] != null)
                 {
                     if (awards[i].GetThreshold() == UEGlobal.GetVipInfo().VipLevel)
                     {
-                        num = i + 1;
+                        nextIndex = i + 1;
                         break;
                     }
                     if (awards[i].GetThreshold() > UEGlobal.GetVipInfo().VipLevel)
                     {
-                        num = i;
+                        nextIndex = i;
                         break;
                     }
                 }
             }
-            if (num >= 0 && num < awards.Count)
+            if (nextIndex >= 0 && nextIndex < awards.Count)
             {
-                return awards[num];
+                return awards[nextIndex];
             }
         }
         return null;
@@ -561,21 +561,21 @@ public class UEWelfareBase
         }
         if (!string.IsNullOrEmpty(mUIData.push_award_indexs))
         {
-            string[] array = mUIData.push_award_indexs.Split(',');
+            string[] indexParts = mUIData.push_award_indexs.Split(',');
             // The states text is split without a null check, so push_award_states must be present
             // whenever push_award_indexs is set.
-            string[] array2 = mUIData.push_award_states.Split(',');
-            if (array != null && array.Length > 0)
+            string[] stateParts = mUIData.push_award_states.Split(',');
+            if (indexParts != null && indexParts.Length > 0)
             {
                 List<int> list = new List<int>();
                 // Indexes that fail to parse are dropped, so the states are paired with the
                 // surviving indexes by position. With indexes "1,x,3" and states "0,1,2", index 3
                 // takes state 1, not 2.
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < indexParts.Length; i++)
                 {
-                    if (int.TryParse(array[i], out var result))
+                    if (int.TryParse(indexParts[i], out var awardIndex))
                     {
-                        list.Add(result);
+                        list.Add(awardIndex);
                     }
                 }
                 if (list != null && list.Count > 0)
@@ -586,14 +586,14 @@ public class UEWelfareBase
                         // An index with no matching state entry, or an empty one, falls back to
                         // state 2. If the state text is present but not a number, TryParse leaves
                         // the state at 0 instead.
-                        int result2 = 2;
-                        if (j >= 0 && j < array2.Length && !string.IsNullOrEmpty(array2[j]))
+                        int awardState = 2;
+                        if (j >= 0 && j < stateParts.Length && !string.IsNullOrEmpty(stateParts[j]))
                         {
-                            int.TryParse(array2[j], out result2);
+                            int.TryParse(stateParts[j], out awardState);
                         }
                         mPushAwardConds[j] = new PushAwardCondition();
                         mPushAwardConds[j].index = list[j];
-                        mPushAwardConds[j].state = result2;
+                        mPushAwardConds[j].state = awardState;
                     }
                 }
             }
@@ -1031,7 +1031,7 @@ public class UEWelfareBase
 
     public int GetItemAwardCount(int[] awardIndexArray)
     {
-        int num = 0;
+        int itemCount = 0;
         if (awardIndexArray == null || awardIndexArray.Length == 0)
         {
             return 0;
@@ -1046,11 +1046,11 @@ public class UEWelfareBase
                 // mAwards. Indexes out of range are skipped.
                 if (index >= 0 && index < awards.Count && awards[index] != null)
                 {
-                    num += awards[index].GetAwardCountByType(AwardType.Item);
+                    itemCount += awards[index].GetAwardCountByType(AwardType.Item);
                 }
             }
         }
-        return num;
+        return itemCount;
     }
 
     protected DateTime GetDateTimeByStr(string timeStr)
@@ -1112,18 +1112,18 @@ public class UEWelfareBase
 
     public int GetAwardCountByState(UEWelfare.BatchAwardState batchAwardState)
     {
-        int num = 0;
+        int awardCount = 0;
         if (mAwards != null)
         {
             for (int i = 0; i < mAwards.Length; i++)
             {
                 if (mAwards[i] != null && mAwards[i].GetState() == batchAwardState)
                 {
-                    num++;
+                    awardCount++;
                 }
             }
         }
-        return num;
+        return awardCount;
     }
 
     public int GetAwardCount()
