@@ -308,7 +308,7 @@ public class DlgActivityCell : DlgGridCell
 			OpenNode.SetActive(TempOpenState == ACTIVITY_OPEN_STATE.OPEN);
 		}	
 
-		// Graying follows the open state, so a reused cell is no longer gray once it opens.
+		// Graying follows the open state: a reused cell is gray only while it is not open.
 		if (BgTexture != null)
 		{
 			UEUITools.SetGameObjectGray(gameObject, TempOpenState != ACTIVITY_OPEN_STATE.OPEN);

@@ -175,7 +175,7 @@ public class GsCmdTests : TestGame
     }
 
     // Replies coming faster than the gold coins land: every pooled coin is busy, and the drop
-    // waits for coins to free up instead of holding the frame.
+    // waits a frame at a time for coins to free up.
     [Fact]
     public void MidasRepliesFasterThanTheCoinsLandAllPay()
     {
