@@ -541,13 +541,11 @@ public class UEPrtclMisc
                     pReceiveInfo[i].last_award_time = pInfo.last_award_time;
                     pReceiveInfo[i].award_cur_finish_state = pInfo.award_cur_finish_state;
                 }
-
-                // The welfare manager is handed the whole array once per loop pass, so with N
-                // awards it is called N times. Earlier calls see the array only partly filled, and
-                // any null entries are passed along as they are.
-                if (null != UEGlobal.GetWelfareMan())
-                    UEGlobal.GetWelfareMan().OnReceiveServerData(true, pReceiveInfo, false);
             }
+
+            // The welfare manager is handed the filled array once.
+            if (null != UEGlobal.GetWelfareMan())
+                UEGlobal.GetWelfareMan().OnReceiveServerData(true, pReceiveInfo, false);
         }
         return 0;
     }

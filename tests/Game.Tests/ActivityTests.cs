@@ -223,6 +223,15 @@ public class ActivityTests : TestGame
         Assert.Equal(UEWelfare.BatchAwardState.Geted, signIn.GetAwardStateByIndex(today));
         Assert.Equal(UEWelfare.BatchAwardState.Unfinished, signIn.GetAwardStateByIndex(today + 1));
 
+        // a notify of two awards, the sign-in's unchanged, leaves it as it is
+        int changes = 0;
+        signIn.SetOnInfoChangeCallback(() => changes++);
+        ChargeAwardNotify two = AwardNotify(9999, 0, 0);
+        two.award.Add(new GNET.Rpcdata.ChargeAwardInfo { tid = 72, award_idx = today, award_mask = 0 });
+        ServerProtocol(two);
+        Assert.Equal(0, changes);
+        Assert.True(signIn.HasServerData());
+
         // the shipped buy-back (row 1), its tier not reached: its go button asks to pay
         Shown<DlgWelfare>().SelectActivity(welfare.GetBuyBackActivity().GetID());
         Shown<DlgWelfareBuyBack>().BatchAwardScrollView.GetCell(0).GetComponent<DlgWelfareBatchAwardCellBase>().GoToBtn.SimulateClick();
