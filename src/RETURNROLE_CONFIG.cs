@@ -48,8 +48,7 @@ public class RETURNROLE_CONFIG:DATA_CONFIG
         title_id = br.ReadInt32();
         bind_times = br.ReadInt32();
         bound_times = br.ReadInt32();
-        // bind_award is never read, so it keeps its default value; bound_award takes the next int
-        // directly after bound_times.
+        bind_award = br.ReadInt32();
         bound_award = br.ReadInt32();
         charge_award_self = br.ReadInt32();
         charge_award_partner = br.ReadInt32();

@@ -18,7 +18,7 @@ public class DataTests
         w.Write(7);   // dataVersion
         w.Write(1); w.Write(500u); w.Write("refine text");   // text table
         w.Write(0); w.Write(0); w.Write(0);                   // path, skill text, talk text
-        int sections = withUnknownSection ? 3 : 2;
+        int sections = withUnknownSection ? 4 : 3;
         w.Write(sections);
 
         if (withUnknownSection)
@@ -41,6 +41,17 @@ public class DataTests
             for (int i = 0; i < 10; i++) b.Write(i == 0 ? 4 : 0);   // ITEM_PROP, quality 4
             b.Write(2);                                              // item_count
             for (int i = 0; i < 30; i++) b.Write((uint)(i < 2 ? 900 + i : 0));
+        });
+
+        // A return-role config: days .. charge_award_partner as 1..11, the two mails, the
+        // brackets and level list, then 5 x 5 award brackets.
+        WriteSection(w, DATA_TYPE.DT_RETURNROLE_CONFIG, 1, b =>
+        {
+            b.Write(20u); b.Write("return");
+            for (int i = 1; i <= 11; i++) b.Write(i);
+            b.Write(30L); b.Write(31L);
+            for (int i = 0; i < 7; i++) b.Write(0);
+            for (int i = 0; i < 25; i++) { b.Write(1); for (int j = 0; j < 10; j++) b.Write(100L + i); }
         });
         ms.Position = 0;
         return ms;
@@ -87,6 +98,12 @@ public class DataTests
         Assert.Equal(4, box.item_prop.item_quality);
         Assert.Equal(901u, box.item_list[1]);
         Assert.Equal("first", dm.GetNameByID(ID_SPACE.ID_SPACE_CONFIG, 10));
+
+        RETURNROLE_CONFIG back = dm.GetData(20, ID_SPACE.ID_SPACE_CONFIG, out type) as RETURNROLE_CONFIG;
+        Assert.Equal(8, back.bind_award);
+        Assert.Equal(9, back.bound_award);
+        Assert.Equal(31L, back.charge_mail);
+        Assert.Equal(124L, back.award_breackets[4][4].mail_ids[9]);
 
         Assert.Null(dm.GetData(11, ID_SPACE.ID_SPACE_ESSENCE, out type));
         Assert.Equal(DATA_TYPE.DT_INVALID, type);
