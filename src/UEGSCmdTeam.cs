@@ -13,12 +13,12 @@ public class UEGSCmdTeam
 
         if (null != elsePlayer)
         {
-            // The head flag is touched only on an actual state change, and that happens before the
-            // new state is stored.
+            // The head flag is touched only on an actual state change, after the new state is
+            // stored.
             if (elsePlayer.TeamState != (UEElsePlayer.ELSEPLAYER_TEAMSTATE)cmd.state)
             {
-                elsePlayer.UpdateHeadTeamFlag();
                 elsePlayer.TeamState = (UEElsePlayer.ELSEPLAYER_TEAMSTATE)cmd.state;
+                elsePlayer.UpdateHeadTeamFlag();
             }
         }
         return 0;
