@@ -28,8 +28,8 @@ public class UEHostStateFunritureInteraction : UEHostState
     //动作播放标志
     public bool isBeginPlayOnce = false;
     /// <summary>
-    /// Each once-flag makes its phase start its actions on the first tick only; ResetState clears
-    /// them all.
+    /// Each once-flag makes its phase start its actions once, on its first tick (BEGIN: on the
+    /// first tick both models are loaded); ResetState clears them all.
     /// </summary>
     public bool isCyclePlayOnce = false;
     public bool isEndPlayOnce = false;
@@ -143,12 +143,10 @@ public class UEHostStateFunritureInteraction : UEHostState
                         {
                             if (!isBeginPlayOnce)
                             {
-                                isBeginPlayOnce = true;
-                                UELogMan.LogError("INTERATION begin");
-
-
                                 if (mfurnitureObj.GetActiveEntity(false) != null && mHostPlayer.GetActiveEntity(false) != null)
                                 {
+                                    isBeginPlayOnce = true;
+                                    UELogMan.LogError("INTERATION begin");
                                     // The host is attached to the furniture hang bone before the
                                     // begin and loop actions are queued on both models.
                                     mfurnitureObj.GetActiveEntity(false).AddEntityAttacher(UEModelBoneDef.HomeFurnitureHanger[curHangID], mHostPlayer.GetActiveEntity(false), UEModelBoneDef.HHHomeFurniture[curHangID], "CC_Ride");
