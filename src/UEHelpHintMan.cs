@@ -166,11 +166,11 @@ public class UEHelpHintMan
 			return;
 		}
 
-		// Only one hint runs at a time; a new trigger ends the current one first, and that can
-		// chain to its NextHelp.
+		// Only one hint runs at a time; a new trigger ends the current one first, without its
+		// NextHelp.
 		if(null != mCurHelpHint)
 		{
-			EndCurHelpHint();
+			EndCurHelpHint(false, false);
 		}
 		
 		// The count rises when the hint is triggered, not when it is shown, so a delayed hint that
@@ -413,7 +413,7 @@ public class UEHelpHintMan
 	}
 	
 	//END
-	public void EndCurHelpHint(bool timeout = false)
+	public void EndCurHelpHint(bool timeout = false, bool chain = true)
 	{
 		if(null == mCurHelpHint)
 			return;
@@ -477,7 +477,7 @@ public class UEHelpHintMan
 		
 		// Chaining happens before the gesture handler is removed; a chained hint that subscribes
 		// again later in Tick is unaffected, since removal here runs before that Tick.
-		if( nextHelpId > 0)
+		if( nextHelpId > 0 && chain)
 			TrigHelpHint(nextHelpId);
 		
 		UIManager uiMan = UEGlobal.GetUIMan();

@@ -36,4 +36,20 @@ public class TalkHintTests : TestGame
         Assert.True(RunUntil(() => Shown<DlgHelpHint>() != null, 30));
         Assert.Equal(UEXmlConfigMan.GetInstance().GetConfigText("HELP_HINT_TEXT_1"), Shown<DlgHelpHint>().HintText);
     }
+
+    [Fact]
+    public void ANewHintReplacesTheCurrentWithoutItsFollowUp()
+    {
+        StartToWorld();
+        // hint 901 (waiting to start) is followed by 902, which darkens the screen; hint 1 comes first
+        UEHelpInfoConf conf = UEXmlConfigMan.GetInstance().GetConfig<UEHelpInfoConf>(UEXmlConfigMan.ConfigType.HelpInfo);
+        conf.HelpInfos[901] = new HelpInfo { HelpId = 901, ReqLvlMin = -1, ReqLvlMax = -1, TrigTimesMax = 1, DelayStartCnt = 60000, NextHelp = 902 };
+        conf.HelpInfos[902] = new HelpInfo { HelpId = 902, ReqLvlMin = -1, ReqLvlMax = -1, TrigTimesMax = 1, DelayStartCnt = 60000, UseCover = true };
+        UEHelpHintMan man = UEGlobal.GetHelpHintMan();
+        man.TrigHelpHint(901);
+        man.TrigHelpHint(1);
+        Assert.Equal(1, man.GetCurHelpInfo().HelpId);
+        Assert.Equal(0u, man.GetHelpTriTimes(902));
+        Assert.Null(Shown<DlgHintCover>());
+    }
 }
