@@ -41,7 +41,7 @@ public class TalkHintTests : TestGame
     public void ANewHintReplacesTheCurrentWithoutItsFollowUp()
     {
         StartToWorld();
-        // hint 901 (waiting to start) is followed by 902, which darkens the screen; hint 1 comes first
+        // hint 901 (waiting to start) is followed by 902, which darkens the screen; hint 1 replaces 901
         UEHelpInfoConf conf = UEXmlConfigMan.GetInstance().GetConfig<UEHelpInfoConf>(UEXmlConfigMan.ConfigType.HelpInfo);
         conf.HelpInfos[901] = new HelpInfo { HelpId = 901, ReqLvlMin = -1, ReqLvlMax = -1, TrigTimesMax = 1, DelayStartCnt = 60000, NextHelp = 902 };
         conf.HelpInfos[902] = new HelpInfo { HelpId = 902, ReqLvlMin = -1, ReqLvlMax = -1, TrigTimesMax = 1, DelayStartCnt = 60000, UseCover = true };
