@@ -144,8 +144,8 @@ namespace BelraVex
         {
             for (int i = 0; i < mLstCallback.Count; i++)
             {
-                mLstCallback[i](AssetName, mAsset);
                 mReference++;
+                mLstCallback[i](AssetName, mAsset);
             }
             mLstCallback.Clear();
         }

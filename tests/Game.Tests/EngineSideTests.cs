@@ -99,8 +99,10 @@ namespace Game.Tests
             Directory.CreateDirectory(Path.Combine(dir, "enginetest"));
             File.WriteAllText(Path.Combine(dir, "enginetest.bundle"), string.Empty);
             File.WriteAllText(Path.Combine(dir, "enginetest", "engine_c.txt"), "c");
+            File.WriteAllText(Path.Combine(dir, "enginetest", "engine_d.txt"), "d");
             UEBundleInfoMap map = new UEBundleInfoMap();
             map.RegisterBundleName("Assets&Resources&Config&engine_c.txt", "enginetest.bundle");
+            map.RegisterBundleName("Assets&Resources&Config&engine_d.txt", "enginetest.bundle");
             Assert.True(map.SaveToPath(dir + UEBundleInfoMap.BUNDLE_INFO_NAME, UEResourceDef.BUNDLE_VERSION));
 
             BelraVexRoot.Init();
@@ -109,6 +111,13 @@ namespace Game.Tests
             Assert.NotNull(c);
             Assert.Equal("c", c.text);
             Assert.Equal("enginetest.bundle", BelraVexRoot.ResMgr.GetBundleName("Config&engine_c"));
+
+            // A receiver that releases its reference inside the callback leaves none behind.
+            object d = null;
+            Assert.True(BelraVexRoot.ResMgr.GetAsset("Config&engine_d", (name, obj) => { d = obj; BelraVexRoot.ResMgr.ReleaseAsset(name); }, LOADPRIORITY.NORMAL, ASSET_STAY_TYPE.USE_LIFE, LOAD_ASYNC.SYNC));
+            Assert.Equal("d", ((TextAsset)d).text);
+            BelraVexRoot.Root.CleaningUpMemory(true);
+            Assert.False(BelraVexRoot.ResMgr.DLCMan.CompressedAssetMan.HasAssetLoaded("Config&engine_d"));
 
             BelraVexRoot.Release();
             Directory.Delete(dir, true);
