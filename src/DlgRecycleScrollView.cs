@@ -269,15 +269,15 @@ public class DlgRecycleScrollView : DlgScrollView
 				int num = this.mCellCount / this._rowCount + ((this.mCellCount % this._rowCount <= 0) ? 0 : 1);
 				if (this._direction == DlgScrollView.ScrollDirection.Vertical)
 				{
-					// In vertical mode _rowCount runs along the height and the line count along
-					// the width; horizontal swaps them.
-					this._scrollBound.height = Mathf.RoundToInt(this._cellSize.y) * this._rowCount;
-					this._scrollBound.width = Mathf.RoundToInt(this._cellSize.x) * num;
+					// In vertical mode _rowCount runs along the width and the line count along
+					// the height; horizontal swaps them.
+					this._scrollBound.height = Mathf.RoundToInt(this._cellSize.y) * num;
+					this._scrollBound.width = Mathf.RoundToInt(this._cellSize.x) * this._rowCount;
 				}
 				else
 				{
-					this._scrollBound.width = Mathf.RoundToInt(this._cellSize.x) * this._rowCount;
-					this._scrollBound.height = Mathf.RoundToInt(this._cellSize.y) * num;
+					this._scrollBound.width = Mathf.RoundToInt(this._cellSize.x) * num;
+					this._scrollBound.height = Mathf.RoundToInt(this._cellSize.y) * this._rowCount;
 				}
 			}
 		}

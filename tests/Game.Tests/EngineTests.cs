@@ -107,4 +107,23 @@ public class EngineTests
         Assert.False(look.enabled);
         RunFrames(1);
     }
+
+    [Fact]
+    public void RecycleScrollViewBoundSpansItsLinesAlongTheScrollDirection()
+    {
+        DlgRecycleScrollView view = new GameObject("recycle").AddComponent<DlgRecycleScrollView>();
+        view._scrollBound = new GameObject("bound").AddComponent<UIWidget>();
+        view._cellSize = new Vector2(100f, 50f);
+        view._rowCount = 3;
+        view.SetCellCount(10);
+
+        // Vertical: 3 cells across each line, 4 lines down.
+        RunFrames(1);
+        Assert.Equal(300, view._scrollBound.width);
+        Assert.Equal(200, view._scrollBound.height);
+        view._direction = DlgScrollView.ScrollDirection.Horizontal;
+        RunFrames(1);
+        Assert.Equal(400, view._scrollBound.width);
+        Assert.Equal(150, view._scrollBound.height);
+    }
 }
