@@ -96,20 +96,24 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Returns true only when a new loader is queued. A duplicate that is still waiting takes
-        /// the new param only when its priority is strictly higher, which replaces the earlier
-        /// callback; a duplicate already loading is ignored.
+        /// Returns true only when a new loader is queued. A duplicate that is still waiting adds
+        /// its callback to the waiting ones and, when its priority is strictly higher, the waiting
+        /// loader takes the rest of its param; a duplicate already loading is ignored.
         /// </summary>
         internal bool AddLoader(UEBundleLoadParam param)
         {
             UEBundleLoading loading = GetWaiting(param.Name);
             if (loading != null)
             {
-                if (loading.Param.Priority < param.Priority)
+                UEBundleLoadParam waiting = loading.Param;
+                waiting.AddCallBack(param.CallAction);
+                if (waiting.Priority < param.Priority)
                 {
-                    loading.Param = param;
+                    param.CallAction = waiting.CallAction;
+                    waiting = param;
                     mSortDirty = true;
                 }
+                loading.Param = waiting;
                 return false;
             }
 

@@ -120,20 +120,24 @@ namespace BelraVex
         }
 
         /// <summary>
-        /// Returns true only when a new loader is queued. A waiting duplicate takes the new param,
-        /// including its callback, only on a strictly higher priority; a loading duplicate is
-        /// ignored.
+        /// Returns true only when a new loader is queued. A waiting duplicate adds its callback to
+        /// the waiting ones and, on a strictly higher priority, the waiting loader takes the rest
+        /// of its param; a loading duplicate is ignored.
         /// </summary>
         internal bool AddLoader(UELoadParam param)
         {
             UEDownLoading loading = GetWaiting(param.Name);
             if (loading != null)
             {
-                if (loading.Param.Priority < param.Priority)
+                UELoadParam waiting = loading.Param;
+                waiting.AddCallBack(param.CallAction);
+                if (waiting.Priority < param.Priority)
                 {
-                    loading.Param = param;
+                    param.CallAction = waiting.CallAction;
+                    waiting = param;
                     mSortDirty = true;
                 }
+                loading.Param = waiting;
                 return false;
             }
 

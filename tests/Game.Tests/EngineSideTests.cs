@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using BelraVex;
 using UnityEngine;
 using Xunit;
@@ -121,6 +122,36 @@ namespace Game.Tests
 
             BelraVexRoot.Release();
             Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void EveryRequestForAWaitingBundleIsCalledBack()
+        {
+            // Three requests for one waiting name, the second of higher priority: the loader
+            // takes that priority and calls every requester back, in request order.
+            LOADPRIORITY[] priorities = { LOADPRIORITY.NORMAL, LOADPRIORITY.HIGH, LOADPRIORITY.NORMAL };
+            List<LOADPRIORITY> called = new List<LOADPRIORITY>();
+            UEBundleLoadingMan bundles = new UEBundleLoadingMan();
+            UEDownLoadingMan downloads = new UEDownLoadingMan();
+            foreach (LOADPRIORITY p in priorities)
+            {
+                Call(bundles, "AddLoader", new UEBundleLoadParam { Name = "waiting.bundle", Priority = p, CallAction = (n, l) => called.Add(p) });
+                Call(downloads, "AddLoader", new UELoadParam { Name = "waiting.bundle", Priority = p, CallAction = (n, l) => called.Add(p) });
+            }
+            UEBundleLoading bundle = (UEBundleLoading)Call(bundles, "GetWaiting", "waiting.bundle");
+            Assert.Equal(LOADPRIORITY.HIGH, bundle.Param.Priority);
+            bundle.Param.CallBack(bundle);
+            Assert.Equal(priorities, called);
+            UEDownLoading download = (UEDownLoading)Call(downloads, "GetWaiting", "waiting.bundle");
+            Assert.Equal(LOADPRIORITY.HIGH, download.Param.Priority);
+            called.Clear();
+            download.Param.CallBack(download);
+            Assert.Equal(priorities, called);
+        }
+
+        static object Call(object target, string method, object arg)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new[] { arg });
         }
 
         [Fact]
