@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using BelraVex;
 using UnityEngine;
 using Xunit;
@@ -99,8 +100,10 @@ namespace Game.Tests
             Directory.CreateDirectory(Path.Combine(dir, "enginetest"));
             File.WriteAllText(Path.Combine(dir, "enginetest.bundle"), string.Empty);
             File.WriteAllText(Path.Combine(dir, "enginetest", "engine_c.txt"), "c");
+            File.WriteAllText(Path.Combine(dir, "enginetest", "engine_d.txt"), "d");
             UEBundleInfoMap map = new UEBundleInfoMap();
             map.RegisterBundleName("Assets&Resources&Config&engine_c.txt", "enginetest.bundle");
+            map.RegisterBundleName("Assets&Resources&Config&engine_d.txt", "enginetest.bundle");
             Assert.True(map.SaveToPath(dir + UEBundleInfoMap.BUNDLE_INFO_NAME, UEResourceDef.BUNDLE_VERSION));
 
             BelraVexRoot.Init();
@@ -110,8 +113,45 @@ namespace Game.Tests
             Assert.Equal("c", c.text);
             Assert.Equal("enginetest.bundle", BelraVexRoot.ResMgr.GetBundleName("Config&engine_c"));
 
+            // A receiver that releases its reference inside the callback leaves none behind.
+            object d = null;
+            Assert.True(BelraVexRoot.ResMgr.GetAsset("Config&engine_d", (name, obj) => { d = obj; BelraVexRoot.ResMgr.ReleaseAsset(name); }, LOADPRIORITY.NORMAL, ASSET_STAY_TYPE.USE_LIFE, LOAD_ASYNC.SYNC));
+            Assert.Equal("d", ((TextAsset)d).text);
+            BelraVexRoot.Root.CleaningUpMemory(true);
+            Assert.False(BelraVexRoot.ResMgr.DLCMan.CompressedAssetMan.HasAssetLoaded("Config&engine_d"));
+
             BelraVexRoot.Release();
             Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void EveryRequestForAWaitingBundleIsCalledBack()
+        {
+            // Three requests for one waiting name, the second of higher priority: the loader
+            // takes that priority and calls every requester back, in request order.
+            LOADPRIORITY[] priorities = { LOADPRIORITY.NORMAL, LOADPRIORITY.HIGH, LOADPRIORITY.NORMAL };
+            List<LOADPRIORITY> called = new List<LOADPRIORITY>();
+            UEBundleLoadingMan bundles = new UEBundleLoadingMan();
+            UEDownLoadingMan downloads = new UEDownLoadingMan();
+            foreach (LOADPRIORITY p in priorities)
+            {
+                Call(bundles, "AddLoader", new UEBundleLoadParam { Name = "waiting.bundle", Priority = p, CallAction = (n, l) => called.Add(p) });
+                Call(downloads, "AddLoader", new UELoadParam { Name = "waiting.bundle", Priority = p, CallAction = (n, l) => called.Add(p) });
+            }
+            UEBundleLoading bundle = (UEBundleLoading)Call(bundles, "GetWaiting", "waiting.bundle");
+            Assert.Equal(LOADPRIORITY.HIGH, bundle.Param.Priority);
+            bundle.Param.CallBack(bundle);
+            Assert.Equal(priorities, called);
+            UEDownLoading download = (UEDownLoading)Call(downloads, "GetWaiting", "waiting.bundle");
+            Assert.Equal(LOADPRIORITY.HIGH, download.Param.Priority);
+            called.Clear();
+            download.Param.CallBack(download);
+            Assert.Equal(priorities, called);
+        }
+
+        static object Call(object target, string method, object arg)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new[] { arg });
         }
 
         [Fact]
