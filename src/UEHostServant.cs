@@ -1000,11 +1000,11 @@ public class UEHostServant
                     continue;
                 }
 
-                if (this.mEquips[i].ServantAddons != null)
+                if (this.mEquips[i].SuitAddons != null)
                 {
-                    int num = 0;
-                    // num counts the other worn pieces of the same suit, not including this one,
-                    // and is compared with ActiveNeedNum.
+                    int num = 1;
+                    // num counts the worn pieces of the same suit, this one included, and is
+                    // compared with ActiveNeedNum.
                     for (int j = 0; j < this.mEquips.Length; j++)
                     {
                         if (i == j)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -19,8 +20,9 @@ public class GrowthReplyTests : TestGame
     const uint kWolf = 77, kStone = 1201, kCommonConf = 1122, kLevelConf = 1123, kShape = 1300;
 
     // A servant (its config and its row in the servant table), the stars' stone costs, the level
-    // table, one kind of experience stone worth 300 a stone and a shape with its awakening.
-    static void LoadServant()
+    // table, one kind of experience stone worth 300 a stone and a shape with its awakening, and
+    // any more records.
+    static void LoadServant(params DATA_BASE[] more)
     {
         SERVANT_CONFIG wolf = new SERVANT_CONFIG { id = kWolf, name = "wolf", init_star = 1, skills = new SERVANT_CONFIG.SERVANT_SKILL[0] };
         SERVANT_COMMNON_CONFIG common = new SERVANT_COMMNON_CONFIG
@@ -33,7 +35,9 @@ public class GrowthReplyTests : TestGame
         SERVANT_LEVELEXP_CONFIG levels = new SERVANT_LEVELEXP_CONFIG { id = kLevelConf, need_exp = new[] { 1000, 2000 } };
         SERVANT_STONE_ESSENCE stone = new SERVANT_STONE_ESSENCE { id = kStone, name = "stone", item_prop = new ITEM_PROP { pile_num_max = 99 } };
         SERVANT_SHAPE_CONFIG fox = new SERVANT_SHAPE_CONFIG { id = kShape, name = "fox" };
-        Assert.True(UEGlobal.GetDataMan().Load(Templates(wolf, common, levels, stone, fox, new AWAKE_LUCKY_CONFIG { id = kShape + 1 })));
+        List<DATA_BASE> all = new List<DATA_BASE> { wolf, common, levels, stone, fox, new AWAKE_LUCKY_CONFIG { id = kShape + 1 } };
+        all.AddRange(more);
+        Assert.True(UEGlobal.GetDataMan().Load(Templates(all.ToArray())));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantShape).LoadData(new List<string> { "1\t0\t" + kShape + "\t" + (kShape + 1) }));
         Assert.True(UEGlobal.GetUIDataMan().GetExcel(UIDataType.ServantItem).LoadData(new List<string> { "1\t0\t" + kWolf + "\t0\t0" }));
         UEGlobal.GetHostServant().Clear();
@@ -100,6 +104,25 @@ public class GrowthReplyTests : TestGame
         Assert.Equal("fox", detail.Name.text);
         detail.UnlockBtn.SimulateClick();
         Assert.Equal(kShape, Assert.IsType<UEGSC2SPlayerUnlockServantShape>(Sent()[4]).shape_tid);
+    }
+
+    [Fact]
+    public void WornGearGivesItsAddonsAndTheBonusOfASuitWornToItsNeed()
+    {
+        // a piece of a suit whose first bonus needs 2 pieces and second 3, two of it worn beside
+        // two suitless shipped Servant Blades (10 of addon 1 each)
+        SERVANT_EQUIP_ESSENCE piece = new SERVANT_EQUIP_ESSENCE { id = 1400, name = "piece", suit_id = 1401, item_prop = new ITEM_PROP { pile_num_max = 1 } };
+        piece.servant_addons[0] = new SERVANT_EQUIP_ESSENCE.ServantAddon { type = 2, value = 5 };
+        SERVANT_EQUIP_SUIT_CONFIG suit = new SERVANT_EQUIP_SUIT_CONFIG { id = 1401 };
+        suit.suitAddons[0] = new SERVANT_EQUIP_SUIT_CONFIG.ServantSuitAddon { active_need_num = 2, type = 2, value = 7 };
+        suit.suitAddons[1] = new SERVANT_EQUIP_SUIT_CONFIG.ServantSuitAddon { active_need_num = 3, type = 2, value = 100 };
+        LoadServant(piece, suit);
+        UEGSS2CServantData.ServantInfo wolf = Wolf(1, 1, 0);
+        wolf.equips = new[] { 1400u, 1400u, 13004u, 13004u }.Select((tid, slot) => new UEGSS2CServantData.EquipInfo { slot = slot, tid = tid }).ToArray();
+        Assert.Equal(0, Feed(new UEGSS2CServantData { summon_location_num = 1, servants = new[] { wolf } }));
+
+        List<UEHostServant.AssistParam> assist = UEGlobal.GetHostServant().GetServantItem(kWolf).GetAssistParam();
+        Assert.Equal(new[] { 5 + 5 + 7, 20 }, assist.Select(p => p.Value).ToArray());
     }
 
     [Fact]
