@@ -464,6 +464,8 @@ public class UEHostServant
         public SkillPoint GetSkillPoint(uint skill)
         {
             SkillPoint ret = null;
+            if (mSkillPoints == null)
+                return ret;
             for (int i = 0; i < mSkillPoints.Count; i++)
             {
                 if (mSkillPoints[i].SkillID == skill)

@@ -62,6 +62,8 @@ public class GrowthReplyTests : TestGame
         }));
         Assert.True(host.GetServantItem(kWolf).Actived);
         Assert.Same(host.GetServantItem(kWolf), host.GetSummonServant(0));
+        // it came with no skill points, so it has none for a skill
+        Assert.Null(host.GetServantItem(kWolf).GetSkillPoint(1));
 
         // the collection page: a click on the servant shows its details
         DlgServantCollection collection = UIManager.Instance.OpenDialog<DlgServantCollection>();
