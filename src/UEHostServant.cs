@@ -1916,14 +1916,15 @@ public class UEHostServant
         if (tids == null || tids.Length == 0)
             return;
         // The chosen ids come first so they take the lowest slots; companions already summoned but
-        // not chosen are appended after them, up to 5 in total.
+        // not chosen are appended after them, up to the open slot count in total.
         List<uint> sumLst = new List<uint>(tids);
         //如果当前召唤格子有召唤，并且不在选择列表中，则加入召唤
         for (int j = 0; j < this.ArrSummonedServant.Length; j++)
         {
-            // Stops topping up once 5 ids are collected, because 5 is the slot array size; the
-            // chosen list itself is not trimmed, so more than 5 chosen ids pass through unchanged.
-            if (sumLst.Count >= 5)
+            // Stops topping up once the open slots (at most 5, the slot array size) are filled; the
+            // chosen list itself is not trimmed, so more chosen ids than that pass through
+            // unchanged.
+            if (sumLst.Count >= Mathf.Min(SummonLocationNum, 5))
             {
                 break;
             }

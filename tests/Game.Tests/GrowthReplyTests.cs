@@ -109,6 +109,27 @@ public class GrowthReplyTests : TestGame
     }
 
     [Fact]
+    public void SummonAllFillsOnlyTheOpenSlots()
+    {
+        // one open slot holding the wolf; all is summoned with a second servant chosen
+        LoadServant(new SERVANT_CONFIG { id = kWolf + 1, name = "fox", init_star = 1, skills = new SERVANT_CONFIG.SERVANT_SKILL[0] });
+        UEHostServant host = UEGlobal.GetHostServant();
+        host.AddServantItem(kWolf + 1);
+        UEGSS2CServantData.ServantInfo fox = Wolf(1, 1, 0);
+        fox.tid = kWolf + 1;
+        Feed(new UEGSS2CServantData
+        {
+            summon_location_num = 1,
+            servants = new[] { Wolf(1, 1, 0), fox },
+            summons = new[] { new UEGSC2SSummonServant.SUMMON_INFO { tid = kWolf, location = 0 } },
+        });
+        host.SummonAllServant(new[] { kWolf + 1 });
+        UEGSC2SSummonServant sent = Assert.IsType<UEGSC2SSummonServant>(Sent().Last());
+        Assert.Equal(new[] { kWolf + 1 }, sent.summons.Select(s => s.tid).ToArray());
+        Assert.Equal(0, sent.summons[0].location);
+    }
+
+    [Fact]
     public void WornGearGivesItsAddonsAndTheBonusOfASuitWornToItsNeed()
     {
         // a piece of a suit whose first bonus needs 2 pieces and second 3, two of it worn beside
