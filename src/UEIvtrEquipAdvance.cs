@@ -50,6 +50,21 @@ public class UEIvtrEquipAdvance
         DebindIvtrEquipAndDefaultValue();
     }
 
+    /// <summary>
+    /// A copy with star entries of its own, bound to the same item as this one.
+    /// </summary>
+    public UEIvtrEquipAdvance Clone()
+    {
+        UEIvtrEquipAdvance advance = (UEIvtrEquipAdvance)MemberwiseClone();
+        advance.advance_stars = new EquipAdvanceProp[advance_stars.Length];
+        for (int i = 0; i < advance_stars.Length; i++)
+        {
+            if (advance_stars[i] != null)
+                advance.advance_stars[i] = advance_stars[i].Clone();
+        }
+        return advance;
+    }
+
     public void SetDefaultValueInDynaData()
     {
     }
@@ -883,6 +898,11 @@ public class EquipAdvanceProp
 		DefaultValue();
 	}
 	
+	public EquipAdvanceProp Clone()
+	{
+		return (EquipAdvanceProp)MemberwiseClone();
+	}
+
 	public void DefaultValue()
 	{
 		stars = 0;

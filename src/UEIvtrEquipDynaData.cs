@@ -50,7 +50,7 @@ public class UEIvtrEquipDynaData
         dynData.recast_spec_addon_group = this.recast_spec_addon_group;
         dynData.recast_prop_ratio = this.recast_prop_ratio;
         dynData.equip_soul = this.equip_soul;
-        dynData.equip_advance = this.equip_advance;
+        dynData.equip_advance = this.equip_advance.Clone();
         dynData.special_merge_item_num = this.special_merge_item_num;
         return dynData;
     }

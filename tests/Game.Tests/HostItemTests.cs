@@ -320,6 +320,36 @@ public class HostItemTests : TestGame
         Assert.Equal(new uint[] { kRuby, 0 }, sword.DynaData.inlay_id);
     }
 
+    // A piece's detail holding only its advance block: advance stage, no bless, no properties.
+    static byte[] AdvanceDetail(int stage)
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(ms);
+        b.Write((ushort)1); b.Write((ushort)1);
+        b.Write((sbyte)9); b.Write((sbyte)0); b.Write((sbyte)16); b.Write((sbyte)0);
+        b.Write(0); b.Write(stage); b.Write(0); b.Write(0);
+        return ms.ToArray();
+    }
+
+    [Fact]
+    public void ACopyOfASwordTakesNewAdvanceDataWithoutTheSword()
+    {
+        EnterWorld("hosta");
+        EQUIPMENT_ESSENCE sword = Sword();
+        sword.max_advance_level = 10;
+        LoadTemplates(sword, new EQUIP_ADVANCE_CONFIG { id = 15181 });
+        byte[] detail = AdvanceDetail(2);
+        OctetsStreamLE os = new OctetsStreamLE();
+        foreach (int x in new[] { 1, 2, (int)kSword, 0, 1, 0, detail.Length }) os.marshal(x);
+        foreach (byte x in detail) os.marshal(x);
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIP_PACK, inv_size = 32, content = os.getBytes() }));
+        UEIvtrEquip item = (UEIvtrEquip)UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 2);
+        UEIvtrEquip copy = (UEIvtrEquip)item.Clone();
+        copy.SetItemInfo(AdvanceDetail(5));
+        Assert.Equal(5, copy.DynaData.equip_advance.GetCurrentEquipAdvanceLevel());
+        Assert.Equal(2, item.DynaData.equip_advance.GetCurrentEquipAdvanceLevel());
+    }
+
     [Fact]
     public void ComposeTakesItsMaterialsOrWithTheCheckboxTheirSubstitutesAndItsMoney()
     {
