@@ -544,13 +544,14 @@ public class DlgEquipUpgrade : DlgEquipmentPanel
         {
             if (mSelectItem.UpgradeConfig != null)
             {
-                // The config arrays are indexed by upgrade_level - 1. For example, level 3 reads
-                // entry [2]. The level must lie in 1..Length. Outside that range, mMaterial and
-                // mNeedMoney keep the values they last held.
-                if (mSelectItem.DynaData.upgrade_level > 0 && mSelectItem.DynaData.upgrade_level <= mSelectItem.UpgradeConfig.all_upgrage_material.Length)
-                    mMaterial = mSelectItem.UpgradeConfig.all_upgrage_material[mSelectItem.DynaData.upgrade_level - 1];
-                if (mSelectItem.DynaData.upgrade_level > 0 && mSelectItem.DynaData.upgrade_level <= mSelectItem.UpgradeConfig.all_upgrade_momey.Length)
-                    mNeedMoney = mSelectItem.UpgradeConfig.all_upgrade_momey[mSelectItem.DynaData.upgrade_level - 1];
+                // The config arrays are indexed by the item's level - 1: its upgrade level, or its
+                // level requirement before any upgrade. For example, level 3 reads entry [2]. The
+                // level must lie in 1..Length. Outside that range, mMaterial and mNeedMoney keep
+                // the values they last held.
+                if (mSelectItem.GetLevelRequirement() > 0 && mSelectItem.GetLevelRequirement() <= mSelectItem.UpgradeConfig.all_upgrage_material.Length)
+                    mMaterial = mSelectItem.UpgradeConfig.all_upgrage_material[mSelectItem.GetLevelRequirement() - 1];
+                if (mSelectItem.GetLevelRequirement() > 0 && mSelectItem.GetLevelRequirement() <= mSelectItem.UpgradeConfig.all_upgrade_momey.Length)
+                    mNeedMoney = mSelectItem.UpgradeConfig.all_upgrade_momey[mSelectItem.GetLevelRequirement() - 1];
             }
             if (mMaterial != null && MaterialView != null)
             {

@@ -351,6 +351,39 @@ public class HostItemTests : TestGame
     }
 
     [Fact]
+    public void UpgradePageAsksTheMoneyOfTheSelectedPiecesLevel()
+    {
+        // level n's upgrade costs 1000 + n - 1; an upgraded sword (level 12) in the pack's slot 2
+        // and one not yet upgraded (its level requirement 10) in slot 3
+        EnterWorld("hosta");
+        EQUIPMENT_ESSENCE sword = Sword();
+        sword.can_upgrade = true;
+        sword.upgrade_config_id = 95;
+        sword.upgrade_max = 20;
+        UPGRADE_EQUIP_CONFIG conf = new UPGRADE_EQUIP_CONFIG { id = 95 };
+        for (int i = 0; i < conf.all_upgrade_momey.Length; i++) conf.all_upgrade_momey[i] = (uint)(1000 + i);
+        LoadTemplates(sword, conf);
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter b = new BinaryWriter(ms);
+        b.Write((ushort)1); b.Write((ushort)1);
+        b.Write((sbyte)7); b.Write((sbyte)0); b.Write((sbyte)71); b.Write((sbyte)0);
+        b.Write(12); b.Write((byte)0); b.Write(new byte[6 * 6 + 2 + 7 * 4]);
+        OctetsStreamLE os = new OctetsStreamLE();
+        foreach (int x in new[] { 2, 2, (int)kSword, 0, 1, 0, (int)ms.Length }) os.marshal(x);
+        foreach (byte x in ms.ToArray()) os.marshal(x);
+        foreach (int x in new[] { 3, (int)kSword, 0, 1, 0, 0 }) os.marshal(x);
+        Assert.Equal(0, Feed(new UEGSS2CSelfInventoryDetailData { location = (int)IVTR_TYPE.IVTR_EQUIP_PACK, inv_size = 32, content = os.getBytes() }));
+
+        DlgEquipUpgrade upgrade = UIManager.Instance.OpenDialog<DlgEquipUpgrade>();
+        upgrade.PackBtn.SimulateClick();
+        upgrade.PackView.SelectCell(0);
+        Assert.Equal("1011", upgrade.MoneyLabel.text);
+        upgrade.PackBtn.SimulateClick();
+        upgrade.PackView.SelectCell(1);
+        Assert.Equal("1009", upgrade.MoneyLabel.text);
+    }
+
+    [Fact]
     public void ComposeTakesItsMaterialsOrWithTheCheckboxTheirSubstitutesAndItsMoney()
     {
         EnterWorld("hosta");

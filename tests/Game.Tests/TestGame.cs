@@ -366,6 +366,7 @@ public class TestGame : IDisposable
                 Fields(b, o, "can_break", "break_next_req_level", "break_next_req_power", "break_next_need_item_id", "break_next_need_item_num",
                     "break_success_ratio", "break_next_need_money", "break_bless_top", "break_failed_get_bless_downlimit", "break_failed_get_bless_uplimit");
             } },
+        { typeof(UPGRADE_EQUIP_CONFIG), (b, o) => Fields(b, o, "all_upgrage_material", "all_upgrade_momey", "all_upgrade_ratio", "reset_property") },
         { typeof(SERVANT_EQUIP_ESSENCE), (b, o) => Fields(b, o, "equip_mask", "servant_addons", "addon_package_ids", "suit_id", "upgrade_config_id", "decompose_config_id", "max_level", "is_piece") },
         { typeof(LATTICE_HORCRUX_CONFIG), (b, o) =>
             {
